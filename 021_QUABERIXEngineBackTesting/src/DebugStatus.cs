@@ -1,0 +1,13 @@
+namespace QUABERIX.Engine.BackTesting
+{
+    /// <summary>
+    /// States of a debug session attached to a strategy run.
+    /// </summary>
+    public enum DebugStatus
+    {
+        Ready,
+        Attached,
+        Detached,
+        Stoped
+    }
+}

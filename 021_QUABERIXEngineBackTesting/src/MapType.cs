@@ -1,0 +1,11 @@
+namespace QUABERIX.Engine.BackTesting
+{
+    /// <summary>
+    /// Which chart area a plotted series belongs to.
+    /// </summary>
+    public enum MapType
+    {
+        Main,
+        Sub
+    }
+}

@@ -1,0 +1,13 @@
+namespace QUABERIX.Engine.BackTesting
+{
+    /// <summary>
+    /// Data type of a strategy parameter value.
+    /// </summary>
+    public enum StrategyValueType
+    {
+        Int,
+        Float,
+        Boolean,
+        String
+    }
+}

@@ -1,0 +1,357 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.ComponentModel;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Timers;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Interactivity;
+using System.Windows.Media;
+using TORREBEX.Log;
+using TORREBEX.WPF.Core;
+using TORREBEX.WPF.Views.Helpers;
+using QUABERIX.Adapter.Quote;
+using QUABERIX.Common.Config;
+using QUABERIX.Common.Config.EntityHelpers;
+using QUABERIX.Common.Controls.Core;
+using QUABERIX.Common.Interface;
+using QUABERIX.Common.Keys;
+using QUABERIX.Core;
+using QUABERIX.Common.Modules.UserSetting;
+using QUABERIX.Common.Models;
+using QUABERIX.Component.Quote.Common.Constant;
+using QUABERIX.Component.Quote.Common.Logger;
+using QUABERIX.Component.Quote.Common.Model;
+using QUABERIX.Component.Quote.Common.Persist;
+using QUABERIX.Component.Quote.Common.Ui;
+using QUABERIX.Component.Quote.Common.Ui.UControl;
+using QUABERIX.Component.Quote.Config;
+using QUABERIX.Component.Quote.Constant;
+using QUABERIX.Component.Quote.LineStudy;
+using QUABERIX.Component.Quote.Locale;
+using QUABERIX.Component.Quote.Properties;
+using QUABERIX.QuoteAdapter.QuoteCommon;
+using QUABERIX.Engine.QFormula;
+using QUABERIX.Tool.QFormulaTool;
+using ModulusFE;
+using ModulusFE.Lattices;
+using ModulusFE.LineStudies;
+using Application = System.Windows.Application;
+using QUABERIX.Adapter.ComponentData;
+using QUABERIX.Adapter.Debug.Menu;
+using QUABERIX.Adapter.Information;
+using ModulusFE.Misc;
+using HsChartType = ModulusFE.ChartType;
+using ModulusFE.Studies;
+using ModulusFE.Annotations;
+using Variable = ModulusFE.Variable;
+using ModulusFE.Drawing;
+using System.Drawing.Imaging;
+using QUABERIX.Adapter.ComponentHost;
+using QUABERIX.Common.Controls;
+using QUABERIX.Common.Models.Quote;
+using TORREBEX.WPF.Controls.Customs;
+using TORREBEX.WPF.Formulas.Modules;
+using QUABERIX.Common.MessageType.QuotePanel;
+using QUABERIX.Component.Quote.Common.Persist.PersistMessageType;
+using QUABERIX.Common.MessageType.ViewManager;
+using QUABERIX.Quote.Panel.View.Kilne;
+using QUABERIX.Service.IScreen.ProxyNameConstant;
+using QUABERIX.Common.MessageType.Util;
+using QUABERIX.Adapter.ComponentHost.Common.Message;
+using L_ = QUABERIX.Component.Quote.Locale.QuaberixComponentQuoteLocale;
+using TORREBEX.APIHelper.Entity;
+using System.Windows.Media.Effects;
+using ModulusFE.StockChartX;
+using QUABERIX.Component.Quote.Common;
+using System.Collections;
+
+namespace QUABERIX.Component.Quote
+{
+    public partial class QuaberixQuoteKLineChart : ComponentBase, IHandle<ThemeChangedMessage>, IHandle<QFormulaMessage>, IHandle<MenuChangeMessage>, IHandle<DeleteQFormulaMessage>, IHandle<ZoomLevelMessage>, ISupportPersist, IDisposable, ITradeMarkerDisplayChart
+    {
+        private async void ShowExeRightMarkers(string prodCode, string marketCode, DateTime date)
+        {
+            var quoteList = new List<QuoteCode>
+            {
+                new QuoteCode(prodCode, marketCode)
+            };
+
+            // Holds the candle indexes already marked, so dates that resolve to the same nearest
+            // candle get only one marker.
+            this.J4sPP6I6hp8 = new List<int>();
+            try
+            {
+                // The fetch runs off the UI thread; an empty or null result leaves the chart
+                // without markers.
+                var exeRightGroups = await Task.Run(() => this.uOIPBf45Qm.GetExeRightInfoListRelation(quoteList, BusinessType.Hkex, MarketBusinessType.HK_STOCK, ES_ExchangeRightsType.Backward));
+                if (exeRightGroups == null || exeRightGroups.Count == 0) return;
+
+                FUuPWJCD9if = exeRightGroups.FirstOrDefault()?.ExeRightInfoArray;
+                if(FUuPWJCD9if == null || FUuPWJCD9if.Count == 0)  return ;
+
+                foreach (var exeRightInfo in this.FUuPWJCD9if)
+                {
+                    // Only ex-rights dates on or after the given date are marked; dates are
+                    // compared as integers in the formatted date pattern.
+                    if (exeRightInfo.Date >= int.Parse(date.ToString(HTXaUWJ1MlLXw93WhWes.l5Y271liaaY)))
+                    {
+                        // Snaps the date to the nearest existing candle, so dates without a candle
+                        // still land on the chart.
+                        int index = this.Chart.GetTimeStampIndexNear(this.aWQBlq4slM(exeRightInfo.Date.ToString()));
+                        if (!this.J4sPP6I6hp8.Contains(index))
+                        {
+                            this.J4sPP6I6hp8.Add(index);
+                            var hline = this.Chart.AddPayoutText(HTXaUWJ1MlLXw93WhWes.lRYeG0VevnH, Guid.NewGuid().ToString(), new SolidColorBrush(Color.FromArgb(255, 255, 51, 85)), 12, 0, exeRightInfo.Date);
+                            hline.IsContextMenuDisabled = true;
+                            hline.MouseEnter += this.hETBf3uDyQ;
+                            hline.MouseLeave += this.WXHB3i22wy;
+                            hline.Offset = new Point(-4, 0);
+                            // Anchors both ends of the text at the candle index.
+                            hline.SetXYValues(index, 0, index, 0);
+                        }
+                    }
+                }
+            }
+            catch(Exception eX)
+            {
+                // Errors from the fetch or chart calls are logged and swallowed; markers added
+                // before the failure stay on the chart.
+                QuoteLogger.Logger.LogException(eX, HTXaUWJ1MlLXw93WhWes.BKixU, HSLogLevel.Error);
+            }
+        }
+
+        private async void UpdateTitlePanel(QuoteSnapshot quoteSnapshot)
+        {
+            // With no subscriber there is nothing to update, so the work, including any candle
+            // fetch, is skipped.
+            if (this.TitlePanelUpdated == null)
+            {
+                return;
+            }
+            // A null snapshot resets the title panel.
+            if (quoteSnapshot == null)
+            {
+                this.E7LAJWUKxy();
+                return;
+            }
+            // Drops snapshots for another product, so a late snapshot cannot overwrite the title
+            // after the code has changed; the market may match either by market code or by MIC.
+            if (quoteSnapshot.ProdCode != this.IYCzpMOiC4 || (quoteSnapshot.MarketCode != this.byezJNjQes && quoteSnapshot.Mic != this.byezJNjQes))
+            {
+                return;
+            }
+
+            // Default of 2 decimals; FX uses the snapshot's tick size, bonds always 4, others the
+            // market precision, or 2 when market info is missing.
+            int precision = 2;
+            if (MarketCodeConstant.IsFXCFES(quoteSnapshot.MarketCode))
+            {
+                precision = quoteSnapshot.TickSize;
+            }
+            else if (MarketCodeConstant.IsBONDCFES(quoteSnapshot.MarketCode))
+            {
+                precision = 4;
+            }
+            else
+            {
+                precision = quoteSnapshot.MarketInfo == null ? 2 : quoteSnapshot.MarketInfo.PricePrecision;
+            }
+
+            string changePercent = null;
+            string lastPrice = null;
+            string priceChange = null;
+            decimal priceChangeRol = QuoteUtil.NoData;
+            if (this.KlineBusinessType == BusinessType.Hkex)
+            {
+                // A zero last price means no live trade in the snapshot, so the title falls back
+                // to the newest of up to 500 fetched candles: change is close minus previous
+                // close, and the percentage is left null when the previous close is zero to avoid
+                // dividing by zero.
+                if (quoteSnapshot.LastPrice == 0)
+                {
+                    var period = default(KLinePeriod);
+                    if (!Enum.TryParse<KLinePeriod>(this.NYBzNywTWx.ToString(), out period))
+                    {
+                        return;
+                    }
+
+                    IList<KLineInfo> kLineInfos = new List<KLineInfo>();
+                    try
+                    {
+                        kLineInfos = await Task.Run(() => this.GetKLines(prodCode: this.IYCzpMOiC4, marketCode: this.byezJNjQes, period: period, count: 500));
+                    }
+                    catch (Exception ex)
+                    {
+                        QuoteLogger.Logger.LogException(ex, HTXaUWJ1MlLXw93WhWes.RcMOUiuq8p, HSLogLevel.Error);
+                    }
+
+                    if (kLineInfos != null && kLineInfos.Count > 0)
+                    {
+                        priceChangeRol = kLineInfos.Last().ClosePrice - kLineInfos.Last().PreClosePrice;
+                        changePercent = kLineInfos.Last().PreClosePrice == 0 ? null : ((priceChangeRol / kLineInfos.Last().PreClosePrice) * 100).ToString(PE4Jt1US0w5.GSKKEpkQCgNr);
+                        lastPrice = kLineInfos.Last().ClosePrice == QuoteUtil.NoData ? null : QuoteUtil.PriceToStr(kLineInfos.Last().ClosePrice, kLineInfos.Last().PricePricesion);
+                        priceChange = QuoteUtil.PriceToStr(priceChangeRol, kLineInfos.Last().PricePricesion);
+                    }
+                }
+                else
+                {
+                    changePercent = quoteSnapshot.ChangePct.ToString(PE4Jt1US0w5.GSKKEpkQCgNr);
+                    lastPrice = quoteSnapshot.LastPrice == QuoteUtil.NoData ? null : QuoteUtil.PriceToStr(quoteSnapshot.LastPrice, precision);
+                    priceChangeRol = quoteSnapshot.Change;
+
+
+                    priceChange = QuoteUtil.PriceToStr(quoteSnapshot.Change, precision);
+                }
+            }
+            else
+            {
+                var bestPrice = quoteSnapshot.BestPriceDataGroup;
+                if (bestPrice != null)
+                {
+                    // Takes the best-price entry whose type matches its own flag and whose
+                    // exchange matches the snapshot's exchange; with no match all three title
+                    // values stay unset.
+                    var item = bestPrice.Where(it => it.qVfldEURaNra == (int)it.DataType).ToList().FirstOrDefault(it => it.ExchangeCode == quoteSnapshot.ExchangeCode);
+                    if (item != null)
+                    {
+                        // Log10 of zero is negative infinity, so a zero price skips the cap and
+                        // keeps the market precision.
+                        if (item.LastPrice != decimal.Zero)
+                        {
+                            // Caps the decimals so the whole price fits in about 8 significant
+                            // digits: log10 gives the integer-digit count minus one. Example: a
+                            // last price of 12345.6 gives 8 - 4 - 1 = 3, so a precision of 4 drops
+                            // to 3; a price below 1 makes the log negative and raises the cap
+                            // instead, so Math.Min keeps the market precision.
+                            precision = Math.Min(precision, 8 - (int)Math.Log10(Math.Abs(item.LastPrice.ToDouble())) - 1);
+                        }
+                        lastPrice = item.LastPrice == QuoteUtil.NoData ? null : QuoteUtil.PriceToStr(item.LastPrice, precision);
+                        // When there is no last price the change is treated as missing too, so the
+                        // title shows no change or percentage.
+                        priceChangeRol = item.LastPrice == QuoteUtil.NoData ? QuoteUtil.NoData : item.PriceChange;
+                        if (priceChangeRol != QuoteUtil.NoData)
+                        {
+                            changePercent = item.ChangePct.ToString(PE4Jt1US0w5.GSKKEpkQCgNr);
+                            // In this mode the change is shown scaled by 100 with a suffix, and
+                            // the percentage text is not passed to the title.
+                            if (this.dd2PWvLQfyj)
+                            {
+                                priceChange = (item.PriceChange * 100).ToString(PE4Jt1US0w5.GSKKEpkQCgNr) + HTXaUWJ1MlLXw93WhWes.DTOwq;
+                            }
+                            else
+                            {
+                                priceChange = QuoteUtil.PriceToStr(item.PriceChange, precision);
+                            }
+                        }
+                    }
+                }
+
+                // With nothing usable from best prices the title is reset rather than filled with
+                // empty values.
+                if (lastPrice == null && changePercent == null && priceChangeRol == QuoteUtil.NoData)
+                {
+                    this.E7LAJWUKxy();
+                    return;
+                }
+            }
+
+            // A missing change passes only the last price; a positive change gets a prefix on the
+            // change and percentage, and zero or negative values are passed without it.
+            if (priceChangeRol == QuoteUtil.NoData)
+            {
+                this.TitlePanelUpdated?.Invoke(lastPrice, null, null);
+            }
+            else if (priceChangeRol > decimal.Zero)
+            {
+                if (this.dd2PWvLQfyj)
+                {
+                    this.TitlePanelUpdated?.Invoke(lastPrice, null, HTXaUWJ1MlLXw93WhWes.GN40E + priceChange);
+                }
+                else
+                {
+                    this.TitlePanelUpdated?.Invoke(lastPrice, HTXaUWJ1MlLXw93WhWes.GN40E + changePercent + HTXaUWJ1MlLXw93WhWes.S1TMq, HTXaUWJ1MlLXw93WhWes.GN40E + priceChange);
+                }
+            }
+            else
+            {
+                if (this.dd2PWvLQfyj)
+                {
+                    this.TitlePanelUpdated?.Invoke(lastPrice, null, priceChange);
+                }
+                else
+                {
+                    this.TitlePanelUpdated?.Invoke(lastPrice, changePercent + HTXaUWJ1MlLXw93WhWes.S1TMq, priceChange);
+                }
+
+            }
+        }
+
+        private async void ReloadKLines(bool isRecovery)
+        {
+            // Without a product, market or chart there is nothing to load.
+            if (string.IsNullOrEmpty(this.IYCzpMOiC4) || string.IsNullOrEmpty(this.byezJNjQes) || this.Chart == null)
+            {
+                return;
+            }
+            if (this.pp5z58kjV8)
+            {
+                return;
+            }
+
+            var klineDataCount = StockChartProperties.GetKLineDataCount(this);
+            // Cancels and disposes the previous request's source before creating a new one, so
+            // only the latest call can pass the cancellation check after the await.
+            this.gqAPWhHBcGT?.Cancel();
+            this.gqAPWhHBcGT?.Dispose();
+            this.gqAPWhHBcGT = new CancellationTokenSource();
+            CancellationToken token = this.gqAPWhHBcGT.Token;
+            // Runs before the period parse, so it takes effect even when the parse fails and
+            // nothing is loaded.
+            this.gpLBP520JD();
+            if (!Enum.TryParse<KLinePeriod>(this.NYBzNywTWx.ToString(), out var period))
+            {
+                return;
+            }
+
+            IList<KLineInfo> kLineInfos;
+            try
+            {
+                var klineBusinessType = this.KlineBusinessType;
+                if (klineBusinessType == BusinessType.Hkex)
+                {
+                    kLineInfos = await Task.Run(() => this.GetKLines(prodCode: this.IYCzpMOiC4, marketCode: this.byezJNjQes, period: period, count: klineDataCount));
+                }
+                else
+                {
+                    kLineInfos = await Task.Run(() => this.GetKLines(prodCode: this.IYCzpMOiC4, marketCode: this.byezJNjQes, period: period, count: klineDataCount, businessType: klineBusinessType));
+                }
+            }
+            catch (Exception ex)
+            {
+                QuoteLogger.Logger.LogException(ex, "QUABERIX.Component.Quote.QuaberixQuoteKLineChart", HSLogLevel.Error);
+                // On a failed fetch the chart is still rebuilt, with an empty history rather than
+                // keeping old candles.
+                kLineInfos = new List<KLineInfo>();
+            }
+
+            // A newer reload cancels this token while the fetch is awaited; returning here stops a
+            // stale result from replacing the chart built by the later request.
+            if (token.IsCancellationRequested)
+            {
+                return;
+            }
+
+            // The chart type is stored before the rebuild so the chart is set up for the period
+            // just loaded.
+            StockChartProperties.SetKlineChartType(this, this.NYBzNywTWx);
+            this.a3bBg3sHW0();
+            this.InitChart(this.qMrzQQVZcG, this.IYCzpMOiC4, this.byezJNjQes, kLineInfos, this.NYBzNywTWx, isRecovery);
+            this.OEsPWNCG9hR.VolIndicator = this.znXPWmi1I6Z;
+        }
+    }
+}

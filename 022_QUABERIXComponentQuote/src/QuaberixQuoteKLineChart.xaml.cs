@@ -1,0 +1,760 @@
+using HSUCF.Log;
+using HSUCF.WPF.Core;
+using HSUCF.WPF.Controls.Controls;
+using HSUCF.WPF.Tabs;
+using QUABERIX.Adapter.Information;
+using QUABERIX.Adapter.Quote;
+using QUABERIX.Common.Controls;
+using QUABERIX.Common.Keys;
+using QUABERIX.Common.Models;
+using QUABERIX.Component.Quote.Common;
+using QUABERIX.Component.Quote.Common.Model;
+using QUABERIX.Component.Quote.Common.Persist;
+using QUABERIX.Component.Quote.Externalization;
+using QUABERIX.Engine.QFormula;
+using QUABERIX.Tool.QFormulaTool;
+using Microsoft.Win32;
+using ModulusFE;
+using ModulusFE.Indicators;
+using ModulusFE.Windows;
+using Newtonsoft.Json;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Forms;
+using System.Windows.Media;
+using QUABERIX.Core;
+using QUABERIX.Component.Quote.Common.Keys;
+
+namespace QUABERIX.Component.Quote
+{
+    public partial class QuaberixQuoteKLineChart : ComponentBase, IHandle<ThemeChangedMessage>, IHandle<QFormulaMessage>, IHandle<MenuChangeMessage>, IHandle<DeleteQFormulaMessage>, IHandle<ZoomLevelMessage>, ISupportPersist, IDisposable, ITradeMarkerDisplayChart
+    {
+        #region 分时图
+
+        /// <summary>
+        /// Builds the bottom volume panel for the time-sharing view, reusing the panel if it
+        /// already exists, and loads the stored points into a column series on it.
+        /// </summary>
+        void CreateVolumePanel()
+        {
+            if (Chart == null)
+                return;
+
+            if (PKWPWrbRG2Y == null)
+            {
+                PKWPWrbRG2Y = Chart.AddChartPanel(ChartPanel.PositionType.Bottom);
+            }
+
+            StockChartHelper.SetStyle(PKWPWrbRG2Y, this);
+            StockChartHelper.SetBackground(PKWPWrbRG2Y, Background);
+
+            PKWPWrbRG2Y.SetButton = false;
+            PKWPWrbRG2Y.CloseBox = false;
+            PKWPWrbRG2Y.ShowIndicatorCombox = false;
+            PKWPWrbRG2Y.ShowHighLowPriceText = false;
+
+            // A new column series is added on every call, including when the panel was reused.
+            nDDPWCO62M6 = Chart.AddColumnSeries(Chart.Symbol, PKWPWrbRG2Y.Index, true);
+            nDDPWCO62M6.Alias = "";
+            nDDPWCO62M6.Title = string.Empty;
+            PKWPWrbRG2Y.IndicatorName = null;
+            var res = StockChartHelper.GetResource("ZeroLineBrush");
+            if (res != null)
+                nDDPWCO62M6.StrokeColor = res.Color;
+
+            if (DSPz8gcwft != null)
+            {
+                foreach (var item in DSPz8gcwft)
+                {
+                    Chart.AppendValue(Chart.Symbol, item.DateTime, item.Position);
+                }
+                oWiBUZwL6U();
+            }
+            Chart.Update();
+            HO7AqJV2ZZ(PKWPWrbRG2Y);
+        }
+
+        #endregion
+
+        #region K线
+
+        #region 消息处理
+
+        List<string> GetVolIndicatorBands()
+        {
+            return new List<string>();
+        }
+
+        /// <summary>
+        /// Handles formula indicator events for this chart's menu group: New adds the formula,
+        /// Delete removes it from the main and lower panels and saves the new window count, Modify
+        /// and ModifyKlineDisplay recalculate now or, if the chart is inactive, mark it to
+        /// recalculate on activation.
+        /// </summary>
+        public void MsgHandle(QFormulaMessage value, string srcHandleID = null)
+        {
+            #region add qformula
+            try
+            {
+                if (value.MessageType == QFormulaMessageType.New)
+                {
+                    if (StockChartProperties.GetMenuGroupName(this) == value.GroupName)
+                    {
+                        if (T65PPPSptFR != null)
+                        {
+
+                            // Adds the indicator first, then refreshes state and marks it selected
+                            // in the button panel; the button panel must not show a selection for
+                            // an indicator that was not added.
+                            ApplyQFormulaIndicator(value.CurrentFormula.Name);
+                            esPB91Wv8V();
+                            GpFBpd4jhf();
+                            IndicatorButtonsPanel.SetIndicatorSelectedStaus(value.CurrentFormula.Name);
+                        }
+
+                    }
+                }
+                #endregion
+
+                #region delete qformula
+                else if (QFormulaMessageType.Delete == value.MessageType)
+                {
+                    if (StockChartProperties.GetMenuGroupName(this) == value.GroupName)
+                    {
+                        // The main-panel indicator is removed before the lower panels are
+                        // searched, so one name can be cleared from both places.
+                        if (B5lPWzu5eDI != null && value.FormulaName == B5lPWzu5eDI.Name)
+                        {
+                            var mainIndicatorName = B5lPWzu5eDI.Name;
+                            Chart.RemoveSeries(B5lPWzu5eDI);
+                            // The removed main indicator's name is kept in xsIPPWo36yt after the
+                            // series itself is dropped.
+                            xsIPPWo36yt = mainIndicatorName;
+                            B5lPWzu5eDI = null;
+                            dNSPWoABu5s.ShowIndicatorCombox = false;
+                            dNSPWoABu5s.SetButton = false;
+                        }
+                        var p =
+                               tUuPPEPoKTM.FirstOrDefault(o => o.Panel.IndicatorName == value.FormulaName);
+                        if (p != null)
+                        {
+                            Chart.RemoveSeries(p.IndicatorInfo);
+                            var isSelected = p.Panel.IsSelected;
+                            // The index is read before removal so the neighbouring panel can take
+                            // over the selection: with panels [A,B,C] and B (index 1) deleted, C
+                            // (now index 1) is selected; deleting C (index 2) selects B via
+                            // Math.Min(1, 2).
+                            var originIndex = tUuPPEPoKTM.IndexOf(p);
+                            tUuPPEPoKTM.Remove(p);
+                            // One lower window fewer; this count is also what is saved below as
+                            // AllWindowNum and the window-number config.
+                            mKYPPb7iTwU--;
+                            if (IndicatorButtonsPanel != null)
+                            {
+                                IndicatorButtonsPanel.SetSelectedWindow(mKYPPb7iTwU);
+                                if (isSelected)
+                                {
+                                    if (tUuPPEPoKTM.Count > 0)
+                                    {
+                                        var chartP = tUuPPEPoKTM[Math.Min(tUuPPEPoKTM.Count - 1, originIndex)];
+                                        chartP.Panel.ShowSelectedBorder = true;
+                                        chartP.Panel.IsSelected = true;
+                                        IndicatorButtonsPanel.SetIndicatorSelectedStaus(chartP.IndicatorInfo.Name);
+                                    }
+                                    else
+                                    {
+                                        IndicatorButtonsPanel.SetIndicatorSelectedStaus(null);
+                                    }
+                                }
+                            }
+                        }
+                        if (Chart != null)
+                        {
+                            esPB91Wv8V();
+                            DeleteSelectedIndicator(value.FormulaName);
+                            if (IndicatorButtonsPanel != null)
+                            {
+                                IndicatorButtonsPanel.DelSelectedIndicators(value.FormulaName, true);
+                            }
+                        }
+                        AllWindowNum = mKYPPb7iTwU;
+                        SoZz0jQQJu.WindowNum = mKYPPb7iTwU;
+                        // The reduced window count is written to the configuration and to the
+                        // shared menu so that both keep the same value as the chart.
+                        QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().SetConfig(vtHzHBClhm, SoZz0jQQJu);
+                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(this), MenuItemType.AllWindowNum, mKYPPb7iTwU);
+                    }
+
+                }
+                #endregion
+
+                else if (QFormulaMessageType.Modify == value.MessageType)
+                {
+                    // An inactive chart only sets the flag; OnComponentActived does the
+                    // recalculation once, however many changes arrived.
+                    if (IsActived == false)
+                    {
+                        X4uPWyNjRWW = true;
+                    }
+                    else
+                    {
+                        if (Chart != null)
+                        {
+                            Chart.ReCalc = true;
+                            Chart.Update();
+                        }
+                    }
+
+                }
+                else if (QFormulaMessageType.ModifyKlineDisplay == value.MessageType)
+                {
+                    if (IsActived == false)
+                    {
+                        X4uPWyNjRWW = true;
+                    }
+                    else
+                    {
+                        if (Chart != null)
+                        {
+                            Chart.ReCalc = true;
+                            Chart.Update();
+                        }
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+                QuoteLogger.Logger.LogException(ex, "QuaberixQuoteKLineChart.MsgHandle,QFormulaMessage,Error:");
+            }
+        }
+
+        /// <summary>
+        /// Performs the recalculation deferred by Modify messages while the chart was inactive,
+        /// then clears the flag so it runs once.
+        /// </summary>
+        protected override void OnComponentActived(RoutedEventArgs e)
+        {
+            if (X4uPWyNjRWW && Chart != null)
+            {
+                Chart.ReCalc = true;
+                ReloadChart(false);
+                X4uPWyNjRWW = false;
+            }
+        }
+
+        /// <summary>
+        /// Builds the label as name plus default parameter values, e.g. a formula MA with defaults
+        /// 5 and 10 gives "MA(5,10)"; no parameters gives "MA()", and a null item gives an empty
+        /// string.
+        /// </summary>
+        string GetIndicatorDisplayName(IndexItem i)
+        {
+            string indicatorSelectValueStr = string.Empty;
+
+            if (null != i)
+            {
+                string indexParams = string.Empty;
+                for (int paramsCount = i.Params.Count, index = 0; index < paramsCount; index++)
+                {
+                    indexParams += i.Params[index].Default.ToString();
+                    if (index != paramsCount - 1)
+                    {
+                        indexParams += ",";
+                    }
+                }
+                indicatorSelectValueStr = i.Name + "(" + indexParams + ")";
+            }
+            return indicatorSelectValueStr;
+        }
+
+        /// <summary>
+        /// Removes the first entry with this name from the selected-indicator list and saves the
+        /// list to file; nothing is saved if the name is absent.
+        /// </summary>
+        void DeleteSelectedIndicator(string indicatorName)
+        {
+            if (rtUPPvbjnja != null && rtUPPvbjnja.Exists(o => o.Name == indicatorName))
+            {
+                var index = rtUPPvbjnja.FindIndex(o => o.Name == indicatorName);
+                if (-1 != index)
+                {
+                    rtUPPvbjnja.RemoveAt(index);
+                    StockChartHelper.SaveSelectedIndicatorFile(rtUPPvbjnja);
+                }
+            }
+
+        }
+
+        /// <summary>
+        /// Puts a formula on the main panel if the formula index marks it as main-chart, otherwise
+        /// on a lower panel; names not in the index are ignored.
+        /// </summary>
+        void ApplyQFormulaIndicator(string indicatorName)
+        {
+            // These chart kinds never show a main indicator, so the panel's settings button and
+            // indicator combo are hidden and nothing is added.
+            if (!ShowMainIndicator || IsExchangeIndex || IsTORRORENBondFutures || IsCCCCIFutures)
+            {
+                if (dNSPWoABu5s != null)
+                {
+                    dNSPWoABu5s.SetButton = false;
+                    dNSPWoABu5s.ShowIndicatorCombox = false;
+                }
+                return;
+            }
+            if (!StockChartProperties.UseQFormulaEngine)
+            {
+                return;
+            }
+            StockChartHelper.GetFormulaIndexRoot();
+            if (T65PPPSptFR != null)
+            {
+                IndexItem indexItem = StockChartHelper.FormulaIndexRoot.Index.Items.Find(o => o.Name == indicatorName);
+                if (StockChartHelper.FormulaIndexRoot.Index.Items.Exists(o => o.Name == indicatorName && o.IsMainChart))
+                {
+                    if ("" != indicatorName)
+                    {
+                        gQFPWaTDujQ = true;
+                    }
+                    if (B5lPWzu5eDI != null)
+                    {
+                        Chart.RemoveSeries(B5lPWzu5eDI);
+                        var oldIndicatorName = B5lPWzu5eDI.Name;
+                        B5lPWzu5eDI = null;
+                        // The old name is dropped from the selected list only when a different
+                        // indicator replaces it; re-applying the same name keeps it.
+                        if (indicatorName != oldIndicatorName)
+                        {
+                            DeleteSelectedIndicator(oldIndicatorName);
+                        }
+                    }
+                    if (dNSPWoABu5s != null)
+                    {
+                        B5lPWzu5eDI = Chart.AddIndicator(indicatorName, indicatorName, Chart.GetPanelByIndex(dNSPWoABu5s.Index));
+                        List<IndicatorParam> p = StockChartHelper.GetIndicatorParams(indicatorName);
+                        if (p == null)
+                        {
+                            p = StockChartHelper.InitDefaultIndicatorParams(indicatorName);
+                        }
+                        B5lPWzu5eDI.SetConfigParameters(p);
+                        // Unsubscribed before IndicatorSelectValue is set so that assigning the
+                        // value does not fire the selection handler; handlers are removed before
+                        // being added so repeated calls never subscribe twice.
+                        dNSPWoABu5s.OnSelectChanged -= tehBDXMPfY;
+                        dNSPWoABu5s.IndicatorSelectValue = indexItem;
+                        dNSPWoABu5s.IndicatorName = GetIndicatorDisplayName(indexItem);
+                        dNSPWoABu5s.SetButton = true;
+                        dNSPWoABu5s.ShowIndicatorCombox = true;
+                        dNSPWoABu5s.OnSetClick -= C8HB5uiBvp;
+                        dNSPWoABu5s.OnSetClick += C8HB5uiBvp;
+                        dNSPWoABu5s.OnSelectChanged += tehBDXMPfY;
+                        dNSPWoABu5s.OnTitleBarDoubleClicked -= OnPanelTitleBarDoubleClicked;
+                        dNSPWoABu5s.OnTitleBarDoubleClicked += OnPanelTitleBarDoubleClicked;
+                        if (B5lPWzu5eDI == null)
+                        {
+                            CurrentTopIndicatorName = string.Empty;
+                        }
+                        else
+                        {
+                            CurrentTopIndicatorName = B5lPWzu5eDI.Name;
+                        }
+                        Chart.Update();
+                    }
+                }
+                else if (StockChartHelper.FormulaIndexRoot.Index.Items.Exists(o => o.Name == indicatorName))
+                {
+                    AddSubIndicator(indicatorName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Turns an external formula deletion into a Delete message for this chart's group when the
+        /// formula is shown here, and drops it from the saved indicator list if present.
+        /// </summary>
+        public void MsgHandle(DeleteQFormulaMessage value, string srcHandleID = null)
+        {
+            if ((B5lPWzu5eDI != null && B5lPWzu5eDI.Name == value.FormulaName)
+                || tUuPPEPoKTM.Exists(o => o.Panel.IndicatorName == value.FormulaName))
+            {
+                QFormulaMessage message = new QFormulaMessage(QFormulaMessageType.Delete, value.FormulaName);
+                message.GroupName = StockChartProperties.GetMenuGroupName(this);
+                UcfContext.EventAggregator.Publish<QFormulaMessage>(message);
+            }
+            if (T65PPPSptFR != null && T65PPPSptFR.Exists(o => o.Name == value.FormulaName))
+            {
+                T65PPPSptFR.Remove(T65PPPSptFR.Find(o => o.Name == value.FormulaName));
+                StockChartHelper.SaveIndicatorFile(T65PPPSptFR);
+                BHeA8QSwO4();
+            }
+        }
+
+        public void MsgHandle(ZoomLevelMessage value, string srcHandleID = null)
+        {
+            if (TSozgywi8T != null && value != null)
+                TSozgywi8T.ZoomLevel = value.ZoomLevel;
+        }
+        /// <summary>
+        /// Picks the lower panel to reuse: the selected panel if it is a lower indicator panel,
+        /// otherwise the first one, which then gets the selected border; returns null when there
+        /// are none.
+        /// </summary>
+        IndicatorChartPanel FindReplaceableIndicatorPanel(string newIndicatorName)
+        {
+            var selectedPanel = Chart.SelectedChartPanel;
+            IndicatorChartPanel newIndicator = null;
+            if (tUuPPEPoKTM != null && tUuPPEPoKTM.Count > 0)
+            {
+
+                if (selectedPanel != null)
+                {
+                    var temp = tUuPPEPoKTM.Where(o => o.Panel == selectedPanel).FirstOrDefault();
+                    newIndicator = temp != null ? temp : tUuPPEPoKTM.First();
+                }
+                else
+                {
+                    newIndicator = tUuPPEPoKTM.First();
+                    newIndicator.Panel.ShowSelectedBorder = true;
+                }
+            }
+            return newIndicator;
+        }
+
+        void OnPanelTitleBarDoubleClicked(object sender, EventArgs e)
+        {
+            ChartPanel titlePanel = sender as ChartPanel;
+            if ((null == titlePanel) || (null == titlePanel.IndicatorsCollection) || (0 == titlePanel.IndicatorsCollection.Count()))
+            {
+                return;
+            }
+            ld0zBO2ie2 = titlePanel.IndicatorsCollection.FirstOrDefault();
+            if (null == ld0zBO2ie2)
+            {
+                return;
+            }
+            else
+            {
+                dikBFtbe7x(ld0zBO2ie2.Name);
+            }
+        }
+
+        /// <summary>
+        /// Adds a formula to a lower panel, growing the window count when no lower window is in use
+        /// yet, and replacing the selected or first panel's indicator when all lower windows are
+        /// taken and the formula is not already shown.
+        /// </summary>
+        void AddSubIndicator(string indicatorName)
+        {
+            // Nothing is added while either of these strings is null or empty.
+            if (string.IsNullOrEmpty(IYCzpMOiC4) || string.IsNullOrEmpty(byezJNjQes))
+            {
+                return;
+            }
+            IndexItem indexItem = StockChartHelper.FormulaIndexRoot.Index.Items.Find(o => o.Name == indicatorName);
+            if (FCVPWGlh6fS == mKYPPb7iTwU)
+            {
+                mKYPPb7iTwU = mKYPPb7iTwU + 1;
+                if (IndicatorButtonsPanel != null)
+                {
+                    IndicatorButtonsPanel.SetSelectedWindow(mKYPPb7iTwU);
+                }
+            }
+            var temp = tUuPPEPoKTM.FirstOrDefault(o => o.IndicatorInfo != null && o.IndicatorInfo.Name == indicatorName);
+            // Replacement only happens for a new name when the list already fills the allowed
+            // lower windows; otherwise a panel is created or reused and the formula is added to
+            // it.
+            if (temp == null && tUuPPEPoKTM.Count >= mKYPPb7iTwU - FCVPWGlh6fS)
+            {
+                var newIndicator = FindReplaceableIndicatorPanel(indicatorName);
+                if (newIndicator != null)
+                {
+                    var title = newIndicator.IndicatorInfo.Alias;
+                    qXlBoRrPk9(title, indicatorName, newIndicator.Panel);
+                    newIndicator.Panel.SetCmbSelectdIndicator(indicatorName);
+                    r2QAmmPYBE(newIndicator);
+                }
+            }
+            else
+            {
+                IndicatorChartPanel newIndicator = B3oBY6L7qD(indicatorName);
+                if (newIndicator != null)
+                {
+                    newIndicator.Panel.IndicatorSelectValue = indexItem;
+                    newIndicator.Panel.IndicatorName = GetIndicatorDisplayName(indexItem);
+
+                    Indicator indicator = Chart.AddIndicator(indicatorName, indicatorName, newIndicator.Panel);
+                    if (null == indicator)
+                    {
+                        // If the chart cannot create the indicator, nothing is recorded and the
+                        // chart is not updated.
+                        return;
+                    }
+                    List<IndicatorParam> p = StockChartHelper.GetIndicatorParams(indicatorName);
+                    if (p == null)
+                    {
+                        p = StockChartHelper.InitDefaultIndicatorParams(indicatorName);
+                    }
+                    indicator.SetConfigParameters(p);
+                    // A panel without an indicator is new: it is added to the list and subscribed
+                    // once; a reused panel only gets the new indicator.
+                    if (null == newIndicator.IndicatorInfo)
+                    {
+                        newIndicator.IndicatorInfo = indicator;
+                        tUuPPEPoKTM.Add(newIndicator);
+                        newIndicator.Panel.OnSelectChanged += tehBDXMPfY;
+                    }
+                    else
+                    {
+                        newIndicator.IndicatorInfo = indicator;
+                    }
+                    // VOL takes the system up/down text colours so bar colours match the rest of
+                    // the terminal.
+                    if ("VOL" == indicatorName)
+                    {
+                        indicator.DownColor = SystemCommomStyle.TextDownBrush.Color;
+                        indicator.UpColor = SystemCommomStyle.TextUpBrush.Color;
+                    }
+                    // The new panel is selected only when no panel is selected or the selected one
+                    // is at location 0.
+                    if ((null == Chart.SelectedChartPanel) || (0 == Chart.SelectedChartPanel.IndicatorLocation))
+                    {
+                        r2QAmmPYBE(newIndicator);
+                    }
+                }
+            }
+            Chart.Update();
+
+        }
+
+        #endregion
+        #endregion
+
+        #region IMenu
+        /// <summary>
+        /// Ignores messages without a sender id and messages this instance published itself:
+        /// SaveMenuItemVolIndicator publishes with this.GetHashCode() as the id, so without this
+        /// check the chart would react to its own change.
+        /// </summary>
+        public void MsgHandle(MenuChangeMessage value, string srcHandleID = null)
+        {
+            if (null != value && null != srcHandleID)
+            {
+                // The sender id compared here is the string form of this instance's hash code, the
+                // same value passed as the source id when publishing.
+                if (this.GetHashCode().ToString() != srcHandleID)
+                {
+                    if (null != Chart)
+                    {
+                        // The message carries only the item type; the new value is read back from
+                        // the shared menu store for this chart's menu group, and nothing happens
+                        // when no value is stored.
+                        var v = UserContext.MenuManager.GetMenuItemValue(StockChartProperties.GetMenuGroupName(this), value.MenuItemType);
+                        if (v != null)
+                        {
+                            // Gap, restoration, series style and volume-indicator changes are
+                            // applied without comparing the group name, so any sender's change of
+                            // these items reaches this chart; the remaining items further down
+                            // need a matching group.
+                            if (value.MenuItemType == MenuItemType.KlineGapType && StockChartProperties.GetShowGapTypeMenu(this))
+                            {
+                                var gapType = (KlineGapType)v;
+
+                                switch (gapType)
+                                {
+                                    // Hidden turns gaps off but leaves MaxGaps unchanged; the
+                                    // other cases set the count from 1 to 5 before enabling
+                                    // display, and unknown values change nothing on the chart but
+                                    // are still stored below.
+                                    case KlineGapType.Hidden:
+                                        Chart.ShowGap = false;
+                                        break;
+                                    case KlineGapType.One:
+                                        Chart.MaxGaps = 1;
+                                        Chart.ShowGap = true;
+                                        break;
+                                    case KlineGapType.Two:
+                                        Chart.MaxGaps = 2;
+                                        Chart.ShowGap = true;
+                                        break;
+                                    case KlineGapType.Three:
+                                        Chart.MaxGaps = 3;
+                                        Chart.ShowGap = true;
+                                        break;
+                                    case KlineGapType.Four:
+                                        Chart.MaxGaps = 4;
+                                        Chart.ShowGap = true;
+                                        break;
+                                    case KlineGapType.Five:
+                                        Chart.MaxGaps = 5;
+                                        Chart.ShowGap = true;
+                                        break;
+                                    default:
+                                        break;
+                                }
+                                StockChartProperties.SetKlineGapType(this, gapType);
+                            }
+                            else if (value.MenuItemType == MenuItemType.RightRecoveryMode && StockChartProperties.GetEnableRestorationOfPowerMenu(this))
+                            {
+                                var recoveryMdoe = (RightRecoveryMode)v;
+                                StockChartProperties.SetRightRecoveryMode(this, recoveryMdoe);
+                                // Restoration mode changes the prices themselves, so the chart is
+                                // reloaded with the new mode already stored.
+                                ReloadChart(true);
+                            }
+                            else if (value.MenuItemType == MenuItemType.KlineSeriesType && StockChartProperties.GetShowSeriesTypeMenu(this))
+                            {
+                                var st = (KlineSeriesType)v;
+                                StockChartProperties.SetKlineSeriesType(this, st);
+                                switch (st)
+                                {
+                                    case KlineSeriesType.Candle:
+                                        UpdateKlineStyle(SeriesTypeEnum.Candle);
+                                        break;
+                                    case KlineSeriesType.Line:
+                                        UpdateKlineStyle(SeriesTypeEnum.Line);
+                                        break;
+                                    case KlineSeriesType.StockBar:
+                                        UpdateKlineStyle(SeriesTypeEnum.StockBar);
+                                        break;
+                                    case KlineSeriesType.Tower:
+                                        UpdateKlineStyle(SeriesTypeEnum.Tower);
+                                        break;
+                                    default:
+                                        break;
+                                }
+                            }
+                            else if (value.MenuItemType == MenuItemType.VolIndicator)
+                            {
+                                var indicator = (VolIndicator)v;
+                                // A value outside VolIndicators is ignored and leaves the current
+                                // volume indicator as it is.
+                                if (!VolIndicators.Contains(indicator))
+                                {
+                                    return;
+                                }
+                                znXPWmi1I6Z = indicator;
+                                OEsPWNCG9hR.VolIndicator = znXPWmi1I6Z;
+                                // The rebuild is queued at ApplicationIdle so it runs after the
+                                // current menu dispatch finishes, not inside it.
+                                Dispatcher.BeginInvoke(new Action(kjlzk39Fvr), System.Windows.Threading.DispatcherPriority.ApplicationIdle);
+                            }
+                            else if (StockChartProperties.GetMenuGroupName(this) == value.GroupName)
+                            {
+                                if (value.MenuItemType == MenuItemType.Reverse && StockChartProperties.GetShowReverseYCoordinateMenu(this))
+                                {
+                                    try
+                                    {
+                                        bool reverse = (bool)v;
+                                        var panel = Chart.GetPanelByIndex(0);
+                                        if (panel != null)
+                                        {
+                                            panel.ReverseYCoordinate = reverse;
+                                            StockChartProperties.SetReverseYCoordinate(this, reverse);
+                                        }
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        QuoteLogger.Logger.LogException(ex, "QuaberixQuoteKLineChart.MsgHandle,MenuChangeMessage,Error:");
+                                    }
+
+                                }
+                                else if (value.MenuItemType == MenuItemType.KlineChartType && StockChartProperties.GetShowKlineChartType(this))
+                                {
+                                    // The chart type is applied only when a market category type
+                                    // is set.
+                                    if (MarketCategoryType.Type != "")
+                                    {
+                                        var chartType = (StockChartType)v;
+                                        StockChartProperties.SetKlineChartType(this, chartType);
+                                        ChartType = chartType;
+                                        UpdateChartType(chartType);
+                                        ReloadChart(true);
+                                    }
+                                }
+                                else if (value.MenuItemType == MenuItemType.QuoteTopIndicator && StockChartProperties.GetShowMainIndicatorMenu(this))
+                                {
+                                    var curName = (string)v;
+                                    // The main indicator is only replaced when it differs from the
+                                    // current one and this chart is active.
+                                    if (CurrentIndicatorName != curName && IsActived)
+                                    {
+                                        AddMainIndicator(curName);
+                                    }
+                                }
+                                else if (value.MenuItemType == MenuItemType.AllWindowNum && StockChartProperties.GetShowCombineWindowMenu(this))
+                                {
+                                    var allWindowNum = (int)v;
+                                    KSvA227o4h(allWindowNum);
+                                    AllWindowNum = allWindowNum;
+                                }
+                                else if (value.MenuItemType == MenuItemType.IsShowMainIndicator
+                                    && StockChartProperties.GetShowMainIndicatorMenu(this))
+                                {
+                                    bool b;
+                                    // The value is parsed from its string form, so a stored bool
+                                    // or the text "True"/"False" both work; anything else is
+                                    // ignored.
+                                    if (bool.TryParse(v.ToString(), out b))
+                                    {
+                                        ShowMainIndicator = b;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        #endregion
+
+        public IPersist GetPersist()
+        {
+            return new QuoteKlineChartPersist()
+            {
+                ReverseYCoordinate = StockChartProperties.GetReverseYCoordinate(this),
+                RightRecoveryMode = StockChartProperties.GetRightRecoveryMode(this)
+            };
+        }
+
+        #region VolIndicator
+        void OnVolIndicatorSelectionChanged(object sender, RoutedEventArgs e)
+        {
+            // Ignores None, an unchanged choice, or a current value not in VolIndicators; only
+            // then is the choice stored, applied and published.
+            if ((VolIndicator.None == OEsPWNCG9hR.VolIndicator) ||
+                (OEsPWNCG9hR.VolIndicator == znXPWmi1I6Z) ||
+                (!VolIndicators.Contains(znXPWmi1I6Z)))
+            {
+                return;
+            }
+            znXPWmi1I6Z = OEsPWNCG9hR.VolIndicator;
+            wG0B2Ltat8(true);
+            SaveMenuItemVolIndicator();
+        }
+
+        /// <summary>
+        /// Stores the choice in the shared menu and publishes it tagged with this instance's hash
+        /// code, so MsgHandle(MenuChangeMessage) in this chart skips it while other charts apply
+        /// it.
+        /// </summary>
+        void SaveMenuItemVolIndicator()
+        {
+            UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(this), MenuItemType.VolIndicator, znXPWmi1I6Z);
+            var menuChangeMsg = new MenuChangeMessage() { MenuItemType = MenuItemType.VolIndicator };
+            menuChangeMsg.GroupName = StockChartProperties.GetMenuGroupName(this);
+
+            UcfContext.EventAggregator.Publish<MenuChangeMessage>(menuChangeMsg, false, this.GetHashCode().ToString());
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,24 @@
+using System.Windows;
+using System.Windows.Controls;
+using TORREBEX.Log;
+using TORREBEX.WPF.Core;
+using QUABERIX.Common.Models.Keys;
+using QUABERIX.Adapter.Quote;
+using QUABERIX.Common.Keys;
+using QUABERIX.Common.Models;
+using System.ComponentModel;
+
+namespace QUABERIX.Component.Quote
+{
+    public class MASARParamModel
+    {
+        /// <summary>
+        /// Chart type drawn for this overlay; left at the enum's default value until set.
+        /// </summary>
+        public StockChartType ChartType { get; set; }
+        /// <summary>
+        /// Number of periods the average covers; the model itself puts no bounds on it.
+        /// </summary>
+        public int MALength { get; set; }
+    }
+}

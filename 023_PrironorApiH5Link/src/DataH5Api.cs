@@ -1,0 +1,10 @@
+using System;
+
+namespace Prironor.Api.H5Link
+{
+    public delegate void OnH5Error();
+    /// <summary>
+    /// Invoking without isEnd marks this as the final response part.
+    /// </summary>
+    public delegate void ResponseCallback(Object obj, bool isEnd = true);
+}

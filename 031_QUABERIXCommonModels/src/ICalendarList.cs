@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace QUABERIX.Common.Models
+{
+    /// <summary>
+    /// Wraps the item list so it can be deserialised as one object.
+    /// </summary>
+    public interface ICalendarList
+    {
+        List<ICalendarItem> Data { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+namespace QUABERIX.Common.Models.Strategy
+{
+    /// <summary>
+    /// 修改策略消息类别
+    /// </summary>
+    public enum StrategyModifyMessageType { 
+        /// <summary>
+        /// 修改
+        /// </summary>
+        Modify,
+        /// <summary>
+        /// 保存
+        /// </summary>
+        Save,
+        /// <summary>
+        /// 取消
+        /// </summary>
+        Cancel
+    }
+}

@@ -1,0 +1,10 @@
+namespace OBVITIX
+{
+    /// <summary>
+    /// Confirmation request with no fields.
+    /// </summary>
+    public class TALBERIAReqBillConfirmField
+    {
+
+    }
+}

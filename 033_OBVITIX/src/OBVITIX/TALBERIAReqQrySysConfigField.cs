@@ -1,0 +1,9 @@
+namespace OBVITIX
+{
+    /// <summary>
+    /// System settings query with no filter fields.
+    /// </summary>
+    public class TALBERIAReqQrySysConfigField
+    {
+    }
+}

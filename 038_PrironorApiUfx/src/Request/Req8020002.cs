@@ -1,0 +1,96 @@
+using Prironor.Api.Ufx.Comm;
+using Prironor.Api.Ufx.Extend;
+using Prironor.Api.Ufx.Impl;
+using Prironor.Api.Ufx.T2Conn;
+
+namespace Prironor.Api.Ufx.Request
+{
+    /// <summary>
+    /// Operator request 8020002: the same layout as 8020001 without the new-password field, so it
+    /// carries only the current password and token.
+    /// </summary>
+    public class Req8020002 : IApiReq
+    {
+        /// <summary>
+        /// 请求号 
+        /// </summary>
+        public int RequestID { get; set; }
+        /// <summary>
+        /// 操作席位所属营业部 
+        /// </summary>
+        public int OpBranchNo { get; set; }
+        /// <summary>
+        /// 委托方式： 03-柜台委托 04-自助委托 09-网上委托 ...（委托方式_说明见下面附表） 
+        /// </summary>
+        public char OpEntrustWay { get; set; }
+        /// <summary>
+        /// 操作站点填写的是终端 MAC 地址 
+        /// </summary>
+        public string OpStation { get; set; }
+        /// <summary>
+        /// 操作人所属营业部 
+        /// </summary>
+        public int BranchNo { get; set; }
+        /// <summary>
+        /// 操作人姓名 
+        /// </summary>
+        public string OperatorNo { get; set; }
+        /// <summary>
+        /// 密码类型：0，登陆密码 1，交易密码 
+        /// </summary>
+        public char PasswordType { get; set; }
+        /// <summary>
+        /// 密码 
+        /// </summary>
+        public string Password { get; set; }
+        /// <summary>
+        /// 用户安全令牌 
+        /// </summary>
+        public string UserToken { get; set; }
+        //模拟字段 ==========================================================================
+        public byte[] Pwd
+        {
+            // The encrypted form of Password, rebuilt on every read. This is what fills the RAW
+            // password field.
+            get { return Crypto.EncodeExCSharp(Prironor.Api.Ufx.Extend.Tool.PwdString2Byte(this.Password)); }
+        }        
+        /// <summary>
+        /// 功能ID 
+        /// </summary>
+        public int FunctionID
+        {
+            // Function number for this request. Its layout ends at user_token, with eight fields
+            // in all.
+            get { return 8020002; }
+        }
+
+        /// <summary>
+        /// 初始化打包参数
+        /// </summary>
+        /// <param name="packer"></param>
+        /// <param name="t2"></param>
+        public void InitParams(IT2Packer packer, IT2DataHandler t2 = null)
+        {
+            packer.AddField("opbranch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
+            packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
+            packer.AddField("op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
+            packer.AddField("operator_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("password_type", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
+            // RAW, because Pwd supplies encrypted bytes rather than text.
+            packer.AddField("password", T2PackerFieldType.TYPE_RAW, 16000000, 4);
+            packer.AddField("user_token", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+
+            // The eight values follow the declared field order. Adding a field means adding its
+            // value at the same position.
+            packer.AddValue(this.OpBranchNo);
+            packer.AddValue(this.OpEntrustWay);
+            packer.AddValue(this.OpStation);
+            packer.AddValue(this.BranchNo);
+            packer.AddValue(this.OperatorNo);
+            packer.AddValue(this.PasswordType);
+            packer.AddValue(this.Pwd);
+            packer.AddValue(this.UserToken);
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace CMDBridge
+{
+  /// <summary>
+  /// Managed wrapper over a native market data callback object; it stores the pointer it is given.
+  /// </summary>
+  public class CCLRMdAdapterSpi : IDisposable
+  {
+    private unsafe l.RG* spi;
+
+    public unsafe CCLRMdAdapterSpi(l.RG* pSpi)
+    {
+      this.spi = pSpi;
+    }
+
+    /// <summary>
+    /// Nothing to release, because the pointer is only borrowed.
+    /// </summary>
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+    }
+
+    public void Dispose()
+    {
+      this.Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+  }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace CMDBridge
+{
+  /// <summary>
+  /// Helpers that turn native strings and records into managed objects.
+  /// </summary>
+  public class CCLRTools
+  {
+    /// <summary>
+    /// Reads a null-terminated ANSI string; a null pointer yields null.
+    /// </summary>
+    public static unsafe string PtrCharToString(sbyte* src)
+    {
+      return Marshal.PtrToStringAnsi((IntPtr)src);
+    }
+
+    /// <summary>
+    /// Reads fields from a native order record at fixed byte offsets, which must match the native
+    /// struct layout exactly.
+    /// </summary>
+    public static unsafe CSSTCmdOrderField STOrderFieldToTALBERIAEntrust(l.RX* pCmdOrder)
+    {
+      byte* order = (byte*)pCmdOrder;
+      CSSTCmdOrderField cmdOrder = new CSSTCmdOrderField();
+      cmdOrder.CmdId = PtrCharToString((sbyte*)(order + 99));
+      cmdOrder.ChildCmdId = PtrCharToString((sbyte*)(order + 132));
+      // The entrust number is stored as text in the native record and is parsed with atoi, so
+      // non-numeric text gives 0.
+      cmdOrder.EntrustNo = Module1.atoi((sbyte*)(order + 282));
+      cmdOrder.SessionNo = *(int*)(order + 316);
+      cmdOrder.EntrustReference = PtrCharToString((sbyte*)(order + 320));
+      cmdOrder.ConfirmNo = PtrCharToString((sbyte*)(order + 249));
+      cmdOrder.FundAccount = PtrCharToString((sbyte*)(order + 230));
+      cmdOrder.ExchangeType = PtrCharToString((sbyte*)(order + 386));
+      cmdOrder.Code = PtrCharToString((sbyte*)(order + 391));
+      cmdOrder.EntrustBs = *(sbyte*)(order + 424);
+      cmdOrder.EntrustPrice = *(double*)(order + 432);
+      // Amounts are 32-bit integers in native memory and are widened to double here.
+      cmdOrder.EntrustAmount = *(int*)(order + 440);
+      cmdOrder.BusinessAmount = *(int*)(order + 448);
+      cmdOrder.WithdrawAmount = *(int*)(order + 452);
+      cmdOrder.FuturesDirection = *(sbyte*)(order + 425);
+      cmdOrder.EntrustStatus = *(sbyte*)(order + 444);
+      cmdOrder.EntrustTime = *(int*)(order + 472);
+      cmdOrder.PositionStr = PtrCharToString((sbyte*)(order + 860));
+      return cmdOrder;
+    }
+  }
+}

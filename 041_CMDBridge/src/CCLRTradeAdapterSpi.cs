@@ -1,0 +1,52 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace CMDBridge
+{
+  /// <summary>
+  /// Managed wrapper over a native trade callback object; the callback methods are empty and do
+  /// nothing.
+  /// </summary>
+  public class CCLRTradeAdapterSpi : IDisposable
+  {
+    private unsafe l.RS* spi;
+
+    public unsafe CCLRTradeAdapterSpi(l.RS* pSpi)
+    {
+      this.spi = pSpi;
+    }
+
+    private void Release()
+    {
+    }
+
+    public void OnUserConnected(int nSessionID)
+    {
+    }
+
+    public void OnUserDisConnected(int nSessionID)
+    {
+    }
+
+    public void OnRspQryMarketData(TALBERIAMarketSnapshot pMarketSnapshot)
+    {
+    }
+
+    /// <summary>
+    /// Release runs only on explicit disposal, not from a finalizer.
+    /// </summary>
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+      if (disposing)
+      {
+        this.Release();
+      }
+    }
+
+    public void Dispose()
+    {
+      this.Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace Prironor.DataModel.Common
+{
+  public enum EntrustHqType
+  {
+    ClickQuote,
+    DblClickQuote,
+    UpAndDown
+  }
+}

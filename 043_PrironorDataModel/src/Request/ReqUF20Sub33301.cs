@@ -1,0 +1,20 @@
+using Prironor.DataModel.TradeCmd;
+
+namespace Prironor.DataModel.Request
+{
+    /// <summary>
+    /// 回报消息（期权）。
+    /// </summary>
+    public class ReqUF20Sub33301 : ReqUF20Subscribe
+    {
+        /// <summary>
+        /// 构造函数。
+        /// </summary>
+        public ReqUF20Sub33301()
+        {
+            // Fixes the message type this subscription asks for. Every instance always carries
+            // 33301 unless a caller later overwrites IssueType.
+            this.IssueType = 33301;
+        }
+    }
+}

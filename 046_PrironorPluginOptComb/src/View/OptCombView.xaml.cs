@@ -1,0 +1,30 @@
+using HSUCF.WPF.Controls;
+using Prironor.DataModel.Common;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Prironor.Plugin.OptComb.View
+{
+    /// <summary>
+    /// OptCombView.xaml 的交互逻辑
+    /// </summary>
+    public partial class OptCombView : HsWindow
+    {
+        /// <summary>
+        /// Window holding the option combine and split tabs; its tab and load handlers take no
+        /// action.
+        /// </summary>
+        public OptCombView()
+        {
+            InitializeComponent();
+        }
+
+        private void TabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+        }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+        }
+    }
+}

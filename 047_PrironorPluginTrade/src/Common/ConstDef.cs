@@ -1,0 +1,33 @@
+using Prironor.DataModel.Common;
+
+namespace Prironor.Plugin.Trade.Common
+{
+    public class ConstDef
+    {
+        /// <summary>
+        /// Order commands whose price may not be changed after they are placed.
+        /// </summary>
+        public static OrderCommandExt[] NotAllowModifyPriceOrder =
+            new OrderCommandExt[]
+            {
+                OrderCommandExt.止损单,
+                OrderCommandExt.止盈单,
+                OrderCommandExt.限损单,
+                OrderCommandExt.限赢单
+            };
+
+        /// <summary>
+        /// The same restriction keyed by entrust property, which includes StopLoss as an extra
+        /// entry.
+        /// </summary>
+        public static string[] NotAllowModifyPriceOrderProp =
+            new string[]
+            {
+                EntrustProp.StopLossOrder,
+                EntrustProp.StopProfitOrder,
+                EntrustProp.LimitLossOrder,
+                EntrustProp.LimitProfit,
+                EntrustProp.StopLoss,
+            };
+    }
+}

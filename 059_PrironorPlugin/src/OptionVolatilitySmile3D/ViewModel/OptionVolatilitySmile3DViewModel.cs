@@ -1,0 +1,12 @@
+namespace Prironor.Plugin.OptionVolatilitySmile3D.ViewModel
+{
+using HSQC.OptionVolatilitySmile;
+    using HSUCF.WPF.Core;
+
+    /// <summary>
+    /// Declares no members, so all its behaviour comes from ViewModelBase.
+    /// </summary>
+    public class OptionVolatilitySmile3DViewModel : ViewModelBase
+    {
+    }
+}
