@@ -31,6 +31,15 @@ namespace QUABERIX.Engine.QFormula
         [XmlArrayItem("Item")]
         public List<Param> Params { get; set; }
 
+        /// <summary>
+        /// 是否主图指标（位于上方K线面板）
+        /// </summary>
+        [XmlIgnore]
+        public bool IsMainChart
+        {
+            get { return PanelLocation == (int)global::QUABERIX.Engine.QFormula.PanelLocation.Top; }
+        }
+
         public IndexItem DeepClone()
         {
             using (var stream = new MemoryStream())
