@@ -564,7 +564,27 @@ namespace QUABERIX.Common.Models
         /// <summary>
         /// 删除
         /// </summary>
-        Cancel
+        Cancel,
+        /// <summary>
+        /// 添加
+        /// </summary>
+        Add,
+        /// <summary>
+        /// 移除
+        /// </summary>
+        Remove,
+        /// <summary>
+        /// 全部移除
+        /// </summary>
+        RemoveAll,
+        /// <summary>
+        /// 实时订阅
+        /// </summary>
+        Real,
+        /// <summary>
+        /// 取消实时订阅
+        /// </summary>
+        CancelReal
     }
 
     /// <summary>

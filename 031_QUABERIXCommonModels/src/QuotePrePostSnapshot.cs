@@ -123,7 +123,7 @@ namespace QUABERIX.Common.Models
         /// <summary>
         /// 交易状态
         /// </summary>
-        public PrePostTradeStatus TradeStatus { get; set; } = PrePostTradeStatus.CLOSED;
+        public PrePostTradeStatus TradeStatus { get; set; } = PrePostTradeStatus.EndTrade;
 
 
     }

@@ -94,7 +94,7 @@ namespace QUABERIX.QuoteAdapter.UTApiImpl.Common
                     quoteData.TradeStatus = TradeStatus.Suspend;
                     break;
                 case 1:
-                    quoteData.TradeStatus = TradeStatus.Normal;
+                    quoteData.TradeStatus = TradeStatus.Trade;
                     break;
                 default:
                     break;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using QUABERIX.Common.Models.QuoteEx.Base;
 
 namespace QUABERIX.Common.Models.QuoteEx.Model
 {

@@ -19,13 +19,13 @@ namespace QUABERIX.Common.IntentionManager
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Push(Intention intention)
         {
-            IntentionHistory.PushIntention(intention);
+            IntentionStorage.IntentionHistory.PushIntention(intention);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Intention Pop()
         {
-            return IntentionHistory.PopIntention();
+            return IntentionStorage.IntentionHistory.PopIntention();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -90,7 +90,7 @@ namespace QUABERIX.Common.IntentionManager
 
             // The pop happens only after every filter has passed, so ignored keys never consume
             // history.
-            var intention = IntentionHistory.PopIntention();
+            var intention = IntentionStorage.IntentionHistory.PopIntention();
             // A null here means nothing was ever pushed.
             if (intention == null)
             {
