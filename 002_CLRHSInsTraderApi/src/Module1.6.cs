@@ -40,26 +40,26 @@ internal partial class Module1
 			TALBERIAInsStopLossField.OrderPrice = (double)pRspQryStopLoss->OrderPrice;
 			// Enum fields are cast straight from the native value without any range check, so a
 			// value the managed enum does not define is passed through unchanged.
-			TALBERIAInsStopLossField.Direction = (TALBERIAInsDirection)pRspQryStopLoss->Direction;
-			TALBERIAInsStopLossField.OffsetFlag = (TALBERIAInsOffsetFlag)pRspQryStopLoss->OffsetFlag;
-			TALBERIAInsStopLossField.HedgeType = (TALBERIAInsHedgeType)pRspQryStopLoss->HedgeType;
-			TALBERIAInsStopLossField.OrderCommand = (TALBERIAInsOrderCommand)pRspQryStopLoss->OrderCommand;
+			TALBERIAInsStopLossField.Direction = pRspQryStopLoss->Direction;
+			TALBERIAInsStopLossField.OffsetFlag = pRspQryStopLoss->OffsetFlag;
+			TALBERIAInsStopLossField.HedgeType = pRspQryStopLoss->HedgeType;
+			TALBERIAInsStopLossField.OrderCommand = pRspQryStopLoss->OrderCommand;
 			TALBERIAInsStopLossField.MinVolume = (double)pRspQryStopLoss->MinVolume;
 			TALBERIAInsStopLossField.SpringPrice = (double)pRspQryStopLoss->SpringPrice;
-			TALBERIAInsStopLossField.SwapOrderFlag = (TALBERIAInsSwapOrderFlag)pRspQryStopLoss->SwapOrderFlag;
+			TALBERIAInsStopLossField.SwapOrderFlag = pRspQryStopLoss->SwapOrderFlag;
 			TALBERIAInsStopLossField.StopLossPrice = (double)pRspQryStopLoss->StopLossPrice;
 			TALBERIAInsStopLossField.StopProfitPrice = (double)pRspQryStopLoss->StopProfitPrice;
 			TALBERIAInsStopLossField.BasePrice = (double)pRspQryStopLoss->BasePrice;
 			TALBERIAInsStopLossField.LossFloatTicks = (double)pRspQryStopLoss->LossFloatTicks;
-			TALBERIAInsStopLossField.LossPriceType = (TALBERIAInsStopLossPriceType)pRspQryStopLoss->LossPriceType;
+			TALBERIAInsStopLossField.LossPriceType = pRspQryStopLoss->LossPriceType;
 			TALBERIAInsStopLossField.LossTimes = (double)pRspQryStopLoss->LossTimes;
-			TALBERIAInsStopLossField.ProfitPriceType = (TALBERIAInsStopLossPriceType)pRspQryStopLoss->ProfitPriceType;
+			TALBERIAInsStopLossField.ProfitPriceType = pRspQryStopLoss->ProfitPriceType;
 			TALBERIAInsStopLossField.ProfitTimes = (double)pRspQryStopLoss->ProfitTimes;
 			TALBERIAInsStopLossField.ClosePriceType = (double)pRspQryStopLoss->ClosePriceType;
 			TALBERIAInsStopLossField.CloseFloatTicks = (double)pRspQryStopLoss->CloseFloatTicks;
-			TALBERIAInsStopLossField.StopType = (TALBERIAInsStopLossType)pRspQryStopLoss->StopType;
+			TALBERIAInsStopLossField.StopType = pRspQryStopLoss->StopType;
 			TALBERIAInsStopLossField.StopID = CCLRTools.PtrCharToString(pRspQryStopLoss->StopID);
-			TALBERIAInsStopLossField.StopStatus = (TALBERIAInsStopLossStatus)pRspQryStopLoss->StopStatus;
+			TALBERIAInsStopLossField.StopStatus = pRspQryStopLoss->StopStatus;
 			// Dates and times are kept as the raw integers from the native record, and no
 			// conversion to DateTime happens here.
 			TALBERIAInsStopLossField.InsertDate = (int)pRspQryStopLoss->InsertDate;
@@ -91,12 +91,12 @@ internal partial class Module1
 			TALBERIAInsOrderField.OrderRef = CCLRTools.PtrCharToString(pOrder->OrderRef);
 			TALBERIAInsOrderField.ExchangeID = CCLRTools.PtrCharToString(pOrder->ExchangeID);
 			TALBERIAInsOrderField.InstrumentID = CCLRTools.PtrCharToString(pOrder->InstrumentID);
-			TALBERIAInsOrderField.Direction = (TALBERIAInsDirection)pOrder->Direction;
-			TALBERIAInsOrderField.OffsetFlag = (TALBERIAInsOffsetFlag)pOrder->OffsetFlag;
-			TALBERIAInsOrderField.HedgeType = (TALBERIAInsHedgeType)pOrder->HedgeType;
+			TALBERIAInsOrderField.Direction = pOrder->Direction;
+			TALBERIAInsOrderField.OffsetFlag = pOrder->OffsetFlag;
+			TALBERIAInsOrderField.HedgeType = pOrder->HedgeType;
 			TALBERIAInsOrderField.OrderPrice = (double)pOrder->OrderPrice;
 			TALBERIAInsOrderField.OrderVolume = (double)pOrder->OrderVolume;
-			TALBERIAInsOrderField.OrderStatus = (TALBERIAInsOrderStatus)pOrder->OrderStatus;
+			TALBERIAInsOrderField.OrderStatus = pOrder->OrderStatus;
 			TALBERIAInsOrderField.TradeVolume = (double)pOrder->TradeVolume;
 			TALBERIAInsOrderField.CancelVolume = (double)pOrder->CancelVolume;
 			TALBERIAInsOrderField.TradePrice = (double)pOrder->TradePrice;
@@ -104,14 +104,14 @@ internal partial class Module1
 			TALBERIAInsOrderField.InsertDate = (int)pOrder->InsertDate;
 			TALBERIAInsOrderField.InsertTime = (int)pOrder->InsertTime;
 			TALBERIAInsOrderField.ReportTime = (int)pOrder->ReportTime;
-			TALBERIAInsOrderField.OrderCommand = (TALBERIAInsOrderCommand)pOrder->OrderCommand;
+			TALBERIAInsOrderField.OrderCommand = pOrder->OrderCommand;
 			TALBERIAInsOrderField.MinVolume = (double)pOrder->MinVolume;
 			TALBERIAInsOrderField.SpringPrice = (double)pOrder->SpringPrice;
-			TALBERIAInsOrderField.SwapOrderFlag = (TALBERIAInsSwapOrderFlag)pOrder->SwapOrderFlag;
-			TALBERIAInsOrderField.ForceCloseReason = (TALBERIAInsForceCloseReason)pOrder->ForceCloseReason;
+			TALBERIAInsOrderField.SwapOrderFlag = pOrder->SwapOrderFlag;
+			TALBERIAInsOrderField.ForceCloseReason = pOrder->ForceCloseReason;
 			TALBERIAInsOrderField.ErrorMsg = CCLRTools.PtrCharToString(pOrder->ErrorMsg);
 			TALBERIAInsOrderField.UnderlyingInstrID = CCLRTools.PtrCharToString(pOrder->UnderlyingInstrID);
-			TALBERIAInsOrderField.OrderSource = (TALBERIAInsOrderSource)pOrder->OrderSource;
+			TALBERIAInsOrderField.OrderSource = pOrder->OrderSource;
 			TALBERIAInsOrderField.CombPositionID = CCLRTools.PtrCharToString(pOrder->CombPositionID);
 			TALBERIAInsOrderField.ExchangeAccountID = CCLRTools.PtrCharToString(pOrder->ExchangeAccountID);
 			TALBERIAInsOrderField.ProxyOperatorID = CCLRTools.PtrCharToString(pOrder->ProxyOperatorID);
@@ -141,9 +141,9 @@ internal partial class Module1
 			TALBERIAInsTradeField.OrderRef = CCLRTools.PtrCharToString(pTrade->OrderRef);
 			TALBERIAInsTradeField.ExchangeID = CCLRTools.PtrCharToString(pTrade->ExchangeID);
 			TALBERIAInsTradeField.InstrumentID = CCLRTools.PtrCharToString(pTrade->InstrumentID);
-			TALBERIAInsTradeField.Direction = (TALBERIAInsDirection)pTrade->Direction;
-			TALBERIAInsTradeField.OffsetFlag = (TALBERIAInsOffsetFlag)pTrade->OffsetFlag;
-			TALBERIAInsTradeField.HedgeType = (TALBERIAInsHedgeType)pTrade->HedgeType;
+			TALBERIAInsTradeField.Direction = pTrade->Direction;
+			TALBERIAInsTradeField.OffsetFlag = pTrade->OffsetFlag;
+			TALBERIAInsTradeField.HedgeType = pTrade->HedgeType;
 			TALBERIAInsTradeField.TradeVolume = (double)pTrade->TradeVolume;
 			TALBERIAInsTradeField.TradePrice = (double)pTrade->TradePrice;
 			TALBERIAInsTradeField.TradingDay = (int)pTrade->TradingDay;
@@ -152,7 +152,7 @@ internal partial class Module1
 			TALBERIAInsTradeField.TotalTradeVolume = (double)pTrade->TotalTradeVolume;
 			TALBERIAInsTradeField.OrderPrice = (double)pTrade->OrderPrice;
 			TALBERIAInsTradeField.OrderVolume = (double)pTrade->OrderVolume;
-			TALBERIAInsTradeField.OrderStatus = (TALBERIAInsOrderStatus)pTrade->OrderStatus;
+			TALBERIAInsTradeField.OrderStatus = pTrade->OrderStatus;
 			TALBERIAInsTradeField.TradeDate = (int)pTrade->TradeDate;
 			TALBERIAInsTradeField.TradeTime = (int)pTrade->TradeTime;
 			TALBERIAInsTradeField.Commission = (double)pTrade->Commission;
@@ -185,17 +185,17 @@ internal partial class Module1
 			TALBERIAInsExerciseField.ExerciseRef = CCLRTools.PtrCharToString(pExercise->ExerciseRef);
 			TALBERIAInsExerciseField.ExchangeID = CCLRTools.PtrCharToString(pExercise->ExchangeID);
 			TALBERIAInsExerciseField.InstrumentID = CCLRTools.PtrCharToString(pExercise->InstrumentID);
-			TALBERIAInsExerciseField.HedgeType = (TALBERIAInsHedgeType)pExercise->HedgeType;
-			TALBERIAInsExerciseField.ExerciseType = (TALBERIAInsExerciseType)pExercise->ExerciseType;
+			TALBERIAInsExerciseField.HedgeType = pExercise->HedgeType;
+			TALBERIAInsExerciseField.ExerciseType = pExercise->ExerciseType;
 			TALBERIAInsExerciseField.OrderVolume = (double)pExercise->OrderVolume;
-			TALBERIAInsExerciseField.OrderStatus = (TALBERIAInsOrderStatus)pExercise->OrderStatus;
+			TALBERIAInsExerciseField.OrderStatus = pExercise->OrderStatus;
 			TALBERIAInsExerciseField.InsertDate = (int)pExercise->InsertDate;
 			TALBERIAInsExerciseField.InsertTime = (int)pExercise->InsertTime;
 			TALBERIAInsExerciseField.ErrorMsg = CCLRTools.PtrCharToString(pExercise->ErrorMsg);
 			TALBERIAInsExerciseField.UnderlyingInstrID = CCLRTools.PtrCharToString(pExercise->UnderlyingInstrID);
-			TALBERIAInsExerciseField.OrderSource = (TALBERIAInsOrderSource)pExercise->OrderSource;
-			TALBERIAInsExerciseField.CloseFlag = (TALBERIAInsCloseFlag)pExercise->CloseFlag;
-			TALBERIAInsExerciseField.OffsetFlag = (TALBERIAInsOffsetFlag)pExercise->OffsetFlag;
+			TALBERIAInsExerciseField.OrderSource = pExercise->OrderSource;
+			TALBERIAInsExerciseField.CloseFlag = pExercise->CloseFlag;
+			TALBERIAInsExerciseField.OffsetFlag = pExercise->OffsetFlag;
 			TALBERIAInsExerciseField.ExercisePreFrozenMargin = (double)pExercise->ExercisePreFrozenMargin;
 			TALBERIAInsExerciseField.ExercisePreFrozenCommission = (double)pExercise->ExercisePreFrozenCommission;
 		}
@@ -220,18 +220,18 @@ internal partial class Module1
 			TALBERIAInsCombActionField.ExchangeID = CCLRTools.PtrCharToString(pCombAction->ExchangeID);
 			TALBERIAInsCombActionField.InstrumentID = CCLRTools.PtrCharToString(pCombAction->InstrumentID);
 			TALBERIAInsCombActionField.CombStrategyID = CCLRTools.PtrCharToString(pCombAction->CombStrategyID);
-			TALBERIAInsCombActionField.Direction = (TALBERIAInsDirection)pCombAction->Direction;
-			TALBERIAInsCombActionField.CombDirection = (TALBERIAInsCombDirection)pCombAction->CombDirection;
-			TALBERIAInsCombActionField.HedgeType = (TALBERIAInsHedgeType)pCombAction->HedgeType;
+			TALBERIAInsCombActionField.Direction = pCombAction->Direction;
+			TALBERIAInsCombActionField.CombDirection = pCombAction->CombDirection;
+			TALBERIAInsCombActionField.HedgeType = pCombAction->HedgeType;
 			TALBERIAInsCombActionField.OrderVolume = (double)pCombAction->OrderVolume;
 			TALBERIAInsCombActionField.PositionMargin = (double)pCombAction->PositionMargin;
-			TALBERIAInsCombActionField.OrderStatus = (TALBERIAInsOrderStatus)pCombAction->OrderStatus;
+			TALBERIAInsCombActionField.OrderStatus = pCombAction->OrderStatus;
 			TALBERIAInsCombActionField.TradingDay = (int)pCombAction->TradingDay;
 			TALBERIAInsCombActionField.InsertDate = (int)pCombAction->InsertDate;
 			TALBERIAInsCombActionField.InsertTime = (int)pCombAction->InsertTime;
 			TALBERIAInsCombActionField.ErrorMsg = CCLRTools.PtrCharToString(pCombAction->ErrorMsg);
-			TALBERIAInsCombActionField.OrderSource = (TALBERIAInsOrderSource)pCombAction->OrderSource;
-			TALBERIAInsCombActionField.SecondHedgeType = (TALBERIAInsHedgeType)pCombAction->SecondHedgeType;
+			TALBERIAInsCombActionField.OrderSource = pCombAction->OrderSource;
+			TALBERIAInsCombActionField.SecondHedgeType = pCombAction->SecondHedgeType;
 		}
 		// Runs even when pCombAction is null, so the handler receives a null combination action.
 		yj((hd*)((byte*)spiImpl + 4)).OnRtnCombAction(TALBERIAInsCombActionField);
@@ -252,13 +252,13 @@ internal partial class Module1
 			TALBERIAInsLockField.LockRef = CCLRTools.PtrCharToString(pLock->LockRef);
 			TALBERIAInsLockField.ExchangeID = CCLRTools.PtrCharToString(pLock->ExchangeID);
 			TALBERIAInsLockField.UnderlyingInstrID = CCLRTools.PtrCharToString(pLock->UnderlyingInstrID);
-			TALBERIAInsLockField.LockType = (TALBERIAInsLockType)pLock->LockType;
+			TALBERIAInsLockField.LockType = pLock->LockType;
 			TALBERIAInsLockField.OrderVolume = (double)pLock->OrderVolume;
-			TALBERIAInsLockField.OrderStatus = (TALBERIAInsOrderStatus)pLock->OrderStatus;
+			TALBERIAInsLockField.OrderStatus = pLock->OrderStatus;
 			TALBERIAInsLockField.TradingDay = (int)pLock->TradingDay;
 			TALBERIAInsLockField.InsertTime = (int)pLock->InsertTime;
 			TALBERIAInsLockField.ErrorMsg = CCLRTools.PtrCharToString(pLock->ErrorMsg);
-			TALBERIAInsLockField.OrderSource = (TALBERIAInsOrderSource)pLock->OrderSource;
+			TALBERIAInsLockField.OrderSource = pLock->OrderSource;
 		}
 		// Runs even when pLock is null, so the handler receives a null lock.
 		yj((hd*)((byte*)spiImpl + 4)).OnRtnLock(TALBERIAInsLockField);
@@ -277,8 +277,8 @@ internal partial class Module1
 			TALBERIAInsInstrumentStatusField.ExchangeID = CCLRTools.PtrCharToString(pInstrumentStatus->ExchangeID);
 			TALBERIAInsInstrumentStatusField.ProductID = CCLRTools.PtrCharToString(pInstrumentStatus->ProductID);
 			TALBERIAInsInstrumentStatusField.InstrumentID = CCLRTools.PtrCharToString(pInstrumentStatus->InstrumentID);
-			TALBERIAInsInstrumentStatusField.InstrumentTradeStatus = (TALBERIAInsInstrumentTradeStatus)pInstrumentStatus->InstrumentTradeStatus;
-			TALBERIAInsInstrumentStatusField.TradingFlag = (TALBERIAInsTradingFlag)pInstrumentStatus->TradingFlag;
+			TALBERIAInsInstrumentStatusField.InstrumentTradeStatus = pInstrumentStatus->InstrumentTradeStatus;
+			TALBERIAInsInstrumentStatusField.TradingFlag = pInstrumentStatus->TradingFlag;
 		}
 		// Runs even when pInstrumentStatus is null, so the handler receives a null status.
 		yj((hd*)((byte*)spiImpl + 4)).OnRtnInstrumentStatus(TALBERIAInsInstrumentStatusField);
@@ -298,15 +298,15 @@ internal partial class Module1
 			TALBERIAInsTransferField.TransferSerialID = (int)pTransfer->TransferSerialID;
 			// CurrencyID is cast to an enum rather than read as a string, unlike the other IDs in
 			// this record.
-			TALBERIAInsTransferField.CurrencyID = (TALBERIAInsCurrencyID)pTransfer->CurrencyID;
+			TALBERIAInsTransferField.CurrencyID = pTransfer->CurrencyID;
 			TALBERIAInsTransferField.BankID = CCLRTools.PtrCharToString(pTransfer->BankID);
 			TALBERIAInsTransferField.BankName = CCLRTools.PtrCharToString(pTransfer->BankName);
 			TALBERIAInsTransferField.BusinessName = CCLRTools.PtrCharToString(pTransfer->BusinessName);
 			TALBERIAInsTransferField.OccurBalance = (double)pTransfer->OccurBalance;
 			TALBERIAInsTransferField.PostBalance = (double)pTransfer->PostBalance;
 			TALBERIAInsTransferField.TransferTime = (int)pTransfer->TransferTime;
-			TALBERIAInsTransferField.TransferStatus = (TALBERIAInsTransferStatus)pTransfer->TransferStatus;
-			TALBERIAInsTransferField.TransferSource = (TALBERIAInsTransferSource)pTransfer->TransferSource;
+			TALBERIAInsTransferField.TransferStatus = pTransfer->TransferStatus;
+			TALBERIAInsTransferField.TransferSource = pTransfer->TransferSource;
 			TALBERIAInsTransferField.Remarks = CCLRTools.PtrCharToString(pTransfer->Remarks);
 			TALBERIAInsTransferField.TradingDay = (int)pTransfer->TradingDay;
 			TALBERIAInsTransferField.TransferOccasion = CCLRTools.PtrCharToString(pTransfer->TransferOccasion);
@@ -328,7 +328,7 @@ internal partial class Module1
 			TALBERIAInsClientNoticeField.AccountID = CCLRTools.PtrCharToString(pClientNotice->AccountID);
 			TALBERIAInsClientNoticeField.MsgBody = CCLRTools.PtrCharToString(pClientNotice->MsgBody);
 			TALBERIAInsClientNoticeField.MsgTitle = CCLRTools.PtrCharToString(pClientNotice->MsgTitle);
-			TALBERIAInsClientNoticeField.MsgType = (TALBERIAInsClientNoticeType)pClientNotice->MsgType;
+			TALBERIAInsClientNoticeField.MsgType = pClientNotice->MsgType;
 			TALBERIAInsClientNoticeField.MsgDate = (int)pClientNotice->MsgDate;
 			TALBERIAInsClientNoticeField.MsgTime = (int)pClientNotice->MsgTime;
 		}
@@ -349,9 +349,9 @@ internal partial class Module1
 			TALBERIAInsOptOffsetSerialField.ExchangeID = CCLRTools.PtrCharToString(pOptOffsetSerial->ExchangeID);
 			TALBERIAInsOptOffsetSerialField.InstrumentID = CCLRTools.PtrCharToString(pOptOffsetSerial->InstrumentID);
 			TALBERIAInsOptOffsetSerialField.OrderVolume = (double)pOptOffsetSerial->OrderVolume;
-			TALBERIAInsOptOffsetSerialField.SelfCloseType = (TALBERIAInsSelfCloseType)pOptOffsetSerial->SelfCloseType;
-			TALBERIAInsOptOffsetSerialField.OrderStatus = (TALBERIAInsOrderStatus)pOptOffsetSerial->OrderStatus;
-			TALBERIAInsOptOffsetSerialField.SetSelfCloseType = (TALBERIAInsSelfCloseType)pOptOffsetSerial->SetSelfCloseType;
+			TALBERIAInsOptOffsetSerialField.SelfCloseType = pOptOffsetSerial->SelfCloseType;
+			TALBERIAInsOptOffsetSerialField.OrderStatus = pOptOffsetSerial->OrderStatus;
+			TALBERIAInsOptOffsetSerialField.SetSelfCloseType = pOptOffsetSerial->SetSelfCloseType;
 			TALBERIAInsOptOffsetSerialField.MsgContent = CCLRTools.PtrCharToString(pOptOffsetSerial->MsgContent);
 			TALBERIAInsOptOffsetSerialField.OrderSysID = CCLRTools.PtrCharToString(pOptOffsetSerial->OrderSysID);
 		}
@@ -373,13 +373,13 @@ internal partial class Module1
 			TALBERIAInsQuoteField.ExchangeID = CCLRTools.PtrCharToString(pQuote->ExchangeID);
 			TALBERIAInsQuoteField.InstrumentID = CCLRTools.PtrCharToString(pQuote->InstrumentID);
 			TALBERIAInsQuoteField.QuoteBrokerID = CCLRTools.PtrCharToString(pQuote->QuoteBrokerID);
-			TALBERIAInsQuoteField.OrderStatus = (TALBERIAInsOrderStatus)pQuote->OrderStatus;
-			TALBERIAInsQuoteField.BidOffsetFlag = (TALBERIAInsOffsetFlag)pQuote->BidOffsetFlag;
-			TALBERIAInsQuoteField.BidHedgeType = (TALBERIAInsHedgeType)pQuote->BidHedgeType;
+			TALBERIAInsQuoteField.OrderStatus = pQuote->OrderStatus;
+			TALBERIAInsQuoteField.BidOffsetFlag = pQuote->BidOffsetFlag;
+			TALBERIAInsQuoteField.BidHedgeType = pQuote->BidHedgeType;
 			TALBERIAInsQuoteField.BidOrderPrice = (double)pQuote->BidOrderPrice;
 			TALBERIAInsQuoteField.BidOrderVolume = (double)pQuote->BidOrderVolume;
-			TALBERIAInsQuoteField.AskOffsetFlag = (TALBERIAInsOffsetFlag)pQuote->AskOffsetFlag;
-			TALBERIAInsQuoteField.AskHedgeType = (TALBERIAInsHedgeType)pQuote->AskHedgeType;
+			TALBERIAInsQuoteField.AskOffsetFlag = pQuote->AskOffsetFlag;
+			TALBERIAInsQuoteField.AskHedgeType = pQuote->AskHedgeType;
 			TALBERIAInsQuoteField.AskOrderPrice = (double)pQuote->AskOrderPrice;
 			TALBERIAInsQuoteField.AskOrderVolume = (double)pQuote->AskOrderVolume;
 			TALBERIAInsQuoteField.QuoteRef = CCLRTools.PtrCharToString(pQuote->QuoteRef);
@@ -397,7 +397,7 @@ internal partial class Module1
 			TALBERIAInsQuoteField.InsertDate = (int)pQuote->InsertDate;
 			TALBERIAInsQuoteField.InsertTime = (int)pQuote->InsertTime;
 			TALBERIAInsQuoteField.ReportTime = (int)pQuote->ReportTime;
-			TALBERIAInsQuoteField.TopOrderType = (TALBERIAInsTopOrderType)pQuote->TopOrderType;
+			TALBERIAInsQuoteField.TopOrderType = pQuote->TopOrderType;
 		}
 		// Runs even when pQuote is null, so the handler receives a null quote.
 		yj((hd*)((byte*)spiImpl + 4)).OnRtnQuote(TALBERIAInsQuoteField);
@@ -417,8 +417,8 @@ internal partial class Module1
 			TALBERIAInsTradingAccountRiskField.InstrumentID = CCLRTools.PtrCharToString(pTradingAccountRisk->InstrumentID);
 			TALBERIAInsTradingAccountRiskField.ProductID = CCLRTools.PtrCharToString(pTradingAccountRisk->ProductID);
 			TALBERIAInsTradingAccountRiskField.TradingRiskID = CCLRTools.PtrCharToString(pTradingAccountRisk->TradingRiskID);
-			TALBERIAInsTradingAccountRiskField.RiskFlag = (TALBERIAInsRiskFlag)pTradingAccountRisk->RiskFlag;
-			TALBERIAInsTradingAccountRiskField.TradingRiskType = (TALBERIAInsTradingRiskType)pTradingAccountRisk->TradingRiskType;
+			TALBERIAInsTradingAccountRiskField.RiskFlag = pTradingAccountRisk->RiskFlag;
+			TALBERIAInsTradingAccountRiskField.TradingRiskType = pTradingAccountRisk->TradingRiskType;
 			TALBERIAInsTradingAccountRiskField.RiskContent = CCLRTools.PtrCharToString(pTradingAccountRisk->RiskContent);
 		}
 		// Runs even when pTradingAccountRisk is null, so the handler receives a null alert.
@@ -439,21 +439,21 @@ internal partial class Module1
 			TALBERIAInsQuoteExField.ExchangeID = CCLRTools.PtrCharToString(pQuoteEx->ExchangeID);
 			TALBERIAInsQuoteExField.InstrumentID = CCLRTools.PtrCharToString(pQuoteEx->InstrumentID);
 			TALBERIAInsQuoteExField.QuoteBrokerID = CCLRTools.PtrCharToString(pQuoteEx->QuoteBrokerID);
-			TALBERIAInsQuoteExField.BidOffsetFlag = (TALBERIAInsOffsetFlag)pQuoteEx->BidOffsetFlag;
+			TALBERIAInsQuoteExField.BidOffsetFlag = pQuoteEx->BidOffsetFlag;
 			TALBERIAInsQuoteExField.BidOrderPrice = (double)pQuoteEx->BidOrderPrice;
 			TALBERIAInsQuoteExField.BidOrderVolume = (double)pQuoteEx->BidOrderVolume;
 			TALBERIAInsQuoteExField.BidTradePrice = (double)pQuoteEx->BidTradePrice;
 			TALBERIAInsQuoteExField.BidTradeVolume = (double)pQuoteEx->BidTradeVolume;
 			TALBERIAInsQuoteExField.BidCancelVolume = (double)pQuoteEx->BidCancelVolume;
 			TALBERIAInsQuoteExField.BidBrokerOrderID = CCLRTools.PtrCharToString(pQuoteEx->BidBrokerOrderID);
-			TALBERIAInsQuoteExField.BidOrderStatus = (TALBERIAInsOrderStatus)pQuoteEx->BidOrderStatus;
-			TALBERIAInsQuoteExField.AskOffsetFlag = (TALBERIAInsOffsetFlag)pQuoteEx->AskOffsetFlag;
+			TALBERIAInsQuoteExField.BidOrderStatus = pQuoteEx->BidOrderStatus;
+			TALBERIAInsQuoteExField.AskOffsetFlag = pQuoteEx->AskOffsetFlag;
 			TALBERIAInsQuoteExField.AskOrderPrice = (double)pQuoteEx->AskOrderPrice;
 			TALBERIAInsQuoteExField.AskOrderVolume = (double)pQuoteEx->AskOrderVolume;
 			TALBERIAInsQuoteExField.AskTradePrice = (double)pQuoteEx->AskTradePrice;
 			TALBERIAInsQuoteExField.AskTradeVolume = (double)pQuoteEx->AskTradeVolume;
 			TALBERIAInsQuoteExField.AskCancelVolume = (double)pQuoteEx->AskCancelVolume;
-			TALBERIAInsQuoteExField.AskOrderStatus = (TALBERIAInsOrderStatus)pQuoteEx->AskOrderStatus;
+			TALBERIAInsQuoteExField.AskOrderStatus = pQuoteEx->AskOrderStatus;
 			TALBERIAInsQuoteExField.AskBrokerOrderID = CCLRTools.PtrCharToString(pQuoteEx->AskBrokerOrderID);
 			TALBERIAInsQuoteExField.ErrorMsg = CCLRTools.PtrCharToString(pQuoteEx->ErrorMsg);
 			TALBERIAInsQuoteExField.TradingDay = (int)pQuoteEx->TradingDay;
@@ -481,18 +481,18 @@ internal partial class Module1
 			TALBERIAInsConditionField.OrderSysID = CCLRTools.PtrCharToString(pCondition->OrderSysID);
 			TALBERIAInsConditionField.ExchangeID = CCLRTools.PtrCharToString(pCondition->ExchangeID);
 			TALBERIAInsConditionField.InstrumentID = CCLRTools.PtrCharToString(pCondition->InstrumentID);
-			TALBERIAInsConditionField.Direction = (TALBERIAInsDirection)pCondition->Direction;
-			TALBERIAInsConditionField.OffsetFlag = (TALBERIAInsOffsetFlag)pCondition->OffsetFlag;
-			TALBERIAInsConditionField.HedgeType = (TALBERIAInsHedgeType)pCondition->HedgeType;
+			TALBERIAInsConditionField.Direction = pCondition->Direction;
+			TALBERIAInsConditionField.OffsetFlag = pCondition->OffsetFlag;
+			TALBERIAInsConditionField.HedgeType = pCondition->HedgeType;
 			TALBERIAInsConditionField.OrderPrice = (double)pCondition->OrderPrice;
 			TALBERIAInsConditionField.OrderVolume = (double)pCondition->OrderVolume;
-			TALBERIAInsConditionField.OrderCommand = (TALBERIAInsOrderCommand)pCondition->OrderCommand;
+			TALBERIAInsConditionField.OrderCommand = pCondition->OrderCommand;
 			TALBERIAInsConditionField.MinVolume = (double)pCondition->MinVolume;
 			TALBERIAInsConditionField.SpringPrice = (double)pCondition->SpringPrice;
-			TALBERIAInsConditionField.SwapOrderFlag = (TALBERIAInsSwapOrderFlag)pCondition->SwapOrderFlag;
-			TALBERIAInsConditionField.ContingentConditionType = (TALBERIAInsContingentConditionType)pCondition->ContingentConditionType;
-			TALBERIAInsConditionField.ContingentPriceType = (TALBERIAInsContingentPriceType)pCondition->ContingentPriceType;
-			TALBERIAInsConditionField.ContingentType = (TALBERIAInsContingentType)pCondition->ContingentType;
+			TALBERIAInsConditionField.SwapOrderFlag = pCondition->SwapOrderFlag;
+			TALBERIAInsConditionField.ContingentConditionType = pCondition->ContingentConditionType;
+			TALBERIAInsConditionField.ContingentPriceType = pCondition->ContingentPriceType;
+			TALBERIAInsConditionField.ContingentType = pCondition->ContingentType;
 			TALBERIAInsConditionField.ContingentPrice = (double)pCondition->ContingentPrice;
 			TALBERIAInsConditionField.ContingentTimes = (double)pCondition->ContingentTimes;
 			TALBERIAInsConditionField.OrderPriceType = (double)pCondition->OrderPriceType;
@@ -501,7 +501,7 @@ internal partial class Module1
 			TALBERIAInsConditionField.ConditionID = CCLRTools.PtrCharToString(pCondition->ConditionID);
 			// ConditionStatus uses its own enum, separate from the order status used by the other
 			// records.
-			TALBERIAInsConditionField.ConditionStatus = (TALBERIAInsConditionStatus)pCondition->ConditionStatus;
+			TALBERIAInsConditionField.ConditionStatus = pCondition->ConditionStatus;
 			TALBERIAInsConditionField.InsertDate = (int)pCondition->InsertDate;
 			TALBERIAInsConditionField.InsertTime = (int)pCondition->InsertTime;
 			TALBERIAInsConditionField.ContingentDate = (int)pCondition->ContingentDate;

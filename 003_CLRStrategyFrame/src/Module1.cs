@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Threading;
 using b;
-using CLRStrategyFrame;
+using CMDBridge;
 
 internal unsafe partial class Module1
 {
@@ -54,58 +54,58 @@ internal unsafe partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     public static extern void* EncodePointer(void* _Ptr);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("KERNEL32.dll", EntryPoint = "GetComputerNameA", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern int GetComputerNameA(sbyte* p0, uint* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", EntryPoint = "_invalid_parameter_noinfo_noreturn", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void _invalid_parameter_noinfo_noreturn();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", EntryPoint = "strchr", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern sbyte* strchr(sbyte* p0, int p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("KERNEL32.dll", EntryPoint = "GetCurrentProcessId", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern uint GetCurrentProcessId();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void free(void* p0);
 
-    [SuppressUnmanagedCodeSecurity, DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("vcruntime140.dll", EntryPoint = "__CxxQueryExceptionSize", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern int __CxxQueryExceptionSize();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", EntryPoint = "_mkdir", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern int mkdir(sbyte* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", EntryPoint = "_CxxThrowException", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("KERNEL32.dll", EntryPoint = "GetLocalTime", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void GetLocalTime(_SYSTEMTIME* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("KERNEL32.dll", EntryPoint = "ResetEvent", SetLastError = true, CallingConvention = CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern int ResetEvent(void* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", EntryPoint = "__CxxDetectRethrow", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern int __CxxDetectRethrow(void* p0);
 
-    [SuppressUnmanagedCodeSecurity, DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("vcruntime140.dll", EntryPoint = "__CxxUnregisterExceptionObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("KERNEL32.dll", EntryPoint = "CloseHandle", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity]
     internal static extern int CloseHandle(void* p0);
 
-    [SuppressUnmanagedCodeSecurity, DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("vcruntime140.dll", EntryPoint = "__CxxExceptionFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("KERNEL32.dll", EntryPoint = "SetEvent", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity]
     internal static extern int SetEvent(void* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("ucrtbase.dll", EntryPoint = "strncpy", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern sbyte* strncpy(sbyte* p0, sbyte* p1, uint p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "__ExceptionPtrDestroy", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void __ExceptionPtrDestroy(void* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ucrtbase.dll", EntryPoint = "system", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
     internal static extern int system(sbyte* p0);
 
     [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
@@ -114,43 +114,43 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     internal static extern void delete(void* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity, DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity, DllImport("KERNEL32.dll", EntryPoint = "CreateEventW", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     internal static extern void* CreateEventW(_SECURITY_ATTRIBUTES* p0, int p1, int p2, char* p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", EntryPoint = "__std_exception_copy", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", EntryPoint = "_mktime64", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern long _mktime64(tm* p0);
 
-    [SuppressUnmanagedCodeSecurity, DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("KERNEL32.dll", EntryPoint = "WaitForSingleObject", SetLastError = true, CallingConvention = CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern uint WaitForSingleObject(void* p0, uint p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140.dll", EntryPoint = "?_Xlength_error@std@@YAXPBD@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern void ThrowLengthError(sbyte* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?_Xout_of_range@std@@YAXPBD@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void ThrowOutOfRange(sbyte* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?_Xbad_alloc@std@@YAXXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void ThrowBadArrayLength();
 
-    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("msvcp140.dll", EntryPoint = "__ExceptionPtrCopy", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal static extern void __ExceptionPtrCopy(void* p0, void* p1);
 
     [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     internal static extern void* @new(uint p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ucrtbase.dll", EntryPoint = "_localtime64_s", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
     internal static extern int _localtime64_s(tm* p0, long* p1);
 
-    [SuppressUnmanagedCodeSecurity, DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("ucrtbase.dll", EntryPoint = "_strdup", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern sbyte* strdup(sbyte* p0);
 
-    [SuppressUnmanagedCodeSecurity, DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("vcruntime140.dll", EntryPoint = "__CxxRegisterExceptionObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("vcruntime140.dll", EntryPoint = "memmove", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal static extern void* memmove(void* p0, void* p1, uint p2);
 
     [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
@@ -159,40 +159,40 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     internal static extern void deleteArray(void* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("vcruntime140.dll", EntryPoint = "__std_exception_destroy", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern void __std_exception_destroy(__std_exception_data* p0);
 
     [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     internal static extern void* newArray(uint p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ucrtbase.dll", EntryPoint = "atoi", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
     internal static extern int atoi(sbyte* p0);
 
-    [SuppressUnmanagedCodeSecurity, DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("KERNEL32.dll", EntryPoint = "lstrcpyA", SetLastError = true, CallingConvention = CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern sbyte* lstrcpyA(sbyte* p0, sbyte* p1);
 
-    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("CSSTOOLFRM.dll", EntryPoint = "?GetTradeCmdFrm@@YAPAURQ@@XZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal static extern CTradeCmdFrm* GetTradeCmdFrm();
 
     [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     internal static extern void* _getFiberPtrId();
 
-    [SuppressUnmanagedCodeSecurity, DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("ucrtbase.dll", EntryPoint = "_cexit", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void _cexit();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("KERNEL32.dll", EntryPoint = "Sleep", SetLastError = true, CallingConvention = CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern void Sleep(uint p0);
 
-    [SuppressUnmanagedCodeSecurity, DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("ucrtbase.dll", EntryPoint = "abort", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void abort();
 
     [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     internal static extern void __security_init_cookie();
 
-    [SuppressUnmanagedCodeSecurity, DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("vcruntime140.dll", EntryPoint = "__FrameUnwindFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", EntryPoint = "terminate", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void terminate();
 
     internal static long mktime(tm* _Tm) => _mktime64(_Tm);
@@ -1036,10 +1036,10 @@ internal unsafe partial class Module1
         csCmd.OrderPrice = *(double*)((nint)pCmd + 264);
         csCmd.TriggerID = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 66));
         csCmd.TriggerExtraParamLen = *(int*)((nint)pCmd + 276);
-        csCmd.TriggerExtraParam = *(int*)((nint)pCmd + 280);
+        csCmd.TriggerExtraParam = (void*)*(int*)((nint)pCmd + 280);
         csCmd.StrategyID = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 1256));
         csCmd.ExtraParamLen = *(int*)((nint)pCmd + 1292);
-        csCmd.ExtraParam = *(int*)((nint)pCmd + 1296);
+        csCmd.ExtraParam = (void*)*(int*)((nint)pCmd + 1296);
         csCmd.TraderId = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 284));
         csCmd.ProdAccount = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 309));
         csCmd.CombiNo = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 328));
@@ -1073,10 +1073,10 @@ internal unsafe partial class Module1
         CCLRTools.StringCopyToCpp((sbyte*)((nint)cmdField + 859), csCmdField.PositionStr);
         CCLRTools.StringCopyToCpp((sbyte*)((nint)cmdField + 66), csCmdField.TriggerID);
         *(int*)((nint)cmdField + 276) = csCmdField.TriggerExtraParamLen;
-        *(int*)((nint)cmdField + 280) = csCmdField.TriggerExtraParam;
+        *(int*)((nint)cmdField + 280) = (int)csCmdField.TriggerExtraParam;
         CCLRTools.StringCopyToCpp((sbyte*)((nint)cmdField + 1256), csCmdField.StrategyID);
         *(int*)((nint)cmdField + 1292) = csCmdField.ExtraParamLen;
-        *(int*)((nint)cmdField + 1296) = csCmdField.ExtraParam;
+        *(int*)((nint)cmdField + 1296) = (int)csCmdField.ExtraParam;
         CCLRTools.StringCopyToCpp((sbyte*)((nint)cmdField + 284), csCmdField.TraderId);
         CCLRTools.StringCopyToCpp((sbyte*)((nint)cmdField + 309), csCmdField.ProdAccount);
         CCLRTools.StringCopyToCpp((sbyte*)((nint)cmdField + 216), csCmdField.ExchangeID);
@@ -1352,10 +1352,10 @@ internal unsafe partial class Module1
                 TradingDay = *(int*)((nint)pRspCmdInsert + 872),
                 StrategyID = CCLRTools.PtrCharToString((sbyte*)((nint)pRspCmdInsert + 876)),
                 ExtraParamLen = *(int*)((nint)pRspCmdInsert + 912),
-                ExtraParam = *(int*)((nint)pRspCmdInsert + 916),
+                ExtraParam = (void*)*(int*)((nint)pRspCmdInsert + 916),
                 TriggerID = CCLRTools.PtrCharToString((sbyte*)((nint)pRspCmdInsert + 66)),
                 TriggerExtraParamLen = *(int*)((nint)pRspCmdInsert + 276),
-                TriggerExtraParam = *(int*)((nint)pRspCmdInsert + 280),
+                TriggerExtraParam = (void*)*(int*)((nint)pRspCmdInsert + 280),
                 StrategyKey = CCLRTools.PtrCharToString((sbyte*)((nint)pRspCmdInsert + 33)),
                 StrategyInfo = CCLRTools.PtrCharToString((sbyte*)((nint)pRspCmdInsert + 602))
             };
@@ -1390,10 +1390,10 @@ internal unsafe partial class Module1
                 OrderVolume = *(int*)((nint)pRspCmdAction + 264),
                 StrategyID = CCLRTools.PtrCharToString((sbyte*)((nint)pRspCmdAction + 792)),
                 ExtraParamLen = *(int*)((nint)pRspCmdAction + 828),
-                ExtraParam = *(int*)((nint)pRspCmdAction + 832),
+                ExtraParam = (void*)*(int*)((nint)pRspCmdAction + 832),
                 TriggerID = CCLRTools.PtrCharToString((sbyte*)((nint)pRspCmdAction + 66)),
                 TriggerExtraParamLen = *(int*)((nint)pRspCmdAction + 268),
-                TriggerExtraParam = *(int*)((nint)pRspCmdAction + 272),
+                TriggerExtraParam = (void*)*(int*)((nint)pRspCmdAction + 272),
                 CmdRunStatus = *(sbyte*)((nint)pRspCmdAction + 790),
                 StrategyStatus = *(sbyte*)((nint)pRspCmdAction + 791),
                 StrategyKey = CCLRTools.PtrCharToString((sbyte*)((nint)pRspCmdAction + 33)),
@@ -1433,10 +1433,10 @@ internal unsafe partial class Module1
                 OrderVolume = *(int*)((nint)pCmd + 272),
                 StrategyID = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 1256)),
                 ExtraParamLen = *(int*)((nint)pCmd + 1292),
-                ExtraParam = *(int*)((nint)pCmd + 1296),
+                ExtraParam = (void*)*(int*)((nint)pCmd + 1296),
                 TriggerID = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 66)),
                 TriggerExtraParamLen = *(int*)((nint)pCmd + 276),
-                TriggerExtraParam = *(int*)((nint)pCmd + 280),
+                TriggerExtraParam = (void*)*(int*)((nint)pCmd + 280),
                 TraderId = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 284)),
                 ProdAccount = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 309)),
                 CombiNo = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 328)),
@@ -1488,10 +1488,10 @@ internal unsafe partial class Module1
             OrderVolume = *(int*)((nint)pCmd + 272),
             StrategyID = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 1256)),
             ExtraParamLen = *(int*)((nint)pCmd + 1292),
-            ExtraParam = *(int*)((nint)pCmd + 1296),
+            ExtraParam = (void*)*(int*)((nint)pCmd + 1296),
             TriggerID = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 66)),
             TriggerExtraParamLen = *(int*)((nint)pCmd + 276),
-            TriggerExtraParam = *(int*)((nint)pCmd + 280),
+            TriggerExtraParam = (void*)*(int*)((nint)pCmd + 280),
             TraderId = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 284)),
             ProdAccount = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 309)),
             CombiNo = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 328)),
@@ -1539,10 +1539,10 @@ internal unsafe partial class Module1
             OrderVolume = *(int*)((nint)pCmd + 272),
             StrategyID = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 1256)),
             ExtraParamLen = *(int*)((nint)pCmd + 1292),
-            ExtraParam = *(int*)((nint)pCmd + 1296),
+            ExtraParam = (void*)*(int*)((nint)pCmd + 1296),
             TriggerID = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 66)),
             TriggerExtraParamLen = *(int*)((nint)pCmd + 276),
-            TriggerExtraParam = *(int*)((nint)pCmd + 280),
+            TriggerExtraParam = (void*)*(int*)((nint)pCmd + 280),
             TraderId = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 284)),
             ProdAccount = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 309)),
             CombiNo = CCLRTools.PtrCharToString((sbyte*)((nint)pCmd + 328)),

@@ -16,6 +16,29 @@ namespace CMDBridge
     }
 
     /// <summary>
+    /// Market data callbacks; like those of CCLRTradeAdapterSpi they are empty and do nothing.
+    /// </summary>
+    public void OnCmdMdConnected()
+    {
+    }
+
+    public void OnCmdMdDisConnected()
+    {
+    }
+
+    public void OnRtnMarketData(TALBERIAMarketSnapshot pMarketSnapshot)
+    {
+    }
+
+    public void OnRtnInstrumentStatus(TALBERIAInstrumentStatusField pInstrumentStatus)
+    {
+    }
+
+    public void OnRtnTradingAccountRisk(TALBERIARtnTradingAccountRiskField pTradingAccountRisk)
+    {
+    }
+
+    /// <summary>
     /// Nothing to release, because the pointer is only borrowed.
     /// </summary>
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -17,6 +17,37 @@ namespace CMDBridge
     }
 
     /// <summary>
+    /// Writes src as a null-terminated ANSI string into the native buffer; a null src leaves an
+    /// empty string. The buffer must be large enough for the text.
+    /// </summary>
+    public static unsafe void StringCopyToCpp(sbyte* dest, string src)
+    {
+      IntPtr ansi = Module1.StringToAnsi(src);
+      if (ansi == IntPtr.Zero)
+      {
+        *dest = 0;
+        return;
+      }
+      Module1.lstrcpyA(dest, (sbyte*)ansi);
+      Module1.FreeAnsi(ansi);
+    }
+
+    /// <summary>
+    /// Copies len bytes from src into a block of its own, so src need only stay valid during the
+    /// call; no bytes give a null block.
+    /// </summary>
+    internal static unsafe byte* CopyBuffer(int len, byte* src)
+    {
+      if (len <= 0 || src == null)
+      {
+        return null;
+      }
+      byte* copy = (byte*)Marshal.AllocHGlobal(len);
+      Buffer.MemoryCopy(src, copy, len, len);
+      return copy;
+    }
+
+    /// <summary>
     /// Reads fields from a native order record at fixed byte offsets, which must match the native
     /// struct layout exactly.
     /// </summary>

@@ -32,6 +32,22 @@ namespace CMDBridge
     {
     }
 
+    public void OnRspOrderInsert(TALBERIAEntrustAns pEntrustAns, TALBERIAAnsInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    {
+    }
+
+    public void OnRspOrderAction(TALBERIAWithdrawAns pWithdrawAns, TALBERIAAnsInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    {
+    }
+
+    public void OnRtnOrder(TALBERIAEntrustRsp pEntrustRsp)
+    {
+    }
+
+    public void OnRtnTrade(TALBERIAFillRsp pFillRsp)
+    {
+    }
+
     /// <summary>
     /// Release runs only on explicit disposal, not from a finalizer.
     /// </summary>

@@ -40,5 +40,30 @@ namespace CMDBridge
     public unsafe void* ExtraParam;
     public string StrategyKey;
     public string StrategyInfo;
+    public string TriggerID;
+    public int TriggerExtraParamLen;
+    public unsafe void* TriggerExtraParam;
+    public int MessageExtraParamLen;
+    public unsafe void* MessageExtraParam;
+
+    /// <summary>
+    /// Takes a copy of the len bytes at p as the extra parameter, so p need only stay valid during
+    /// the call; no bytes leave an empty parameter.
+    /// </summary>
+    public unsafe void SetExtraParamByCopy(int len, byte* p)
+    {
+      this.ExtraParam = CCLRTools.CopyBuffer(len, p);
+      this.ExtraParamLen = this.ExtraParam != null ? len : 0;
+    }
+
+    /// <summary>
+    /// Takes a copy of the len bytes at p as the trigger's extra parameter, like
+    /// SetExtraParamByCopy.
+    /// </summary>
+    public unsafe void SetTriggerExtraParamByCopy(int len, byte* p)
+    {
+      this.TriggerExtraParam = CCLRTools.CopyBuffer(len, p);
+      this.TriggerExtraParamLen = this.TriggerExtraParam != null ? len : 0;
+    }
   }
 }

@@ -20,5 +20,10 @@ namespace CMDBridge
     public sbyte StrategyStatus;
     public string StrategyKey;
     public string StrategyInfo;
+    public string ExchangeID;
+    public string InstrumentID;
+    public string TriggerID;
+    public int TriggerExtraParamLen;
+    public unsafe void* TriggerExtraParam;
   }
 }

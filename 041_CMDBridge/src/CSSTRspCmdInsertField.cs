@@ -33,5 +33,9 @@ namespace CMDBridge
     public int TradingDay;
     public string StrategyKey;
     public string StrategyInfo;
+    public string ProductID;
+    public string TriggerID;
+    public int TriggerExtraParamLen;
+    public unsafe void* TriggerExtraParam;
   }
 }

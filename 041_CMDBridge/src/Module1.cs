@@ -1168,7 +1168,7 @@ internal partial class Module1
         csCmd.Remarks = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 345));
         csCmd.UpdateTime = *(int*)((int)pCmd + 1252);
         csCmd.ExtraParamLen = *(int*)((int)pCmd + 276);
-        csCmd.ExtraParam = *(int*)((int)pCmd + 280);
+        csCmd.ExtraParam = (void*)*(int*)((int)pCmd + 280);
         csCmd.StrategyKey = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 33));
         csCmd.StrategyInfo = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 602));
     }
@@ -1188,7 +1188,7 @@ internal partial class Module1
         CMDBridge.CCLRTools.StringCopyToCpp((sbyte*)((int)cmdField + 99), csCmdField.CmdID);
         CMDBridge.CCLRTools.StringCopyToCpp((sbyte*)((int)cmdField + 859), csCmdField.PositionStr);
         *(int*)((int)cmdField + 276) = csCmdField.ExtraParamLen;
-        *(int*)((int)cmdField + 280) = csCmdField.ExtraParam;
+        *(int*)((int)cmdField + 280) = (int)csCmdField.ExtraParam;
         CMDBridge.CCLRTools.StringCopyToCpp((sbyte*)((int)cmdField + 66), csCmdField.StrategyID);
         CMDBridge.CCLRTools.StringCopyToCpp((sbyte*)((int)cmdField + 284), csCmdField.TraderId);
         CMDBridge.CCLRTools.StringCopyToCpp((sbyte*)((int)cmdField + 309), csCmdField.ProdAccount);
@@ -1461,7 +1461,7 @@ internal partial class Module1
             csCmd.OrderPrice = *(double*)((int)pRspCmdInsert + 264);
             csCmd.OrderVolume = *(int*)((int)pRspCmdInsert + 272);
             csCmd.ExtraParamLen = *(int*)((int)pRspCmdInsert + 276);
-            csCmd.ExtraParam = *(int*)((int)pRspCmdInsert + 280);
+            csCmd.ExtraParam = (void*)*(int*)((int)pRspCmdInsert + 280);
             csCmd.TraderId = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pRspCmdInsert + 284));
             csCmd.ProdAccount = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pRspCmdInsert + 309));
             csCmd.CombiNo = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pRspCmdInsert + 328));
@@ -1503,7 +1503,7 @@ internal partial class Module1
             csCmd.OrderPrice = *(double*)((int)pRspCmdAction + 216);
             csCmd.OrderVolume = *(int*)((int)pRspCmdAction + 224);
             csCmd.ExtraParamLen = *(int*)((int)pRspCmdAction + 244);
-            csCmd.ExtraParam = *(int*)((int)pRspCmdAction + 248);
+            csCmd.ExtraParam = (void*)*(int*)((int)pRspCmdAction + 248);
             csCmd.CmdRunStatus = *(sbyte*)((int)pRspCmdAction + 766);
             csCmd.StrategyStatus = *(sbyte*)((int)pRspCmdAction + 767);
             csCmd.StrategyKey = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pRspCmdAction + 33));
@@ -1543,7 +1543,7 @@ internal partial class Module1
             cSSTCmdField.OrderPrice = *(double*)((int)pCmd + 264);
             cSSTCmdField.OrderVolume = *(int*)((int)pCmd + 272);
             cSSTCmdField.ExtraParamLen = *(int*)((int)pCmd + 276);
-            cSSTCmdField.ExtraParam = *(int*)((int)pCmd + 280);
+            cSSTCmdField.ExtraParam = (void*)*(int*)((int)pCmd + 280);
             cSSTCmdField.TraderId = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 284));
             cSSTCmdField.ProdAccount = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 309));
             cSSTCmdField.CombiNo = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 328));
@@ -1593,7 +1593,7 @@ internal partial class Module1
         cmd.OrderPrice = *(double*)((int)pCmd + 264);
         cmd.OrderVolume = *(int*)((int)pCmd + 272);
         cmd.ExtraParamLen = *(int*)((int)pCmd + 276);
-        cmd.ExtraParam = *(int*)((int)pCmd + 280);
+        cmd.ExtraParam = (void*)*(int*)((int)pCmd + 280);
         cmd.TraderId = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 284));
         cmd.ProdAccount = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 309));
         cmd.CombiNo = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 328));
@@ -1640,7 +1640,7 @@ internal partial class Module1
         cmd.OrderPrice = *(double*)((int)pCmd + 264);
         cmd.OrderVolume = *(int*)((int)pCmd + 272);
         cmd.ExtraParamLen = *(int*)((int)pCmd + 276);
-        cmd.ExtraParam = *(int*)((int)pCmd + 280);
+        cmd.ExtraParam = (void*)*(int*)((int)pCmd + 280);
         cmd.TraderId = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 284));
         cmd.ProdAccount = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 309));
         cmd.CombiNo = CMDBridge.CCLRTools.PtrCharToString((sbyte*)((int)pCmd + 328));

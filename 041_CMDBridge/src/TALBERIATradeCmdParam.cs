@@ -17,5 +17,39 @@ namespace CMDBridge
     public string CombiNo;
     private int bufferLength;
     private unsafe byte* buffer;
+
+    public int ExtraParamLen
+    {
+      get
+      {
+        return this.bufferLength;
+      }
+      set
+      {
+        this.bufferLength = value;
+      }
+    }
+
+    public unsafe byte* ExtraParam
+    {
+      get
+      {
+        return this.buffer;
+      }
+      set
+      {
+        this.buffer = value;
+      }
+    }
+
+    /// <summary>
+    /// Takes a copy of the len bytes at p, so p need only stay valid during the call; no bytes
+    /// leave an empty parameter.
+    /// </summary>
+    public unsafe void SetExtraParam(int len, byte* p)
+    {
+      this.buffer = CCLRTools.CopyBuffer(len, p);
+      this.bufferLength = this.buffer != null ? len : 0;
+    }
   }
 }

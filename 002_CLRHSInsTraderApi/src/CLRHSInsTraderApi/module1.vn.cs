@@ -28,7 +28,7 @@ namespace CLRHSInsTraderApi
 				// ErrorMsg is a character array inside the native struct. Its address is cast to
 				// sbyte* and converted into a managed string, so the handler never holds native
 				// memory.
-				csobj6.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj6.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspExerciseOrderInsertField csobj = null;
 			// Every field is copied only after this null check. Dereferencing a null record
@@ -79,7 +79,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj6 = new TALBERIAInsRspInfoField();
 				csobj6.ErrorID =(*pRspInfo).ErrorID;
-				csobj6.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj6.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspExerciseOrderActionField csobj = null;
 			if (pRspExerciseOrderAction != null)
@@ -123,7 +123,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj3 = new TALBERIAInsRspInfoField();
 				csobj3.ErrorID =(*pRspInfo).ErrorID;
-				csobj3.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj3.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspQueryLockVolumeField csobj = null;
 			if (pRspQueryLockVolume != null)
@@ -160,7 +160,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj6 = new TALBERIAInsRspInfoField();
 				csobj6.ErrorID =(*pRspInfo).ErrorID;
-				csobj6.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj6.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			// Null when the native record pointer is null; the handler then sees only the error
 			// details, if any.
@@ -205,7 +205,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj5 = new TALBERIAInsRspInfoField();
 				csobj5.ErrorID =(*pRspInfo).ErrorID;
-				csobj5.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj5.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspQryCombVolumeField csobj = null;
 			if (pRspQryCombVolume != null)
@@ -244,7 +244,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj7 = new TALBERIAInsRspInfoField();
 				csobj7.ErrorID =(*pRspInfo).ErrorID;
-				csobj7.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj7.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspCombActionInsertField csobj = null;
 			if (pRspCombActionInsert != null)
@@ -293,7 +293,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj6 = new TALBERIAInsRspInfoField();
 				csobj6.ErrorID =(*pRspInfo).ErrorID;
-				csobj6.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj6.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspForQuoteInsertField csobj = null;
 			if (pRspForQuoteInsert != null)
@@ -327,7 +327,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj16 = new TALBERIAInsRspInfoField();
 				csobj16.ErrorID =(*pRspInfo).ErrorID;
-				csobj16.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj16.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspQuoteInsertField csobj = null;
 			if (pRspQuoteInsert != null)
@@ -386,7 +386,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj8 = new TALBERIAInsRspInfoField();
 				csobj8.ErrorID =(*pRspInfo).ErrorID;
-				csobj8.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj8.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspQuoteActionField csobj = null;
 			if (pRspQuoteAction != null)
@@ -424,7 +424,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj6 = new TALBERIAInsRspInfoField();
 				csobj6.ErrorID =(*pRspInfo).ErrorID;
-				csobj6.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj6.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspOptOffsetSetField csobj = null;
 			if (pRspOptOffsetSet != null)
@@ -459,7 +459,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj8 = new TALBERIAInsRspInfoField();
 				csobj8.ErrorID =(*pRspInfo).ErrorID;
-				csobj8.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj8.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspOptOffsetActionField csobj = null;
 			if (pRspOptOffsetAction != null)
@@ -494,7 +494,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj46 = new TALBERIAInsRspInfoField();
 				csobj46.ErrorID =(*pRspInfo).ErrorID;
-				csobj46.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj46.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspQryPositionField csobj = null;
 			if (pRspQryPosition != null)
@@ -562,7 +562,7 @@ namespace CLRHSInsTraderApi
 			{
 				csobj25 = new TALBERIAInsRspInfoField();
 				csobj25.ErrorID =(*pRspInfo).ErrorID;
-				csobj25.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)&((*pRspInfo).ErrorMsg));
+				csobj25.ErrorMsg = CCLRTools.PtrCharToString((sbyte*)(*pRspInfo).ErrorMsg);
 			}
 			TALBERIAInsRspQryTradingAccountField csobj = null;
 			if (pRspQryTradingAccount != null)
