@@ -65,5 +65,11 @@ namespace Prironor.Log
         public static void LogBusiWarn(string message, object detail = null) => Log(LogType.LOGBUSINESS, LogLevel.LOGWARN, message, detail);
         public static void LogBusiInfo(string message, object detail = null) => Log(LogType.LOGBUSINESS, LogLevel.LOGINFO, message, detail);
         public static void LogBusiDebug(string message, object detail = null) => Log(LogType.LOGBUSINESS, LogLevel.LOGDEBUG, message, detail);
+
+        public static void LogSysFatal(Exception ex, object detail = null) => Log(LogType.LOGSYSTEM, LogLevel.LOGFATAL, ex?.ToString(), detail);
+        public static void LogSysError(Exception ex, object detail = null) => Log(LogType.LOGSYSTEM, LogLevel.LOGERROR, ex?.ToString(), detail);
+        public static void LogSysWarn(Exception ex, object detail = null) => Log(LogType.LOGSYSTEM, LogLevel.LOGWARN, ex?.ToString(), detail);
+        public static void LogSysInfo(Exception ex, object detail = null) => Log(LogType.LOGSYSTEM, LogLevel.LOGINFO, ex?.ToString(), detail);
+        public static void LogBusiError(Exception ex, object detail = null) => Log(LogType.LOGBUSINESS, LogLevel.LOGERROR, ex?.ToString(), detail);
     }
 }

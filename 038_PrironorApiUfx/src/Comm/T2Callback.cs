@@ -155,11 +155,11 @@ namespace Prironor.Api.Ufx.Comm
             // after queuing.
             IT2ESBMessage queuedMsg = DataProcess.GetT2Esbmsg(0, -1, -1, -1, -1);
             queuedMsg.SetBuffer(receivedMsg.GetBuffer());
-            if (DataProcess.CommThreadPool != null)
+            if (DataProcess.snCallback != null)
             {
                 // The queue takes ownership of queuedMsg; OnReceivedEvents is not raised on this
                 // path.
-                DataProcess.CommThreadPool.PushMessageToQueue(queuedMsg);
+                DataProcess.snCallback.PushMessageToQueue(queuedMsg);
                 receivedMsg.Dispose();
                 return;
             }

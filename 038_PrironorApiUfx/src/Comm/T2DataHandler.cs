@@ -550,7 +550,7 @@ namespace Prironor.Api.Ufx.Comm
             if (callback == null)
             {
                 callback = new T2Callback();
-                callback.SetDataHandler(this);
+                callback.DataProcess = this;
 
                 // Each handler is removed before it is added, so it is attached at most once
                 // however many times this runs.
@@ -678,12 +678,12 @@ namespace Prironor.Api.Ufx.Comm
             }
 
             // The receive wait is fixed at 5000 ms, and the timeout parameter is not used here.
-            // The reply is written to the local bizMessage, not back into esbmsg.
             revout = Connection.RecvBizMsg(revout, out bizMessage, 5000, 0);
             if (revout < 0)
             {
                 throw new T2Exception(revout, "接收业务报文失败");
             }
+            esbmsg = new T2ESBMessage(bizMessage);
         }
 
         /// <summary>

@@ -7,9 +7,9 @@ using Prironor.Log;
 using Prironor.Api.Ufx.Comm;
 namespace Prironor.Api.Ufx.Extend
 {
-    public class Tool
+    public static class Tool
     {
-        public static byte[] PwdString2Byte(string str)
+        public static byte[] PwdString2Byte(this string str)
         {
             if (string.IsNullOrWhiteSpace(str))
             {

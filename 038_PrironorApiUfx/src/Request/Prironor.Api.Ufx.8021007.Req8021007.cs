@@ -1,7 +1,6 @@
 using Prironor.Log;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.T2Conn;
-using Prironor.Api.Ufx.T2Base;
 using Prironor.Api.Ufx.Extend;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.Response;

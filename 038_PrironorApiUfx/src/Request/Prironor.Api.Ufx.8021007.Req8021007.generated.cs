@@ -2,7 +2,6 @@ using Prironor.Log;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.T2Conn;
 using Prironor.Api.Ufx.Extend;
-using Prironor.Api.Ufx.Extend.Util;
 using Prironor.Api.Ufx.Impl;
 using System.Runtime.CompilerServices;
 

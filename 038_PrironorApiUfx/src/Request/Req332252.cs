@@ -1,4 +1,3 @@
-using Prironor.Api.Ufx.SrvAccess;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.Extend;

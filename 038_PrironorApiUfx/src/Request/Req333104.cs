@@ -1,5 +1,4 @@
 using Prironor.Api.Ufx.Comm;
-using Prironor.Api.Ufx.Obj;
 
 namespace Prironor.Api.Ufx.Request
 {

@@ -2,7 +2,6 @@ using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.T2Conn;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.Extend;
-using Prironor.Api.Ufx.Bean;
 using System.Runtime.CompilerServices;
 
 namespace Prironor.Api.Ufx.Request

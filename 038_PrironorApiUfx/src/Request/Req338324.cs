@@ -1,7 +1,6 @@
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.T2Conn;
 using Prironor.Api.Ufx.Extend;
-using Prironor.Api.Ufx.Model;
 using Prironor.Api.Ufx.Impl;
 using System.Runtime.CompilerServices;
 namespace Prironor.Api.Ufx.Request

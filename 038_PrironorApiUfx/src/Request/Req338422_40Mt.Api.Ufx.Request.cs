@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using ext_t2sdkEx;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.Extend;
 using Prironor.Api.Ufx.Impl;

@@ -5,11 +5,7 @@ using System.Runtime.CompilerServices;
 using Prironor.Api.Ufx;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.Extend;
-using Prironor.Api.Ufx.Extend.Model.Result_107;
-using Prironor.Api.Ufx.Extend.Model.Result;
 using Prironor.Api.Ufx.T2Conn;
-using Prironor.Api.Ufx.Enum;
-using Prironor.Api.Ufx.Extend.Model.Write;
 using Prironor.Api.Ufx.Impl;
 /// <summary>
 /// Request that cancels an existing order. The caller sets the public properties and then calls

@@ -1,7 +1,6 @@
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.T2Conn;
-using Prironor.Api.Ufx.Model;
 using Prironor.Api.Ufx.Extend;
 
 namespace Prironor.Api.Ufx.Request

@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 using Prironor.Api.Ufx.T2Conn;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.Impl;
-using StringTable = Prironor.Api.Ufx.A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef;
+using StringTable = A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef;
 using Prironor.Api.Ufx.Extend;
 namespace Prironor.Api.Ufx.Request
 {

@@ -1,5 +1,4 @@
 using Prironor.Api.Ufx.Comm;
-using Prironor.Api.Ufx.Data;
 using Prironor.Api.Ufx.Extend;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.T2Conn;

@@ -1,4 +1,3 @@
-using Prironor.Api.Ufx.Attribute;
 using Prironor.Api.Ufx.Extend;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.Comm;

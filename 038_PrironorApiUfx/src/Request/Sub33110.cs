@@ -1,7 +1,5 @@
 using Prironor.Api.Ufx.Comm;
-using Prironor.Api.Ufx.FieldDefine;
 using Prironor.Api.Ufx.T2Conn;
-using Prironor.Api.Ufx.Utils;
 using System.Collections.Generic;
 
 namespace Prironor.Api.Ufx.Request

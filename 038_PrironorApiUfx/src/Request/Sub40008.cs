@@ -1,6 +1,4 @@
-using Prironor.Api.Ufx.FieldDefine;
 using Prironor.Api.Ufx.T2Conn;
-using Prironor.Api.Ufx.Utils;
 
 namespace Prironor.Api.Ufx.Request
 {

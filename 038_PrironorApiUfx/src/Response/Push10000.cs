@@ -1121,7 +1121,7 @@ namespace Prironor.Api.Ufx.Response
         /// absent field from one the gateway sent blank or zero.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Parser(IT2UnPacker unPacker, IT2DataHandler t2 = null)
+        public virtual void Parser(IT2UnPacker unPacker, IT2DataHandler t2 = null)
         {
             // String fields default to the empty string, never null. A check for "no topic" should
             // compare against the empty string rather than test for null.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Prironor.Api.Ufx.Comm;
-using Prironor.Api.Ufx.Util;
 
 namespace Prironor.Api.Ufx.Response
 {

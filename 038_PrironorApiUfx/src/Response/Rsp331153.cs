@@ -1,6 +1,5 @@
 using Prironor.Api.Ufx.T2Conn;
 using Prironor.Api.Ufx.Comm;
-using Prironor.Api.Ufx.Utils;
 
 namespace Prironor.Api.Ufx.Response
 {

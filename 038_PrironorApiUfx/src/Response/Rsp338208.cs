@@ -1,8 +1,5 @@
 using System.Runtime.CompilerServices;
-using Prironor.Api.Ufx.T2Api;
 using Prironor.Api.Ufx.Comm;
-using Prironor.Api.Ufx.Dto;
-using Prironor.Api.Ufx.Util;
 using Prironor.Log;
 using Prironor.Api.Ufx.T2Conn;
 using Prironor.Api.Ufx.Response;

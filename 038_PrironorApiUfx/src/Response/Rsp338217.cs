@@ -1,9 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Data;
-using Prironor.Api.Ufx.T2Api;
 using Prironor.Api.Ufx.Comm;
-using Prironor.Api.Ufx.Dto;
-using Prironor.Api.Ufx.Util;
 using Prironor.Log;
 using Prironor.Api.Ufx.T2Conn;
 using Prironor.Api.Ufx.Response;

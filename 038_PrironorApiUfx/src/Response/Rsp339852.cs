@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx;
-using Prironor.Api.Ufx.Define;
 using Prironor.Api.Ufx.T2Conn;
 
 namespace Prironor.Api.Ufx.Response

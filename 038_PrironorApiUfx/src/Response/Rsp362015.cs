@@ -2,7 +2,6 @@ using System;
 
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.T2Conn;
-using Prironor.Api.Ufx.Util;
 
 namespace Prironor.Api.Ufx.Response
 {

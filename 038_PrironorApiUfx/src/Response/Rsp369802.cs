@@ -1,7 +1,5 @@
-using Prironor.Api.Ufx.Shared.Time;
 using Prironor.Api.Ufx.T2Conn;
 using Prironor.Api.Ufx.Comm;
-using Prironor.Lib.Ext;
 
 namespace Prironor.Api.Ufx.Response
 {

@@ -3,7 +3,6 @@ using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.T2Conn;
 using A83qES85rpywKVsjn0;
 using Prironor.Log;
-using Prironor.Api.Ufx.Exception;
 
 namespace Prironor.Api.Ufx.Response
 {

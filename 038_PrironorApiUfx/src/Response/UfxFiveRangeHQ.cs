@@ -24,5 +24,10 @@ namespace Prironor.Api.Ufx.Response
         {
             get; set;
         }
+
+        public ulong TotalEntrustAmount
+        {
+            get; set;
+        }
     }
 }

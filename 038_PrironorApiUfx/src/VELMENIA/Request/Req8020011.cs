@@ -1,5 +1,4 @@
 using Prironor.Api.Ufx.Comm;
-using Prironor.Api.Ufx.Block;
 using Prironor.Api.Ufx.Request;
 using Prironor.Api.Ufx.T2Conn;
 namespace Prironor.Api.Ufx.VELMENIA.Request

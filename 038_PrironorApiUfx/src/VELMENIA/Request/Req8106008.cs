@@ -1,11 +1,8 @@
 using Prironor.Api.Ufx.T2Conn;
-using Prironor.Api.Ufx.Const;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.Extend;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.Response;
-using Prironor.Api.Ufx.API.BaseB;
-using Prironor.Api.Ufx.API.BaseF;
 namespace Prironor.Api.Ufx.VELMENIA.Request
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using Prironor.Api.Ufx.Comm;
+using Prironor.Api.Ufx.Response;
 
 namespace Prironor.Api.Ufx.VELMENIA.Response;
 

@@ -124,7 +124,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.requestId;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.requestId = value);
+                this.requestId = value;
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.errorNo;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.errorNo = value);
+                this.errorNo = value;
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.errorInfo;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.errorInfo = value);
+                this.errorInfo = value;
         }
 
         public int BranchNo
@@ -161,7 +161,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.branchNo;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.branchNo = value);
+                this.branchNo = value;
         }
 
         public string TraderAccount
@@ -171,7 +171,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.traderAccount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.traderAccount = value);
+                this.traderAccount = value;
         }
 
         public string TraderId
@@ -181,7 +181,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.traderId;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.traderId = value);
+                this.traderId = value;
         }
 
         public string ExchangeType
@@ -191,7 +191,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.exchangeType;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.exchangeType = value);
+                this.exchangeType = value;
         }
 
         public string FutuCode
@@ -201,7 +201,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.futuCode;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.futuCode = value);
+                this.futuCode = value;
         }
 
         public string MoneyType
@@ -211,7 +211,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.moneyType;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.moneyType = value);
+                this.moneyType = value;
         }
 
         public char EntrustBs
@@ -221,7 +221,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.entrustBs;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.entrustBs = value);
+                this.entrustBs = value;
         }
 
         public int BeginAmount
@@ -231,7 +231,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.beginAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.beginAmount = value);
+                this.beginAmount = value;
         }
 
         public int EnableAmount
@@ -241,7 +241,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.enableAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.enableAmount = value);
+                this.enableAmount = value;
         }
 
         public int RealEnableAmount
@@ -251,7 +251,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.realEnableAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.realEnableAmount = value);
+                this.realEnableAmount = value;
         }
 
         public double HoldIncomeFloat
@@ -261,7 +261,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.holdIncomeFloat;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.holdIncomeFloat = value);
+                this.holdIncomeFloat = value;
         }
 
         public double HoldIncome
@@ -271,7 +271,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.holdIncome;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.holdIncome = value);
+                this.holdIncome = value;
         }
 
         public double HoldMargin
@@ -281,7 +281,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.holdMargin;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.holdMargin = value);
+                this.holdMargin = value;
         }
 
         public double AveragePrice
@@ -291,7 +291,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.averagePrice;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.averagePrice = value);
+                this.averagePrice = value;
         }
 
         public double AverageHoldPrice
@@ -301,7 +301,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.averageHoldPrice;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.averageHoldPrice = value);
+                this.averageHoldPrice = value;
         }
 
         public double FutuLastPrice
@@ -311,7 +311,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.futuLastPrice;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.futuLastPrice = value);
+                this.futuLastPrice = value;
         }
 
         public char HedgeType
@@ -321,7 +321,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.hedgeType;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.hedgeType = value);
+                this.hedgeType = value;
         }
 
         public int RealAmount
@@ -331,7 +331,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.realAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.realAmount = value);
+                this.realAmount = value;
         }
 
         public double RealOpenBalance
@@ -341,7 +341,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.realOpenBalance;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.realOpenBalance = value);
+                this.realOpenBalance = value;
         }
 
         public double OldOpenBalance
@@ -351,7 +351,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.oldOpenBalance;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.oldOpenBalance = value);
+                this.oldOpenBalance = value;
         }
 
         public double RealCurrentAmount
@@ -361,7 +361,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.realCurrentAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.realCurrentAmount = value);
+                this.realCurrentAmount = value;
         }
 
         public int OldCurrentAmount
@@ -371,7 +371,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.oldCurrentAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.oldCurrentAmount = value);
+                this.oldCurrentAmount = value;
         }
 
         public double TodayArbitCurrentAmount
@@ -381,7 +381,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.todayArbitCurrentAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.todayArbitCurrentAmount = value);
+                this.todayArbitCurrentAmount = value;
         }
 
         public double OldArbitCurrentAmount
@@ -391,7 +391,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.oldArbitCurrentAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.oldArbitCurrentAmount = value);
+                this.oldArbitCurrentAmount = value;
         }
 
         public double TodayArbitEnableAmount
@@ -401,7 +401,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.todayArbitEnableAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.todayArbitEnableAmount = value);
+                this.todayArbitEnableAmount = value;
         }
 
         public double OldArbitEnableAmount
@@ -411,7 +411,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.oldArbitEnableAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.oldArbitEnableAmount = value);
+                this.oldArbitEnableAmount = value;
         }
 
         public double OldEnableAmount
@@ -421,7 +421,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.oldEnableAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.oldEnableAmount = value);
+                this.oldEnableAmount = value;
         }
 
         public double MaintainMargin
@@ -431,7 +431,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.maintainMargin;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.maintainMargin = value);
+                this.maintainMargin = value;
         }
 
         public double DropUncomeIncome
@@ -441,7 +441,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.dropUncomeIncome;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.dropUncomeIncome = value);
+                this.dropUncomeIncome = value;
         }
 
         public char FutuProductType
@@ -451,7 +451,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.futuProductType;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.futuProductType = value);
+                this.futuProductType = value;
         }
 
         public double TasAverageHoldPrice
@@ -461,7 +461,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.tasAverageHoldPrice;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.tasAverageHoldPrice = value);
+                this.tasAverageHoldPrice = value;
         }
 
         public double TasCurrentAmount
@@ -471,7 +471,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.tasCurrentAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.tasCurrentAmount = value);
+                this.tasCurrentAmount = value;
         }
 
         public string PositionStr
@@ -481,7 +481,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
                 this.positionStr;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => 
-                (this.positionStr = value);
+                this.positionStr = value;
         }
     }
 }

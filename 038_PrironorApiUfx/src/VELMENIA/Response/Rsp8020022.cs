@@ -2,7 +2,6 @@ namespace Prironor.Api.Ufx.VELMENIA.Response {
 	using System.Runtime.CompilerServices;
 	using Prironor.Api.Ufx.T2Conn;
 	using Prironor.Api.Ufx.Comm;
-	using StringResources;
 	
 	/// <summary>
 	/// Entrustment price and price limit

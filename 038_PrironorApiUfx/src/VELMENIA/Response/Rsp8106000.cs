@@ -1,4 +1,3 @@
-using Prironor.Api.Ufx.Payload;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.T2Conn;
 using Prironor.Api.Ufx;
