@@ -6,15 +6,8 @@ using System.Linq;
 using System.Windows;
 using System.Threading;
 
-using HSUCF.BLL;
 using HSUCF.WPF.Core;
-using HSUCF.Utility;
 
-using Common.Algorithm;
-using Common;
-using Models.Request;
-using Models.Response;
-using Prironor.DataModel.Datas;
 
 namespace Prironor.DataModel.BusinessFrame
 {

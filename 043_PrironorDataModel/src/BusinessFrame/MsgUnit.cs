@@ -3,15 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.ObjectModel;
 using HSUCF.WPF.Core;
-using Models.Request;
-using Models.Response;
-using Models.Type;
 
 
 using System.Collections.Concurrent;
-using HSUCF.BLL;
-using Common.Algorithm;
-using Prironor.DataModel.Interfaces;
 
 namespace Prironor.DataModel.BusinessFrame
 {

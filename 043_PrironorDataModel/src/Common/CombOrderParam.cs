@@ -1,8 +1,4 @@
 using System;
-using Mt.FTCommon;
-using Mt.FTSync;
-using QUABERIX.Common.Models.CtpGWModels;
-using Mt.FTSync.Enitities.Com;
 
 namespace Prironor.DataModel.Common
 {

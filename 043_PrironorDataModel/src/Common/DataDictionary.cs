@@ -2,6 +2,8 @@ using System.Collections.Generic;
 
 namespace Prironor.DataModel.Common
 {
+    using StrategyStatus = MtStrategyStatus;
+
     /// <summary>
     /// 字典类。存储数据字典
     /// </summary>

@@ -1,4 +1,3 @@
-using Prironor.DataModel.JsonObject;
 
 namespace Prironor.DataModel.Common
 {

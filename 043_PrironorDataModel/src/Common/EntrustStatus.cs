@@ -19,6 +19,19 @@ namespace Prironor.DataModel.Common
     Rejected = '9', //废单
     CancelRejected = 'D', //撤废
     Changing = 'S', //改单中
-    PartFilledChanging = 'T'  //部成改单中
+    PartFilledChanging = 'T',  //部成改单中
+
+    // Names the display dictionary uses for the same codes; the two without a code here get
+    // their own.
+    New = Reported,
+    PartiallyFilled = PartFilled,
+    InCancel = CancelPending,
+    Canceled = Cancelled,
+    InSubmit = Sending,
+    InSubmitCancel = PartFilledCancelPending,
+    InSubmitModify = Changing,
+    Cancel_failed = CancelRejected,
+    Modify_failed = 'M', //改单失败
+    Invalid = 'I' //无效
   }
 }

@@ -12,5 +12,13 @@ namespace Prironor.DataModel.Common
         CrossOrder = '8', //跨式报单
         OptSpanArbitrage = 'D', //跨期套利
         OptWideSpanArbitrage = 'E', //宽跨期式套利,
+
+        // Names the display dictionary uses; the last four have no code here and get their own.
+        Spread = SpreadOrder,
+        Straddle = CrossOrder,
+        Synthesize = 'Y', //合成
+        Covered = 'V', //备兑
+        Combo = 'M', //组合
+        Option = 'O', //期权
     }
 }

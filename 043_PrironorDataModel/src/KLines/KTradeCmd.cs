@@ -1,4 +1,3 @@
-using HSMT.Global;
 using HSUCF.WPF.Core;
 
 namespace Prironor.DataModel.KLines

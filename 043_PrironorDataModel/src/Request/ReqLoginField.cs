@@ -8,6 +8,11 @@ namespace Prironor.DataModel.Request
 	/// </summary>
 	public class ReqLoginField
 	{
+		/// <summary>
+		/// ServerKey of the default server (e.g. the command server used after a single login)
+		/// </summary>
+		public const string DEF_USER = "default";
+
 		private int requestId;
 
 		/// <summary>

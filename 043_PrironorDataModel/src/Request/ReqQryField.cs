@@ -1,5 +1,3 @@
-using IU.DataModel.Request;
-using IU.DataModel.Response;
 
 namespace Prironor.DataModel.Request
 {

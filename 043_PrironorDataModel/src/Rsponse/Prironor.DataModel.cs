@@ -1,5 +1,4 @@
 using Prironor.DataModel.BusinessFrame;
-using Prironor.DataModel.Operation;
 
 namespace Prironor.DataModel.Rsponse
 {

@@ -1,4 +1,3 @@
-using HSUCF.Common.Serializer;
 using System.Runtime.CompilerServices;
 
 namespace Prironor.DataModel.Rsponse

@@ -1,6 +1,5 @@
 using Prironor.DataModel.Rsponse;
 using System;
-using Prironor.DataModel.Ex;
 using System.Linq;
 
 namespace Prironor.DataModel.Rsponse

@@ -1,5 +1,4 @@
 using Prironor.DataModel.Common;
-using HSUCF.Common.Serializer;
 using System.Runtime.CompilerServices;
 
 namespace Prironor.DataModel.Rsponse

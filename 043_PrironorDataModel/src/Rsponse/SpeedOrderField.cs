@@ -1,4 +1,3 @@
-using Prironor.DataModel.JsonFrame;
 using Prironor.DataModel.BusinessFrame;
 
 namespace Prironor.DataModel.Rsponse

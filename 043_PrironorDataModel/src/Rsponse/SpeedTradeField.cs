@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Prironor.DataModel.BusinessFrame;
-using Prironor.DataModel.Domains;
 
 namespace Prironor.DataModel.Rsponse
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using Prironor.DataModel.Common;
-using TORREBEX.WPF.Core.Common.InteractiveData;
-using TORREBEX.WPF.Core.Common.Mems;
 using Prironor.DataModel.Rsponse;
 using System.ComponentModel;
 

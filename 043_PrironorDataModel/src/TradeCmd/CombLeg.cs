@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Runtime;
 
 using System.IO;
-using Prironor.DataModel.Trade;
-using Prironor.DataModel.Base;
 
 namespace Prironor.DataModel.TradeCmd
 {   /// <summary>

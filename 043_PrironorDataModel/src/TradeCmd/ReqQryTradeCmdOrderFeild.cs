@@ -1,4 +1,3 @@
-using HSUCF.Windows.Threading;
 
 namespace Prironor.DataModel.TradeCmd
 {

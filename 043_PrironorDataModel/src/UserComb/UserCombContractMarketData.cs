@@ -1,4 +1,3 @@
-using Lib;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.UserComb.Spread;

@@ -172,23 +172,23 @@ namespace Prironor.DataModel.Hq.Request
             // Day is preset so that any KLinesType value with no case below, including one added
             // later, falls back to a daily chart rather than failing; a new period must get its
             // own case here or it is silently requested as daily.
-            QUABERIX.Common.Models.KLinePeriod temp = QUABERIX.Common.Models.KLinePeriod.Con_Day1;
+            QUABERIX.Common.Models.KLinePeriod temp = QUABERIX.Common.Models.KLinePeriod.Day;
             // Each case sets the result and breaks, so the order of the cases does not matter and
             // no value can reach two mappings.
             switch (type)
             {
-                case KLinesType.一分钟: temp = QUABERIX.Common.Models.KLinePeriod.Con_Min1; break;
-                case KLinesType.五分钟: temp = QUABERIX.Common.Models.KLinePeriod.Con_Min5; break;
-                case KLinesType.十五分钟: temp = QUABERIX.Common.Models.KLinePeriod.Con_Min15; break;
-                case KLinesType.三十分钟: temp = QUABERIX.Common.Models.KLinePeriod.Con_Min30; break;
-                case KLinesType.六十分钟: temp = QUABERIX.Common.Models.KLinePeriod.Con_Min60; break;
-                case KLinesType.日线: temp = QUABERIX.Common.Models.KLinePeriod.Con_Day1; break;
-                case KLinesType.周线: temp = QUABERIX.Common.Models.KLinePeriod.Con_Week1; break;
-                case KLinesType.月线: temp = QUABERIX.Common.Models.KLinePeriod.Con_Month1; break;
-                case KLinesType.年线: temp = QUABERIX.Common.Models.KLinePeriod.Con_Year1; break;
+                case KLinesType.一分钟: temp = QUABERIX.Common.Models.KLinePeriod.Minute1; break;
+                case KLinesType.五分钟: temp = QUABERIX.Common.Models.KLinePeriod.Minute5; break;
+                case KLinesType.十五分钟: temp = QUABERIX.Common.Models.KLinePeriod.Minute15; break;
+                case KLinesType.三十分钟: temp = QUABERIX.Common.Models.KLinePeriod.Minute30; break;
+                case KLinesType.六十分钟: temp = QUABERIX.Common.Models.KLinePeriod.Minute60; break;
+                case KLinesType.日线: temp = QUABERIX.Common.Models.KLinePeriod.Day; break;
+                case KLinesType.周线: temp = QUABERIX.Common.Models.KLinePeriod.Week; break;
+                case KLinesType.月线: temp = QUABERIX.Common.Models.KLinePeriod.Month; break;
+                case KLinesType.年线: temp = QUABERIX.Common.Models.KLinePeriod.Year; break;
                 // Ten-second bars are the only sub-minute period mapped; they still go through the
                 // same request path as the minute periods.
-                case KLinesType.十秒: temp = QUABERIX.Common.Models.KLinePeriod.Con_Sec10; break;
+                case KLinesType.十秒: temp = QUABERIX.Common.Models.KLinePeriod.Second10; break;
             }
 
             return temp;
@@ -199,17 +199,17 @@ namespace Prironor.DataModel.Hq.Request
         {
             // Unadjusted candles are the fallback, so a KlinesMode value with no case is requested
             // as raw prices rather than raising an error.
-            QUABERIX.Common.Models.RightRecoveryMode temp = QUABERIX.Common.Models.RightRecoveryMode.RawKLines;
+            QUABERIX.Common.Models.RightRecoveryMode temp = QUABERIX.Common.Models.RightRecoveryMode.Original;
             switch (candleMode)
             {
                 // This case repeats the default; it keeps the mapping explicit, and removing it
                 // would not change the result.
-                case KlinesMode.原始K线: temp = QUABERIX.Common.Models.RightRecoveryMode.RawKLines; break;
+                case KlinesMode.原始K线: temp = QUABERIX.Common.Models.RightRecoveryMode.Original; break;
                 // Forward and backward adjustment are different price bases for the same bars, so
                 // swapping these two cases gives a chart with wrong historical prices and no
                 // error.
-                case KlinesMode.前复权K线: temp = QUABERIX.Common.Models.RightRecoveryMode.ForwardRecoveryRightKLines; break;
-                case KlinesMode.后复权K线: temp = QUABERIX.Common.Models.RightRecoveryMode.BackwardRecoveryRightKLines; break;
+                case KlinesMode.前复权K线: temp = QUABERIX.Common.Models.RightRecoveryMode.Forward; break;
+                case KlinesMode.后复权K线: temp = QUABERIX.Common.Models.RightRecoveryMode.Backward; break;
             }
 
             return temp;

@@ -7,14 +7,14 @@ namespace Prironor.DataModel.Hq.Rsponse
         /// A combined code gets a strategy built from its two legs and their standby codes; any
         /// other code gets the single-instrument strategy.
         /// </summary>
-        public static ICodeStrategy Create(string code)
+        public static Prironor.DataModel.Rsponse.IBusinessPriceCal Create(string code)
         {
             CombCodeComposition composition = CodeParseHelper.Parse(code);
             if (composition.IsCombCode)
             {
-                return new CombCodeStrategy(composition.First, composition.Second, composition.FirstStandby, composition.SecondStandby);
+                return new PriceCalculation.Spread.SpreadPriceCalculator(composition.First, composition.Second, composition.FirstStandby, composition.SecondStandby);
             }
-            return new SingleCodeStrategy();
+            return new PriceCalculation.Average.AveragePriceCalculator();
         }
     }
 }

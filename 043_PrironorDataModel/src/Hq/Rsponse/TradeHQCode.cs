@@ -1,4 +1,3 @@
-using Common.Models;
 
 namespace Prironor.DataModel.Hq.Rsponse
 {

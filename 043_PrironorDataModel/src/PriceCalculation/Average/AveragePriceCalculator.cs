@@ -5,7 +5,7 @@ namespace PriceCalculation.Average
 	/// <summary>
 	/// Keeps a volume-weighted average across every fill passed in, and the totals are never reset.
 	/// </summary>
-	internal class AveragePriceCalculator : oDrwnrSTW1NNpIaJCv.M3ABbRY2Q5veVTFoem
+	internal class AveragePriceCalculator : IBusinessPriceCal
 	{
 		private PriceCalculation.Accumulation.PriceTotals totals = new PriceCalculation.Accumulation.PriceTotals();
 

@@ -6,7 +6,7 @@ namespace PriceCalculation.Spread
 	/// Works out the spread between two legs' volume-weighted averages, matching each fill to a leg
 	/// by its entrust code.
 	/// </summary>
-	internal class SpreadPriceCalculator : oDrwnrSTW1NNpIaJCv.M3ABbRY2Q5veVTFoem
+	internal class SpreadPriceCalculator : IBusinessPriceCal
 	{
 		private string firstLegCode;
 

@@ -6,7 +6,6 @@ using System.Text;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.UserComb;
 using Prironor.DataModel.Common;
-using Lib;
 
 namespace Prironor.DataModel.UserComb.Spread
 {
@@ -78,7 +77,6 @@ namespace Prironor.DataModel.UserComb.Spread
         {
             String code = @"  
                 using System;  
-                using Lib;
                 using System.Collections.Generic;
                 using Prironor.DataModel;
                 using Prironor.DataModel.Hq.Rsponse;   
@@ -87,7 +85,7 @@ namespace Prironor.DataModel.UserComb.Spread
                 {
                     public class UserCombSpreadCalc : IUserCombSpreadCalc  
                     {  
-                        public double New(RspQryHQSnapshot[] aryHQ, int[] aryBSDirect, int[] aryAffectTradesNum)
+                        public double Calculate(double p1 = 0, double p2 = 0, double p3 = 0, double p4 = 0, double p5 = 0, double p6 = 0, double p7 = 0, double p8 = 0, double p9 = 0, double p10 = 0, double p11 = 0, double p12 = 0)
                         {
                             " + expression + @" 
                         }

@@ -1,0 +1,6 @@
+namespace Prironor.DataModel.Request
+{
+    public class ReqFutuHisjourQry
+    {
+    }
+}

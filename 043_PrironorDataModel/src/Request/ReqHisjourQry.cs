@@ -1,0 +1,23 @@
+using Prironor.DataModel.BusinessFrame;
+
+namespace Prironor.DataModel.Request
+{
+    public class ReqHisjourQry : IRequest
+    {
+        public int RequestID { get; set; }
+
+        public int BeginDate { get; set; }
+
+        public int EndDate { get; set; }
+
+        public string FundAccount { get; set; }
+
+        public string MoneyType { get; set; }
+
+        public string PositionStr { get; set; }
+
+        public char QueryMode { get; set; }
+
+        public int RequestNum { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using Prironor.DataModel.BusinessFrame;
+
+namespace Prironor.DataModel.Rsponse
+{
+    public class RspCheckAmount : IRequest, IRspErrorInfo
+    {
+        public int RequestID { get; set; }
+
+        public int ErrorNo { get; set; }
+
+        public string ErrorInfo { get; set; }
+
+        public string CombPositionID { get; set; }
+
+        public int EnableAmount { get; set; }
+
+        public int MaxEntrustAmount { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Prironor.DataModel.Rsponse
+{
+    public class RspCombiTempQry
+    {
+        public string ModelCode { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using Prironor.DataModel.BusinessFrame;
+
+namespace Prironor.DataModel.Rsponse
+{
+    public class RspFundTransField : IRequest, IRspErrorInfo
+    {
+        public int RequestID { get; set; }
+
+        public int ErrorNo { get; set; }
+
+        public string ErrorInfo { get; set; }
+
+        public int FundTransSerialID { get; set; }
+    }
+}

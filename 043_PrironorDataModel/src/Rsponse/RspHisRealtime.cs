@@ -1,0 +1,95 @@
+using Prironor.DataModel.BusinessFrame;
+
+namespace Prironor.DataModel.Rsponse
+{
+    public class RspHisRealtime : IRequest, IRspErrorInfo
+    {
+        public int RequestID { get; set; }
+
+        public int ErrorNo { get; set; }
+
+        public string ErrorInfo { get; set; }
+
+        public int BusinessAmount { get; set; }
+
+        public double BusinessBalance { get; set; }
+
+        public string BusinessId { get; set; }
+
+        public double BusinessPrice { get; set; }
+
+        public char BusinessStatus { get; set; }
+
+        public int BusinessTime { get; set; }
+
+        public int BusinessTimes { get; set; }
+
+        public double ClearFare0 { get; set; }
+
+        public int CurrTime { get; set; }
+
+        public char EntrustBs { get; set; }
+
+        public int EntrustNo { get; set; }
+
+        public double ExchangeFare { get; set; }
+
+        public double ExchangeFare0 { get; set; }
+
+        public double ExchangeFare1 { get; set; }
+
+        public double ExchangeFare2 { get; set; }
+
+        public double ExchangeFare3 { get; set; }
+
+        public double ExchangeFare4 { get; set; }
+
+        public double ExchangeFare5 { get; set; }
+
+        public double ExchangeFare6 { get; set; }
+
+        public double ExchangeFarex { get; set; }
+
+        public double ExchangeRate { get; set; }
+
+        public string ExchangeType { get; set; }
+
+        public double Fare0 { get; set; }
+
+        public double Fare1 { get; set; }
+
+        public double Fare2 { get; set; }
+
+        public double Fare3 { get; set; }
+
+        public double Farex { get; set; }
+
+        public int InitDate { get; set; }
+
+        public int OccurAmount { get; set; }
+
+        public double OccurBalance { get; set; }
+
+        public string OrderId { get; set; }
+
+        public string PositionStr { get; set; }
+
+        public int PostAmount { get; set; }
+
+        public double PostBalance { get; set; }
+
+        public string Remark { get; set; }
+
+        public int ReportNo { get; set; }
+
+        public int SerialNo { get; set; }
+
+        public double StandardFare0 { get; set; }
+
+        public string StockAccount { get; set; }
+
+        public string StockCode { get; set; }
+
+        public string StockName { get; set; }
+    }
+}

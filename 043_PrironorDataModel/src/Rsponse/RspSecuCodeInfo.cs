@@ -1,0 +1,9 @@
+namespace Prironor.DataModel.Rsponse
+{
+    public class RspSecuCodeInfo
+    {
+        public string ExchangeType { get; set; }
+
+        public string StockCode { get; set; }
+    }
+}

@@ -1,0 +1,30 @@
+// Stands in for the HSUCF host framework (HSUCF.WPF.Core): the static entry of the host.
+using System;
+using HSUCF.Log;
+
+namespace HSUCF.WPF.Core
+{
+    public static partial class UcfContext
+    {
+        public static EventAggregator EventAggregator { get; } = new EventAggregator();
+
+        private static PluginOper _pluginOper;
+
+        public static PluginOper PluginOper => _pluginOper ?? (_pluginOper = new PluginOper());
+
+        public static void LogException(Exception ex, string location = null)
+        {
+            HsLogger.Instance.LogException(ex, location, HSLogFormat.Ext);
+        }
+
+        public static void LogError(string msg)
+        {
+            HsLogger.Instance.LogError(msg);
+        }
+
+        public static void LogInfo(string msg)
+        {
+            HsLogger.Instance.LogInfo(msg);
+        }
+    }
+}

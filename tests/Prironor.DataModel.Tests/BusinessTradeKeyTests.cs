@@ -1,0 +1,24 @@
+using System.Linq;
+using Prironor.DataModel.Rsponse;
+using Xunit;
+
+namespace Prironor.DataModel.Tests
+{
+    public class BusinessTradeKeyTests
+    {
+        private static RspQryBusiness Trade(int time, string id, int entrustNo)
+        {
+            return new RspQryBusiness(null, new PushTradeRtn { BusinessTime = time, BusinessId = id, EntrustNo = entrustNo });
+        }
+
+        [Fact]
+        public void NightSessionTradesComeBeforeDayTradesThenTimeIdAndEntrustNo()
+        {
+            var trades = new[] { Trade(93000, "B", 1), Trade(210000, "A", 1), Trade(93000, "A", 2), Trade(93000, "A", 1), Trade(91500, "Z", 9) };
+
+            var sorted = trades.OrderBy(t => t.Key).Select(t => t.BusinessTime + t.BusinessId + t.EntrustNo).ToArray();
+
+            Assert.Equal(new[] { "210000A1", "91500Z9", "93000A1", "93000A2", "93000B1" }, sorted);
+        }
+    }
+}
