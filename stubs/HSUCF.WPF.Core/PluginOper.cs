@@ -15,6 +15,8 @@ namespace HSUCF.WPF.Core
     {
         private readonly List<PluginBase> _opened = new List<PluginBase>();
 
+        internal static PluginOper Default { get; } = new PluginOper();
+
         /// <summary>
         /// Region of the main window that holds docked plugins, one tab each. The main window sets it;
         /// while it is null every plugin floats.
@@ -22,7 +24,8 @@ namespace HSUCF.WPF.Core
         public TabControl DockHost { get; set; }
 
         /// <summary>
-        /// Loads param.DllName from the program's folder, creates param.ClassFullName and shows it
+        /// Loads param.DllName from the program's folder, creates param.ClassFullName (a PluginBase, or
+        /// another element that is then wrapped in one) and shows it
         /// docked in DockHost or, when param.IsFloat, in a window of its own.
         /// </summary>
         public PluginBase OpenPlugin(PluginOpenParam param)
@@ -32,7 +35,8 @@ namespace HSUCF.WPF.Core
             if (!file.EndsWith(".dll", StringComparison.OrdinalIgnoreCase)) file += ".dll";
             Assembly assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
             Type type = assembly.GetType(param.ClassFullName, true);
-            var plugin = (PluginBase)Activator.CreateInstance(type, param.InnerParams ?? new object[0]);
+            object created = Activator.CreateInstance(type, param.InnerParams ?? new object[0]);
+            var plugin = created as PluginBase ?? new PluginBase { Content = (UIElement)created };
             plugin.PluginID = param.PluginID;
             plugin.OpenParam = param;
             if (string.IsNullOrEmpty(plugin.PluginTitle)) plugin.PluginTitle = param.PluginID;

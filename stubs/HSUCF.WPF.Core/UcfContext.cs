@@ -8,9 +8,7 @@ namespace HSUCF.WPF.Core
     {
         public static EventAggregator EventAggregator { get; } = new EventAggregator();
 
-        private static PluginOper _pluginOper;
-
-        public static PluginOper PluginOper => _pluginOper ?? (_pluginOper = new PluginOper());
+        public static PluginOper PluginOper => PluginOper.Default;
 
         public static void LogException(Exception ex, string location = null)
         {
