@@ -12,11 +12,11 @@ internal partial class Module1
 
 	private const int STRSAFE_E_INSUFFICIENT_BUFFER = unchecked((int)0x8007007A);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("HSMdApi.dll", EntryPoint = "NewMdApi", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe c.Zl* NewMdApi(sbyte* pszFlowPath);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("HSTradeApi.dll", EntryPoint = "NewTradeApi", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe c.qP* NewTradeApi(sbyte* pszFlowPath);
 
