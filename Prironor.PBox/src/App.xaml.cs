@@ -1,0 +1,32 @@
+using System.Windows;
+using Prironor.Common.Config;
+using Prironor.Common.Public;
+
+namespace Prironor.PBox
+{
+    /// <summary>
+    /// 程序入口: reads the settings, shows the login window and, once logged in, the main window.
+    /// </summary>
+    public partial class App : Application
+    {
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            ConfigManager config = ConfigManager.GetInstance();
+
+            // PBoxContext.MainWindow stays null while logging in: the login's first start-up runs only then.
+            var login = new LoginWindow(config.ServerXmlConfig.TradeServer);
+            if (login.ShowDialog() != true)
+            {
+                Shutdown();
+                return;
+            }
+
+            var main = new MainWindow(MenuList.Load(config.GetConfigFilePath(MenuList.FileName)));
+            PBoxContext.MainWindow = main;
+            MainWindow = main;
+            ShutdownMode = ShutdownMode.OnMainWindowClose;
+            main.Show();
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Controls;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
+using Prironor.DataModel.Combine;
+using Prironor.Log;
+
+namespace Prironor.PBox
+{
+    /// <summary>
+    /// 主窗口: the menu from Config\Menus.xml and the tabs that hold the docked plugins.
+    /// </summary>
+    public partial class MainWindow : HsWindow
+    {
+        public MainWindow(List<MenuInfo> menus)
+        {
+            InitializeComponent();
+            UcfContext.PluginOper.DockHost = dockHost;
+            foreach (var menu in menus)
+            {
+                mainMenu.Items.Add(CreateItem(menu));
+            }
+            // Plugins store their own layout when the host saves it.
+            Closing += (s, e) => UcfContext.PluginOper.SaveLayout();
+        }
+
+        private MenuItem CreateItem(MenuInfo menu)
+        {
+            var item = new MenuItem { Header = menu.Header ?? menu.Name };
+            if (menu.Children != null)
+            {
+                foreach (var child in menu.Children)
+                {
+                    item.Items.Add(CreateItem(child));
+                }
+            }
+            if (!string.IsNullOrEmpty(menu.ClassName))
+            {
+                item.Click += (s, e) => OpenMenu(menu);
+            }
+            return item;
+        }
+
+        private void OpenMenu(MenuInfo menu)
+        {
+            try
+            {
+                UcfContext.PluginOper.OpenPlugin(new PluginOpenParam
+                {
+                    DllName = menu.DllSource,
+                    ClassFullName = menu.ClassName,
+                    PluginID = menu.ID.ToString(),
+                    IsFloat = menu.IsFloat != 0
+                });
+            }
+            catch (Exception ex)
+            {
+                NLogger.LogSysError(ex, menu.ClassName);
+                HsMessageBox.Show(this, ex.Message, menu.Header ?? menu.Name);
+            }
+        }
+    }
+}

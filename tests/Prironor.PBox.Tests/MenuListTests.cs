@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Prironor.Common.Config;
+using Prironor.DataModel.Combine;
+using Xunit;
+
+namespace Prironor.PBox.Tests
+{
+    public class MenuListTests
+    {
+        // tests/Prironor.PBox.Tests/bin/<Configuration>/net48 -> Prironor.PBox/bin/<Configuration>/net48
+        private static string StartFolder()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            string configuration = dir.Parent.Name;
+            return Path.Combine(dir.Parent.Parent.Parent.Parent.Parent.FullName, "Prironor.PBox", "bin", configuration, dir.Name);
+        }
+
+        private static IEnumerable<MenuInfo> All(IEnumerable<MenuInfo> menus)
+        {
+            return menus.SelectMany(m => new[] { m }.Concat(All(m.Children ?? new List<MenuInfo>())));
+        }
+
+        [Fact]
+        public void EveryShippedEntryNamesADllAndClassInTheStartFolder()
+        {
+            string folder = StartFolder();
+            List<MenuInfo> menus = MenuList.Load(Path.Combine(folder, ConfigManager.ConfigFolder, MenuList.FileName));
+
+            Assert.NotNull(menus);
+            foreach (var menu in All(menus).Where(m => !string.IsNullOrEmpty(m.ClassName)))
+            {
+                string dll = menu.DllSource.EndsWith(".dll", StringComparison.OrdinalIgnoreCase) ? menu.DllSource : menu.DllSource + ".dll";
+                string path = Path.Combine(folder, dll);
+                Assert.True(File.Exists(path), menu.ClassName + ": " + path);
+                Assert.NotNull(Assembly.LoadFrom(path).GetType(menu.ClassName));
+            }
+        }
+
+        [Fact]
+        public void EntriesAreReadWithTheirChildren()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file,
+                "<Menus><MenuInfo><ID>1</ID><Header>交易</Header><Children>" +
+                "<MenuInfo><ID>600</ID><Header>下单</Header><DllSource>Prironor.Plugin.Trade</DllSource>" +
+                "<ClassName>Prironor.Plugin.Trade.NewInsert</ClassName><IsFloat>1</IsFloat></MenuInfo>" +
+                "</Children></MenuInfo></Menus>");
+            try
+            {
+                MenuInfo child = MenuList.Load(file).Single().Children.Single();
+                Assert.Equal(600, child.ID);
+                Assert.Equal("Prironor.Plugin.Trade", child.DllSource);
+                Assert.Equal("Prironor.Plugin.Trade.NewInsert", child.ClassName);
+                Assert.Equal(1, child.IsFloat);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
