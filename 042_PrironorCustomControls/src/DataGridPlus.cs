@@ -1,11 +1,13 @@
 using HSUCF.WPF.Controls;
 using Prironor.Common.Config;
+using Prironor.Common.Extend;
 using Prironor.CustomControls.Extend;
 using System;
 using System.Linq;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 
 namespace Prironor.CustomControls
 {

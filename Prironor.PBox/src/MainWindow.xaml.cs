@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
+using Prironor.Common.Config;
 using Prironor.DataModel.Combine;
 using Prironor.Log;
 
@@ -21,8 +22,12 @@ namespace Prironor.PBox
             {
                 mainMenu.Items.Add(CreateItem(menu));
             }
-            // Plugins store their own layout when the host saves it.
-            Closing += (s, e) => UcfContext.PluginOper.SaveLayout();
+            // Plugins store their own layout when the host saves it; the settings then go to disk.
+            Closing += (s, e) =>
+            {
+                UcfContext.PluginOper.SaveLayout();
+                ConfigManager.GetInstance().Save();
+            };
         }
 
         private MenuItem CreateItem(MenuInfo menu)

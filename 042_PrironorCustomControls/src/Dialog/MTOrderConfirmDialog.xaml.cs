@@ -1,9 +1,9 @@
 using HSUCF.WPF.Controls;
-using Mt.Common;
-using Mt.Common.Config;
-using Mt.Common.Converters;
-using Mt.Common.Public;
-using Mt.Common.Utilities;
+using Prironor.Common;
+using Prironor.Common.Config;
+using Prironor.Common.Converters;
+using Prironor.Common.Public;
+using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using System.Windows;
 

@@ -2,10 +2,10 @@ using System.Linq.Expressions;
 using HSUCF.WPF.Core;
 using Prironor.DataModel.Common;
 using System.Collections.ObjectModel;
-using Mt.Common.Utilities;
-using Mt.Common.Converters;
-using Mt.Common.Config;
-using Mt.Common;
+using Prironor.Common.Utilities;
+using Prironor.Common.Converters;
+using Prironor.Common.Config;
+using Prironor.Common;
 
 namespace Prironor.CustomControls.Dialog
 {

@@ -4,8 +4,9 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Collections.Concurrent;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using Prironor.CustomControls.Dialog;
+using Notification = Prironor.CustomControls.Dialog.NotificationPrompt;
 using System.Windows.Input;
 using HSUCF.WPF.Core;
 
