@@ -25,8 +25,8 @@ namespace QUABERIX.Engine.SpreadsFormula
         {
             // Runs once per process, before the first dialog is built, so the styles and
             // converters are in application resources when the XAML loads.
-            Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri("/QUABERIX.Spreads;component/Style/SpreadsDictionary.xaml", UriKind.RelativeOrAbsolute) });
-            Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri("/QUABERIX.Spreads;component/Style/Converter.xaml", UriKind.RelativeOrAbsolute) });
+            Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri("/QUABERIX.Engine.SpreadsFormula;component/Style/SpreadsDictionary.xaml", UriKind.RelativeOrAbsolute) });
+            Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri("/QUABERIX.Engine.SpreadsFormula;component/Style/Converter.xaml", UriKind.RelativeOrAbsolute) });
         }
 
         public SpreadsEngineSetting(SpreadsFormulaEngine formulaArgs)
@@ -42,6 +42,8 @@ namespace QUABERIX.Engine.SpreadsFormula
         {
             return formulaArgs;
         }
+
+        internal SpreadsFormulaEngine FormulaArgs { get { return formulaArgs; } }
 
         /// <summary>
         /// Setting DialogResult closes a modal window and makes ShowDialog return true.

@@ -53,9 +53,9 @@ namespace QUABERIX.Engine.SpreadsFormula
                 if (this.SpreadsList.Count > 0)
                     LastSpread = this.SpreadsList[this.SpreadsList.Count - 1];
 
-                // Only the minute field is compared, so a tick exactly one hour after the last
-                // entry overwrites it instead of adding a new row.
-                if (LastSpread != null && MinutesOncePerTick.Minute == LastSpread.DateTime.Minute)
+                // The whole minute is compared, so a tick in the same minute of another hour or
+                // day adds a new row.
+                if (LastSpread != null && MinutesOncePerTick == LastSpread.DateTime)
                 {
                     LastSpread.Value = spreads.Value;
                 }

@@ -36,6 +36,11 @@ namespace HSUCF.WPF.Core
             Assembly assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
             Type type = assembly.GetType(param.ClassFullName, true);
             object created = Activator.CreateInstance(type, param.InnerParams ?? new object[0]);
+            if (created is Window window)
+            {
+                window.Show();
+                return null;
+            }
             var plugin = created as PluginBase ?? new PluginBase { Content = (UIElement)created };
             plugin.PluginID = param.PluginID;
             plugin.OpenParam = param;

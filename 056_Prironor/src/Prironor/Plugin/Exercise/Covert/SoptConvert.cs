@@ -186,10 +186,10 @@ namespace Prironor.Plugin.Exercise.Covert
             switch ((char)a)
             {
                 case (char)ExerciseType.放弃:
-                    return Prironor.Common.Utilities.ResourceUtility.LoadString("option_execute");
+                    return Prironor.Common.Utilities.ResourceUtility.LoadString("option_abandon");
 
                 case (char)ExerciseType.行权:
-                    return Prironor.Common.Utilities.ResourceUtility.LoadString("option_abandon");
+                    return Prironor.Common.Utilities.ResourceUtility.LoadString("option_execute");
 
                 default:
                     return a;

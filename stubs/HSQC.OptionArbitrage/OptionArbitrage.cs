@@ -1,0 +1,15 @@
+// Stands in for the HSQC option component library (HSQC.OptionArbitrage): the OptionArbitrage control.
+using System;
+using System.Windows.Controls;
+
+namespace HSQC.OptionArbitrage
+{
+    public class OptionArbitrage : UserControl
+    {
+        /// <summary>Message box the control shows its messages through.</summary>
+        public HSQC.IMessageBox MessageBox { get; set; }
+
+        /// <summary>Window type the control opens its own windows as.</summary>
+        public Type WindowType { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+// Stands in for the HSQC option component library (HSQC.OptionVolatilityTermStructure): the OptionVolatilityTermStructure control.
+using System.Windows.Controls;
+
+namespace HSQC.OptionVolatilityTermStructure
+{
+    public class OptionVolatilityTermStructure : UserControl
+    {
+    }
+}
