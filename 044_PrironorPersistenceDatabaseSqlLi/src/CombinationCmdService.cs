@@ -112,7 +112,7 @@ namespace Prironor.Persistence.Database.SqlLite
                 // only the last AddDB result.
                 foreach (Instruction ins in combcmd.TradeCmdList)
                 {
-                    if (ins.Status != InsStatus.New)
+                    if (ins.Status != InsStatus.未报)
                     {
                         ret = TradeCmdService.GetInstance().AddDB(account, ins);
                     }

@@ -669,7 +669,6 @@ namespace Prironor.Persistence.Database.SqlLite
                         EntrustPrice = reader["entrustprice"] != null && Double.TryParse(reader["entrustprice"].ToString(), out doublevalue) ? doublevalue : 0,
                         EntrustProp = reader["entrustprop"] != null ? reader["entrustprop"].ToString() : "",
                         ExchangeType = reader["exchangetype"] != null ? reader["exchangetype"].ToString() : "",
-                        FundAccount = reader["fundaccount"] != null ? reader["fundaccount"].ToString() : "",
                         EntrustReference = reader["entrustreference"] != null ? reader["entrustreference"].ToString() : "",
                         Hedge = reader["hedge"] != null && Char.TryParse(reader["hedge"].ToString(), out charvalue) ? charvalue : ' ',
                         OpBranchNo = reader["opbranchno"] != null && Int32.TryParse(reader["opbranchno"].ToString(), out intvalue) ? intvalue : 0,

@@ -71,7 +71,8 @@ namespace Prironor.DataModel.Common
         清算指令加载 = 9,
         清算存在敞口 = 10,  
         终止 = 11,
-        存在敞口 = 12
+        存在敞口 = 12,
+        NONE = -1
     }
 
     /// <summary>
@@ -89,7 +90,8 @@ namespace Prironor.DataModel.Common
         部成 = 3,
         完成 = 4,
         清算 = 5,
-        待撤 = 6
+        待撤 = 6,
+        HISTORY = 7
     }
 
     /// <summary>

@@ -26,6 +26,7 @@ namespace Prironor.DataModel.Common
         Market1FOK = 17, //一档市价剩余撤销
         MarketSelfToLimit = 18, //最优转限价
         CounterPartyBest = 19, //对手方最优
-        LimitFAKV = 20
+        LimitFAKV = 20,
+        HSUFX_OC_NONE = 0 //未指定
     }
 }

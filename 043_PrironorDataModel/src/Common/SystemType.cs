@@ -26,6 +26,24 @@ namespace Prironor.DataModel.Common
     SysNSQOpt = 'H',
     SysNSQSecu = 'I',
     SysKSG = 'J',
-    SysRohon = 'R'
+    SysRohon = 'R',
+    SKS = 'K',//金证快速版
+    SKSTOC = 'L',//金证期权
+    SKSTOF = 'M',//金证期货
+    HTS = 'N',//恒生极速版
+    GTJAFutures = 'O',//恒生独立版
+    HT = 'P',
+    FutuHK = 'Q',//香港恒生
+    GTYX = 'S',//易讯独立版
+    SKSCFFEX = 'T',//金证中期 中金
+    SKSCZCE = 'U',//金证中期 郑州
+    SKSDCE = 'V',//金证中期 大连
+    AlphaFP = 'W',//金证 华东
+    AlphaSO = 'X',//金证 上交所
+    AlphaSF = 'Y',//金证 深交所
+    UFT = 'Z',//UFT4.0
+    HF = 'a',
+    Core = 'b',
+    Guangfa = 'c'
   }
 }

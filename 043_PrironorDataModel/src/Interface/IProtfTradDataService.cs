@@ -86,5 +86,32 @@ namespace Prironor.DataModel.Interface
     Product GetProduct(string prdaccount);
 
     void SetProduct(Product prd);
+
+    /// <summary>
+    /// 加载本地保存的指令
+    /// </summary>
+    void SetTradeCmd(string account, Instruction ins);
+
+    List<Instruction> GetAllTradeCmd(string account);
+
+    /// <summary>
+    /// 加载本地保存的组合指令
+    /// </summary>
+    void LoadeLoaclArbIns(string combId, CombineCmd combCmd);
+
+    /// <summary>
+    /// 本地组合加入监控
+    /// </summary>
+    void SetCombToMonitorInfo(string account, CombInfo comb);
+
+    /// <summary>
+    /// 加载本地保存的组合
+    /// </summary>
+    void LoadLocalComboArbitrage(string productAccount, CombInfo comb);
+
+    /// <summary>
+    /// 加载本地保存的组合合约关系
+    /// </summary>
+    void LoadLocalCombReation(string combNo, string combT);
   }
 }

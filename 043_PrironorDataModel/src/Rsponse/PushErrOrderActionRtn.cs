@@ -1,0 +1,6 @@
+namespace Prironor.DataModel.Rsponse
+{
+    public class PushErrOrderActionRtn
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using Prironor.DataModel.BusinessFrame;
+
+namespace Prironor.DataModel.Rsponse
+{
+    public class RspCheckPassword : IRequest, IRspErrorInfo
+    {
+        public int RequestID { get; set; }
+
+        public int ErrorNo { get; set; }
+
+        public string ErrorInfo { get; set; }
+    }
+}
