@@ -40,6 +40,23 @@ namespace QUABERIX.Core
             }
         }
 
+        /// <summary>
+        /// 用户注销事件
+        /// </summary>
+        public static event EventHandler UserLogout;
+        /// <summary>
+        /// 通知用户已注销
+        /// </summary>
+        public static void OnUserLogout(object sender)
+        {
+            UserLogout?.Invoke(sender, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// 皮肤管理
+        /// </summary>
+        public static ThemeManager ThemeManager { get; } = new ThemeManager();
+
         #endregion
 
         #region 行为分析
@@ -124,6 +141,12 @@ namespace QUABERIX.Core
             if (string.IsNullOrEmpty(pythonHome))
             {
                 throw new ArgumentNullException("pythonHome");
+            }
+            // pythonnet 3 loads the interpreter named by Runtime.PythonDLL (the versioned pythonXY.dll
+            // in the home) and needs it before PythonHome is set.
+            if (string.IsNullOrEmpty(Runtime.PythonDLL))
+            {
+                Runtime.PythonDLL = Array.Find(Directory.GetFiles(pythonHome, "python3*.dll"), f => Path.GetFileName(f).Length > "python3.dll".Length);
             }
             string originEnv = System.Environment.GetEnvironmentVariable("PATH");
             //设置运行目录
@@ -252,7 +275,7 @@ namespace QUABERIX.Core
                 {
                     if (QuoteAdapterInstance == null)
                     {
-                        QuoteAdapterInstance = new QuoteAdapter();
+                        QuoteAdapterInstance = new QUABERIX.Adapter.Quote.QuoteAdapter();
                     }
                 }
                 return QuoteAdapterInstance;

@@ -189,7 +189,7 @@ namespace QUABERIX.Core
                 if (flag)
                 {
                     // The theme name sent is the boolean as text.
-                    TORREBEX.WPF.Core.UcfContext.EventAggregator.Publish(new QUABERIX.Common.Models.ThemeChangedMessage() { ThemeName = value.ToString() }, false, null);
+                    HSUCF.WPF.Core.UcfContext.EventAggregator.Publish(new QUABERIX.Common.Models.ThemeChangedMessage() { ThemeName = value.ToString() }, false, null);
                 }
             }
         }

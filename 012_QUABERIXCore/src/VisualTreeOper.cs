@@ -66,7 +66,7 @@ namespace QUABERIX.Core
         /// <param name="obj"></param>
         /// <param name="name"></param>
         /// <returns></returns>
-        public static T FindVisualParent<T>(DependencyObject obj,string name=null) where T : FrameworkElement
+        public static T FindVisualParent<T>(this DependencyObject obj,string name=null) where T : FrameworkElement
         {
             // The starting object itself is never tested, only its ancestors.
             while (obj != null)

@@ -71,7 +71,7 @@ namespace QUABERIX.Core
                 }
             }
 
-            if (request.Method == Method.GET)
+            if (request.Method == Method.Get)
             {
                 if (!string.IsNullOrEmpty(postData.ToString()))
                 {

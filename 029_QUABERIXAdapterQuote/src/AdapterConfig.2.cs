@@ -30,7 +30,7 @@ namespace QUABERIX.Adapter.Quote
         /// Defaults to OnlyMatch so a server entry that leaves the quote level unset still gets a
         /// defined depth.
         /// </summary>
-        public QUABERIX.Common.Models.QuoteLevel QuoteLevel { get; set; } = Common.Models.QuoteLevel.OnlyMatch;
+        public QUABERIX.Common.Models.QuoteLevel QuoteLevel { get; set; } = Common.Models.QuoteLevel.L1;
         /// <summary>
         /// No initializer here, so this stays null when nothing assigns it; readers must check
         /// before iterating.

@@ -129,7 +129,7 @@ namespace QUABERIX.Adapter.Quote
                                 // QuoteLevel at its default.
                                 if (xserver.Attribute("useLevel2") != null && xserver.Attribute("useLevel2").Value == "Y")
                                 {
-                                    quoteServer.QuoteLevel = Common.Models.QuoteLevel.Level2;
+                                    quoteServer.QuoteLevel = Common.Models.QuoteLevel.L2;
                                 }
 
 

@@ -12,7 +12,7 @@ namespace QUABERIX.Adapter.Quote
     /// <summary>
     /// 配置管理类
     /// </summary>
-    public class ConfigManager
+    public partial class ConfigManager
     {
         /// <summary>
         /// 域名解析锁
@@ -199,7 +199,7 @@ namespace QUABERIX.Adapter.Quote
                                     ServerType = adapter.ClassName,
                                     Exchanges = new List<MarketInfo>(),
                                     ExchangesDic = new Dictionary<string, MarketInfo>(),
-                                    Status = SessionStatus.UnKnow,
+                                    Status = SessionStatus.Unkown,
                                     BackupConnects = item.BackupConnects.Select(o => new QUABERIX.Common.Models.BackupConnect { IP = o.IP, Port = o.Port }).ToList(),
                                 };
                                 QuaberixServerInfos[adapter.Id].Add(serveInfo);
@@ -217,7 +217,7 @@ namespace QUABERIX.Adapter.Quote
                                     {
                                         Mic = market.MIC,
                                         Name = market.Describe,
-                                        Status = SessionStatus.UnKnow,
+                                        Status = SessionStatus.Unkown,
                                         QuoteLevel = item.QuoteLevel,
                                     };
                                     serveInfo.Exchanges.Add(marketInfo);

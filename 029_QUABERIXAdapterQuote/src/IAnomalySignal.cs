@@ -34,7 +34,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">id</param>
         /// <param name="subType">订阅类型</param>
         void SubscribeSignalByCode(List<QuoteCode> productKeys, List<AnomalySignalKey> AnomalySignals,
-            object targetObj, SubscribeType subType = SubscribeType.Update);
+            object targetObj, SubscribeType subType = SubscribeType.Add);
         
         /// <summary>
         /// 以板块品种的方式订阅，此类方式相对于通过Code订阅，少内存消耗
@@ -44,7 +44,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">id</param>
         /// <param name="subType">订阅类型</param>
         void SubscribeSignalByMarket(List<string> marketCodes, List<AnomalySignalKey> AnomalySignals,
-            object targetObj, SubscribeType subType = SubscribeType.Update);
+            object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 通过板块订阅异动消息
@@ -54,7 +54,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">id</param>
         /// <param name="subType">订阅类型</param>
         void SubscribeSignalByBlock(List<QuoteCode> blockProductKeys, List<AnomalySignalKey> AnomalySignals,
-            object targetObj, SubscribeType subType = SubscribeType.Update);
+            object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 通过时间获取历史异动数据

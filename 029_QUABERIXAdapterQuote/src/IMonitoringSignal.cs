@@ -20,7 +20,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">id</param>
         /// <param name="subType">订阅类型</param>
         void SubscribeSignalByCode(List<MonitoringSignal> MonitoringFields, object targetObj,
-            SubscribeType subType = SubscribeType.Update);
+            SubscribeType subType = SubscribeType.Add);
 
 
         /// <summary>
@@ -30,6 +30,6 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">id</param>
         /// <param name="subType">订阅类型</param>
         void UnSubscribeSignalByCode(List<MonitoringSignal> MonitoringFields, object targetObj,
-            SubscribeType subType = SubscribeType.Update);
+            SubscribeType subType = SubscribeType.Add);
     }
 }

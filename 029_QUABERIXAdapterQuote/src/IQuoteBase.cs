@@ -26,7 +26,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="direction">查询方向，参考SearchDirection，暂不使用</param>
         /// <param name="mode">0不复权1除权2除息</param>
         /// <returns> K线列表</returns>
-        IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, KLinePeriod period = KLinePeriod.KLINE_TYPE_DAY, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward, Action<string, string, IList<KLineInfo>> callback = null);
+        IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward, Action<string, string, IList<KLineInfo>> callback = null);
 
         /// <summary>
         /// 根据游标获取主线K线(期权)
@@ -41,7 +41,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="direction">查询方向，参考SearchDirection</param>
         /// <param name="mode">0不复权1除权2除息</param>
         /// <returns> K线列表</returns>
-        IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, RelateType relateType, KLinePeriod period = KLinePeriod.KLINE_TYPE_DAY, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward, Action<string, string, IList<KLineInfo>> callback = null);
+        IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, RelateType relateType, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward, Action<string, string, IList<KLineInfo>> callback = null);
 
         /// <summary>
         /// 根据游标获取主线K线(含用多个计算类型。）
@@ -56,7 +56,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="direction">查询方向，参考SearchDirection</param>
         /// <param name="mode">0不复权1除权2除息</param>
         /// <returns> K线列表</returns>
-        IList<KLineInfo> GetKLineByOffsetWithType(string prodCode, string marketCode, BusinessType businessType = BusinessType.Exchange, KLinePeriod period = KLinePeriod.KLINE_TYPE_DAY, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward, Action<string, string, IList<KLineInfo>> callback = null);
+        IList<KLineInfo> GetKLineByOffsetWithType(string prodCode, string marketCode, BusinessType businessType = BusinessType.None, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward, Action<string, string, IList<KLineInfo>> callback = null);
 
         /// <summary>
         /// 根据游标获取主线K线
@@ -71,7 +71,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="direction">查询方向，参考SearchDirection，暂不使用</param>
         /// <param name="mode">0不复权1除权2除息</param>
         /// <returns> K线列表</returns>
-        IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, FillKlineType fillKlineType, KLinePeriod period = KLinePeriod.KLINE_TYPE_MIN, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward, Action<string, string, IList<KLineInfo>> callback = null);
+        IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, FillKlineType fillKlineType, KLinePeriod period = KLinePeriod.Minute1, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward, Action<string, string, IList<KLineInfo>> callback = null);
 
         /// <summary>
         /// 获取指定日期范围的K线数据
@@ -84,7 +84,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="period">K线周期，参考KLinePeriod</param>
         /// <param name="mode">是否复权，参考RightRecoveryMode</param>
         /// <returns>主线K线</returns>
-        IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime, KLinePeriod period = KLinePeriod.KLINE_TYPE_DAY, RightRecoveryMode mode = RightRecoveryMode.None, Action<string, string, IList<KLineInfo>> callback = null);
+        IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.Original, Action<string, string, IList<KLineInfo>> callback = null);
 
         /// <summary>
         /// 获取指定日期范围的K线数据(期权)
@@ -98,7 +98,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="period">K线周期，参考KLinePeriod</param>
         /// <param name="mode">是否复权，参考RightRecoveryMode</param>
         /// <returns>主线K线</returns>
-        IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime, RelateType relateType, KLinePeriod period = KLinePeriod.KLINE_TYPE_DAY, RightRecoveryMode mode = RightRecoveryMode.None, Action<string, string, IList<KLineInfo>> callback = null);
+        IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime, RelateType relateType, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.Original, Action<string, string, IList<KLineInfo>> callback = null);
 
         /// <summary>
         /// 获取指定日期范围的K线数据
@@ -112,7 +112,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="period">K线周期，参考KLinePeriod</param>
         /// <param name="mode">是否复权，参考RightRecoveryMode</param>
         /// <returns>主线K线</returns>
-        IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime, FillKlineType fillKlineType, KLinePeriod period = KLinePeriod.KLINE_TYPE_DAY, RightRecoveryMode mode = RightRecoveryMode.None, Action<string, string, IList<KLineInfo>> callback = null);
+        IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime, FillKlineType fillKlineType, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.Original, Action<string, string, IList<KLineInfo>> callback = null);
         #endregion
 
         #region 分时/走势
@@ -245,7 +245,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="direction">查询方向，参考SearchDirection</param>
         /// <param name="mode">0不复权1除权2除息</param>
         /// <returns>K线列表</returns>
-        IList<KLineInfo> GetGroupKLineByOffset(List<QuoteCode> codes, KLinePeriod period = KLinePeriod.KLINE_TYPE_DAY, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward, Action<List<QuoteCode>, IList<KLineInfo>> callback = null);
+        IList<KLineInfo> GetGroupKLineByOffset(List<QuoteCode> codes, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward, Action<List<QuoteCode>, IList<KLineInfo>> callback = null);
 
         /// <summary>
         /// 获取指定期权组合构建监控K线区段的K线数据
@@ -258,7 +258,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="direction">查询方向，暂不使用</param>
         /// <param name="callback"></param>
         /// <returns>K线列表</returns>
-        IList<KLineInfo> GetOptionCompositeBuildMonitorKLineByOffset(List<OptionCompositeBuildMonitorModel> codes, KLinePeriod period = KLinePeriod.KLINE_TYPE_DAY, int date = 0, int time = -1, int count = 200,
+        IList<KLineInfo> GetOptionCompositeBuildMonitorKLineByOffset(List<OptionCompositeBuildMonitorModel> codes, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200,
             SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward,
             Action<List<QuoteCode>, IList<KLineInfo>> callback = null);
         
@@ -570,14 +570,14 @@ namespace QUABERIX.Adapter.Quote
         /// </summary>
         /// <param name="subItem"></param>
         /// <param name="targetObj"></param>
-        void L2TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void L2TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// A股L2逐笔委托订阅
         /// </summary>
         /// <param name="subItem"></param>
         /// <param name="targetObj"></param>
-        void L2OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void L2OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// A股L2逐笔成交快照
@@ -603,7 +603,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="marketCode">市场标识</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅的类型，参考 SubscribeType</param>
-        void Subscribe(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void Subscribe(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅期权指标行情
@@ -611,7 +611,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="marketCode">期权市场标识</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅的类型</param>
-        void SubscribeOptionIndex(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeOptionIndex(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 根据市场代码和商品代码向L0发送 银行柜台 的行情订阅
@@ -620,7 +620,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="themeType">银行柜台 订阅类型</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅类型</param>
-        void SubscribeBankHQ(string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeBankHQ(string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 根据市场代码和商品代码向L0发送 银行柜台 的行情订阅
@@ -630,7 +630,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="themeType">银行柜台 订阅类型</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅类型</param>
-        void SubscribeBankHQ(string prodCode, string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeBankHQ(string prodCode, string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅单品实时行情
@@ -639,7 +639,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="marketCode">市场标识</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅的类型，默认订阅3 表示时时行情订阅,订阅的行情的类型，可根据需要传相应的订阅类型</param>
-        void Subscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void Subscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅T类型一批商品或 非T类型一批商品（指在同一市场的商品的订阅）
@@ -647,7 +647,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="productKeys"></param>
         /// <param name="targetObj"></param>
         /// <param name="subType"></param>
-        void Subscribe(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void Subscribe(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅一批港股行情
@@ -655,7 +655,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="productKeys"></param>
         /// <param name="targetObj"></param>
         /// <param name="subType"></param>
-        void SubscribeEx(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeEx(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅一批期权指标（包含两批商品：期权合约和对应的标的）
@@ -664,7 +664,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="productKeys">通过GetGroupKLineByOffset获取的QuoteCode列表</param>
         /// <param name="targetObj"></param>
         /// <param name="subType"></param>
-        void SubscribeGroup(IList<QuoteCode> cacheKeys,IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeGroup(IList<QuoteCode> cacheKeys,IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 取消一个或一类商品的订阅
@@ -700,7 +700,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="marketCode">市场标识</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅的类型，参考 SubscribeType</param>
-        void L1TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void L1TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅市场同一批前20个商品的L1实时委托
@@ -708,7 +708,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="marketCode">市场标识</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅的类型，参考 SubscribeType</param>
-        void L1OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void L1OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅指定市场的企业债、地方债实时行情
@@ -717,7 +717,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="themeType">订阅债券类型::0：订阅所有企业债 1：交易所企业债 2；银行间企业债 3；国债 4：</param>
         /// <param name="targetObj">订阅商品的对象</param>
         /// <param name="subType">订阅的类型，参考 SubscribeType</param>
-        void SubscribeBondBJHQ(string marketCode, BondSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeBondBJHQ(string marketCode, BondSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Add);
         
         /// <summary>
         /// 订阅一批商品的国债成交行情
@@ -726,7 +726,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅商品的对象</param>
         /// <param name="subType">订阅的类型，参考 SubscribeType</param>
         void SubscribeBondGSCJHQ(IList<QuoteCode> products, object targetObj,
-                                      SubscribeType subType = SubscribeType.TOP);
+                                      SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅一批商品的新债委托行情
@@ -736,7 +736,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="subType">订阅的类型，参考 SubscribeType</param>
         /// <returns>0:订阅数正常; -1:订阅数太多</returns>
         int SubscribeNewBondMktOrderHQ(IList<QuoteCode> products, object targetObj,
-                                      SubscribeType subType = SubscribeType.TOP);
+                                      SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅一批商品的新债成交行情
@@ -746,7 +746,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="subType">订阅的类型，参考 SubscribeType</param>
         /// <returns>0:订阅数正常; -1:订阅数太多</returns>
         int SubscribeNewBondTransHQ(IList<QuoteCode> products, object targetObj,
-                                    SubscribeType subType = SubscribeType.TOP);
+                                    SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅一批商品的剩余数量
@@ -755,7 +755,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅商品的对象</param>
         /// <param name="subType">订阅的类型，参考 SubscribeType</param>
         void SubscribeRemainAmountHQ(string marketCode, object targetObj,
-                                        SubscribeType subType = SubscribeType.TOP);
+                                        SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅一批商品的盘前盘后数据
@@ -764,7 +764,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="marketCode">市场标识</param>
         /// <param name="targetObj">订阅商品的对象</param>
         /// <param name="subType">订阅的类型，默认为SubscribeType.TOP，表示时时行情订阅,订阅的行情的类型，可根据需要传相应的订阅类型</param>
-        void SubscribePrePostHQ(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribePrePostHQ(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅单品实时行情
@@ -772,7 +772,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="productKey">市场标识+商品代码列表</param>
         /// <param name="targetObj">订阅商品的对象</param>
         /// <param name="subType">订阅的类型，默认为SubscribeType.TOP，表示时时行情订阅,订阅的行情的类型，可根据需要传相应的订阅类型</param>
-        void SubscribePrePostHQ(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribePrePostHQ(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅指定市场的的大宗商品的商品证券委托订单（大宗商品必须做社区认证才能订阅）
@@ -780,7 +780,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="marketCode">市场标识</param>
         /// <param name="targetObj">订阅市场的对象</param>
         /// <param name="subType">订阅的类型，参考 SubscribeType</param>
-        void SubscribeCommodityMarketHQ(string marketCode, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeCommodityMarketHQ(string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅单个市场下的港股通的盘后定价委托行情
@@ -788,7 +788,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="marketCode">市场标识</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅的类型，参考 SubscribeType</param>
-        void SubscribeHSPostQuoteByMarket(string marketCode, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeHSPostQuoteByMarket(string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 根据产品代码订阅指定市场下的港股通的盘后定价成交量
@@ -796,7 +796,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="productKey">产品代码</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅的类型</param>
-        void SubscribeHKVCM(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeHKVCM(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅一批商品的港股通的盘后定价成交量
@@ -804,7 +804,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="productKeys">产品代码列表</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅的类型</param>
-        void SubscribeHKVCM(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeHKVCM(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 根据产品代码订阅指定市场下的港股通的盘后定价成交量
@@ -812,7 +812,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="productKey">产品代码</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅的类型</param>
-        void SubscribeHKCAS(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeHKCAS(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         /// <summary>
         /// 订阅一批商品的港股通的盘后定价成交量
@@ -820,7 +820,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="productKeys">产品代码列表</param>
         /// <param name="targetObj">订阅商品的对象,当targetObj等于null时，取消订阅默认市场的行情</param>
         /// <param name="subType">订阅的类型</param>
-        void SubscribeHKCAS(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.TOP);
+        void SubscribeHKCAS(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Add);
 
         #endregion
 
@@ -1194,7 +1194,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="sortType">排序类型，参考SortType</param>
         /// <returns>商品快照数据集</returns>
         IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName,
-            int startIndex = 0, int count = 100, SortType sortType = SortType.Forward,
+            int startIndex = 0, int count = 100, SortType sortType = SortType.DESC,
             IList<string> returnFieldNames = null, Action<string,string,IList<QuoteSnapshot>> callback = null);
 
         /// <summary>
@@ -1210,7 +1210,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="mode">解析的方向 参考ParseToProductMode</param>
         /// <returns>商品快照数据集</returns>
         IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, IList<string> returnFieldNames,
-            ParseToProductMode parseToProductMode,int startIndex = 0, int count = 100, SortType sortType = SortType.Forward);
+            ParseToProductMode parseToProductMode,int startIndex = 0, int count = 100, SortType sortType = SortType.DESC);
         
         /// <summary>
         /// 一批商品排序
@@ -1227,8 +1227,8 @@ namespace QUABERIX.Adapter.Quote
         /// <returns>商品快照数据集</returns>
         IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName,
                                          IList<string> returnFieldNames, int startIndex = 0, int count = 100,
-                                         SortType sortType = SortType.Forward, Action<IList<QuoteSnapshot>> callback = null, 
-                                         ParseToProductMode mode = ParseToProductMode.True);
+                                         SortType sortType = SortType.DESC, Action<IList<QuoteSnapshot>> callback = null, 
+                                         ParseToProductMode mode = ParseToProductMode.AllData);
 
         /// <summary>
         /// 获取一批商品的快照数据，不用排序。
@@ -1244,7 +1244,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback"></param>
         /// <returns></returns>
         IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> marketGrp, SpecialMarker specialMarker, string sortFieldName, IList<string> returnFieldNames,
-            int startIndex = 0, int count = 100, SortType sortType = SortType.Forward, Action<IList<QuoteSnapshot>> callback = null);
+            int startIndex = 0, int count = 100, SortType sortType = SortType.DESC, Action<IList<QuoteSnapshot>> callback = null);
 
         /// <summary>
         /// 获取沪深或者港股的板块排名
@@ -1261,7 +1261,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="sortFieldName"></param>
         /// <param name="sortType"></param>
         /// <returns></returns>
-        int GetBlockSortTotalRecordCount(string prodCode, string marketCode, string sortFieldName, SortType sortType = SortType.Forward);
+        int GetBlockSortTotalRecordCount(string prodCode, string marketCode, string sortFieldName, SortType sortType = SortType.DESC);
         
         /// <summary>
         /// 获取一批商品类型及市场总数，此数据用于排序接口的startIndex
@@ -1271,7 +1271,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="sortFieldName"></param>
         /// <param name="sortType"></param>
         /// <returns></returns>
-        int GetSortTotalRecordCount(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, SortType sortType = SortType.Forward);
+        int GetSortTotalRecordCount(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, SortType sortType = SortType.DESC);
         #endregion
 
         #region 市场数据

@@ -40,10 +40,10 @@ namespace QUABERIX.Adapter.Quote {
         }
 
         private void ProcessDerivativesAndWarrants() {
-            var productList = GetUnderlyingCodesByMarket(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1876), QUABERIX.Common.Models.UnderlyingType.DERIVATIVES);
+            var productList = GetUnderlyingCodesByMarket(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1876), QUABERIX.Common.Models.UnderlyingType.DW_C);
             // The second market code is tried only when the first lookup returns null. An empty
             // list from the first lookup is not null, so it does not fall back.
-            if (productList == null) productList = GetUnderlyingCodesByMarket(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1888), QUABERIX.Common.Models.UnderlyingType.DERIVATIVES);
+            if (productList == null) productList = GetUnderlyingCodesByMarket(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1888), QUABERIX.Common.Models.UnderlyingType.DW_C);
             if (productList == null) return;
             foreach (var proddev in productList) {
                 if (proddev.UnderlyingCodeArray == null || proddev.UnderlyingCodeArray.Count <= 0) {
@@ -81,7 +81,7 @@ namespace QUABERIX.Adapter.Quote {
             // before the try block below is reached.
             var mergeProductDict = CachedData.GetAllMaketSnaps().Where(item => item != null && item.ProductGrp != null)
                 .SelectMany(item => item.ProductGrp)
-                .Where(item => item != null).Distinct(new QuoteSnapshotEqualComparer())
+                .Where(item => item != null).Distinct(new _CACHSnapDataComparer())
                 .ToDictionary(item => item.ProdCode);
             // ToDictionary never returns null, so this guard never returns. An empty cache gives
             // an empty dictionary, and no old names get merged.
@@ -89,7 +89,7 @@ namespace QUABERIX.Adapter.Quote {
 
             QUABERIX.Common.Models.StaticFileInfo staticFile = null;
             try {
-                staticFile = GetStaticFile(QUABERIX.Common.Models.FileType.UPDATE_GROUP_MERGE_CONFIG_FILE,
+                staticFile = GetStaticFile(QUABERIX.Common.Models.FileType.Common,
                     jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1660),
                     -1,
                     -1,
@@ -261,9 +261,9 @@ namespace QUABERIX.Adapter.Quote {
             // If the main connect throws, Status stays CONNECTING and no sub-adapter is connected.
             // CONNECTED is set before the sub-adapters connect, so a failure in one of them leaves
             // Status at CONNECTED.
-            this.Status = QUABERIX.Common.Models.QuoteAdapterStatus.CONNECTING;
+            this.Status = QUABERIX.Common.Models.QuoteAdapterStatus.ServerConnecting;
             ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1642), null).Connect(timeout);
-            this.Status = QUABERIX.Common.Models.QuoteAdapterStatus.CONNECTED;
+            this.Status = QUABERIX.Common.Models.QuoteAdapterStatus.ServerConnected;
             ConnectSubAdapters();
         }
 
@@ -275,7 +275,7 @@ namespace QUABERIX.Adapter.Quote {
         ///  The timeout value, in microseconds. A timeout of zero means this instance will NOT be connected until the Connect() was called explicitly.
         ///  A timeout of -1 means to wait indefinitely.
         /// </param>
-        public void Connect(QUABERIX.Common.Models.AdapterConfig config, int timeout = 10) {
+        public void Connect(AdapterConfig config, int timeout = 10) {
             Init(config);
             Connect(timeout);
         }
@@ -289,8 +289,8 @@ namespace QUABERIX.Adapter.Quote {
             // The RESETTING status acts as a re-entry guard. A reset requested while one is
             // running is dropped, not queued. The check and the set are separate steps, so two
             // threads can both get past the guard.
-            if (Status == QuoteAdapterStatus.RESETTING) return;
-            Status = QuoteAdapterStatus.RESETTING;
+            if (Status == QuoteAdapterStatus.DataInitializing) return;
+            Status = QuoteAdapterStatus.DataInitializing;
             // Only -1 runs the work in the background. Any other value, including 0, runs it on
             // the calling thread, and the value is not used as a time limit.
             if (timeout == -1) {
@@ -308,7 +308,7 @@ namespace QUABERIX.Adapter.Quote {
             // returns at the guard. On the background path, that exception stays unobserved inside
             // the task.
             ResetAndSortMarkets(orderedMarketCodeList);
-            Status = QuoteAdapterStatus.READY;
+            Status = QuoteAdapterStatus.DataInitialized;
             // The completion event fires only after Status is READY, so its handlers see the
             // adapter as ready.
             if (C1Wy1j0k7L != null) C1Wy1j0k7L(this, orderedMarketCodeList);
@@ -370,7 +370,7 @@ namespace QUABERIX.Adapter.Quote {
             if (ConfigManager.SupportMarkets != null) {
                 ConfigManager.SupportMarkets.Clear();
             }
-            Status = QUABERIX.Common.Models.QuoteAdapterStatus.DISPOSED;
+            Status = QUABERIX.Common.Models.QuoteAdapterStatus.UnInitialized;
             // Once ConfigManager is null, a second Dispose returns at the first guard. Connect and
             // InitData after this point would throw on the null ConfigManager.
             this.ConfigManager = null;

@@ -80,7 +80,7 @@ namespace QUABERIX.Adapter.Quote
 		{
 			// All back-ends see returnFieldNames. The callback, when given, fires once with the
 			// merged list rather than once per back-end.
-			IEnumerable<QuoteSnapshot> enumerable = this.DispatchByQuoteBase<QuoteSnapshot, QuoteCode, List<QuoteCode>, IList<QuoteSnapshot>>(StringTable.Get(1992), productKeys, callback, (QuoteCode m) => m.Code, (IEnumerable<QuoteCode> g) => g.ToList(), (List<QuoteCode> g, IQuoteBase j) => j.GetSnapshot(g, returnFieldNames, null), (IEnumerable<QuoteSnapshot> j) => j.ToList());
+			IEnumerable<QuoteSnapshot> enumerable = this.DispatchByQuoteBase<QuoteSnapshot, QuoteCode, List<QuoteCode>, IList<QuoteSnapshot>>(StringTable.Get(1992), productKeys, callback, (QuoteCode m) => m.MarketCode, (IEnumerable<QuoteCode> g) => g.ToList(), (List<QuoteCode> g, IQuoteBase j) => j.GetSnapshot(g, returnFieldNames, null), (IEnumerable<QuoteSnapshot> j) => j.ToList());
 			// This is null only when a callback was supplied and the work was started in the
 			// background.
 			if (enumerable == null)
@@ -91,7 +91,7 @@ namespace QUABERIX.Adapter.Quote
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RaiseQuoteInitialized(object o, Adapter p, SessionStatus q)
+		private void adapter_OnQuoteInitialized(object o, Adapter p, SessionStatus q)
 		{
 			// Nothing happens when no handler is attached.
 			if (KZfyuruoF2 != null)
@@ -101,38 +101,38 @@ namespace QUABERIX.Adapter.Quote
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RaiseSessionStatusChanged(object o, ServerInfo p, MarketInfo q, SessionStatus t)
+		private void adapter_OnSessionStatusChanged(object o, ServerInfo p, MarketInfo q, SessionStatus t)
 		{
-			if (bMgee6EKFk != null)
+			if (OnSessionStatusChanged != null)
 			{
-				bMgee6EKFk(o, p, q, t);
+				OnSessionStatusChanged(o, p, q, t);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RaiseServerStatusChanged(object o, ServerInfo p, SessionStatus q)
+		private void adapter_OnServerStatusChanged(object o, ServerInfo p, SessionStatus q)
 		{
-			if (pw2eInrbIi != null)
+			if (OnServerStatusChanged != null)
 			{
-				pw2eInrbIi(o, p, q);
+				OnServerStatusChanged(o, p, q);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RaiseMarketInitialized(object o, ServerInfo p, MarketInfo q)
+		private void QuoteAdapter_OnMarketInitialized(object o, ServerInfo p, MarketInfo q)
 		{
-			if (DsHyUyYmTP != null)
+			if (OnMarketInitialized != null)
 			{
-				DsHyUyYmTP(o, p, q);
+				OnMarketInitialized(o, p, q);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RaiseL2LoginOut(object o, ServerInfo p, L2LoginOutType q, string t)
+		private void QuoteAdapter_OnL2LoginOut(object o, ServerInfo p, L2LoginOutType q, string t)
 		{
-			if (VdTeHnwZjc != null)
+			if (OnL2LoginOut != null)
 			{
-				VdTeHnwZjc(o, p, q, t);
+				OnL2LoginOut(o, p, q, t);
 			}
 		}
 
@@ -266,7 +266,7 @@ namespace QUABERIX.Adapter.Quote
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public int GetBlockSortTotalRecordCount(string prodCode, string marketCode, string sortFieldName, SortType sortType = SortType.Descending)
+		public int GetBlockSortTotalRecordCount(string prodCode, string marketCode, string sortFieldName, SortType sortType = SortType.DESC)
 		{
 			// This passes null for routing, so the back-end is chosen by the function name alone
 			// and not by marketCode.
@@ -274,13 +274,13 @@ namespace QUABERIX.Adapter.Quote
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public int GetSortTotalRecordCount(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, SortType sortType = SortType.Descending)
+		public int GetSortTotalRecordCount(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, SortType sortType = SortType.DESC)
 		{
 			return ConfigManager.GetQuoteBase(StringTable.Get(2214), null).GetSortTotalRecordCount(prodGrp, typeGrp, sortFieldName, sortType);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, IList<string> returnFieldNames, ParseToProductMode parseToProductMode, int startIndex = 0, int count = 100, SortType sortType = SortType.Descending)
+		public IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, IList<string> returnFieldNames, ParseToProductMode parseToProductMode, int startIndex = 0, int count = 100, SortType sortType = SortType.DESC)
 		{
 			// This uses the same function name and null routing as GetBlockSortTotalRecordCount,
 			// so both resolve to the same back-end.
@@ -296,7 +296,7 @@ namespace QUABERIX.Adapter.Quote
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IList<QuotePrePostSnapshot> GetPrePostSnapshot(IList<QuoteCode> productKeys, IList<string> returnFieldNames = null, Action<IList<QuotePrePostSnapshot>> callback = null)
 		{
-			IEnumerable<QuotePrePostSnapshot> enumerable = this.DispatchByQuoteBase<QuotePrePostSnapshot, QuoteCode, List<QuoteCode>, IList<QuotePrePostSnapshot>>(StringTable.Get(2242), productKeys, callback, (QuoteCode m) => m.Code, (IEnumerable<QuoteCode> g) => g.ToList(), (List<QuoteCode> g, IQuoteBase j) => j.GetPrePostSnapshot(g, returnFieldNames, null), (IEnumerable<QuotePrePostSnapshot> j) => j.ToList());
+			IEnumerable<QuotePrePostSnapshot> enumerable = this.DispatchByQuoteBase<QuotePrePostSnapshot, QuoteCode, List<QuoteCode>, IList<QuotePrePostSnapshot>>(StringTable.Get(2242), productKeys, callback, (QuoteCode m) => m.MarketCode, (IEnumerable<QuoteCode> g) => g.ToList(), (List<QuoteCode> g, IQuoteBase j) => j.GetPrePostSnapshot(g, returnFieldNames, null), (IEnumerable<QuotePrePostSnapshot> j) => j.ToList());
 			if (enumerable == null)
 			{
 				return null;
@@ -315,7 +315,7 @@ namespace QUABERIX.Adapter.Quote
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IList<HkvcmSnap> GetHKVCMSnapshot(IList<QuoteCode> productKeys, Action<IList<HkvcmSnap>> callback = null)
 		{
-			IEnumerable<HkvcmSnap> enumerable = this.DispatchByQuoteBase<HkvcmSnap, QuoteCode, List<QuoteCode>, IList<HkvcmSnap>>(StringTable.Get(2282), productKeys, callback, (QuoteCode m) => m.Code, (IEnumerable<QuoteCode> g) => g.ToList(), (List<QuoteCode> g, IQuoteBase j) => j.GetHKVCMSnapshot(g, null), (IEnumerable<HkvcmSnap> j) => j.ToList());
+			IEnumerable<HkvcmSnap> enumerable = this.DispatchByQuoteBase<HkvcmSnap, QuoteCode, List<QuoteCode>, IList<HkvcmSnap>>(StringTable.Get(2282), productKeys, callback, (QuoteCode m) => m.MarketCode, (IEnumerable<QuoteCode> g) => g.ToList(), (List<QuoteCode> g, IQuoteBase j) => j.GetHKVCMSnapshot(g, null), (IEnumerable<HkvcmSnap> j) => j.ToList());
 			if (enumerable == null)
 			{
 				return null;
@@ -332,7 +332,7 @@ namespace QUABERIX.Adapter.Quote
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IList<HkcasSnap> GetHKCASSnapshot(IList<QuoteCode> productKeys, Action<IList<HkcasSnap>> callback = null)
 		{
-			IEnumerable<HkcasSnap> enumerable = this.DispatchByQuoteBase<HkcasSnap, QuoteCode, List<QuoteCode>, IList<HkcasSnap>>(StringTable.Get(2318), productKeys, callback, (QuoteCode m) => m.Code, (IEnumerable<QuoteCode> g) => g.ToList(), (List<QuoteCode> g, IQuoteBase j) => j.GetHKCASSnapshot(g, null), (IEnumerable<HkcasSnap> j) => j.ToList());
+			IEnumerable<HkcasSnap> enumerable = this.DispatchByQuoteBase<HkcasSnap, QuoteCode, List<QuoteCode>, IList<HkcasSnap>>(StringTable.Get(2318), productKeys, callback, (QuoteCode m) => m.MarketCode, (IEnumerable<QuoteCode> g) => g.ToList(), (List<QuoteCode> g, IQuoteBase j) => j.GetHKCASSnapshot(g, null), (IEnumerable<HkcasSnap> j) => j.ToList());
 			if (enumerable == null)
 			{
 				return null;

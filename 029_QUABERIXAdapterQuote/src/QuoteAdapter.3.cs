@@ -5,7 +5,7 @@ namespace QUABERIX.Adapter.Quote
         /// <summary>
         /// Keyboard code search. Without type-code filters the whole query goes to a single
         /// back-end chosen without a market code; with filters the codes are spread across
-        /// back-ends by eUVy99bIIh and the results merged.
+        /// back-ends by DispatchByQuoteBase and the results merged.
         /// </summary>
         public System.Collections.Generic.IList<QUABERIX.Common.Models.QuoteSnapshot> GetKeyboradWizard(string searchCode, int maxValue = 20, System.Collections.Generic.IList<string> filterTypeCodes = null, System.Collections.Generic.IList<string> outsideMarketTypeCodes = null)
         {
@@ -19,7 +19,7 @@ namespace QUABERIX.Adapter.Quote
             // their own value; each group is handed to a back-end as a List and the per-back-end
             // result lists are merged. No callback is passed, so this path returns synchronously
             // only.
-            System.Collections.Generic.IEnumerable<QUABERIX.Common.Models.QuoteSnapshot> snapshots = this.eUVy99bIIh<QUABERIX.Common.Models.QuoteSnapshot, string, System.Collections.Generic.List<string>, System.Collections.Generic.List<QUABERIX.Common.Models.QuoteSnapshot>>(
+            System.Collections.Generic.IEnumerable<QUABERIX.Common.Models.QuoteSnapshot> snapshots = this.DispatchByQuoteBase<QUABERIX.Common.Models.QuoteSnapshot, string, System.Collections.Generic.List<string>, System.Collections.Generic.List<QUABERIX.Common.Models.QuoteSnapshot>>(
                 jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(2542),
                 filterTypeCodes,
                 null,
@@ -43,7 +43,7 @@ namespace QUABERIX.Adapter.Quote
         /// forwarded unchanged. The same operation key can resolve to different back-ends for
         /// different markets.
         /// </summary>
-        public System.Collections.Generic.IList<QUABERIX.Common.Models.TickInfo> GetTick(string prodCode, string marketCode, int date = 0, int startIndex = 0, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Up, int count = 0, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.TickInfo>> callback = null)
+        public System.Collections.Generic.IList<QUABERIX.Common.Models.TickInfo> GetTick(string prodCode, string marketCode, int date = 0, int startIndex = 0, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Backward, int count = 0, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.TickInfo>> callback = null)
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(2580), marketCode).GetTick(prodCode, marketCode, date, startIndex, direction, count, callback);
         }
@@ -51,7 +51,7 @@ namespace QUABERIX.Adapter.Quote
         /// Shares its operation key with the overload above, so both overloads always resolve to
         /// the same back-end for a given market.
         /// </summary>
-        public System.Collections.Generic.IList<QUABERIX.Common.Models.TickInfo> GetTick(string prodCode, string marketCode, QUABERIX.Common.Models.BusinessType businessType, int date = 0, int startIndex = 0, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Up, int count = 0)
+        public System.Collections.Generic.IList<QUABERIX.Common.Models.TickInfo> GetTick(string prodCode, string marketCode, QUABERIX.Common.Models.BusinessType businessType, int date = 0, int startIndex = 0, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Backward, int count = 0)
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(2580), marketCode).GetTick(prodCode, marketCode, businessType, date, startIndex, direction, count);
         }
@@ -75,7 +75,7 @@ namespace QUABERIX.Adapter.Quote
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(2714), marketCode).GetTrendDay5(prodCode, marketCode, callback);
         }
-        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetKLineByOffset(string prodCode, string marketCode, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Day, int date = 0, int time = 0, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Up, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.None, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
+        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetKLineByOffset(string prodCode, string marketCode, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Day, int date = 0, int time = 0, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Backward, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.Original, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(2742), marketCode).GetKLineByOffset(prodCode, marketCode, period, date, time, count, direction, mode, callback);
         }
@@ -83,18 +83,18 @@ namespace QUABERIX.Adapter.Quote
         /// The GetKLineByOffset overloads and GetKLineByOffsetWithType all use one operation key,
         /// so for a given market they are always served by the same back-end.
         /// </summary>
-        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetKLineByOffset(string prodCode, string marketCode, QUABERIX.Common.Models.RelateType relateType, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Day, int date = 0, int time = 0, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Up, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.None, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
+        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetKLineByOffset(string prodCode, string marketCode, QUABERIX.Common.Models.RelateType relateType, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Day, int date = 0, int time = 0, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Backward, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.Original, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(2742), marketCode).GetKLineByOffset(prodCode, marketCode, relateType, period, date, time, count, direction, mode, callback);
         }
-        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetKLineByOffsetWithType(string prodCode, string marketCode, QUABERIX.Common.Models.BusinessType businessType, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Day, int date = 0, int time = 0, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Up, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.None, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
+        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetKLineByOffsetWithType(string prodCode, string marketCode, QUABERIX.Common.Models.BusinessType businessType, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Day, int date = 0, int time = 0, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Backward, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.Original, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(2742), marketCode).GetKLineByOffsetWithType(prodCode, marketCode, businessType, period, date, time, count, direction, mode, callback);
         }
         /// <summary>
         /// Unlike the other overloads, this one defaults to one-minute candles and time = -1.
         /// </summary>
-        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetKLineByOffset(string prodCode, string marketCode, QUABERIX.Common.Models.FillKlineType fillKlineType = QUABERIX.Common.Models.FillKlineType.All, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Minute1, int date = 0, int time = -1, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Up, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.None, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
+        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetKLineByOffset(string prodCode, string marketCode, QUABERIX.Common.Models.FillKlineType fillKlineType = QUABERIX.Common.Models.FillKlineType.Need, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Minute1, int date = 0, int time = -1, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Backward, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.Original, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(2742), marketCode).GetKLineByOffset(prodCode, marketCode, fillKlineType, period, date, time, count, direction, mode, callback);
         }
@@ -118,7 +118,7 @@ namespace QUABERIX.Adapter.Quote
         /// Group requests carry several codes, so no single market can be named; the back-end is
         /// chosen with a null market code.
         /// </summary>
-        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetGroupKLineByOffset(System.Collections.Generic.List<QUABERIX.Common.Models.QuoteCode> codes, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Day, int date = 0, int time = 0, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Up, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.None, System.Action<System.Collections.Generic.List<QUABERIX.Common.Models.QuoteCode>, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
+        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetGroupKLineByOffset(System.Collections.Generic.List<QUABERIX.Common.Models.QuoteCode> codes, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Day, int date = 0, int time = 0, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Backward, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.Original, System.Action<System.Collections.Generic.List<QUABERIX.Common.Models.QuoteCode>, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(2812), null).GetGroupKLineByOffset(codes, period, date, time, count, direction, mode, callback);
         }
@@ -126,7 +126,7 @@ namespace QUABERIX.Adapter.Quote
         /// Also chosen without a market code, under an operation key not shared with the K-line
         /// methods above.
         /// </summary>
-        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetOptionCompositeBuildMonitorKLineByOffset(System.Collections.Generic.List<QUABERIX.Common.Models.OptionCompositeBuildMonitorModel> codes, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Day, int date = 0, int time = 0, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Up, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.None, System.Action<System.Collections.Generic.List<QUABERIX.Common.Models.QuoteCode>, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
+        public System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo> GetOptionCompositeBuildMonitorKLineByOffset(System.Collections.Generic.List<QUABERIX.Common.Models.OptionCompositeBuildMonitorModel> codes, QUABERIX.Common.Models.KLinePeriod period = QUABERIX.Common.Models.KLinePeriod.Day, int date = 0, int time = 0, int count = 200, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Backward, QUABERIX.Common.Models.RightRecoveryMode mode = QUABERIX.Common.Models.RightRecoveryMode.Original, System.Action<System.Collections.Generic.List<QUABERIX.Common.Models.QuoteCode>, System.Collections.Generic.IList<QUABERIX.Common.Models.KLineInfo>> callback = null)
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(970), null).GetOptionCompositeBuildMonitorKLineByOffset(codes, period, date, time, count, direction, mode, callback);
         }
@@ -138,7 +138,7 @@ namespace QUABERIX.Adapter.Quote
         {
             this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1140), null).ClearOptionCompositeBuildMonitorCache(mic);
         }
-        public System.Collections.Generic.IList<QUABERIX.Common.Models.TickInfo> GetGroupTick(string prodCode, string marketCode, int date = 0, int startIndex = 0, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Up, int count = 0, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.TickInfo>> callback = null)
+        public System.Collections.Generic.IList<QUABERIX.Common.Models.TickInfo> GetGroupTick(string prodCode, string marketCode, int date = 0, int startIndex = 0, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Backward, int count = 0, System.Action<string, string, System.Collections.Generic.IList<QUABERIX.Common.Models.TickInfo>> callback = null)
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(2858), marketCode).GetGroupTick(prodCode, marketCode, date, startIndex, direction, count, callback);
         }
@@ -158,11 +158,11 @@ namespace QUABERIX.Adapter.Quote
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(2980), marketCode).GetGilCode(marketCode);
         }
-        public System.Collections.Generic.IList<QUABERIX.Common.Models.TranscationInfo> GetL1Transcation(string prodCode, string marketCode, int startIndex = 0, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Up, int count = 50, int date = 0)
+        public System.Collections.Generic.IList<QUABERIX.Common.Models.TranscationInfo> GetL1Transcation(string prodCode, string marketCode, int startIndex = 0, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Backward, int count = 50, int date = 0)
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(3004), marketCode).GetL1Transcation(prodCode, marketCode, startIndex, direction, count, date);
         }
-        public System.Collections.Generic.IList<QUABERIX.Common.Models.OrderInfo> GetL1Order(string prodCode, string marketCode, int startIndex = 0, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Up, int count = 50, int date = 0)
+        public System.Collections.Generic.IList<QUABERIX.Common.Models.OrderInfo> GetL1Order(string prodCode, string marketCode, int startIndex = 0, QUABERIX.Common.Models.SearchDirection direction = QUABERIX.Common.Models.SearchDirection.Backward, int count = 50, int date = 0)
         {
             return this.ConfigManager.GetQuoteBase(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(3040), marketCode).GetL1Order(prodCode, marketCode, startIndex, direction, count, date);
         }
@@ -192,9 +192,9 @@ namespace QUABERIX.Adapter.Quote
         /// </summary>
         public System.Collections.Generic.IList<QUABERIX.Common.Models.BondQDBJSnapshot> GetBondQDBJSnapshots(System.Collections.Generic.IList<QUABERIX.Common.Models.QuoteCode> productKeys, System.Action<System.Collections.Generic.IList<QUABERIX.Common.Models.BondQDBJSnapshot>> callback = null)
         {
-            // The caller's callback is handed to eUVy99bIIh, while each per-back-end call below
+            // The caller's callback is handed to DispatchByQuoteBase, while each per-back-end call below
             // passes null, so the callback is never given directly to an individual back-end.
-            System.Collections.Generic.IEnumerable<QUABERIX.Common.Models.BondQDBJSnapshot> snapshots = this.eUVy99bIIh<QUABERIX.Common.Models.BondQDBJSnapshot, QUABERIX.Common.Models.QuoteCode, System.Collections.Generic.List<QUABERIX.Common.Models.QuoteCode>, System.Collections.Generic.IList<QUABERIX.Common.Models.BondQDBJSnapshot>>(
+            System.Collections.Generic.IEnumerable<QUABERIX.Common.Models.BondQDBJSnapshot> snapshots = this.DispatchByQuoteBase<QUABERIX.Common.Models.BondQDBJSnapshot, QUABERIX.Common.Models.QuoteCode, System.Collections.Generic.List<QUABERIX.Common.Models.QuoteCode>, System.Collections.Generic.IList<QUABERIX.Common.Models.BondQDBJSnapshot>>(
                 jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(3206),
                 productKeys,
                 callback,

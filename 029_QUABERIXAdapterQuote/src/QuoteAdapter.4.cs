@@ -1,7 +1,6 @@
 using System.Net.Sockets;
-using TORREBEX.Log;
+using HSUCF.Log;
 using QUABERIX.Common.Models;
-using QUABERIX.Common.Models.FIX.Session;
 using Newtonsoft.Json;
 using QUABERIX.Common.Models.Quote;
 using QUABERIX.QuoteAdapter.QuoteCommon;

@@ -163,18 +163,18 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅者(Subscribe)</param>
         /// <param name="subType">订阅类型</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void L2TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.ADD)
+        public void L2TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // The lock covers both the subscription-table update and the forward to the quote
             // source. This keeps the table and the source's registrations in the same order when
             // callers run at the same time.
-            qutew6LLrH.Lock();
+            primarySubscribeManager.Lock();
             try
             {
                 // The request is passed to the market's quote source only when the table reports
                 // that the subscription state changed. A duplicate add, or a remove of something
                 // never added, goes no further.
-                if (qutew6LLrH.Subscribe(targetObj, productKey, subType))
+                if (primarySubscribeManager.Subscribe(targetObj, productKey, subType))
                 {
                     // The quote source is picked by the product's market code. The string is the
                     // first argument to the lookup and is kept as it stands.
@@ -185,7 +185,7 @@ namespace QUABERIX.Adapter.Quote
             {
                 // The lock is released in finally, so a failure in the quote source does not leave
                 // the subscription table locked.
-                qutew6LLrH.Unlock();
+                primarySubscribeManager.Unlock();
             }
         }
 
@@ -200,22 +200,22 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅者(Subscribe)</param>
         /// <param name="subType">订阅类型</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void L2OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.ADD)
+        public void L2OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // Same pattern as trade subscriptions, but with its own table and lock, so order and
             // trade subscriptions do not block each other.
-            SPae9mUDcu.Lock();
+            secondarySubscribeManager.Lock();
             try
             {
                 // The request is forwarded only when the order table reports a change.
-                if (SPae9mUDcu.Subscribe(targetObj, productKey, subType))
+                if (secondarySubscribeManager.Subscribe(targetObj, productKey, subType))
                 {
                     ConfigManager.GetQuoteBase("200103", productKey.MarketCode).L2OrderSubscribe(productKey, targetObj, subType);
                 }
             }
             finally
             {
-                SPae9mUDcu.Unlock();
+                secondarySubscribeManager.Unlock();
             }
         }
 
@@ -437,7 +437,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback"></param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, int startPos = 0, int count = 100, SortType sortType = SortType.DESCENDING, IList<string> returnFieldNames = null, Action<string, string, IList<QuoteSnapshot>> callback = null)
+        public IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, int startPos = 0, int count = 100, SortType sortType = SortType.DESC, IList<string> returnFieldNames = null, Action<string, string, IList<QuoteSnapshot>> callback = null)
         {
             // startPos counts from 0. Per the contract, a start beyond the end of the set gives an
             // empty set.
@@ -458,7 +458,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="mode">默认模式为科创板</param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, IList<string> returnFieldNames, int startIndex = 0, int count = 100, SortType sortType = SortType.DESCENDING, Action<IList<QuoteSnapshot>> callback = null, ParseToProductMode mode = ParseToProductMode.KCB)
+        public IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, IList<string> returnFieldNames, int startIndex = 0, int count = 100, SortType sortType = SortType.DESC, Action<IList<QuoteSnapshot>> callback = null, ParseToProductMode mode = ParseToProductMode.AllData)
         {
             // A non-empty product group takes priority, and typeGrp is then passed through to each
             // market unchanged. The group is split by market code, and each part is sent to its
@@ -466,9 +466,9 @@ namespace QUABERIX.Adapter.Quote
             if (prodGrp != null && prodGrp.Count > 0)
             {
                 // The per-market call gets a null callback. The caller's callback is handed to
-                // GetGroupCore instead, so it is not called once per market.
-                IEnumerable<QuoteSnapshot> rst = GetGroupCore<QuoteSnapshot, QuoteCode, List<QuoteCode>, IList<QuoteSnapshot>>(QuoteProtoTag.SP, prodGrp, callback, e => e.MarketCode, e => e.ToList(), (list, quoteBase) => quoteBase.GetSortGroup(list, typeGrp, sortFieldName, returnFieldNames, startIndex, count, sortType, null, mode), e => e.ToList());
-                // A null result from GetGroupCore comes back as null, not as an empty list.
+                // DispatchByQuoteBase instead, so it is not called once per market.
+                IEnumerable<QuoteSnapshot> rst = DispatchByQuoteBase<QuoteSnapshot, QuoteCode, List<QuoteCode>, IList<QuoteSnapshot>>(QuoteProtoTag.SP, prodGrp, callback, e => e.MarketCode, e => e.ToList(), (list, quoteBase) => quoteBase.GetSortGroup(list, typeGrp, sortFieldName, returnFieldNames, startIndex, count, sortType, null, mode), e => e.ToList());
+                // A null result from DispatchByQuoteBase comes back as null, not as an empty list.
                 return rst == null ? null : rst.ToList();
             }
             else if (typeGrp != null && typeGrp.Count > 0)
@@ -476,7 +476,7 @@ namespace QUABERIX.Adapter.Quote
                 // The type group is used only when there are no products. Each type code is its
                 // own grouping key, and prodGrp, which here is null or empty, is passed on as it
                 // is.
-                IEnumerable<QuoteSnapshot> rst = GetGroupCore<QuoteSnapshot, string, List<string>, IList<QuoteSnapshot>>(QuoteProtoTag.SP, typeGrp, callback, e => e, e => e.ToList(), (list, quoteBase) => quoteBase.GetSortGroup(prodGrp, list, sortFieldName, returnFieldNames, startIndex, count, sortType, null, mode), e => e.ToList());
+                IEnumerable<QuoteSnapshot> rst = DispatchByQuoteBase<QuoteSnapshot, string, List<string>, IList<QuoteSnapshot>>(QuoteProtoTag.SP, typeGrp, callback, e => e, e => e.ToList(), (list, quoteBase) => quoteBase.GetSortGroup(prodGrp, list, sortFieldName, returnFieldNames, startIndex, count, sortType, null, mode), e => e.ToList());
                 return rst == null ? null : rst.ToList();
             }
             else

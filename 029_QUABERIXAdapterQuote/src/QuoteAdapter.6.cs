@@ -30,7 +30,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback">回调函数.</param>
         /// <returns>IList&lt;QuoteSnapshot&gt;.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> marketGrp, SpecialMarker specialMarker, string sortFieldName, IList<string> returnFieldNames, int startIndex = 0, int count = 100, SortType sortType = SortType.Desc, Action<IList<QuoteSnapshot>> callback = null)
+        public IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> marketGrp, SpecialMarker specialMarker, string sortFieldName, IList<string> returnFieldNames, int startIndex = 0, int count = 100, SortType sortType = SortType.DESC, Action<IList<QuoteSnapshot>> callback = null)
         {
             // When any product codes are given, this branch wins and the market branch below is
             // never reached; marketGrp is still forwarded to the quote source unchanged.
@@ -39,7 +39,7 @@ namespace QUABERIX.Adapter.Quote
                 // The code selector groups requests by ProdCode. The per-source call forwards
                 // prodGrp itself rather than its codes argument, together with the paging and sort
                 // settings.
-                var result = GetPrototypeResult("_SortGroup",
+                var result = DispatchByQuoteBase("_SortGroup",
                     prodGrp,
                     callback,
                     (code) => { return code.ProdCode; },
@@ -69,7 +69,7 @@ namespace QUABERIX.Adapter.Quote
                 // This uses the same "_SortGroup" key as the product branch, so both branches are
                 // routed through the same configuration entry. Here the market codes themselves
                 // are the split key.
-                var result = GetPrototypeResult("_SortGroup",
+                var result = DispatchByQuoteBase("_SortGroup",
                     marketGrp,
                     callback,
                     (code) => { return code; },
@@ -173,7 +173,7 @@ namespace QUABERIX.Adapter.Quote
         {
             // filterMarketCodes doubles as the split key. The same prodCode is sent to every
             // source that the market codes route to.
-            var result = GetPrototypeResult("_ProductInfo",
+            var result = DispatchByQuoteBase("_ProductInfo",
                 filterMarketCodes,
                 null,
                 (code) => { return code; },
@@ -193,7 +193,7 @@ namespace QUABERIX.Adapter.Quote
         {
             // Requests are split by ProdCode. The filter below gets the original quoteCodes list,
             // not the split groups.
-            var result = GetPrototypeResult("_ProductList",
+            var result = DispatchByQuoteBase("_ProductList",
                 quoteCodes,
                 null,
                 (code) => { return code.ProdCode; },
@@ -316,7 +316,7 @@ namespace QUABERIX.Adapter.Quote
         public IList<UnderlyingCodeGroup> GetUnderlyingCode(List<QuoteCode> quoteCodes)
         {
             // The split key is ProdCode; grouped results are flattened into one list.
-            var result = GetPrototypeResult("_UnderlyingCode",
+            var result = DispatchByQuoteBase("_UnderlyingCode",
                 quoteCodes,
                 null,
                 (code) => { return code.ProdCode; },
@@ -335,7 +335,7 @@ namespace QUABERIX.Adapter.Quote
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IList<ExeRightGroup> GetExeRights(List<QuoteCode> quoteCodes)
         {
-            var result = GetPrototypeResult("_ExeRights",
+            var result = DispatchByQuoteBase("_ExeRights",
                 quoteCodes,
                 null,
                 (code) => { return code.ProdCode; },
@@ -380,7 +380,7 @@ namespace QUABERIX.Adapter.Quote
         public IList<CodeProperty> GetCodeProperty(List<QuoteCode> quoteCodes)
         {
             // The split key is ProdCode; per-source results are merged into one list.
-            var result = GetPrototypeResult("_CodeProperty",
+            var result = DispatchByQuoteBase("_CodeProperty",
                 quoteCodes,
                 null,
                 (code) => { return code.ProdCode; },
@@ -402,7 +402,7 @@ namespace QUABERIX.Adapter.Quote
         {
             // The same start and end are sent to every source the codes are split across. Their 0
             // defaults are forwarded unchanged.
-            var result = GetPrototypeResult("_ExeRightsByDate",
+            var result = DispatchByQuoteBase("_ExeRightsByDate",
                 quoteCodes,
                 null,
                 (code) => { return code.ProdCode; },
@@ -445,7 +445,7 @@ namespace QUABERIX.Adapter.Quote
         public List<QuoteSnapshot> GetUnderlyingList(List<string> marketCodes)
         {
             // Market codes are both the split key and the argument sent to each source.
-            var result = GetPrototypeResult("_UnderlyingList",
+            var result = DispatchByQuoteBase("_UnderlyingList",
                 marketCodes,
                 null,
                 (code) => { return code; },

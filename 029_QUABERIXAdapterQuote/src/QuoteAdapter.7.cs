@@ -34,14 +34,14 @@ namespace QUABERIX.Adapter.Quote
             // that changes nothing is dropped here; Add requests still go to the quote source.
             bool isNeedSub = this.CachedData.ManageSubData(targetObj, key, subType);
 
-            if (!isNeedSub && subType == SubscribeType.RemoveOnly)
+            if (!isNeedSub && subType == SubscribeType.RemoveAll)
             {
                 return;
             }
 
             // ReSub sends nothing directly. It clears and rebuilds this subscriber's subscriptions
             // through RecoverSubscribe.
-            if (subType == SubscribeType.ReSub)
+            if (subType == SubscribeType.Over)
             {
                 //异常恢复处理。
                 this.RecoverSubscribe(new System.Collections.Generic.List<QuoteCode>()
@@ -64,7 +64,7 @@ namespace QUABERIX.Adapter.Quote
             // subscribed in both.
             bool isNeedSub = this.CachedData.ManageSubOptionIndexData(targetObj, key, subType);
 
-            if (!isNeedSub && subType == SubscribeType.RemoveOnly)
+            if (!isNeedSub && subType == SubscribeType.RemoveAll)
             {
                 return;
             }
@@ -82,7 +82,7 @@ namespace QUABERIX.Adapter.Quote
 
             bool isNeedSub = this.CachedData.ManageSubYhjData(targetObj, key, subType);
 
-            if (!isNeedSub && subType == SubscribeType.RemoveOnly)
+            if (!isNeedSub && subType == SubscribeType.RemoveAll)
             {
                 return;
             }
@@ -100,7 +100,7 @@ namespace QUABERIX.Adapter.Quote
 
             bool isNeedSub = this.CachedData.ManageSubYhjData(targetObj, key, subType);
 
-            if (!isNeedSub && subType == SubscribeType.RemoveOnly)
+            if (!isNeedSub && subType == SubscribeType.RemoveAll)
             {
                 return;
             }
@@ -119,7 +119,7 @@ namespace QUABERIX.Adapter.Quote
             IList<QuoteCode> subList = this.CachedData.GetCacheDataByTargetObj(targetObj);
             if (subList != null && subList.Count > 0)
             {
-                this.Subscribe(subList, targetObj, SubscribeType.RemoveOnly);
+                this.Subscribe(subList, targetObj, SubscribeType.RemoveAll);
             }
 
             if (productKeys != null && productKeys.Count > 0)
@@ -132,12 +132,12 @@ namespace QUABERIX.Adapter.Quote
         {
             bool isNeedSub = this.CachedData.ManageSubData(targetObj, productKey, subType);
 
-            if (!isNeedSub && subType == SubscribeType.RemoveOnly)
+            if (!isNeedSub && subType == SubscribeType.RemoveAll)
             {
                 return;
             }
 
-            if (subType == SubscribeType.ReSub)
+            if (subType == SubscribeType.Over)
             {
                 //异常恢复处理。
                 this.RecoverSubscribe(new System.Collections.Generic.List<QuoteCode>()
@@ -164,7 +164,7 @@ namespace QUABERIX.Adapter.Quote
             // A null or empty list means none of the removals changed the cache.
             if (needSubProduct == null || needSubProduct.Count == 0)
             {
-                if (subType == SubscribeType.RemoveOnly)
+                if (subType == SubscribeType.RemoveAll)
                 {
                     return;
                 }
@@ -172,12 +172,12 @@ namespace QUABERIX.Adapter.Quote
 
             // A RemoveOnly request forwards only the keys the cache reports as changed. Add and
             // ReSub pass the caller's full list on unchanged.
-            IList<QuoteCode> needSub = subType == SubscribeType.RemoveOnly ? needSubProduct : productKeys;
+            IList<QuoteCode> needSub = subType == SubscribeType.RemoveAll ? needSubProduct : productKeys;
 
 
             // ReSub is checked after the cache has already been updated, and it returns before
             // anything is sent to a quote source.
-            if (subType == SubscribeType.ReSub)
+            if (subType == SubscribeType.Over)
             {
                 //异常恢复处理。
                 this.RecoverSubscribe(productKeys, targetObj);
@@ -186,7 +186,7 @@ namespace QUABERIX.Adapter.Quote
 
             // Keys are grouped by market code, so each market's list goes to its own configured
             // quote source in a single call.
-            var resultKeys = this.eUVy99bIIh<bool, QuoteCode, List<QuoteCode>, IEnumerable<bool>>(
+            var resultKeys = this.DispatchByQuoteBase<bool, QuoteCode, List<QuoteCode>, IEnumerable<bool>>(
                 "Zq1.HK",
                 needSub,
                 null,
@@ -217,23 +217,23 @@ namespace QUABERIX.Adapter.Quote
 
             if (needSubProduct == null || needSubProduct.Count == 0)
             {
-                if (subType == SubscribeType.RemoveOnly)
+                if (subType == SubscribeType.RemoveAll)
                 {
                     return;
                 }
             }
 
-            IList<QuoteCode> needSub = subType == SubscribeType.RemoveOnly ? needSubProduct : productKeys;
+            IList<QuoteCode> needSub = subType == SubscribeType.RemoveAll ? needSubProduct : productKeys;
 
 
-            if (subType == SubscribeType.ReSub)
+            if (subType == SubscribeType.Over)
             {
                 //异常恢复处理。
                 this.RecoverSubscribe(productKeys, targetObj);
                 return;
             }
 
-            var resultKeys = this.eUVy99bIIh<bool, QuoteCode, List<QuoteCode>, IEnumerable<bool>>(
+            var resultKeys = this.DispatchByQuoteBase<bool, QuoteCode, List<QuoteCode>, IEnumerable<bool>>(
                 "ZQ3.HK",
                 needSub,
                 null,
@@ -261,17 +261,17 @@ namespace QUABERIX.Adapter.Quote
 
             if (needSubProduct == null || needSubProduct.Count == 0)
             {
-                if (subType == SubscribeType.RemoveOnly)
+                if (subType == SubscribeType.RemoveAll)
                 {
                     return;
                 }
             }
 
-            IList<QuoteCode> needSub = subType == SubscribeType.RemoveOnly ? needSubProduct : productKeys;
+            IList<QuoteCode> needSub = subType == SubscribeType.RemoveAll ? needSubProduct : productKeys;
 
             // ReSub only updates the cache here. No recovery call is made and nothing is sent
             // upstream.
-            if (subType != SubscribeType.ReSub)
+            if (subType != SubscribeType.Over)
             {
                 ConfigManager.GetQuoteBase("ZQ7.HK", null)
                     .SubscribeGroup(null, needSub, targetObj, subType);
@@ -284,7 +284,7 @@ namespace QUABERIX.Adapter.Quote
         {
             // Removes every cache entry for this subscriber. Every configured quote source is told
             // to cancel only when something was actually cached.
-            List<QuoteCode> lstProd = this.CachedData.ManageSubData(targetObj, SubscribeType.RemoveOnly);
+            List<QuoteCode> lstProd = this.CachedData.ManageSubData(targetObj, SubscribeType.RemoveAll);
             if (lstProd == null || lstProd.Count == 0)
             {
                 return;
@@ -302,7 +302,7 @@ namespace QUABERIX.Adapter.Quote
             QuoteCode key = new QuoteCode(prodCode, marketCode);
             // The quote source is told to cancel only when the cache actually held this key for
             // this subscriber.
-            bool isNeed = this.CachedData.ManageSubData(targetObj, key, SubscribeType.RemoveOnly);
+            bool isNeed = this.CachedData.ManageSubData(targetObj, key, SubscribeType.RemoveAll);
 
             if (!isNeed)
             {
@@ -316,7 +316,7 @@ namespace QUABERIX.Adapter.Quote
         public void CancelSubscribe(QuoteCode productKey, object targetObj)
         {
 
-            bool isNeed = this.CachedData.ManageSubData(targetObj, productKey, SubscribeType.RemoveOnly);
+            bool isNeed = this.CachedData.ManageSubData(targetObj, productKey, SubscribeType.RemoveAll);
 
             if (!isNeed)
             {
@@ -329,14 +329,14 @@ namespace QUABERIX.Adapter.Quote
 
         public void CancelSubscribe(IList<QuoteCode> productKeys, object targetObj)
         {
-            List<QuoteCode> needSubProduct = this.CachedData.ManageSubData(targetObj, productKeys, SubscribeType.RemoveOnly);
+            List<QuoteCode> needSubProduct = this.CachedData.ManageSubData(targetObj, productKeys, SubscribeType.RemoveAll);
 
             if (needSubProduct == null || needSubProduct.Count == 0)
             {
                 return;
             }
 
-            var resultKeys = this.eUVy99bIIh<bool, QuoteCode, List<QuoteCode>, IEnumerable<bool>>(
+            var resultKeys = this.DispatchByQuoteBase<bool, QuoteCode, List<QuoteCode>, IEnumerable<bool>>(
                 "ZQ1.HK",
                 needSubProduct,
                 null,
@@ -360,13 +360,13 @@ namespace QUABERIX.Adapter.Quote
             // The lock covers both the subscription-table change and the upstream call, so
             // concurrent calls for the same key cannot both see a change and both forward it. It
             // is released in finally even if the call throws.
-            this.qutew6LLrH.Lock();
+            this.primarySubscribeManager.Lock();
 
             try
             {
                 // Only a change in the subscription table is forwarded, so repeated requests for a
                 // key already held are not sent again.
-                bool isChanged = this.qutew6LLrH.Subscribe(targetObj, productKey, subType);
+                bool isChanged = this.primarySubscribeManager.Subscribe(targetObj, productKey, subType);
 
                 if (isChanged)
                 {
@@ -375,7 +375,7 @@ namespace QUABERIX.Adapter.Quote
             }
             finally
             {
-                this.qutew6LLrH.Unlock();
+                this.primarySubscribeManager.Unlock();
             }
         }
 
@@ -383,11 +383,11 @@ namespace QUABERIX.Adapter.Quote
         {
             // This uses the same locking pattern as the transaction subscription. The lock is
             // released in finally if the upstream call throws.
-            this.SPae9mUDcu.Lock();
+            this.secondarySubscribeManager.Lock();
 
             try
             {
-                bool isChanged = this.SPae9mUDcu.Subscribe(targetObj, productKey, subType);
+                bool isChanged = this.secondarySubscribeManager.Subscribe(targetObj, productKey, subType);
 
                 if (isChanged)
                 {
@@ -396,13 +396,13 @@ namespace QUABERIX.Adapter.Quote
             }
             finally
             {
-                this.SPae9mUDcu.Unlock();
+                this.secondarySubscribeManager.Unlock();
             }
         }
 
         public void QuoteAdapter_OnPublished(object sender, QuoteSnapshot snapshot)
         {
-            if (this.MIyynN77TQ == null || snapshot == null) return;
+            if (this.OnPublished == null || snapshot == null) return;
 
             QuoteSnapshot cloneSnapshot;
             // When cloning is enabled, every subscriber gets one shared copy, and the source's own
@@ -416,7 +416,7 @@ namespace QUABERIX.Adapter.Quote
             // Each handler is checked on its own against the cache. Delivery is asynchronous, so
             // the logged order shows the order the calls were dispatched, not the order they
             // finished.
-            foreach (OnQuotePublishedEventHandler s in this.MIyynN77TQ.GetInvocationList())
+            foreach (OnQuotePublishedEventHandler s in this.OnPublished.GetInvocationList())
             {
                 if (this.CachedData.InvokeSubDelegate(s.Target, cloneSnapshot))
                 {
@@ -431,10 +431,10 @@ namespace QUABERIX.Adapter.Quote
 
         private void QuoteAdapter_OnPrePostQuotePublished(object sender, QuotePrePostSnapshot snapshot)
         {
-            if (this.SL8ydsNlF1 == null || snapshot == null) return;
+            if (this.OnPrePostQuotePublished == null || snapshot == null) return;
 
             QuotePrePostSnapshot cloneSnapshot = snapshot;
-            foreach (OnPrePostQuotePublishedEventHandler s in this.SL8ydsNlF1.GetInvocationList())
+            foreach (OnPrePostQuotePublishedEventHandler s in this.OnPrePostQuotePublished.GetInvocationList())
             {
                 if (this.CachedData.InvokeSubPrePostDelegate(s.Target, cloneSnapshot))
                 {
@@ -445,9 +445,9 @@ namespace QUABERIX.Adapter.Quote
 
         public void QuoteAdapter_OnBankHQPublished(object sender, BankHQRecvModel snapshot)
         {
-            if (this.NCkyztrg5e == null || snapshot == null) return;
+            if (this.OnBankHQPublished == null || snapshot == null) return;
 
-            foreach (OnBankHQPublishedEventHandler s in this.NCkyztrg5e.GetInvocationList())
+            foreach (OnBankHQPublishedEventHandler s in this.OnBankHQPublished.GetInvocationList())
             {
                 if (this.CachedData.InvokeSubYhjDelegate(s.Target, snapshot))
                 {
@@ -459,9 +459,9 @@ namespace QUABERIX.Adapter.Quote
 
         public void QuoteAdapter_OnOptionIndexPublished(object sender, OptionIndexSnapshot snapshot)
         {
-            if (this.eAbyvXhf1l == null || snapshot == null) return;
+            if (this.OnOptionIndexPublished == null || snapshot == null) return;
 
-            foreach (OnOptionIndexPublishedEventHandler s in this.eAbyvXhf1l.GetInvocationList())
+            foreach (OnOptionIndexPublishedEventHandler s in this.OnOptionIndexPublished.GetInvocationList())
             {
                 if (this.CachedData.InvokeSubOptionIndexDelegate(s.Target, snapshot))
                 {
@@ -475,13 +475,13 @@ namespace QUABERIX.Adapter.Quote
 
         private void QuoteAdapter_OnL2TranscationPublish(object sender, TranscationSnap snap)
         {
-            if (this.pQ8eRFIIyt == null || snap == null) return;
+            if (this.OnL2TranscationPublish == null || snap == null) return;
 
-            foreach (OnL2TranscationPublishEventHandler s in this.pQ8eRFIIyt.GetInvocationList())
+            foreach (OnL2TranscationPublishEventHandler s in this.OnL2TranscationPublish.GetInvocationList())
             {
                 // Transaction delivery is synchronous. Each subscribed handler runs in turn on the
                 // publishing thread.
-                if (this.qutew6LLrH.IsSubscribed(s.Target, snap))
+                if (this.primarySubscribeManager.IsSubscribed(s.Target, snap))
                 {
                     s.Invoke(this, snap);
                 }
@@ -490,13 +490,13 @@ namespace QUABERIX.Adapter.Quote
 
         private void QuoteAdapter_OnL2OrderPublish(object sender, OrderSnap snap)
         {
-            if (this.MwVes05EEi == null || snap == null) return;
+            if (this.OnL2OrderPublish == null || snap == null) return;
 
-            foreach (OnL2OrderPublishEventHandler s in this.MwVes05EEi.GetInvocationList())
+            foreach (OnL2OrderPublishEventHandler s in this.OnL2OrderPublish.GetInvocationList())
             {
                 // Order delivery is synchronous, and it is checked against the same order
                 // subscription table that L1OrderSubscribe fills.
-                if (this.SPae9mUDcu.IsSubscribed(s.Target, snap))
+                if (this.secondarySubscribeManager.IsSubscribed(s.Target, snap))
                 {
                     s.Invoke(this, snap);
                 }
@@ -505,11 +505,11 @@ namespace QUABERIX.Adapter.Quote
 
         private void QuoteAdapter_OnL1OrderPublish(object sender, OrderSnap snap)
         {
-            if (this.WyVe0TA2Fy == null || snap == null) return;
+            if (this.OnL1OrderPublish == null || snap == null) return;
 
-            foreach (OnL1OrderPublishEventHandler s in this.WyVe0TA2Fy.GetInvocationList())
+            foreach (OnL1OrderPublishEventHandler s in this.OnL1OrderPublish.GetInvocationList())
             {
-                if (this.SPae9mUDcu.IsSubscribed(s.Target, snap))
+                if (this.secondarySubscribeManager.IsSubscribed(s.Target, snap))
                 {
                     s.Invoke(this, snap);
                 }
@@ -518,11 +518,11 @@ namespace QUABERIX.Adapter.Quote
 
         private void QuoteAdapter_OnL1TranscationPublish(object sender, TranscationSnap snap)
         {
-            if (this.fBQefGFiRd == null || snap == null) return;
+            if (this.OnL1TranscationPublish == null || snap == null) return;
 
-            foreach (OnL1TranscationPublishEventHandler s in this.fBQefGFiRd.GetInvocationList())
+            foreach (OnL1TranscationPublishEventHandler s in this.OnL1TranscationPublish.GetInvocationList())
             {
-                if (this.qutew6LLrH.IsSubscribed(s.Target, snap))
+                if (this.primarySubscribeManager.IsSubscribed(s.Target, snap))
                 {
                     s.Invoke(this, snap);
                 }
@@ -531,10 +531,10 @@ namespace QUABERIX.Adapter.Quote
 
         private void QuoteAdapter_OnNoticePublished(object sender, NoticeInfo notice)
         {
-            if (this.iYHeAD7LiH == null || notice == null) return;
+            if (this.OnNoticePublished == null || notice == null) return;
 
             // Notices are broadcast to every handler without any subscription check.
-            foreach (Delegate s in this.iYHeAD7LiH.GetInvocationList())
+            foreach (Delegate s in this.OnNoticePublished.GetInvocationList())
             {
                 ((OnNoticePublishedEventHandler)s).BeginInvoke(this, notice, null, null);
             }
@@ -542,22 +542,22 @@ namespace QUABERIX.Adapter.Quote
 
         private void QuoteAdapter_OnReceiveSubscribeResult(object sender, SubscribeResultInfo p)
         {
-            if (this.ICNeiY0oVH == null || p == null) return;
+            if (this.OnReceiveSubscribeResult == null || p == null) return;
 
-            foreach (OnReceiveSubscribeResultEventHandler s in this.ICNeiY0oVH.GetInvocationList())
+            foreach (OnReceiveSubscribeResultEventHandler s in this.OnReceiveSubscribeResult.GetInvocationList())
             {
                 // A result with no target goes to every subscriber. Otherwise it goes only to the
                 // delegate whose target is the requesting object.
                 if (p.TargetObj == null || s.Target == p.TargetObj)
                 {
-                    if (p.RequestStatus == RequestMessage.StatusEnum.Succ)
+                    if (p.RequestStatus == RequestMessage.StatusEnum.Success)
                     {
                         s.BeginInvoke(this, p, null, null);
                     }
                     else if (p.ProdGroups.Exists(p1 => p1.ErrorNo <= -39999))
                     {
                         //服务无效，重试！
-                        p.RequestStatus = RequestMessage.StatusEnum.Retry;
+                        p.RequestStatus = RequestMessage.StatusEnum.Error;
                         s.BeginInvoke(this, p, null, null);
                     }
                     else if (p.TargetObj == null)
@@ -619,7 +619,7 @@ namespace QUABERIX.Adapter.Quote
 
             bool isNeedSub = this.CachedData.ManageSubBondBJData(targetObj, key, subType);
 
-            if (!isNeedSub && subType == SubscribeType.RemoveOnly)
+            if (!isNeedSub && subType == SubscribeType.RemoveAll)
             {
                 return;
             }
@@ -641,7 +641,7 @@ namespace QUABERIX.Adapter.Quote
             // that the full products list is forwarded, not the changed subset.
             if (needSubProduct == null || needSubProduct.Count == 0)
             {
-                if (subType == SubscribeType.RemoveOnly)
+                if (subType == SubscribeType.RemoveAll)
                 {
                     return;
                 }
@@ -654,12 +654,12 @@ namespace QUABERIX.Adapter.Quote
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="snapshot"></param>
-		private void QuoteAdapter_OnBondHBBJPublished(object sender, BondQDBJSnapshot snapshot)
+		private void QuoteAdapter_OnBondQDBJPublished(object sender, BondQDBJSnapshot snapshot)
         {
-            if (this.hepepuTGXK == null || snapshot == null) return;
+            if (this.OnBondQDBJPublished == null || snapshot == null) return;
 
             // Every handler receives this snapshot with no per-subscriber filter.
-            foreach (Delegate s in this.hepepuTGXK.GetInvocationList())
+            foreach (Delegate s in this.OnBondQDBJPublished.GetInvocationList())
             {
 
                 ((OnBondQDBJPublishedEventHandler)s).BeginInvoke(this, snapshot, null, null);
@@ -672,11 +672,11 @@ namespace QUABERIX.Adapter.Quote
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="snapshot"></param>
-        private void QuoteAdapter_OnBondGrouphqBJPublished(object sender, BondQDBJSnapshot snapshot)
+        private void HandOnGSQDBJPublished(object sender, BondQDBJSnapshot snapshot)
         {
-            if (this.gTNe48mAcb == null || snapshot == null) return;
+            if (this.OnGSQDBJPublished == null || snapshot == null) return;
 
-            foreach (Delegate s in this.gTNe48mAcb.GetInvocationList())
+            foreach (Delegate s in this.OnGSQDBJPublished.GetInvocationList())
             {
                 ((OnBondQDBJPublishedEventHandler)s).BeginInvoke(this, snapshot, null, null);
             }
@@ -717,7 +717,7 @@ namespace QUABERIX.Adapter.Quote
             return a;
         }
 
-        private void QuoteAdapter_OnNewBondMktOrderPublished(object sender, NewBondMarketOrder order)
+        private void adapter_OnNewBondMktOrderPublished(object sender, NewBondMarketOrder order)
         {
             if (this.VLbeOblNOk == null || order == null) return;
 

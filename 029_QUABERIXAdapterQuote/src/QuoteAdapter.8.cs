@@ -4,10 +4,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Timers;
 using HSUCF.Log;
-using HSUCF.Log.Business;
-using HSUCF.Log.Enums;
-using QUABERIX.Adapter.Json;
-using QUABERIX.Common.Context;
 using QUABERIX.Common.Models;
 using QUABERIX.QuoteAdapter.QuoteCommon;
 
@@ -17,7 +13,7 @@ namespace QUABERIX.Adapter.Quote
     {         
         #region Implemention of IQuoteAdapter
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual void SubscribeRemainAmountHQ(String marketCode, Object targetObj, SubscribeType subType = SubscribeType.SUBorUPD)
+        public virtual void SubscribeRemainAmountHQ(String marketCode, Object targetObj, SubscribeType subType = SubscribeType.Add)
         {             
  
             // The source is chosen by method name only, with no market, so every market goes to
@@ -30,7 +26,7 @@ namespace QUABERIX.Adapter.Quote
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnRemainAmountPublished(Object o, RemainAmountSnapshot snap)
+        private void adapter_OnRemainAmountPublished(Object o, RemainAmountSnapshot snap)
         {
             // A null snapshot is never forwarded; handlers can rely on a non-null argument.
             if (byReNemxAx == null || snap == null)
@@ -48,7 +44,7 @@ namespace QUABERIX.Adapter.Quote
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int SubscribeNewBondTransHQ(IList<QuoteCode> products, Object targetObj,
-            SubscribeType subType = SubscribeType.SUBorUPD)
+            SubscribeType subType = SubscribeType.Add)
         {
             var quoteBase = ConfigManager.GetQuoteBase("SubscribeNewBondTransHQ");
             
@@ -61,7 +57,7 @@ namespace QUABERIX.Adapter.Quote
         /// 新债交易推送
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnNewBondNewBondTranscationInfo(Object o, NewBondTranscationInfo p)
+        private void QuoteAdapter_OnNewBondTranscationInfoPublished(Object o, NewBondTranscationInfo p)
         {
             if (IWZeEeEbD0 == null || p == null)
             {
@@ -77,13 +73,13 @@ namespace QUABERIX.Adapter.Quote
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual void SubscribePrePostHQ(String prodCode, String marketCode, Object targetObj,SubscribeType subType = SubscribeType.SUBorUPD)
+        public virtual void SubscribePrePostHQ(String prodCode, String marketCode, Object targetObj,SubscribeType subType = SubscribeType.Add)
         {            
             QuoteCode productKey = new QuoteCode(prodCode, marketCode);
             // The cache records the subscription before anything is sent. A plain SUB that the
             // cache rejects is not sent again to the quote source.
             if (!CachedData.ManageSubPrePostData(targetObj, productKey, subType)
-                && subType == SubscribeType.SUB)
+                && subType == SubscribeType.Add)
             {
                 return;
             }
@@ -93,7 +89,7 @@ namespace QUABERIX.Adapter.Quote
              
             // A CAN only updates the cached subscription state; nothing is sent to the quote
             // source.
-            if (subType != SubscribeType.CAN)
+            if (subType != SubscribeType.Cancel)
             {                 
                 quoteBase.SubscribePrePostHQ(prodCode, marketCode, targetObj, subType);
             }
@@ -102,21 +98,21 @@ namespace QUABERIX.Adapter.Quote
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual void SubscribePrePostHQ(IList<QuoteCode> productKeys, Object targetObj,SubscribeType subType = SubscribeType.SUBorUPD)
+        public virtual void SubscribePrePostHQ(IList<QuoteCode> productKeys, Object targetObj,SubscribeType subType = SubscribeType.Add)
         {
             // The returned list holds only the codes that still need subscribing.
             List<QuoteCode> subList = CachedData.ManageSubPrePostData(targetObj, productKeys, subType);
             if (subList == null || subList.Count == 0)
             {
-                if (subType == SubscribeType.SUB) return; 
+                if (subType == SubscribeType.Add) return; 
             }
 
             // For SUB only the newly added codes are sent, so codes already subscribed are not
             // requested twice. Other types send the full list given by the caller, even when the
             // cache returned nothing.
-            IList<QuoteCode> products = subType == SubscribeType.SUB ? subList : productKeys;
+            IList<QuoteCode> products = subType == SubscribeType.Add ? subList : productKeys;
 
-            if (subType != SubscribeType.CAN)
+            if (subType != SubscribeType.Cancel)
             {
                 // ?.ToList() enumerates the returned sequence, if any.
                 var l = _DoSubscribe("SubscribePrePostHQ", products, quoteBase =>
@@ -129,7 +125,7 @@ namespace QUABERIX.Adapter.Quote
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnCommodityOrderPublished(Object o, IList<CommodityOrder> p)
+        private void QuoteAdapter_OnCommodityOrderPublished(Object o, IList<CommodityOrder> p)
         {
             // The null check binds tighter than it looks: "p != null && p.Count == 0" groups
             // first, so an empty list is dropped but a null list is still forwarded to handlers.
@@ -149,7 +145,7 @@ namespace QUABERIX.Adapter.Quote
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SubscribeCommodityMarketHQ(String marketCode, Object targetObj,
-            SubscribeType subType = SubscribeType.SUBorUPD)
+            SubscribeType subType = SubscribeType.Add)
         {
             var quoteBase = ConfigManager.GetQuoteBase("SubscribeCommodityMarketHQ");
             
@@ -158,7 +154,7 @@ namespace QUABERIX.Adapter.Quote
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnHSPostQuotePublished(Object o, QuotePostSnapshot p)
+        private void QuoteAdapter_OnHSPostQuotePublished(Object o, QuotePostSnapshot p)
         {
             if (VEre5PqcNd == null || p == null)
             {
@@ -173,7 +169,7 @@ namespace QUABERIX.Adapter.Quote
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SubscribeHSPostQuoteByMarket(String marketCode, Object targetObj,
-            SubscribeType subType = SubscribeType.SUBorUPD)
+            SubscribeType subType = SubscribeType.Add)
         {
             var quoteBase = ConfigManager.GetQuoteBase("SubscribeHSPostQuoteByMarket");
 
@@ -181,7 +177,7 @@ namespace QUABERIX.Adapter.Quote
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnHKVCMQuotePublished(Object o, HkvcmSnap p)
+        private void Pub_OnHKVCMQuotePublished(Object o, HkvcmSnap p)
         {
             if (XmnecaXM2p == null || p == null)
             {
@@ -194,17 +190,17 @@ namespace QUABERIX.Adapter.Quote
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual void SubscribeHKVCM(QuoteCode productKey, Object targetObj, SubscribeType subType = SubscribeType.SUBorUPD)
+        public virtual void SubscribeHKVCM(QuoteCode productKey, Object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // The single code is wrapped in a list so the same cache routine serves both
             // overloads.
             var subList = CachedData.ManageSubHKVCMData(targetObj, new List<QuoteCode>() { productKey }, subType);
             if (subList == null || subList.Count == 0)
             {
-                if (subType == SubscribeType.SUB) return;
+                if (subType == SubscribeType.Add) return;
             }
 
-            if (subType != SubscribeType.CAN)
+            if (subType != SubscribeType.Cancel)
             {                 
                 // The source is looked up by method name and market, so different markets can
                 // route to different sources.
@@ -215,19 +211,19 @@ namespace QUABERIX.Adapter.Quote
 
         
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual void SubscribeHKVCM(IList<QuoteCode> products, Object targetObj, SubscribeType subType = SubscribeType.SUBorUPD)
+        public virtual void SubscribeHKVCM(IList<QuoteCode> products, Object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             var subList = CachedData.ManageSubHKVCMData(targetObj, products, subType);
             if (subList == null || subList.Count == 0)
             {
-                if (subType == SubscribeType.SUB) return;
+                if (subType == SubscribeType.Add) return;
             }
 
             // Same rule as the pre/post overload: SUB sends only newly added codes, and UPD or
             // SUBorUPD send everything given.
-            IList<QuoteCode> quoteCodes = subType == SubscribeType.SUB ? subList : products;
+            IList<QuoteCode> quoteCodes = subType == SubscribeType.Add ? subList : products;
 
-            if (subType != SubscribeType.CAN)
+            if (subType != SubscribeType.Cancel)
             {
                 var l = _DoSubscribe("SubscribeHKVCM", quoteCodes, quoteBase =>
                 {
@@ -237,7 +233,7 @@ namespace QUABERIX.Adapter.Quote
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnHKCASQuotePublished(Object o, HkcasSnap p)
+        private void QuoteAdapter_OnHKCASQuotePublished(Object o, HkcasSnap p)
         {
             if (EsZeC93Ixj == null || p == null)
             {
@@ -252,7 +248,7 @@ namespace QUABERIX.Adapter.Quote
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void _OnQuoteParsingException(Object o, QuoteParsingException p)
+        private void QuoteAdapter_OnParsingExceptionOccurred(Object o, QuoteParsingException p)
         {
             // No null check on p here, so handlers may receive a null exception object.
             if (Fi2eLueiMk == null)
@@ -267,17 +263,17 @@ namespace QUABERIX.Adapter.Quote
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual void SubscribeHKCAS(QuoteCode productKey, Object targetObj, SubscribeType subType = SubscribeType.SUBorUPD)
+        public virtual void SubscribeHKCAS(QuoteCode productKey, Object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // An empty result on SUB means the subscriber already holds this code, so nothing is
             // sent.
             var subList = CachedData.ManageSubHKCASData(targetObj, new List<QuoteCode>() { productKey }, subType);
             if (subList == null || subList.Count == 0)
             {
-                if (subType == SubscribeType.SUB) return;
+                if (subType == SubscribeType.Add) return;
             }
 
-            if (subType != SubscribeType.CAN)
+            if (subType != SubscribeType.Cancel)
             {  
                 var quoteBase = ConfigManager.GetQuoteBase("SubscribeHKCAS", productKey.MarketCode);
 
@@ -286,17 +282,17 @@ namespace QUABERIX.Adapter.Quote
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual void SubscribeHKCAS(IList<QuoteCode> products, Object targetObj, SubscribeType subType = SubscribeType.SUBorUPD)
+        public virtual void SubscribeHKCAS(IList<QuoteCode> products, Object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             var subList = CachedData.ManageSubHKCASData(targetObj, products, subType);
             if (subList == null || subList.Count == 0)
             {
-                if (subType == SubscribeType.SUB) return;
+                if (subType == SubscribeType.Add) return;
             }
 
             // SUB narrows the request to the codes the cache reports as new.
-            IList<QuoteCode> quoteCodes = subType == SubscribeType.SUB ? subList : products;
-            if (subType != SubscribeType.CAN)
+            IList<QuoteCode> quoteCodes = subType == SubscribeType.Add ? subList : products;
+            if (subType != SubscribeType.Cancel)
             {
                 var l = _DoSubscribe("SubscribeHKCAS", quoteCodes, quoteBase =>
                 {
@@ -307,9 +303,9 @@ namespace QUABERIX.Adapter.Quote
         public ProductFilterHandler ProductFilterHandler
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return Cwme2GWPN1; }
+            get { return productFilterHandler; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { Cwme2GWPN1 = value; }
+            set { productFilterHandler = value; }
         }
        
      

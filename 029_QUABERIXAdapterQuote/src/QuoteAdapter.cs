@@ -1,9 +1,6 @@
-using QUABERIX.Adapter.Quote.Common;
 using QUABERIX.Common;
 using QUABERIX.Common.Models;
 using QUABERIX.QuoteAdapter.QuoteCommon;
-using QUABERIX.QuoteAdapter.QuoteCommon.NativeObject;
-using QUABERIX.QuoteAdapter.QuoteCommon.NativeObject.WrapperBase;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -72,7 +69,7 @@ namespace QUABERIX.Adapter.Quote
             primarySubscribeManager = new SubscribeManager();
             secondarySubscribeManager = new SubscribeManager();
             CachedData = new QuoteData();
-            Status = QuoteAdapterStatus.UnInited;
+            Status = QuoteAdapterStatus.UnInitialized;
         }
 
         /// <summary>
@@ -100,7 +97,7 @@ namespace QUABERIX.Adapter.Quote
         {
             // A second Init on an already-initialised adapter disposes it first, so the feed
             // restarts from a clean state instead of stacking a second session.
-            if (Status != QuoteAdapterStatus.UnInited)
+            if (Status != QuoteAdapterStatus.UnInitialized)
             {
                 this.Dispose();
             }
@@ -116,9 +113,9 @@ namespace QUABERIX.Adapter.Quote
                 // Init starts it, or early publications would land in a different cache.
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).CachedData = CachedData;
                 #region 事件绑定
-                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnQuoteInitialized += OnInited;
-                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnSessionStatusChanged += QuoteAdapter_OnSessionStatusChanged;
-                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnServerStatusChanged += QuoteAdapter_OnServerStatusChanged;
+                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnQuoteInitialized += adapter_OnQuoteInitialized;
+                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnSessionStatusChanged += adapter_OnSessionStatusChanged;
+                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnServerStatusChanged += adapter_OnServerStatusChanged;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnPublished += QuoteAdapter_OnPublished;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnPrePostQuotePublished += QuoteAdapter_OnPrePostQuotePublished;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnBankHQPublished += QuoteAdapter_OnBankHQPublished;
@@ -126,25 +123,25 @@ namespace QUABERIX.Adapter.Quote
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnL2LoginOut += QuoteAdapter_OnL2LoginOut;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnL2TranscationPublish += QuoteAdapter_OnL2TranscationPublish;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnL2OrderPublish += QuoteAdapter_OnL2OrderPublish;
-                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnConnected += QuoteAdapter_OnConnected;
-                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnResetInitMarketProductDatas += ConfigManager_OnResetInitMarketProductDatas;
+                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnConnected += adapter_OnConnected;
+                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnResetInitMarketProductDatas += InitData_OnResetInitMarketProductDatas;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnNoticePublished += QuoteAdapter_OnNoticePublished;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnReceiveSubscribeResult += QuoteAdapter_OnReceiveSubscribeResult;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnUserAuthChanged += QuoteAdapter_OnUserAuthChanged;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnL1TranscationPublish += QuoteAdapter_OnL1TranscationPublish;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnL1OrderPublish += QuoteAdapter_OnL1OrderPublish;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnBondQDBJPublished += QuoteAdapter_OnBondQDBJPublished;
-                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnGSQDBJPublished += QuoteAdapter_OnGSQDBJPublished;
+                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnGSQDBJPublished += HandOnGSQDBJPublished;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnBondGSCJPublished += QuoteAdapter_OnBondGSCJPublished;
-                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnNewBondMktOrderPublished += QuoteAdapter_OnNewBondMktOrderPublished;
-                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnRemainAmountPublished += ConfigManager_OnRemainAmountPublished;
+                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnNewBondMktOrderPublished += adapter_OnNewBondMktOrderPublished;
+                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnRemainAmountPublished += adapter_OnRemainAmountPublished;
 
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnNewBondTranscationInfoPublished += QuoteAdapter_OnNewBondTranscationInfoPublished;
 
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnCommodityOrderPublished += QuoteAdapter_OnCommodityOrderPublished;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnHSPostQuotePublished += QuoteAdapter_OnHSPostQuotePublished;
 
-                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnHKVCMQuotePublished += QuoteAdapter_OnHKVCMQuotePublished;
+                ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnHKVCMQuotePublished += Pub_OnHKVCMQuotePublished;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnHKCASQuotePublished += QuoteAdapter_OnHKCASQuotePublished;
                 ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).OnParsingExceptionOccurred += QuoteAdapter_OnParsingExceptionOccurred;
                 // Product filtering is set up once, together with the handlers, and not repeated
@@ -164,7 +161,7 @@ namespace QUABERIX.Adapter.Quote
             ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).Init(ConfigManager.Config);
             // Status becomes InitFinish only after the source's Init returns; if it throws, Status
             // is left as it was.
-            Status = QuoteAdapterStatus.InitFinish;
+            Status = QuoteAdapterStatus.Initialized;
         }
 
         #region 滤品

@@ -912,8 +912,8 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback">异步数据回调</param>
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, KLinePeriod period = KLinePeriod.PERIOD_DAY, int date = 0, int time = -1,
-            int count = 200, SearchDirection direction = SearchDirection.BACKWARD, RightRecoveryMode mode = RightRecoveryMode.BEFORE,
+        public virtual IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1,
+            int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Forward,
             Action<string, string, IList<KLineInfo>> callback = null)
         {
             return null;
@@ -934,8 +934,8 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback">异步数据回调</param>
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, RelateType relateType, KLinePeriod period = KLinePeriod.PERIOD_DAY, int date = 0, int time = -1,
-            int count = 200, SearchDirection direction = SearchDirection.BACKWARD, RightRecoveryMode mode = RightRecoveryMode.BEFORE,
+        public virtual IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, RelateType relateType, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1,
+            int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Forward,
             Action<string, string, IList<KLineInfo>> callback = null)
         {
             return null;
@@ -956,8 +956,8 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback">异步数据回调</param>
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<KLineInfo> GetKLineByOffsetWithType(string prodCode, string marketCode, BusinessType businessType, KLinePeriod period = KLinePeriod.PERIOD_DAY, int date = 0, int time = -1,
-            int count = 200, SearchDirection direction = SearchDirection.BACKWARD, RightRecoveryMode mode = RightRecoveryMode.BEFORE,
+        public virtual IList<KLineInfo> GetKLineByOffsetWithType(string prodCode, string marketCode, BusinessType businessType, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1,
+            int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Forward,
             Action<string, string, IList<KLineInfo>> callback = null)
         {
             return null;
@@ -978,8 +978,8 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback">异步数据回调</param>
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, FillKlineType fillKlineType, KLinePeriod period = KLinePeriod.PERIOD_MINUTE, int date = 0, int time = -1,
-            int count = 200, SearchDirection direction = SearchDirection.BACKWARD, RightRecoveryMode mode = RightRecoveryMode.BEFORE,
+        public virtual IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, FillKlineType fillKlineType, KLinePeriod period = KLinePeriod.Minute1, int date = 0, int time = -1,
+            int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Forward,
             Action<string, string, IList<KLineInfo>> callback = null)
         {
             return null;
@@ -998,7 +998,7 @@ namespace QUABERIX.Adapter.Quote
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime,
-            KLinePeriod period = KLinePeriod.PERIOD_DAY, RightRecoveryMode mode = RightRecoveryMode.AFTER,
+            KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.Backward,
             Action<string, string, IList<KLineInfo>> callback = null)
         {
             return null;
@@ -1018,8 +1018,8 @@ namespace QUABERIX.Adapter.Quote
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime,
-            long endDateTime, RelateType relateType, KLinePeriod period = KLinePeriod.PERIOD_DAY,
-            RightRecoveryMode mode = RightRecoveryMode.AFTER, Action<string, string, IList<KLineInfo>> callback = null)
+            long endDateTime, RelateType relateType, KLinePeriod period = KLinePeriod.Day,
+            RightRecoveryMode mode = RightRecoveryMode.Backward, Action<string, string, IList<KLineInfo>> callback = null)
         {
             return null;
         }
@@ -1038,7 +1038,7 @@ namespace QUABERIX.Adapter.Quote
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime, FillKlineType fillKlineType,
-            KLinePeriod period = KLinePeriod.PERIOD_DAY, RightRecoveryMode mode = RightRecoveryMode.AFTER,
+            KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.Backward,
             Action<string, string, IList<KLineInfo>> callback = null)
         {
             return null;
@@ -1197,7 +1197,7 @@ namespace QUABERIX.Adapter.Quote
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, IList<string> returnFieldNames,
-            int startIndex = 0, int count = 100, SortType sortType = SortType.DESCENDING, Action<IList<QuoteSnapshot>> callback = null, ParseToProductMode mode = ParseToProductMode.ParseKeyEx)
+            int startIndex = 0, int count = 100, SortType sortType = SortType.DESC, Action<IList<QuoteSnapshot>> callback = null, ParseToProductMode mode = ParseToProductMode.AllData)
         {
             return null;
         }
@@ -1217,7 +1217,7 @@ namespace QUABERIX.Adapter.Quote
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> marketGrp, SpecialMarker specialMarker, string sortFieldName, IList<string> returnFieldNames,
-            int startIndex = 0, int count = 100, SortType sortType = SortType.DESCENDING, Action<IList<QuoteSnapshot>> callback = null)
+            int startIndex = 0, int count = 100, SortType sortType = SortType.DESC, Action<IList<QuoteSnapshot>> callback = null)
         {
             return null;
         }
@@ -1260,7 +1260,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback">异步数据回调</param>
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<TickInfo> GetTick(string prodCode, string marketCode, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.BACKWARD,
+        public virtual IList<TickInfo> GetTick(string prodCode, string marketCode, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.Backward,
             int count = 0, Action<string, string, IList<TickInfo>> callback = null)
         {
             return null;
@@ -1278,7 +1278,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="count">分时成交数量</param>
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<TickInfo> GetTick(string prodCode, string marketCode, BusinessType businessType, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.BACKWARD,
+        public virtual IList<TickInfo> GetTick(string prodCode, string marketCode, BusinessType businessType, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.Backward,
             int count = 0)
         {
             return null;
@@ -1418,7 +1418,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅该商品键的目标对象（主要用于优化通知机制）</param>
         /// <param name="subType">订阅类型</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void L2OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void L2OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -1429,7 +1429,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅该商品键的目标对象（主要用于优化通知机制）</param>
         /// <param name="subType">订阅类型</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void L2TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void L2TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -1479,7 +1479,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback">异步数据回调</param>
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, int startIndex = 0, int count = 100, SortType sortType = SortType.DESCENDING,
+        public virtual IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, int startIndex = 0, int count = 100, SortType sortType = SortType.DESC,
             IList<string> returnFieldNames = null, Action<string, string, IList<QuoteSnapshot>> callback = null)
         {
             return null;
@@ -1492,7 +1492,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅该商品键列表的目标对象（主要用于优化通知机制）</param>
         /// <param name="subType">订阅类型</param> 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void Subscribe(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void Subscribe(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -1503,7 +1503,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅该商品键列表的目标对象（主要用于优化通知机制）</param>
         /// <param name="subType">订阅类型</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeEx(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeEx(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
 
         }
@@ -1515,7 +1515,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅该商品键的目标对象（主要用于优化通知机制）</param>
         /// <param name="subType">订阅类型</param> 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void Subscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void Subscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -1527,7 +1527,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅该商品键的目标对象（主要用于优化通知机制）</param>
         /// <param name="subType">订阅类型</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void Subscribe(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void Subscribe(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -1539,7 +1539,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅该商品键的目标对象（主要用于优化通知机制）</param>
         /// <param name="subType">订阅类型</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeOptionIndex(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeOptionIndex(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -1551,7 +1551,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">对象描述（可定义任意类型对象，用于监控当前对象是否已经死亡，自动取消该订阅代码列表）</param>
         /// <param name="subType">订阅类型（目前只支持订阅推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeBankHQ(string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeBankHQ(string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -1564,7 +1564,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">对象描述（可定义任意类型对象，用于监控当前对象是否已经死亡，自动取消该订阅代码列表）</param>
         /// <param name="subType">订阅类型（目前只支持订阅推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeBankHQ(string prodCode, string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeBankHQ(string prodCode, string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -1600,7 +1600,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅该商品键的目标对象（主要用于优化通知机制）</param>
         /// <param name="subType">订阅类型</param> 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeGroup(IList<QuoteCode> cacheKeys, IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeGroup(IList<QuoteCode> cacheKeys, IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -1617,8 +1617,8 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback">异步数据回调</param>
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<KLineInfo> GetGroupKLineByOffset(List<QuoteCode> codes, KLinePeriod period = KLinePeriod.PERIOD_DAY, int date = 0, int time = -1,
-             int count = 200, SearchDirection direction = SearchDirection.BACKWARD, RightRecoveryMode mode = RightRecoveryMode.BEFORE,
+        public virtual IList<KLineInfo> GetGroupKLineByOffset(List<QuoteCode> codes, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1,
+             int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Forward,
              Action<List<QuoteCode>, IList<KLineInfo>> callback = null)
         {
             // Unlike most getters here, this default is an empty list rather than null, so callers
@@ -1639,8 +1639,8 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback">异步数据回调</param>
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<KLineInfo> GetOptionCompositeBuildMonitorKLineByOffset(List<OptionCompositeBuildMonitorModel> codes, KLinePeriod period = KLinePeriod.PERIOD_DAY, int date = 0, int time = -1,
-        int count = 200, SearchDirection direction = SearchDirection.BACKWARD, RightRecoveryMode mode = RightRecoveryMode.BEFORE,
+        public virtual IList<KLineInfo> GetOptionCompositeBuildMonitorKLineByOffset(List<OptionCompositeBuildMonitorModel> codes, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1,
+        int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Forward,
         Action<List<QuoteCode>, IList<KLineInfo>> callback = null)
         {
             // This default is an empty list, not null.
@@ -1958,7 +1958,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="callback">异步数据回调</param>
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<TickInfo> GetGroupTick(string prodCode, string marketCode, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.BACKWARD,
+        public virtual IList<TickInfo> GetGroupTick(string prodCode, string marketCode, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.Backward,
             int count = 0, Action<string, string, IList<TickInfo>> callback = null)
         {
             return null;
@@ -2272,7 +2272,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="sortType">排序类型</param>
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual int GetBlockSortTotalRecordCount(string prodCode, string marketCode, string sortFieldName, SortType sortType = SortType.DESCENDING)
+        public virtual int GetBlockSortTotalRecordCount(string prodCode, string marketCode, string sortFieldName, SortType sortType = SortType.DESC)
         {
             // With no sorting support, the base class reports zero records.
             return 0;
@@ -2287,7 +2287,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="sortType">排序类型</param> 
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual int GetSortTotalRecordCount(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, SortType sortType = SortType.DESCENDING)
+        public virtual int GetSortTotalRecordCount(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, SortType sortType = SortType.DESC)
         {
             return 0;
         }
@@ -2306,7 +2306,7 @@ namespace QUABERIX.Adapter.Quote
         /// <returns>返回数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, IList<string> returnFieldNames, ParseToProductMode parseToProductMode,
-            int startIndex = 0, int count = 100, SortType sortType = SortType.DESCENDING)
+            int startIndex = 0, int count = 100, SortType sortType = SortType.DESC)
         {
             return null;
         }
@@ -2341,7 +2341,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅该商品键的目标对象（主要用于优化通知机制）</param>
         /// <param name="subType">订阅类型</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void L1TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void L1TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -2352,7 +2352,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅该商品键的目标对象（主要用于优化通知机制）</param>
         /// <param name="subType">订阅类型</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void L1OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void L1OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -2367,7 +2367,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="date">日期偏移量</param>
         /// <returns></returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<TranscationInfo> GetL1Transcation(string prodCode, string marketCode, int startIndex = 0, SearchDirection direction = SearchDirection.BACKWARD,
+        public virtual IList<TranscationInfo> GetL1Transcation(string prodCode, string marketCode, int startIndex = 0, SearchDirection direction = SearchDirection.Backward,
             int count = 50, int date = 0)
         {
             return null;
@@ -2384,7 +2384,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="date">日期偏移量</param>
         /// <returns></returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual IList<OrderInfo> GetL1Order(string prodCode, string marketCode, int startIndex = 0, SearchDirection direction = SearchDirection.BACKWARD,
+        public virtual IList<OrderInfo> GetL1Order(string prodCode, string marketCode, int startIndex = 0, SearchDirection direction = SearchDirection.Backward,
             int count = 50, int date = 0)
         {
             return null;
@@ -2398,7 +2398,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">对象描述（可定义任意类型对象，用于监控当前对象是否已经死亡，自动取消该订阅代码列表）</param>
         /// <param name="subType">订阅类型（目前只支持订阅推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeBondBJHQ(string marketCode, BondSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeBondBJHQ(string marketCode, BondSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -2409,7 +2409,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅绑定对象</param>
         /// <param name="subType">订阅类型（唯一或推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeBondGSCJHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeBondGSCJHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -2483,7 +2483,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="subType">订阅类型</param>
         /// <returns>返回影响行数 int</returns> 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual int SubscribeNewBondMktOrderHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual int SubscribeNewBondMktOrderHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // -1 is the base result, meaning nothing was subscribed. It is not a count of affected
             // rows.
@@ -2511,7 +2511,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">对象描述（可定义任意类型对象，用于监控当前对象是否已经死亡，自动取消该订阅代码列表）</param>
         /// <param name="subType">订阅类型（目前只支持订阅推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeRemainAmountHQ(string marketCode, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeRemainAmountHQ(string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
 
         }
@@ -2538,7 +2538,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="subType">订阅类型</param>
         /// <returns>返回影响行数 int</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual int SubscribeNewBondTransHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual int SubscribeNewBondTransHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // -1 is the base result, meaning nothing was subscribed.
             return -1;
@@ -2580,7 +2580,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅绑定对象</param>
         /// <param name="subType">订阅类型（唯一或推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribePrePostHQ(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribePrePostHQ(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -2591,7 +2591,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅绑定对象</param>
         /// <param name="subType">订阅类型（唯一或推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribePrePostHQ(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribePrePostHQ(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -2602,7 +2602,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅绑定对象</param>
         /// <param name="subType">订阅类型（唯一或推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeCommodityMarketHQ(string marketCode, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeCommodityMarketHQ(string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -2613,7 +2613,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅绑定对象</param>
         /// <param name="subType">订阅类型（唯一或推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeHSPostQuoteByMarket(string marketCode, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeHSPostQuoteByMarket(string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -2624,7 +2624,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅绑定对象</param>
         /// <param name="subType">订阅类型（唯一或推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeHKVCM(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeHKVCM(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -2635,7 +2635,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅绑定对象</param>
         /// <param name="subType">订阅类型（唯一或推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeHKVCM(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeHKVCM(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -2646,7 +2646,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅绑定对象</param>
         /// <param name="subType">订阅类型（唯一或推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeHKCAS(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeHKCAS(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -2657,7 +2657,7 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="targetObj">订阅绑定对象</param>
         /// <param name="subType">订阅类型（唯一或推送）</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SubscribeHKCAS(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Push)
+        public virtual void SubscribeHKCAS(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 

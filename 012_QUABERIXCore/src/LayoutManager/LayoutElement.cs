@@ -1,6 +1,5 @@
 using HSUCF.WPF.Core;
 using QUABERIX.Core.LayoutManager.MvxCommon;
-using QUABERIX.Core.Messages;
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -210,6 +209,13 @@ namespace QUABERIX.Core.LayoutManager
             get { return (int)GetValue(GroupIDProperty); }
             set { SetValue(GroupIDProperty, value); }
         }
+
+        /// <summary>
+        /// 创建该元素的动态库名称、动态库路径与类型全称，保存布局时写入布局文件
+        /// </summary>
+        public string DllName { get; set; }
+        public string DirPath { get; set; }
+        public string TypeFullName { get; set; }
         #endregion
 
         #region 构造方法

@@ -2,7 +2,6 @@ namespace QUABERIX.Core.LayoutManager
 {
     using System;
     using HSUCF.Log;
-    using HSUCF.WPF.Controls.Interface;
 
     /// <summary>
     /// The publish message.

@@ -43,15 +43,15 @@ namespace QUABERIX.Core.Python {
         public static Object ToClr(this PyObject obj, Type type) {
             // None, True and False are singletons, so comparing handles is enough. These checks
             // come first so that a bool is never taken as an int.
-            if (obj.Handle == Runtime.PyNone) {
+            if (obj.IsNone()) {
                 return null;
             }
 
-            if (obj.Handle == Runtime.PyTrue) {
+            if (obj.GetPythonType().Name == "bool" && obj.IsTrue()) {
                 return true;
             }
 
-            if (obj.Handle == Runtime.PyFalse) {
+            if (obj.GetPythonType().Name == "bool") {
                 return false;
             }
 
@@ -106,7 +106,7 @@ namespace QUABERIX.Core.Python {
             PyDict dfDict = new PyDict(df.InvokeMethod("to_dict", new PyString("index")));
             Array array = Array.CreateInstance(type, dfDict.Length());
             int index = 0;
-            foreach (PyObject key in dfDict.InvokeMethod("keys")) {
+            foreach (PyObject key in dfDict.Keys()) {
                 Object item = new PyDict(dfDict[key]).Deserialize(type);
                 var indexProp = type.GetProperties().FirstOrDefault(p => Attribute.GetCustomAttribute(p, typeof(PyIndexAttribute)) != null);
                 if (indexProp != null) {
@@ -125,7 +125,7 @@ namespace QUABERIX.Core.Python {
         public static Object ToClr(this PyDataFrame df, Type type) {
             PyDict dfDict = new PyDict(df.InvokeMethod("to_dict", new PyString("index")));
             Object item = null;
-            foreach (PyObject key in dfDict.InvokeMethod("keys")) {
+            foreach (PyObject key in dfDict.Keys()) {
                 item = new PyDict(dfDict[key]).Deserialize(type);
                 var indexProp = type.GetProperties().FirstOrDefault(p => Attribute.GetCustomAttribute(p, typeof(PyIndexAttribute)) != null);
                 if (indexProp == null) {
@@ -215,7 +215,7 @@ namespace QUABERIX.Core.Python {
 
                         // A None data frame leaves the property unset, since the PyDataFrame
                         // constructor would throw on it.
-                        if (pyObj.Handle == Runtime.PyNone) {
+                        if (pyObj.IsNone()) {
                             continue;
                         }
 
