@@ -25,6 +25,7 @@ namespace Prironor.PBox
             var main = new MainWindow(MenuList.Load(config.GetConfigFilePath(MenuList.FileName)));
             PBoxContext.MainWindow = main;
             MainWindow = main;
+            QuaberixStart.Init(main);
             ShutdownMode = ShutdownMode.OnMainWindowClose;
             main.Show();
         }
