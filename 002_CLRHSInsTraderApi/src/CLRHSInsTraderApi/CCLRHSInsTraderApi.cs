@@ -10,7 +10,7 @@ namespace CLRHSInsTraderApi
     /// managed request records into the native ones and hands the native callbacks to a
     /// CCLRHSInsTraderSpi.
     /// </summary>
-    public class CCLRHSInsTraderApi : IDisposable
+    public partial class CCLRHSInsTraderApi : IDisposable
     {
         /// <summary>
         /// Virtual table slots of the native API object, in the order of the vendor header; the

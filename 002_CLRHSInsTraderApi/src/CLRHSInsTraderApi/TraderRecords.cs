@@ -90,7 +90,7 @@ namespace CLRHSInsTraderApi
     {
         public sbyte TransDirection { get; set; }
 
-        public string CurrencyID { get; set; }
+        public sbyte CurrencyID { get; set; }
 
         public double OccurBalance { get; set; }
     }
@@ -110,7 +110,7 @@ namespace CLRHSInsTraderApi
 
         public string UserApplicationInfo { get; set; }
 
-        public int UserApplicationVersion { get; set; }
+        public string UserApplicationVersion { get; set; }
     }
 
     /// <summary>
@@ -284,7 +284,7 @@ namespace CLRHSInsTraderApi
     {
         public string BankID { get; set; }
 
-        public string TransferSerialID { get; set; }
+        public int TransferSerialID { get; set; }
     }
 
     /// <summary>
@@ -304,7 +304,7 @@ namespace CLRHSInsTraderApi
 
         public string BankPassword { get; set; }
 
-        public double FundPassword { get; set; }
+        public string FundPassword { get; set; }
     }
 
     /// <summary>
@@ -354,7 +354,7 @@ namespace CLRHSInsTraderApi
 
         public double OccurBalance { get; set; }
 
-        public double FundPassword { get; set; }
+        public string FundPassword { get; set; }
 
         public string BankPassword { get; set; }
 

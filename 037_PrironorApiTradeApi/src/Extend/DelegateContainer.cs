@@ -179,7 +179,7 @@ namespace Prironor.Api.TradeApi.Extend
         /// Copies the fields one to one. The bid and offer ladders keep whatever depth and order
         /// the source lists have.
         /// </summary>
-        public static Hq.RspQryHQSnapshot HQTranstfer(this Ufx.UfxRspQryHQSnapshot rsp)
+        public static Hq.RspQryHQSnapshot HQTranstfer(this Ufx.Response.UfxRspQryHQSnapshot rsp)
         {
             Hq.RspQryHQSnapshot snap = new Hq.RspQryHQSnapshot();
             snap.CurrMonth = rsp.CurrMonth;
@@ -300,7 +300,7 @@ namespace Prironor.Api.TradeApi.Extend
         /// Builds a snapshot from a five-level quote reply. ProductType is fixed to '6' for stocks,
         /// and every other field of the model keeps its default.
         /// </summary>
-        public static Hq.RspQryHQSnapshot HQTranstfer(this Ufx.Rsp400 rsp)
+        public static Hq.RspQryHQSnapshot HQTranstfer(this Ufx.Response.Rsp400 rsp)
         {
             Hq.RspQryHQSnapshot snap = new Hq.RspQryHQSnapshot()
             {

@@ -1,7 +1,6 @@
 using Prironor.Api.Ufx.VELMENIA.Response;
 using Prironor.Api.Ufx.Response;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.Log.extend;
 using System;
 namespace Prironor.Api.TradeApi.Extend
 {
@@ -332,7 +331,7 @@ namespace Prironor.Api.TradeApi.Extend
             // Option type is copied for every product type here, while the other two futures
             // overloads set it only for type '2'.
             rtn.OptionsType = ptr.FoptType;
-            rtn.BusiType = Prironor.DataModel.Common.BusiType.QH002;
+            rtn.BusiType = Prironor.DataModel.Common.BusiType.BusiFutu;
             return rtn;
         }
         /// <summary>
@@ -366,7 +365,7 @@ namespace Prironor.Api.TradeApi.Extend
             rtn.EndDeliverDate = ptr.EndDeliverDate;
 
             rtn.ProductType = ptr.ProductType;
-            rtn.BusiType = Prironor.DataModel.Common.BusiType.QH002;
+            rtn.BusiType = Prironor.DataModel.Common.BusiType.BusiFutu;
             // Option fields, including option type, are filled only for product type '2'.
             if (rtn.ProductType == '2') // 股票期权
             {
@@ -415,7 +414,7 @@ namespace Prironor.Api.TradeApi.Extend
             rtn.EndDeliverDate = ptr.EndDeliverDate;
 
             rtn.ProductType = ptr.FutuProductType;
-            rtn.BusiType = Prironor.DataModel.Common.BusiType.QH002;
+            rtn.BusiType = Prironor.DataModel.Common.BusiType.BusiFutu;
             if (rtn.ProductType == '2') // 股票期权
             {
                 rtn.UnderlyingCode = ptr.UnderlyingCode;
@@ -461,7 +460,7 @@ namespace Prironor.Api.TradeApi.Extend
             rtn.ProductType = '6';
             // 证券直供模式限价单最小数量设为100
             rtn.MinLimitedAmount = 100;
-            rtn.BusiType = Prironor.DataModel.Common.BusiType.ZQ002;
+            rtn.BusiType = Prironor.DataModel.Common.BusiType.BusiSecu;
             // Only this overload sets the up and down price limits.
             rtn.UpPx = ptr.UpPrice;
             rtn.DownPx = ptr.DownPrice;

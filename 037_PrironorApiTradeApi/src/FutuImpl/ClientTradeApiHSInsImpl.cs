@@ -11,7 +11,7 @@ using CLRHSInsTraderApi;
 using Prironor.Common.Extend;
 using Prironor.Common.Utilities;
 using System.Runtime.CompilerServices;
-using Prironor.DataModel.Common.ConstDefine;
+using static Prironor.DataModel.Common.ConstDefine;
 using System.IO;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Common;
@@ -274,7 +274,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // 创建Spi实例
                 m_Api.RegisterSpi(m_HSInsTraderSpi_Impl);
                 //注册前置机
-                if (m_ServerConfig.RegisterType == RegisterType.Dynamicly)
+                if (m_ServerConfig.RegisterType == RegisterType.RegisterFens)
                 {
                     // Dynamic registration passes the configured address to RegisterFensServer
                     // together with the account ID, instead of a fixed front.
@@ -352,7 +352,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         {
             // Reflects only the last front connect or disconnect event, not whether login has
             // succeeded.
-            return isConnected ? ApiStatus.ApiConnected : ApiStatus.ApiDisConnected;
+            return isConnected ? ApiStatus.Connected : ApiStatus.Disconnected;
         }
         public override event Action<ConnectStatus> OnConnected
         {
@@ -384,8 +384,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             {
                 api = this,
                 User = User,
-                ApiStatus = ApiStatus.ApiConnected,
-                SysEffect = SystemEffect.Valid
+                ApiStatus = ApiStatus.Connected,
+                SysEffect = SystemEffect.Trade
             };
             // Raised synchronously on the native callback thread.
             if (m_cOnConnected != null)
@@ -413,8 +413,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             {
                 api = this,
                 User = User,
-                ApiStatus = ApiStatus.ApiDisConnected,
-                SysEffect = SystemEffect.Valid,
+                ApiStatus = ApiStatus.Disconnected,
+                SysEffect = SystemEffect.Trade,
                 Message = msg
             };
 

@@ -116,8 +116,8 @@ namespace Prironor.Api.TradeApi.FutuImpl {
 			// This reflects only the last front connect or disconnect callback, plus Release. No
 			// live check of the link is made.
 			if (!IsConnected)
-				return ApiStatus.NotConnected;
-			return ApiStatus.ConnectOk;
+				return ApiStatus.Disconnected;
+			return ApiStatus.Connected;
 		}
 		public override event Action<ConnectStatus> OnConnected { add => OnConnected2 += value; remove => OnConnected2 -= value; }
 		public override event Action<ConnectStatus> OnDisconnected { add => OnDisConnected2 += value; remove => OnDisConnected2 -= value; }
@@ -132,8 +132,8 @@ namespace Prironor.Api.TradeApi.FutuImpl {
 			OnConnected2?.Invoke(new ConnectStatus() {
 				api = this,
 				User = this.User,
-				ApiStatus = ApiStatus.ConnectOk,
-				SysEffect = ConstDefine.SystemEffect.FutuTrade,
+				ApiStatus = ApiStatus.Connected,
+				SysEffect = ConstDefine.SystemEffect.Trade,
 			});
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -148,8 +148,8 @@ namespace Prironor.Api.TradeApi.FutuImpl {
 			OnDisConnected2?.Invoke(new ConnectStatus() {
 				api = this,
 				User = this.User,
-				ApiStatus = ApiStatus.NotConnected,
-				SysEffect = ConstDefine.SystemEffect.FutuTrade,
+				ApiStatus = ApiStatus.Disconnected,
+				SysEffect = ConstDefine.SystemEffect.Trade,
 				Message = errorMsg,
 			});
 		}
@@ -443,11 +443,11 @@ namespace Prironor.Api.TradeApi.FutuImpl {
 				// order, while 0 or 0.0000001 is sent as a best-price order.
 				if (Math.Abs(field.OrderPrice) > 1e-6f) {
 					// HSUFX_OC_LIMITPRICE 限价委托
-					field.OrderCommand = (int)OrderCommand.HSUFX_OC_LimitPrice;
+					field.OrderCommand = (int)OrderCommand.Limit;
 				}
 				else {
 					// HSUFX_OC_BESTPRICE 最优价（无价）
-					field.OrderCommand = (int)OrderCommand.HSUFX_OC_BestPrice;
+					field.OrderCommand = (int)OrderCommand.Market;
 				}
 			}
 			return api.ReqOrderInsert(field, DlgId);

@@ -5,6 +5,7 @@ using Prironor.Api.Ufx.Response;
 using Prironor.Api.TradeApi.Extend;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
+using ConstDefine = Prironor.DataModel.Common.ConstDefine;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
@@ -110,9 +111,9 @@ namespace Prironor.Api.TradeApi.FutuImpl
         {
             if (this.currSendRecvManager?.IsConnected() ?? false)
             {
-                return ApiStatus.API_READY;
+                return ApiStatus.Connected;
             }
-            return ApiStatus.API_INIT;
+            return ApiStatus.Disconnected;
         }
 
         #region Init Callback
@@ -129,8 +130,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 {
                     api = this,
                     User = this.User,
-                    ApiStatus = ApiStatus.API_READY,
-                    SysEffect = ConstDefine.SystemEffect.IgnoreFlag | ConstDefine.SystemEffect.TransferData
+                    ApiStatus = ApiStatus.Connected,
+                    SysEffect = ConstDefine.SystemEffect.Trade
                 });
         }
 
@@ -141,8 +142,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 {
                     api = this,
                     User = this.User,
-                    ApiStatus = ApiStatus.API_INIT,
-                    SysEffect = ConstDefine.SystemEffect.IgnoreFlag | ConstDefine.SystemEffect.TransferData
+                    ApiStatus = ApiStatus.Disconnected,
+                    SysEffect = ConstDefine.SystemEffect.Trade
                 });
         }
 
@@ -1080,9 +1081,9 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 MoneyType = req.MoneyType,
                 BankNo = req.BankNo,
             };
-            return new RequestHelper<Req331157, BankAccountResponse>(nreq, (obj, isend) =>
+            return new RequestHelper<Req331157, Rsp331157>(nreq, (obj, isend) =>
               {
-                  BankAccountResponse rsp = obj as BankAccountResponse;
+                  Rsp331157 rsp = obj as Rsp331157;
                   RspClientBankacctQry RPCBAQry = new RspClientBankacctQry();
                   RPCBAQry.RequestID = rsp.RequestID;
                   RPCBAQry.ErrorNo = rsp.ErrorNo;
@@ -1211,7 +1212,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             // RequestHelper2 can deliver a null record, for example an error with no data. The
             // callback then still gets the error number with an empty record, and its end flag is
             // left unchanged.
-            return new RequestHelper2<Req332252, JournalQueryResponse>(nreq, (rspInfo, obj, requestId, isend) =>
+            return new RequestHelper2<Req332252, Rsp332252>(nreq, (rspInfo, obj, requestId, isend) =>
              {
                  RspjourQry o = new RspjourQry();
                  o.RequestID = requestId;
@@ -1220,7 +1221,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                  bool isendflag = isend;
                  if (obj != null)
                  {
-                     var rsp = obj as JournalQueryResponse;
+                     var rsp = obj as Rsp332252;
                      o.BusinessDate = rsp.BusinessDate;
                      o.SerialNo = rsp.SerialNo;
                      o.BusinessFlag = rsp.BusinessFlag;
@@ -1332,7 +1333,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // not wait for a reply in that case.
                 if (Ufxrsp400.ErrorNo == 0)
                 {
-                    item.BusiType = BusiType.SecuBusiType;
+                    item.BusiType = BusiType.BusiSecu;
                     
                     // Fills in the requested exchange when the quote conversion leaves the
                     // exchange blank.

@@ -1,6 +1,7 @@
 using Prironor.Common.Utilities;
 using Prironor.Log;
 using Prironor.DataModel.Common;
+using ConstDefine = Prironor.DataModel.Common.ConstDefine;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
@@ -8,6 +9,8 @@ using Prironor.Api.TradeApi.Api;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.Request;
 using Prironor.Api.Ufx.Response;
+using Prironor.Api.Ufx.VELMENIA.Request;
+using Prironor.Api.Ufx.VELMENIA.Response;
 using Prironor.Api.Ufx.T2Conn;
 using System;
 using System.Collections.Generic;
@@ -21,7 +24,7 @@ using Prironor.Common.Extend;
 
 namespace Prironor.Api.TradeApi.FutuImpl
 {
-    public class ClientTradeApiUfxVELMENIAImpl : ClientTradeApi
+    public partial class ClientTradeApiUfxVELMENIAImpl : ClientTradeApi
     {
         protected ServerConfig _server = null;
 
@@ -96,8 +99,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                         {
                             api = this,
                             User = this.User,
-                            ApiStatus = ApiStatus.AS_Connected,
-                            SysEffect = ConstDefine.SystemEffect.Version3305,
+                            ApiStatus = ApiStatus.Connected,
+                            SysEffect = ConstDefine.SystemEffect.Trade,
                         });
 
                         T2Suber = new SubscriberHelper(T2Comm);
@@ -133,11 +136,11 @@ namespace Prironor.Api.TradeApi.FutuImpl
         {
             if (T2Comm?.IsConnected() ?? false)
             {
-                return ApiStatus.AS_Connected;
+                return ApiStatus.Connected;
             }
             else
             {
-                return ApiStatus.AS_NoConnect;
+                return ApiStatus.Disconnected;
             }
         }
 
@@ -153,8 +156,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             {
                 api = this,
                 User = this.User,
-                ApiStatus = ApiStatus.AS_Connected,
-                SysEffect = ConstDefine.SystemEffect.Version3305,
+                ApiStatus = ApiStatus.Connected,
+                SysEffect = ConstDefine.SystemEffect.Trade,
             });
         }
 
@@ -164,8 +167,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             {
                 api = this,
                 User = this.User,
-                ApiStatus = ApiStatus.AS_NoConnect,
-                SysEffect = ConstDefine.SystemEffect.Version3305,
+                ApiStatus = ApiStatus.Disconnected,
+                SysEffect = ConstDefine.SystemEffect.Trade,
             });
         }
 
@@ -822,10 +825,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             treq.PtEntrustReference = req.EntrustReference;
 
             treq.TraderId = req.TraderId;
-            treq.BrokerId = req.BrokerId;
-            treq.FundAccount = req.FundAccount;
+            treq.TraderAccount = req.FundAccount;
             treq.ProdAccount = req.ProdAccount;
-            treq.AccessPlatType = req.AccessPlatType;
 
             return new RequestHelper<Req8105002, Rsp8105002>(treq, (obj, isEnd) =>
             {
@@ -889,7 +890,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 OpBranchNo = User.OpBranchNo,
                 OpEntrustWay = User.OpEntrustWay,
                 BranchNo = User.BranchNo,
-                TradeUnit = req.TradeUnit,
+                TraderAccount = req.TradeUnit,
 
                 OperatorNo = User.OperatorNo,
                 Password = User.Password,
@@ -904,10 +905,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 InitDate = req.InitDate,
 
                 TraderId = req.TraderId,
-                BrokerId = req.BrokerId,
-                FundAccount = req.FundAccount,
                 ProdAccount = req.ProdAccount,
-                AccessPlatType = req.AccessPlatType,
             }, (obj, isEnd) =>
             {
                 var rsp = obj as Rsp8105003;
@@ -997,7 +995,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     RequestID = rsp.RequestID,
                     ErrorNo = rsp.ErrorNo,
                     ErrorInfo = rsp.ErrorInfo,
-                    FundAccount = rsp.TradeUnit,
+                    FundAccount = rsp.TraderAccount,
                     MoneyType = rsp.MoneyType,
                     CurrentBalance = rsp.CurrentBalance,
                     EnableBalance = rsp.EnableBalance,
@@ -1087,7 +1085,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     GuadanAmount = rsp.EntrustAmount - rsp.BusinessAmount - rsp.WithdrawAmount,
                     WithdrawAmount = rsp.WithdrawAmount,
                     Hedge = rsp.HedgeType,
-                    FundAccount = rsp.FundAccount,
+                    FundAccount = rsp.TraderAccount,
                     ErrorMessage = rsp.PtErrorMsg,
                     ErrorNo = rsp.ErrorNo,
                     ErrorInfo = rsp.ErrorInfo,

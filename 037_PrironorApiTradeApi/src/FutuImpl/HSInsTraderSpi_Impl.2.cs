@@ -13,7 +13,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
     public partial class HSInsTraderSpi_Impl : CCLRHSInsTraderSpi
     {
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspOperLogin(TALBERIAInsRspOperLoginField pRspOperLogin, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspOperLogin(TALBERIAInsRspOperLoginField pRspOperLogin, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             // The handler is looked up by the request id as a string together with bIsLast. If no
             // container is set or no handler matches, the reply is dropped without any callback.
@@ -70,12 +70,12 @@ namespace Prironor.Api.TradeApi.FutuImpl
         /// request is never called.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspOperLogout(TALBERIAInsRspOperLogoutField pRspOperLogout, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspOperLogout(TALBERIAInsRspOperLogoutField pRspOperLogout, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspOperPasswordUpdate(TALBERIAInsRspOperPasswordUpdateField pRspOperPasswordUpdate, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspOperPasswordUpdate(TALBERIAInsRspOperPasswordUpdateField pRspOperPasswordUpdate, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -90,7 +90,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspQryAccount(TALBERIAInsRspQryAccountField pRspQryAccount, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspQryAccount(TALBERIAInsRspQryAccountField pRspQryAccount, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -112,7 +112,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspOrderInsert(TALBERIAInsRspOrderInsertField pRspOrderInsert, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspOrderInsert(TALBERIAInsRspOrderInsertField pRspOrderInsert, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -152,7 +152,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspOrderAction(TALBERIAInsRspOrderActionField pRspOrderAction, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspOrderAction(TALBERIAInsRspOrderActionField pRspOrderAction, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -186,7 +186,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspExerciseOrderInsert(TALBERIAInsRspExerciseOrderInsertField pRspExerciseOrderInsert, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspExerciseOrderInsert(TALBERIAInsRspExerciseOrderInsertField pRspExerciseOrderInsert, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -215,7 +215,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspExerciseOrderAction(TALBERIAInsRspExerciseOrderActionField pRspExerciseOrderAction, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspExerciseOrderAction(TALBERIAInsRspExerciseOrderActionField pRspExerciseOrderAction, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
 
@@ -243,7 +243,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspLockInsert(TALBERIAInsRspLockInsertField pRspLockInsert, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspLockInsert(TALBERIAInsRspLockInsertField pRspLockInsert, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -270,12 +270,12 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspForQuoteInsert(TALBERIAInsRspForQuoteInsertField pRspForQuoteInsert, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspForQuoteInsert(TALBERIAInsRspForQuoteInsertField pRspForQuoteInsert, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspOptOffsetSet(TALBERIAInsRspOptOffsetSetField pRspOptOffsetSet, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspOptOffsetSet(TALBERIAInsRspOptOffsetSetField pRspOptOffsetSet, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -299,7 +299,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspOptOffsetAction(TALBERIAInsRspOptOffsetActionField pRspOptOffsetAction, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspOptOffsetAction(TALBERIAInsRspOptOffsetActionField pRspOptOffsetAction, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -323,7 +323,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspCombActionInsert(TALBERIAInsRspCombActionInsertField pRspCombActionInsert, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspCombActionInsert(TALBERIAInsRspCombActionInsertField pRspCombActionInsert, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -353,7 +353,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspQueryMaxOrderVolume(TALBERIAInsRspQueryMaxOrderVolumeField pRspQueryMaxOrderVolume, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspQueryMaxOrderVolume(TALBERIAInsRspQueryMaxOrderVolumeField pRspQueryMaxOrderVolume, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -376,7 +376,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspQueryLockVolume(TALBERIAInsRspQueryLockVolumeField pRspQueryLockVolume, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspQueryLockVolume(TALBERIAInsRspQueryLockVolumeField pRspQueryLockVolume, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -399,7 +399,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspQueryExerciseVolume(TALBERIAInsRspQueryExerciseVolumeField pRspQueryExerciseVolume, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspQueryExerciseVolume(TALBERIAInsRspQueryExerciseVolumeField pRspQueryExerciseVolume, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -421,7 +421,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspQryPosition(TALBERIAInsRspQryPositionField pRspQryPosition, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspQryPosition(TALBERIAInsRspQryPositionField pRspQryPosition, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)
@@ -470,7 +470,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnRspQryPositionDetail(TALBERIAInsRspQryPositionDetailField pRspQryPositionDetail, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
+        public void OnRspQryPositionDetail(TALBERIAInsRspQryPositionDetailField pRspQryPositionDetail, TALBERIAInsRspInfoField pRspInfo, Int32 nRequestID, bool bIsLast)
         {
             var callbackInfo = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callbackInfo != null)

@@ -14,7 +14,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         /// 查询账户资金返回
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryTradingAccount(TALBERIAInsRspQryTradingAccountField pRspQryTradingAccount, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryTradingAccount(TALBERIAInsRspQryTradingAccountField pRspQryTradingAccount, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             // The handler is looked up by the request number as text, and bIsLast is passed along
             // with it. If the container is null or holds no handler for this request, the reply is
@@ -29,7 +29,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // The login's business type alone decides which result type is built, so the
                 // callback registered for this request must take that same type. Any type other
                 // than SPEED or SECU falls through to the futures branch.
-                if (this.loginUser.BusiType == BusiType.SPEED)//HS oversea
+                if (this.loginUser.BusiType == BusiType.BusiSopt)//HS oversea
                 {
                     SpeedRspQryTradingAccountField obj = new SpeedRspQryTradingAccountField();
                     // pRspInfo is read here without a null check, so every reply must carry a
@@ -75,7 +75,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     ((Action<SpeedRspQryTradingAccountField, bool>)info.callback)?.Invoke(obj, bIsLast);
                     return;
                 }
-                else if (this.loginUser.BusiType == BusiType.SECU)//HS security
+                else if (this.loginUser.BusiType == BusiType.BusiSecu)//HS security
                 {
                     RspSecuQryFund obj = new RspSecuQryFund();
                     obj.ErrorNo = pRspInfo.ErrorID;
@@ -172,7 +172,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryOrder(TALBERIAInsOrderField pRspQryOrder, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryOrder(TALBERIAInsOrderField pRspQryOrder, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             DelegateInfo info = this.delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (info != null)
@@ -243,7 +243,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryTrade(TALBERIAInsTradeField pRspQryTrade, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryTrade(TALBERIAInsTradeField pRspQryTrade, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             DelegateInfo info = this.delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (info != null)
@@ -285,7 +285,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryExercise(TALBERIAInsExerciseField pRspQryExercise, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryExercise(TALBERIAInsExerciseField pRspQryExercise, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             DelegateInfo info = this.delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (info != null)
@@ -327,7 +327,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryLock(TALBERIAInsLockField pRspQryLock, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryLock(TALBERIAInsLockField pRspQryLock, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             DelegateInfo info = this.delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (info != null)
@@ -356,7 +356,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryCombAction(TALBERIAInsCombActionField pRspQryCombAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryCombAction(TALBERIAInsCombActionField pRspQryCombAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             DelegateInfo info = this.delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (info != null)
@@ -392,7 +392,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryCombActionPosition(TALBERIAInsRspQryCombActionPositionField pRspQryPositionCombineDetail, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryCombActionPosition(TALBERIAInsRspQryCombActionPositionField pRspQryPositionCombineDetail, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             DelegateInfo info = this.delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (info != null)
@@ -425,7 +425,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryCoveredShort(TALBERIAInsRspQryCoveredShortField pRspQryCoveredShort, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryCoveredShort(TALBERIAInsRspQryCoveredShortField pRspQryCoveredShort, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             DelegateInfo info = this.delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (info != null)
@@ -450,7 +450,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryExerciseAssign(TALBERIAInsRspQryExerciseAssignField pRspQryExerciseAssign, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryExerciseAssign(TALBERIAInsRspQryExerciseAssignField pRspQryExerciseAssign, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             DelegateInfo info = this.delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (info != null)
@@ -479,7 +479,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspTransfer(TALBERIAInsRspTransferField pRspTransfer, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspTransfer(TALBERIAInsRspTransferField pRspTransfer, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             // The bank transfer reply uses the same handler lookup as the queries.
             DelegateInfo info = this.delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
@@ -499,7 +499,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryTransfer(TALBERIAInsTransferField pRspQryTransfer, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryTransfer(TALBERIAInsTransferField pRspQryTransfer, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             DelegateInfo info = this.delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (info != null)
@@ -529,7 +529,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQueryBankBalance(TALBERIAInsRspQueryBankBalanceField pRspQueryBankBalance, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQueryBankBalance(TALBERIAInsRspQueryBankBalanceField pRspQueryBankBalance, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             // The delegate container is reached here without the "this." qualifier, which refers
             // to the same field.

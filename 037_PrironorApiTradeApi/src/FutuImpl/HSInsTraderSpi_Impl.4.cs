@@ -1,14 +1,11 @@
 using CLRHSInsTraderApi;
 using Prironor.Api.TradeApi.Extend;
-using Prironor.Api.TradeApi.Mapper;
-using Prironor.Api.TradeApi.Utilities;
 using Prironor.Common.Converters;
 using Prironor.Common.Extend;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
-using Prironor.UfxApi.Extend;
 using System;
 using System.Runtime.CompilerServices;
 
@@ -494,11 +491,11 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     {
                         // Both branches cast the byte through ushort to char, so the stored
                         // product type is the ASCII character of the gateway code.
-                        rsp.ProductType = (char)(ushort)(pRspQryInstrument.ProductType != 0 ? pRspQryInstrument.ProductType : (byte)'3');
+                        rsp.ProductType = (char)(ushort)(pRspQryInstrument.ProductType != 0 ? pRspQryInstrument.ProductType : (sbyte)'3');
                     }
                     else
                     {
-                        rsp.ProductType = (char)(ushort)(pRspQryInstrument.ProductType != 0 ? pRspQryInstrument.ProductType : (byte)'7');
+                        rsp.ProductType = (char)(ushort)(pRspQryInstrument.ProductType != 0 ? pRspQryInstrument.ProductType : (sbyte)'7');
                     }
                     rsp.ReportFlag = (char)pRspQryInstrument.TradingFlag;
                     rsp.MaxMarketAmount = (int)pRspQryInstrument.MaxMarketOrderVolume;

@@ -17,7 +17,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
     /// </summary>
     public partial class HSInsTraderSpi_Impl : CCLRHSInsTraderSpi
     {
-        public override void OnRspQryMargin(TALBERIAInsRspQryMarginField pRspQryMargin, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryMargin(TALBERIAInsRspQryMarginField pRspQryMargin, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             // The handler lookup gets bIsLast and is keyed by the request ID as a string. When no
             // handler is registered, or delegateContainer is null, the reply is dropped without
@@ -70,7 +70,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             }
         }
 
-        public override void OnRspQryCommission(TALBERIAInsRspQryCommissionField pRspQryCommission, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryCommission(TALBERIAInsRspQryCommissionField pRspQryCommission, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             var callback = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callback != null)
@@ -121,7 +121,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             }
         }
 
-        public override void OnRspQryDepthMarketData(TALBERIAInsDepthMarketDataField pRspQryDepthMarketData, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryDepthMarketData(TALBERIAInsDepthMarketDataField pRspQryDepthMarketData, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             var callback = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callback != null)
@@ -278,7 +278,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             }
         }
 
-        public override void OnRspFundTrans(TALBERIAInsRspFundTransField pRspFundTrans, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspFundTrans(TALBERIAInsRspFundTransField pRspFundTrans, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             var callback = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
 
@@ -300,12 +300,12 @@ namespace Prironor.Api.TradeApi.FutuImpl
             }
         }
 
-        public override void OnRspQryExchange(TALBERIAInsRspQryExchangeField pRspExchange, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryExchange(TALBERIAInsRspQryExchangeField pRspExchange, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             //不做处理
         }
 
-        public override void OnRspQryInstrumentStatus(TALBERIAInsInstrumentStatusField pRspInstrumentStatus, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryInstrumentStatus(TALBERIAInsInstrumentStatusField pRspInstrumentStatus, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             var callback = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callback != null)
@@ -334,7 +334,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             }
         }
 
-        public override void OnRspQryExchangeTime(TALBERIAInsRspQryExchangeTimeField pRspQryExchangeTime, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryExchangeTime(TALBERIAInsRspQryExchangeTimeField pRspQryExchangeTime, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             var callback = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callback != null)
@@ -370,17 +370,17 @@ namespace Prironor.Api.TradeApi.FutuImpl
             }
         }
 
-        public override void OnRspQryOptUnderly(TALBERIAInsRspQryOptUnderlyField pRspQryOptUnderly, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryOptUnderly(TALBERIAInsRspQryOptUnderlyField pRspQryOptUnderly, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             //不做处理
         }
 
-        public override void OnRspQrySecuDepthMarket(TALBERIAInsRspQrySecuDepthMarketField pRspQrySecuDepthMarket, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQrySecuDepthMarket(TALBERIAInsRspQrySecuDepthMarketField pRspQrySecuDepthMarket, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             //不做处理
         }
 
-        public override void OnRspQryCombActionInstrument(TALBERIAInsRspQryCombActionInstrumentField pRspQryCombActionInstrument, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryCombActionInstrument(TALBERIAInsRspQryCombActionInstrumentField pRspQryCombActionInstrument, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             var callback = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callback != null)
@@ -405,7 +405,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             }
         }
 
-        public override void OnRspQryHisOrder(TALBERIAInsRspQryHisOrderField pRspQryHisOrder, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryHisOrder(TALBERIAInsRspQryHisOrderField pRspQryHisOrder, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             var callback = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callback != null)
@@ -459,7 +459,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             }
         }
 
-        public override void OnRspQryHisTrade(TALBERIAInsRspQryHisTradeField pRspQryHisTrade, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryHisTrade(TALBERIAInsRspQryHisTradeField pRspQryHisTrade, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             var callback = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callback != null)
@@ -499,7 +499,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             }
         }
 
-        public override void OnRspQryHisTransfer(TALBERIAInsRspQryHisTransferField pRspQryHisTransfer, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryHisTransfer(TALBERIAInsRspQryHisTransferField pRspQryHisTransfer, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             var callback = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callback != null)

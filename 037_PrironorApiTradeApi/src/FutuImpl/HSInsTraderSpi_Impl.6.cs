@@ -18,7 +18,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         /// calls into these overrides.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryHisDeliver(TALBERIAInsRspQryHisDeliverField pRspQryHisDeliver, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryHisDeliver(TALBERIAInsRspQryHisDeliverField pRspQryHisDeliver, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             // The handler is looked up by the request ID as text, and bIsLast is passed along. If
             // nothing is registered for this ID, the reply is dropped without trace.
@@ -81,62 +81,62 @@ namespace Prironor.Api.TradeApi.FutuImpl
         /// called here, any handler registered for their request IDs is never looked up.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryHisExercise(TALBERIAInsRspQryHisExerciseField pRspQryHisExercise, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryHisExercise(TALBERIAInsRspQryHisExerciseField pRspQryHisExercise, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryHisLock(TALBERIAInsRspQryHisLockField pRspQryHisLock, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryHisLock(TALBERIAInsRspQryHisLockField pRspQryHisLock, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryHisCombAction(TALBERIAInsRspQryHisCombActionField pRspQryHisCombAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryHisCombAction(TALBERIAInsRspQryHisCombActionField pRspQryHisCombAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspConditionAction(TALBERIAInsRspConditionActionField pRspConditionAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspConditionAction(TALBERIAInsRspConditionActionField pRspConditionAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspConditionInsert(TALBERIAInsRspConditionInsertField pRspConditionInsert, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspConditionInsert(TALBERIAInsRspConditionInsertField pRspConditionInsert, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspConditionStatusAction(TALBERIAInsRspConditionStatusActionField pRspConditionStatusAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspConditionStatusAction(TALBERIAInsRspConditionStatusActionField pRspConditionStatusAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryCondition(TALBERIAInsConditionField pRspQryCondition, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryCondition(TALBERIAInsConditionField pRspQryCondition, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspStopLossAction(TALBERIAInsRspStopLossActionField pRspStopLossAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspStopLossAction(TALBERIAInsRspStopLossActionField pRspStopLossAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspStopLossInsert(TALBERIAInsRspStopLossInsertField pRspStopLossInsert, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspStopLossInsert(TALBERIAInsRspStopLossInsertField pRspStopLossInsert, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspStopLossStatusAction(TALBERIAInsRspStopLossStatusActionField pRspStopLossStatusAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspStopLossStatusAction(TALBERIAInsRspStopLossStatusActionField pRspStopLossStatusAction, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryStopLoss(TALBERIAInsStopLossField pRspQryStopLoss, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryStopLoss(TALBERIAInsStopLossField pRspQryStopLoss, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryClientNotice(TALBERIAInsClientNoticeField pRspQryClientNotice, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryClientNotice(TALBERIAInsClientNoticeField pRspQryClientNotice, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             // This uses the same lookup-and-drop rule as the history delivery reply: no registered
             // handler means no delivery.
@@ -168,7 +168,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRspQryTradingAccountRisk(TALBERIAInsTradingAccountRiskField pRspQryTradingAccountRisk, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
+        public void OnRspQryTradingAccountRisk(TALBERIAInsTradingAccountRiskField pRspQryTradingAccountRisk, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
             // Query replies produce RspRiskWarnningInfo, while pushed risk events produce
             // PushRiskRtn with the same fields. A handler for one never sees the other.
@@ -209,7 +209,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         /// propagates back into this override.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnOrder(TALBERIAInsOrderField pOrder)
+        public void OnRtnOrder(TALBERIAInsOrderField pOrder)
         {
             PushOrderRtn data = new PushOrderRtn();
             data.FundAccount = pOrder.AccountID;//!资金账户
@@ -257,7 +257,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnTrade(TALBERIAInsTradeField pTrade)
+        public void OnRtnTrade(TALBERIAInsTradeField pTrade)
         {
             // The trade push is built field by field, with no null check on pTrade.
             PushTradeRtn data = new PushTradeRtn();
@@ -299,7 +299,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnExercise(TALBERIAInsExerciseField pExercise)
+        public void OnRtnExercise(TALBERIAInsExerciseField pExercise)
         {
             // The exercise push reuses the expire-serial query type. The frozen margin and
             // commission are taken from the pre-frozen amounts.
@@ -324,11 +324,11 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 FrozenMargin = pExercise.ExercisePreFrozenMargin,
                 FrozenCommission = pExercise.ExercisePreFrozenCommission,
             };
-            this.exerciseCallback?.Invoke(obj);
+            this.exerciseRtnHandlers?.Invoke(obj);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnLock(TALBERIAInsLockField pLock)
+        public void OnRtnLock(TALBERIAInsLockField pLock)
         {
             // LockTime takes the insert time, and LockVolume takes the order volume.
             RspQryLockField data = new RspQryLockField() {
@@ -348,7 +348,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnCombAction(TALBERIAInsCombActionField pCombAction)
+        public void OnRtnCombAction(TALBERIAInsCombActionField pCombAction)
         {
             // Both hedge types are copied, so the two legs of a combination keep their own hedge
             // flag.
@@ -374,7 +374,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnInstrumentStatus(TALBERIAInsInstrumentStatusField pInstrumentStatus)
+        public void OnRtnInstrumentStatus(TALBERIAInsInstrumentStatusField pInstrumentStatus)
         {
             // CodeType starts as the raw ProductID and may be replaced just below.
             RspExchangeStatus data = new RspExchangeStatus()
@@ -407,7 +407,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnTransfer(TALBERIAInsTransferField pTransfer)
+        public void OnRtnTransfer(TALBERIAInsTransferField pTransfer)
         {
             // The currency is turned into a one-character string, not kept as a char.
             PushFundTransfer data = new PushFundTransfer();
@@ -426,17 +426,17 @@ namespace Prironor.Api.TradeApi.FutuImpl
         /// Condition and stop-loss pushes are received and dropped, and no handler is called.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnCondition(TALBERIAInsConditionField pCondition)
+        public void OnRtnCondition(TALBERIAInsConditionField pCondition)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnStopLoss(TALBERIAInsStopLossField pStopLoss)
+        public void OnRtnStopLoss(TALBERIAInsStopLossField pStopLoss)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnOptOffsetSerial(TALBERIAInsOptOffsetSerialField pOptOffsetSerial)
+        public void OnRtnOptOffsetSerial(TALBERIAInsOptOffsetSerialField pOptOffsetSerial)
         {
             // The message content goes into ErrorMessage, and the exchange ID is kept raw.
             RspOptOffsetSerialQry data = new RspOptOffsetSerialQry()
@@ -454,7 +454,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnQuote(TALBERIAInsQuoteField pQuote)
+        public void OnRtnQuote(TALBERIAInsQuoteField pQuote)
         {
             // Plain quotes and extended quotes go to the same handler with the same type. This
             // path fills the order refs and sys IDs but not the per-side status, trade or cancel
@@ -496,7 +496,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnQuoteEx(TALBERIAInsQuoteExField pQuoteEx)
+        public void OnRtnQuoteEx(TALBERIAInsQuoteExField pQuoteEx)
         {
             // The extended path fills the status, trade and cancel volumes and the underlying, but
             // not the order refs, sys IDs, hedge types or ForQuoteSysID.
@@ -534,7 +534,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnClientNotice(TALBERIAInsClientNoticeField pClientNotice)
+        public void OnRtnClientNotice(TALBERIAInsClientNoticeField pClientNotice)
         {
             // On the push path ErrorNo, ErrorInfo and RequestID are left at their defaults. Only
             // the query path sets them.
@@ -550,7 +550,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void OnRtnTradingAccountRisk(TALBERIAInsTradingAccountRiskField pTradingAccountRisk)
+        public void OnRtnTradingAccountRisk(TALBERIAInsTradingAccountRiskField pTradingAccountRisk)
         {
             // The risk push uses PushRiskRtn, unlike the query reply's RspRiskWarnningInfo, and
             // copies the exchange ID as received.

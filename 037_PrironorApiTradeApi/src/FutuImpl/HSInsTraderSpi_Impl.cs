@@ -145,10 +145,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action v1 = frontConnectedHandlers;
+                Action v1 = frontConnectedHandlers, v2;
                 do
                 {
-                    Action v2 = v1;
+                    v2 = v1;
                     // Combining with a null field gives back value itself. The first subscriber
                     // therefore becomes the whole list.
                     Action v3 = (Action)Delegate.Combine(v2, value);
@@ -159,10 +159,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action v1 = frontConnectedHandlers;
+                Action v1 = frontConnectedHandlers, v2;
                 do
                 {
-                    Action v2 = v1;
+                    v2 = v1;
                     // Removing a handler that was never added leaves the list unchanged. Removing
                     // the last one leaves null, which the raise methods handle through the
                     // null-conditional call.
@@ -178,10 +178,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<int> v1 = frontDisconnectedHandlers;
+                Action<int> v1 = frontDisconnectedHandlers, v2;
                 do
                 {
-                    Action<int> v2 = v1;
+                    v2 = v1;
                     Action<int> v3 = (Action<int>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<int>>(ref frontDisconnectedHandlers, v3, v2);
                 }
@@ -190,10 +190,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<int> v1 = frontDisconnectedHandlers;
+                Action<int> v1 = frontDisconnectedHandlers, v2;
                 do
                 {
-                    Action<int> v2 = v1;
+                    v2 = v1;
                     Action<int> v3 = (Action<int>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<int>>(ref frontDisconnectedHandlers, v3, v2);
                 }
@@ -210,10 +210,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<RspCombActionField> v1 = combActionCallback;
+                Action<RspCombActionField> v1 = combActionCallback, v2;
                 do
                 {
-                    Action<RspCombActionField> v2 = v1;
+                    v2 = v1;
                     Action<RspCombActionField> v3 = (Action<RspCombActionField>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspCombActionField>>(ref combActionCallback, v3, v2);
                 }
@@ -222,10 +222,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<RspCombActionField> v1 = combActionCallback;
+                Action<RspCombActionField> v1 = combActionCallback, v2;
                 do
                 {
-                    Action<RspCombActionField> v2 = v1;
+                    v2 = v1;
                     Action<RspCombActionField> v3 = (Action<RspCombActionField>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspCombActionField>>(ref combActionCallback, v3, v2);
                 }
@@ -238,10 +238,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<RspExpireSerialQry> v1 = exerciseRtnHandlers;
+                Action<RspExpireSerialQry> v1 = exerciseRtnHandlers, v2;
                 do
                 {
-                    Action<RspExpireSerialQry> v2 = v1;
+                    v2 = v1;
                     Action<RspExpireSerialQry> v3 = (Action<RspExpireSerialQry>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspExpireSerialQry>>(ref exerciseRtnHandlers, v3, v2);
                 }
@@ -250,10 +250,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<RspExpireSerialQry> v1 = exerciseRtnHandlers;
+                Action<RspExpireSerialQry> v1 = exerciseRtnHandlers, v2;
                 do
                 {
-                    Action<RspExpireSerialQry> v2 = v1;
+                    v2 = v1;
                     Action<RspExpireSerialQry> v3 = (Action<RspExpireSerialQry>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspExpireSerialQry>>(ref exerciseRtnHandlers, v3, v2);
                 }
@@ -266,10 +266,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<RspQryLockField> v1 = lockCallback;
+                Action<RspQryLockField> v1 = lockCallback, v2;
                 do
                 {
-                    Action<RspQryLockField> v2 = v1;
+                    v2 = v1;
                     Action<RspQryLockField> v3 = (Action<RspQryLockField>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspQryLockField>>(ref lockCallback, v3, v2);
                 }
@@ -278,10 +278,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<RspQryLockField> v1 = lockCallback;
+                Action<RspQryLockField> v1 = lockCallback, v2;
                 do
                 {
-                    Action<RspQryLockField> v2 = v1;
+                    v2 = v1;
                     Action<RspQryLockField> v3 = (Action<RspQryLockField>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspQryLockField>>(ref lockCallback, v3, v2);
                 }
@@ -297,10 +297,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<PushOrderRtn> v1 = orderCallback;
+                Action<PushOrderRtn> v1 = orderCallback, v2;
                 do
                 {
-                    Action<PushOrderRtn> v2 = v1;
+                    v2 = v1;
                     Action<PushOrderRtn> v3 = (Action<PushOrderRtn>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushOrderRtn>>(ref orderCallback, v3, v2);
                 }
@@ -309,10 +309,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<PushOrderRtn> v1 = orderCallback;
+                Action<PushOrderRtn> v1 = orderCallback, v2;
                 do
                 {
-                    Action<PushOrderRtn> v2 = v1;
+                    v2 = v1;
                     Action<PushOrderRtn> v3 = (Action<PushOrderRtn>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushOrderRtn>>(ref orderCallback, v3, v2);
                 }
@@ -328,10 +328,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<PushTradeRtn> v1 = tradeCallback;
+                Action<PushTradeRtn> v1 = tradeCallback, v2;
                 do
                 {
-                    Action<PushTradeRtn> v2 = v1;
+                    v2 = v1;
                     Action<PushTradeRtn> v3 = (Action<PushTradeRtn>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushTradeRtn>>(ref tradeCallback, v3, v2);
                 }
@@ -340,10 +340,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<PushTradeRtn> v1 = tradeCallback;
+                Action<PushTradeRtn> v1 = tradeCallback, v2;
                 do
                 {
-                    Action<PushTradeRtn> v2 = v1;
+                    v2 = v1;
                     Action<PushTradeRtn> v3 = (Action<PushTradeRtn>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushTradeRtn>>(ref tradeCallback, v3, v2);
                 }
@@ -356,10 +356,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<RspExchangeStatus> v1 = exchStatusRtnHandlers;
+                Action<RspExchangeStatus> v1 = exchStatusRtnHandlers, v2;
                 do
                 {
-                    Action<RspExchangeStatus> v2 = v1;
+                    v2 = v1;
                     Action<RspExchangeStatus> v3 = (Action<RspExchangeStatus>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspExchangeStatus>>(ref exchStatusRtnHandlers, v3, v2);
                 }
@@ -368,10 +368,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<RspExchangeStatus> v1 = exchStatusRtnHandlers;
+                Action<RspExchangeStatus> v1 = exchStatusRtnHandlers, v2;
                 do
                 {
-                    Action<RspExchangeStatus> v2 = v1;
+                    v2 = v1;
                     Action<RspExchangeStatus> v3 = (Action<RspExchangeStatus>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspExchangeStatus>>(ref exchStatusRtnHandlers, v3, v2);
                 }
@@ -384,10 +384,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<PushErrOrderActionRtn> v1 = errOrderActionRtnHandlers;
+                Action<PushErrOrderActionRtn> v1 = errOrderActionRtnHandlers, v2;
                 do
                 {
-                    Action<PushErrOrderActionRtn> v2 = v1;
+                    v2 = v1;
                     Action<PushErrOrderActionRtn> v3 = (Action<PushErrOrderActionRtn>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushErrOrderActionRtn>>(ref errOrderActionRtnHandlers, v3, v2);
                 }
@@ -396,10 +396,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<PushErrOrderActionRtn> v1 = errOrderActionRtnHandlers;
+                Action<PushErrOrderActionRtn> v1 = errOrderActionRtnHandlers, v2;
                 do
                 {
-                    Action<PushErrOrderActionRtn> v2 = v1;
+                    v2 = v1;
                     Action<PushErrOrderActionRtn> v3 = (Action<PushErrOrderActionRtn>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushErrOrderActionRtn>>(ref errOrderActionRtnHandlers, v3, v2);
                 }
@@ -412,10 +412,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<RspOptOffsetSerialQry> v1 = optOffsetRtnHandlers;
+                Action<RspOptOffsetSerialQry> v1 = optOffsetRtnHandlers, v2;
                 do
                 {
-                    Action<RspOptOffsetSerialQry> v2 = v1;
+                    v2 = v1;
                     Action<RspOptOffsetSerialQry> v3 = (Action<RspOptOffsetSerialQry>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspOptOffsetSerialQry>>(ref optOffsetRtnHandlers, v3, v2);
                 }
@@ -424,10 +424,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<RspOptOffsetSerialQry> v1 = optOffsetRtnHandlers;
+                Action<RspOptOffsetSerialQry> v1 = optOffsetRtnHandlers, v2;
                 do
                 {
-                    Action<RspOptOffsetSerialQry> v2 = v1;
+                    v2 = v1;
                     Action<RspOptOffsetSerialQry> v3 = (Action<RspOptOffsetSerialQry>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspOptOffsetSerialQry>>(ref optOffsetRtnHandlers, v3, v2);
                 }
@@ -440,10 +440,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<PushQuoteField> v1 = qryQuoteRtnHandlers;
+                Action<PushQuoteField> v1 = qryQuoteRtnHandlers, v2;
                 do
                 {
-                    Action<PushQuoteField> v2 = v1;
+                    v2 = v1;
                     Action<PushQuoteField> v3 = (Action<PushQuoteField>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushQuoteField>>(ref qryQuoteRtnHandlers, v3, v2);
                 }
@@ -452,10 +452,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<PushQuoteField> v1 = qryQuoteRtnHandlers;
+                Action<PushQuoteField> v1 = qryQuoteRtnHandlers, v2;
                 do
                 {
-                    Action<PushQuoteField> v2 = v1;
+                    v2 = v1;
                     Action<PushQuoteField> v3 = (Action<PushQuoteField>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushQuoteField>>(ref qryQuoteRtnHandlers, v3, v2);
                 }
@@ -471,10 +471,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<PushRiskRtn> v1 = riskCallback;
+                Action<PushRiskRtn> v1 = riskCallback, v2;
                 do
                 {
-                    Action<PushRiskRtn> v2 = v1;
+                    v2 = v1;
                     Action<PushRiskRtn> v3 = (Action<PushRiskRtn>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushRiskRtn>>(ref riskCallback, v3, v2);
                 }
@@ -483,10 +483,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<PushRiskRtn> v1 = riskCallback;
+                Action<PushRiskRtn> v1 = riskCallback, v2;
                 do
                 {
-                    Action<PushRiskRtn> v2 = v1;
+                    v2 = v1;
                     Action<PushRiskRtn> v3 = (Action<PushRiskRtn>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushRiskRtn>>(ref riskCallback, v3, v2);
                 }
@@ -502,10 +502,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<PushFundTransfer> v1 = fundTransferRtnHandlers;
+                Action<PushFundTransfer> v1 = fundTransferRtnHandlers, v2;
                 do
                 {
-                    Action<PushFundTransfer> v2 = v1;
+                    v2 = v1;
                     Action<PushFundTransfer> v3 = (Action<PushFundTransfer>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushFundTransfer>>(ref fundTransferRtnHandlers, v3, v2);
                 }
@@ -514,10 +514,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<PushFundTransfer> v1 = fundTransferRtnHandlers;
+                Action<PushFundTransfer> v1 = fundTransferRtnHandlers, v2;
                 do
                 {
-                    Action<PushFundTransfer> v2 = v1;
+                    v2 = v1;
                     Action<PushFundTransfer> v3 = (Action<PushFundTransfer>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<PushFundTransfer>>(ref fundTransferRtnHandlers, v3, v2);
                 }
@@ -533,10 +533,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                Action<RspClientNotice> v1 = clientNoticeCallback;
+                Action<RspClientNotice> v1 = clientNoticeCallback, v2;
                 do
                 {
-                    Action<RspClientNotice> v2 = v1;
+                    v2 = v1;
                     Action<RspClientNotice> v3 = (Action<RspClientNotice>)Delegate.Combine(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspClientNotice>>(ref clientNoticeCallback, v3, v2);
                 }
@@ -545,10 +545,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                Action<RspClientNotice> v1 = clientNoticeCallback;
+                Action<RspClientNotice> v1 = clientNoticeCallback, v2;
                 do
                 {
-                    Action<RspClientNotice> v2 = v1;
+                    v2 = v1;
                     Action<RspClientNotice> v3 = (Action<RspClientNotice>)Delegate.Remove(v2, value);
                     v1 = System.Threading.Interlocked.CompareExchange<Action<RspClientNotice>>(ref clientNoticeCallback, v3, v2);
                 }

@@ -6,7 +6,6 @@ using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.Common;
 using OBVITIX;
-using Prironor.Common.Enums;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Common.Extend;
 
@@ -1196,7 +1195,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             {
                 // Futures users get RspFutuQryFund. Any other system type gets
                 // SpeedRspQryTradingAccountField.
-                if (UserInfo.SysType == SystemType.Futures)
+                if (UserInfo.SysType == SystemType.SysSpeedFutu)
                 {
                     Prironor.DataModel.Rsponse.RspFutuQryFund para = new RspFutuQryFund();
                     if(mRspQryTradingAccount!=null){ 

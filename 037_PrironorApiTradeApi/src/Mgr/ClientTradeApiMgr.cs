@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Prironor.Common.Common;
 using Prironor.DataModel.Common;
 using Prironor.Log;
 using Prironor.Api.TradeApi.Api;
@@ -41,14 +40,14 @@ namespace Prironor.Api.TradeApi.Mgr
                 return;
             }
             
-            if (server.SysType == SystemType.UftUfxSecu)
+            if (server.SysType == SystemType.SysUfxSecu)
             {
 
                 api = new ClientTradeApiUfxSecuImpl(user, server);
                 _apiMap[user.ApiMapKey] = api;
 
             }
-            else if (server.SysType == SystemType.Heli)
+            else if (server.SysType == SystemType.SysVelmeNia)
             {
                 // Heli adapters are chosen by version string: "0" or "6", "12", and anything else
                 // falls back to the default implementation.

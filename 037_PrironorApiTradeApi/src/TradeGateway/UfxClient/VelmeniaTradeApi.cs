@@ -5,6 +5,7 @@ using Prironor.Api.TradeApi.FutuImpl;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.T2Conn;
 using Prironor.Api.Ufx.VELMENIA.Request;
+using Prironor.Api.Ufx.Request;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
@@ -167,7 +168,7 @@ namespace TradeGateway.UfxClient
             //处理返回结果
             Action<object, bool> callback = (obj, isEnd) =>
             {
-                ST.Rsp8020010 rsp = obj as ST.Rsp8020010;
+                Prironor.Api.Ufx.Response.Rsp8020010 rsp = obj as Prironor.Api.Ufx.Response.Rsp8020010;
                 RspAccInfoRelation rs = new RspAccInfoRelation();
 
                 rs.RequestID = rsp.RequestID;
@@ -182,17 +183,16 @@ namespace TradeGateway.UfxClient
                 rs.TraderId = rsp.TraderId;
                 rs.TraderName = rsp.TraderName;
                 rs.BranchNo = rsp.BranchNo;
-                rs.AccountName = rsp.TraderAccountName;
-                rs.AssetProp = rsp.EnAssetProp;
-                rs.PtunitStatus = rsp.TraderacctStatus;
+                rs.AccountName = rsp.AccountName;
+                rs.AssetProp = rsp.AssetProp;
+                rs.PtunitStatus = rsp.PtunitStatus;
                 // This back end gives no access platform or broker, so both are set to empty
                 // values.
                 rs.AccessPlatType = '\0';
                 rs.BrokerId = "";
                 //易盛104账户
-                rs.FundAccount = rsp.TraderAccount;
-                rs.ClientName = rsp.TraderAccountName;
-                rs.SubsysId = rsp.SubsysId;
+                rs.FundAccount = rsp.FundAccount;
+                rs.ClientName = rsp.ClientName;
                 rs.PositionStr = rsp.PositionStr;
 
                 bool endpage = isEnd; //分页查询判定
@@ -222,7 +222,7 @@ namespace TradeGateway.UfxClient
             nreq.RequestNum = 1000;
             nreq.PositionStr = o.PositionStr;
 
-            return new RequestHelper<Req8020010, ST.Rsp8020010>(nreq, callback, -1, -1).Execute(T2Comm);
+            return new RequestHelper<Req8020010, Prironor.Api.Ufx.Response.Rsp8020010>(nreq, callback, -1, -1).Execute(T2Comm);
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace TradeGateway.UfxClient
             //处理返回结果
             Action<object, bool> callback = (obj, isEnd) =>
             {
-                ST.Rsp8020008 rsp = obj as ST.Rsp8020008;
+                Prironor.Api.Ufx.Response.Rsp8020008 rsp = obj as Prironor.Api.Ufx.Response.Rsp8020008;
 
                 //处理结束标记
                 bool endpage = isEnd;
@@ -309,7 +309,7 @@ namespace TradeGateway.UfxClient
                 //交易员ID
                 r.TraderId = rsp.TraderId;
                 //易盛104账户
-                r.FundAccount = rsp.TraderAccount;
+                r.FundAccount = rsp.TradeUnit;
                 //产品账号
                 r.ProdAccount = rsp.ProdAccount;
                 //组合编码
@@ -329,7 +329,7 @@ namespace TradeGateway.UfxClient
             treq.Password = User.Password;
             treq.OperatorNo = User.OperatorNo;
             treq.TraderId = o.TraderId;
-            treq.TraderAccount = o.FundAccount;
+            treq.TradeUnit = o.FundAccount;
             treq.ProdAccount = o.ProdAccount;
             treq.PtcombiNo = o.CombiNo;
             treq.BeginDate = o.BeginDate;
@@ -338,7 +338,7 @@ namespace TradeGateway.UfxClient
             treq.RequestNum = 500;
             treq.PositionStr = o.PositionStr;
 
-            return new RequestHelper<Req8020008, ST.Rsp8020008>(treq, callback, -1, -1).Execute(T2Comm);
+            return new RequestHelper<Req8020008, Prironor.Api.Ufx.Response.Rsp8020008>(treq, callback, -1, -1).Execute(T2Comm);
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace TradeGateway.UfxClient
             //处理返回结果
             Action<object, bool> callback = (obj, isEnd) =>
             {
-                ST.Rsp8020009 rsp = obj as ST.Rsp8020009;
+                Prironor.Api.Ufx.Response.Rsp8020009 rsp = obj as Prironor.Api.Ufx.Response.Rsp8020009;
 
                 //处理结束标记
                 bool endpage = isEnd;
@@ -408,7 +408,7 @@ namespace TradeGateway.UfxClient
                     //交易员ID
                     r.TraderId = rsp.TraderId;
                     //易盛104账户
-                    r.FundAccount = rsp.TraderAccount;
+                    r.FundAccount = rsp.FundAccount;
                     //产品账号
                     r.ProdAccount = rsp.ProdAccount;                    
                     //组合编码
@@ -425,14 +425,14 @@ namespace TradeGateway.UfxClient
             treq.Password = User.Password;
             treq.OperatorNo = User.OperatorNo;
             treq.TraderId = o.TraderId;
-            treq.TraderAccount = o.FundAccount;
+            treq.TradeUnit = o.FundAccount;
             treq.BeginDate = o.BeginDate;
             treq.EndDate = o.EndDate;
             // Fixed 500-row pages, as for history orders.
             treq.RequestNum = 500;
             treq.PositionStr = o.PositionStr;
 
-            return new RequestHelper<Req8020009, ST.Rsp8020009>(treq, callback, -1, -1).Execute(T2Comm);
+            return new RequestHelper<Req8020009, Prironor.Api.Ufx.Response.Rsp8020009>(treq, callback, -1, -1).Execute(T2Comm);
         }
 
         #endregion
@@ -449,7 +449,7 @@ namespace TradeGateway.UfxClient
             //处理返回结果
             Action<object, bool> callback = (obj, isEnd) =>
             {
-                ST.Rsp8105002 rsp = obj as ST.Rsp8105002;
+                Prironor.Api.Ufx.Response.Rsp8105002 rsp = obj as Prironor.Api.Ufx.Response.Rsp8105002;
                 RspEntrust rs = new RspEntrust();
                 rs.RequestID = rsp.RequestID;
                 rs.ErrorInfo = rsp.ErrorInfo;
@@ -518,8 +518,8 @@ namespace TradeGateway.UfxClient
 
             // 兼容委托订单属性和立即条件标识
             string eP = string.Empty;
-            Prironor.DataModel.Common.VolumeCondition tmpVC = Prironor.DataModel.Common.VolumeCondition.VC_CV;
-            Prironor.DataModel.Common.TimeCondition tmpTC = Prironor.DataModel.Common.TimeCondition.TC_GFD;
+            Prironor.DataModel.Common.VolumeCondition tmpVC = Prironor.DataModel.Common.VolumeCondition.Any;
+            Prironor.DataModel.Common.TimeCondition tmpTC = Prironor.DataModel.Common.TimeCondition.Gfd;
             // Combination orders look up the order-command table by their combination code, and
             // single-leg orders by their contract code. On a hit, the mapped property and
             // conditions override the raw fields in the request.
@@ -557,7 +557,7 @@ namespace TradeGateway.UfxClient
 
            // Order paths pass the request's SubSysId to RequestHelper, where the query paths pass
            // -1.
-           return new RequestHelper<Req8105002, ST.Rsp8105002>(treq, callback, -1, o.SubSysId).Execute(T2Comm);
+           return new RequestHelper<Req8105002, Prironor.Api.Ufx.Response.Rsp8105002>(treq, callback, -1, o.SubSysId).Execute(T2Comm);
         }
 
         /// <summary>
@@ -571,7 +571,7 @@ namespace TradeGateway.UfxClient
             //处理返回结果
             Action<object, bool> callback = (obj, isEnd) =>
             {
-                ST.Rsp8105003 rsp = obj as ST.Rsp8105003;
+                Prironor.Api.Ufx.Response.Rsp8105003 rsp = obj as Prironor.Api.Ufx.Response.Rsp8105003;
                 RspWithdraw rs = new RspWithdraw();
                 rs.RequestID = rsp.RequestID;
                 //撤单委托编号
@@ -622,7 +622,7 @@ namespace TradeGateway.UfxClient
             treq.MifidAlgorithmIdType = (int)(((ReqLMEStrategyVerify)o).MifidAlgorithmIdType); //MiFID算法ID类型
             treq.Telephone =o.TelePhone;
             // SubSysId routes the withdrawal the same way as the order it cancels.
-            return new RequestHelper<Req8105003, ST.Rsp8105003>(treq, callback, -1, o.SubSysId).Execute(T2Comm);
+            return new RequestHelper<Req8105003, Prironor.Api.Ufx.Response.Rsp8105003>(treq, callback, -1, o.SubSysId).Execute(T2Comm);
         }
 
 
@@ -637,7 +637,7 @@ namespace TradeGateway.UfxClient
             //处理返回结果
             Action<object, bool> callback = (obj, isEnd) =>
             {
-                ST.Rsp8105008 rsp = obj as ST.Rsp8105008;
+                Prironor.Api.Ufx.Response.Rsp8105008 rsp = obj as Prironor.Api.Ufx.Response.Rsp8105008;
                 RspEntrust rs = new RspEntrust();
                 rs.RequestID = rsp.RequestID;
                 rs.ErrorInfo = rsp.ErrorInfo;
@@ -699,14 +699,11 @@ namespace TradeGateway.UfxClient
             treq.ConfirmId = o.ConfirmId;// 委托确认号（仅对功能号8202001有效）
 
             treq.TraderId = o.TraderId;//交易员id
-            treq.TraderAccount = o.FundAccount;//易盛104账户
+            treq.TradeUnit = o.FundAccount;//易盛104账户
             treq.ProdAccount = o.ProdAccount;// 产品账户
             // Same run-time cast requirement as ReqEntrust: o must be a ReqLMEStrategyVerify.
-            treq.ManualOrderIndicator = (char)(int)(((ReqLMEStrategyVerify)o).ManualOrderIndicator); //人工操作标识
-            treq.MifidAlgorithmId = ((ReqLMEStrategyVerify)o).MifidAlgorithmId; //MiFID算法ID
-            treq.MifidAlgorithmIdType = (int)(((ReqLMEStrategyVerify)o).MifidAlgorithmIdType); //MiFID算法ID类型
 
-            return new RequestHelper<Req8105008, ST.Rsp8105008>(treq, callback, -1, o.SubSysId).Execute(T2Comm);
+            return new RequestHelper<Req8105008, Prironor.Api.Ufx.Response.Rsp8105008>(treq, callback, -1, o.SubSysId).Execute(T2Comm);
         }
 
         /// <summary>
@@ -807,7 +804,7 @@ namespace TradeGateway.UfxClient
             //交易员id
             treq.TraderId = o.TraderId;
             //易盛104账户
-            treq.TraderAccount = o.TradeUnit;
+            treq.TradeUnit = o.TradeUnit;
             //操作员代码
             treq.OperatorNo = User.OperatorNo;
             //操作站点
@@ -870,7 +867,7 @@ namespace TradeGateway.UfxClient
                 treq.OperatorNo = User.OperatorNo;
                 treq.Password = User.Password;
                 treq.TraderId = o.TraderId;
-                treq.TraderAccount = o.TradeUnit;
+                treq.TradeUnit = o.TradeUnit;
                 treq.ExchangeType = o.ExchangeType;// 交易所类型为空查询所有
                 treq.FutuCode = o.Code;//期货代码为空查询所属交易所所有
                 treq.EnEntrustStatus = o.EnEntrustStatus;// 委托状态（为空查询所有委托）
@@ -921,7 +918,7 @@ namespace TradeGateway.UfxClient
                 treq.OperatorNo = User.OperatorNo;
                 treq.Password = User.Password;
                 treq.TraderId = o.TraderId;
-                treq.TraderAccount = o.TradeUnit;
+                treq.TradeUnit = o.TradeUnit;
                 treq.ExchangeType = o.ExchangeType;// 交易所类型为空查询所有
                 treq.FutuCode = o.Code;//期货代码为空查询所属交易所所有
                 treq.EnEntrustStatus = o.EnEntrustStatus;// 委托状态（为空查询所有委托）
@@ -1040,7 +1037,7 @@ namespace TradeGateway.UfxClient
             //处理返回结果
             Action<object, bool> callback = (obj, isEnd) =>
             {
-                ST.Rsp8106002 rsp = obj as ST.Rsp8106002;
+                Prironor.Api.Ufx.Response.Rsp8106002 rsp = obj as Prironor.Api.Ufx.Response.Rsp8106002;
                 //处理结束标记
                 bool endpage = isEnd;
 
@@ -1101,7 +1098,7 @@ namespace TradeGateway.UfxClient
                 //产品账号
                 r.ProdAccount = rsp.ProdAccount;
                 //易盛104账户
-                r.FundAccount = rsp.TraderAccount;
+                r.FundAccount = rsp.FundAccount;
                 //经纪公司ID
                 r.BrokerId = rsp.BrokerId;
                 //接入平台类型
@@ -1115,9 +1112,7 @@ namespace TradeGateway.UfxClient
                 //当前日期
                 r.CurrDate = rsp.CurrDate;
                 //平仓盈亏
-                r.CloseProfit = rsp.DropIncome;
                 //平仓盈亏（逐日）
-                r.CloseProfitByDate = rsp.DropIncomeFloat;
 
                 // Same trimming rule as order times: HHmmssfff becomes HHmmss. For example,
                 // 145959500 becomes 145959.
@@ -1135,7 +1130,7 @@ namespace TradeGateway.UfxClient
             treq.OperatorNo = User.OperatorNo;
             treq.Password = User.Password;
             treq.TraderId = o.TraderId;
-            treq.TraderAccount = o.TradeUnit;
+            treq.TradeUnit = o.TradeUnit;
             treq.ExchangeType = o.ExchangeType;// 交易所类型为空查询所有
             treq.FutuCode = o.Code;//期货代码
             treq.SortDirection = o.QueryDirection;// 查询方向
@@ -1152,7 +1147,7 @@ namespace TradeGateway.UfxClient
             {
                 treq.PositionStr = _positionStrDictionary[treq.FunctionID];
             }
-            return new RequestHelper<Req8106002, ST.Rsp8106002>(treq, callback, -1, -1).Execute(T2Comm);
+            return new RequestHelper<Req8106002, Prironor.Api.Ufx.Response.Rsp8106002>(treq, callback, -1, -1).Execute(T2Comm);
         }
 
         /// <summary>
@@ -1170,10 +1165,10 @@ namespace TradeGateway.UfxClient
             //处理返回结果
             Action<object, bool> callback = (obj, isEnd) =>
             {
-                ST.Rsp8106003 rsp = obj as ST.Rsp8106003;
+                Prironor.Api.Ufx.Response.Rsp8106003 rsp = obj as Prironor.Api.Ufx.Response.Rsp8106003;
                 //交易员账户为空时取请求中的账户
-                if (string.IsNullOrEmpty(rsp.TraderAccount))
-                    rsp.TraderAccount = treq.TraderAccount;
+                if (string.IsNullOrEmpty(rsp.TradeUnit))
+                    rsp.TradeUnit = treq.TradeUnit;
                 //trim定位串
                 rsp.PositionStr = rsp.PositionStr?.Trim();
                 bool endpage = isEnd;
@@ -1203,7 +1198,7 @@ namespace TradeGateway.UfxClient
                 //开平仓方向
                 r.EntrustKp = '1';
                 //均价
-                r.AveragePrice = rsp.AverageHoldPrice;
+                r.AveragePrice = rsp.AveragePrice;
                 //持仓均价
                 r.CostPrice = rsp.AveragePrice;
                 //持仓盈亏
@@ -1223,9 +1218,7 @@ namespace TradeGateway.UfxClient
                 //昨持仓手数
                 r.OldCurrentAmount = rsp.OldCurrentAmount;
                 //T+A市场均价
-                r.TASPositionPrice = rsp.TasAverageHoldPrice;
                 //T+A市场持仓
-                r.TASPositionVolumn = rsp.TasCurrentAmount;
 
                 //交易所类型
                 r.ExchangeType = rsp.ExchangeType;
@@ -1236,7 +1229,7 @@ namespace TradeGateway.UfxClient
                 //产品账号
                 r.ProdAccount = rsp.ProdAccount;
                 //易盛104账户
-                r.FundAccount = rsp.TraderAccount;
+                r.FundAccount = rsp.FundAccount;
                 //接入平台类型
                 r.AccessPlatType = rsp.AccessPlatType;
 
@@ -1251,7 +1244,7 @@ namespace TradeGateway.UfxClient
             treq.OperatorNo = User.OperatorNo;
             treq.Password = User.Password;
             treq.TraderId = o.TraderId;
-            treq.TraderAccount = o.TradeUnit;
+            treq.TradeUnit = o.TradeUnit;
             treq.ExchangeType = o.ExchangeType;// 交易所类型
             treq.FutuCode = o.Code;//期货代码
 
@@ -1264,7 +1257,7 @@ namespace TradeGateway.UfxClient
             treq.HedgeFlag = o.HedgeFlag == 0 ? '1' : o.HedgeFlag; // 投保标志
             treq.PositionStr = o.PositionStr;//定位串
 
-            return new RequestHelper<Req8106003, ST.Rsp8106003>(treq, callback, -1, -1).Execute(T2Comm);
+            return new RequestHelper<Req8106003, Prironor.Api.Ufx.Response.Rsp8106003>(treq, callback, -1, -1).Execute(T2Comm);
         }
 
         /// <summary>
@@ -1279,7 +1272,7 @@ namespace TradeGateway.UfxClient
             //处理返回结果
             Action<object, bool> callback = (obj, isEnd) =>
             {
-                ST.Rsp8106004 rsp = obj as ST.Rsp8106004;
+                Prironor.Api.Ufx.Response.Rsp8106004 rsp = obj as Prironor.Api.Ufx.Response.Rsp8106004;
                 RspFutuQryHoldDetail rs = new RspFutuQryHoldDetail();
                 //请求ID
                 rs.RequestID = rsp.RequestID;
@@ -1294,7 +1287,7 @@ namespace TradeGateway.UfxClient
                 //营业部代码
                 rs.BranchNo = rsp.BranchNo;
                 //易盛104账户
-                rs.FundAccount = rsp.TraderAccount;
+                rs.FundAccount = rsp.FundAccount;
                 //交易所类型
                 rs.ExchangeType = rsp.ExchangeType;
                 //期货代码
@@ -1366,7 +1359,7 @@ namespace TradeGateway.UfxClient
             treq.EntrustBs = o.EntrustBs;
             treq.RequestNum = 500;
             treq.PositionStr = o.PositionStr;
-            return new RequestHelper<Req8106004, ST.Rsp8106004>(treq, callback, -1, -1).Execute(T2Comm);
+            return new RequestHelper<Req8106004, Prironor.Api.Ufx.Response.Rsp8106004>(treq, callback, -1, -1).Execute(T2Comm);
         }
         #endregion
 
@@ -1493,7 +1486,7 @@ namespace TradeGateway.UfxClient
                     if (o != null) { o(r); }
                     return;
                 }
-                ST.Push10000 rsp = rsppush as ST.Push10000;
+                Prironor.Api.Ufx.Response.Push10000 rsp = rsppush as Prironor.Api.Ufx.Response.Push10000;
                 if (rsp == null) { return; }
                 var pr = ToPushOrderRtn(rsp);
                 if (o != null) { o(pr); }
@@ -1502,7 +1495,7 @@ namespace TradeGateway.UfxClient
             //成交回报
             Action<IApiRsp> tradeRtn = (rsppush) =>
             {
-                ST.Push10001 rsp = rsppush as ST.Push10001;
+                Prironor.Api.Ufx.Response.Push10001 rsp = rsppush as Prironor.Api.Ufx.Response.Push10001;
 
                 PushTradeRtn r = new PushTradeRtn();
                 r.TopicName = rsp.TopicName;
@@ -1581,7 +1574,6 @@ namespace TradeGateway.UfxClient
                 r.SessionNo = rsp.PtSessionNo;
                 r.EntrustSerialNo = rsp.EntrustSerialNo;
                 r.CombiNo = rsp.CombiNo;
-                r.JoinInitDate = rsp.JoinInitDate;
 
                 if (@as != null) { @as(r); }
                 return;
@@ -1626,7 +1618,7 @@ namespace TradeGateway.UfxClient
             }
             else
             {
-                c = T2Suber.Subscriber<ST.Push10000>(req10000, orderRtn, true);
+                c = T2Suber.Subscriber<Prironor.Api.Ufx.Response.Push10000>(req10000, orderRtn, true);
             }
             // Subscriber returns a positive value on success. Zero or a negative value aborts the
             // remaining subscriptions.
@@ -1644,7 +1636,7 @@ namespace TradeGateway.UfxClient
             req10001.UserToken = User.UserToken;
             req10001.OperatorNo = User.OperatorNo;
 
-            c = T2Suber.Subscriber<ST.Push10001>(req10001, tradeRtn, true);
+            c = T2Suber.Subscriber<Prironor.Api.Ufx.Response.Push10001>(req10001, tradeRtn, true);
             if (c <= 0)
             {
                 return -1;
@@ -1665,7 +1657,7 @@ namespace TradeGateway.UfxClient
         /// </summary>
         /// <param name="rsp">委托回报推送</param>
         /// <returns>委托回报</returns>
-        protected PushOrderRtn ToPushOrderRtn(ST.Push10000 rsp)
+        protected PushOrderRtn ToPushOrderRtn(Prironor.Api.Ufx.Response.Push10000 rsp)
         {
             PushOrderRtn r = new PushOrderRtn();
             r.TopicName = rsp.TopicName;
@@ -2175,7 +2167,7 @@ namespace TradeGateway.UfxClient
                     ExchangeType = rsp.ExchangeType,
                     OriginalExchangeType = rsp.ExchangeType,
                     ProductType = '3',
-                    BusiType = Prironor.DataModel.Common.BusiType.BizTypeFuturesSpread
+                    BusiType = Prironor.DataModel.Common.BusiType.BusiFutu
                 };
 
                 // Only SHFE and CZCE combinations get a display name. Other exchanges leave
@@ -2271,7 +2263,6 @@ namespace TradeGateway.UfxClient
                 DimLevel = 1,
                 DimType = '3',
                 DimId = o.TraderId,
-                RiskIndexId = Req8302400.CONST_RISKINDEXID_FUNDLIMITSUM,
                 RiskQryFlag = '0'
             };
 

@@ -6,6 +6,7 @@ using TradeGateway.UfxClient;
 using Prironor.Api.TradeApi.Extend;
 using Prironor.Api.Ufx.VELMENIA.Request;
 using Prironor.Api.Ufx.VELMENIA.Response;
+using Prironor.Api.Ufx.Response;
 using Prironor.Api.Ufx.Request;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.T2Conn;
@@ -60,16 +61,15 @@ namespace Trading.Gateway.Client
 				// The password is echoed from the outgoing request, not read from the response.
 				RspAccInfoRelation.Password = requestObj.Password;
 				RspAccInfoRelation.BranchNo = rsp.BranchNo;
-				RspAccInfoRelation.AccountName = rsp.TraderAccountName;
-				RspAccInfoRelation.AssetProp = rsp.EnAssetProp;
-				RspAccInfoRelation.PtunitStatus = rsp.TraderacctStatus;
+				RspAccInfoRelation.AccountName = rsp.AccountName;
+				RspAccInfoRelation.AssetProp = rsp.AssetProp;
+				RspAccInfoRelation.PtunitStatus = rsp.PtunitStatus;
 				// These access fields are filled with fixed defaults, char 0 and an empty broker
 				// id, not taken from the response.
 				RspAccInfoRelation.AccessPlatType = Convert.ToChar(0);
 				RspAccInfoRelation.BrokerId = "";
-				RspAccInfoRelation.FundAccount = rsp.TraderAccount;
-				RspAccInfoRelation.ClientName = rsp.TraderAccountName;
-				RspAccInfoRelation.SubsysId = rsp.SubsysId;
+				RspAccInfoRelation.FundAccount = rsp.FundAccount;
+				RspAccInfoRelation.ClientName = rsp.ClientName;
 				RspAccInfoRelation.PositionStr = rsp.PositionStr;
 				// The server's end-of-batch signal is not the end of the result. A non-empty
 				// PositionStr means another page exists, so the caller sees false, and the same
@@ -409,7 +409,6 @@ namespace Trading.Gateway.Client
 					TradeRtn.SessionNo = push.PtSessionNo;
 					TradeRtn.EntrustSerialNo = push.EntrustSerialNo;
 					TradeRtn.CombiNo = push.CombiNo;
-					TradeRtn.JoinInitDate = push.JoinInitDate;
 					TradeRtn.DeltaDropIncomeFloat = push.DeltaDropIncomeFloat;
 					TradeRtn.DeltaDropIncome = push.DeltaDropIncome;
 					Action<DataModel.Rsponse.PushTradeRtn> action = tradeRtn;
