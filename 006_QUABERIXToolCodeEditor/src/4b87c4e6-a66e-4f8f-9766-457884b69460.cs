@@ -6,7 +6,6 @@ using ICSharpCode.AvalonEdit.Folding;
 using ICSharpCode.AvalonEdit.Highlighting;
 using ICSharpCode.AvalonEdit.Highlighting.Xshd;
 using ICSharpCode.AvalonEdit.Rendering;
-using QUABERIX.Core.Logs;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;

@@ -1,6 +1,7 @@
 using QUABERIX.Common.Controls;
 using System;
 using System.Linq;
+using ICSharpCode.AvalonEdit;
 using ICSharpCode.AvalonEdit.Editing;
 using System.Windows.Input;
 using ICSharpCode.AvalonEdit.CodeCompletion;
@@ -14,7 +15,6 @@ using ICSharpCode.AvalonEdit.Highlighting;
 using ICSharpCode.AvalonEdit.Highlighting.Xshd;
 using ICSharpCode.AvalonEdit.Folding;
 using ICSharpCode.AvalonEdit.Search;
-using WPFControls;
 
 namespace QUABERIX.Tool.CodeEditor
 {

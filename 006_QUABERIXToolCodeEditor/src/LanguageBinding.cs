@@ -1,5 +1,4 @@
 using QUABERIX.Common.Controls;
-using QUABERIX.Core.Module;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 using QUABERIX.Core;
 using System;
 using System.Collections.ObjectModel;
@@ -482,8 +482,8 @@ namespace QUABERIX.Tool.CodeEditor
 
             // The template parts are located after the content is initialized. If
             // "PART_btnSetting" is absent, _button is null and the next line throws.
-            _debugPannel = this.FindFirstVisualChild<StackPanel>("PART_DebugPanel");
-            _button = this.FindFirstVisualChild<HsIconButton>("PART_btnSetting");
+            _debugPannel = VisualTreeOper.FindFirstVisualChild<StackPanel>(this, "PART_DebugPanel");
+            _button = VisualTreeOper.FindFirstVisualChild<HsIconButton>(this, "PART_btnSetting");
             _button.Click += OnSettingButtonClick;
             // The menu is created in code and opened by the click handler below, rather than by
             // right-click. It is placed under the button.

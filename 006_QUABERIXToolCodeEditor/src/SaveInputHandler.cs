@@ -10,7 +10,6 @@ using ICSharpCode.AvalonEdit.Highlighting;
 using ICSharpCode.AvalonEdit.Highlighting.Xshd;
 using ICSharpCode.AvalonEdit.Folding;
 using ICSharpCode.AvalonEdit.Search;
-using WPFControls;
 
 namespace QUABERIX.Tool.CodeEditor
 {

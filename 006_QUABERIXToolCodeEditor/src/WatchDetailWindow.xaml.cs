@@ -45,7 +45,7 @@ namespace QUABERIX.Tool.CodeEditor
 		private void EventSetter_OnHandler(object sender, RoutedEventArgs e)
 		{
 			var ti = Tree.SelectedItem as TreeViewItem;
-			if (ti == null)
+			if (ti == null || ti.Items.Count > 0)
 				return;
 
 			var wo = ti.Tag as WatchObject;

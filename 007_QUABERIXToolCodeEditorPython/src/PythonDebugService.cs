@@ -15,7 +15,7 @@ namespace QUABERIX.Tool.CodeEditor.Python
         private PythonThread _thread;
         private string _filePath;
 
-        public const string RemoteDebugConnectString = @"tcp://quaberix@localhost:5678";
+        public static string RemoteDebugConnectString => Debug.Properties.Settings.Default.RemoteDebugConnectString;
 
         #region 事件
 

@@ -31,7 +31,7 @@ namespace QUABERIX.Tool.CodeEditor.Python
 				};
 				// Blocks with no cancellation, so the caller waits until the worker answers or
 				// throws.
-				ServiceResponse response = PythonWorkerHost.oDeDetumDg("python").SendRequest(request, CancellationToken.None);
+				ServiceResponse response = PythonWorkerHost.GetOrCreate("python").SendRequest(request, CancellationToken.None);
 				// Any nonzero response code means no definition location; callers must treat null
 				// as "not found".
 				if (response.ResponseCode != 0)

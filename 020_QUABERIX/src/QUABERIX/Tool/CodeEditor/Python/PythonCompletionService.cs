@@ -26,7 +26,7 @@ namespace QUABERIX.Tool.CodeEditor.Python
 				};
 				// The token is passed on, so cancelling the editor request cancels the worker
 				// call.
-				ServiceResponse response = PythonWorkerHost.oDeDetumDg("python").SendRequest(request, token);
+				ServiceResponse response = PythonWorkerHost.GetOrCreate("python").SendRequest(request, token);
 				if (response.ResponseCode != 0)
 				{
 					// A nonzero response code yields an empty list rather than null, so callers

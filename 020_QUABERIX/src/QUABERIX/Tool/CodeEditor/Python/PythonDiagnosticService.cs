@@ -110,7 +110,7 @@ namespace QUABERIX.Tool.CodeEditor.Python
                 ServiceRequest request = new ServiceRequest();
                 request.Service = "PythonDiagnoseRequest";
                 request.Payload = source;
-                ServiceResponse response = PythonWorkerHost.GetHost("Python.Diagnostic.Service").SendRequest(request, token);
+                ServiceResponse response = PythonWorkerHost.GetOrCreate("Python.Diagnostic.Service").SendRequest(request, token);
                 // The service returns Base64-encoded UTF-8 text; any failure in the call or decode
                 // yields null, which the caller treats as no diagnostics.
                 return Encoding.UTF8.GetString(Convert.FromBase64String(response.ResponsePayload));

@@ -25,13 +25,13 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
 
         }
 
-        public void Initialize(CodeEditor owner)
+        public override void Initialize(CodeEditor owner)
         {
             this.owner = owner;
             workspaceService =  WorkspaceManager.GetWorkspace(owner);
             IsEnabled = true;
         }
-        public IEnumerable<ICompletionData> GetCompletions(string source, int line, int column, CancellationToken token)
+        public override IEnumerable<ICompletionData> GetCompletions(string source, int line, int column, CancellationToken token)
         {
             var document = workspaceService.GetDocument();
             // Lines is zero-based, so line must already be zero-based; the absolute position is
@@ -62,12 +62,12 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
             });
         }
 
-        public void UnInitialize()
+        public override void UnInitialize()
         {
             IsEnabled = false;
         }
 
-        public bool Supportlanguage(string language)
+        public override bool Supportlanguage(string language)
         {
             return language == "example" || language== "C#";
         }

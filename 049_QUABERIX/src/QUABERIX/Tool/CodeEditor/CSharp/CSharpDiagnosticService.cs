@@ -15,21 +15,21 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
 
         public bool IsEnabled { get; set; }
 
-        public void Initialize(CodeEditor owner)
+        public override void Initialize(CodeEditor owner)
         {
             _CodeEditor = owner;
             _workspaceService  = WorkspaceManager.GetWorkspace(owner);
             IsEnabled = true;
         }
-        public void UnInitialize()
+        public override void UnInitialize()
         {
             IsEnabled = false;
         }
-        public bool Supportlanguage(string language)
+        public override bool Supportlanguage(string language)
         {
             return language == "C#" || language == "CSharp";
         }
-        public IEnumerable<ErrorListItem> GetDiagnostics(string source, CancellationToken token)
+        public override IEnumerable<ErrorListItem> GetDiagnostics(string source, CancellationToken token)
         {
             return _workspaceService.GetDiagnostics(token);
         }

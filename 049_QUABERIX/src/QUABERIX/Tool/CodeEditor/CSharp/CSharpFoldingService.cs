@@ -19,12 +19,12 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
 
         public bool IsEnabled { get; set; }
 
-        public void Initialize(CodeEditor owner)
+        public override void Initialize(CodeEditor owner)
         {
             IsEnabled = true;
         }
 
-        public bool Supportlanguage(string language)
+        public override bool Supportlanguage(string language)
         {
             if (language == "C#" || language=="CSharp")
             {
@@ -33,7 +33,7 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
             return false;
             
         }
-        public void UnInitialize()
+        public override void UnInitialize()
         {
             IsEnabled = false;
         }
@@ -41,7 +41,7 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
         /// <summary>
         /// Does nothing while disabled, leaving any existing foldings in place.
         /// </summary>
-        public void UpdateFoldings(FoldingManager manager, TextDocument document)
+        public override void UpdateFoldings(FoldingManager manager, TextDocument document)
         {
             if (!this.IsEnabled)
             {

@@ -23,7 +23,7 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
         {
         }
 
-        public void SetTheme(string themeName)
+        public override void SetTheme(string themeName)
         {
             this._ThemeName = themeName;
         }
@@ -32,7 +32,7 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
         /// Fetching the workspace creates it on first use for this editor and starts feeding it the
         /// editor text.
         /// </summary>
-        public void Initialize(CodeEditor owner)
+        public override void Initialize(CodeEditor owner)
         {
             //Owner
             this._CodeEditor = owner;
@@ -50,7 +50,7 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
             IsEnabled = true;
         }
 
-        public void UnInitialize()
+        public override void UnInitialize()
         {
             // Guards against touching a null editor when Initialize never ran or UnInitialize is
             // called twice.
@@ -71,7 +71,7 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
             IsEnabled = false;
         }
 
-				public bool Supportlanguage(string language)
+				public override bool Supportlanguage(string language)
 				{
 		    // Exact, case-sensitive match; "C#" or "CSharp" is not accepted.
 		    return language == "csharp" || language == "c#";

@@ -11,7 +11,7 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
 
         public bool IsEnabled { get; set; }
 
-			public void Initialize(CodeEditor owner)
+			public override void Initialize(CodeEditor owner)
         {
             this._CodeEditor = owner;
             // Replaces any strategy already set; the strategy takes the editor's options, such as
@@ -21,12 +21,12 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
             IsEnabled = true;
         }
 
-				public bool Supportlanguage(string language)
+				public override bool Supportlanguage(string language)
 				{
 		    return language == "c#" || language == "csharp";
 }
 
-				public void UnInitialize()
+				public override void UnInitialize()
         {
             if (IsEnabled)
             {
