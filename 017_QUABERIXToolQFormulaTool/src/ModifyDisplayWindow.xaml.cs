@@ -149,10 +149,10 @@ namespace QUABERIX.Tool.QFormulaTool
         /// </summary>
         private void InitIndicatorParameters(string content)
         {
-            // The formula text is split into statements on "#" followed by CRLF. Statements
+            // The formula text is split into statements on "#" and a line end (XML reads give LF). Statements
             // containing a tab and "//" are skipped. The plotted name is the text before the first
             // colon, so "MA5:..." gives "MA5".
-            string[] arr = Regex.Split(content, "#\r\n");
+            string[] arr = Regex.Split(content, "#\r?\n");
             int i = 0;
             this.IndicatorParams = new ObservableCollection<IndicatorParamsModel>();
             foreach (var ar in arr)
