@@ -1,4 +1,3 @@
-using QUABERIX.Backtest.Common;
 using QUABERIX.Core.Python;
 
 namespace QUABERIX.Engine.BackTesting.Fly

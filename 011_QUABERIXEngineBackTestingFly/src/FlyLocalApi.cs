@@ -89,7 +89,7 @@ namespace QUABERIX.Engine.BackTesting.Fly
                 // The config module is imported first because the path override below goes through
                 // it. It has to be written before the local API module is imported on the line
                 // after.
-                this.pythonConfigApiObj = PythonEngine.ImportModule(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(110));
+                this.pythonConfigApiObj = Py.Import(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(110));
 
                 // With a null or empty path, the config is left as it is and the engine uses its
                 // existing setting.
@@ -101,8 +101,8 @@ namespace QUABERIX.Engine.BackTesting.Fly
                     ModifyLocalConfig(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(178), btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(190), path, btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(216));
                 }
 
-                this.pythonLocalApiObj = PythonEngine.ImportModule(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(234));
-                this.pythonUtilApiObj = PythonEngine.ImportModule(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(280));
+                this.pythonLocalApiObj = Py.Import(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(234));
+                this.pythonUtilApiObj = Py.Import(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(280));
             }
         }
 

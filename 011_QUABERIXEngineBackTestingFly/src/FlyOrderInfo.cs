@@ -2,7 +2,6 @@ namespace QUABERIX.Engine.BackTesting.Fly
 {
     using System;
     using QUABERIX.Core.Python;
-    using Core.Order;
 
     /// <summary>
     /// 回测交易订单交易信息

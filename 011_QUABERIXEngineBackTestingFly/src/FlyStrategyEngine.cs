@@ -5,11 +5,10 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 
-using QUABERIX.Core.Primitive;
 
 namespace QUABERIX.Engine.BackTesting.Fly
 {
-	public class FlyStrategyEngine : BaseStrategyEngine, IDisposable
+	public partial class FlyStrategyEngine : BaseStrategyEngine, IDisposable
 	{
 		private string backtestId;
 

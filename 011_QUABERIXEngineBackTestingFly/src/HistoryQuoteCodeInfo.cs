@@ -2,7 +2,6 @@
 
 
 using QUABERIX.Core.Python;
-using QUABERIX.Core.Quote;
 
 #endregion
 

@@ -1,4 +1,3 @@
-using QUABERIX.Backtest.Common;
 using QUABERIX.Engine.BackTesting;
 using QUABERIX.Core;
 using QUABERIX.Core.Python;

@@ -1,4 +1,3 @@
-using QUABERIX.Backtest.Common;
 using System;
 using QUABERIX.Core.Python;
 

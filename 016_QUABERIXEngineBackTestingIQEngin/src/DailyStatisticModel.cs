@@ -1,4 +1,3 @@
-using QUABERIX.Core.Models;
 using System.Linq;
 
 namespace QUABERIX.Engine.BackTesting.IQEngine
@@ -27,7 +26,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
         {
             var message = new DetailMessage
             {
-                Detail = new QUABERIX.Core.Models.StrategyDetailInfo()
+                Detail = new StrategyDetailInfo()
             };
 
             // Only the calendar date is kept; the time of day in the summary is dropped. Summary

@@ -1,5 +1,3 @@
-using QUABERIX.Core.EntrustEngine;
-using QUABERIX.Engine.BackTesting.Message;
 using Newtonsoft.Json;
 using Python.Runtime;
 using System;
@@ -51,19 +49,19 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
                     order.OrderProperty = order_dict.orderProperty.name.ToString();
                     // A repeated order ID replaces the cached Python object. A bare Add would
                     // throw on the duplicate.
-                    if (entrustdict.ContainsKey(order.OrderId))
+                    if (_PyInstances.ContainsKey(order.OrderId))
                     {
-                        entrustdict[order.OrderId] = order_dict;
+                        _PyInstances[order.OrderId] = order_dict;
                     }
                     else
                     {
-                        entrustdict.Add(order.OrderId, order_dict);
+                        _PyInstances.Add(order.OrderId, order_dict);
                     }
 
                 }
                 catch (Exception ex)
                 {
-                    _messages.Enqueue(new ErrorMessage(DateTime.Now, $"On security entrust failed {message.ToString()} {ex}", ex.StackTrace));
+                    _IQEMsgQueue.Enqueue(new ErrorMessage(DateTime.Now, $"On security entrust failed {message.ToString()} {ex}", ex.StackTrace));
                     // A failure at any field drops the whole order. The return skips SubmitOrder,
                     // so a half-filled Order is never sent.
                     return;
@@ -75,7 +73,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
                 }
             }
             //send to TradeEngine
-            _engine.SubmitOrder(order);
+            _TradeHandler.SubmitOrder(order);
         }
     }
 }

@@ -1,14 +1,9 @@
 using QUABERIX.Engine.BackTesting.Common;
-using QUABERIX.Engine.BackTesting.Enum;
-using QUABERIX.Engine.BackTesting.FeeRule;
-using QUABERIX.Engine.BackTesting.Service;
 using Newtonsoft.Json;
 using Python.Runtime;
 using System;
 using System.Runtime.CompilerServices;
 using System.Security.Principal;
-using QUABERIX.Engine.BackTesting.ServiceBase;
-using QUABERIX.Core.Model;
 
 namespace QUABERIX.Engine.BackTesting.IQEngine
 {
@@ -26,7 +21,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
             {
                 // The dictionaries are built from the portfolio as it stands at this call; changes
                 // made after the call do not show up in the returned Python objects.
-                var portfolio = gOEsgKxBl.GetPortfolio();
+                var portfolio = _TradeHandler.GetPortfolio();
 
                 var portfolioObj = new PyDict();
                 var pytotalPosition = new PyDict();
@@ -107,7 +102,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
                 }
                 // Result shape: {"TaskId": str, "childTradeSrvs": {account: {"total_cash",
                 // "frozen_cash", "transaction_cost", "positions": {symbol: {...}}}}}.
-                portfolioObj["TaskId"] = new PyString(BTtkEarqo.TaskId);
+                portfolioObj["TaskId"] = new PyString(_IQETradeRunner.TaskId);
                 portfolioObj["childTradeSrvs"] = pytotalPosition;
                 return portfolioObj;
             }

@@ -42,26 +42,26 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
                     order.OrderProperty = msg.IsMaker.Name.ToString();
                     // A repeated report for the same order number replaces the stored report, so
                     // only the latest one is kept and Add never throws on a duplicate key.
-                    if (Transaction.ContainsKey(order.OrderId))
+                    if (_PyInstances.ContainsKey(order.OrderId))
                     {
-                        Transaction[order.OrderId] = msg;
+                        _PyInstances[order.OrderId] = msg;
                     }
                     else
                     {
-                        Transaction.Add(order.OrderId, msg);
+                        _PyInstances.Add(order.OrderId, msg);
                     }
                 }
                 catch (Exception ex)
                 {
                     // Any failure while reading the report becomes a queued error carrying the raw
                     // message and stack trace instead of propagating to the Python caller.
-                    MessageQueue.Enqueue((IMessage)new ErrorMessage(DateTime.Now, string.Format("relState.回调数据： {0}，错误： {1}", message.ToString(), ex), ex.StackTrace));
+                    _IQEMsgQueue.Enqueue((IMessage)new ErrorMessage(DateTime.Now, string.Format("relState.回调数据： {0}，错误： {1}", message.ToString(), ex), ex.StackTrace));
                     return;
                 }
             }
             // Cancellation runs only after the GIL block exits, and only when every field was
             // read; a failed read returns early, so no partly filled order is cancelled.
-            api_base.CancelOrder(order);
+            _TradeHandler.CancelOrder(order);
 
         }
     }

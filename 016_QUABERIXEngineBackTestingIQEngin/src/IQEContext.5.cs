@@ -4,13 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using QUABERIX.Core;
-using QUABERIX.Core.BackTanderlizer.Messages;
-using QUABERIX.Engine.BackTesting.Contracts;
-using QUABERIX.Engine.BackTesting.Contracts.Enum;
-using QUABERIX.Engine.BackTesting.IQEngine.MessageModel;
 using Newtonsoft.Json.Linq;
 using Python.Runtime;
-using BusinessType = QUABERIX.Engine.BackTesting.Contracts.Enum.BusinessType;
 
 namespace QUABERIX.Engine.BackTesting.IQEngine
 {
@@ -19,7 +14,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void EnqueueMessage(IMessage message)
 		{
-			mVQ4Mfui4.Enqueue(message);
+			_IQEMsgQueue.Enqueue(message);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -57,47 +52,47 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 							msg.Time = time.Date;
 							// Each daily detail is also collected into the result message that is
 							// enqueued when "SystemExit" arrives.
-							SDbEKiDCM.Details.Add((msg as DetailMessage).Detail);
+							_Result.Details.Add((msg as DetailMessage).Detail);
 							break;
 
 						case "SystemExit":
-							SDbEKiDCM.Time = time;
+							_Result.Time = time;
 							// Run time is measured from Start; for example, a start at 10:00:00
 							// and an exit record at 10:00:02.5 give 2.5 seconds.
-							SDbEKiDCM.CostTime = (SDbEKiDCM.Time - lNoOYoubI).TotalSeconds;
+							_Result.CostTime = (_Result.Time - _RunningTime).TotalSeconds;
 							var statistic = data.ToObject<SystemExitModel>();
 							// The strategy may report no exception as the literal text "null", so
 							// that is treated like an empty value.
 							if(!string.IsNullOrEmpty(statistic.Exception) && statistic.Exception!= "null")
 							{
-								SDbEKiDCM.HasError = true;
-								SDbEKiDCM.Error = statistic.Exception;
-								mVQ4Mfui4.Enqueue((IMessage)new ErrorMessage(
-									SDbEKiDCM.Time,
+								_Result.HasError = true;
+								_Result.Error = statistic.Exception;
+								_IQEMsgQueue.Enqueue((IMessage)new ErrorMessage(
+									_Result.Time,
 									"引擎发生错误:\n" + statistic.Exception,""));
 							}
-							mVQ4Mfui4.Enqueue(new LogMessage(
-								SDbEKiDCM.Time,
-								$"回测结束 用时({SDbEKiDCM.Time:yyyy-MM-dd HH:mm:ss})，策略耗时 ： {SDbEKiDCM.CostTime:0.000} 秒"));
+							_IQEMsgQueue.Enqueue(new LogMessage(
+								_Result.Time,
+								$"回测结束 用时({_Result.Time:yyyy-MM-dd HH:mm:ss})，策略耗时 ： {_Result.CostTime:0.000} 秒"));
 							// The result message is enqueued after the error and closing log
 							// messages, so it comes last in the queue.
-							msg = SDbEKiDCM;
+							msg = _Result;
 							break;
 						case "ProfilingResults":
 							var str = data["Results"].Value<string>();
 							msg = new ProfilerMessage(time, str);
 							break;
 						case "StrategyLoad":
-							msg = new DebugMessage(DebugStatus.Success, wi18BNwLZ.FilePath)
+							msg = new DebugMessage(DebugStatus.Success, _IQERunner.FilePath)
 							{
-								Params = {{"FilePath", wi18BNwLZ.FilePath}}
+								Params = {{"FilePath", _IQERunner.FilePath}}
 							};
 							break;
 					}
 					
 					if (msg!=null)
 					{
-						mVQ4Mfui4.Enqueue(msg);
+						_IQEMsgQueue.Enqueue(msg);
 					}
 				}
 				catch
@@ -112,26 +107,26 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void Start(StrategyInfo info, BaseTradeHandler handler)
 		{
-			gOEsgKxBl = handler;
+			_TradeHandler = handler;
 			// Handlers are attached before the trade runner starts, so responses raised during
 			// startup are not lost.
 			handler.BusinessResponse += Handler_BusinessResponse;
 			handler.EntrustResponse += Handler_EntrustResponse;
 			handler.EntrustWithdraw += Handler_EntrustWithdraw;
-			lNoOYoubI = DateTime.Now;
-			SDbEKiDCM = new ResultMessage
+			_RunningTime = DateTime.Now;
+			_Result = new ResultMessage
 			{
 				StrategyInfo = info,
 				Details = new List<StrategyDetailInfo>()
 			};
-			BTtkEarqo = new IQETradeRunner(this);
-			BTtkEarqo.StartTrade(info);
+			_IQETradeRunner = new IQETradeRunner(this);
+			_IQETradeRunner.StartTrade(info);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Handler_EntrustWithdraw(object sender, OrderEventArgs e)
 		{
-			if (!vqfYNKaAI.ContainsKey(e.Order.OrderId))
+			if (!_PyInstances.ContainsKey(e.Order.OrderId))
 			{
 				EnqueueMessage(new ErrorMessage(DateTime.Now, "无法获取报单信息", string.Empty));
 				return;
@@ -141,15 +136,15 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 			// requires.
 			using (Py.GIL())
 			{
-				var python = CreateOrderInfo(e.Order, vqfYNKaAI[e.Order.OrderId]);
-				BTtkEarqo.EntrustResponse(python);
+				var python = PyDict(e.Order, _PyInstances[e.Order.OrderId]);
+				_IQETradeRunner.EntrustResponse(python);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Handler_EntrustResponse(object sender, OrderEventArgs e)
 		{
-			if (!vqfYNKaAI.ContainsKey(e.Order.OrderId))
+			if (!_PyInstances.ContainsKey(e.Order.OrderId))
 			{
 				EnqueueMessage(new ErrorMessage(DateTime.Now, "无法获取报单信息", string.Empty));
 				return;
@@ -157,15 +152,15 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 
 			using (Py.GIL())
 			{
-				var python = CreateOrderInfo(e.Order, vqfYNKaAI[e.Order.OrderId]);
-				BTtkEarqo.EntrustResponse(python);
+				var python = PyDict(e.Order, _PyInstances[e.Order.OrderId]);
+				_IQETradeRunner.EntrustResponse(python);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Handler_BusinessResponse(object sender, TradeEventArgs e)
 		{
-			if (!vqfYNKaAI.ContainsKey(e.Trade.OrderId))
+			if (!_PyInstances.ContainsKey(e.Trade.OrderId))
 			{
 				EnqueueMessage(new ErrorMessage(DateTime.Now, "无法获取报单信息", string.Empty));
 				return;
@@ -173,8 +168,8 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 
 			using (Py.GIL())
 			{
-				var python = CreateTrade(e.Trade);
-				BTtkEarqo.BusinessResponse(python);
+				var python = GetPyTrade(e.Trade);
+				_IQETradeRunner.BusinessResponse(python);
 			}
 		}
 	}

@@ -1,9 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using Python.Runtime;
-using QUABERIX.Core.Frame.Internal;
 using QUABERIX.Core;
-using QUABERIX.Engine.BackTesting.IQEngine.Frame;
 
 namespace QUABERIX.Engine.BackTesting.IQEngine
 {
@@ -16,10 +14,10 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
         [MethodImpl(MethodImplOptions.NoInlining)]
         PyObject GetPyTrade(Trade t)
         {
-            if (!vqfYNKaAI.ContainsKey(t.OrderId))
+            if (!_PyInstances.ContainsKey(t.OrderId))
                 return null;
             // 先引入对象
-            dynamic order = vqfYNKaAI[t.OrderId];
+            dynamic order = _PyInstances[t.OrderId];
             dynamic pyenv = Py.Import("pyQuant");
             dynamic trade = pyenv.Trade();
             trade.OrderId = new PyString(t.OrderId);

@@ -39,7 +39,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
             IMessage obj = null;
             // Drains everything queued at this moment; messages enqueued during the drain may land
             // in this batch or the next.
-            while (mVQ4Mfui4.TryDequeue(out obj))
+            while (_IQEMsgQueue.TryDequeue(out obj))
             {
                 msgs.Add(obj);
             }
@@ -60,48 +60,48 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 
             // One-shot timer re-armed only after delivery finishes, so callbacks never overlap and
             // the next tick starts 1000 ms after this one ends, not on a fixed schedule.
-            MELdO7npW.Change(1000, Timeout.Infinite);
+            _Timer.Change(1000, Timeout.Infinite);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnMessageEvent(List<IMessage> messages)
         {
-            NhAlPLIGM?.Invoke(this, messages);
+            MessageEvent?.Invoke(this, messages);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StartBacktest(StrategyInfo strategyInfo)
         {
-            lNoOYoubI = DateTime.Now;
+            _RunningTime = DateTime.Now;
 
             // Each backtest starts with a fresh result and an empty detail list, replacing any
             // earlier one.
-            SDbEKiDCM = new ResultMessage()
+            _Result = new ResultMessage()
             {
                 StrategyInfo = strategyInfo,
                 Details = new List<StrategyDetailInfo>()
             };
 
-            wi18BNwLZ = new IQERunner(this);
-            wi18BNwLZ.StartBacktest(strategyInfo);
+            _IQERunner = new IQERunner(this);
+            _IQERunner.StartBacktest(strategyInfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StopBacktest()
         {
-            wi18BNwLZ.StopBacktest();
+            _IQERunner.StopBacktest();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StopTrade(bool isAsync)
         {
-            BTtkEarqo.StopTrade(isAsync);
+            _IQETradeRunner.StopTrade(isAsync);
 
             // Handlers are unhooked after the trade stop call, so responses raised while stopping
             // still reach this context.
-            gOEsgKxBl.BusinessResponse -= TradeHandler_BusinessResponse;
-            gOEsgKxBl.EntrustResponse -= TradeHandler_EntrustResponse;
-            gOEsgKxBl.EntrustWithdraw -= TradeHandler_EntrustWithdraw;
+            _TradeHandler.BusinessResponse -= Handler_BusinessResponse;
+            _TradeHandler.EntrustResponse -= Handler_EntrustResponse;
+            _TradeHandler.EntrustWithdraw -= Handler_EntrustWithdraw;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -109,11 +109,11 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
         {
             // Unhooking again here is harmless if StopTrade already ran, since removing an absent
             // handler does nothing.
-            gOEsgKxBl.BusinessResponse -= TradeHandler_BusinessResponse;
-            gOEsgKxBl.EntrustResponse -= TradeHandler_EntrustResponse;
-            gOEsgKxBl.EntrustWithdraw -= TradeHandler_EntrustWithdraw;
+            _TradeHandler.BusinessResponse -= Handler_BusinessResponse;
+            _TradeHandler.EntrustResponse -= Handler_EntrustResponse;
+            _TradeHandler.EntrustWithdraw -= Handler_EntrustWithdraw;
 
-            MELdO7npW.Dispose();
+            _Timer.Dispose();
         }
     }
 }

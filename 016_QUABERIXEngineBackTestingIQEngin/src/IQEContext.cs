@@ -5,17 +5,6 @@ using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Threading;
 using QUABERIX.Core;
-using QUABERIX.Core.DateTimeHelper;
-using QUABERIX.Core.EnumHelper;
-using QUABERIX.Core.Domain.Basic;
-using QUABERIX.Core.Domain.Trade;
-using QUABERIX.Core.Domain.Data;
-using QUABERIX.Core.Domain;
-using QUABERIX.Core.Indicator;
-using QUABERIX.Core.Indicator.Indicators.Overlays;
-using QUABERIX.Core.Indicator.Indicators.Momentum;
-using QUABERIX.Core.Indicator.Indicators.Volume;
-using QUABERIX.Engine.BackTesting.BackTesting;
 using QUABERIX.Engine.BackTesting;
 
 using System.Timers;
@@ -36,7 +25,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
         /// <summary>
         /// 策略回测结果事件
         /// </summary>   
-        public event EventHandler<List<Core.Domain.Trade.IMessage>> MessageEvent;
+        public event EventHandler<List<IMessage>> MessageEvent;
        
         #endregion
 
@@ -107,7 +96,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
             // The timer is created with both due time and period set to Timeout.Infinite, so it
             // never fires until something calls Change on it. Queued messages are therefore not
             // delivered to MessageEvent subscribers until batching is started elsewhere.
-            _Timer = new System.Threading.Timer(this.OntimerExecutedHandler, null, Timeout.Infinite, Timeout.Infinite);
+            _Timer = new System.Threading.Timer(this.TimeCallback, null, Timeout.Infinite, Timeout.Infinite);
         }
         #endregion
     }

@@ -52,7 +52,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 
                     PyDict config = new PyDict();
                     config["A"] = new PyDict();
-                    config["A"]["B"] = new PyObject(Runtime.PyNone);
+                    config["A"]["B"] = PyObject.None;
                     config["A"]["C"] = new PyString("null");
                     // Dates are sent as "yyyy-MM-dd HH:mm:ss" strings, for example 2021-03-01
                     // 00:00:00.
@@ -103,26 +103,26 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
                                     value = new PyFloat(Convert.ToDouble(o.Value));
                                     break;
                                 case StrategyValueType.Boolean:
-                                    value = new PyObject(Convert.ToBoolean(o.Value) ? Runtime.PyTrue : Runtime.PyFalse);
+                                    value = (Convert.ToBoolean(o.Value)).ToPython();
                                     break;
                                 case StrategyValueType.String:
                                     value = new PyString(Convert.ToString(o.Value));
                                     break;
                                 default:
-                                    value = new PyObject(Runtime.PyNone);
+                                    value = PyObject.None;
                                     break;
                             }
                         }
                         catch
                         {
-                            value = new PyObject(Runtime.PyNone);
+                            value = PyObject.None;
                         }
                         moduleParams[o.Module][o.Key] = value;
                     }
                     config["Params"] = moduleParams;
                     config["Options"] = new PyDict();
-                    config["Options"]["EnableProfiler"] = new PyObject(strategyInfo.EnableProfiler ? Runtime.PyTrue : Runtime.PyFalse);
-                    config["Options"]["EnableDebug"] = new PyObject(strategyInfo.EnableDebug ? Runtime.PyTrue : Runtime.PyFalse);
+                    config["Options"]["EnableProfiler"] = (strategyInfo.EnableProfiler).ToPython();
+                    config["Options"]["EnableDebug"] = (strategyInfo.EnableDebug).ToPython();
 
                     PyDict algorithmParams = new PyDict();
                     // Unlike strategy parameters, a conversion failure here throws and ends the
@@ -139,13 +139,13 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
                                 value = new PyFloat(Convert.ToDouble(o.Value));
                                 break;
                             case StrategyValueType.Boolean:
-                                value = new PyObject(Convert.ToBoolean(o.Value) ? Runtime.PyTrue : Runtime.PyFalse);
+                                value = (Convert.ToBoolean(o.Value)).ToPython();
                                 break;
                             case StrategyValueType.String:
                                 value = new PyString(Convert.ToString(o.Value));
                                 break;
                             default:
-                                value = new PyObject(Runtime.PyNone);
+                                value = PyObject.None;
                                 break;
                         }
                         algorithmParams[o.Key] = value;

@@ -111,7 +111,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 
             IsRunning = true;
             // No catch here: if the context throws, IsRunning stays true.
-            Context.StartTrade(strategy, tradeHandler);
+            Context.Start(strategy, tradeHandler);
             return true;
         }
 

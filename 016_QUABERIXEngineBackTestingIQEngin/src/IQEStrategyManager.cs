@@ -1,5 +1,3 @@
-using QUABERIX.Core.Model.Backtest;
-using QUABERIX.Core.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;

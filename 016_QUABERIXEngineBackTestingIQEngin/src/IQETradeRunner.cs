@@ -66,7 +66,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 
                     PyDict strategyInitParams = new PyDict();
                     strategyInitParams["exec_init_params"] = new PyDict();
-                    strategyInitParams["exec_init_params"]["time"] = new PyObject(Runtime.PyNone);
+                    strategyInitParams["exec_init_params"]["time"] = PyObject.None;
                     strategyInitParams["exec_init_params"]["context_extras"] = new PyString(string.Empty);
                     strategyInitParams["exec_init_params"]["start"] = new PyString(strategyInfo.StartDate.ToString("yyyyMMdd"));
                     strategyInitParams["exec_init_params"]["end"] = new PyString(strategyInfo.EndDate.ToString("yyyyMMdd"));
@@ -126,20 +126,20 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
                                     pyValue = new PyFloat(Convert.ToDouble(param.Value));
                                     break;
                                 case StrategyValueType.Bool:
-                                    pyValue = new PyObject(Convert.ToBoolean(param.Value) ? Runtime.PyTrue : Runtime.PyFalse);
+                                    pyValue = (Convert.ToBoolean(param.Value)).ToPython();
                                     break;
                                 case StrategyValueType.String:
                                     pyValue = new PyString(Convert.ToString(param.Value));
                                     break;
                                 default:
-                                    pyValue = new PyObject(Runtime.PyNone);
+                                    pyValue = PyObject.None;
                                     break;
                             }
 
                         }
                         catch
                         {
-                            pyValue = new PyObject(Runtime.PyNone);
+                            pyValue = PyObject.None;
                         }
 
                         paramsModule[param.Module][param.Key] = pyValue;
@@ -148,8 +148,8 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
                     strategyInitParams["params"] = paramsModule;
                     //context extras、open_profiler
                     strategyInitParams["extras"] = new PyDict();
-                    strategyInitParams["extras"]["open_profiler"] = new PyObject(strategyInfo.EnableProfiler ? Runtime.PyTrue : Runtime.PyFalse);
-                    strategyInitParams["extras"]["debug"] = new PyObject(strategyInfo.EnableDebug ? Runtime.PyTrue : Runtime.PyFalse);
+                    strategyInitParams["extras"]["open_profiler"] = (strategyInfo.EnableProfiler).ToPython();
+                    strategyInitParams["extras"]["debug"] = (strategyInfo.EnableDebug).ToPython();
 
                     //strategy_params
                     var strategyParams = new PyDict();
@@ -167,13 +167,13 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
                                 pyValue = new PyFloat(Convert.ToDouble(param.Value));
                                 break;
                             case StrategyValueType.Bool:
-                                pyValue = new PyObject(Convert.ToBoolean(param.Value) ? Runtime.PyTrue : Runtime.PyFalse);
+                                pyValue = (Convert.ToBoolean(param.Value)).ToPython();
                                 break;
                             case StrategyValueType.String:
                                 pyValue = new PyString(Convert.ToString(param.Value));
                                 break;
                             default:
-                                pyValue = new PyObject(Runtime.PyNone);
+                                pyValue = PyObject.None;
                                 break;
                         }
 

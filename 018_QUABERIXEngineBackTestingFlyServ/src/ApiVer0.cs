@@ -1,12 +1,5 @@
 using System.Net.Http;
-using System.Web.Http;
 using QUABERIX.Core;
-using QUABERIX.Engine.BackTesting.Data;
-using QUABERIX.Engine.BackTesting.Fly.Client.Models;
-using QUABERIX.Engine.BackTesting.Fly.Models;
-using QUABERIX.Engine.BackTesting.Fly.Server.Database;
-using QUABERIX.Engine.BackTesting.Fly.Server.Handler;
-using QUABERIX.Engine.BackTesting.Messaging;
 
 namespace QUABERIX.Engine.BackTesting.Fly.Server {
     /// <summary>

@@ -76,7 +76,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(StrategyListResource),
                 Resource = StrategyListResource,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
             };
 
@@ -95,7 +95,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(StrategyResource),
                 Resource = StrategyResource,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
             };
 
@@ -114,7 +114,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(UpdateStrategyResource),
                 Resource = UpdateStrategyResource,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
             };
 
@@ -156,7 +156,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(DeleteStrategyResource),
                 Resource = DeleteStrategyResource,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
             };
 
@@ -173,7 +173,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(StrategyLogResource),
                 Resource = StrategyLogResource,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
             };
 
@@ -199,7 +199,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(StrategyErrorLogResource),
                 Resource = StrategyErrorLogResource,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
             };
             request.AddParameters("strategyId", id);
@@ -224,7 +224,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(StrategyDetailResource),
                 Resource = StrategyDetailResource,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
             };
 
@@ -320,7 +320,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(StrategyProfileResource),
                 Resource = StrategyProfileResource,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
             };
 
@@ -337,7 +337,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(CustomBackTestInfo),
                 Resource = CustomBackTestInfo,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
             };
 
@@ -352,7 +352,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(StrategyDataQuery),
                 Resource = StrategyDataQuery,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
 
             };
@@ -386,7 +386,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(StrategyBackTestDel),
                 Resource = StrategyBackTestDel,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
             };
 
@@ -407,7 +407,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
                 {
                     Domain = GetDomain(CompressUserCodeResource),
                     Resource = CompressUserCodeResource,
-                    Method = Core.Method.GET,
+                    Method = Core.Method.Get,
                     CookieContainer = this._cookieContainer
                 };
 
@@ -435,7 +435,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 Domain = GetDomain(StrategyCompileStatusResource),
                 Resource = StrategyCompileStatusResource,
-                Method = Core.Method.GET,
+                Method = Core.Method.Get,
                 CookieContainer = this._cookieContainer
             };
 

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUABERIX.Core;
-using QUABERIX.Engine.BackTesting.Contract;
 using Newtonsoft.Json.Linq;
+using QUABERIX.Engine.BackTesting.Fly.Server.Utility;
 
 namespace QUABERIX.Engine.BackTesting.Fly.Server
 {

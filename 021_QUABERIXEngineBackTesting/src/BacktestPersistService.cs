@@ -3,12 +3,10 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using HSUCF.Cache;
+using LiteDB;
 using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Core;
-using QUABERIX.Core.Enums;
-using QUABERIX.Core.Events;
 
 namespace QUABERIX.Engine.BackTesting
 {

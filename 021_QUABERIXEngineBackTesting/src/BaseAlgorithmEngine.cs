@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using QUABERIX.Core.Securities;
 using QUABERIX.Core;
 using QUABERIX.Adapter.Quote;
 

@@ -8,6 +8,11 @@ namespace QUABERIX.Engine.BackTesting
         Ready,
         Attached,
         Detached,
-        Stoped
+        Stoped,
+        Start,
+        Done,
+        Success,
+        Error,
+        ERROR = Error
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using HSUCF.Cache;
+using LiteDB;
 using QUABERIX.Core;
 using System.IO;
 
@@ -113,7 +113,7 @@ namespace QUABERIX.Engine.BackTesting
         {
             using (var db = new LiteDatabase(ConnectionString))
             {
-                db.GetCollection<T>().Delete(predicate);
+                db.GetCollection<T>().DeleteMany(predicate);
             }
         }
 

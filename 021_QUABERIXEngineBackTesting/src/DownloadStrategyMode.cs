@@ -9,6 +9,12 @@ namespace QUABERIX.Engine.BackTesting
         Authorize,
         Polling,
         SourceCode,
+        Encode,
+        LastResult,
+        BackTest,
+        Authorization = Authorize,
+        AUTHORIZE = Authorize,
+        Origin = SourceCode,
         None = 99
     }
 }

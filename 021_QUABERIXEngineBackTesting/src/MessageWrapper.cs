@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using QC = QuantConnect;
 using Newtonsoft.Json;
 using System.Collections.Concurrent;
 using System.Threading;

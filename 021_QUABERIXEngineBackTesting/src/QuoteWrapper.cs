@@ -272,7 +272,7 @@ namespace QUABERIX.Engine.BackTesting
                         // Starts one day before the last cached day so batches overlap. Repeated
                         // days are dropped by the ContainsKey check below. Up to 2000 daily bars
                         // per request.
-                        var ilLKLineInfo = quoteAdapter.GetKLineByOffset(s[0], s[1], QUABERIX.Common.Models.KLinePeriod.Day, QUABERIX.Engine.BackTesting.utils.ConvertTimeToInt(lastDate.AddDays(-1)), 0, 2000, QUABERIX.Common.Models.SearchDirection.Forward, QUABERIX.Common.Models.RightRecoveryMode.None);
+                        var ilLKLineInfo = quoteAdapter.GetKLineByOffset(s[0], s[1], QUABERIX.Common.Models.KLinePeriod.Day, QUABERIX.Engine.BackTesting.utils.ConvertTimeToInt(lastDate.AddDays(-1)), 0, 2000, QUABERIX.Common.Models.SearchDirection.Forward, QUABERIX.Common.Models.RightRecoveryMode.Original);
                         if (ilLKLineInfo == null || ilLKLineInfo.Count == 0)
                         {
                             /// 下载数据没有数据，跳出循环
@@ -428,7 +428,7 @@ namespace QUABERIX.Engine.BackTesting
                 while (bShowlog)
                 {
                     // Date passed as yyyyMMdd. 1440 is the number of minutes in a day.
-                    var ilLKLineInfo = quoteAdapter.GetKLineByOffset(s[0], s[1], QUABERIX.Common.Models.KLinePeriod.Min, lastDate.Year * 10000 + lastDate.Month * 100 + lastDate.Day, 0, 1440, QUABERIX.Common.Models.SearchDirection.Forward, QUABERIX.Common.Models.RightRecoveryMode.None);
+                    var ilLKLineInfo = quoteAdapter.GetKLineByOffset(s[0], s[1], QUABERIX.Common.Models.KLinePeriod.Minute1, lastDate.Year * 10000 + lastDate.Month * 100 + lastDate.Day, 0, 1440, QUABERIX.Common.Models.SearchDirection.Forward, QUABERIX.Common.Models.RightRecoveryMode.Original);
                     if (ilLKLineInfo.Count == 0 || ilLKLineInfo.Last().DateTime < new DateTime(myDate.Year, myDate.Month, 1))
                     {
                         break;
@@ -619,7 +619,7 @@ namespace QUABERIX.Engine.BackTesting
                 string[] ss = s.Split('.');
                 // Earliest daily bars from 1991-01-01 forward. The first returned bar gives the
                 // symbol's first trade date.
-                var firstBars = quoteAdapter.GetKLineByOffset(ss[0], ss[1], QUABERIX.Common.Models.KLinePeriod.Day, 19910101, 0, 20, QUABERIX.Common.Models.SearchDirection.Forward, QUABERIX.Common.Models.RightRecoveryMode.None);
+                var firstBars = quoteAdapter.GetKLineByOffset(ss[0], ss[1], QUABERIX.Common.Models.KLinePeriod.Day, 19910101, 0, 20, QUABERIX.Common.Models.SearchDirection.Forward, QUABERIX.Common.Models.RightRecoveryMode.Original);
                 if (firstBars != null && firstBars.Count > 0)
                 {
                     lock (firstTradeDates)

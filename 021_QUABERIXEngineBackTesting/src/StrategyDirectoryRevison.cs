@@ -1,4 +1,4 @@
-using HSUCF.Cache;
+using LiteDB;
 using System;
 
 namespace QUABERIX.Engine.BackTesting
@@ -11,6 +11,10 @@ namespace QUABERIX.Engine.BackTesting
         /// <summary>
         /// The revision id is built from the given time in the base constructor.
         /// </summary>
+        public StrategyDirectoryRevison() : base(DateTime.Now)
+        {
+        }
+
         public StrategyDirectoryRevison(DateTime time) : base(time)
         {
         }

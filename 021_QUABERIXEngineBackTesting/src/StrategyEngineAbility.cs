@@ -19,6 +19,15 @@ namespace QUABERIX.Engine.BackTesting
         SupportMultiAccount = 0x80,
         SupportQFormula = 0x100,
         SupportAPIKLine = 0x200,
-        SupportUserLock = 0x400
+        SupportUserLock = 0x400,
+        HistoricIntegral = 0x800,
+        HistoricTransaction = 0x1000,
+        HistoricModelDetail = 0x2000,
+        AllowMulitBizTypeStrategy = 0x4000,
+        Parameter = 0x8000,
+        QFormula = SupportQFormula,
+        LockStatus = SupportUserLock,
+        MutiAccount = SupportMultiAccount,
+        BusinessType = SupportBizType
     }
 }

@@ -7,6 +7,10 @@ namespace QUABERIX.Engine.BackTesting
     {
         Strategy,
         Plugin,
-        System
+        System,
+        AlgorithmParam,
+        Context,
+        Fixed,
+        StrategyParam = Strategy
     }
 }

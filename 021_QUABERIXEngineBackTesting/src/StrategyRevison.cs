@@ -1,4 +1,4 @@
-using HSUCF.Cache;
+using LiteDB;
 using System;
 
 namespace QUABERIX.Engine.BackTesting
@@ -11,6 +11,10 @@ namespace QUABERIX.Engine.BackTesting
         /// <summary>
         /// The folder is not set here; DirectoryId stays null until assigned.
         /// </summary>
+        public StrategyRevison() : base(DateTime.Now)
+        {
+        }
+
         public StrategyRevison(StrategyInfo info,DateTime time):base(time)
         {
             this.StrategyInfo = info;

@@ -1,4 +1,4 @@
-using HSUCF.Cache;
+using LiteDB;
 using System;
 
 namespace QUABERIX.Engine.BackTesting

@@ -8,6 +8,10 @@ namespace QUABERIX.Engine.BackTesting
         Int,
         Float,
         Boolean,
-        String
+        String,
+        Bool = Boolean,
+        Integer = Int,
+        Double = Float,
+        Decimal = Float
     }
 }

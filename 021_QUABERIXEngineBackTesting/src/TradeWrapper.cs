@@ -56,7 +56,7 @@ namespace QUABERIX.Engine.BackTesting
             if(portfolio == null)
             {
                 portfolio = new Portfolio();
-                portfolio.Accounts.Add(new Account { Positions = new List<StockPosition>().Cast<Position>().ToList(), Name = "STOCK", TotalFrozenCash = 0, TotalCash = 1000000, TotalTransactionCost = 0 });
+                portfolio.Accounts.Add(new Account { Positions = new List<StockPosition>().Cast<Position>().ToList(), AccountName = "STOCK", FrozenCash = 0, TotalCash = 1000000, TransactionCost = 0 });
             }
             return portfolio;
         }
