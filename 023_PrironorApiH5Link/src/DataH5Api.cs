@@ -2,7 +2,6 @@ using System;
 
 namespace Prironor.Api.H5Link
 {
-    public delegate void OnH5Error();
     /// <summary>
     /// Invoking without isEnd marks this as the final response part.
     /// </summary>

@@ -372,7 +372,7 @@ namespace Prironor.Api.H5Link
         	连接建立事件回调，连接并登录成功时调用ErrorCallBack。
         @param ISession session：session句柄
         */
-        private static void handleStart(ISession session)
+        private static void handleStart(ISession session, SessionExtra extra = null)
         {
             
             // The connect callback fires only when the session is both connected and logged on. A

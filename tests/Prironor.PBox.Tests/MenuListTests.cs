@@ -41,6 +41,21 @@ namespace Prironor.PBox.Tests
         }
 
         [Fact]
+        public void EveryShippedQuoteSourceIsInTheStartFolder()
+        {
+            string folder = StartFolder();
+            var adapters = System.Xml.Linq.XDocument.Load(Path.Combine(folder, "config", "quaberix.xml")).Descendants("Adapter").ToList();
+
+            Assert.NotEmpty(adapters);
+            foreach (var adapter in adapters)
+            {
+                string path = Path.Combine(folder, (string)adapter.Attribute("assembly"));
+                Assert.True(File.Exists(path), path);
+                Assert.NotNull(Assembly.LoadFrom(path).GetType((string)adapter.Attribute("className")));
+            }
+        }
+
+        [Fact]
         public void EntriesAreReadWithTheirChildren()
         {
             string file = Path.GetTempFileName();

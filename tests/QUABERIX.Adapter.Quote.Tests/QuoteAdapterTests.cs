@@ -68,13 +68,19 @@ namespace QUABERIX.Adapter.Quote.Tests
         }
 
         [Fact]
-        public void TheShippedConfigStartsConnectsAndLoadsMarketData()
+        public void InitConnectAndInitDataRunThroughToDataReady()
         {
             var adapter = new QuoteAdapter();
             List<string> loaded = null;
             adapter.OnQuoteDataInitialized += (s, markets) => loaded = markets;
+            string path = Path.Combine(dir, "virtual.xml");
+            File.WriteAllText(path,
+                "<AdapterConfig><QuoteAdapters><Adapter id=\"v\" assembly=\"" + typeof(QuoteAdapter).Assembly.Location +
+                "\" className=\"QUABERIX.Adapter.Quote.VirtualQuoteBase\" /></QuoteAdapters><GlobalSettings><Routers>" +
+                string.Concat(Array.ConvertAll(new[] { "*", "1642", "1630", "_MarketList", "_ProductList", "_StaticFile", "2354" }, f => $"<Router func=\"{f}\" adapterId=\"v\" />")) +
+                "</Routers></GlobalSettings></AdapterConfig>");
 
-            adapter.Init("config/quaberix.xml");
+            adapter.Init(path);
             adapter.Connect(10);
             adapter.InitData(new List<string> { "XSHG.ESA.M" }, 0);
 

@@ -1,5 +1,4 @@
 using QuoteRequests;
-using QUABERIX.QuoteAdapter.H5SdkImpl.Model;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

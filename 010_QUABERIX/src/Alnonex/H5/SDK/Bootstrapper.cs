@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using H5SDK;
+using static Alnonex.H5.SDK.H5SDK;
 using Alnonex.H5.SDK;
 namespace Alnonex.H5.SDK {
 	/// <summary> 批量应答消息接口 </summary>
@@ -449,6 +449,10 @@ namespace Alnonex.H5.SDK {
 		ISessionOptions Options {
 			get;
 		}
+		/// <summary> 会话状态 </summary>
+		SESSION_STATUS Status {
+			get;
+		}
 		#region event
 		event OnStartEventHandler OnStartEvent;
 		event OnReceivedEventHandler OnReceivedEvent;
@@ -457,7 +461,7 @@ namespace Alnonex.H5.SDK {
 		event OnCoreEventHandler OnCoreEvent;
 		event OnRequestTimeOutEventHandler OnRequestTimeOutEvent;
 		#endregion
-		IHsCommMessage CreateMessage(int businessId, int functionId, int packetType);
+		IHsCommMessage CreateMessage(int businessId, int functionId, int packetType = 0);
 		/// <summary>
 		/// The default timeout is 10000 milliseconds, which is 10 seconds.
 		/// </summary>

@@ -6,7 +6,7 @@ namespace Alnonex.H5.SDK
     /// Entry point for creating the SDK adapter and holding the process-wide message release
     /// setting.
     /// </summary>
-    public static class H5SDK
+    public static partial class H5SDK
     {
         /// <summary>
         /// Static and set on every adapter creation, so the last call decides the setting for all
@@ -27,7 +27,7 @@ namespace Alnonex.H5.SDK
                 h5sdkCSharp.CPH5Interface.H5SetH5LogPath(logPath);
             }
             AutoRelease = autoReleaseMsg;
-            return new Internal.Sdk.H5SdkAdapter();
+            return new H5SdkAdapter();
         }
 
         public enum ErrorCode

@@ -35,6 +35,8 @@ namespace Alnonex.H5.SDK
             nativeMessage.Dispose();
         }
 
+        internal h5sdkCSharp.CH5IHsCommMessage MgrHsCommMessage { get { return nativeMessage; } }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal h5sdkCSharp.CH5IHsCommMessage GetNativeMessage()
         {
@@ -114,7 +116,7 @@ namespace Alnonex.H5.SDK
             h5sdkCSharp.CH5IHsCommTagItem item = nativeMessage.GetItem(fieldTag);
             if ((object)item != null)
             {
-                return new TagItems.TagItem(item);
+                return new HsCommTagItem(item);
             }
             return null;
         }
@@ -125,7 +127,7 @@ namespace Alnonex.H5.SDK
             h5sdkCSharp.CH5IBizResultSet resultSet = nativeMessage.GetBizResultSet(fieldTag);
             if ((object)resultSet != null)
             {
-                return new Internal.BizResults.BizResultSetAdapter(resultSet);
+                return new BizResultSet(resultSet);
             }
             return null;
         }
@@ -156,7 +158,7 @@ namespace Alnonex.H5.SDK
             {
                 // Groups keep a reference to this message so their errors can report its ids and
                 // last error text.
-                return new Internal.Groups.GroupAdapter(group, this);
+                return new Group(group, this);
             }
             return null;
         }
@@ -167,7 +169,7 @@ namespace Alnonex.H5.SDK
             h5sdkCSharp.CH5IGroup group = nativeMessage.GetGroup(groupTag);
             if ((object)group != null)
             {
-                return new Internal.Groups.GroupAdapter(group, this);
+                return new Group(group, this);
             }
             return null;
         }
@@ -226,7 +228,7 @@ namespace Alnonex.H5.SDK
             h5sdkCSharp.CH5IRecord record = nativeMessage.GetHead();
             if ((object)record != null)
             {
-                return new Records.Record(record, this);
+                return new Record(record, this);
             }
             return null;
         }
@@ -237,7 +239,7 @@ namespace Alnonex.H5.SDK
             h5sdkCSharp.CH5IRecord record = nativeMessage.GetBody();
             if ((object)record != null)
             {
-                return new Records.Record(record, this);
+                return new Record(record, this);
             }
             return null;
         }

@@ -12,7 +12,7 @@ namespace Alnonex.H5.SDK
     /// <summary>
     /// Session维护了一个与Alnonex服务器的连接
     /// </summary>
-    internal class Session : CH5ISdkCallbackInterface, ISession
+    internal partial class Session : CH5ISdkCallbackInterface, ISession
     {
         private CH5Session _mgrSession;
         private CancellationTokenSource _sdkLoginTokenSource;
@@ -134,7 +134,7 @@ namespace Alnonex.H5.SDK
         public event OnRequestTimeOutEventHandler OnRequestTimeOutEvent;
         #endregion
         private String module = "QUABERIX.QuoteAdapter.H5SdkImpl.Session";
-        private HSUCF.Log.HsLogger logger;
+        private QUABERIX.Common.Models.IQuoteLogger logger;
         #region ISession
         /// <summary>
         /// 释放资源

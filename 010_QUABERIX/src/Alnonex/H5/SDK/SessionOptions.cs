@@ -88,6 +88,10 @@ namespace Alnonex.H5.SDK
         /// </summary>
         public string AuthId { get; set; }
 
+        public string DefaultUserToken { get; set; }
+
+        public string DefaultAuthId { get; set; }
+
         /// <summary>
         /// 设置行情服务器IP
         /// </summary>

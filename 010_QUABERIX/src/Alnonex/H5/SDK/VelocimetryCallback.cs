@@ -59,7 +59,7 @@ namespace Alnonex.H5.SDK
             if (OnVelocimetryFailEvent != null)
             {
                 Endpoint ep = new Endpoint(endpoint);      
-                return OnVelocimetryFailEvent(ep, errorNo);
+                return OnVelocimetryFailEvent(ep, (VelocimetryErrorNo)errorNo);
             }
 
             return 0;

@@ -169,7 +169,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// <param name="targetObj">用户自定义对象</param>
         /// <param name="subType">订阅类型</param>
         /// <returns></returns>
-        public void SubscribeSignalByCode(List<QuoteCode> productKeys, List<AnomalySignalKey> AnomalySignals, object targetObj, SubscribeType subType = SubscribeType.Sub)
+        public void SubscribeSignalByCode(List<QuoteCode> productKeys, List<AnomalySignalKey> AnomalySignals, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             IHsCommMessage requestMsg = this.session.CreateMessage(3, 12002, 0);
 
@@ -204,7 +204,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// <param name="targetObj">用户自定义对象</param>
         /// <param name="subType">订阅类型</param>
         /// <returns></returns>
-        public void SubscribeSignalByMarket(List<string> marketCodes, List<AnomalySignalKey> AnomalySignals, object targetObj, SubscribeType subType = SubscribeType.Sub)
+        public void SubscribeSignalByMarket(List<string> marketCodes, List<AnomalySignalKey> AnomalySignals, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             IHsCommMessage requestMsg = this.session.CreateMessage(3, 12003, 0);
 
@@ -239,7 +239,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// <param name="targetObj">用户自定义对象</param>
         /// <param name="subType">订阅类型</param>
         /// <returns></returns>
-        public void SubscribeSignalByBlock(List<QuoteCode> blockProductKeys, List<AnomalySignalKey> AnomalySignals, object targetObj, SubscribeType subType = SubscribeType.Sub)
+        public void SubscribeSignalByBlock(List<QuoteCode> blockProductKeys, List<AnomalySignalKey> AnomalySignals, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             IHsCommMessage requestMsg = this.session.CreateMessage(3, 12004, 0);
 

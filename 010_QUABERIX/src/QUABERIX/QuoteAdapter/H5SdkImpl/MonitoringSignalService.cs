@@ -25,7 +25,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// </summary>
         /// <param name="MonitoringFields">信号列表</param>
         /// <param name="subType">订阅类型</param>
-        public void SubscribeSignalByCode(List<MonitoringSignal> MonitoringFields, object targetObj, SubscribeType subType = SubscribeType.SUB_NEW)
+        public void SubscribeSignalByCode(List<MonitoringSignal> MonitoringFields, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // Until OpenSession has found a session, these calls do nothing and raise no error.
             if (session == null) return;
@@ -57,7 +57,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// </summary>
         /// <param name="MonitoringFields">信号列表</param>
         /// <param name="subType">订阅类型</param>
-        public void UnSubscribeSignalByCode(List<MonitoringSignal> MonitoringFields, object targetObj, SubscribeType subType = SubscribeType.SUB_NEW)
+        public void UnSubscribeSignalByCode(List<MonitoringSignal> MonitoringFields, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             if (session == null) return;
             IHsCommMessage message = session.CreateMessage(3, 12009, 0);

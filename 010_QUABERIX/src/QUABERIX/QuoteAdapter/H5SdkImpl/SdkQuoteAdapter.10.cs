@@ -94,7 +94,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// so the result can be matched back to the request.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void Subscribe(string prodCode, string typeCode, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void Subscribe(string prodCode, string typeCode, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             // FindSession is keyed by typeCode here, so typeCode must be a market code the adapter
             // has a session for.
@@ -145,7 +145,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// Does the same as the string overload, but takes the product and market from a QuoteCode.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void Subscribe(QUABERIX.Common.Models.QuoteCode productKey, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void Subscribe(QUABERIX.Common.Models.QuoteCode productKey, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             Alnonex.H5.SDK.ISession session = FindSession(productKey.MarketCode, ResourceStrings.ResourceTable.GetString(9154));
             Alnonex.H5.SDK.IHsCommMessage message = session.CreateMessage(3, 4001, 0);
@@ -190,7 +190,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// when FindSession returns the same session instance for them.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void Subscribe(IList<QUABERIX.Common.Models.QuoteCode> productKeys, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void Subscribe(IList<QUABERIX.Common.Models.QuoteCode> productKeys, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             Dictionary<Alnonex.H5.SDK.ISession, List<QUABERIX.Common.Models.QuoteCode>> bySession = new Dictionary<Alnonex.H5.SDK.ISession, List<QUABERIX.Common.Models.QuoteCode>>();
             foreach (QUABERIX.Common.Models.QuoteCode key in productKeys)
@@ -228,7 +228,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// list overload of Subscribe.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SubscribeEx(IList<QUABERIX.Common.Models.QuoteCode> productKeys, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void SubscribeEx(IList<QUABERIX.Common.Models.QuoteCode> productKeys, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             ((QUABERIX.Adapter.Quote.VirtualQuoteBase)this).Subscribe(productKeys, targetObj, subType);
         }
@@ -328,7 +328,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// caught here and reach the caller, and no subscribe result is raised.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void L1TranscationSubscribe(QUABERIX.Common.Models.QuoteCode productKey, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void L1TranscationSubscribe(QUABERIX.Common.Models.QuoteCode productKey, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             Alnonex.H5.SDK.ISession session = FindSession(productKey.MarketCode, ResourceStrings.ResourceTable.GetString(14720));
             Alnonex.H5.SDK.IHsCommMessage message = session.CreateMessage(3, 4019, 0);
@@ -353,7 +353,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// reach the caller.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void L1OrderSubscribe(QUABERIX.Common.Models.QuoteCode productKey, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void L1OrderSubscribe(QUABERIX.Common.Models.QuoteCode productKey, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             Alnonex.H5.SDK.ISession session = FindSession(productKey.MarketCode, ResourceStrings.ResourceTable.GetString(14850));
             Alnonex.H5.SDK.IHsCommMessage message = session.CreateMessage(3, 4020, 0);
@@ -377,7 +377,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// subscribe result is raised to the caller.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SubscribePrePostHQ(string prodCode, string marketCode, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void SubscribePrePostHQ(string prodCode, string marketCode, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             Alnonex.H5.SDK.ISession session = FindSession(marketCode, ResourceStrings.ResourceTable.GetString(9154));
             new QUABERIX.Common.Models.QuoteCode(prodCode, marketCode);
@@ -413,7 +413,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// session.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SubscribePrePostHQ(IList<QUABERIX.Common.Models.QuoteCode> productKeys, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void SubscribePrePostHQ(IList<QUABERIX.Common.Models.QuoteCode> productKeys, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             Dictionary<Alnonex.H5.SDK.ISession, List<QUABERIX.Common.Models.QuoteCode>> bySession = new Dictionary<Alnonex.H5.SDK.ISession, List<QUABERIX.Common.Models.QuoteCode>>();
             foreach (QUABERIX.Common.Models.QuoteCode key in productKeys)
@@ -472,7 +472,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// Wraps the single product in a list so it takes the batched path.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SubscribeHKVCM(QUABERIX.Common.Models.QuoteCode productKey, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void SubscribeHKVCM(QUABERIX.Common.Models.QuoteCode productKey, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             SubscribeHKVCM(new List<QUABERIX.Common.Models.QuoteCode>
             {
@@ -485,7 +485,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// session. Failures are logged and not reported to the caller.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SubscribeHKVCM(IList<QUABERIX.Common.Models.QuoteCode> products, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void SubscribeHKVCM(IList<QUABERIX.Common.Models.QuoteCode> products, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             Dictionary<Alnonex.H5.SDK.ISession, List<QUABERIX.Common.Models.QuoteCode>> bySession = new Dictionary<Alnonex.H5.SDK.ISession, List<QUABERIX.Common.Models.QuoteCode>>();
             foreach (QUABERIX.Common.Models.QuoteCode key in products)
@@ -540,7 +540,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// Wraps the single product in a list so it takes the batched path.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SubscribeHKCAS(QUABERIX.Common.Models.QuoteCode productKey, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void SubscribeHKCAS(QUABERIX.Common.Models.QuoteCode productKey, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             SubscribeHKCAS(new List<QUABERIX.Common.Models.QuoteCode>
             {
@@ -553,7 +553,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// Failures are logged and not reported to the caller.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SubscribeHKCAS(IList<QUABERIX.Common.Models.QuoteCode> products, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Quote)
+        public override void SubscribeHKCAS(IList<QUABERIX.Common.Models.QuoteCode> products, object targetObj, QUABERIX.Common.Models.SubscribeType subType = QUABERIX.Common.Models.SubscribeType.Add)
         {
             Dictionary<Alnonex.H5.SDK.ISession, List<QUABERIX.Common.Models.QuoteCode>> bySession = new Dictionary<Alnonex.H5.SDK.ISession, List<QUABERIX.Common.Models.QuoteCode>>();
             foreach (QUABERIX.Common.Models.QuoteCode key in products)

@@ -10,6 +10,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using BackupConnect = QUABERIX.Adapter.Quote.BackupConnect;
 
 namespace QUABERIX.QuoteAdapter.H5SdkImpl
 {
@@ -69,6 +70,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             {
                 return;
             }
+            AdapterId = AdapterId ?? config.QuoteAdapters.FirstOrDefault(x => x.ClassName == GetType().FullName)?.Id;
 
             isInitializing = true;
             if (isInitialized)
@@ -238,7 +240,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 if (quote_polling_Cst.ContainsKey(Constants.QUOTE_POLLING_PPT) && bool.TryParse(quote_polling_Cst[Constants.QUOTE_POLLING_PPT], out is_PPT_Prod))
                 {
                     if (is_PPT_Prod)
-                        parseMode = ParseToProductMode.Production;
+                        parseMode = ParseToProductMode.AllData;
                 }
                 bool cloneSnapshot = false;
                 if (quote_polling_Cst.ContainsKey(Constants.QUOTE_POLLING_SNAP_CLONE) && bool.TryParse(quote_polling_Cst[Constants.QUOTE_POLLING_SNAP_CLONE], out cloneSnapshot))
@@ -318,7 +320,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
                 RegisterServer(server, ssn);
 
-                if (server.QuoteLevel == QuoteLevel.Level2)
+                if (server.QuoteLevel == QuoteLevel.L2)
                 {
                     // When several servers are Level2, the last one wins.
                     level2Session = ssn;
@@ -400,7 +402,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     if (ssn == null)
                     {
                         //非在线备份
-                        if (server.QuoteLevel == QuoteLevel.Level2 && this.level2Session != null)
+                        if (server.QuoteLevel == QuoteLevel.L2 && this.level2Session != null)
                         {
                             ssn = this.level2Session;
                             ssn.Options.HeartbeatTimeout = 3;
@@ -454,7 +456,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
                 List<QUABERIX.Common.Models.ServerInfo> serverInfoList = quoteAdapter.ServerInfos;
                 //如果无初始服务器IP,则服务器域名拼接端口有效
-                if (serverInfoList.All(x => string.IsNullOrEmpty(x.Ip) && x.Port <= 0))
+                if (serverInfoList.All(x => string.IsNullOrEmpty(x.IP) && x.Port <= 0))
                 {
                     var c = this.sessionsByMarket.Where(x => x.Value.Status == SESSION_STATUS.SS_CONNECTLOST);
                     if (c.Count() > 0)
@@ -470,7 +472,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                                 RaiseOnSessionStatusChanged(this, uc, uc.ExchangesDic[d.Key], uc.Status);
                             }
                         }
-                        RaiseOnL2LoginOut(this, null, L2LoginOutType.Exchange, "IsInUse状态重新设置,补偿补上注销的会话;");
+                        RaiseOnL2LoginOut(this, null, L2LoginOutType.UnSelected, "IsInUse状态重新设置,补偿补上注销的会话;");
                     }
                 }
             }

@@ -31,7 +31,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     //主备双下 > 并且没登录成功
                     if (sessionObj.QuoteLevelTag == 2 && !sessionObj.Logon)
                     {
-                        this.RaiseOnL2LoginOut(this, FindServerInfo(sessionObj), L2LoginOutType.LoginFailed, null);
+                        this.RaiseOnL2LoginOut(this, FindServerInfo(sessionObj), L2LoginOutType.ConnectFailed, null);
 
                         // Every market routed to the failed level-2 session is moved to
                         // backupSession, so its quotes keep flowing from the fallback.
@@ -85,8 +85,8 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                         var server1 = FindServerInfo(sessionObj);
                         // This is false whenever either the connection or the logon is missing.
                         server1.IsConnected = sessionObj.Connected && sessionObj.Logon;
-                        server1.Status = SessionStatus.DisConnected;
-                        if (server1.QuoteLevel == QuoteLevel.LEVEL2)
+                        server1.Status = SessionStatus.Disconnected;
+                        if (server1.QuoteLevel == QuoteLevel.L2)
                         {
                             // The replacement comes from ResolveSession with an empty key. All
                             // markets of the failed session are moved to that one session.
@@ -111,7 +111,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                             }
                             // This is raised after the rerouting, so subscribers already see the
                             // new market mapping.
-                            this.RaiseOnL2LoginOut(this, server1, L2LoginOutType.LoginFailed, loginResult.Error);
+                            this.RaiseOnL2LoginOut(this, server1, L2LoginOutType.ConnectFailed, loginResult.Error);
                         }
                     }
                     else
@@ -148,20 +148,26 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             // instead.
             var dummyServer = server;
             velocimetry.OnSucceedEvent +=
-                (v, e) =>
+                (endpoint, delay, load) =>
                 {
-                    // Timeout comes from the SDK and is stored as an int delay.
-                    dummyServer.Delay = (int)e.Timeout;
-                    
-                    this.RaiseOnDelayUpdate(this, dummyServer);
+                    dummyServer.IsConnected = true;
+                    dummyServer.IsAlive = true;
+                    dummyServer.Delay = delay;
+                    dummyServer.Load = load;
+                    return 0;
                 };
             velocimetry.OnFailEvent +=
-                (v, e) =>
-                    this.RaiseOnDelayUpdate(this, dummyServer);
+                (endpoint, errorNo) =>
+                {
+                    dummyServer.IsConnected = false;
+                    dummyServer.IsAlive = false;
+                    return 0;
+                };
             velocimetry.OnCompleteEvent +=
-                 (v, e) =>
+                 () =>
                  {
                      serverTestEvent.Set();
+                     return 0;
 
                  };
             var points = new List<Endpoint>();
@@ -187,26 +193,35 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             var dummyServers = servers;
             var velocimetry = h5Adapter.CreateVelocimetry();
             velocimetry.OnSucceedEvent +=
-                (v, e) =>
+                (endpoint, delay, load) =>
                 {
-                    // A success result is matched on both IP and port. If no server matches, Find
-                    // returns null.
-                    var delayInfo = dummyServers.Find(p => p.IP == e.RemoteIP && p.Port == e.RemotePort);
-                    delayInfo.Delay = (int)e.Timeout;
-                    this.RaiseOnDelayUpdate(this, delayInfo);
+                    // A success result is matched on both IP and port.
+                    var delayInfo = dummyServers.Find(p => p.IP == endpoint.IP && p.Port == endpoint.Port);
+                    if (delayInfo != null)
+                    {
+                        delayInfo.IsConnected = true;
+                        delayInfo.IsAlive = true;
+                        delayInfo.Delay = delay;
+                        delayInfo.Load = load;
+                    }
+                    return 0;
                 };
             velocimetry.OnFailEvent +=
-                (v, e) =>
+                (endpoint, errorNo) =>
                 {
-                    // A failure result is matched on IP alone, so if several servers share an IP,
-                    // only the first one listed is reported.
-                    var server = dummyServers.Find(p => p.IP == e.RemoteIP);
-                    this.RaiseOnDelayUpdate(this, server);
+                    var server = dummyServers.Find(p => p.IP == endpoint.IP && p.Port == endpoint.Port);
+                    if (server != null)
+                    {
+                        server.IsConnected = false;
+                        server.IsAlive = false;
+                    }
+                    return 0;
                 };
             velocimetry.OnCompleteEvent +=
-                 (v, e) =>
+                 () =>
                  {
                      serverTestEvent.Set();
+                     return 0;
                  };
             var points = new List<Endpoint>();
             foreach (var ss in servers)

@@ -109,7 +109,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
                                 // Invoke Level2 Disconnect Event
                                 ServerInfo serverInfo = this.FindServerInfo(c);
-                                this.RaiseOnL2LoginOut(this, serverInfo, L2LoginOutType.Asynchronous, string.Empty);
+                                this.RaiseOnL2LoginOut(this, serverInfo, L2LoginOutType.KickOff, string.Empty);
                             }
                             else
                             {
@@ -155,7 +155,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
                             // Invoke Level2 Disconnect Event
                             ServerInfo serverInfo = this.FindServerInfo(c);
-                            this.RaiseOnL2LoginOut(this, serverInfo, L2LoginOutType.Asynchronous, string.Empty);
+                            this.RaiseOnL2LoginOut(this, serverInfo, L2LoginOutType.KickOff, string.Empty);
                         }
                     }
                     break;
@@ -203,12 +203,12 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                                         {
                                             this.Subscribe(marketInfoListL2, null, SubscribeType.Cancel);
                                             sessionsByMarket[priv_id] = backupSession;
-                                            this.Subscribe(marketInfoListL2, null, SubscribeType.Subscribe);
+                                            this.Subscribe(marketInfoListL2, null, SubscribeType.Add);
 
                                             ServerInfo itemServerinfo = FindServerInfo(c);
                                             if (itemServerinfo != null)
                                             {
-                                                this.RaiseOnServerStatusChanged(this, itemServerinfo, SessionStatus.Switched);
+                                                this.RaiseOnServerStatusChanged(this, itemServerinfo, SessionStatus.Successed);
                                             }
                                         }
                                     }
@@ -218,12 +218,12 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                                         {
                                             this.Subscribe(marketInfoListL2, null, SubscribeType.Cancel);
                                             sessionsByMarket[priv_id] = c;
-                                            this.Subscribe(marketInfoListL2, null, SubscribeType.Subscribe);
+                                            this.Subscribe(marketInfoListL2, null, SubscribeType.Add);
 
                                             ServerInfo itemServerinfo = FindServerInfo(c);
                                             if (itemServerinfo != null)
                                             {
-                                                this.RaiseOnServerStatusChanged(this, itemServerinfo, SessionStatus.Switched);
+                                                this.RaiseOnServerStatusChanged(this, itemServerinfo, SessionStatus.Successed);
                                             }
                                         }
                                     }
@@ -585,7 +585,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             {
                 serverInfo.IsConnected = c.Connected && c.Logon;
                 serverInfo.IsAlive = false;
-                serverInfo.Status = SessionStatus.TimeOut;
+                serverInfo.Status = SessionStatus.Timeout;
                 foreach (var item in serverInfo.Exchanges)
                 {
                     item.Status = serverInfo.Status;
@@ -614,10 +614,10 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 serverInfo.IsLoginOrConnected = true;
                 serverInfo.IsConnected = c.Connected && c.Logon;
                 serverInfo.IsAlive = false;
-                serverInfo.Status = SessionStatus.DisConnected;
+                serverInfo.Status = SessionStatus.Disconnected;
                 foreach (var item in serverInfo.Exchanges)
                 {
-                    item.Status = SessionStatus.DisConnected;
+                    item.Status = SessionStatus.Disconnected;
                     if (sessionsByMarket.ContainsKey(item.Mic))
                     {
                         // The route entry may be null here, so a null counts as "not in use".
@@ -645,7 +645,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 if (this.quoteAdapter.ServerInfos.All(p => p.IsConnected == true) && !isDataReady)
                 {
                     this.isDataReady = true;
-                    RaiseOnQuoteInitialized(this, this.quoteAdapter, SessionStatus.Connected);
+                    RaiseOnQuoteInitialized(this, this.quoteAdapter, SessionStatus.Successed);
                 }
             }
         }
@@ -691,7 +691,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 }
                 serverInfo.IsConnected = c.Connected && c.Logon;
                 serverInfo.IsAlive = false;
-                serverInfo.Status = SessionStatus.Logiout;
+                serverInfo.Status = SessionStatus.Unauthorized;
                 foreach (var item in serverInfo.Exchanges)
                 {
                     item.Status = serverInfo.Status;
@@ -724,7 +724,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 serverInfo.IsLoginOrConnected = false;
                 serverInfo.IsConnected = false;
                 serverInfo.IsAlive = false;
-                serverInfo.Status = SessionStatus.DisConnected;
+                serverInfo.Status = SessionStatus.Disconnected;
                 serverInfo.PeerIP = string.Empty;
                 serverInfo.PeerPort = 0;
                 foreach (var item in serverInfo.Exchanges)
@@ -744,7 +744,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     }
                 }
                 ResubscribeForServer(serverInfo, SubscribeType.Cancel);
-                ResubscribeForServer(serverInfo, SubscribeType.Subscribe);
+                ResubscribeForServer(serverInfo, SubscribeType.Add);
                 this.RaiseOnServerStatusChanged(this, serverInfo, serverInfo.Status);
             }
         }
@@ -773,7 +773,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             }
 
             // This runs even when serverInfo is null.
-            ResubscribeForServer(serverInfo, SubscribeType.Subscribe);
+            ResubscribeForServer(serverInfo, SubscribeType.Add);
             if (serverInfo != null)
             {
                 this.RaiseOnConnected(this, serverInfo, serverInfo.Status);
@@ -796,7 +796,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 }
                 serverInfo.IsLoginOrConnected = true;
                 serverInfo.IsConnected = true;
-                serverInfo.Status = SessionStatus.Connected;
+                serverInfo.Status = SessionStatus.Successed;
                 serverInfo.IsAlive = true;
                 serverInfo.PeerIP = c.PeerIP;
                 serverInfo.PeerPort = (int)c.PeerPort;
@@ -820,7 +820,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                         // backupSession, but only if it was on this session.
                         if (c.QuoteLevelTag == (int)ConnectType.Level2)
                         {
-                            bool isSecurityCheck = quRybrr7mQ(c, item.Mic);
+                            bool isSecurityCheck = HasMarketAuth(c, item.Mic);
                             bool isCommitCheck = CheckProductEnabled(c, item.Mic);
                             if (!isSecurityCheck || !isCommitCheck)
                             {
@@ -858,7 +858,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     long newcrc = CachedData.GetMarketCRC(mic);
                     if (newcrc != oldcrc)
                     {
-                        Task.Factory.StartNew(() => { SubscribeAfteIFindMarket(mic); });
+                        Task.Factory.StartNew(() => { SubscribeAllMarkets(mic); });
                     }
                 }
             }

@@ -239,7 +239,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             }
         }
 
-        private void StartInitializeMarkets(ServerInfo svrInfos,SubscribeType subScribeType)
+        private void StartInitializeMarkets(ServerInfo svrInfos,SubscribeType subScribeType = SubscribeType.Add)
         {
             if(svrInfos?.Exchanges?.Count <= 0)
             {
@@ -252,37 +252,37 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             Task.Factory.StartNew(() =>
             {
                 
-                QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.QuoteAddress}]ServerInfo退訂旧订阅");
+                QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.IP}]ServerInfo退訂旧订阅");
                 // Old subscriptions are restored first, and only then does the per-exchange login
                 // wait start.
                 ResubscribeForServer(svrInfos, subScribeType);
-                QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.QuoteAddress}]ServerInfo预登录地址");
+                QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.IP}]ServerInfo预登录地址");
                 PredictLogin(svrInfos, ProtocolType.TCP, 2);
                 foreach (var exc in svrInfos.Exchanges)
                 {
                     // Waits up to 30000 ms for each exchange in turn, so many slow exchanges add
                     // up. An exchange that is not ready has its pending market entry cancelled
                     // instead.
-                    if (RestWhileServerLoginInOrConnect(svrInfos, exc.Key, 30000) == true)
+                    if (RestWhileServerLoginInOrConnect(svrInfos, exc.Mic, 30000) == true)
                     {
-                        QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.QuoteAddress}]ServerInfo尝试进入市场：{exc.Key}");
-                        TryEnterMarketAtServer(exc.Key, svrInfos);
-                        QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.QuoteAddress}]ServerInfo尝试预订阅市场：{exc.Key}");
-                        TryPreSubscribeWhileReconnect(exc.Key, svrInfos);
-                        QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.QuoteAddress}]ServerInfo尝试订阅旧市场：{exc.Key}");
+                        QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.IP}]ServerInfo尝试进入市场：{exc.Mic}");
+                        TryEnterMarketAtServer(exc.Mic, svrInfos);
+                        QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.IP}]ServerInfo尝试预订阅市场：{exc.Mic}");
+                        TryPreSubscribeWhileReconnect(exc.Mic, svrInfos);
+                        QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.IP}]ServerInfo尝试订阅旧市场：{exc.Mic}");
                         // The unsubscribe runs before the subscribe for the same exchange, so the
                         // new subscription is not undone by it.
-                        UnSubscribeAlreadySubExchangeNewMarket(exc.Key);
-                        QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.QuoteAddress}]ServerInfo尝试订阅旧市场：{exc.Key}");
-                        SubscribeAlreadySubExchangeNewMarket(exc.Key);
+                        UnSubscribeAlreadySubExchangeNewMarket(exc.Mic);
+                        QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.IP}]ServerInfo尝试订阅旧市场：{exc.Mic}");
+                        SubscribeAlreadySubExchangeNewMarket(exc.Mic);
                         
                         QuoteAdapterLogger.Logger.LogDebug("可以测试,ReconnectSvr上面。");
 
                     }
                     else
                     {
-                        QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.QuoteAddress}]ServerInfo尝试取消进入市场。");
-                        CancelEnterMarketAtServe(exc.Key, svrInfos);
+                        QuoteAdapterLogger.Logger.LogDebug($"[重連{svrInfos.IP}]ServerInfo尝试取消进入市场。");
+                        CancelEnterMarketAtServe(exc.Mic, svrInfos);
                     }
               
                 }

@@ -500,7 +500,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
         //查询逐笔成交
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<TranscationInfo> GetL1Transcation(string prodCode, string marketCode, int startIndex = 0, SearchDirection direction = SearchDirection.Next, int count = 50,int date = 0)
+        public override IList<TranscationInfo> GetL1Transcation(string prodCode, string marketCode, int startIndex = 0, SearchDirection direction = SearchDirection.Backward, int count = 50,int date = 0)
         {
             string source = "GetL1Transcation";
             List<TranscationInfo> transcationInfos = new List<TranscationInfo>();
@@ -573,7 +573,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
                 for (int i = 0; i < recordGroup.RecordCount; i++)
                 {
-                    TranscationInfo transcationInfo = ParseTranscation(recordGroup.GetRecord(i), priceScale, sharesPerHand);
+                    TranscationInfo transcationInfo = HandleTransationInfo(recordGroup.GetRecord(i), priceScale, sharesPerHand);
                     transcationInfos.Add(transcationInfo);
                 }
             }
@@ -603,7 +603,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
         //查询最优五档委托
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<OrderInfo> GetL1Order(string prodCode, string marketCode, int startIndex = 0, SearchDirection direction = SearchDirection.Next, int count = 50, int date = 0)
+        public override IList<OrderInfo> GetL1Order(string prodCode, string marketCode, int startIndex = 0, SearchDirection direction = SearchDirection.Backward, int count = 50, int date = 0)
         {
             string source = "GetL1Order";
             List<OrderInfo> transcationInfos = new List<OrderInfo>();

@@ -34,7 +34,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
         #region L2逐笔成交
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void L2TranscationSubscribe(QuoteCode productKey, Object targetObj, SubscribeType subType = SubscribeType.AppendSubScriber)
+        public override void L2TranscationSubscribe(QuoteCode productKey, Object targetObj, SubscribeType subType = SubscribeType.Append)
         {
             //判断对应行情链接是否存在 
             ISession curSession = FindSession(productKey.MarketCode, FuncStr);
@@ -263,7 +263,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
         #region L2委托队列
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void L2OrderSubscribe(QuoteCode productKey, Object targetObj, SubscribeType subType = SubscribeType.AppendSubScriber)
+        public override void L2OrderSubscribe(QuoteCode productKey, Object targetObj, SubscribeType subType = SubscribeType.Append)
         {
             ISession curSession = FindSession(productKey.MarketCode, FuncStr);
 

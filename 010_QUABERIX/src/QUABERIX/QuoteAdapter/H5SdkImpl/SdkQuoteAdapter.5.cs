@@ -28,7 +28,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         {
             // The key joins product code, the adapter tag and market code. Only a caller with the
             // same three parts hits the same cache entry.
-            string hashKey = c.ProdCode + QUABERIX.QuoteAdapter.QuoteCommon.Consts.__TAG_QuoteAdapter + c.MarketCode;
+            string hashKey = c.ProdCode + Consts.__TAG_QuoteAdapter + c.MarketCode;
             if (this.CachedData.HasGetProductList(c.MarketCode))
             {
                 MarketSnap cachedSnap = this.CachedData.GetMarketSnap(hashKey);
@@ -47,7 +47,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
             // Requests products 0 to 10000 with no ordering. ConcurrentBag keeps no order, so the
             // returned list order is not guaranteed either way.
-            snap.ProductGrp = new ConcurrentBag<QuoteSnapshot>( Sort(c.ProdCode, c.MarketCode, QUABERIX.QuoteAdapter.H5SdkImpl.QueryCondition.ALLPROD, 0, 10000, SortType.ORDER_BY_NONE));
+            snap.ProductGrp = new ConcurrentBag<QuoteSnapshot>( Sort(c.ProdCode, c.MarketCode, QUABERIX.QuoteAdapter.H5SdkImpl.QueryCondition.ALLPROD, 0, 10000, SortType.ASC));
             foreach(var q in snap.ProductGrp)
             {
                 // Market names are filled in before caching, so cached snapshots already carry
@@ -71,7 +71,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             // key. Each public method below uses its own key.
             ISession session = FindSession("", "3510");
             IHsCommMessage msg = session.CreateMessage(3, 2001, 0);
-            IItem item = msg.GetItem(20011);
+            IHsCommTagItem item = msg.GetItem(20011);
             // The file type is the only item always sent. The other request items are added only
             // when the caller passed a value other than the default.
             item.SetInt32((uint)fileType);
@@ -358,7 +358,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             IGroup prodGroup = msg.SetGroup(20030);
             // One request record per QuoteCode, in input order, holding product code and
             // quote-type code. Duplicates are sent as given.
-            quoteCodes.ForEach((q) => { IRecord spotsRec = prodGroup.AddRecord(); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_PROD_CODE).SetString(q.ProdCode); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_HQ_TYPE_CODE).SetString(q.HqCode); });
+            quoteCodes.ForEach((q) => { IRecord spotsRec = prodGroup.AddRecord(); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_PROD_CODE).SetString(q.ProdCode); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_HQ_TYPE_CODE).SetString(q.MarketCode); });
 
             IHsCommMessage outMsg = null;
             try
@@ -455,7 +455,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             ISession session = FindSession("", "3513");
             IHsCommMessage msg = session.CreateMessage(3, 2005, 0);
             IGroup prodGroup = msg.SetGroup(20030);
-            quoteCodes.ForEach((q) => { IRecord spotsRec = prodGroup.AddRecord(); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_PROD_CODE).SetString(q.ProdCode); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_HQ_TYPE_CODE).SetString(q.HqCode); });
+            quoteCodes.ForEach((q) => { IRecord spotsRec = prodGroup.AddRecord(); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_PROD_CODE).SetString(q.ProdCode); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_HQ_TYPE_CODE).SetString(q.MarketCode); });
 
 
             IHsCommMessage outMsg = null;
@@ -732,7 +732,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             ISession session = FindSession("", "3516");
             IHsCommMessage msg = session.CreateMessage(3, 2008, 0);
             IGroup prodGroup = msg.SetGroup(20030);
-            quoteCodes.ForEach((q) => { IRecord spotsRec = prodGroup.AddRecord(); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_PROD_CODE).SetString(q.ProdCode); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_HQ_TYPE_CODE).SetString(q.HqCode); });
+            quoteCodes.ForEach((q) => { IRecord spotsRec = prodGroup.AddRecord(); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_PROD_CODE).SetString(q.ProdCode); spotsRec.GetItem(FieldType.FIELD_TYPE_SC_HQ_TYPE_CODE).SetString(q.MarketCode); });
 
             IHsCommMessage outMsg = null;
             try

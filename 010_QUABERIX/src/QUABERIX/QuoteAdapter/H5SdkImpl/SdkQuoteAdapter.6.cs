@@ -307,7 +307,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 List<QuoteSnapshot> list3 = new List<QuoteSnapshot>();
                 foreach (string str3 in param.MarketCodes)
                 {
-                    IEnumerable<QuoteSnapshot> source = this.GetMarketList(str3).SelectMany(item => item.ProductGrp);
+                    IEnumerable<QuoteSnapshot> source = this.GetMarketList(str3).SelectMany(item => CachedData.GetMarketSnap(item.MarketCode)?.ProductGrp ?? Enumerable.Empty<QuoteSnapshot>());
                     // The null check covers only the LINQ result. SelectMany never returns null,
                     // so a null list from GetMarketList fails in SelectMany itself, and the catch
                     // below then turns the whole call into an empty list.
@@ -335,7 +335,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     {
                         switch (value)
                         {
-                            case RFVValue.Coupon:
+                            case RFVValue.RealValue:
                                 foreach (QuoteSnapshot quoteSnap in list4)
                                 {
                                     // The band is Last ± Last × GetPercentageOfKeyBoardWizard. For
@@ -343,35 +343,35 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                                     // prices from 2.25 to 2.50 + 0.25 = 2.75, inclusive.
                                     list3.AddRange(from item in list2
                                                    where string.Compare(item.CallPut, param.CallPut, StringComparison.OrdinalIgnoreCase) == 0
-                                                   where (item.ExercisePrice <= (quoteSnap.Last + (quoteSnap.Last * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.Last - (quoteSnap.Last * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
+                                                   where (item.ExercisePrice <= (quoteSnap.LastPrice + (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.LastPrice - (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
                                                    select item);
                                     list3.AddRange(from item in list2
                                                    where string.Compare(item.CallPut, param.CallPut, StringComparison.OrdinalIgnoreCase) != 0
-                                                   where (item.ExercisePrice <= (quoteSnap.Last + (quoteSnap.Last * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.Last - (quoteSnap.Last * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
+                                                   where (item.ExercisePrice <= (quoteSnap.LastPrice + (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.LastPrice - (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
                                                    select item);
                                 }
                                 break;
 
-                            case RFVValue.Premium:
+                            case RFVValue.FlatValue:
                                 foreach (QuoteSnapshot quoteSnap in list4)
                                 {
                                     list3.AddRange(from item in list2
                                                    where string.Compare(item.CallPut, param.CallPut, StringComparison.OrdinalIgnoreCase) != 0
-                                                   where (item.ExercisePrice <= (quoteSnap.Last + (quoteSnap.Last * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.Last - (quoteSnap.Last * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
+                                                   where (item.ExercisePrice <= (quoteSnap.LastPrice + (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.LastPrice - (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
                                                    select item);
                                 }
                                 break;
 
-                            case RFVValue.Value:
+                            case RFVValue.VirtualValue:
                                 foreach (QuoteSnapshot quoteSnap in list4)
                                 {
                                     list3.AddRange(from item in list2
                                                    where string.Compare(item.CallPut, param.CallPut, StringComparison.OrdinalIgnoreCase) == 0
-                                                   where (item.ExercisePrice <= (quoteSnap.Last + (quoteSnap.Last * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.Last - (quoteSnap.Last * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
+                                                   where (item.ExercisePrice <= (quoteSnap.LastPrice + (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.LastPrice - (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
                                                    select item);
                                     list3.AddRange(from item in list2
                                                    where string.Compare(item.CallPut, param.CallPut, StringComparison.OrdinalIgnoreCase) != 0
-                                                   where (item.ExercisePrice <= (quoteSnap.Last + (quoteSnap.Last * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.Last - (quoteSnap.Last * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
+                                                   where (item.ExercisePrice <= (quoteSnap.LastPrice + (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.LastPrice - (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
                                                    select item);
                                 }
                                 break;
@@ -519,9 +519,9 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             noticeParam.ForEach(item =>
             {
                 IRecord record = prodGroup.AddRecord();
-                record.GetItem(0xa7).SetString(item.HqTypeCode, 0);
+                record.GetItem(0xa7).SetString(item.MarketCode, 0);
                 IGroup group2 = record.SetGroup(0xd79a);
-                group2.AddRecord().GetItem(0x30).SetString(item.ProdCode, 0);
+                record.GetItem(55313).SetInt32(item.NoticeType, 0);
 
             });
             IHsCommMessage objBody = null;
@@ -604,7 +604,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
                 // SingleOrDefault throws when two trade-time entries share the product's market
                 // code. The catch turns that, and a product with null MarketInfo, into null.
-                return snap.TradeTimeGrp.SingleOrDefault(item => (string.Compare(item.MarketCode, prodSnap.MarketInfo.MarketCode, true) == 0))?.TradeSectionGrp;
+                return snap.TradeTimeGrp.SingleOrDefault(item => item.TradeTimeIndex == prodSnap.TradeTimeIndex)?.TradeSectionGrp;
             }
             catch
             {

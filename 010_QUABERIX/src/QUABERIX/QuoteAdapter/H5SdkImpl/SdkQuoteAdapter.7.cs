@@ -532,7 +532,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     }
                     else
                     {
-                        quoteSnapshot = IRecordParseHelper.ParseToProduct(resultRecord, ParseToProductMode.With两档五档十档行情);
+                        quoteSnapshot = IRecordParseHelper.ParseToProduct(resultRecord, ParseToProductMode.AllData);
                     }
 
                     // For futures, the expiry date comes from a separate code-property request,
@@ -595,7 +595,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             {
                 // The results of each session are appended in dictionary order, so the output
                 // order can differ from the order of productKeys.
-                result.AddRange(GetQuoteSnapshotImpl(item.Value, item.Key, returnFieldNames, callback, false));
+                result.AddRange(LoadProductsFromSync(item.Value, item.Key, returnFieldNames, callback, false));
             }
 
             return result;

@@ -772,7 +772,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 		/// <param name="sortType">排序方式</param>   
 		/// <param name="returnFieldNames">返回的字段名列表</param>
 		/// <param name="callback">异步回调函数</param>
-		public override IList<QuoteSnapshot> Sort(string prodCode, string typeCode, string sortFieldName, int startIndex = 0, int count = 100, SortType sortType = SortType.Down, IList<string> returnFieldNames = null, Action<string, string, IList<QuoteSnapshot>> callback = null)
+		public override IList<QuoteSnapshot> Sort(string prodCode, string typeCode, string sortFieldName, int startIndex = 0, int count = 100, SortType sortType = SortType.DESC, IList<string> returnFieldNames = null, Action<string, string, IList<QuoteSnapshot>> callback = null)
 		{
 			// The sort is expressed as a one-page query: startIndex becomes the page index and
 			// count becomes the page size. The market list is empty, so the single product code
@@ -809,7 +809,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 		/// This overload has no callback and always runs synchronously. It passes
 		/// parseToProductMode through to control how the returned records are parsed.
 		/// </summary>
-		public override IList<QuoteSnapshot> Sort(string prodCode, string typeCode, string sortFieldName, IList<string> returnFieldNames, ParseToProductMode parseToProductMode, int startIndex = 0, int count = 100, SortType sortType = SortType.Down)
+		public override IList<QuoteSnapshot> Sort(string prodCode, string typeCode, string sortFieldName, IList<string> returnFieldNames, ParseToProductMode parseToProductMode, int startIndex = 0, int count = 100, SortType sortType = SortType.DESC)
 		{
 			QuoteQueryRequest sortParam = new QuoteQueryRequest();
 			sortParam.ProdCode = new List<QuoteCode>() { new QuoteCode(prodCode, typeCode) };

@@ -23,9 +23,9 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 			, IList<string> returnFieldNames
 			, int startIndex = 0
 			, int count = 100
-			, SortType sortType = SortType.Down
+			, SortType sortType = SortType.DESC
 			, Action<IList<QuoteSnapshot>> callback = null
-			, ParseToProductMode mode = ParseToProductMode.TickBest)
+			, ParseToProductMode mode = ParseToProductMode.AllData)
 		{
 			var sortParam = new QuoteQueryRequest();
 			// Null lists are replaced with empty ones, so the request always sends its product and
@@ -68,7 +68,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             , IList<string> returnFieldNames
             , int startIndex = 0
             , int count = 100
-            , SortType sortType = SortType.Down
+            , SortType sortType = SortType.DESC
             , Action<IList<QuoteSnapshot>> callback = null)
         {
 
@@ -166,7 +166,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override int GetBlockSortTotalRecordCount(string prodCode, string marketCode, string sortFieldName, SortType sortType = SortType.Down)
+        public override int GetBlockSortTotalRecordCount(string prodCode, string marketCode, string sortFieldName, SortType sortType = SortType.DESC)
         {
             QuoteQueryRequest sortParam = new QuoteQueryRequest();
             sortParam.ProdCode = new List<QuoteCode>{ new QuoteCode(prodCode, marketCode) };
@@ -181,7 +181,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override int GetSortTotalRecordCount(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, SortType sortType = SortType.Down)
+        public override int GetSortTotalRecordCount(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, SortType sortType = SortType.DESC)
         {
             var sortParam = new QuoteQueryRequest();
             sortParam.ProdCode = prodGrp ?? new List<QuoteCode>();
@@ -196,7 +196,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// 执行H5排序查询
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private IList<QuoteSnapshot> QuerySortedSnapshots(QuoteQueryRequest sortParam, ParseToProductMode mode = ParseToProductMode.TickBest)
+        private IList<QuoteSnapshot> QuerySortedSnapshots(QuoteQueryRequest sortParam, ParseToProductMode mode = ParseToProductMode.AllData)
         {
             // 确认I5接入的服务器地址
             string marketCode = (sortParam.MarketCodes?.Count > 0 ? sortParam.MarketCodes[0] : (sortParam.ProdCode?.Count > 0 ? sortParam.ProdCode[0].MarketCode : ""));
@@ -292,7 +292,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 QuoteSnapshot snap = null;
                 // Minimal mode parses only the fields below here. Every other mode delegates the
                 // parsing to ParseToProduct.
-                if (mode == ParseToProductMode.Minimal)
+                if (mode == ParseToProductMode.SimpleData)
                 {
                     for (int i = 0; i < quoteGrp.RecordCount; ++i)
                     {
@@ -386,10 +386,10 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                                 case 4:
                                     switch(zcTypeCode)
                                     {
-                                        case "H0000": snap.TradeStatus = TradeStatus.H0000; break;
-                                        case "S4400": snap.TradeStatus = TradeStatus.S4400; break;
-                                        case "I0021": snap.TradeStatus = TradeStatus.I0021; break;
-                                        case "V0000": snap.TradeStatus = TradeStatus.V0000; break;
+                                        case "H0000": snap.TradeStatus = TradeStatus.Halt; break;
+                                        case "S4400": snap.TradeStatus = TradeStatus.Suspend; break;
+                                        case "I0021": snap.TradeStatus = TradeStatus.INIT; break;
+                                        case "V0000": snap.TradeStatus = TradeStatus.VOLA; break;
                                     }
                                     break;
                                 case 5:
@@ -401,45 +401,45 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                                     {
                                         case 'R':
                                             if (zcTypeCode == "S1000")
-                                                snap.TradeStatus = TradeStatus.S1000;
+                                                snap.TradeStatus = TradeStatus.PreTrade;
                                             break;
                                         case 'T':
                                             if (zcTypeCode == "S1235")
-                                                snap.TradeStatus = TradeStatus.S1235;
+                                                snap.TradeStatus = TradeStatus.Trade;
                                             else if (zcTypeCode == "S2000")
-                                                snap.TradeStatus = TradeStatus.S2000;
+                                                snap.TradeStatus = TradeStatus.Trade;
                                             else if (zcTypeCode == "S2800")
-                                                snap.TradeStatus = TradeStatus.S2800;
+                                                snap.TradeStatus = TradeStatus.Trade;
                                             break;
                                         case 'L':
                                             if (zcTypeCode == "S0000")
-                                                snap.TradeStatus = TradeStatus.S0000;
+                                                snap.TradeStatus = TradeStatus.Break;
                                             else if (zcTypeCode == "S3000")
-                                                snap.TradeStatus = TradeStatus.S3000;
+                                                snap.TradeStatus = TradeStatus.Break;
                                             else if (zcTypeCode == "M0000")
-                                                snap.TradeStatus = TradeStatus.M0000;
+                                                snap.TradeStatus = TradeStatus.Break;
                                             break;
                                         case 'D':
                                             if (zcTypeCode == "S1120")
-                                                snap.TradeStatus = TradeStatus.S1120;
+                                                snap.TradeStatus = TradeStatus.Halt;
                                             break;
                                         case 'A':
                                             if (zcTypeCode == "S2330")
-                                                snap.TradeStatus = TradeStatus.S2330;
+                                                snap.TradeStatus = TradeStatus.CollectBid;
                                             break;
                                         case 'P':
                                             if (zcTypeCode == "S0400")
-                                                snap.TradeStatus = TradeStatus.S0400;
+                                                snap.TradeStatus = TradeStatus.PosTrade;
                                             else if (zcTypeCode == "M0151")
-                                                snap.TradeStatus = TradeStatus.M0151;
+                                                snap.TradeStatus = TradeStatus.PosTrade;
                                             break;
                                         case 'M':
                                             if (zcTypeCode == "M1400")
-                                                snap.TradeStatus = TradeStatus.M1400;
+                                                snap.TradeStatus = TradeStatus.Trade;
                                             break;
                                         case 'S':
                                             if (zcTypeCode == "M0201")
-                                                snap.TradeStatus = TradeStatus.M0201;
+                                                snap.TradeStatus = TradeStatus.Suspend;
                                             break;
                                     }
                                     break;
@@ -474,7 +474,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// 执行H5排序查询
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private IList<QuoteSnapshot> QueryProductSnapshots(QuoteQueryRequest sortParam, ParseToProductMode mode = ParseToProductMode.TickBest)
+        private IList<QuoteSnapshot> QueryProductSnapshots(QuoteQueryRequest sortParam, ParseToProductMode mode = ParseToProductMode.AllData)
         {
             // 确认I5接入的服务器地址
             string mic = (sortParam.ProdCode?.Count > 0 ? sortParam.ProdCode[0].MarketCode : "");

@@ -55,8 +55,8 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 {
                     // By default, entries of type Unknown and entries of type Market are left out
                     // of the search.
-                    types = types.Where(m => MarketCodeConstant.GetMarketType(m) != MarketType.Unknown &&//品种类型必须是己知类型
-                       MarketCodeConstant.GetMarketType(m) != MarketType.Market);// 市场类型不能是市场类型
+                    types = types.Where(m => GetMarketType(m) != MarketType.Unknown &&//品种类型必须是己知类型
+                       GetMarketType(m) != MarketType.Market);// 市场类型不能是市场类型
                 }
 
                 // Exclusion is applied after inclusion, so a code present in both filterTypeCodes
@@ -432,9 +432,9 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             // Futures properties are fetched in a second call. They are keyed by Mark, whose
             // format is assumed to be ProdCode + "_" + MarketCode in the lookup below.
             // ToDictionary throws if two properties share a Mark.
-            IList<CodeProperty> cps = this.GetCodeProperty(productKeys.Where(m => m.IsFutures()).Distinct().ToList());
+            IList<CodeProperty> cps = this.GetCodeProperty(productKeys.Where(m => MarketCodeConstant.IsFutureData(m.Mic)).Distinct().ToList());
 
-            var cpDic = cps?.ToDictionary(m => m.Mark);
+            var cpDic = cps?.ToDictionary(m => m.ProdCode + "_" + m.HqTypeCode);
 
             group = responseMessage.GetGroup(20030);
             if (group != null)

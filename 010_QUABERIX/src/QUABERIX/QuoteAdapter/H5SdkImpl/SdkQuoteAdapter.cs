@@ -16,7 +16,6 @@ using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 using QUABERIX.QuoteAdapter.H5SdkImpl.Common;
 using QUABERIX.QuoteAdapter.QuoteCommon;
-using OptionData = QUABERIX.Common.Models.OptionData;
 
 namespace QUABERIX.QuoteAdapter.H5SdkImpl
 {
@@ -42,12 +41,12 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         private string defaultAppSecret;
         private IH5SdkAdapter h5Adapter;
         private AdapterConfig adapterConfig;
-        private Adapter quoteAdapter;
+        private QUABERIX.Adapter.Quote.Adapter quoteAdapter;
         private IAnomalySignal anomalySignal;
         private IMonitoringSignal monitoringSignal;
         private bool isConnected;
 
-        private ParseToProductMode parseMode = ParseToProductMode.ApiMode;
+        private ParseToProductMode parseMode = ParseToProductMode.AllData;
 
         private bool cloneSnapshot;
         private bool isInitialized;
@@ -90,7 +89,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// NoInlining keeps each public entry point as its own stack frame.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<TickInfo> GetTick(string prodCode, string typeCode, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.Forword, int count = 0, Action<string, string, IList<TickInfo>> callback = null)
+        public override IList<TickInfo> GetTick(string prodCode, string typeCode, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.Forward, int count = 0, Action<string, string, IList<TickInfo>> callback = null)
         {
             // With a callback, the query runs on a Task, the method returns null at once, and the
             // result goes to the callback. Without one, the call blocks and returns the data.
@@ -101,13 +100,13 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 // Task.
                 Task.Factory.StartNew(() =>
                                               {
-                                                  var data = GetTicks(prodCode, typeCode, date, startIndex, direction, count, BusinessType.Default);
+                                                  var data = GetTicks(prodCode, typeCode, date, startIndex, direction, count, BusinessType.None);
                                                   callback(prodCode, typeCode, data);
                                               });
             }
             else
             {
-                return GetTicks(prodCode, typeCode, date, startIndex, direction, count, BusinessType.Default);
+                return GetTicks(prodCode, typeCode, date, startIndex, direction, count, BusinessType.None);
             }
             return null;
         }
@@ -117,7 +116,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// the caller passes in.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<TickInfo> GetTick(string prodCode, string typeCode, BusinessType businessType, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.Forword, int count = 0)
+        public override IList<TickInfo> GetTick(string prodCode, string typeCode, BusinessType businessType, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.Forward, int count = 0)
         {
             return GetTicks(prodCode, typeCode, date, startIndex, direction, count, businessType);
         }
@@ -289,7 +288,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                         // Futures, options and HK data are counted per unit rather than per hand,
                         // so their divisor is 1. For other products a SharesPerHand of 0 keeps the
                         // default of 100.
-                        tempSharesPerHand = quote.Mic.IsFutureOrOptionData() || quote.Mic.IsHKData()
+                        tempSharesPerHand = MarketCodeConstant.IsFutureOrOptionData(quote.Mic) || MarketCodeConstant.IsHKData(quote.Mic)
                                                 ? 1
                                                 : quote.SharesPerHand;
                     }
@@ -308,8 +307,8 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 {
                     IRecord ir = ig.GetRecord(i);
                     TrendInfo ti = new TrendInfo();
-                    ti.Date = ir.GetItem(20041).GetInt32();
-                    ti.Time = ir.GetItem(10014).GetInt32();
+                    ti.Date = (int)ir.GetItem(20041).GetInt32();
+                    ti.Time = (int)ir.GetItem(10014).GetInt32();
                     DateTime dateTimeTime;
                     // The time is padded to four digits before joining, so 20240102 and 930 become
                     // 202401020930. If parsing fails, DateTime stays at its default value rather
@@ -375,7 +374,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<KLineInfo> GetKLineByOffset(string prodCode, string typeCode, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Forword, RightRecoveryMode mode = RightRecoveryMode.NoRecovery, Action<string, string, IList<KLineInfo>> callback = null)
+        public override IList<KLineInfo> GetKLineByOffset(string prodCode, string typeCode, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Forward, RightRecoveryMode mode = RightRecoveryMode.Original, Action<string, string, IList<KLineInfo>> callback = null)
         {
             if (callback != null)
             {
@@ -384,126 +383,126 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     // Offset K-line queries default to an intraday relation and zero fill. Only
                     // the overloads that take a BusinessType, FillKlineType or RelateType change
                     // one of these settings.
-                    var data = GetKLines(prodCode, typeCode, BusinessType.Default, RelateType.Intraday, period, mode, date, time, direction, count, FillKlineType.Zeor);
+                    var data = GetKLines(prodCode, typeCode, BusinessType.None, RelateType.Normal, period, mode, date, time, direction, count, FillKlineType.UnNeed);
                     callback(prodCode, typeCode, data);
                 });
             }
             else
             {
-                return GetKLines(prodCode, typeCode, BusinessType.Default, RelateType.Intraday, period, mode, date, time, direction, count, FillKlineType.Zeor);
+                return GetKLines(prodCode, typeCode, BusinessType.None, RelateType.Normal, period, mode, date, time, direction, count, FillKlineType.UnNeed);
             }
             return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<KLineInfo> GetKLineByOffsetWithType(string prodCode, string typeCode, BusinessType businessType, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Forword, RightRecoveryMode mode = RightRecoveryMode.NoRecovery, Action<string, string, IList<KLineInfo>> callback = null)
+        public override IList<KLineInfo> GetKLineByOffsetWithType(string prodCode, string typeCode, BusinessType businessType, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Forward, RightRecoveryMode mode = RightRecoveryMode.Original, Action<string, string, IList<KLineInfo>> callback = null)
         {
             if (callback != null)
             {
                 Task.Factory.StartNew(() =>
                 {
-                    var data = GetKLines(prodCode, typeCode, businessType, RelateType.Intraday, period, mode, date, time, direction, count, FillKlineType.Zeor);
+                    var data = GetKLines(prodCode, typeCode, businessType, RelateType.Normal, period, mode, date, time, direction, count, FillKlineType.UnNeed);
                     callback(prodCode, typeCode, data);
                 });
             }
             else
             {
-                return GetKLines(prodCode, typeCode, businessType, RelateType.Intraday, period, mode, date, time, direction, count, FillKlineType.Zeor);
+                return GetKLines(prodCode, typeCode, businessType, RelateType.Normal, period, mode, date, time, direction, count, FillKlineType.UnNeed);
             }
             return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<KLineInfo> GetKLineByOffset(string prodCode, string typeCode,FillKlineType fillKlineType, KLinePeriod period = KLinePeriod.OneMinute, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Forword, RightRecoveryMode mode = RightRecoveryMode.NoRecovery, Action<string, string, IList<KLineInfo>> callback = null)
+        public override IList<KLineInfo> GetKLineByOffset(string prodCode, string typeCode,FillKlineType fillKlineType, KLinePeriod period = KLinePeriod.Minute1, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Forward, RightRecoveryMode mode = RightRecoveryMode.Original, Action<string, string, IList<KLineInfo>> callback = null)
         {
             if (callback != null)
             {
                 Task.Factory.StartNew(() =>
                 {
-                    var data = GetKLines(prodCode, typeCode, BusinessType.Default, RelateType.Intraday, period, mode, date, time,
+                    var data = GetKLines(prodCode, typeCode, BusinessType.None, RelateType.Normal, period, mode, date, time,
                                                 direction, count, fillKlineType);
                     callback(prodCode, typeCode, data);
                 });
             }
             else
             {
-                return GetKLines(prodCode, typeCode, BusinessType.Default, RelateType.Intraday, period,
+                return GetKLines(prodCode, typeCode, BusinessType.None, RelateType.Normal, period,
                                         mode, date, time, direction, count, fillKlineType);
             }
             return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<KLineInfo> GetKLineByOffset(string prodCode, string typeCode, RelateType relateType, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Forword, RightRecoveryMode mode = RightRecoveryMode.NoRecovery, Action<string, string, IList<KLineInfo>> callback = null)
+        public override IList<KLineInfo> GetKLineByOffset(string prodCode, string typeCode, RelateType relateType, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Forward, RightRecoveryMode mode = RightRecoveryMode.Original, Action<string, string, IList<KLineInfo>> callback = null)
         {
             if (callback != null)
             {
                 Task.Factory.StartNew(() =>
                 {
-                    var data = GetKLines(prodCode, typeCode, BusinessType.Default, relateType, period,
-                                                mode, date, time, direction, count, FillKlineType.Zeor);
+                    var data = GetKLines(prodCode, typeCode, BusinessType.None, relateType, period,
+                                                mode, date, time, direction, count, FillKlineType.UnNeed);
                     callback(prodCode, typeCode, data);
                 });
             }
             else
             {
-                return GetKLines(prodCode, typeCode, BusinessType.Default, relateType, period,
-                                        mode, date, time, direction, count, FillKlineType.Zeor);
+                return GetKLines(prodCode, typeCode, BusinessType.None, relateType, period,
+                                        mode, date, time, direction, count, FillKlineType.UnNeed);
             }
             return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<KLineInfo> GetKLineByRange(string prodCode, string typeCode, long startDateTime, long endDateTime, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.FrontReinstatement, Action<string, string, IList<KLineInfo>> callback = null)
+        public override IList<KLineInfo> GetKLineByRange(string prodCode, string typeCode, long startDateTime, long endDateTime, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.Forward, Action<string, string, IList<KLineInfo>> callback = null)
         {
             if (callback != null)
             {
                 Task.Factory.StartNew(() =>
                 {
                     // Range queries pass null as the final argument in all three overloads.
-                    var data = GetKLinesByDateRange(prodCode, typeCode, period, mode, startDateTime, endDateTime, RelateType.Intraday, FillKlineType.Zeor, null);
+                    var data = GetKLinesByDateRange(prodCode, typeCode, period, mode, startDateTime, endDateTime, RelateType.Normal, FillKlineType.UnNeed, null);
                     callback(prodCode, typeCode, data);
                 });
             }
             else
             {
-                return GetKLinesByDateRange(prodCode, typeCode, period, mode, startDateTime, endDateTime, RelateType.Intraday, FillKlineType.Zeor, null);
+                return GetKLinesByDateRange(prodCode, typeCode, period, mode, startDateTime, endDateTime, RelateType.Normal, FillKlineType.UnNeed, null);
             }
             return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<KLineInfo> GetKLineByRange(string prodCode, string typeCode, long startDateTime, long endDateTime,RelateType relateType, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.FrontReinstatement, Action<string, string, IList<KLineInfo>> callback = null)
+        public override IList<KLineInfo> GetKLineByRange(string prodCode, string typeCode, long startDateTime, long endDateTime,RelateType relateType, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.Forward, Action<string, string, IList<KLineInfo>> callback = null)
         {
             if (callback != null)
             {
                 Task.Factory.StartNew(() =>
                 {
-                    var data = GetKLinesByDateRange(prodCode, typeCode, period, mode, startDateTime, endDateTime, relateType, FillKlineType.Zeor, null);
+                    var data = GetKLinesByDateRange(prodCode, typeCode, period, mode, startDateTime, endDateTime, relateType, FillKlineType.UnNeed, null);
                     callback(prodCode, typeCode, data);
                 });
             }
             else
             {
-                return GetKLinesByDateRange(prodCode, typeCode, period, mode, startDateTime, endDateTime, relateType, FillKlineType.Zeor, null);
+                return GetKLinesByDateRange(prodCode, typeCode, period, mode, startDateTime, endDateTime, relateType, FillKlineType.UnNeed, null);
             }
             return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime, FillKlineType fillKlineType, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.FrontReinstatement, Action<string, string, IList<KLineInfo>> callback = null)
+        public override IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime, FillKlineType fillKlineType, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.Forward, Action<string, string, IList<KLineInfo>> callback = null)
         {
             if (callback != null)
             {
                 Task.Factory.StartNew(() =>
                 {
-                    var data = GetKLinesByDateRange(prodCode, marketCode, period, mode, startDateTime, endDateTime, RelateType.Intraday, fillKlineType, null);
+                    var data = GetKLinesByDateRange(prodCode, marketCode, period, mode, startDateTime, endDateTime, RelateType.Normal, fillKlineType, null);
                     callback(prodCode, marketCode, data);
                 });
             }
             else
             {
-                return GetKLinesByDateRange(prodCode, marketCode, period, mode, startDateTime, endDateTime, RelateType.Intraday, fillKlineType, null);
+                return GetKLinesByDateRange(prodCode, marketCode, period, mode, startDateTime, endDateTime, RelateType.Normal, fillKlineType, null);
             }
             return null;
         }

@@ -62,7 +62,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             // The relate type must fit in a byte, or Convert.ToByte throws.
             message.GetItem(QUABERIXQuoteBaseInfo.ID_ITEM_RELATE_TYPE).SetInt8(Convert.ToByte((int)relateType), 0);
             // The business type is sent only when it is not Normal.
-            if (businessType != BusinessType.Normal)
+            if (businessType != BusinessType.None)
             {
                 message.GetItem(QUABERIXQuoteBaseInfo.ID_ITEM_BUSINESS_TYPE).SetInt32(Convert.ToUInt32(businessType), 0);
             }
@@ -313,7 +313,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// <returns>一组逐笔数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private IList<TickInfo> GetTicks(string prodCode, string mic, int endOffset, int count,
-            SearchDirection direction, int endOffsetCount, BusinessType businessType = BusinessType.Normal)
+            SearchDirection direction, int endOffsetCount, BusinessType businessType = BusinessType.None)
         {
             //创建session
             ISession session = this.FindSession(mic, SdkQuoteFacade.ID_H5SESSION_QUOTE);
@@ -333,7 +333,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 message.GetItem(QUABERIXQuoteBaseInfo.ID_ITEM_K_LINE_COUNT_INT).SetInt32((uint)endOffsetCount, 0);
             }
             // The business type is sent only when it is not Normal.
-            if (businessType != BusinessType.Normal)
+            if (businessType != BusinessType.None)
             {
                 message.GetItem(QUABERIXQuoteBaseInfo.ID_ITEM_BUSINESS_TYPE).SetInt32((uint)businessType, 0);
             }
@@ -386,9 +386,8 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     // This value is the fallback when no call-auction entry matches the business
                     // type. It is the same constant tested against BusinessFinalPrice below.
                     decimal preSettlePrice = 2147479278m;
-                    var preSettlePriceData = quoteSnapshot.BestPriceDataGroup?.Where(x => x.SystemMarketCode == ArrayDataPoint.SystemMarketCode.HsHkCallAuction)
-                        .ToList()
-                        .FirstOrDefault(x => x.BusinessType == businessType);
+                    var preSettlePriceData = quoteSnapshot.BestPriceDataGroup?.ToList()
+                        .FirstOrDefault(x => x.BusinessType == (int)businessType);
 
                     if (preSettlePriceData != null)
                     {
@@ -428,7 +427,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         /// <param name="businessType">业务类型</param>
         /// <returns>一组逐笔数据</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private IList<TickInfo> GetTicksByRange(string prodCode, string mic, long startTime, long endTime, BusinessType businessType = BusinessType.Normal)
+        private IList<TickInfo> GetTicksByRange(string prodCode, string mic, long startTime, long endTime, BusinessType businessType = BusinessType.None)
         {
             //创建session
             ISession session = this.FindSession(mic, SdkQuoteFacade.ID_H5SESSION_QUOTE);
@@ -449,7 +448,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 message.GetItem(QUABERIXQuoteBaseInfo.ID_ITEM_END_DATETIME).SetInt64(Convert.ToUInt64(endTime), 0);
             }
             // The business type is sent only when it is not Normal.
-            if (businessType != BusinessType.Normal)
+            if (businessType != BusinessType.None)
             {
                 message.GetItem(QUABERIXQuoteBaseInfo.ID_ITEM_BUSINESS_TYPE).SetInt32((uint)businessType, 0);
             }
@@ -499,9 +498,8 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     // are in the position-based query.
                     decimal preSettlePrice = 2147479278m;
 
-                    var preSettlePriceData = quoteSnapshot.BestPriceDataGroup?.Where(x => x.SystemMarketCode == ArrayDataPoint.SystemMarketCode.HsHkCallAuction)
-                        .ToList()
-                        .FirstOrDefault(x => x.BusinessType == businessType);
+                    var preSettlePriceData = quoteSnapshot.BestPriceDataGroup?.ToList()
+                        .FirstOrDefault(x => x.BusinessType == (int)businessType);
 
                     if (preSettlePriceData != null)
                     {

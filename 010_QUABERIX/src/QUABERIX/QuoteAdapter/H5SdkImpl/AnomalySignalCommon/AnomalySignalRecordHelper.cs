@@ -21,15 +21,15 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.AnomalySignalCommon
             // 异动信号对象
             QUABERIX.Common.Models.AnomalySignal anomalySignal = new QUABERIX.Common.Models.AnomalySignal();
             // 异动类型
-            anomalySignal.Type = record.GetItem(55086).GetInt32(0);
+            anomalySignal.Type = (int)record.GetItem(55086).GetInt32(0);
             // 异动名称
             anomalySignal.Name = record.GetItem(55087).GetString(0);
             // KLine级別
             anomalySignal.KLinePeriod = ((KLinePeriod)(record.GetItem(20044).GetInt32(0)));
             // 日期;日线K线、周线及月线的交易日
-            anomalySignal.Date = record.GetItem(20041).GetInt32(0);
+            anomalySignal.Date = (int)record.GetItem(20041).GetInt32(0);
             // 发生时间;
-            anomalySignal.Time = record.GetItem(20146).GetInt32(0);
+            anomalySignal.Time = (int)record.GetItem(20146).GetInt32(0);
             // 事件时间=业务日期+发生时间
             string[] formats = { "yyyyMMddHHmmss" };
             
@@ -48,14 +48,14 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.AnomalySignalCommon
             // 异动市场代码
             anomalySignal.MarketCode = record.GetItem(167).GetString(0);
             // 标的的2.0市场类别
-            anomalySignal.Hq50MarketType = record.GetItem(55096).GetInt32(0);
+            anomalySignal.Hq50MarketType = (int)record.GetItem(55096).GetInt32(0);
             // 标的的1.0行情市场类别;1.0的行情市场定义。
-            anomalySignal.Hq40MarketType = record.GetItem(55105).GetInt32(0);
+            anomalySignal.Hq40MarketType = (int)record.GetItem(55105).GetInt32(0);
             //  取消异动标志
             anomalySignal.CancelFlag = ((QUABERIX.Common.Models.AnomalyCancelFlag)(record.GetItem(55108).GetInt8(0)));
             
             //Crc;0 不校验,可能是流程对象还没有收到对象快照;-1异动信号参数不正确
-            anomalySignal.Crc = record.GetItem(55109).GetInt64(0);
+            anomalySignal.Crc = (long)record.GetItem(55109).GetInt64(0);
 
             #region 填充格式化显示Value所需的scale, precision, unitname，解决"32500"没小数点问题，增加scale与precision
 
@@ -124,11 +124,11 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.AnomalySignalCommon
                     anomalySignalResult = new AnomalySignalResult();
                     rAnomalySignalResult = groupAnomalySignalResult.GetRecord(j);
                     // 记录项键
-                    anomalySignalResult.Key = rAnomalySignalResult.GetItem(55092).GetInt32(0);
+                    anomalySignalResult.Key = (int)rAnomalySignalResult.GetItem(55092).GetInt32(0);
                     // 记录项值
-                    anomalySignalResult.Value = rAnomalySignalResult.GetItem(55093).GetInt64(0);
+                    anomalySignalResult.Value = (long)rAnomalySignalResult.GetItem(55093).GetInt64(0);
                     // scale值
-                    anomalySignalResult.Scale = rAnomalySignalResult.GetItem(55095).GetInt32(0);
+                    anomalySignalResult.Scale = (int)rAnomalySignalResult.GetItem(55095).GetInt32(0);
                     // Result的Key对应sigSetup请求返回数据中的Result数据中Key对应的FormatPrefix
                     anomalySignalResult.FormatValue = GetResultFormatPrefix(anomalySignalResult.Key);
                     anomalySignal.AnomalySignalResults.Add(anomalySignalResult);

@@ -48,7 +48,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Common
         /// <param name="mode">快照类型</param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static QuoteSnapshot ParseToProduct(this IRecord record, ParseToProductMode mode = ParseToProductMode.All)
+        public static QuoteSnapshot ParseToProduct(this IRecord record, ParseToProductMode mode = ParseToProductMode.AllData)
         {
             string sCode = record.GetItem(48).GetString(0); // 产品代码
             string marketCode = record.GetItem(167).GetString(0);
@@ -66,7 +66,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Common
                     MarketCode = marketCode,
                     Name = record.GetItem(55).GetString(0),
                 };
-                if (mode == ParseToProductMode.All)
+                if (mode == ParseToProductMode.AllData)
                 {
                     MakeupSnapShot(record, snapshot);
                     MarketSnap marketSnap = QuoteDataStore.GetMarketSnap(marketCode);
@@ -97,7 +97,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Common
             snapshot.ChangePctMin5 = Convert.ToDecimal((int)record.GetItem(47).GetInt32(0)) / DefaultPercentageScale;
             // Mini mode stops here. Only the identity fields, MarketInfo and the five-minute
             // change percentage have been updated at this point.
-            if (mode == ParseToProductMode.Mini)
+            if (mode == ParseToProductMode.SimpleData)
             {
                 return snapshot;
             }
@@ -299,55 +299,55 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Common
             switch (tradestatus)
             {
                 case "RR"://融资预约交易
-                    snapshot.TradeStatus = TradeStatus.FinancingPoll;
+                    snapshot.TradeStatus = TradeStatus.PreTrade;
                     break;
                 case "RI"://融资盘中交易
-                    snapshot.TradeStatus = TradeStatus.FinancingPoliceInterior;
+                    snapshot.TradeStatus = TradeStatus.Trade;
                     break;
                 case "RH"://融资公告撮合
-                    snapshot.TradeStatus = TradeStatus.FinancingAnnounce;
+                    snapshot.TradeStatus = TradeStatus.PosTrade;
                     break;
                 case "RF"://融资停牌
-                    snapshot.TradeStatus = TradeStatus.FinancingSuspension;
+                    snapshot.TradeStatus = TradeStatus.Suspend;
                     break;
                 case "HR"://港股融资预约交易
-                    snapshot.TradeStatus = TradeStatus.HKFinancingPoll;
+                    snapshot.TradeStatus = TradeStatus.PreTrade;
                     break;
                 case "SI"://做市预约交易
-                    snapshot.TradeStatus = TradeStatus.MarketMaking;
+                    snapshot.TradeStatus = TradeStatus.PreTrade;
                     break;
                 case "HN"://港股融资公告撮合
-                    snapshot.TradeStatus = TradeStatus.HKFinancingAnnounce;
+                    snapshot.TradeStatus = TradeStatus.PosTrade;
                     break;
                 case "HF"://港股融资停牌
-                    snapshot.TradeStatus = TradeStatus.HKFinancingSuspension;
+                    snapshot.TradeStatus = TradeStatus.Suspend;
                     break;
                 case "SA"://做市开市
-                    snapshot.TradeStatus = TradeStatus.MarketOpen;
+                    snapshot.TradeStatus = TradeStatus.Start;
                     break;
                 case "MA"://做市集合竞价
-                    snapshot.TradeStatus = TradeStatus.MarketAuction;
+                    snapshot.TradeStatus = TradeStatus.CollectBid;
                     break;
                 case "MM"://做市连续交易
-                    snapshot.TradeStatus = TradeStatus.MarketPeria;
+                    snapshot.TradeStatus = TradeStatus.Trade;
                     break;
                 case "HA"://港股做市开市
-                    snapshot.TradeStatus = TradeStatus.HKMarketOpen;
+                    snapshot.TradeStatus = TradeStatus.Start;
                     break;
                 case "HM"://港股做市连续交易
-                    snapshot.TradeStatus = TradeStatus.HKMarketPeria;
+                    snapshot.TradeStatus = TradeStatus.Trade;
                     break;
                 case "XA":
-                    snapshot.TradeStatus = TradeStatus.CallOpen;
+                    snapshot.TradeStatus = TradeStatus.CollectBid;
                     break;
                 case "XB":
-                    snapshot.TradeStatus = TradeStatus.CallBeforeOpen;
+                    snapshot.TradeStatus = TradeStatus.PreTrade;
                     break;
                 case "XP":
-                    snapshot.TradeStatus = TradeStatus.CallBeforeClosing;
+                    snapshot.TradeStatus = TradeStatus.PCALL;
                     break;
                 case "XC":
-                    snapshot.TradeStatus = TradeStatus.CallClosed;
+                    snapshot.TradeStatus = TradeStatus.EndTrade;
                     break;
                 default:
                     break;
@@ -510,7 +510,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Common
             snapshot.TradeMinutes = Convert.ToInt32(record.GetItem(20059).GetInt32(0));
             // Progress mode returns before the change base, change and OHLC fields. Those fields
             // keep whatever values an earlier parse of the shared snapshot left in them.
-            if (mode == ParseToProductMode.Progress)
+            if (mode == ParseToProductMode.RankingData)
             {
                 return snapshot;
             }
@@ -542,7 +542,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Common
 
             // NoBestPrice mode returns after the change fields. It leaves out close, OHLC, volume,
             // depth and the market-specific blocks.
-            if (mode == ParseToProductMode.NoBestPrice)
+            if (mode == ParseToProductMode.PriceVolumeData)
             {
                 return snapshot;
             }
@@ -988,7 +988,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Common
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void UpdateMarketInfo(QuoteSnapshot quoteData)
+        public static void UpdateMarketInfo(this QuoteSnapshot quoteData)
         {
             if (quoteData != null && quoteData.MarketInfo == null)
             {

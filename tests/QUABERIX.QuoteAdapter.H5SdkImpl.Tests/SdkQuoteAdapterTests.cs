@@ -1,0 +1,127 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Alnonex.H5.SDK;
+using QuoteServer = H5QuoteServer.QuoteServer;
+using QUABERIX.Adapter.Quote;
+using QUABERIX.Common.Models;
+using QUABERIX.QuoteAdapter.H5SdkImpl.Common;
+using QUABERIX.QuoteAdapter.QuoteCommon;
+using Xunit;
+
+namespace QUABERIX.QuoteAdapter.H5SdkImpl.Tests
+{
+    /// <summary>The quote server stand-in on 127.0.0.1 and SdkQuoteAdapter loaded from a quaberix.xml the way 029 loads its sources.</summary>
+    public class QuoteSourceFixture : IDisposable
+    {
+        public QuoteServer Server { get; } = new QuoteServer { PushInterval = 20 };
+        public IQuoteBase Adapter { get; }
+
+        public QuoteSourceFixture()
+        {
+            Server.Listen("127.0.0.1", 0);
+            string file = Path.Combine(Path.GetTempPath(), "quaberix-h5sdk-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file,
+                "<AdapterConfig><QuoteAdapters>" +
+                "<Adapter id=\"h5sdk\" name=\"SdkQuoteAdapter\" assembly=\"QUABERIX.QuoteAdapter.H5SdkImpl.dll\" className=\"QUABERIX.QuoteAdapter.H5SdkImpl.SdkQuoteAdapter\">" +
+                "<Servers><Server id=\"h5\" ip=\"127.0.0.1\" port=\"" + Server.Port + "\" serverName=\"H5\" clientKey=\"test-app\" clientSecret=\"test-secret\">" +
+                "<Markets><Market mic=\"XSHG\" describe=\"SH\" /><Market mic=\"XSHE\" describe=\"SZ\" /></Markets></Server></Servers></Adapter>" +
+                "</QuoteAdapters><GlobalSettings><Routers><Router func=\"*\" adapterId=\"h5sdk\" /></Routers></GlobalSettings></AdapterConfig>");
+            var config = new ConfigManager(AdapterConfig.Load(file));
+            File.Delete(file);
+            Adapter = config.GetQuoteBase("*");
+            Adapter.CachedData = new QuoteData();
+            Adapter.Init(config.Config);
+            Adapter.Connect();
+        }
+
+        public void Dispose()
+        {
+            Adapter.Dispose();
+            Server.Dispose();
+        }
+    }
+
+    public class SdkQuoteAdapterTests : IClassFixture<QuoteSourceFixture>
+    {
+        private readonly IQuoteBase adapter;
+
+        public SdkQuoteAdapterTests(QuoteSourceFixture fixture)
+        {
+            adapter = fixture.Adapter;
+        }
+
+        [Fact]
+        public void GetProductList_answers_the_code_table_of_a_board()
+        {
+            var products = adapter.GetProductList(new QuoteCode { MarketCode = "XSHG.ESA.M" });
+
+            QuoteSnapshot product = Assert.Single(products);
+            Assert.Equal("600010", product.ProdCode);
+            Assert.Equal(12.23m, product.PreClose);
+        }
+
+        [Fact]
+        public void GetSnapshot_answers_the_current_quote()
+        {
+            QuoteSnapshot snapshot = adapter.GetSnapshot("600010", "XSHG.ESA.M");
+
+            Assert.Equal(12.35m, snapshot.LastPrice);
+            Assert.Equal(12.23m, snapshot.PreClose);
+        }
+
+        [Fact]
+        public void GetSnapshot_of_an_unknown_code_fails_with_the_server_error()
+        {
+            var error = Assert.Throws<QuoteAdapterException>(() => adapter.GetSnapshot("999999", "XSHG.ESA.M"));
+
+            Assert.Equal(2, error.ErrorNo);
+        }
+
+        [Fact]
+        public void Subscribe_publishes_the_later_quotes()
+        {
+            var closing = new ManualResetEventSlim();
+            adapter.OnPublished += (sender, snap) =>
+            {
+                if (snap.ProdCode == "000020" && snap.TimeStamp == 20240109150000000)
+                    closing.Set();
+            };
+
+            adapter.Subscribe("000020", "XSHE.ESA.M", this);
+
+            Assert.True(closing.Wait(10000), "the closing quote was not published");
+            QuoteSnapshot cached = adapter.CachedData.GetQuoteSnapshot("XSHE.ESA.M", "000020");
+            Assert.Equal(8.82m, cached.LastPrice);
+            Assert.Equal(8.72m, cached.LowPrice);
+        }
+
+        [Fact]
+        public void GetKLineByRange_answers_the_day_bars_of_the_range()
+        {
+            var bars = adapter.GetKLineByRange("600010", "XSHG.ESA.M", 20240105, 20240108, KLinePeriod.Day);
+
+            Assert.Equal(new[] { new DateTime(2024, 1, 5), new DateTime(2024, 1, 8) }, bars.Select(b => b.DateTime));
+            Assert.Equal(11.81m, bars[0].OpenPrice);
+        }
+
+        [Fact]
+        public void ParseToCandle_scales_prices_and_volume_without_a_snapshot()
+        {
+            IRecord record = new HsCommMessage().GetBody();
+            record.GetItem(20041).SetInt32(20240105);
+            record.GetItem(10014).SetInt32(1030);
+            record.GetItem(10018).SetInt64(11810);
+            record.GetItem(10204).SetInt64(11905);
+            record.GetItem(387).SetInt64(35500);
+
+            KLineInfo candle = record.ParseToCandle(null);
+
+            Assert.Equal(new DateTime(2024, 1, 5, 10, 30, 0), candle.DateTime);
+            Assert.Equal(11.81m, candle.OpenPrice);
+            Assert.Equal(11.91m, candle.ClosePrice);
+            Assert.Equal(355, candle.Amount);
+        }
+    }
+}
