@@ -904,7 +904,7 @@ namespace QUABERIX.Tool.SimulateTradeTool
                                         tradeStatus = TradeStatus.NoTrade;
                                         break;
                                     case "PREOPEN":
-                                        tradeStatus = TradeStatus.PreOpen;
+                                        tradeStatus = TradeStatus.PreTrade;
                                         break;
                                     case "ALLOTUP":
                                         tradeStatus = TradeStatus.AllotUp;
@@ -916,10 +916,10 @@ namespace QUABERIX.Tool.SimulateTradeTool
                                         tradeStatus = TradeStatus.UnAllot;
                                         break;
                                     case "CALLAUCTION":
-                                        tradeStatus = TradeStatus.CallAuction;
+                                        tradeStatus = TradeStatus.CollectBid;
                                         break;
                                     case "ACTIVE":
-                                        tradeStatus = TradeStatus.Active;
+                                        tradeStatus = TradeStatus.Trade;
                                         break;
                                     case "SUSPEND":
                                         tradeStatus = TradeStatus.Suspend;
@@ -928,10 +928,10 @@ namespace QUABERIX.Tool.SimulateTradeTool
                                         tradeStatus = TradeStatus.Stop;
                                         break;
                                     case "CLOSE":
-                                        tradeStatus = TradeStatus.Close;
+                                        tradeStatus = TradeStatus.EndTrade;
                                         break;
                                     case "VOLIATION":
-                                        tradeStatus = TradeStatus.Voliation;
+                                        tradeStatus = TradeStatus.VOLA;
                                         break;
                                     default:
                                         break;
@@ -1102,7 +1102,7 @@ namespace QUABERIX.Tool.SimulateTradeTool
                 TradeStatus = TradeStatus.NoTrade;
                 break;
             case 1:
-                TradeStatus = TradeStatus.PreOpen;
+                TradeStatus = TradeStatus.PreTrade;
                 break;
             case 2:
                 TradeStatus = TradeStatus.AllotUp;
@@ -1114,10 +1114,10 @@ namespace QUABERIX.Tool.SimulateTradeTool
                 TradeStatus = TradeStatus.UnAllot;
                 break;
             case 5:
-                TradeStatus = TradeStatus.CallAuction;
+                TradeStatus = TradeStatus.CollectBid;
                 break;
             case 6:
-                TradeStatus = TradeStatus.Active;
+                TradeStatus = TradeStatus.Trade;
                 break;
             case 7:
                 TradeStatus = TradeStatus.Suspend;
@@ -1126,10 +1126,10 @@ namespace QUABERIX.Tool.SimulateTradeTool
                 TradeStatus = TradeStatus.Stop;
                 break;
             case 9:
-                TradeStatus = TradeStatus.Close;
+                TradeStatus = TradeStatus.EndTrade;
                 break;
             case 10:
-                TradeStatus = TradeStatus.Voliation;
+                TradeStatus = TradeStatus.VOLA;
                 break;
             case 11:
                 TradeStatus = TradeStatus.Unknow;

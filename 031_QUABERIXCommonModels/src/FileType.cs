@@ -18,6 +18,7 @@ namespace QUABERIX.Common.Models
         UsrBlock,
         BlockCode,
         MarketMonitorConfig,
-        CallAuctionTime
+        CallAuctionTime,
+        HttpSource
     }
 }

@@ -681,6 +681,12 @@ namespace QUABERIX.Common.Models
         /// 收盘集合竞价价段（港股）CCALL
         /// </summary>
         [Description("收盘集合竞价价段（港股）")]
-        CCALL = 17
+        CCALL = 17,
+        NoTrade = 18,
+        AllotUp = 19,
+        AllotLow = 20,
+        UnAllot = 21,
+        Stop = 22,
+        Unknow = 23
     }
 }

@@ -8,7 +8,6 @@ using Sessions;
 using System.IO;
 using QUABERIX.Common.Models;
 using System.Linq;
-using KLineTiming;
 
 namespace MarketCatalog
 {
@@ -79,7 +78,7 @@ namespace MarketCatalog
                     // When the Type element is absent the start time defaults to 2, and when
                     // DayMinutes is absent the day minutes default to 1.
                     marketTime.SetStartTime(time.Element("Type") == null ? 2 : Convert.ToInt32(time.Element("Type").Value));
-                    marketTime.SetDayMinutes(time.Element("DayMinutes") == null ? 1 : Convert.ToInt32(time.Element("DayMinutes").Value));
+                    marketTime.SetEndTime(time.Element("DayMinutes") == null ? 1 : Convert.ToInt32(time.Element("DayMinutes").Value));
                     marketTime.SetTradeSections(new List<TradeSection>());
                     if (time.Element("TradeSections") != null)
                     {

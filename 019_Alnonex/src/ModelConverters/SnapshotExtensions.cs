@@ -84,7 +84,7 @@ namespace ModelConverters
         /// when nothing changed, so callers must handle a null result.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static QuoteSnapshot BuildQuoteSnapshot(this IStockInfo c, SnapshotKind.QuoteLogLevel m = 0)
+        public static QuoteSnapshot BuildQuoteSnapshot(this IStockInfo c, QUABERIX.QuoteAdapter.H5ApiImpl.Common.SnapUpdatingMode m = 0)
         {
             IStockInitInfo i1 = c.GetInItInfo();
             string prodCode = i1.StockCode;
@@ -155,20 +155,20 @@ namespace ModelConverters
                 switch (h2.StockStatus)
                 {
                     case 0:
-                        quote.TradeStatus = TradeStatus.TRADING;
+                        quote.TradeStatus = TradeStatus.Trade;
                         break;
                     case 1:
-                        quote.TradeStatus = TradeStatus.SUSPEND;
+                        quote.TradeStatus = TradeStatus.Suspend;
                         break;
                     case 3:
-                        quote.TradeStatus = TradeStatus.CLOSED;
+                        quote.TradeStatus = TradeStatus.EndTrade;
                         break;
                     default:
                         break;
                 }
                 // A phase code can refine TRADING into a more specific status. It is never applied
                 // to suspended or closed instruments.
-                if (quote.TradeStatus == TradeStatus.TRADING && !string.IsNullOrEmpty(quote.Tradingphasecode))
+                if (quote.TradeStatus == TradeStatus.Trade && !string.IsNullOrEmpty(quote.Tradingphasecode))
                 {
                     quote.TradeStatus = TradingphasecodeToStatus.ToTradeStatus(quote.Tradingphasecode, quote.Mic);
                 }
@@ -291,7 +291,7 @@ namespace ModelConverters
         /// errors are logged instead of thrown.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static QuoteSnapshot BuildStockQuoteSnapshot(this IStockInfo c, SnapshotKind.QuoteLogLevel m = 0)
+        public static QuoteSnapshot BuildStockQuoteSnapshot(this IStockInfo c, QUABERIX.QuoteAdapter.H5ApiImpl.Common.SnapUpdatingMode m = 0)
         {
             IStockInitInfo i1 = c.GetInItInfo();
             string prodCode = i1.StockCode;
@@ -349,18 +349,18 @@ namespace ModelConverters
                     switch (h2.StockStatus)
                     {
                         case 0:
-                            quote.TradeStatus = TradeStatus.TRADING;
+                            quote.TradeStatus = TradeStatus.Trade;
                             break;
                         case 1:
-                            quote.TradeStatus = TradeStatus.SUSPEND;
+                            quote.TradeStatus = TradeStatus.Suspend;
                             break;
                         case 3:
-                            quote.TradeStatus = TradeStatus.CLOSED;
+                            quote.TradeStatus = TradeStatus.EndTrade;
                             break;
                         default:
                             break;
                     }
-                    if (quote.TradeStatus == TradeStatus.TRADING && !string.IsNullOrEmpty(quote.Tradingphasecode))
+                    if (quote.TradeStatus == TradeStatus.Trade && !string.IsNullOrEmpty(quote.Tradingphasecode))
                     {
                         quote.TradeStatus = TradingphasecodeToStatus.ToTradeStatus(quote.Tradingphasecode, quote.Mic);
                     }
@@ -377,10 +377,10 @@ namespace ModelConverters
                     // Hong Kong data keeps volumes in shares. Other markets convert to lots: for
                     // example, 12000 shares with 100 per lot gives a TotalAmount of 120.
                     // OriginalTotalAmount always holds the raw share count.
-                    quote.TotalAmount = amount / (quote.Mic.IsHKData() ? 1 : quote.SharesPerHand);
+                    quote.TotalAmount = amount / (MarketCodeConstant.IsHKData(quote.Mic) ? 1 : quote.SharesPerHand);
                     quote.OriginalTotalAmount = amount;
                     quote.TotalBalance = h2.Volume;
-                    quote.CurrentAmount = h2.CurrentAmount / (quote.Mic.IsHKData() ? 1 : quote.SharesPerHand);
+                    quote.CurrentAmount = h2.CurrentAmount / (MarketCodeConstant.IsHKData(quote.Mic) ? 1 : quote.SharesPerHand);
                     quote.OriginalCurrentAmount = h2.CurrentAmount;
                     // The average price is only derived when there is volume. It divides by the
                     // raw share count in amount, not by the lot count in TotalAmount.
@@ -411,7 +411,7 @@ namespace ModelConverters
                     if (quote.SharesPerHand == 0) quote.SharesPerHand = 100;
                     // The lot divisor is 1 for Hong Kong data and the lot size otherwise. It is
                     // shared by the depth levels and by the top-of-book sizes.
-                    var d = quote.Mic.IsHKData() ? 1 : quote.SharesPerHand;
+                    var d = MarketCodeConstant.IsHKData(quote.Mic) ? 1 : quote.SharesPerHand;
                     LevelInfo bid;
                     LevelInfo offer;
                     for (int i = 0; i < h3.Levels; i++)
@@ -484,7 +484,7 @@ namespace ModelConverters
         /// always returns the snapshot.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static QuoteSnapshot BuildAuctionQuoteSnapshot(this IStockInfo c, SnapshotKind.QuoteLogLevel m = 0)
+        public static QuoteSnapshot BuildAuctionQuoteSnapshot(this IStockInfo c, QUABERIX.QuoteAdapter.H5ApiImpl.Common.SnapUpdatingMode m = 0)
         {
             IStockInitInfo i1 = c.GetInItInfo();
             string prodCode = i1.StockCode;
@@ -540,18 +540,18 @@ namespace ModelConverters
                 switch (h2.StockStatus)
                 {
                     case 0:
-                        quote.TradeStatus = TradeStatus.TRADING;
+                        quote.TradeStatus = TradeStatus.Trade;
                         break;
                     case 1:
-                        quote.TradeStatus = TradeStatus.SUSPEND;
+                        quote.TradeStatus = TradeStatus.Suspend;
                         break;
                     case 3:
-                        quote.TradeStatus = TradeStatus.CLOSED;
+                        quote.TradeStatus = TradeStatus.EndTrade;
                         break;
                     default:
                         break;
                 }
-                if (quote.TradeStatus == TradeStatus.TRADING && !string.IsNullOrEmpty(quote.Tradingphasecode))
+                if (quote.TradeStatus == TradeStatus.Trade && !string.IsNullOrEmpty(quote.Tradingphasecode))
                 {
                     quote.TradeStatus = TradingphasecodeToStatus.ToTradeStatus(quote.Tradingphasecode, quote.Mic);
                 }
@@ -630,7 +630,7 @@ namespace ModelConverters
         /// and, with a non-zero m, the method returns null when the snapshot has not changed.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static QuoteSnapshot BuildAuctionQuoteSnapshotLogged(this IStockInfo c, SnapshotKind.QuoteLogLevel m = 0)
+        public static QuoteSnapshot BuildAuctionQuoteSnapshotLogged(this IStockInfo c, QUABERIX.QuoteAdapter.H5ApiImpl.Common.SnapUpdatingMode m = 0)
         {
             IStockInitInfo i1 = c.GetInItInfo();
             string prodCode = i1.StockCode;
@@ -686,18 +686,18 @@ namespace ModelConverters
                 switch (h2.StockStatus)
                 {
                     case 0:
-                        quote.TradeStatus = TradeStatus.TRADING;
+                        quote.TradeStatus = TradeStatus.Trade;
                         break;
                     case 1:
-                        quote.TradeStatus = TradeStatus.SUSPEND;
+                        quote.TradeStatus = TradeStatus.Suspend;
                         break;
                     case 3:
-                        quote.TradeStatus = TradeStatus.CLOSED;
+                        quote.TradeStatus = TradeStatus.EndTrade;
                         break;
                     default:
                         break;
                 }
-                if (quote.TradeStatus == TradeStatus.TRADING && !string.IsNullOrEmpty(quote.Tradingphasecode))
+                if (quote.TradeStatus == TradeStatus.Trade && !string.IsNullOrEmpty(quote.Tradingphasecode))
                 {
                     quote.TradeStatus = TradingphasecodeToStatus.ToTradeStatus(quote.Tradingphasecode, quote.Mic);
                 }
@@ -844,18 +844,18 @@ namespace ModelConverters
                 switch (simpleQuote.StockStatus)
                 {
                     case 0:
-                        quote.TradeStatus = TradeStatus.TRADING;
+                        quote.TradeStatus = TradeStatus.Trade;
                         break;
                     case 1:
-                        quote.TradeStatus = TradeStatus.SUSPEND;
+                        quote.TradeStatus = TradeStatus.Suspend;
                         break;
                     case 3:
-                        quote.TradeStatus = TradeStatus.CLOSED;
+                        quote.TradeStatus = TradeStatus.EndTrade;
                         break;
                     default:
                         break;
                 }
-                if (quote.TradeStatus == TradeStatus.TRADING && !string.IsNullOrEmpty(quote.Tradingphasecode))
+                if (quote.TradeStatus == TradeStatus.Trade && !string.IsNullOrEmpty(quote.Tradingphasecode))
                 {
                     quote.TradeStatus = TradingphasecodeToStatus.ToTradeStatus(quote.Tradingphasecode, quote.Mic);
                 }
@@ -1151,7 +1151,7 @@ namespace ModelConverters
                 // Futures and options use the previous settlement price as the change base and
                 // keep volumes in contracts. Other instruments use the previous close and are
                 // divided into lots.
-                if (quote.Mic.IsFutureOrOptionData())
+                if (MarketCodeConstant.IsFutureOrOptionData(quote.Mic))
                 {
                     quote.SettlementPrice = h2.JieSuanPrice;
                     quote.PreSettlementPrice = h2.PreJieSuanPrice;
@@ -1166,7 +1166,7 @@ namespace ModelConverters
                 // Volume divisor: 1 for futures and options, the lot size (at least 100 after the
                 // default above) otherwise.
                 int u = 1;
-                if (!quote.Mic.IsFutureOrOptionData())
+                if (!MarketCodeConstant.IsFutureOrOptionData(quote.Mic))
                 {
                     u = quote.SharesPerHand;
                 }
@@ -1209,18 +1209,18 @@ namespace ModelConverters
                 switch (h2.StockStatus)
                 {
                     case 0:
-                        quote.TradeStatus = TradeStatus.TRADING;
+                        quote.TradeStatus = TradeStatus.Trade;
                         break;
                     case 1:
-                        quote.TradeStatus = TradeStatus.SUSPEND;
+                        quote.TradeStatus = TradeStatus.Suspend;
                         break;
                     case 3:
-                        quote.TradeStatus = TradeStatus.CLOSED;
+                        quote.TradeStatus = TradeStatus.EndTrade;
                         break;
                     default:
                         break;
                 }
-                if (quote.TradeStatus == TradeStatus.TRADING && !string.IsNullOrEmpty(quote.Tradingphasecode))
+                if (quote.TradeStatus == TradeStatus.Trade && !string.IsNullOrEmpty(quote.Tradingphasecode))
                 {
                     quote.TradeStatus = TradingphasecodeToStatus.ToTradeStatus(quote.Tradingphasecode, quote.Mic);
                 }
@@ -1796,7 +1796,7 @@ namespace ModelConverters
             int kLen = 0;
             MarketInfo2 p = MarketCatalog.MarketRegistry.FindExchange(q.Mic);
             if (p != null)
-                kLen = p.GetSessions().FirstOrDefault()?.GetPriceScale() ?? 0;
+                kLen = p.GetSessions().FirstOrDefault()?.GetEndTime() ?? 0;
 
             if (kLen <= 0)
                 kLen = 1000;
@@ -1889,7 +1889,7 @@ namespace ModelConverters
             int kLen = 0;
             MarketInfo2 p = MarketCatalog.MarketRegistry.FindExchange(q.Mic);
             if (p != null)
-                kLen = p.GetSessions().FirstOrDefault()?.GetPriceScale() ?? 0;
+                kLen = p.GetSessions().FirstOrDefault()?.GetEndTime() ?? 0;
 
             if (kLen <= 0)
                 kLen = 1000;
@@ -1972,7 +1972,7 @@ namespace ModelConverters
                 int kLen = 0;
                 MarketInfo2 p = MarketCatalog.MarketRegistry.FindExchange(quote.Mic);
                 if (p != null)
-                    kLen = p.GetSessions().FirstOrDefault()?.GetPriceScale() ?? 0;
+                    kLen = p.GetSessions().FirstOrDefault()?.GetEndTime() ?? 0;
 
                 if (kLen <= 0)
                     kLen = 1000;
@@ -2053,7 +2053,7 @@ namespace ModelConverters
             int kLen = 0;
             MarketInfo2 p = MarketCatalog.MarketRegistry.FindExchange(quote.Mic);
             if (p != null)
-                kLen = p.GetSessions().FirstOrDefault()?.GetPriceScale() ?? 0;
+                kLen = p.GetSessions().FirstOrDefault()?.GetEndTime() ?? 0;
 
             if (kLen <= 0)
                 kLen = 1000;

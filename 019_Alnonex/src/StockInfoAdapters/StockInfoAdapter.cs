@@ -1,15 +1,8 @@
 namespace StockInfoAdapters
 {
     using Alnonex.Framework.Communication;
-    using StockInitAdapters;
-    using TrendAdapters;
-    using KLineAdapters;
     using BidOffers;
-    using NeeqZsLevelAdapters;
     using QuoteAdapters2;
-    using NeeqZsOrderAdapters;
-    using NeeqXyOrderAdapters;
-    using NeeqZsOrderLevelAdapters;
     using RealTimeByCloseAdapters;
     using RealTimeByAverageAdapters;
     using QuoteAdapters;
@@ -19,7 +12,7 @@ namespace StockInfoAdapters
     /// caller's handler, so that a pushed update from the native side can be forwarded with this
     /// adapter as the sender.
     /// </summary>
-    unsafe class StockInfoAdapter: IStockInfo
+    unsafe partial class StockInfoAdapter: IStockInfo
     {
         /// <summary>
         /// This handle is replaced by the one passed to every push handler below. Any getter called
@@ -82,7 +75,7 @@ namespace StockInfoAdapters
             h5apiCharp.CH5IStockInitInfo source = h5StockInfo.GetInItInfo();
             if (source != null)
             {
-                this.initInfo = new StockInitInfoAdapter(source);
+                this.initInfo = new StockInitInfo(source);
             }
             return this.initInfo;
         }
@@ -121,7 +114,7 @@ namespace StockInfoAdapters
             // A null native result gives null back to the caller rather than an empty adapter.
             if (source != null)
             {
-                this.simpleTrend = new SimpleTrendAdapter(source);
+                this.simpleTrend = new SimpleTrend(source);
             }
             return this.simpleTrend;
         }
@@ -148,7 +141,7 @@ namespace StockInfoAdapters
 
             if (source != null)
             {
-                this.hisSimpleTrend = new SimpleTrendAdapter(source);
+                this.hisSimpleTrend = new SimpleTrend(source);
             }
             return this.hisSimpleTrend;
         }
@@ -215,7 +208,7 @@ namespace StockInfoAdapters
             h5apiCharp.CH5ISimpleTrend source = h5StockInfo.GetSimpleTrendCache();
             if (source != null)
             {
-                result = new SimpleTrendAdapter(source);
+                result = new SimpleTrend(source);
             }
 
             return result;
@@ -233,7 +226,7 @@ namespace StockInfoAdapters
             {
                 // KType.KTYPE_DAY is fixed here. The caller cannot choose another candle period
                 // through this method.
-                result = new KLineProvider(source, KType.KTYPE_DAY);
+                result = new KInfo(source, KType.KTYPE_DAY);
             }
 
             return result;
@@ -282,7 +275,7 @@ namespace StockInfoAdapters
             
             if (source != null)
             {
-                this.neeqZsLevelQuote = new NeeqZsLevelQuoteProvider(source);
+                this.neeqZsLevelQuote = new NEEQZSLevelQuote(source);
             }
             return this.neeqZsLevelQuote;
         }
@@ -292,7 +285,7 @@ namespace StockInfoAdapters
             h5apiCharp.CH5INEEQZSLevelQuote source = h5StockInfo.GetNEEQZSLevelQuoteCache();
             if (source != null)
             {
-                result = new NeeqZsLevelQuoteProvider(source);
+                result = new NEEQZSLevelQuote(source);
             }
 
             return result;
@@ -320,7 +313,7 @@ namespace StockInfoAdapters
             
             if (source != null)
             {
-                this.neeqZsOrderQuote = new NeeqZsOrderQuoteProvider(source);
+                this.neeqZsOrderQuote = new NEEQZSOrderQuote(source);
             }
             return this.neeqZsOrderQuote;
         }
@@ -330,7 +323,7 @@ namespace StockInfoAdapters
             h5apiCharp.CH5INEEQZSOrderQuote source = h5StockInfo.GetNEEQZSOrderQuoteCache();
             if (source != null)
             {
-                result = new NeeqZsOrderQuoteProvider(source);
+                result = new NEEQZSOrderQuote(source);
             }
 
             return result;
@@ -358,7 +351,7 @@ namespace StockInfoAdapters
             
             if (source != null)
             {
-                this.neeqXyOrderQuote = new NeeqXyOrderProvider(source);
+                this.neeqXyOrderQuote = new NEEQXYOrderQuote(source);
             }
             return this.neeqXyOrderQuote;
         }
@@ -368,7 +361,7 @@ namespace StockInfoAdapters
             h5apiCharp.CH5INEEQXYOrderQuote source = h5StockInfo.GetNEEQXYOrderQuoteCache();
             if (source != null)
             {
-                result = new NeeqXyOrderProvider(source);
+                result = new NEEQXYOrderQuote(source);
             }
 
             return result;
@@ -396,7 +389,7 @@ namespace StockInfoAdapters
             
             if (source != null)
             {
-                this.neeqZsOrderLevelQuote = new NeeqZsOrderLevelProvider(source);
+                this.neeqZsOrderLevelQuote = new NEEQZSOrderLevelQuote(source);
             }
             return this.neeqZsOrderLevelQuote;
         }
@@ -406,7 +399,7 @@ namespace StockInfoAdapters
             h5apiCharp.CH5INEEQZSOrderLevelQuote source = h5StockInfo.GetNEEQZSOrderLevelQuoteCache();
             if (source != null)
             {
-                result = new NeeqZsOrderLevelProvider(source);
+                result = new NEEQZSOrderLevelQuote(source);
             }
 
             return result;

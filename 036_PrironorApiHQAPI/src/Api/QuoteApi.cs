@@ -3,7 +3,6 @@ using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.Update;
 using System;
 using System.Collections.Generic;
 
@@ -13,7 +12,7 @@ namespace Prironor.Api.HQAPI.Api
     /// Base for quote connections; every request returns -1 until a derived connection overrides
     /// it, so a non-negative result means the override handled the call.
     /// </summary>
-    public abstract class QuoteApi
+    public abstract partial class QuoteApi
     {
         public UserBase User { get; set; }
 

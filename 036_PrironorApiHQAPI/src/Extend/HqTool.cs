@@ -30,11 +30,11 @@ namespace Prironor.Api.HQAPI.Extend
             //只有证券类型
             if (r.ProductType == '1')
             {
-                r.BusiType = DataModel.Common.BusiType.B_55;
+                r.BusiType = DataModel.Common.BusiType.BusiFutu;
             }
             if (r.ProductType == '2')
             {
-                r.BusiType = DataModel.Common.BusiType.B_56;
+                r.BusiType = DataModel.Common.BusiType.BusiFopt;
             }
 
             r.ExePrice = rsp.ExePrice;

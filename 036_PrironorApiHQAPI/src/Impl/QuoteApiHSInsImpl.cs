@@ -1,5 +1,6 @@
 using CLRHSInsMdApi;
 using Prironor.Api.HQAPI.Api;
+using Prironor.Api.HQAPI.Handlers;
 using Prironor.Common.Extend;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
@@ -77,7 +78,7 @@ namespace Prironor.Api.HQAPI.Impl
                 Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
                 fileName, user.AccountID, DateTime.Today.ToShortDateString(),
                 System.Diagnostics.Process.GetCurrentProcess().Id);
-            ConnectStatus = ApiStatus.ApiStatus_UnInited;
+            ConnectStatus = ApiStatus.Disconnected;
 
             mConfig = config;
             mSpi = new HSInsMdSpi_Impl(this);
@@ -156,7 +157,7 @@ namespace Prironor.Api.HQAPI.Impl
                 mApi.RegisterSpi(mSpi);
 
                 //如果使用发现服务器RegisterFensServer则不需要下面这步
-                if (mConfig.RegisterType == RegisterType.DISCOVERY_SERVER)
+                if (mConfig.RegisterType == RegisterType.RegisterFens)
                 {
                     mApi.RegisterFensServer(mConfig.IP, User.AccountID);
                 }
@@ -205,7 +206,7 @@ namespace Prironor.Api.HQAPI.Impl
             // null-conditional calls.
             mApi?.ReleaseApi();
             mApi = null;
-            ConnectStatus = ApiStatus.ApiStatus_UnInited;
+            ConnectStatus = ApiStatus.Disconnected;
             return 0;
         }
 
@@ -216,14 +217,14 @@ namespace Prironor.Api.HQAPI.Impl
         {
             // A connected front is treated as authenticated straight away; login is requested
             // separately through ReqLogin.
-            ConnectStatus = ApiStatus.ApiStatus_Authed;
+            ConnectStatus = ApiStatus.Connected;
             NLogger.LogSysInfo("[HQAPI]HSInsMdSpi.OnMDFrontConnected", "APILoginLogoff");
             OnConnected?.Invoke(new ConnectStatus
             {
                 api = this,
                 User = User,
-                ApiStatus = ApiStatus.ApiStatus_Authed,
-                SysEffect = ConstDefine.SystemEffect.SystemEffect_Quote,
+                ApiStatus = ApiStatus.Connected,
+                SysEffect = ConstDefine.SystemEffect.Quote,
             });
         }
 
@@ -233,7 +234,7 @@ namespace Prironor.Api.HQAPI.Impl
         /// <param name="reason">断开原因</param>
         private void HsInsMdSpi_OnMDFrontDisconnected(int reason)
         {
-            ConnectStatus = ApiStatus.ApiStatus_UnInited;
+            ConnectStatus = ApiStatus.Disconnected;
             mErrCode = reason;
             // A zero reason keeps the previous mErrMsg, so the logged message may carry text from
             // an earlier disconnect.
@@ -247,8 +248,8 @@ namespace Prironor.Api.HQAPI.Impl
             {
                 api = this,
                 User = User,
-                ApiStatus = ApiStatus.ApiStatus_UnInited,
-                SysEffect = ConstDefine.SystemEffect.SystemEffect_Quote,
+                ApiStatus = ApiStatus.Disconnected,
+                SysEffect = ConstDefine.SystemEffect.Quote,
                 Message = errInfo,
             });
         }

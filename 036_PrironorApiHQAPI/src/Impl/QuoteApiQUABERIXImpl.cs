@@ -351,11 +351,11 @@ namespace Prironor.Api.HQAPI.Impl
         {
             // Market data is loaded only once the session reports Synchronized; other states are
             // ignored.
-            if (bInitialized == QUABERIX.Common.Models.SessionStatus.Synchronized)
+            if (bInitialized == QUABERIX.Common.Models.SessionStatus.Successed)
             {
                 // InitData runs on its own thread because the data-ready event that follows, not
                 // this call, drives the replay.
-                Thread thread = new Thread(delegate {
+                Thread thread = new Thread(() => {
                     List<string> exchCodeList = new List<string> { "XSHG","XSHG_X","XSHG_Y","XSHG_Z","XSHG_XY","XSHG_YZ","XSHG_ZX", "XSHE", "XSHE_X", "XSHE_Y", "XSHE_Z", "XSHE_XY", "NEEQ", "SXE","SXEZQ" };
                     QuaberixContext.QuoteAdapter.InitData(exchCodeList, -1);
                 });
@@ -366,7 +366,7 @@ namespace Prironor.Api.HQAPI.Impl
         public void OnServerStatusChangedEventHandler(object sender, ServerInfo serverInfo, SessionStatus status)
         {
             // Any status other than Connected is reported as Disconnected.
-            if (status == SessionStatus.Connected)
+            if (status == SessionStatus.Successed)
             {
                 base.ConnectStatus = ApiStatus.Connected;
             }
@@ -447,7 +447,7 @@ namespace Prironor.Api.HQAPI.Impl
             }
             if (subscribeCodeList.Count > 0)
             {
-                this.quoteAdapter.Subscribe(subscribeCodeList, this, SubscribeType.Snapshot);
+                this.quoteAdapter.Subscribe(subscribeCodeList, this, SubscribeType.Add);
                 StringBuilder builder = new StringBuilder();
                 string str = string.Empty;
                 foreach (QuoteCode code in subscribeCodeList)
@@ -496,8 +496,8 @@ namespace Prironor.Api.HQAPI.Impl
             if (subscribeCodeList.Count > 0)
             {
                 // Unsubscribing goes through the same Subscribe call, with
-                // SubscribeType.Unsubscribe selecting the action.
-                this.quoteAdapter.Subscribe(subscribeCodeList, this, SubscribeType.Unsubscribe);
+                // SubscribeType.Cancel selecting the action.
+                this.quoteAdapter.Subscribe(subscribeCodeList, this, SubscribeType.Cancel);
                 StringBuilder builder = new StringBuilder();
                 string str = string.Empty;
                 foreach (QuoteCode code in subscribeCodeList)

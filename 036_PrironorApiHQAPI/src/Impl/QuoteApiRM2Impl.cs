@@ -1,7 +1,7 @@
 using Prironor.Api.HQAPI.Api;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.T2Conn;
-using Prironor.DataModel.Common.ConstDefine;
+using static Prironor.DataModel.Common.ConstDefine;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
@@ -91,7 +91,7 @@ namespace Prironor.Api.HQAPI.Impl
         private void commHelper_OnT2Disconnected(int err)
         {
             NLogger.LogSysInfo(HQEventType.DisConnect, "QuoteApiRM2Impl");
-            OnDisconnected?.Invoke(new ConnectStatus { api = this, ApiStatus = ApiStatus.NotConnected, SysEffect = SystemEffect.None });
+            OnDisconnected?.Invoke(new ConnectStatus { api = this, ApiStatus = ApiStatus.Disconnected, SysEffect = SystemEffect.None });
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace Prironor.Api.HQAPI.Impl
         private void onDisconnected(int iReson)
         {
             NLogger.LogSysInfo("行情已断开");
-            OnDisconnected?.Invoke(new ConnectStatus { api = this, ApiStatus = ApiStatus.DisConnected, SysEffect = Prironor.DataModel.Common.ConstDefine.SystemEffect.Span_Day });
+            OnDisconnected?.Invoke(new ConnectStatus { api = this, ApiStatus = ApiStatus.Disconnected, SysEffect = Prironor.DataModel.Common.ConstDefine.SystemEffect.Span_Day });
         }
         /// <summary>
         ///     mini行情需要 传输全量产品

@@ -53,7 +53,7 @@ namespace Prironor.Api.HQAPI.Impl
         void OnConnectFunc()
         {
             NLogger.LogSysInfo("OnConnectFunc", "ufx.log");
-            onConnected?.Invoke(new ConnectStatus { api = this, ApiStatus = ApiStatus.ApiConnected, SysEffect = ConstDefine.SystemEffect.Quotation });
+            onConnected?.Invoke(new ConnectStatus { api = this, ApiStatus = ApiStatus.Connected, SysEffect = Prironor.DataModel.Common.ConstDefine.SystemEffect.Quote });
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Prironor.Api.HQAPI.Impl
         void OnDisconnectFunc(int reason)
         {
             NLogger.LogSysInfo("OnDisconnected", "ufx.log");
-            onDisconnected?.Invoke(new ConnectStatus { api = this, ApiStatus = ApiStatus.ApiDisconnected, SysEffect = ConstDefine.SystemEffect.Quotation });
+            onDisconnected?.Invoke(new ConnectStatus { api = this, ApiStatus = ApiStatus.Disconnected, SysEffect = Prironor.DataModel.Common.ConstDefine.SystemEffect.Quote });
         }
         public override event Action<ConnectStatus> OnConnected
         {

@@ -7,7 +7,6 @@ using Prironor.Api.Ufx.T2Conn;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.DataModel.Manager.Response;
 using Prironor.Log;
 using System;
 using System.Collections.Generic;
@@ -74,7 +73,7 @@ namespace Prironor.Api.HQAPI.Impl
             NLogger.LogSysInfo("OnT2Connect", this.GetType().Name);
             // Both the link-up and link-down notices report the same system effect; only ApiStatus
             // tells them apart.
-            _OnConnected?.Invoke(new ConnectStatus { api = this, SysEffect = ConstDefine.SystemEffect.HQANDTRANSACTION_AVAILABLE, ApiStatus = ApiStatus.Connected });
+            _OnConnected?.Invoke(new ConnectStatus { api = this, SysEffect = Prironor.DataModel.Common.ConstDefine.SystemEffect.HQANDTRANSACTION_AVAILABLE, ApiStatus = ApiStatus.Connected });
         }
         
 
@@ -99,7 +98,7 @@ namespace Prironor.Api.HQAPI.Impl
         private void OnT2Disconnected(int nReason)
         {
             NLogger.LogSysInfo("OnT2Disconnected", this.GetType().Name);
-            _OnDisconnected?.Invoke(new ConnectStatus { api = this, SysEffect = ConstDefine.SystemEffect.HQANDTRANSACTION_AVAILABLE, ApiStatus = ApiStatus.Disconnected });
+            _OnDisconnected?.Invoke(new ConnectStatus { api = this, SysEffect = Prironor.DataModel.Common.ConstDefine.SystemEffect.HQANDTRANSACTION_AVAILABLE, ApiStatus = ApiStatus.Disconnected });
         }
 
 
@@ -332,7 +331,7 @@ namespace Prironor.Api.HQAPI.Impl
                 {
                     rsp.ExchangeType = req.ExchangeID;
                 }
-                rsp.BusiType = BusiType.Deal;
+                rsp.BusiType = BusiType.BusiSecu;
                 callbackAction?.Invoke(rsp);
             }, -1, -1);
             return requestHelper.Execute(_communicationHelper);

@@ -1,4 +1,5 @@
 using Prironor.Api.HQAPI.Api;
+using Prironor.Api.HQAPI.Extend;
 using Prironor.Api.HQAPI.Handlers;
 using Prironor.Api.HQAPI.Impl;
 using Prironor.DataModel.Common;
@@ -101,10 +102,10 @@ namespace Prironor.Api.HQAPI.Services
             {
                 err = new QuoteApiQUABERIXImpl(x);
             }
-            else if (x.SysType == SystemType.SecuUfx)
+            else if (x.SysType == SystemType.SysUfxSecu)
             {
                 err = new QuoteApiUfxSecuImpl(x);
-            } else if (x.SysType == SystemType.RM)
+            } else if (x.SysType == SystemType.MidRisk)
             {
                 if (x.Version == "2.0")
                 {
@@ -151,9 +152,9 @@ namespace Prironor.Api.HQAPI.Services
                 return apiDic[tp];
             }
 
-            if (apiDic.ContainsKey(BusiType.CFE))
+            if (apiDic.ContainsKey(BusiType.BusiFutu))
             {
-                return apiDic[BusiType.CFE];
+                return apiDic[BusiType.BusiFutu];
             }
 
             return hisQuoteApi;
@@ -170,9 +171,9 @@ namespace Prironor.Api.HQAPI.Services
                 return apiDic[tp];
             }
 
-            if (apiDic.ContainsKey(BusiType.CFE))
+            if (apiDic.ContainsKey(BusiType.BusiFutu))
             {
-                return apiDic[BusiType.CFE];
+                return apiDic[BusiType.BusiFutu];
             }
 
             return null;
@@ -201,10 +202,10 @@ namespace Prironor.Api.HQAPI.Services
                     });
                 }
             }
-            else if (apiDic.ContainsKey(BusiType.CFE))
+            else if (apiDic.ContainsKey(BusiType.BusiFutu))
             {
                 QuoteApi t = null;
-                if (apiDic.TryRemove(BusiType.CFE, out t))
+                if (apiDic.TryRemove(BusiType.BusiFutu, out t))
                 {
                     Task.Factory.StartNew(() =>
                     {

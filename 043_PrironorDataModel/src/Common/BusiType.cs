@@ -13,6 +13,18 @@ namespace Prironor.DataModel.Common
     BusiFopt = 5,//期货期权
     BusiVelmeNia = 6,//做市商
     BusiGold = 7,//贵金属
-    BusiCustom = 8//自定义接口
+    BusiCustom = 8,//自定义接口
+    Credit = 9,//融资融券
+    FutuMaster = 10,//期货主席
+    FutuSimulator = 11,//期货仿真
+    HKMarket = 12,//港股
+    HKCOMMDITY = 13,//港交所商品
+    ExIndex = 14,//指数
+    SpotLeague = 15,//现货联盟
+    SpotLeagueBond = 16,//现货联盟债券
+    ClientTrading = 17,//客户交易
+    TradingUnit = 18,//交易单元
+    ColTrading = 19,//合单交易
+    ColHKTrading = 20//合单港股交易
   }
 }

@@ -14,8 +14,12 @@ namespace Prironor.DataModel.Common
             /// </summary>
             Trade = '0',
             Quote = '1',
-            Cmd = '2'
+            Cmd = '2',
+            Span_Day = '3',
+            HQANDTRANSACTION_AVAILABLE = '4',//行情与交易均可用
+            None = 0
         }
+        public const string SYSTEM_VERSION_104 = "104";                //1.0.4版本服务端(带交易员策略)
         public const string H5 = "h5";                           //设置H5的类型为h5
         public const string Futu = "futu";                           //设置期货的类型为futu
         public const string Secu = "secu";                           //设置股票的类型为secu

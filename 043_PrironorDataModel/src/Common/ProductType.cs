@@ -17,6 +17,8 @@ namespace Prironor.DataModel.Common
     PtSecu = '6',
     PtSopt = '7',
     PtTas = '8',
-    PtGold = 'g'
+    PtGold = 'g',
+    MarketPrice = 'M',
+    CMEFuturesOrder = 'C'
   }
 }

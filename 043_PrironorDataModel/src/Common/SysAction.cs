@@ -10,6 +10,11 @@ namespace Prironor.DataModel.Common
     /// </summary>
     Default = 0,
     MarketMaker = 1,
-    MarketMakerSpeed = 2
+    MarketMakerSpeed = 2,
+    Real = 3,
+    Simulate = 4,
+    ExactQuote = 5,
+    SpotFix = 6,
+    Combination = 7
   }
 }

@@ -44,6 +44,8 @@ namespace Prironor.DataModel.Common
     UFT = 'Z',//UFT4.0
     HF = 'a',
     Core = 'b',
-    Guangfa = 'c'
+    Guangfa = 'c',
+    MidRisk = 'd',
+    TDF = 'e'//QUABERIX行情
   }
 }

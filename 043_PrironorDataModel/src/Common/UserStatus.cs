@@ -8,6 +8,7 @@ namespace Prironor.DataModel.Common
     StatusInit = 0,
     StatusLogined = 1,
     StatusError = 2,
-    StatusOnline = 3
+    StatusOnline = 3,
+    Offline = 4
   }
 }

@@ -44,7 +44,11 @@ namespace Prironor.DataModel.Hq.Request
     /// <summary>
     /// 十秒
     /// </summary>
-    十秒
+    十秒,
+    /// <summary>
+    /// 日内周期之后的首个值: every intraday period is below it
+    /// </summary>
+    KLINES_TYPE_BEG
 
   }
 }

@@ -8,11 +8,11 @@ namespace Alnonex.Framework.Communication
     {
         IGSQDBJQuote GetGSQDBJQuote(RecvStockInfo recvFunc, int connectID);
         IGSQDBJQuote GetGSQDBJQuoteCache();
-        IHKCASStockQuote GetHKCASStockQuote(RecvStockInfo recvFunc, int connectID);
+        IHKCASStockQuote GetHKCASStockQuote(RecvStockInfo recvFunc = null, int connectID = -1);
         IHKCASStockQuote GetHKCASStockQuoteCache();
-        IHKPOSStockQuote GetHKPOSStockQuote(RecvStockInfo recvFunc, int connectID);
+        IHKPOSStockQuote GetHKPOSStockQuote(RecvStockInfo recvFunc = null, int connectID = -1);
         IHKPOSStockQuote GetHKPOSStockQuoteCache();
-        IHKVCMStockQuote GetHKVCMStockQuote(RecvStockInfo recvFunc, int connectID);
+        IHKVCMStockQuote GetHKVCMStockQuote(RecvStockInfo recvFunc = null, int connectID = -1);
         IHKVCMStockQuote GetHKVCMStockQuoteCache();
         IStockInitInfo GetInItInfo();
         /// <summary>
@@ -20,11 +20,11 @@ namespace Alnonex.Framework.Communication
         /// </summary>
         IKInfo GetKInfo(KType kType, int deriction, int offset, ref int number, RecvStockInfo recvFunc, int connectID);
         IKInfo GetKLineCache();
-        INEEQXYOrderQuote GetNEEQXYOrderQuote(RecvStockInfo recvFunc, int connectID);
+        INEEQXYOrderQuote GetNEEQXYOrderQuote(RecvStockInfo recvFunc = null, int connectID = -1);
         INEEQXYOrderQuote GetNEEQXYOrderQuoteCache();
         INEEQZSLevelQuote GetNEEQZSLevelQuote(RecvStockInfo recvFunc, int connectID);
         INEEQZSLevelQuote GetNEEQZSLevelQuoteCache();
-        INEEQZSOrderLevelQuote GetNEEQZSOrderLevelQuote(RecvStockInfo recvFunc, int connectID);
+        INEEQZSOrderLevelQuote GetNEEQZSOrderLevelQuote(RecvStockInfo recvFunc = null, int connectID = -1);
         INEEQZSOrderLevelQuote GetNEEQZSOrderLevelQuoteCache();
         INEEQZSOrderQuote GetNEEQZSOrderQuote(RecvStockInfo recvFunc, int connectID);
         INEEQZSOrderQuote GetNEEQZSOrderQuoteCache();
@@ -38,9 +38,9 @@ namespace Alnonex.Framework.Communication
         ISimpleTrend GetHisSimpleTrendInfo(string date, RecvStockInfo recvFunc, int connectID);
         ISimpleTrend GetSimpleTrendInfo(RecvStockInfo recvFunc, int iConnectID);
         ISimpleTrend GetSimpleTrendCache();
-        ISimpleQuote GetSimpleQuoteInfo(RecvStockInfo recvFunc, int connectID);
+        ISimpleQuote GetSimpleQuoteInfo(RecvStockInfo recvFunc = null, int connectID = -1);
         ISimpleQuote GetSimpleQuoteInfoCache();
-        IBidOffer GetBidOffer(RecvStockInfo recvFuncc, int connectID);
+        IBidOffer GetBidOffer(RecvStockInfo recvFuncc = null, int connectID = -1);
         IBidOffer GetBidOfferCache();
     }
 }

@@ -98,6 +98,7 @@ namespace Alnonex.Framework.Communication
     public enum SubAttribute : byte
     {
         ATTR_DEFAULT = 0,
-        ATTR_PERSISTENT = 1
+        ATTR_PERSISTENT = 1,
+        SUBATTR_NEWONLY = 2
     }
 }

@@ -31,7 +31,7 @@ namespace Alnonex.Framework.Communication
             int tempintKnum = number;
             unsafe
             {
-                CH5KInfo kLine = this.mgrKInfo.GetKInfo(kType, deriction, offset, &tempintKnum);
+                CH5KInfo kLine = this.mgrKInfo.GetKInfo((int)kType, deriction, offset, &tempintKnum);
                 // The native side rewrites the count, so the caller's number always carries the
                 // value it reported, even when no candle comes back.
                 number = tempintKnum;

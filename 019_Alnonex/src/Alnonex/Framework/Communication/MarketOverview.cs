@@ -18,7 +18,7 @@ namespace Alnonex.Framework.Communication
 
         public MarketStatus MarketStatus
         {
-            get { return this.mgrMktOverview.GetMktStatus(); }
+            get { return (MarketStatus)this.mgrMktOverview.GetMktStatus(); }
         }
 
         public int MarketType

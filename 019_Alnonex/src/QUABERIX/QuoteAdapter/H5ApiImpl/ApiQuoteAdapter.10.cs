@@ -130,8 +130,8 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     return;
                 }
                 //订阅主推  subscribeType :   SUB_ADD  订阅， SUB_CANCEL 取消订阅    ， SUB_OVER 清除所有的订阅信息
-                int subscribeType = MarketRegistry.GetMarketByMarketCode(marketCode);
-                Adapter.SubscribeProductGroup(subType, subscribeType, (int)themeType);
+                int subscribeType = MarketRegistry.GetInstrumentId(marketCode);
+                Adapter.SubscribeH5Quote(subType, subscribeType, (int)themeType);
             }
         }
 
@@ -158,7 +158,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     return;
                 }
 
-                int subscribeType = MarketRegistry.GetMarketByMarketCode(marketCode);
+                int subscribeType = MarketRegistry.GetInstrumentId(marketCode);
                 Adapter.SubscribeH5QuoteByCode(subType, prodCode, subscribeType, (int)themeType);
             }
         }

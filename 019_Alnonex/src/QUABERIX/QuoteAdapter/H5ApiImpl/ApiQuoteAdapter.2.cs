@@ -9,7 +9,6 @@ using Alnonex.Framework.Communication;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 using QUABERIX.QuoteAdapter.H5ApiImpl.Common;
-using KLineTiming;
 using ModelConverters;
 
 namespace QUABERIX.QuoteAdapter.H5ApiImpl
@@ -67,7 +66,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             }
             if (h5Adapter != null)
             {
-                int dest = MarketRegistry.ToApiMarketCode(marketCode);
+                int dest = MarketRegistry.GetInstrumentId(marketCode);
                 IStockInfo stockInfo = h5Adapter.GetStockInfo(dest, prodCode, true);
                 if (stockInfo == null)
                 {
@@ -97,7 +96,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 DateTime startDateTradeDay;
                 // Works out the price unit and the start trade day from the bar count, the period
                 // and the market's price ladder. An unknown market uses an empty ladder.
-                KLineSpanCalculator.CalculateSpanByBars(kType, time, bars, priceLadderList, ref priceUnit,
+                KlineDateRangeHelper.CaculateOffSet(kType, time, bars, priceLadderList, ref priceUnit,
                                                         out startDateTradeDay);
 
                 IKInfo k;
@@ -135,7 +134,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     qKline.LowPrice = kLine.LowPrice;
                     // Weekly and longer periods already carry Time as YYYYMMDD and have no time of
                     // day.
-                    if (kType >= KType.KTYPE_WEEKLY) //周线，月线，季线，年线格式为YYYYMMDD
+                    if (kType >= KType.KTYPE_WEEK) //周线，月线，季线，年线格式为YYYYMMDD
                     {
                         qKline.Date = Convert.ToInt32(kLine.Time);
                     }
@@ -227,7 +226,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             if (h5Adapter != null)
             {
                 var matcher = new MarketCodeMatcher();
-                int dest = MarketRegistry.ToApiMarketCode(marketCode);
+                int dest = MarketRegistry.GetInstrumentId(marketCode);
                 IStockInfo stockInfo = h5Adapter.GetStockInfo(dest, prodCode, true);
                 if (stockInfo == null)
                 {
@@ -265,7 +264,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 IList<TradeSection> tradeSections = marketInfo == null ? null : marketInfo.TradeSections;
                 // Works out the price unit, the bar count and the clamped start and end times for
                 // the range. The initial 500 bars may be changed by this call.
-                KLineSpanCalculator.CalculateSpanBetweenDates(kType, startTime, endTime, marketCode, priceLadderList,
+                KlineDateRangeHelper.ValidateDateRange(kType, startTime, endTime, marketCode, priceLadderList,
                                                               tradeSections, ref priceUnit, ref bars,
                                                               out startDateTime, out endDateTime);
 
@@ -304,7 +303,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     qKline.LowPrice = kLine.LowPrice;
                     // Weekly and longer periods already carry Time as YYYYMMDD and have no time of
                     // day.
-                    if (kType >= KType.KTYPE_WEEKLY) //周线，月线，季线，年线格式为YYYYMMDD
+                    if (kType >= KType.KTYPE_WEEK) //周线，月线，季线，年线格式为YYYYMMDD
                     {
                         qKline.Date = Convert.ToInt32(kLine.Time);
                     }
@@ -399,7 +398,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             }
             if (h5Adapter != null)
             {
-                int dest = MarketRegistry.ToApiMarketCode(marketCode);
+                int dest = MarketRegistry.GetInstrumentId(marketCode);
                 var quote = h5Adapter.GetUhqIGSCJHQ(dest, prodCode);
                 if (quote != null)
                 {
@@ -419,7 +418,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             var resultList = new List<BondGSCJSnapshot>();
             if (h5Adapter != null)
             {
-                int dest = MarketRegistry.ToApiMarketCode(marketCode);
+                int dest = MarketRegistry.GetInstrumentId(marketCode);
                 var quotelist = h5Adapter.GetUhqIGsCjHqList(dest);
                 if (quotelist != null)
                 {
@@ -449,7 +448,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             var resultList = new List<BondQDBJSnapshot>();
             if (h5Adapter != null)
             {
-                int dest = MarketRegistry.ToApiMarketCode(marketCode);
+                int dest = MarketRegistry.GetInstrumentId(marketCode);
                 var quotelist = h5Adapter.GetUhqIGsQdbjHqList(dest);
                 if (quotelist != null)
                 {
@@ -474,7 +473,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             {
                 return null;
             }
-            int dest = MarketRegistry.ToApiMarketCode(marketCode);
+            int dest = MarketRegistry.GetInstrumentId(marketCode);
             // Unlike the list methods, h5Adapter is used here without a null check.
             IStockInfo stockInfo = h5Adapter.GetStockInfo(dest, prodCode, true);
             if (stockInfo != null)
@@ -498,7 +497,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             var resultList = new List<NewBondMarketOrder>();
             if (h5Adapter != null)
             {
-                int dest = MarketRegistry.ToApiMarketCode(marketCode);
+                int dest = MarketRegistry.GetInstrumentId(marketCode);
                 var quotelist = h5Adapter.GetNewBondHqList(date, dest, prodCode);
                 if (quotelist != null)
                 {
@@ -528,7 +527,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             var resultList = new List<NewBondTranscationInfo>();
             if (h5Adapter != null)
             {
-                int dest = MarketRegistry.ToApiMarketCode(marketCode);
+                int dest = MarketRegistry.GetInstrumentId(marketCode);
                 var quotelist = h5Adapter.GetNewBondTransHqList(date, dest, prodCode);
                 if (quotelist != null)
                 {
@@ -555,7 +554,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             {
                 return null;
             }
-            int dest = MarketRegistry.ToApiMarketCode(marketCode);
+            int dest = MarketRegistry.GetInstrumentId(marketCode);
             // stockInfo may be null and is passed on as is.
             IStockInfo stockInfo = h5Adapter.GetStockInfo(dest, prodCode, true);
             return SnapshotExtensions.BuildHkvcmSnapshot(stockInfo, false);
@@ -565,7 +564,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         private IList<HkvcmSnap> GetHkvcmSnapshots(IList<QuoteCode> prodCodeList)
         {
             var result = new List<HkvcmSnap>();
-            var marketGroup = prodCodeList.GroupBy(pcode => pcode.Market);
+            var marketGroup = prodCodeList.GroupBy(pcode => pcode.MarketCode);
             // One real-time object is reused for every market group and disposed once at the end.
             // Groups whose market is not initialised are skipped.
             IRealTimeEX real = h5Adapter.CreatRealTimeEX();
@@ -573,8 +572,8 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             {
                 if (MarketRegistry.IsCodeInStatus(m.Key, MarketStatus.MKT_INITIALIZED))
                 {
-                    var codeArray = m.ToList().Select(p => p.Code).ToArray();
-                    h5Adapter.GetRealTimeEx(real, MarketRegistry.ToApiMarketCode(m.Key), codeArray.Length, codeArray, 3);
+                    var codeArray = m.ToList().Select(p => p.ProdCode).ToArray();
+                    h5Adapter.GetRealTimeEx(real, MarketRegistry.GetInstrumentId(m.Key), codeArray.Length, codeArray, 3);
                     // Results are read straight after each market's request, before the next group
                     // refills the same object.
                     foreach (var eachStock in real.StockRealTimeInfoList)
@@ -600,7 +599,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             {
                 return null;
             }
-            int dest = MarketRegistry.ToApiMarketCode(marketCode);
+            int dest = MarketRegistry.GetInstrumentId(marketCode);
             // stockInfo may be null and is passed on as is.
             IStockInfo stockInfo = h5Adapter.GetStockInfo(dest, prodCode, true);
             return SnapshotExtensions.BuildHkcasSnapshot(stockInfo, -1);
@@ -610,7 +609,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         private IList<HkcasSnap> GetHkcasSnapshots(IList<QuoteCode> prodCodeList)
         {
             var result = new List<HkcasSnap>();
-            var marketGroup = prodCodeList.GroupBy(pcode => pcode.Market);
+            var marketGroup = prodCodeList.GroupBy(pcode => pcode.MarketCode);
             // One real-time object is reused for every market group and disposed once at the end.
             // Groups whose market is not initialised are skipped.
             IRealTimeEX real = h5Adapter.CreatRealTimeEX();
@@ -618,8 +617,8 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             {
                 if (MarketRegistry.IsCodeInStatus(m.Key, MarketStatus.MKT_INITIALIZED))
                 {
-                    var codeArray = m.ToList().Select(p => p.Code).ToArray();
-                    h5Adapter.GetRealTimeEx(real, MarketRegistry.ToApiMarketCode(m.Key), codeArray.Length, codeArray, 3);
+                    var codeArray = m.ToList().Select(p => p.ProdCode).ToArray();
+                    h5Adapter.GetRealTimeEx(real, MarketRegistry.GetInstrumentId(m.Key), codeArray.Length, codeArray, 3);
                     // Results are read straight after each market's request, before the next group
                     // refills the same object.
                     foreach (var eachStock in real.StockRealTimeInfoList)

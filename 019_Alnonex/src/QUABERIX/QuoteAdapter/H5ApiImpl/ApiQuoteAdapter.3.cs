@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using ModelConverters;
 using MarketCatalog;
 using Markets;
-using SnapshotKind;
+using QUABERIX.QuoteAdapter.H5ApiImpl.Common;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 
@@ -37,7 +37,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 }
                 // marketSnaps is also written under this lock by GetProductList, so the scan holds
                 // the lock while it reads.
-                lock (THinrCpn4y)
+                lock (lockMarket)
                 {
                     foreach (var item in marketSnaps)
                     {
@@ -156,12 +156,12 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                         ? hsMarketInfo.Mic
                         : hsMarketInfo.Mic + "." + session.GetSessionType();
 
-                    marketInfo.PricePrecision = session.GetPricePrecision();
+                    marketInfo.PricePrecision = session.GetStartTime();
                     // This is a direct cast. It throws if the session's trade sections are not a
                     // list of this model type.
                     marketInfo.TradeSections =
                         (IList<QUABERIX.Common.Models.TradeSection>)session.GetTradeSections();
-                    marketInfo.PriceScale = session.GetPriceScale();
+                    marketInfo.PriceScale = session.GetEndTime();
                     marketInfos.Add(marketInfo);
                 }
             }
@@ -264,7 +264,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             {
                 // If the per-code cache is empty, the shared list is checked as a fallback, read
                 // under the same lock that guards its writes.
-                lock (THinrCpn4y)
+                lock (lockMarket)
                 {
                     var getSnap = marketSnaps.FirstOrDefault(m => m.MicAbbr == quoteCode.MarketCode);
                     if (getSnap != null && getSnap.ProductGrp.Count > 0)
@@ -275,7 +275,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             }
 
             // Waits up to 20000 for the server's market overview.
-            Alnonex.Framework.Communication.IMarketOverview iMarketOverview = h5Adapter.GetSupportMarketInfo(MarketRegistry.GetMarketId(quoteCode.MarketCode), 20000, ref requestId, true);
+            Alnonex.Framework.Communication.IMarketOverview iMarketOverview = h5Adapter.GetSupportMarketInfo(MarketRegistry.GetMktCode(quoteCode.MarketCode), 20000, ref requestId, true);
             if (iMarketOverview != null)
             {
                 var marketSnapLocal = iMarketOverview.BuildMarketSnapshot();
@@ -315,7 +315,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 // The full snapshot is also cached under the normalized code. It is added to the
                 // shared list only once per MicAbbr.
                 CachedData.AddOrUpdateMarketSnap(MarketRegistry.NormalizeCode(quoteCode.MarketCode), marketSnapLocal);
-                lock (THinrCpn4y)
+                lock (lockMarket)
                 {
                     if (marketSnaps == null)
                     {
@@ -352,7 +352,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 }
 
                 string[] pCodes = marketCode.ToList().Select(item => item.ProdCode).ToArray();
-                h5Adapter.GetRealTimeEx(realTimeEX, MarketRegistry.GetMarketId(marketCode.Key), pCodes.Length, pCodes, 3);
+                h5Adapter.GetRealTimeEx(realTimeEX, MarketRegistry.GetMktCode(marketCode.Key), pCodes.Length, pCodes, 3);
                 foreach (Alnonex.Framework.Communication.IStockRealTimeInfo item in realTimeEX.StockRealTimeInfoList)
                 {
                     rs.Add(item.BuildRealTimeSnapshot());
@@ -428,7 +428,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             }
 
             QuoteSnapshot quoteSnapshot = null;
-            int marketId = MarketRegistry.GetMarketId(marketCode);
+            int marketId = MarketRegistry.GetMktCode(marketCode);
             Alnonex.Framework.Communication.IStockInfo stockInfo = h5Adapter.GetStockInfo(marketId, prodCode, true);
             if (stockInfo != null)
             {
@@ -445,23 +445,23 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     case 262://深圳S2
                     case 513://优先股
                     case 514://新优先股
-                        quoteSnapshot = stockInfo.BuildTradeQuoteSnapshot(default(QuoteLogLevel));
+                        quoteSnapshot = stockInfo.BuildStockQuoteSnapshot(default(SnapUpdatingMode));
                         break;
                     case 3329://深圳基础层
-                        quoteSnapshot = stockInfo.BuildAuctionQuoteSnapshot(default(QuoteLogLevel));
+                        quoteSnapshot = stockInfo.BuildAuctionQuoteSnapshot(default(SnapUpdatingMode));
                         break;
                     case 4355://北交所上海深圳S1
                     case 4356://北交所上海深圳S2
                     case 4357://北交所上海深圳S3
                     case 4358://北交所上海深圳S4
-                        quoteSnapshot = stockInfo.BuildAuctionQuoteSnapshotLogged(default(QuoteLogLevel));
+                        quoteSnapshot = stockInfo.BuildAuctionQuoteSnapshotLogged(default(SnapUpdatingMode));
                         break;
                     case 267://上海基金
                         // Only this market builds the full snapshot, with the flag set to true.
                         quoteSnapshot = stockInfo.BuildFullQuoteSnapshot(true);
                         break;
                     default:
-                        quoteSnapshot = stockInfo.BuildQuoteSnapshot(default(QuoteLogLevel));
+                        quoteSnapshot = stockInfo.BuildQuoteSnapshot(default(SnapUpdatingMode));
                         break;
                 }
             }

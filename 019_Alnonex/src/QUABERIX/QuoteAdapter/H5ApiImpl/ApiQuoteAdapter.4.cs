@@ -28,7 +28,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
             // The market code is mapped to the numeric quote type that the native snapshot and
             // subscribe calls expect.
-            int hqType = MarketCatalog.MarketRegistry.GetHqType(marketCode);
+            int hqType = MarketCatalog.MarketRegistry.GetInstrumentId(marketCode);
 
             // An empty or null product code requests the whole theme for the market. Otherwise
             // only that code's rows are requested.
@@ -45,7 +45,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
             switch (themeType)
             {
-                case BankSubscribeThemeType.GMU_BT_MMQUO:
+                case BankSubscribeThemeType.RESULT_CBT_MarketMaking:
                     {
                         List<BankHQCBTMarketMaking> list_Data = new List<BankHQCBTMarketMaking>();
                         int itemCount = pYX.GetHQCBTMarketMakingCount();
@@ -63,7 +63,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                             ThemeType = themeType
                         };
                     }
-                case BankSubscribeThemeType.GMU_BT_MKTORDER:
+                case BankSubscribeThemeType.RESULT_CBT_MarketOrder:
                     {
                         List<BankHQCBTMarketOrder> list_Data = new List<BankHQCBTMarketOrder>();
                         int itemCount = pYX.GetHQCBTMarketOrderCount();
@@ -79,7 +79,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                             ThemeType = themeType
                         };
                     }
-                case BankSubscribeThemeType.GMU_BT_BOND_OVERVIEW:
+                case BankSubscribeThemeType.RESULT_CBT_ProductStatics:
                     {
                         List<BankHQCBTProductStaticsSnapshot> list_Data = new List<BankHQCBTProductStaticsSnapshot>();
                         int itemCount = pYX.GetHQCBTProductStaticsCount();
@@ -95,7 +95,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                             ThemeType = themeType
                         };
                     }
-                case BankSubscribeThemeType.GMU_BT_TOP:
+                case BankSubscribeThemeType.RESULT_CBT_TopofBook:
                     {
                         var arrayData = new List<BankHQCBTTopofBookSnapshot>();
                         int itemCount = pYX.GetHQCBTTopofBookCount();
@@ -111,7 +111,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                             ThemeType = themeType
                         };
                     }
-                case BankSubscribeThemeType.GMU_BT_DEPTH:
+                case BankSubscribeThemeType.RESULT_CBT_DepthofBook:
                     {
                         var arrayData = new List<BankHQCBTDepthofBookSnapshot>();
                         int itemCount = pYX.GetHQCBTDepthofBookCount();
@@ -127,7 +127,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                             ThemeType = themeType
                         };
                     }
-                case BankSubscribeThemeType.GMU_BT_NEW_MMQUO:
+                case BankSubscribeThemeType.RESULT_CBT_NewMarketMaking:
                     {
                         var arrayData = new List<BankHQCBTNewMarketMakingSnapshot>();
                         int itemCount = pYX.GetHQCBTNewMarketMakingCount();
@@ -143,7 +143,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                             ThemeType = themeType
                         };
                     }
-                case BankSubscribeThemeType.GMU_BT_JZQUO:
+                case BankSubscribeThemeType.RESULT_CBT_SumscopeTwoWayQuote:
                     {
                         var arrayData = new List<BankHQCBTSumscopeTwoWayQuoteSnapshot>();
                         int itemCount = pYX.GetHQCBTSumscopeTwoWayQuoteCount();
@@ -174,7 +174,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                             ThemeType = themeType
                         };
                     }
-                case BankSubscribeThemeType.GMU_BT_WDHB:
+                case BankSubscribeThemeType.RESULT_CBT_WDHB:
                     {
                         var arrayData = new List<BankHQCBTWDHBSnapshot>();
                         int itemCount = pYX.GetHQCBTWDHBCount();
@@ -192,7 +192,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     }
                 // Broker orders are the only theme that copies prodCode into the result. It stays
                 // null or empty when the whole theme was requested.
-                case BankSubscribeThemeType.GMU_BT_YJTH:
+                case BankSubscribeThemeType.RESULT_CBT_BrokerOrder:
                     {
                         var arrayData = new List<BankHQCBTBrokerOrder>();
                         int itemCount = pYX.GetHQCBTBrokerOrderCount();
@@ -214,13 +214,13 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, RelateType relateType, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Front, Action<string, string, IList<KLineInfo>> callback = null)
+        public override IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, RelateType relateType, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Forward, Action<string, string, IList<KLineInfo>> callback = null)
         {
-            return this.GetKLineByOffset(prodCode, marketCode, period, date, time, count, direction, RightRecoveryMode.Front, null);
+            return this.GetKLineByOffset(prodCode, marketCode, period, date, time, count, direction, RightRecoveryMode.Forward, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime, RelateType relateType, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.None, Action<string, string, IList<KLineInfo>> callback = null)
+        public override IList<KLineInfo> GetKLineByRange(string prodCode, string marketCode, long startDateTime, long endDateTime, RelateType relateType, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.Original, Action<string, string, IList<KLineInfo>> callback = null)
         {
             // Forwards to the overload without relateType. The other arguments are passed through.
             return this.GetKLineByRange(prodCode, marketCode, startDateTime, endDateTime, period, mode, callback);
@@ -273,7 +273,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
                 // SingleOrDefault throws if two groups share today's weekday. The catch below then
                 // turns that into a null result, the same as when no group matches at all.
-                var result = marketSnap.TradeTimeGrp.SingleOrDefault(s => s.DayOfWeek == DateTime.Today.DayOfWeek);
+                var result = marketSnap.TradeTimeGrp.SingleOrDefault(s => s.TradeTimeIndex == (int)DateTime.Today.DayOfWeek);
 
                 // When a market snapshot exists, its weekday schedule wins over the product's own
                 // sections.
@@ -305,12 +305,12 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         /// No-op, because level-2 pushes are not offered by this source.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void L2TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.SinglePush)
+        public override void L2TranscationSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void L2OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.SinglePush)
+        public override void L2OrderSubscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
         }
 
@@ -330,7 +330,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, IList<string> returnFieldNames, int startIndex = 0, int count = 100, SortType sortType = SortType.Descending, Action<IList<QuoteSnapshot>> callback = null, ParseToProductMode mode = ParseToProductMode.Normal)
+        public override IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, IList<string> returnFieldNames, int startIndex = 0, int count = 100, SortType sortType = SortType.DESC, Action<IList<QuoteSnapshot>> callback = null, ParseToProductMode mode = ParseToProductMode.AllData)
         {
             // The callback, when given, receives the same empty result synchronously before the
             // method returns.
@@ -340,7 +340,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> typeGrp, SpecialMarker specialMarker, string sortFieldName, IList<string> returnFieldNames, int startIndex = 0, int count = 100, SortType sortType = SortType.Descending, Action<IList<QuoteSnapshot>> callback = null)
+        public override IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> prodGrp, IList<string> typeGrp, SpecialMarker specialMarker, string sortFieldName, IList<string> returnFieldNames, int startIndex = 0, int count = 100, SortType sortType = SortType.DESC, Action<IList<QuoteSnapshot>> callback = null)
         {
             if (callback != null)
                 callback(new List<QuoteSnapshot>());
@@ -348,7 +348,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, int startIndex = 0, int count = 100, SortType sortType = SortType.Descending, IList<string> returnFieldNames = null, Action<string, string, IList<QuoteSnapshot>> callback = null)
+        public override IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, int startIndex = 0, int count = 100, SortType sortType = SortType.DESC, IList<string> returnFieldNames = null, Action<string, string, IList<QuoteSnapshot>> callback = null)
         {
             // The codes passed in are echoed back to the callback with an empty list.
             if (callback != null)
@@ -364,26 +364,26 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override int GetBlockSortTotalRecordCount(string prodCode, string marketCode, string sortFieldName, SortType sortType = SortType.Descending)
+        public override int GetBlockSortTotalRecordCount(string prodCode, string marketCode, string sortFieldName, SortType sortType = SortType.DESC)
         {
             // A zero total matches the empty sort results above.
             return 0;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override int GetSortTotalRecordCount(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, SortType sortType = SortType.Descending)
+        public override int GetSortTotalRecordCount(IList<QuoteCode> prodGrp, IList<string> typeGrp, string sortFieldName, SortType sortType = SortType.DESC)
         {
             return 0;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, IList<string> returnFieldNames, ParseToProductMode parseToProductMode, int startIndex = 0, int count = 100, SortType sortType = SortType.Descending)
+        public override IList<QuoteSnapshot> Sort(string prodCode, string marketCode, string sortFieldName, IList<string> returnFieldNames, ParseToProductMode parseToProductMode, int startIndex = 0, int count = 100, SortType sortType = SortType.DESC)
         {
             return new List<QuoteSnapshot>(); 
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void Subscribe(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.SinglePush)
+        public override void Subscribe(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             var context = new SubscribeResultContext();
             context.subType = subType;
@@ -396,7 +396,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SubscribeEx(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.SinglePush)
+        public override void SubscribeEx(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // Only an empty list returns early here. A null list makes the ?. expression null,
             // which is not equal to 0, so it is still handed to the background task.
@@ -416,7 +416,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void Subscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.SinglePush)
+        public override void Subscribe(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             var closure = new ProductSubscribeClosure();
             closure.Adapter = this;
@@ -428,7 +428,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void Subscribe(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.SinglePush)
+        public override void Subscribe(string prodCode, string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             var task = new CodeSubscribeTask();
             task.Adapter = this;
@@ -441,7 +441,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SubscribeBankHQ(string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.SinglePush)
+        public override void SubscribeBankHQ(string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             var task = new BankHQSubscribeTask();
             task.marketCode = marketCode;
@@ -460,7 +460,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SubscribeBankHQ(string prodCode, string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.SinglePush)
+        public override void SubscribeBankHQ(string prodCode, string marketCode, BankSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             var task = new BankHQCodeSubscribeTask();
             task.marketCode = marketCode;

@@ -10,7 +10,6 @@ using h5apiCharp;
 using MarketCatalog;
 using ModelConverters;
 using FormatStrings;
-using SnapshotKind;
 
 namespace QUABERIX.QuoteAdapter.H5ApiImpl
 {
@@ -30,7 +29,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 			// silently, and the method still returns 0.
 			switch ((BankSubscribeThemeType)b)
 			{
-				case BankSubscribeThemeType.HQCBT_MARKET_MARKING:
+				case BankSubscribeThemeType.RESULT_CBT_MarketMaking:
 					{
 						var hQCBTMarketMaking = o.GetHQCBTMarketMaking();
 						var bankHQCBTMarketMaking = SnapshotExtensions.ToBankMarketMaking(hQCBTMarketMaking, marketCode);
@@ -42,7 +41,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 						});
 						break;
 					}
-				case BankSubscribeThemeType.HQCBT_MARKET_ORDER:
+				case BankSubscribeThemeType.RESULT_CBT_MarketOrder:
 					{
 						var hQCBTMarketOrder = o.GetHQCBTMarketOrder();
 						var bankHQCBTMarketOrder = SnapshotExtensions.ToBankMarketOrder(hQCBTMarketOrder, marketCode);
@@ -54,7 +53,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 						});
 						break;
 					}
-				case BankSubscribeThemeType.HQCBT_PRODUCT_STATICS:
+				case BankSubscribeThemeType.RESULT_CBT_ProductStatics:
 					{
 						var hQCBTProductStatics = o.GetHQCBTProductStatics();
 						var bankHQCBTProductStaticsSnapshot = SnapshotExtensions.ToBankProductStaticsSnapshot(hQCBTProductStatics, marketCode);
@@ -66,7 +65,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 						});
 						break;
 					}
-				case BankSubscribeThemeType.HQCBT_TOPOFBOOK:
+				case BankSubscribeThemeType.RESULT_CBT_TopofBook:
 					{
 						var hQCBTTopofBook = o.GetHQCBTTopofBook();
 						var bankHQCBTTopofBookSnapshot = SnapshotExtensions.ToBankTopOfBookSnapshot(hQCBTTopofBook, marketCode);
@@ -78,7 +77,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 						});
 						break;
 					}
-				case BankSubscribeThemeType.HQCBT_DEPTHOFBOOK:
+				case BankSubscribeThemeType.RESULT_CBT_DepthofBook:
 					{
 						var hQCBTDepthofBook = o.GetHQCBTDepthofBook();
 						var bankHQCBTDepthofBookSnapshot = SnapshotExtensions.ToBankDepthOfBookSnapshot(hQCBTDepthofBook, marketCode);
@@ -90,7 +89,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 						});
 						break;
 					}
-				case BankSubscribeThemeType.HQCBT_NEW_MARKET_MARKING:
+				case BankSubscribeThemeType.RESULT_CBT_NewMarketMaking:
 					{
 						var hQCBTNewMarketMaking = o.GetHQCBTNewMarketMaking();
 						var bankHQCBTNewMarketMakingSnapshot = SnapshotExtensions.ToBankNewMarketMakingSnapshot(hQCBTNewMarketMaking, marketCode);
@@ -102,7 +101,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 						});
 						break;
 					}
-				case BankSubscribeThemeType.HQCBT_SUMSCOPE_TWOWAY_QUOTE:
+				case BankSubscribeThemeType.RESULT_CBT_SumscopeTwoWayQuote:
 					{
 						var hQCBTSumscopeTwoWayQuote = o.GetHQCBTSumscopeTwoWayQuote();
 						// The null-conditional read leaves prodCode null when the payload has no
@@ -127,7 +126,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 						});
 						break;
 					}
-				case BankSubscribeThemeType.HQCBT_WDHB:
+				case BankSubscribeThemeType.RESULT_CBT_WDHB:
 					{
 						var hQCBTWDHB = o.GetHQCBTWDHB();
 						var bankHQCBTWDHBSnapshot = SnapshotExtensions.ToBankWdhbSnapshot(hQCBTWDHB, marketCode);
@@ -139,7 +138,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 						});
 						break;
 					}
-				case BankSubscribeThemeType.HQCBT_BROKERORDER:
+				case BankSubscribeThemeType.RESULT_CBT_BrokerOrder:
 					{
 						// This fetches the broker order a second time just to read its security
 						// ID, so the published ProdCode comes from the same payload as the
@@ -168,21 +167,21 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 		/// </summary>
 		public int RecvSpotSubMessage(IStockInfo stockinfo, int regID, int results, ref int[] resultId, int connectID)
 		{
-			QuoteLogLevel dataStatus = QuoteLogLevel.None;
+			SnapUpdatingMode dataStatus = SnapUpdatingMode.All;
 			// Only the first result id is checked. 5 is reported as NoChange and any other value
 			// as Fail. An empty array leaves the status at None.
 			if (Enumerable.Count(resultId) > 0)
 			{
 				if (resultId[0] == 5)
 				{
-					dataStatus = QuoteLogLevel.NoChange;
+					dataStatus = SnapUpdatingMode.OnlyBidOff;
 				}
 				else
 				{
-					dataStatus = QuoteLogLevel.Fail;
+					dataStatus = SnapUpdatingMode.OnlySimpleQuote;
 				}
 			}
-            var snapshot = SnapshotExtensions.ConvertToQuoteSnapshot(stockinfo, dataStatus);
+            var snapshot = SnapshotExtensions.BuildStockQuoteSnapshot(stockinfo, dataStatus);
             if (snapshot != null)
             {
 				RaiseOnPublished(this, snapshot);
@@ -192,16 +191,16 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
 		public int RecvFutureSubMessage(IStockInfo stockinfo, int regID, int results, ref int[] resultId, int connectID)
 		{
-			QuoteLogLevel dataStatus = QuoteLogLevel.None;
+			SnapUpdatingMode dataStatus = SnapUpdatingMode.All;
 			if (Enumerable.Count(resultId) > 0)
 			{
 				if (resultId[0] == 5)
 				{
-					dataStatus = QuoteLogLevel.NoChange;
+					dataStatus = SnapUpdatingMode.OnlyBidOff;
 				}
 				else
 				{
-					dataStatus = QuoteLogLevel.Fail;
+					dataStatus = SnapUpdatingMode.OnlySimpleQuote;
 				}
 			}
 			RaiseOnPublished(this, SnapshotExtensions.BuildQuoteSnapshot(stockinfo, dataStatus));
@@ -210,16 +209,16 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
 		public int RecvXSHOSubMessage(IStockInfo stockinfo, int regID, int results, ref int[] resultId, int connectID)
 		{
-			QuoteLogLevel dataStatus = QuoteLogLevel.None;
+			SnapUpdatingMode dataStatus = SnapUpdatingMode.All;
 			if (Enumerable.Count(resultId) > 0)
 			{
 				if (resultId[0] == 5)
 				{
-					dataStatus = QuoteLogLevel.NoChange;
+					dataStatus = SnapUpdatingMode.OnlyBidOff;
 				}
 				else
 				{
-					dataStatus = QuoteLogLevel.Fail;
+					dataStatus = SnapUpdatingMode.OnlySimpleQuote;
 				}
 			}
 			RaiseOnPublished(this, SnapshotExtensions.BuildQuoteSnapshot(stockinfo, dataStatus));
@@ -239,16 +238,16 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
 		public int RecvFutureOptionSubMessage(IStockInfo stockinfo, int regID, int results, ref int[] resultId, int connectID)
 		{
-			QuoteLogLevel dataStatus = QuoteLogLevel.None;
+			SnapUpdatingMode dataStatus = SnapUpdatingMode.All;
 			if (Enumerable.Count(resultId) > 0)
 			{
 				if (resultId[0] == 5)
 				{
-					dataStatus = QuoteLogLevel.NoChange;
+					dataStatus = SnapUpdatingMode.OnlyBidOff;
 				}
 				else
 				{
-					dataStatus = QuoteLogLevel.Fail;
+					dataStatus = SnapUpdatingMode.OnlySimpleQuote;
 				}
 			}
 			RaiseOnPublished(this, SnapshotExtensions.BuildAuctionQuoteSnapshotLogged(stockinfo, dataStatus));
@@ -278,7 +277,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 				QuoteAdapterLogger.Logger.LogInfo(StringTable.Get(3756) + marketCode + StringTable.Get(3784) + prodCode + StringTable.Get(3804), null);
 				return -99;
 			}
-			int marketType = MarketRegistry.GetMarketType(marketCode);
+			int marketType = MarketRegistry.GetInstrumentId(marketCode);
 			// Market type 1547 goes to the interbank subscription, and no initial snapshot is
 			// published for it.
 			if (marketType != 1547)
@@ -286,7 +285,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 				// The current snapshot is pushed right away only for new or default subscriptions,
 				// so listeners have data before the first update arrives. Other subscription types
 				// go straight to the service.
-				if (subType == SubscribeType.New || subType == default(SubscribeType))
+				if (subType == SubscribeType.Add || subType == default(SubscribeType))
 				{
 					var snapshot = GetSnapshot(prodCode, marketCode, null, null);
 					base.RaiseOnPublished(this, snapshot);
@@ -304,10 +303,10 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 				QuoteAdapterLogger.Logger.LogInfo(StringTable.Get(3756) + marketCode + StringTable.Get(3784) + string.Join(StringTable.Get(474), prodCodes) + StringTable.Get(3804), null);
 				return -99;
 			}
-			int marketType = MarketRegistry.GetMarketType(marketCode);
+			int marketType = MarketRegistry.GetInstrumentId(marketCode);
 			if (marketType != 1547)
 			{
-				if (subType == SubscribeType.New || subType == default(SubscribeType))
+				if (subType == SubscribeType.Add || subType == default(SubscribeType))
 				{
 					var quoteCodes = prodCodes.Select(code => new QuoteCode { ProdCode = code, MarketCode = marketCode }).ToList();
 					foreach (var snapshot in GetSnapshot(quoteCodes, null, null))
@@ -412,7 +411,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 			return h5Adapter.SubStock(default(SubAttribute), ApiSubTypeHelper.ToSubAction(subType), marketType, marketType, prodCodes.FirstOrDefault(), 2, ref resultIds, RecvFutureOptionSubMessage, true);
 		}
 
-		public override void SubscribeBondBJHQ(string marketCode, BondSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.New)
+		public override void SubscribeBondBJHQ(string marketCode, BondSubscribeThemeType themeType, object targetObj, SubscribeType subType = SubscribeType.Add)
 		{
 			var subscription = new BondQdbjSubscription();
 			subscription.marketCode = marketCode;
@@ -442,7 +441,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 			return 0;
 		}
 
-		public override void SubscribeBondGSCJHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.New)
+		public override void SubscribeBondGSCJHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Add)
 		{
 			var subscription = new BondGscjSubscription();
 			subscription.products = products;

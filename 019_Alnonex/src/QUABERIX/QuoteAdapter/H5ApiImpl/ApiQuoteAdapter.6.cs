@@ -10,8 +10,6 @@ using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 using QUABERIX.QuoteAdapter.H5ApiImpl.Common;
 using QUABERIX.QuoteAdapter.QuoteCommon;
-using QUABERIX.QuoteAdapter.QuoteCommon.AWExtended;
-using QUABERIX.QuoteAdapter.QuoteCommon.H5API;
 using h5apiCharp;
 using System.Runtime.CompilerServices;
 using HSUCF.Log;
@@ -23,7 +21,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
     public partial class ApiQuoteAdapter : VirtualQuoteBase
     {
         //新债挂单播发
-        public override int SubscribeNewBondMktOrderHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.None)
+        public override int SubscribeNewBondMktOrderHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // An empty list subscribes nothing and returns -1, the same code as a market that is
             // not initialized.
@@ -39,7 +37,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     QuoteAdapterLogger.Logger.LogInfo("市场状态非交易中, 不发起订阅:" + marketCode + "  QuoteCodes:" + string.Join(";", products.Select(x => x.ProdCode)) + ";  trace:");
                     return -1;
                 }
-                var market = MarketRegistry.GetMarketNo(marketCode);
+                var market = MarketRegistry.GetMktCode(marketCode);
                 return Interal_SubscribeNewBondMktOrderHQ(subType, products.Select(x => x.ProdCode).ToArray(), market);
             }
             return -1;
@@ -62,7 +60,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             return 0;
         }
         //新债成交播发
-        public override int SubscribeNewBondTransHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.None)
+        public override int SubscribeNewBondTransHQ(IList<QuoteCode> products, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // Same rules as the new-bond order subscription: an empty list or an uninitialized
             // market returns -1, and the first product decides the market.
@@ -74,7 +72,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     QuoteAdapterLogger.Logger.LogInfo("市场状态非交易中, 不发起订阅:" + marketCode + "  QuoteCodes:" + string.Join(";", products.Select(x => x.ProdCode)) + ";  trace:");
                     return -1;
                 }
-                var market = MarketRegistry.GetMarketNo(marketCode);
+                var market = MarketRegistry.GetMktCode(marketCode);
                 return Interal_SubscribeNewBondTransHQ(subType, products.Select(x => x.ProdCode).ToArray(), market);
             }
             return -1;
@@ -98,7 +96,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         #region override functions
 
         //额度信息
-        public override void SubscribeRemainAmountHQ(string marketCode, object targetObj, SubscribeType subType = SubscribeType.None)
+        public override void SubscribeRemainAmountHQ(string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // The status check and subscribe run on a task pool thread, so the caller returns at
             // once. The caller never sees the result code or any exception.
@@ -110,7 +108,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     return;
                 }
 
-                int iMarketNo = MarketRegistry.GetMarketNo(marketCode);
+                int iMarketNo = MarketRegistry.GetMktCode(marketCode);
 
                 // The last argument is 0, which per the existing note means the feed does not push
                 // amounts automatically.
@@ -172,18 +170,18 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             // An empty array reaches SubStock with a null code.
             if (pProductCode.Length > 1)
             {
-                return h5Adapter.SubStockEx(SubAttribute.SUB_ATTR_UNDEF, ApiSubTypeHelper.ToSubAction(type), iMarketNo,
+                return h5Adapter.SubStockEx(SubAttribute.ATTR_DEFAULT, ApiSubTypeHelper.ToSubAction(type), iMarketNo,
                     iMarketNo, pProductCode, 1, ref iFuctionarry, RecvGDSYSubMessage, true);
             }
             else
             {
-                return h5Adapter.SubStock(SubAttribute.SUB_ATTR_UNDEF, ApiSubTypeHelper.ToSubAction(type), iMarketNo,
+                return h5Adapter.SubStock(SubAttribute.ATTR_DEFAULT, ApiSubTypeHelper.ToSubAction(type), iMarketNo,
                     iMarketNo, pProductCode.FirstOrDefault(), 1, ref iFuctionarry, RecvGDSYSubMessage, true);
             }
         }
 
         //商品期货市场播发
-        public override void SubscribeCommodityMarketHQ(string marketCode, object targetObj, SubscribeType subType = SubscribeType.None)
+        public override void SubscribeCommodityMarketHQ(string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             Task.Factory.StartNew(() =>
             {
@@ -192,7 +190,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     QuoteAdapterLogger.Logger.LogInfo("市场状态非交易中, 不发起订阅:" + marketCode + "   trace:" + new System.Diagnostics.StackTrace().ToString());
                     return;
                 }
-                int iMarketNo = MarketRegistry.GetMarketNo(marketCode);
+                int iMarketNo = MarketRegistry.GetMktCode(marketCode);
 
                 Interal_SubscribeCommodityMarketHq(subType, iMarketNo);
             });
@@ -260,7 +258,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
 
         //沪深盘后定价固定价格交易
-        public override void SubscribeHSPostQuoteByMarket(string marketCode, object targetObj, SubscribeType subType = SubscribeType.None)
+        public override void SubscribeHSPostQuoteByMarket(string marketCode, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             Task.Factory.StartNew(() =>
             {
@@ -270,7 +268,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     return;
                 }
 
-                var iMarketNo = MarketRegistry.GetMarketNo(marketCode);
+                var iMarketNo = MarketRegistry.GetMktCode(marketCode);
 
                 Interal_SubscribeHSAllPostQuoteHq(subType, iMarketNo);
             });
@@ -548,7 +546,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
 
         //港股通
-        public override void SubscribeHKVCM(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.None)
+        public override void SubscribeHKVCM(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             Task.Factory.StartNew(() =>
             {
@@ -560,18 +558,18 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 {
                     recvByteArray = H5SubscribeFunctions.H5_HSHKVCM_SHL2_BuySell;
                 }
-                var iMarketNo = MarketRegistry.GetMarketNo(productKey.MarketCode);
+                var iMarketNo = MarketRegistry.GetMktCode(productKey.MarketCode);
 
                 // The array is passed by ref, so the library may modify it. It is re-read from
                 // H5SubscribeFunctions on every call.
-                h5Adapter.SubStockEx(Alnonex.Framework.Communication.SubAttribute.SUB_ATTR_UNDEF,
+                h5Adapter.SubStockEx(Alnonex.Framework.Communication.SubAttribute.ATTR_DEFAULT,
               ApiSubTypeHelper.ToSubAction(subType), iMarketNo, iMarketNo, new[] { productKey.ProdCode },
               recvByteArray.Length, ref recvByteArray, HKCommG10RecvMessage, true);
             });
         }
 
         //港股通
-        public override void SubscribeHKVCM(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.None)
+        public override void SubscribeHKVCM(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             // An empty list returns at once without starting a task.
             if (productKeys?.Count == 0)
@@ -592,9 +590,9 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 // each with only the codes for that market.
                 foreach (var marketGroup in productKeys.GroupBy(x => x.MarketCode))
                 {
-                    var iMarketNo = MarketRegistry.GetMarketNo(marketGroup.Key);
+                    var iMarketNo = MarketRegistry.GetMktCode(marketGroup.Key);
 
-                    h5Adapter.SubStockEx(Alnonex.Framework.Communication.SubAttribute.SUB_ATTR_UNDEF,
+                    h5Adapter.SubStockEx(Alnonex.Framework.Communication.SubAttribute.ATTR_DEFAULT,
                   ApiSubTypeHelper.ToSubAction(subType), iMarketNo, iMarketNo, marketGroup.Select(x => x.ProdCode).ToArray(),
                   recvByteArray.Length, ref recvByteArray, HKCommG10RecvMessage, true);
                 }
@@ -620,7 +618,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
 
         //港股AB
-        public override void SubscribeHKCAS(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.None)
+        public override void SubscribeHKCAS(QuoteCode productKey, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             Task.Factory.StartNew(() =>
             {
@@ -632,16 +630,16 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 {
                     recvByteArray = H5SubscribeFunctions.H5_HSHK_PreMarket;
                 }
-                var iMarketNo = MarketRegistry.GetMarketNo(productKey.MarketCode);
+                var iMarketNo = MarketRegistry.GetMktCode(productKey.MarketCode);
 
-                h5Adapter.SubStockEx(Alnonex.Framework.Communication.SubAttribute.SUB_ATTR_UNDEF,
+                h5Adapter.SubStockEx(Alnonex.Framework.Communication.SubAttribute.ATTR_DEFAULT,
               ApiSubTypeHelper.ToSubAction(subType), iMarketNo, iMarketNo, new[] { productKey.ProdCode },
               recvByteArray.Length, ref recvByteArray, RecvH5HKCAStockInfo, true);
             });
         }
 
         //港股AB
-        public override void SubscribeHKCAS(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.None)
+        public override void SubscribeHKCAS(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Add)
         {
             if (productKeys?.Count == 0)
             {
@@ -660,9 +658,9 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 // Same grouping as the connect subscription: one request per market code.
                 foreach (var marketGroup in productKeys.GroupBy(x => x.MarketCode))
                 {
-                    var iMarketNo = MarketRegistry.GetMarketNo(marketGroup.Key);
+                    var iMarketNo = MarketRegistry.GetMktCode(marketGroup.Key);
 
-                    h5Adapter.SubStockEx(Alnonex.Framework.Communication.SubAttribute.SUB_ATTR_UNDEF,
+                    h5Adapter.SubStockEx(Alnonex.Framework.Communication.SubAttribute.ATTR_DEFAULT,
                   ApiSubTypeHelper.ToSubAction(subType), iMarketNo, iMarketNo, marketGroup.Select(x => x.ProdCode).ToArray(),
                   recvByteArray.Length, ref recvByteArray, RecvH5HKCAStockInfo, true);
                 }

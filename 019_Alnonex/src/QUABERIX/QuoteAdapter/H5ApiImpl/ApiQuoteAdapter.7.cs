@@ -4,7 +4,6 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading;
 using System.Runtime.CompilerServices;
-using QUABERIX.Common.Models.Proxy;
 using QUABERIX.Common.Models;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.QuoteAdapter.QuoteCommon;
@@ -33,7 +32,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             // The snapshot converters read from this static source, so it must point at the
             // current cache before any market event builds snapshots.
             ModelConverters.SnapshotExtensions.quoteDataSource = CachedData;
-            quoteAdapter = config.QuoteAdapters.FirstOrDefault(x => x.AdapterDefinition == "H5API");
+            quoteAdapter = config.QuoteAdapters.FirstOrDefault(x => x.Name == "H5API");
             if (quoteAdapter == null)
             {
                 throw new Exception("没有找到H5注册类型的行情配置");
@@ -52,9 +51,9 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
             MarketRegistry.LoadConfiguration();
             //初始化tradeApi 配置文件
-            if (configElement != null && configElement.Elements("Market") != null)
+            if (configElement != null && configElement.Descendants("supportMarket") != null)
             {
-                configNodes = configElement.Elements("Market").ToList();
+                configNodes = configElement.Descendants("supportMarket").ToList();
                 // connectionState counts the configured markets. OnMarketEvent counts it down once
                 // per market that reaches MKT_INITIALIZED or MKT_FAIL, and raises
                 // quote-initialized when it reaches zero. Example: three Market elements need
@@ -102,7 +101,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 // PinYin_InitCompleted.
                 Thread threadPinyin = new Thread(() =>
                 {
-                    PinYin.InitPinYin();
+                    PinYin.Init();
                 })
                 { IsBackground = true };
                 threadPinyin.Start();
@@ -155,7 +154,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             {
                 if (dictCustomData.ContainsKey("DataPartitionInfo"))
                 {
-                    MarketRegistry.SetDataPartitionInfo(dictCustomData["DataPartitionInfo"]["Folder"]);
+                    MarketRegistry.SetConfigFilePath(dictCustomData["DataPartitionInfo"]["Folder"]);
                 }
                 else
                 {
@@ -320,7 +319,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             {
                 // Results are matched back to the input by IP and port. Results with no matching
                 // server are ignored, and the callback then receives the index in the input list.
-                ServerInfo server = servers.FirstOrDefault(x => x.Equals(result.Address.IP, result.Address.Port));
+                ServerInfo server = servers.FirstOrDefault(x => x.IP == result.Address.IP && x.Port == result.Address.Port);
                 if (server != null)
                 {
                     server.IsConnected = true;
@@ -433,8 +432,8 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             }
             else
             {
-                server = quoteAdapter.Servers[svrIdx];
-                server = quoteAdapter.ServerInfos.FirstOrDefault(x => x.Equals(server.IP, server.Port));
+                Server config = quoteAdapter.Servers[svrIdx];
+                server = quoteAdapter.ServerInfos.FirstOrDefault(x => x.IP == config.Ip && x.Port == config.Port);
             }
 
 
@@ -491,19 +490,19 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                             status == MarketStatus.MKT_LOGINED ||
                             status == MarketStatus.MKT_INITIALIZING)
                         {
-                            server.ExchangesDic[strMic].Status = SessionStatus.UnDefined;
+                            server.ExchangesDic[strMic].Status = SessionStatus.Unkown;
                         }
                         else if (status == MarketStatus.MKT_INITIALIZED)
                         {
-                            server.ExchangesDic[strMic].Status = SessionStatus.Connected;
+                            server.ExchangesDic[strMic].Status = SessionStatus.Successed;
                         }
                         RaiseOnSessionStatusChanged(this, server, server.ExchangesDic[strMic], server.ExchangesDic[strMic].Status);
                         // Server-level events fire only when every exchange agrees. Mixed states
                         // raise nothing at server level.
-                        if (server.Exchanges.All(x => x.Status == SessionStatus.Connected))
+                        if (server.Exchanges.All(x => x.Status == SessionStatus.Successed))
                         {
 
-                            server.Status = SessionStatus.Connected;
+                            server.Status = SessionStatus.Successed;
                             RaiseOnServerStatusChanged(this, server, server.ExchangesDic[strMic].Status);
                             RaiseOnConnected(this, server, server.Status);
                         }
@@ -524,7 +523,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 connectionState -= 1;
                 if (connectionState == 0)
                 {
-                    RaiseOnQuoteInitialized(this, quoteAdapter, SessionStatus.Connected);
+                    RaiseOnQuoteInitialized(this, quoteAdapter, SessionStatus.Successed);
                 }
             }
 
@@ -561,7 +560,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             int tradeDt = 0;
             int iTimeOut = 20000;//毫秒, 市场行情数据初始化超时时间为20秒
 
-            IMarketOverview marketOverview = h5Adapter.GetSupportMarketInfo(MarketRegistry.MarketNameFromMarketCode(micName), iTimeOut, ref tradeDt, true);
+            IMarketOverview marketOverview = h5Adapter.GetSupportMarketInfo(MarketRegistry.GetMktCode(micName), iTimeOut, ref tradeDt, true);
             if (marketOverview != null)
             {
                 MarketSnap mktSnap1 = ModelConverters.SnapshotExtensions.BuildMarketSnapshot(marketOverview);
@@ -571,7 +570,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 // Each sector group is cached under its SectorKey as its own MarketSnap that
                 // copies the market's dates. The whole market is also stored under its normalized
                 // code below.
-                foreach (var t_group in mktSnap1.ProductGrp.GroupBy(x => x.SectorKey))
+                foreach (var t_group in mktSnap1.ProductGrp.GroupBy(x => x.MarketCode))
                 {
                     mktSnap = new MarketSnap();
 

@@ -208,15 +208,15 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
             internal bool IsStatusNone(MarketInfo x)
             {
-                return x.Status == SessionStatus.None;
+                return x.Status == SessionStatus.Unkown;
             }
 
             /// <summary>
-            /// The name says "One", but the test is for SessionStatus.Open.
+            /// The name says "One", but the test is for SessionStatus.Successed.
             /// </summary>
             internal bool IsStatusOne(MarketInfo x)
             {
-                return x.Status == SessionStatus.Open;
+                return x.Status == SessionStatus.Successed;
             }
 
             internal string GetSnapshotMarketCode2(QuoteSnapshot x)
@@ -284,10 +284,10 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
                 // The registry maps the adapter's own market id to the API market id. The mapping
                 // is done only after the status check has passed.
-                var htMarketCode = MarketCatalog.MarketRegistry.GetApiMarketIdByQUABERIXMarketId(marketCode);
+                var htMarketCode = MarketCatalog.MarketRegistry.GetInstrumentId(marketCode);
                 // The theme enum is passed as its integer value, so the order of its members must
                 // match what the page call expects.
-                var result = Adapter.ChangeQdbjPage(subType, htMarketCode, (int)themeType);
+                var result = Adapter.SubscribeBondQdbj(subType, htMarketCode, (int)themeType);
 
                 // The result is reported for the whole market, with no ProdCode set, because the
                 // page subscription is made per market rather than per product.
@@ -326,7 +326,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     return;
                 }
 
-                var htMarketId = MarketCatalog.MarketRegistry.GetApiMarketIdByQUABERIXMarketId(marketId);
+                var htMarketId = MarketCatalog.MarketRegistry.GetInstrumentId(marketId);
                 // One call covers the whole product list, and its single error number is copied to
                 // every product below through the factory.
                 factory.result = Adapter.SubscribeBondGscj(subType, htMarketId,
@@ -390,9 +390,9 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     return;
                 }
 
-                var htMarketCode = MarketCatalog.MarketRegistry.GetApiMarketIdByQUABERIXMarketId(marketCode);
+                var htMarketCode = MarketCatalog.MarketRegistry.GetInstrumentId(marketCode);
                 // The fixed 105 is passed through to the market-data subscription as is.
-                var result = Adapter.SubscribeMarketData(subType, htMarketCode, 105);
+                var result = Adapter.Interal_SubscribeUnitRemainAmountHq(subType, htMarketCode, 105);
 
                 // As with the page subscription, one market-level entry reports the outcome.
                 Adapter.RaiseOnReceiveSubscribeResult(Adapter, new SubscribeResultInfo
@@ -440,8 +440,8 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     return;
                 }
 
-                var htMarketCode = MarketCatalog.MarketRegistry.GetApiMarketIdByQUABERIXMarketId(marketCode);
-                Adapter.SubscribeCommodityMarket(subType, htMarketCode);
+                var htMarketCode = MarketCatalog.MarketRegistry.GetInstrumentId(marketCode);
+                Adapter.Interal_SubscribeCommodityMarketHq(subType, htMarketCode);
             }
         }
 
@@ -463,8 +463,8 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     return;
                 }
 
-                var htMarketCode = MarketCatalog.MarketRegistry.GetApiMarketIdByQUABERIXMarketId(marketCode);
-                Adapter.SubscribeHSPostQuote(subType, htMarketCode);
+                var htMarketCode = MarketCatalog.MarketRegistry.GetInstrumentId(marketCode);
+                Adapter.Interal_SubscribeHSAllPostQuoteHq(subType, htMarketCode);
             }
         }
 
@@ -485,13 +485,13 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 }
 
                 // The same API market id is passed for both market arguments of SubStock.
-                int htMarketId = MarketCatalog.MarketRegistry.GetApiMarketIdByQUABERIXMarketId(marketId);
+                int htMarketId = MarketCatalog.MarketRegistry.GetInstrumentId(marketId);
                 // The count argument in the call below must equal typeList.Length, which is 1
                 // here.
                 int[] typeList = { 17 };
                 // SUBATTR_NEWONLY is used, and replies are routed to OnReceiveStockInfo.
                 Adapter.h5Adapter.SubStock(SubAttribute.SUBATTR_NEWONLY, ApiSubTypeHelper.ToSubAction(subType), htMarketId,
-                    htMarketId, productKey.ProdCode, 1, ref typeList, new RecvStockInfo(Adapter.OnReceiveStockInfo), true);
+                    htMarketId, productKey.ProdCode, 1, ref typeList, new RecvStockInfo(Adapter.HKCommG10RecvMessage), true);
             }
         }
 
@@ -518,7 +518,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                         return;
                     }
 
-                    int htMarketId = MarketCatalog.MarketRegistry.GetApiMarketIdByQUABERIXMarketId(marketId);
+                    int htMarketId = MarketCatalog.MarketRegistry.GetInstrumentId(marketId);
                     int[] typeList = { 17 };
                     // Only the product codes are sent, because the market is supplied separately
                     // as htMarketId.
@@ -526,7 +526,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     // The batch form is used so that all codes of one market share a single
                     // request and a single type list.
                     Adapter.h5Adapter.SubStockEx(SubAttribute.SUBATTR_NEWONLY, ApiSubTypeHelper.ToSubAction(subType), htMarketId,
-                        htMarketId, codes, 1, ref typeList, new RecvStockInfo(Adapter.OnReceiveStockInfo), true);
+                        htMarketId, codes, 1, ref typeList, new RecvStockInfo(Adapter.HKCommG10RecvMessage), true);
                 }
             }
         }
@@ -547,14 +547,14 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     return;
                 }
 
-                var marketIdApi = MarketCatalog.MarketRegistry.GetApiMarketIdByQUABERIXMarketId(marketId);
+                var marketIdApi = MarketCatalog.MarketRegistry.GetInstrumentId(marketId);
                 // This list has two entries, so the count argument passed below is 2. The two
                 // values must stay in step.
                 int[] typeList = { 18, 160 };
                 // Replies go to OnReceiveSnapshotInfo rather than OnReceiveStockInfo, in contrast
                 // with the single-type subscriptions above.
                 Adapter.h5Adapter.SubStock(SubAttribute.SUBATTR_NEWONLY, ApiSubTypeHelper.ToSubAction(subType), marketIdApi,
-                    marketIdApi, productKey.ProdCode, 2, ref typeList, new RecvStockInfo(Adapter.OnReceiveSnapshotInfo), true);
+                    marketIdApi, productKey.ProdCode, 2, ref typeList, new RecvStockInfo(Adapter.RecvH5HKCAStockInfo), true);
             }
         }
 

@@ -41,6 +41,8 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         private readonly System.Threading.Thread marketOrderThread;
         private static bool debugMode;
         private int connectionState;
+        private string _tradeApiPath;
+        private readonly object lockMarket = new object();
 
        #region 基类公有方法
 
@@ -59,7 +61,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         /// <param name="callback">回调函数：回调函数使用说明参考《开发者须知》4.1 和后面说明。代码执行部分在“任务工厂”的新建的线程中。</param>
         /// <returns>分笔成交数据。</returns>
         /// <remarks>注: 为通用设计接口，数据有限，5版建议使用GetTickByMin接口</remarks>
-        public override IList<TickInfo> GetTick(string prodCode, string marketCode, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.BACKWARD, int count = 0, Action<string, string, IList<TickInfo>> callback = null)
+        public override IList<TickInfo> GetTick(string prodCode, string marketCode, int date = 0, int startIndex = 0, SearchDirection direction = SearchDirection.Backward, int count = 0, Action<string, string, IList<TickInfo>> callback = null)
         {
             // With a callback, the query runs on a thread-pool task and the method returns null at
             // once. The caller must take the data from the callback, which runs on that task's
@@ -197,7 +199,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         /// <param name="callback">回调函数：回调函数使用说明参考《开发者须知》4.1 和后面说明。代码执行部分在“任务工厂”的新建的线程中。</param>
         /// <returns>K线数据。</returns>
         /// <remarks>根据staraDateTime得到K线数据，如果设定的时间段内没有数据，也要把K线的时间设置正常。</remarks>
-        public override IList<KLineInfo> GetKLineByOffset(string prodCode, string typeCode, KLinePeriod period = KLinePeriod.DAY, int date = 0, int time = 0, int count = 200, SearchDirection direction = SearchDirection.BACKWARD, RightRecoveryMode mode = RightRecoveryMode.COUNTERPOINT, Action<string, string, IList<KLineInfo>> callback = null)
+        public override IList<KLineInfo> GetKLineByOffset(string prodCode, string typeCode, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = 0, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Backward, Action<string, string, IList<KLineInfo>> callback = null)
         {
             if (callback != null)
             {
@@ -227,7 +229,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         /// <param name="callback">回调函数：回调函数使用说明参考《开发者须知》4.1 和后面说明。代码执行部分在“任务工厂”的新建的线程中。</param>
         /// <returns>K线数据。</returns>
         /// <remarks>如果K线的时间范围内没有数据，及仅仅返回空数据。</remarks>
-        public override IList<KLineInfo> GetKLineByRange(string prodCode, string typeCode, long startDateTime, long endDateTime, KLinePeriod period = KLinePeriod.DAY, RightRecoveryMode mode = RightRecoveryMode.CARTESIAN_COORDINATE, Action<string, string, IList<KLineInfo>> callback = null)
+        public override IList<KLineInfo> GetKLineByRange(string prodCode, string typeCode, long startDateTime, long endDateTime, KLinePeriod period = KLinePeriod.Day, RightRecoveryMode mode = RightRecoveryMode.Original, Action<string, string, IList<KLineInfo>> callback = null)
         {
             if (callback != null)
             {
@@ -356,7 +358,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     string[] keys = group.ToList().Select(item => (item.ProdCode)).ToArray();
                     // The same realTime object is reused for each market. Its list is read right
                     // after each request, before the next market's request replaces it.
-                    this.h5Adapter.GetRealTimeEx(realTime, MarketRegistry.GetMarketType(group.Key), keys.Length, keys, 165);
+                    this.h5Adapter.GetRealTimeEx(realTime, MarketRegistry.GetInstrumentId(group.Key), keys.Length, keys, 165);
 
                     foreach (IStockRealTimeInfo stock in realTime.StockRealTimeInfoList)
                     {
@@ -579,7 +581,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             // empty list, never null.
             if (MarketRegistry.IsCodeInStatus(marketCode, MarketStatus.MKT_INITIALIZED))
             {
-                var stockInfo = this.h5Adapter.GetStockInfo(MarketRegistry.GetMarketType(marketCode), prodCode, true);
+                var stockInfo = this.h5Adapter.GetStockInfo(MarketRegistry.GetInstrumentId(marketCode), prodCode, true);
                 if (stockInfo == null)
                 {
                     return objs;
@@ -767,7 +769,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 return;
             }
             QuoteCode quoteCode = new QuoteCode(prodCode, marketCode);
-            var stockInfo = this.h5Adapter.GetStockInfo(MarketRegistry.GetMarketType(marketCode), prodCode, true);
+            var stockInfo = this.h5Adapter.GetStockInfo(MarketRegistry.GetInstrumentId(marketCode), prodCode, true);
             if (stockInfo == null)
             {
                 return;

@@ -19,37 +19,33 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Common
             var kType = KType.KTYPE_UNKNOWN;
             switch (period)
             {
-                case KLinePeriod.KLINE_1M:
+                case KLinePeriod.Minute1:
                     kType = KType.KTYPE_MINUTE1;
                     break;
-                case KLinePeriod.KLINE_5M:
+                case KLinePeriod.Minute5:
                     kType = KType.KTYPE_MINUTE5;
                     break;
-                case KLinePeriod.KLINE_15M:
+                case KLinePeriod.Minute15:
                     kType = KType.KTYPE_MINUTE15;
                     break;
-                case KLinePeriod.KLINE_30M:
+                case KLinePeriod.Minute30:
                     kType = KType.KTYPE_MINUTE30;
                     break;
-                case KLinePeriod.KLINE_60M:
+                case KLinePeriod.Minute60:
                     kType = KType.KTYPE_MINUTE60;
                     break;
-                case KLinePeriod.KLINE_1D:
+                case KLinePeriod.Day:
                     kType = KType.KTYPE_DAY;
                     break;
-                case KLinePeriod.KLINE_1W:
+                case KLinePeriod.Week:
                     kType = KType.KTYPE_WEEK;
                     break;
-                case KLinePeriod.KLINE_1MO:
+                case KLinePeriod.Month:
                     kType = KType.KTYPE_MONTH;
-                    break;
-                // A quarter maps to KTYPE_MAX, not to a quarter type.
-                case KLinePeriod.KLINE_1Q:
-                    kType = KType.KTYPE_MAX;
                     break;
                 // Yearly K-lines have no API type and give KTYPE_UNKNOWN, the same as an unlisted
                 // period.
-                case KLinePeriod.KLINE_1Y:
+                case KLinePeriod.Year:
                     kType = KType.KTYPE_UNKNOWN;
                     break;
                 default:

@@ -15,7 +15,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Common
         {
             switch (subType)
             {
-                case SubscribeType.ClearAll:
+                case SubscribeType.Over:
                     return SubAction.SUB_OVER;
                 case SubscribeType.Add:
                     return SubAction.SUB_ADD;

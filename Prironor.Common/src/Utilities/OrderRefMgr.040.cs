@@ -1,0 +1,59 @@
+using System.Collections.Concurrent;
+using Prironor.DataModel.Common;
+
+namespace Prironor.Common.Utilities
+{
+    /// <summary>
+    /// Handing out order references, and the caller's own reference (StpOrderRef) an order was
+    /// sent with, found again from the session and order reference the counter reports.
+    /// </summary>
+    public partial class OrderRefMgr
+    {
+        private readonly object _refLock = new object();
+
+        private readonly ConcurrentDictionary<string, string> _stpOrderRefs = new ConcurrentDictionary<string, string>();
+
+        private readonly ConcurrentDictionary<string, OrderRefSource> _sources = new ConcurrentDictionary<string, OrderRefSource>();
+
+        private static string RefKey(string account, int sessionNo, string orderRef)
+        {
+            return account + "|" + sessionNo + "|" + orderRef;
+        }
+
+        /// <summary>
+        /// The next order reference of the user's trading account; 0 on success, -1 without a user.
+        /// </summary>
+        public int GetOrderRef(UserBase user, ref string orderRef, OrderRefSource refSource = OrderRefSource.MTOrderRef, string stpOrderRef = null)
+        {
+            if (user == null)
+            {
+                return -1;
+            }
+            string key = AccountKey(user);
+            int next;
+            lock (_refLock)
+            {
+                next = _nextOrderRef.GetOrAdd(key, 1);
+                _nextOrderRef[key] = next + 1;
+            }
+            orderRef = next.ToString();
+            string refKey = RefKey(key, user.SessionID, orderRef);
+            _sources[refKey] = refSource;
+            if (!string.IsNullOrEmpty(stpOrderRef))
+            {
+                _stpOrderRefs[refKey] = stpOrderRef;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// The StpOrderRef given with the order of that account, session and reference; null when
+        /// the order was not sent with one from here.
+        /// </summary>
+        public string MatchStpOrderRef(string account, int sessionNo, string entrustReference)
+        {
+            string stpOrderRef;
+            return _stpOrderRefs.TryGetValue(RefKey(account, sessionNo, entrustReference), out stpOrderRef) ? stpOrderRef : null;
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using H5QuoteServer;
+using QUABERIX.Adapter.Quote;
+using QUABERIX.Common.Models;
+using Xunit;
+
+namespace QUABERIX.QuoteAdapter.H5ApiImpl.Tests
+{
+    /// <summary>
+    /// The quote facade started from a quaberix.xml that registers the H5 API source, which reaches the
+    /// stand-in quote server on 127.0.0.1.
+    /// </summary>
+    public sealed class H5ApiSource : IDisposable
+    {
+        public readonly QuoteServer Server = new QuoteServer();
+        public readonly QUABERIX.Adapter.Quote.QuoteAdapter Quotes = new QUABERIX.Adapter.Quote.QuoteAdapter();
+        private readonly string configFile = Path.Combine(Path.GetTempPath(), "quaberix-" + Guid.NewGuid().ToString("N") + ".xml");
+
+        public H5ApiSource()
+        {
+            Server.Listen("127.0.0.1", 0);
+            File.WriteAllText(configFile,
+                "<AdapterConfig><QuoteAdapters>" +
+                "<Adapter id=\"h5api\" name=\"H5API\" assembly=\"QUABERIX.QuoteAdapter.H5ApiImpl.dll\" className=\"QUABERIX.QuoteAdapter.H5ApiImpl.ApiQuoteAdapter\">" +
+                "<CustomData><DataPartitionInfo Folder=\"Config/HSlib/Marketconfig.xml\" /><LocalConfig Folder=\"Config/HSlib/h5api.xml\" /></CustomData>" +
+                $"<Servers><Server id=\"h5\" ip=\"127.0.0.1\" port=\"{Server.Port}\" serverName=\"H5\"><Markets>" +
+                "<Market mic=\"XSHG\" describe=\"Shanghai\" marketType=\"100\" isSelected=\"Y\" />" +
+                "<Market mic=\"XSHE\" describe=\"Shenzhen\" marketType=\"200\" />" +
+                "</Markets></Server></Servers></Adapter></QuoteAdapters>" +
+                "<GlobalSettings><Routers>" +
+                string.Concat(new[] { "*", "1642", "1630", "_MarketList", "_ProductList", "_StaticFile", "2354", "MdSpi" }
+                    .Select(f => $"<Router func=\"{f}\" adapterId=\"h5api\" />")) +
+                "</Routers></GlobalSettings></AdapterConfig>");
+            Quotes.Init(configFile);
+            Quotes.Connect(10);
+        }
+
+        public void Dispose()
+        {
+            Quotes.Dispose();
+            Server.Dispose();
+            File.Delete(configFile);
+        }
+    }
+
+    public class QuoteSourceTests : IClassFixture<H5ApiSource>
+    {
+        private readonly H5ApiSource source;
+
+        public QuoteSourceTests(H5ApiSource source)
+        {
+            this.source = source;
+        }
+
+        [Fact]
+        public void TheCodeTableOfAMarketComesFromTheServer()
+        {
+            var codes = source.Quotes.GetProductList(new QuoteCode { MarketCode = "XSHG" }).Select(x => x.ProdCode).OrderBy(x => x).ToList();
+            Assert.Equal(new[] { "000300", "600010" }, codes);
+        }
+
+        private IQuoteBase H5Api
+        {
+            get { return source.Quotes.ConfigManager.GetQuoteBase("MdSpi", null); }
+        }
+
+        [Fact]
+        public void ASnapshotCarriesTheServersCurrentPricesAndBook()
+        {
+            QuoteSnapshot snapshot = H5Api.GetSnapshot("600010", "XSHG");
+            Assert.Equal(12.35m, snapshot.LastPrice);
+            Assert.Equal(12.23m, snapshot.PreClose);
+            Assert.Equal(12.34m, snapshot.BuyPrice);
+            Assert.Equal(12.36m, snapshot.SellPrice);
+        }
+
+        [Fact]
+        public void AnUnknownCodeHasNoSnapshot()
+        {
+            Assert.Null(H5Api.GetSnapshot("999999", "XSHG"));
+        }
+
+        [Fact]
+        public void ASubscriptionDeliversTheSnapshotThenTheServersUpdates()
+        {
+            var received = new BlockingCollection<QuoteSnapshot>();
+            IQuoteBase quotes = H5Api;
+            quotes.OnPublished += (s, q) => { if (q.ProdCode == "000020") received.Add(q); };
+
+            quotes.Subscribe(new[] { new QuoteCode("000020", "XSHE") }, this, SubscribeType.Add);
+
+            QuoteSnapshot first, update;
+            Assert.True(received.TryTake(out first, 10000));
+            Assert.Equal(8.82m, first.LastPrice);
+            Assert.True(received.TryTake(out update, 10000));
+            Assert.Equal(8.72m, update.LastPrice);
+        }
+    }
+}
