@@ -52,8 +52,9 @@ def set_config(section, key, value, config_type="general"):
 
 
 def account_path():
-    """The account folder is the one value the client writes at start (section 178, key 190)."""
-    return get_config("178", "190", "216") or os.getcwd()
+    """The account folder is the one value the client writes at start (section 178, key 190);
+    the client writes it with Windows separators."""
+    return (get_config("178", "190", "216") or os.getcwd()).replace("\\", os.sep)
 
 
 # ---- strategy store -------------------------------------------------------------------------
