@@ -1,8 +1,5 @@
-using HSUCF.WPF.UI.Controls;
-using HSUIWPFControls;
 using QUABERIX.Common.Config;
 using System.Windows;
-using QUABERIX.Engine.QFormula.RuntimeEnvironment;
 
 namespace QUABERIX.Component.Quote
 {

@@ -5,7 +5,7 @@ namespace QUABERIX.Component.Quote
     /// <summary>
     /// 基本信息元素
     /// </summary>
-    public class BaseInfoItem : TORREBEX.WPF.Core.ViewModelBase
+    public class BaseInfoItem : HSUCF.WPF.Core.ViewModelBase
     {
         /// <summary>
         /// 标题

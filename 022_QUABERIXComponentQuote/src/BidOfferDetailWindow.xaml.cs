@@ -7,7 +7,7 @@ namespace QUABERIX.Component.Quote
     /// <summary>
     /// BidOfferDetailWindow.xaml 的交互逻辑
     /// </summary>
-    public partial class BidOfferDetailWindow : TORREBEX.WPF.Controls.HsWindow
+    public partial class BidOfferDetailWindow : HSUCF.WPF.Controls.HsWindow
     {
         /// <summary>
         /// 单个模块的最小宽度

@@ -1,5 +1,6 @@
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Controls;
+using DragDropControl = QUABERIX.Common.Controls.DragDropControl;
 using System;
 using System.Linq;
 using System.Windows.Controls;

@@ -2,8 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using QUABERIX.Component.Quote.Common;
-using TORREBEX.Log;
-using AlnonexTool.StockChartX;
+using HSUCF.Log;
 
 namespace QUABERIX.Component.Quote
 {

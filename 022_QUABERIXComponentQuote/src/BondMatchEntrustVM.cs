@@ -1,5 +1,5 @@
 using System.Windows.Media;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 
 namespace QUABERIX.Component.Quote
 {

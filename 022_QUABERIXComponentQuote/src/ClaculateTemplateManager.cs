@@ -1,6 +1,5 @@
-using TORREBEX.Log;
+using HSUCF.Log;
 using QUABERIX.Core;
-using QUABERIX.Core.Configuration;
 using QUABERIX.Common.Config;
 using System.Collections.Generic;
 using System.Xml.Serialization;

@@ -1,8 +1,7 @@
-using TORREBEX.Log;
+using HSUCF.Log;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Component.Quote.Common.Model;
-using QUABERIX.Component.Quote.Common.QuoteLogger;
-using QUABERIX.Component.Quote.Converter;
+using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
 using System;
 using System.Collections.Generic;

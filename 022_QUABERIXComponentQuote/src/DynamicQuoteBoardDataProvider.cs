@@ -5,9 +5,8 @@ using System.Threading.Tasks;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
-using QUABERIX.Component.Quote.DialogForm;
 using QUABERIX.Common.Keys;
-using TORREBEX.Log;
+using HSUCF.Log;
 using QUABERIX.Common.Models;
 
 namespace QUABERIX.Component.Quote

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using QUABERIX.Common.Keys;
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 
 namespace QUABERIX.Component.Quote
 {

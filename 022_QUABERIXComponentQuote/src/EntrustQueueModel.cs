@@ -1,6 +1,5 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Collections.ObjectModel;
-using QUABERIX.Common.Config.Sys;
 
 namespace QUABERIX.Component.Quote
 {

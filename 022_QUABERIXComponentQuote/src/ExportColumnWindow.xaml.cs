@@ -9,7 +9,7 @@ using System.Windows.Controls;
 using QUABERIX.Common.Models;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Core;
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 using QUABERIX.Component.Quote.Common;
 
 namespace QUABERIX.Component.Quote

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using QUABERIX.Common.Models;
-using QUABERIX.Core.Base;
 
 namespace QUABERIX.Component.Quote
 {

@@ -1,6 +1,6 @@
 namespace QUABERIX.Component.Quote
 {
-    using TORREBEX.WPF.Core;
+    using HSUCF.WPF.Core;
 
     public class HeaderModel : ViewModelBase
     {

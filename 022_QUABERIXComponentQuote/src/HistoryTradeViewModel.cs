@@ -1,9 +1,6 @@
-using TORREBEX.WPF.Core;
-using QUABERIX.Common.Models.Webcast;
+using HSUCF.WPF.Core;
 using QUABERIX.Core;
 using QUABERIX.Adapter.Information;
-using QUABERIX.QuoteAdapter.QuoteCommon.Entities;
-using QUABERIX.QuoteAdapter.QuoteCommon.RealTime.Webcast;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;

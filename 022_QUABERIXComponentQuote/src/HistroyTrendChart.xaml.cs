@@ -5,7 +5,6 @@ using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
-using Microsoft.WindowsAPICodePack.Shell;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -19,7 +18,6 @@ using System.Windows.Threading;
 using QUABERIX.Common.Controls;
 using System.Threading;
 using System.Threading.Tasks;
-using ModulusFE.StockChartX;
 using System.ComponentModel;
 
 namespace QUABERIX.Component.Quote

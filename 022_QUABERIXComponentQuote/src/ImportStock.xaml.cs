@@ -2,7 +2,6 @@ using HSUCF.WPF.Controls;
 using QUABERIX.Common.Models;
 using QUABERIX.Common.Controls;
 using QUABERIX.Component.Quote.Common;
-using QUABERIX.Component.Quote.Models;
 using QUABERIX.Core;
 using Microsoft.Win32;
 using System;

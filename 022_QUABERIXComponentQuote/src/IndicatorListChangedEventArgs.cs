@@ -26,4 +26,6 @@ namespace QUABERIX.Component.Quote
             this.RoutedEvent = routedEvent;
         }
     }
+
+    public delegate void IndicatorListChangedEventHandler(object sender, IndicatorListChangedEventArgs e);
 }

@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Engine.QFormula;
 using System;

@@ -1,14 +1,12 @@
 using HSUCF.Log;
 using HSUCF.WPF.Controls;
 using QUABERIX.Adapter.Quote;
-using QUABERIX.Adapter.QuoteCommon;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Controls;
 using QUABERIX.Common.Controls.DragDropControl;
 using QUABERIX.Common.Controls.DragDropControl.Utilities;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
-using QUABERIX.Common.Services;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
 using Microsoft.Win32;

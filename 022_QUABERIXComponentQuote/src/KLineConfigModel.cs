@@ -1,7 +1,6 @@
-using TORREBEX.Log;
+using HSUCF.Log;
 using QUABERIX.Core;
 using QUABERIX.Common.Models;
-using QUABERIX.Core.Configuration;
 using System.Xml.Serialization;
 
 namespace QUABERIX.Component.Quote

@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using ModulusFE.SharedAPI;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 
 namespace QUABERIX.Component.Quote
 {

@@ -2,10 +2,9 @@ using QUABERIX.Common.Models;
 using System;
 using System.Linq;
 using Newtonsoft.Json;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Component.Quote.Common.DAL.OptionCalc;
 using QUABERIX.Adapter.Quote;
-using QUABERIX.Core.DataModels;
 using System.ComponentModel;
 using System.Timers;
 

@@ -1,6 +1,6 @@
 namespace QUABERIX.Component.Quote
 {
-    using TORREBEX.WPF.Core;
+    using HSUCF.WPF.Core;
 
     /// <summary>
     /// One row of the chain: the call and put codes sharing a strike and expiry month. Values go

@@ -3,8 +3,6 @@ using QUABERIX.Common.Models;
 using System.Windows;
 using System.Windows.Media;
 using HSUCF.WPF.Core;
-using QUABERIX.Common.Controls.Data.Quote;
-using ModulusFE.Collections.Concurrent;
 
 
 namespace QUABERIX.Component.Quote

@@ -1,10 +1,9 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
 using ModulusFE;
-using ModulusFE.StockChartX;
 using System;
 using System.ComponentModel;
 using System.Windows;

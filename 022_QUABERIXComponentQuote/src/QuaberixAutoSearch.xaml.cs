@@ -1,7 +1,5 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Common.Models;
-using QUABERIX.Core.Service;
-using QUABERIX.Core.Service.MessageService;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -678,7 +676,7 @@ namespace QUABERIX.Component.Quote
         public void Dispose()
         {
             Loaded -= OnLoad;
-            TORREBEX.WPF.Core.UcfContext.EventAggregator.Unsubscribe(this);
+            HSUCF.WPF.Core.UcfContext.EventAggregator.Unsubscribe(this);
             if (searchText != null)
             {
                 searchText.TextChanged -= searchText_TextChanged;

@@ -1,9 +1,8 @@
-using TORREBEX.WPF.Controls;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Information;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Controls;
-using QUABERIX.Common.HSUCommonControl.Ext;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
@@ -20,7 +19,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using QUABERIX.Common.QUABERIXCommonControl.Ext;
 using QUABERIX.Engine.QFormula;
 using QUABERIX.Common.Config;
 

@@ -11,7 +11,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 
-using QUABERIX.Adapter.ComponentData;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Controls;
 using QUABERIX.Common.Models;
@@ -20,7 +19,6 @@ using QUABERIX.Core;
 using QUABERIX.Adapter.Quote;
 
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Core.Framework;
 using HSUCF.WPF.Controls;
 using HSUCF.Log;
 

@@ -7,9 +7,8 @@ using QUABERIX.Core;
 using QUABERIX.Tool.QFormulaTool;
 using System;
 using System.Collections.Generic;
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.Utils;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 using static QuoteCommon.Application.Services.QuoteInfoService;
 using System.Diagnostics;
 using System.Windows.Controls.Primitives;
@@ -406,7 +405,7 @@ namespace QUABERIX.Component.Quote
             OnQuoteBoardSelected(args);
 
             // 记录行为分析数据
-            QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, QUABERIX.Common.Models.BehaviorOperationEnum.OpenPlugin, new KeyValuePair<string, object>(TORREBEX.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6.ProdCode + "#" + this.LwvPhXH8iK6.MarketCode));
+            QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, QUABERIX.Common.Models.BehaviorOperationEnum.OpenPlugin, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6.ProdCode + "#" + this.LwvPhXH8iK6.MarketCode));
         }
 
         #region 释放资源区域
@@ -529,15 +528,15 @@ namespace QUABERIX.Component.Quote
                 {
                     UserContext.IndividualManager.AddIndividualStock(this.LwvPhXH8iK6.ProdCode, this.LwvPhXH8iK6.MarketCode, "");
                     QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                        BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(TORREBEX.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-加入自选"), 
-                        new KeyValuePair<string, object>(TORREBEX.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6?.ProdCode + "#" + this.LwvPhXH8iK6?.MarketCode));
+                        BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-加入自选"), 
+                        new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6?.ProdCode + "#" + this.LwvPhXH8iK6?.MarketCode));
                 }
                 else
                 {
                     UserContext.IndividualManager.RemoveIndividualStock(this.LwvPhXH8iK6.ProdCode, this.LwvPhXH8iK6.MarketCode, "");
                     QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                        BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(TORREBEX.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-取消自选"),
-                        new KeyValuePair<string, object>(TORREBEX.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6?.ProdCode + "#" + this.LwvPhXH8iK6?.MarketCode));
+                        BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-取消自选"),
+                        new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6?.ProdCode + "#" + this.LwvPhXH8iK6?.MarketCode));
                 }
             }
 
@@ -561,14 +560,14 @@ namespace QUABERIX.Component.Quote
             }
 
             QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                      BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(TORREBEX.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-加入分组"),
-                      new KeyValuePair<string, object>(TORREBEX.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6?.ProdCode + "#" + this.LwvPhXH8iK6?.MarketCode));
+                      BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-加入分组"),
+                      new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6?.ProdCode + "#" + this.LwvPhXH8iK6?.MarketCode));
         }
 
         private async void OnExportIndividual(object sender, RoutedEventArgs e)
         {
             // 记录行为分析数据
-            QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(TORREBEX.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-导出个股"
+            QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-导出个股"
                 
                 ));
             this.Cursor = Cursors.Wait;

@@ -9,8 +9,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 
 using QUABERIX;
 using QUABERIX.Adapter.Quote;

@@ -1,7 +1,6 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.WebBrowser;
-using QUABERIX.Adapter.ComponentData;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
+using HSUCF.WPF.WebBrowser;
 using QUABERIX.Adapter.Information;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
@@ -260,4 +259,8 @@ namespace QUABERIX.Component.Quote
             this.Products = blockCodes;
         }
     }
+
+    public delegate void QuaberixQuoteABHandler(object sender, QuaberixQuoteABArgs e);
+
+    public delegate void QuaberixQuoteComparisonHandler(object sender, QuaberixQuoteComparisonArgs e);
 }

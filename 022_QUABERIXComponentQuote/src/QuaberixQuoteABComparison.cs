@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Core;
 using QUABERIX.Common.Models;
 using QUABERIX.Common.Controls;
@@ -19,7 +19,7 @@ namespace QUABERIX.Component.Quote
     /// AB板报价
     /// </summary>
     [TemplatePart(Name = "PART_evnoRioGrid", Type = typeof(EvnoRioGrid))]
-    public partial class QuaberixQuoteABComparison : ComponentBase, TORREBEX.WPF.Core.IHandle<QUABERIX.Common.Models.ThemeChangedMessage>, IDisposable
+    public partial class QuaberixQuoteABComparison : ComponentBase, HSUCF.WPF.Core.IHandle<QUABERIX.Common.Models.ThemeChangedMessage>, IDisposable
     {
         /// <summary>
         /// Codes gathered for merging. The list starts empty and this class never replaces the

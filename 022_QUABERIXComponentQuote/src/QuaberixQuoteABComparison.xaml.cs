@@ -1,11 +1,8 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
-using QUABERIX.Common.Components;
 using QUABERIX.Common.Controls;
-using QUABERIX.Common.Extensions;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
-using QUABERIX.Common.Utils;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
 using Microsoft.WindowsAPICodePack.Dialogs;

@@ -5,7 +5,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -15,7 +15,6 @@ using System.Threading;
 
 using QUABERIX.Core;
 using QUABERIX.Adapter;
-using QUABERIX.Tool;
 using QUABERIX.Engine;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Keys;
@@ -23,9 +22,8 @@ using QUABERIX.Common.Models;
 
 using QUABERIX.Common.Controls;
 
-using QUABERIX.Component.Quote.Models;
 using QUABERIX.Component.Quote.Common;
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 
 namespace QUABERIX.Component.Quote
 {

@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
-using QUABERIX.Adapter.ComponentData;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Information;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Controls;
@@ -12,7 +11,6 @@ using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
 using Microsoft.Win32;
-using QuoteCommon;
 
 namespace QUABERIX.Component.Quote
 {

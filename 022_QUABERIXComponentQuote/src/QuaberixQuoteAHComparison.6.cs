@@ -1,16 +1,11 @@
-using HSUCF.Controls;
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Dialog;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Controls;
-using QUABERIX.Common.Definition;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
-using QUABERIX.Core.Listen;
 using QUABERIX.Component.Quote.Common;
-using QUABERIX.Component.Quote.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;

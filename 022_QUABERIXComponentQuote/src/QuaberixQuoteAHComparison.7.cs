@@ -12,7 +12,6 @@ using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
-using QUABERIX.Component.Quote.Common.ViewModel;
 using QUABERIX.Core;
 
 namespace QUABERIX.Component.Quote

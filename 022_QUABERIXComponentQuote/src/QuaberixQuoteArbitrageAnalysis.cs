@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;

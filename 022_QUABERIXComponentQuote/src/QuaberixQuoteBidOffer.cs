@@ -1,6 +1,5 @@
 using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
-using QUABERIX.Adapter.Quote.Converter;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Controls;
 using QUABERIX.Common.Models;
@@ -20,10 +19,8 @@ using System.Threading;
 using HSUCF.WPF.Controls;
 using System.Collections.Concurrent;
 using QUABERIX.Component.Quote.Common;
-using QUABERIX.Component.Quote.Common.ViewModel;
 using QUABERIX.Common.Keys;
 using System.Windows.Threading;
-using QUABERIX.Common.Models.Core;
 using HSUCF.Log;
 
 namespace QUABERIX.Component.Quote

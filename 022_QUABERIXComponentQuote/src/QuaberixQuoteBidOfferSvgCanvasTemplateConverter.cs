@@ -5,7 +5,6 @@ namespace QUABERIX.Component.Quote
     using System.Windows.Data;
     using System.Windows.Markup;
     using System.Globalization;
-    using Modulus.StockChart.SCControl.Core;
     using System.Windows.Media;
     using QUABERIX.Common.Models;
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;

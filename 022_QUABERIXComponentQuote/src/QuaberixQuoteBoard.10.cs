@@ -1,6 +1,5 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
-using QUABERIX.Adapter.ComponentData;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
 using System;

@@ -1,7 +1,7 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.Controls;
-using TORREBEX.WPF.WebBrowser;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.WebBrowser;
 using QUABERIX.Adapter.Information;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Keys;
@@ -10,12 +10,10 @@ using QUABERIX.Core;
 using QUABERIX.Common.Controls;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Component.Quote.QuoteBoard;
-using QUABERIX.Component.Quote.StockPool;
 using QUABERIX.Engine.QFormula;
 using LiveCharts;
 using LiveCharts.Wpf;
 using NPOI.XSSF.UserModel;
-using Microsoft.WindowsAPICodePack.Shell;
 using Newtonsoft.Json;
 using System;
 using System.Collections;
@@ -27,16 +25,9 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
 using QUABERIX.Common.Models;
-using QUABERIX.Core.Events;
-using QUABERIX.Component.Quote.Common.Utils;
 using System.Data;
-using StockChartX.ADEngine.Common;
-using StockChartX.ADEngine.Common.CodingCalculation;
 using System.Threading.Tasks;
-using QuoteAdapter.QuoteCommon.Util;
 using System.Runtime.CompilerServices;
-using QUABERIX.Core.UndoRedoService;
-using QUABERIX.Component.Quote.Common.Contrllers;
 
 namespace QUABERIX.Component.Quote
 {

@@ -2,7 +2,6 @@ using HSUCF.Log;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Controls;
-using QUABERIX.Common.Handle;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;

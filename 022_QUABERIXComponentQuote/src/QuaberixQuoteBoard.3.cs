@@ -1,7 +1,6 @@
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
-using QUABERIX.Component.Quote.Common.Constant;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Core;
 using System;

@@ -1,31 +1,20 @@
 namespace QUABERIX.Component.Quote
 {
-	using TORREBEX.Log;
-	using TORREBEX.WPF.Core;
+	using HSUCF.Log;
+	using HSUCF.WPF.Core;
 	using QUABERIX.Adapter.Information;
 	using QUABERIX.Adapter.Quote;
 	using QUABERIX.Common.Config;
 	using QUABERIX.Common.Controls;
-	using QUABERIX.Common.Extensions;
 	using QUABERIX.Common.Keys;
 	using QUABERIX.Common.Models;
-	using QUABERIX.Component.Quote.Behavior;
 	using QUABERIX.Component.Quote.Common;
 	using QUABERIX.Component.Quote.Common.Model;
-	using QUABERIX.Component.Quote.Common.Params;
-	using QUABERIX.Component.Quote.ConvertColumns;
-	using QUABERIX.Component.Quote.Export;
-	using QUABERIX.Component.Quote.Managers;
-	using QUABERIX.Component.Quote.Models;
-	using QUABERIX.Component.Quote.Products;
-	using QUABERIX.Component.Quote.QuoteColumn.View;
-	using QUABERIX.Component.Quote.SnapshotDataProvider;
 	using QUABERIX.Component.Quote.ViewModels;
 	using QUABERIX.Core;
 	using QUABERIX.Engine.QFormula;
 	using QUABERIX.QuoteAdapter.QuoteCommon;
 	using QUABERIX.Tool.QFormulaTool;
-	using QUABERIX.Tool.QFormulaTool.VM;
 	using Microsoft.Win32;
 	using System;
 	using System.Collections.Concurrent;

@@ -7,24 +7,16 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using HSUCF.WPF.Controls.Pager;
 using Microsoft.Win32;
 using QUABERIX.QuoteAdapter.QuoteCommon;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Properties;
 using System.Windows.Forms;
-using QUABERIX.Common.Config.CodeTable;
-using QUABERIX.Common.FormulaService;
 using DataGrid = System.Windows.Controls.DataGrid;
 using DataGridCell = System.Windows.Controls.DataGridCell;
 using TextBox = System.Windows.Controls.TextBox;
 using System.Xaml;
 using Newtonsoft.Json;
-using QUABERIX.Component.Quote.QuoteBoard.WindowView;
-using QUABERIX.Common.Models.MqCmd;
-using QUABERIX.Component.Quote.QuoteBoard.ChildWindowView;
-using QUABERIX.Common.Keys.StringResource;
-using HSUCF.WPF.Core.Dock.Models;
 using HSUCF.WPF.Core.Dock.Controls;
 
 namespace QUABERIX.Component.Quote

@@ -1,6 +1,5 @@
-using TORREBEX.WPF.Controls;
-using TORREBEX.WPF.Core;
-using QUABERIX.Adapter.ComponentData;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Controls;
@@ -8,13 +7,8 @@ using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
-using QUABERIX.Component.Quote.Common.Utility;
 using QUABERIX.Component.Quote.Controls;
-using QUABERIX.Component.Quote.Engines;
-using QUABERIX.Component.Quote.Keys;
-using QUABERIX.Component.Quote.Module;
 using QUABERIX.Core;
-using QUABERIX.Core.Utility;
 using QUABERIX.QuoteAdapter.QuoteCommon;
 using Microsoft.Win32;
 using NPOI.SS.UserModel;
@@ -117,7 +111,7 @@ namespace QUABERIX.Component.Quote
                     catch (Exception ex)
                     {
                         quoteSnapshots = new List<QuoteSnapshot>();
-                        QuoteLogger.Logger.LogException(ex, LocalResources.ErrorGetProductList, default(TORREBEX.Log.HSLogLevel));
+                        QuoteLogger.Logger.LogException(ex, LocalResources.ErrorGetProductList, default(HSUCF.Log.HSLogLevel));
                     }
                     break;
                 case MenuType.Underlying:
@@ -136,7 +130,7 @@ namespace QUABERIX.Component.Quote
                     catch (Exception ex)
                     {
                         quoteSnapshots = new List<QuoteSnapshot>();
-                        QuoteLogger.Logger.LogException(ex, LocalResources.ErrorGetProductList, default(TORREBEX.Log.HSLogLevel));
+                        QuoteLogger.Logger.LogException(ex, LocalResources.ErrorGetProductList, default(HSUCF.Log.HSLogLevel));
                     }
                     break;
                 case MenuType.ComponentData:
@@ -173,7 +167,7 @@ namespace QUABERIX.Component.Quote
                     catch(Exception ex)
                     {
                         quoteSnapshots = new List<QuoteSnapshot>();
-                        QuoteLogger.Logger.LogException(ex, LocalResources.ErrorGetProductList, default(TORREBEX.Log.HSLogLevel));
+                        QuoteLogger.Logger.LogException(ex, LocalResources.ErrorGetProductList, default(HSUCF.Log.HSLogLevel));
                     }
                     break;
             }

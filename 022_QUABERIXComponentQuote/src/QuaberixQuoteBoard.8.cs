@@ -1,5 +1,4 @@
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.Helper;
+using HSUCF.WPF.Core;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Controls;
 using QUABERIX.Common.Keys;

@@ -1,7 +1,5 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
-using QUABERIX.Adapter.Information.ServiceProxy;
-using QUABERIX.Common.CodeDom;
 using QUABERIX.Common.Controls;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;

@@ -8,7 +8,6 @@ using System.Xml.Linq;
 using System.Windows.Media;
 
 using QUABERIX.Component.Quote.Common.Model;
-using TORREBEX.WPF.Extension;
 
 namespace QUABERIX.Component.Quote
 {

@@ -1,7 +1,6 @@
 using HSUCF.WPF.Controls;
 using QUABERIX.Common.Controls;
 using QUABERIX.Component.Quote.Common.Model;
-using QUABERIX.Component.Quote.Common.QuoteLogger;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -11,7 +11,6 @@ using QUABERIX.Core;
 using QUABERIX.Adapter.Quote;
 using System.ComponentModel;
 using System.Windows.Input;
-using QUABERIX.Component.Quote.Config;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Controls;
 namespace QUABERIX.Component.Quote

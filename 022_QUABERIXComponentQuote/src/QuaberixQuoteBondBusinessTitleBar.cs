@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using QUABERIX.Core;
 using QUABERIX.Common.Models;
 using QUABERIX.Common.Keys;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using System.Windows.Media;
 using System.ComponentModel;

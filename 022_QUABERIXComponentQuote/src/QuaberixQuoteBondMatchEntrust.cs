@@ -1,7 +1,6 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Information;
-using QUABERIX.Adapter.Information.Model;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;

@@ -1,5 +1,5 @@
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Core;
+using HSUCF.WPF.Controls;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Models;
@@ -618,7 +618,7 @@ namespace QUABERIX.Component.Quote
             catch (Exception ex)
             {
                 QuoteLogger.Logger.LogException(ex, "QUABERIX.Component.Quote.QuaberixQuoteCommonHistoryTrade",
-                    TORREBEX.Log.HSLogLevel.Info);
+                    HSUCF.Log.HSLogLevel.Info);
                 // A failed request is treated as an empty page. isLoadMore keeps its previous
                 // value in that case, so scrolling can retry.
                 klineList = new List<KLineInfo>();
@@ -671,7 +671,7 @@ namespace QUABERIX.Component.Quote
                 catch (Exception error)
                 {
                     QuoteLogger.Logger.LogException(error, "QuaberixQuoteCommonHistoryTrade.UpdateDataByKline",
-                        TORREBEX.Log.HSLogLevel.Info);
+                        HSUCF.Log.HSLogLevel.Info);
                 }
             }
         }
@@ -1037,7 +1037,7 @@ namespace QUABERIX.Component.Quote
             catch (Exception ex)
             {
                 QuoteLogger.Logger.LogException(ex, "QUABERIX.Component.Quote.QuaberixQuoteHistoryTradeExport",
-                TORREBEX.Log.HSLogLevel.Info);
+                HSUCF.Log.HSLogLevel.Info);
             }
         }
         /// <summary>
@@ -1064,7 +1064,7 @@ namespace QUABERIX.Component.Quote
             catch (Exception ex)
             {
                 QuoteLogger.Logger.LogException(ex, "QUABERIX.Component.Quote.QuaberixQuoteHistoryTrade",
-               TORREBEX.Log.HSLogLevel.Info);
+               HSUCF.Log.HSLogLevel.Info);
                 klineList = new List<KLineInfo>();
             }
 
@@ -1118,7 +1118,7 @@ namespace QUABERIX.Component.Quote
                 catch (Exception ex)
                 {
                     QuoteLogger.Logger.LogException(ex, "QUABERIX.Component.Quote.QuaberixQuoteHistoryTrade",
-                   TORREBEX.Log.HSLogLevel.Info);
+                   HSUCF.Log.HSLogLevel.Info);
                 }
             }
 

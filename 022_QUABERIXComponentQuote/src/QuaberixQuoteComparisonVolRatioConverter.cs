@@ -5,7 +5,6 @@ namespace QUABERIX.Component.Quote
     using System.Windows.Data;
     using System.Windows.Markup;
     using System.Globalization;
-    using Modulus.StockChart.SCControl.Core;
 
     /// <summary>
     /// 总量/外盘三日均量-的转换器

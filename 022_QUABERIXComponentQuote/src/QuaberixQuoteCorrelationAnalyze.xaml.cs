@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Core;
 using Microsoft.Win32;
 using System.Collections.Generic;

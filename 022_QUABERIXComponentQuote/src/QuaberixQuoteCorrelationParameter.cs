@@ -1,8 +1,5 @@
-using QUABERIX.Adapter.Information.QuoteCorrelationAnalyze;
-using QUABERIX.Adapter.QuoteCorrelationAnalyze;
 using QUABERIX.Common.Config;
 using QUABERIX.Core;
-using QUABERIX.QuoteAdapter.QuoteCorrelationAnalyze;
 using ModulusFE;
 using System;
 using System.Collections.Generic;

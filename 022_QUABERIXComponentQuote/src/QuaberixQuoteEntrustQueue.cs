@@ -1,5 +1,5 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
@@ -8,7 +8,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 
 namespace QUABERIX.Component.Quote
 {

@@ -1,6 +1,5 @@
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
-using HSUCF.WPF.Helper;
 using HSUCF.WPF.WebBrowser;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Adapter.Information;
@@ -22,7 +21,6 @@ using System.Windows.Input;
 using System.Windows.Interactivity;
 using System.Windows.Media;
 using System.Threading.Tasks;
-using QUABERIX.Adapter.ComponentData;
 
 namespace QUABERIX.Component.Quote
 {

@@ -5,7 +5,6 @@ using QUABERIX.Common.Controls;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
-using QUABERIX.Component.Quote.Common.QuoteLogger;
 using QUABERIX.Core;
 using QUABERIX.QuoteAdapter.QuoteCommon;
 using System;

@@ -16,10 +16,8 @@ namespace QUABERIX.Component.Quote
     using QUABERIX.Core;
     using QUABERIX.Component.Quote.Common;
     using QUABERIX.Common.Config;
-    using QUABERIX.Common.Config.Enums;
     using System.Windows.Controls;
     using QUABERIX.Component.Quote.Common.Model;
-    using Model;
     public class QuaberixQuoteGlobalIndexBoard : ComponentBase, IDisposable
     {
         #region Fields

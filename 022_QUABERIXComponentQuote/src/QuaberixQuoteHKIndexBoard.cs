@@ -1,7 +1,6 @@
 using QUABERIX.Engine.QFormula;
 using QUABERIX.Core;
 using QUABERIX.Common.Models;
-using QUABERIX.Common.Models.BaseDataTypeExtended;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
 using System;

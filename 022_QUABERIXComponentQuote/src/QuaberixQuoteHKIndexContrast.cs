@@ -1,6 +1,5 @@
 using QUABERIX.Core;
 using QUABERIX.Common.Models;
-using QUABERIX.Common.Models.BaseDataTypeExtended;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;

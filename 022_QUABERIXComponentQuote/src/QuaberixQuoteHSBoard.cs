@@ -1,10 +1,6 @@
 namespace QUABERIX.Component.Quote
 {
-    using QUABERIX.Component.Quote.ViewModel;
     using QUABERIX.Core;
-    using QUABERIX.Core.Config;
-    using QUABERIX.Core.Log;
-    using QUABERIX.Core.UI;
     using QUABERIX.Common.Config;
     using QUABERIX.Common.Models;
     using System;

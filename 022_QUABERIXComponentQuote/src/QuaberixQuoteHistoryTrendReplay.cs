@@ -1,11 +1,10 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
-using TORREBEX.WPF.Core.ViewServices;
 using QUABERIX.Common.Controls;
 using ModulusFE;
 using ModulusFE.Controls;
@@ -18,7 +17,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
-using QUABERIX.Adapter.QuoteV3;
 
 namespace QUABERIX.Component.Quote
 {

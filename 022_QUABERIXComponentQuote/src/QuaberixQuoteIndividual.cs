@@ -1,4 +1,3 @@
-using HS.Core.Common.Log;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using System;

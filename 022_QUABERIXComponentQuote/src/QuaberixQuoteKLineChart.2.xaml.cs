@@ -1,7 +1,6 @@
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
 using ModulusFE;
-using StockChartX.ADO.Collections;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,11 +8,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using QUABERIX.Adapter.ComponentData;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
-using QUABERIX.Component.Quote.Common.Api;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Core;
 using QUABERIX.Engine.QFormula;
@@ -26,7 +23,6 @@ using Timer = System.Timers.Timer;
 
 using QUABERIX.Component.Quote.Common.Persist;
 using QUABERIX.Common.Keys;
-using QUABERIX.Component.Quote.Common.Handlers;
 using QUABERIX.Tool.QFormulaTool;
 using Panel = System.Windows.Controls.Panel;
 

@@ -1,6 +1,5 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Controls;
-using QUABERIX.Common.Helpers;
+using HSUCF.Log;
+using HSUCF.WPF.Controls;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
@@ -17,7 +16,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using System.ComponentModel;

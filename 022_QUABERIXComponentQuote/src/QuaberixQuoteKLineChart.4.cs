@@ -11,19 +11,13 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Core.ComponentManagement;
 using QUABERIX.Adapter.Quote;
-using QUABERIX.Adapter.QuoteCommon;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Component.Quote.Common.Persist;
-using QUABERIX.Component.Quote.Controllers;
-using QUABERIX.Component.Quote.ModelConvert;
 using QUABERIX.Component.Quote.Properties;
-using QUABERIX.Component.Quote.Utils;
-using QUABERIX.Component.Quote.Xaml.Chart;
 using QUABERIX.Core;
 using QUABERIX.Engine.QFormula;
 using QUABERIX.Tool.QFormulaTool;
@@ -32,7 +26,6 @@ using ModulusFE.DrawUtils;
 using ModulusFE.LineStudies;
 using ModulusFE.Presentation;
 using ModulusFE.Presentation.Markers;
-using ModulusFE.StockChartX;
 using PriceDot = ModulusFE.StockChartX.PriceDot;
 
 namespace QUABERIX.Component.Quote

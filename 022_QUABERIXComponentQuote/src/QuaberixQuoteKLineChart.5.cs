@@ -15,24 +15,14 @@ using System.Windows.Threading;
 using HSUCF.Log;
 using HSUCF.WPF.Core;
 
-using QUABERIX.Adapter.ComponentData;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Controls;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
-using QUABERIX.Component.Quote.Adapter;
 using QUABERIX.Component.Quote.Common;
-using QUABERIX.Component.Quote.Common.Data;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Component.Quote.Common.Persist;
-using QUABERIX.Component.Quote.Common.QuoteServiceClient.Proxy;
-using QUABERIX.Component.Quote.MinInfo;
-using QUABERIX.Component.Quote.Model;
-using QUABERIX.Component.Quote.QFormula;
-using QUABERIX.Component.Quote.TrackInfo;
-using QUABERIX.Component.Quote.Trade;
 using QUABERIX.Core;
-using QUABERIX.QuoteAdapter.QuoteCommon.Persistence;
 using ModulusFE;
 using ModulusFE.LineStudies;
 

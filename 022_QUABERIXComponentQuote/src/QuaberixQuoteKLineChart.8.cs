@@ -1,19 +1,14 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.Core.Drawing;
-using TORREBEX.WPF.Core.Extensions;
-using TORREBEX.WPF.Controls;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
+using HSUCF.WPF.Controls;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
-using QUABERIX.Adapter.ComponentData;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Component.Quote.Common.Persist;
 using QUABERIX.Engine.QFormula;
-using QUABERIX.Common.Config.Model;
 using QUABERIX.Core;
-using Microsoft.WindowsAPICodePack.Shell;
 using ModulusFE;
 using ModulusFE.Indicators;
 using System;
@@ -25,12 +20,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using TORREBEX.WPF.Controls.Behaviors;
 using wpf = System.Windows;
 using INVZCore = QUABERIX.Core;
-using QUABERIX.Common.Config.TypeConverter;
 using QUABERIX.Tool.QFormulaTool;
-using QUABERIX.Common.Controls.WebBrowser;
 using QUABERIX.QuoteAdapter.QuoteCommon;
 
 namespace  QUABERIX.Component.Quote

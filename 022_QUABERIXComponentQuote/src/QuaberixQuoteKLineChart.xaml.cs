@@ -1,7 +1,5 @@
 using HSUCF.Log;
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Controls.Controls;
-using HSUCF.WPF.Tabs;
 using QUABERIX.Adapter.Information;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Controls;
@@ -10,7 +8,6 @@ using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Component.Quote.Common.Persist;
-using QUABERIX.Component.Quote.Externalization;
 using QUABERIX.Engine.QFormula;
 using QUABERIX.Tool.QFormulaTool;
 using Microsoft.Win32;
@@ -32,7 +29,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Forms;
 using System.Windows.Media;
 using QUABERIX.Core;
-using QUABERIX.Component.Quote.Common.Keys;
 
 namespace QUABERIX.Component.Quote
 {

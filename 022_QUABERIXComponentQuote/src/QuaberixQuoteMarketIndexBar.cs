@@ -1,5 +1,5 @@
-using TORREBEX.WPF.Controls;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
 using QUABERIX.Common.Models;
 using System;
 using System.Collections.Generic;

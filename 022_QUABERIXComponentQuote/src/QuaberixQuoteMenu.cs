@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 using QUABERIX.Core;
 using System;
 using System.ComponentModel;

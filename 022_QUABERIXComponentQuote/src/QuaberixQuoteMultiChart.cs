@@ -8,12 +8,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 
-using TORREBEX.Log;
+using HSUCF.Log;
 
 using QUABERIX.Adapter.Quote;
-using QUABERIX.Common.Config.SharedConfig;
-using QUABERIX.Common.Keys.QuoteAdapter;
-using QUABERIX.Common.Keys.SharedKeys;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Persist;

@@ -2,9 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using TORREBEX.Log;
+using HSUCF.Log;
 
-using QUABERIX.Common.Config.SharedConfig;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Persist;
 using QUABERIX.Core;

@@ -1,12 +1,10 @@
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.Controls.Common;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
 using QUABERIX.Engine.QFormula;
-using QUABERIX.Tool.QFormulaTool.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -800,7 +798,7 @@ namespace QUABERIX.Component.Quote
             }
             catch (Exception e)
             {
-                QuoteAdapterLogger.Logger.LogException(e, "设置代码产生异常:", TORREBEX.Log.HSLogLevel.Error);
+                QuoteAdapterLogger.Logger.LogException(e, "设置代码产生异常:", HSUCF.Log.HSLogLevel.Error);
             }
         }
 
@@ -873,7 +871,7 @@ namespace QUABERIX.Component.Quote
                 }
                 catch (Exception e)
                 {
-                    QuoteLogger.Logger.LogException(e, "设置布局掩码异常:", TORREBEX.Log.HSLogLevel.Error);
+                    QuoteLogger.Logger.LogException(e, "设置布局掩码异常:", HSUCF.Log.HSLogLevel.Error);
                 }
             }
             else//当前图表项总数小于要展示的，增加图表项
@@ -912,7 +910,7 @@ namespace QUABERIX.Component.Quote
                 }
                 catch (Exception e)
                 {
-                    QuoteLogger.Logger.LogException(e, "设置布局掩码异常:", TORREBEX.Log.HSLogLevel.Error);
+                    QuoteLogger.Logger.LogException(e, "设置布局掩码异常:", HSUCF.Log.HSLogLevel.Error);
                 }
             }
         }
@@ -1103,7 +1101,7 @@ namespace QUABERIX.Component.Quote
             }
             catch (Exception e)
             {
-                QuoteLogger.Logger.LogException(e, "设置SetQuoteSnapshot()产生异常:", TORREBEX.Log.HSLogLevel.Error);
+                QuoteLogger.Logger.LogException(e, "设置SetQuoteSnapshot()产生异常:", HSUCF.Log.HSLogLevel.Error);
             }
         }
 
@@ -1166,7 +1164,7 @@ namespace QUABERIX.Component.Quote
             }
             catch (Exception exception)
             {
-                QuoteLogger.Logger.LogException(exception, "组件动态重载数据产生异常:", TORREBEX.Log.HSLogLevel.Error);
+                QuoteLogger.Logger.LogException(exception, "组件动态重载数据产生异常:", HSUCF.Log.HSLogLevel.Error);
             }
         }
 
@@ -1235,7 +1233,7 @@ namespace QUABERIX.Component.Quote
                 try { this.OnBackSpaceClicked(new BackSpaceEventArgs(new QuoteCode() { ProdCode = this.StockCodeKey.ProdCode, MarketCode = this.StockCodeKey.MarketCode })); }
                 catch (Exception e)
                 {
-                    QuoteLogger.Logger.LogException(e, "返回行情组件处理时产生异常:", TORREBEX.Log.HSLogLevel.Error);
+                    QuoteLogger.Logger.LogException(e, "返回行情组件处理时产生异常:", HSUCF.Log.HSLogLevel.Error);
                 }
             }
         }

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Media;
 using QUABERIX.Core;
 using QUABERIX.Common.Models;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 
 namespace QUABERIX.Component.Quote
 {

@@ -1,4 +1,3 @@
-using AlnonexTool.StockChartX;
 using System;
 using System.Globalization;
 using System.Windows;

@@ -1,8 +1,6 @@
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
-using QUABERIX.Component.Quote.Common.Constant;
-using QUABERIX.Component.Quote.Common.Helper;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Core;
 using System;

@@ -1,4 +1,4 @@
-using TORREBEX.Log;
+using HSUCF.Log;
 using LiveCharts;
 using LiveCharts.Configurations;
 using LiveCharts.Definitions.Charts;
@@ -13,7 +13,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Threading;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
@@ -942,7 +942,7 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public void Dispose()
         {
-            TORREBEX.WPF.Core.UcfContext.EventAggregator.Unsubscribe(this);
+            HSUCF.WPF.Core.UcfContext.EventAggregator.Unsubscribe(this);
             if (quoteCode != null)
             {
                 QuoteUtil.UnSubscribeQuote(this, quoteCode.ProdCode, quoteCode.MarketCode);

@@ -1,9 +1,6 @@
 using HSUCF.Log;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Core.Logger;
-using HSUCF.WPF.Theme;
-using QUABERIX.Adapter.ComponentData;
 using QUABERIX.Adapter.Information;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
@@ -11,7 +8,6 @@ using QUABERIX.Common.Controls;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
-using QUABERIX.Core.Component;
 using ModulusFE;
 using ModulusFE.Controls;
 using System;

@@ -6,24 +6,18 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Documents;
 using System.Windows.Media;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Core;
 using QUABERIX.Common.Config;
 using QUABERIX.Adapter.Quote;
-using QUABERIX.Common.Config.Message;
-using TORREBEX.Log;
+using HSUCF.Log;
 using System.Windows.Controls.Primitives;
 using ModulusFE;
 using ModulusFE.Controls;
 using System.Windows.Controls;
-using QUABERIX.Adapter.Quote.Indicator;
 using QUABERIX.Common.Models;
-using QUABERIX.Common.Config.Language;
-using QUABERIX.Common.Config.Font;
 using QUABERIX.Common.Keys;
-using QUABERIX.Common.Controls.Interface;
 using QUABERIX.Common.Controls;
-using QUABERIX.Common.Controls.Enum;
 using ModulusFE.Indicators;
 
 namespace QUABERIX.Component.Quote

@@ -1,4 +1,3 @@
-using QUABERIX.Core.Common.Virtual;
 using ModulusFE;
 using System;
 using System.Windows.Controls;

@@ -1,5 +1,5 @@
-using TORREBEX.WPF.Controls;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
 using QUABERIX.Common.Models;
 using System;
 using System.Collections.Generic;
@@ -8,10 +8,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Linq;
 using System.Windows.Input;
-using TORREBEX.WPF.WindowPanel;
 using System.Collections.ObjectModel;
 using QUABERIX.Core;
-using QUABERIX.Common.Config.Config;
 
 namespace QUABERIX.Component.Quote
 {

@@ -1,12 +1,11 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Core;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Properties;
-using ModulusFE.StockChartX;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

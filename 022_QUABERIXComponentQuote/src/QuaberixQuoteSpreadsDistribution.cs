@@ -2,7 +2,7 @@ using QUABERIX.Common.Config;
 using QUABERIX.Common.Models;
 using QUABERIX.Common.Models.Quote.Model;
 using QUABERIX.Component.Quote.Common;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Core;
 using LiveCharts;
 using LiveCharts.Wpf;
@@ -492,7 +492,7 @@ namespace QUABERIX.Component.Quote
             }
             catch (Exception ex)
             {
-                QuoteLogger.Logger.LogException(ex, "图表分析控件", TORREBEX.Log.HSLogLevel.Error);
+                QuoteLogger.Logger.LogException(ex, "图表分析控件", HSUCF.Log.HSLogLevel.Error);
             }
 
         }

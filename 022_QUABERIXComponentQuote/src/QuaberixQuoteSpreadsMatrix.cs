@@ -1,5 +1,5 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
 using QUABERIX.Common.Keys;
@@ -25,7 +25,7 @@ namespace QUABERIX.Component.Quote
 {
     [TemplatePart(Name = "PART_dataGrid", Type = typeof(DataGrid))]
 
-    public class QuaberixQuoteSpreadsMatrix : QUABERIX.Core.ComponentBase, TORREBEX.WPF.Core.IHandle<ThemeChangedMessage>, IDisposable
+    public class QuaberixQuoteSpreadsMatrix : QUABERIX.Core.ComponentBase, HSUCF.WPF.Core.IHandle<ThemeChangedMessage>, IDisposable
     {
         private DataGrid _dataGrid;
         private List<MatrixQuoteCode> _leftProducts = new List<MatrixQuoteCode>();     //左侧品种列表

@@ -18,9 +18,8 @@ using QUABERIX.Adapter.Quote;
 
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
-using QUABERIX.Component.Quote.Data;
 
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 
 namespace QUABERIX.Component.Quote
 {

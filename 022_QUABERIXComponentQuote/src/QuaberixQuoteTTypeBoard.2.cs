@@ -1,13 +1,8 @@
-using TORREBEX.WPF.Controls;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
-using QUABERIX.Component.Quote.ExpandBarChart;
-using QUABERIX.Component.Quote.Model;
-using QUABERIX.Component.Quote.Stock;
-using QUABERIX.Component.Quote.ViewManager;
 using QUABERIX.Core;
-using QUABERIX.Core.Adapter;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -20,7 +15,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Threading.Tasks;
 using QUABERIX.Common.Controls;
-using QUABERIX.Core.QuoteService;
 
 namespace QUABERIX.Component.Quote
 {

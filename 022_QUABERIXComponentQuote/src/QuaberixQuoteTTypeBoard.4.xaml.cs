@@ -4,7 +4,6 @@ using QUABERIX.Common.Config;
 using QUABERIX.Common.Controls;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
-using QUABERIX.Common.Utils;
 using QUABERIX.Core;
 using Microsoft.Win32;
 using System;

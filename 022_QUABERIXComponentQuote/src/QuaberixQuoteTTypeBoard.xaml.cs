@@ -1,5 +1,4 @@
 using HSUCF.WPF.Controls;
-using HSUCF.WPF.Core.Extensions;
 using QUABERIX.Adapter.Information;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;

@@ -19,7 +19,6 @@ using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
-using QUABERIX.Component.Quote.StockBlockWindow;
 using QUABERIX.Core;
 using ModulusFE;
 using ModulusFE.Controls;

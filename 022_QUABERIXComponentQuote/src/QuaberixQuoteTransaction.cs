@@ -13,7 +13,6 @@ using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
-using QUABERIX.Core.DelayTask;
 using System.Threading.Tasks;
 using System.Threading;
 using System.Collections.ObjectModel;

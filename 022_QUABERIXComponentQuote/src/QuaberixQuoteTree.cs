@@ -16,7 +16,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
-using QUABERIX.Adapter.ComponentData;
 
 namespace QUABERIX.Component.Quote
 {

@@ -1,13 +1,10 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
-using QUABERIX.Common.Config.ConfigQuote;
 using QUABERIX.Common.Controls;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
-using QUABERIX.Component.Quote.Common.Const;
 using QUABERIX.Component.Quote.Common.Model;
-using QUABERIX.Component.Quote.Models;
 using QUABERIX.Core;
 using ModulusFE;
 using ModulusFE.Controls;
@@ -21,8 +18,8 @@ using System.Windows.Media;
 
 namespace QUABERIX.Component.Quote
 {
-    public partial class QuaberixQuoteTrendChart : ComponentBase, TORREBEX.WPF.Core.IHandle<ThemeChangedMessage>,
-        TORREBEX.WPF.Core.IHandle<MenuChangeMessage>, TORREBEX.WPF.Core.IHandle<QFormulaMessage>,
+    public partial class QuaberixQuoteTrendChart : ComponentBase, HSUCF.WPF.Core.IHandle<ThemeChangedMessage>,
+        HSUCF.WPF.Core.IHandle<MenuChangeMessage>, HSUCF.WPF.Core.IHandle<QFormulaMessage>,
         IDisposable, ITradeMarkerDisplayChart
     {
         /// <summary>

@@ -9,8 +9,6 @@ using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
-using QUABERIX.Component.Quote.Common.Util;
-using QUABERIX.Component.Quote.Common.Widgets;
 using QUABERIX.Core;
 using QUABERIX.QuoteAdapter.QuoteCommon;
 using ModulusFE;

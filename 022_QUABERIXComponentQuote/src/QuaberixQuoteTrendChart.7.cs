@@ -1,5 +1,5 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Controls;
@@ -117,7 +117,7 @@ namespace QUABERIX.Component.Quote
                 // than a partly drawn one. isFirstLoad may already be true by then, so a later
                 // call will not retry.
                 this.ClearChart();
-                QuoteLogger.Logger.LogException(ex, "QuoteTrendChartInitFail", TORREBEX.Log.HSLogLevel.Error);
+                QuoteLogger.Logger.LogException(ex, "QuoteTrendChartInitFail", HSUCF.Log.HSLogLevel.Error);
             }
         }
 
@@ -169,7 +169,7 @@ namespace QUABERIX.Component.Quote
             }
             catch (Exception ex2)
             {
-                QuoteLogger.Logger.LogException(ex2, "QuoteGzhTitleFail", TORREBEX.Log.HSLogLevel.Error);
+                QuoteLogger.Logger.LogException(ex2, "QuoteGzhTitleFail", HSUCF.Log.HSLogLevel.Error);
             }
             // The key takes only the part of MarketCode before the first '.'. The same key has to
             // be rebuilt when values are appended below.
@@ -199,7 +199,7 @@ namespace QUABERIX.Component.Quote
             }
             catch (Exception ex2)
             {
-                QuoteAdapterLogger.Logger.LogException(ex2, "QuoteTrendChartSubscribeFail", TORREBEX.Log.HSLogLevel.Error);
+                QuoteAdapterLogger.Logger.LogException(ex2, "QuoteTrendChartSubscribeFail", HSUCF.Log.HSLogLevel.Error);
             }
 
             for (int i = 0; i < result.Count; i++)

@@ -1,6 +1,5 @@
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Core;
-using QUABERIX.QuoteAdapter.Common;
 using System.Collections.Generic;
 using System;
 using System.ComponentModel;
@@ -16,14 +15,8 @@ using System.Windows.Threading;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Models;
-using QUABERIX.Component.Quote.Adapter;
 using QUABERIX.Component.Quote.Common;
-using QUABERIX.Component.Quote.Common.Keys;
-using QUABERIX.Component.Quote.Notification;
-using QUABERIX.Component.Quote.Query;
-using QUABERIX.Component.Quote.Settings;
 using HSUCF.Log;
-using HSUCF.WPF.GridView;
 
 namespace QUABERIX.Component.Quote
 {

@@ -2,7 +2,6 @@ using ModulusFE;
 using QUABERIX.Common.Keys;
 using QUABERIX.Core;
 using QUABERIX.Common.Models;
-using QUABERIX.Adapter.ComponentData.Quote;
 using System;
 using System.Collections.Generic;
 using System.Linq;

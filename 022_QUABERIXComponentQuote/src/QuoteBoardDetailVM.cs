@@ -1,25 +1,14 @@
 #pragma warning disable
-using HSUCF.Base.Application.Helper;
 using HSUCF.Log;
-using HSUCF.Log.Logger;
 using HSUCF.WPF.Controls;
-using HSUCF.WPF.Controls.XTraGridEx;
 using HSUCF.WPF.Core;
-using QUABERIX.Adapter.ComponentData;
-using QUABERIX.Adapter.ComponentData.HQ;
-using QUABERIX.Adapter.ComponentData.Info;
 using QUABERIX.Adapter.Information;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Controls;
-using QUABERIX.Common.Controls.QuoteDetail;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
-using QUABERIX.Component.Quote.Extension;
-using QUABERIX.Component.Quote.State;
-using QUABERIX.Core.Controls;
 using QUABERIX.Engine.QFormula;
-using QUABERIX.Tool.QFormulaTool.Common;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Newtonsoft.Json;
 using System;
@@ -30,8 +19,6 @@ using System.Windows.Data;
 using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
-using QUABERIX.Common.Winform;
-using QUABERIX.Adapter.QuoteCommon;
 #pragma warning restore
 namespace QUABERIX.Component.Quote
 {

@@ -5,7 +5,6 @@ using QUABERIX.Common.Keys;
 using QUABERIX.Component.Quote.Common.Model;
 using System.Windows.Controls.Primitives;
 
-using TORREBEX.WPF.Extension;
 
 
 namespace QUABERIX.Component.Quote

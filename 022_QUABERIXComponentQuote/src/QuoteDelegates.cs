@@ -32,8 +32,6 @@ namespace QUABERIX.Component.Quote
 
     public delegate object ForegroundCustomConvertHandler(QuoteBoardFieldParam param, object[] values);
 
-    public delegate void IndicatorListChangedEventHandler(object sender, IndicatorListChangedEventArgs e);
-
     public delegate void IndividualGroupChangedEventHandler(string name);
 
     public delegate void IndividualGroupMoveEventHandler(int targetIndex, List<string> items);
@@ -53,13 +51,9 @@ namespace QUABERIX.Component.Quote
 
     public delegate void QuaberixPricePositionSelectEventHandler(object sender, QuaberixPricePositionSelectArgs args);
 
-    public delegate void QuaberixQuoteABHandler(object sender, QuaberixQuoteABArgs e);
-
     public delegate void QuaberixQuoteAHHandler(object sender, QuaberixQuoteAHArgs e);
 
     public delegate void QuaberixQuoteBidOfferEventHandler(object sender, QuaberixQuoteBidOfferEventArgs e);
-
-    public delegate void QuaberixQuoteComparisonHandler(object sender, QuaberixQuoteComparisonArgs e);
 
     public delegate void QuaberixQuoteComparisonStockEventHandler(object sender, QuaberixQuoteComparisonMultiStockEventArgs e);
 
@@ -71,7 +65,7 @@ namespace QUABERIX.Component.Quote
 
     public delegate void QuaberixQuoteMultiStockEventHandler(object sender, QuaberixQuoteMultiStockEventArgs e);
 
-    public delegate void QuaberixQuoteStockBlockWindowEventHandler(object sender, QuaberixQuoteStockBlockWindowClickedEventArgs e);
+    public delegate void QuaberixQuoteStockBlockWindowEventHandler(object sender, StockBlockWindowClickedEventArgs e);
 
     public delegate void QuaberixQuoteTBoardEventHandler(object sender, QuaberixQuoteTBoardEventArgs e);
 

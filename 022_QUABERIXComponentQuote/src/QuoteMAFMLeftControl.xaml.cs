@@ -1,8 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
-using QUABERIX.Common.Models.Keys;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;

@@ -262,7 +262,7 @@ namespace QUABERIX.Component.Quote
             // run as separate tasks, so their order at the adapter is not guaranteed.
             Task.Factory.StartNew(() =>
             {
-                QuaberixContext.QuoteAdapter.Subscribe(stockCode, marketCode, element, SubscribeType.ADDCACHEKEY);
+                QuaberixContext.QuoteAdapter.Subscribe(stockCode, marketCode, element, QUABERIX.Common.Models.SubscribeType.Add);
             }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
         }
 
@@ -279,7 +279,7 @@ namespace QUABERIX.Component.Quote
             }
             // Runs on the caller's thread. Use this overload when the subscription must exist
             // before the next step.
-            QuaberixContext.QuoteAdapter.Subscribe(stockCode, marketCode, element, SubscribeType.ADDCACHEKEY);
+            QuaberixContext.QuoteAdapter.Subscribe(stockCode, marketCode, element, QUABERIX.Common.Models.SubscribeType.Add);
         }
 
         /// <summary>
@@ -296,7 +296,7 @@ namespace QUABERIX.Component.Quote
 
             Task.Factory.StartNew(() =>
             {
-                QuaberixContext.QuoteAdapter.SubscribeOptionIndex(stockCode, marketCode, element, SubscribeType.ADDCACHEKEY);
+                QuaberixContext.QuoteAdapter.SubscribeOptionIndex(stockCode, marketCode, element, QUABERIX.Common.Models.SubscribeType.Add);
             }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
         }
 
@@ -310,7 +310,7 @@ namespace QUABERIX.Component.Quote
             // is passed to the adapter as it is.
             Task.Factory.StartNew(() =>
             {
-                QuaberixContext.QuoteAdapter.Subscribe(proKeys, element, SubscribeType.ADDCACHEKEY);
+                QuaberixContext.QuoteAdapter.Subscribe(proKeys, element, QUABERIX.Common.Models.SubscribeType.Add);
             }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
         }
 
@@ -324,7 +324,7 @@ namespace QUABERIX.Component.Quote
         {
             Task.Factory.StartNew(() =>
             {
-                QuaberixContext.QuoteAdapter.SubscribeGroup(cacheKeys, proKeys, element, SubscribeType.ADDCACHEKEY);
+                QuaberixContext.QuoteAdapter.SubscribeGroup(cacheKeys, proKeys, element, QUABERIX.Common.Models.SubscribeType.Add);
             }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
         }
 
@@ -345,7 +345,7 @@ namespace QUABERIX.Component.Quote
             // example before it subscribes to a new code.
             return Task.Run(() =>
             {
-                QuaberixContext.QuoteAdapter.Subscribe(stockCode, marketCode, element, SubscribeType.REMOVECACHEKEY);
+                QuaberixContext.QuoteAdapter.Subscribe(stockCode, marketCode, element, QUABERIX.Common.Models.SubscribeType.Remove);
             });
         }
 
@@ -363,7 +363,7 @@ namespace QUABERIX.Component.Quote
 
             Task.Factory.StartNew(() =>
             {
-                QuaberixContext.QuoteAdapter.SubscribeOptionIndex(stockCode, marketCode, element, SubscribeType.REMOVECACHEKEY);
+                QuaberixContext.QuoteAdapter.SubscribeOptionIndex(stockCode, marketCode, element, QUABERIX.Common.Models.SubscribeType.Remove);
             }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
         }
 
@@ -375,7 +375,7 @@ namespace QUABERIX.Component.Quote
         {
             return Task.Factory.StartNew(() =>
             {
-                QuaberixContext.QuoteAdapter.Subscribe(proKeys, element, SubscribeType.REMOVECACHEKEY);
+                QuaberixContext.QuoteAdapter.Subscribe(proKeys, element, QUABERIX.Common.Models.SubscribeType.Remove);
             }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
         }
 
@@ -389,7 +389,7 @@ namespace QUABERIX.Component.Quote
             }
             return Task.Run(() =>
             {
-                QuaberixContext.QuoteAdapter.Subscribe(proKeys, element, SubscribeType.REMOVECACHEKEY);
+                QuaberixContext.QuoteAdapter.Subscribe(proKeys, element, QUABERIX.Common.Models.SubscribeType.Remove);
             });
         }
 
@@ -403,7 +403,7 @@ namespace QUABERIX.Component.Quote
         {
             Task.Factory.StartNew(() =>
             {
-                QuaberixContext.QuoteAdapter.SubscribeGroup(cacheKeys, proKeys, element, SubscribeType.REMOVECACHEKEY);
+                QuaberixContext.QuoteAdapter.SubscribeGroup(cacheKeys, proKeys, element, QUABERIX.Common.Models.SubscribeType.Remove);
             }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
         }
         #endregion 订阅行情扩展方法

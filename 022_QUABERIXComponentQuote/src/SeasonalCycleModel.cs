@@ -1,8 +1,5 @@
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Models;
-using QUABERIX.Common.Models.Event;
-using QUABERIX.Common.Models.Pagination;
-using QUABERIX.Component.Quote.Resources.Language;
 using ModulusFE.Indicator.Calculation;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using QUABERIX.Common.Models;
 using QUABERIX.Common.Models.Quote.Model;
 using QUABERIX.Component.Quote.Common;
-using QUABERIX.Component.Quote.SpreadsRemind.Models;
 using QUABERIX.Engine.QFormula;
 using ModulusFE;
 using System;

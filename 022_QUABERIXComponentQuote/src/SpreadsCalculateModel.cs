@@ -1,5 +1,4 @@
-using TORREBEX.WPF.Core;
-using QUABERIX.Common.Config.SystemSettings;
+using HSUCF.WPF.Core;
 using System;
 
 namespace QUABERIX.Component.Quote

@@ -3,16 +3,12 @@ namespace QUABERIX.Component.Quote
     using HSUCF.Log;
     using HSUCF.WPF.Core;
     using HSUCF.WPF.WebBrowser;
-    using QUABERIX.Adapter.ComponentData;
     using QUABERIX.Adapter.Information;
     using QUABERIX.Adapter.Quote;
     using QUABERIX.Common.Config;
     using QUABERIX.Common.Keys;
     using QUABERIX.Common.Models;
-    using QUABERIX.Common.Models.F10;
-    using QUABERIX.Component.Quote.Indicators;
     using QUABERIX.Core;
-    using QUABERIX.Core.UserSettings;
     using QUABERIX.Engine.QFormula;
     using QUABERIX.QuoteAdapter.QuoteCommon;
     using QUABERIX.Tool.QFormulaTool;
@@ -32,7 +28,6 @@ namespace QUABERIX.Component.Quote
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Documents;
-    using UseCommon;
 
     public static partial class StockChartHelper
     {

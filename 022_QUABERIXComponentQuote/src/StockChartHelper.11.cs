@@ -1,11 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
-using QUABERIX.Core.ChartLib.ReferenceLines;
-using QUABERIX.WPFControls.Core;
 using QUABERIX.Common.Models;
 using ModulusFE.Indicators;
-using QUABERIX.Common.Controls.Authorizations;
 using QUABERIX.Common.Controls;
 namespace QUABERIX.Component.Quote
 {

@@ -14,18 +14,12 @@ using ModulusFE.Utilities;
 using HSUCF.WPF.Core;
 using ModulusFE.InstrumentEditor;
 using HSUCF.WPF.Controls;
-using QUABERIX.Core.Msgbox;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
-using QUABERIX.QFormulaAdapter.Adapter.Models;
 using QUABERIX.Common.Config;
 using System.Windows.Data;
 using HSUCF.Log;
-using QUABERIX.Common.Knowledge;
 using QUABERIX.Common.Keys;
-using QUABERIX.Common.Folder;
-using QUABERIX.Processor.Domain.Common.ContextMenu;
-using QUABERIX.Processor.Domain.Common.Menu;
 
 namespace QUABERIX.Component.Quote
 {

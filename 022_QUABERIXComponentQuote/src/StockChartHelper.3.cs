@@ -1,12 +1,9 @@
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
-using QUABERIX.AutoTradeCommon;
 using QUABERIX.Adapter.Information;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Models;
-using QUABERIX.Component.Quote.Common.Extensions;
 using QUABERIX.Component.Quote.Common.Model;
-using QUABERIX.Component.Quote.MultiStockDataGrid;
 using QUABERIX.Core;
 using QUABERIX.Engine.QFormula;
 using QUABERIX.Tool.QFormulaTool;
@@ -17,14 +14,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Threading;
 using System.Windows;
-using System.Windows.Controls.DataVisualization.Charting;
 using System.Windows.Data;
-using QUABERIX.Tool.QFormulaTool.EntryDialog;
 using System.Windows.Shapes;
 using Point = System.Windows.Point;
 using QUABERIX.Common.Controls;
-using QUABERIX.QuoteAdapter.Common.Entity;
-using QUABERIX.Common.Themes;
 using System.Windows.Controls;
 namespace QUABERIX.Component.Quote
 {

@@ -1,8 +1,6 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using QUABERIX.Adapter.Information;
-using QUABERIX.Component.QuoteBoard;
-using QUABERIX.Component.QuoteLine;
 using QUABERIX.Core;
 using QUABERIX.Tool.QFormulaTool;
 using ModulusFE;
@@ -15,15 +13,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Media;
 using QUABERIX.Common.Models;
-using QUABERIX.ComponentEx.Quote.Web;
-using QUABERIX.QFormulaEx;
-using QUABERIX.ComponentEx.InformationEx;
-using HSUCF.WPF.Util;
 using QUABERIX.Common.Controls;
-using QUABERIX.Component.ChartKeyBoard;
-using QUABERIX.Component.Quote.Implement;
-using QUABERIX.Component.Quote.QuoteHotKey;
-using QUABERIX.Adapter.QuoteCommon;
 using QUABERIX.Common.Keys;
 
 namespace QUABERIX.Component.Quote

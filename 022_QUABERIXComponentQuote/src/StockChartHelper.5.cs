@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Markup;
 using System.Windows.Media;
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
@@ -14,17 +14,14 @@ using ModulusFE.GraphEngine;
 using ModulusFE.GraphEngine.Calendar;
 using QUABERIX.Common.Controls;
 using Microsoft.Win32;
-using QUABERIX.Component.Quote.Resources.Lang;
 using QUABERIX.Engine.QFormula;
 using QUABERIX.Tool.QFormulaTool;
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 
 using LogLevel = QUABERIX.Common.Models.LogLevel;
 using QUABERIX.Common.Keys;
-using QUABERIX.Quote;
-using QUABERIX.Quote.Adapter;
-using TORREBEX.WPF.WebBrowser;
+using HSUCF.WPF.WebBrowser;
 using System.Runtime.CompilerServices;
 
 namespace QUABERIX.Component.Quote
@@ -196,7 +193,7 @@ namespace QUABERIX.Component.Quote
                 };
                 menuItem.SetBinding(MenuItem.IsCheckedProperty, new Binding
                 {
-                    Path = new PropertyPath(Properties.StockChartProperties.DisplayCollectBidProperty),
+                    Path = new PropertyPath(StockChartProperties.DisplayCollectBidProperty),
                     Mode = BindingMode.TwoWay,
                     Source = trendChart,
                     Converter = new QuaberixCommonConverter(trendChart.GetDisplayCollectBid)
@@ -251,13 +248,13 @@ namespace QUABERIX.Component.Quote
                 };
                 mb.Bindings.Add(new Binding
                 {
-                    Path = new PropertyPath(Properties.StockChartProperties.EnlargeCoordinateProperty),
+                    Path = new PropertyPath(StockChartProperties.EnlargeCoordinateProperty),
                     Mode = BindingMode.TwoWay,
                     Source = trendChart
                 });
                 mb.Bindings.Add(new Binding
                 {
-                    Path = new PropertyPath(Properties.StockChartProperties.LimitUpCoordinateProperty),
+                    Path = new PropertyPath(StockChartProperties.LimitUpCoordinateProperty),
                     Mode = BindingMode.TwoWay,
                     Source = trendChart
                 });
@@ -299,13 +296,13 @@ namespace QUABERIX.Component.Quote
                     };
                     mb.Bindings.Add(new Binding
                     {
-                        Path = new PropertyPath(Properties.StockChartProperties.EnlargeCoordinateProperty),
+                        Path = new PropertyPath(StockChartProperties.EnlargeCoordinateProperty),
                         Mode = BindingMode.TwoWay,
                         Source = trendChart
                     });
                     mb.Bindings.Add(new Binding
                     {
-                        Path = new PropertyPath(Properties.StockChartProperties.LimitUpCoordinateProperty),
+                        Path = new PropertyPath(StockChartProperties.LimitUpCoordinateProperty),
                         Mode = BindingMode.TwoWay,
                         Source = trendChart
                     });
@@ -333,13 +330,13 @@ namespace QUABERIX.Component.Quote
                     };
                     mb.Bindings.Add(new Binding
                     {
-                        Path = new PropertyPath(Properties.StockChartProperties.EnlargeCoordinateProperty),
+                        Path = new PropertyPath(StockChartProperties.EnlargeCoordinateProperty),
                         Mode = BindingMode.TwoWay,
                         Source = trendChart
                     });
                     mb.Bindings.Add(new Binding
                     {
-                        Path = new PropertyPath(Properties.StockChartProperties.LimitUpCoordinateProperty),
+                        Path = new PropertyPath(StockChartProperties.LimitUpCoordinateProperty),
                         Mode = BindingMode.TwoWay,
                         Source = trendChart
                     });
@@ -378,7 +375,7 @@ namespace QUABERIX.Component.Quote
                         MenuItemValue = trendChart.GetReverseYCoordinate()
                     });
                 };
-                menuItem.SetBinding(MenuItem.IsCheckedProperty, new Binding { Path = new PropertyPath(Properties.StockChartProperties.ReverseYCoordinateProperty), Mode = BindingMode.TwoWay, Source = trendChart, Converter = new QuaberixCommonConverter(trendChart.GetReverseYCoordinate) });
+                menuItem.SetBinding(MenuItem.IsCheckedProperty, new Binding { Path = new PropertyPath(StockChartProperties.ReverseYCoordinateProperty), Mode = BindingMode.TwoWay, Source = trendChart, Converter = new QuaberixCommonConverter(trendChart.GetReverseYCoordinate) });
                 chart.ContextMenu.Items.Add(menuItem);
             }
             //品种叠加

@@ -12,7 +12,6 @@ using QUABERIX.Core;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
 using HSUCF.WPF.Controls;
-using QUABERIX.Component.Quote.Service;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Models;
 using HSUCF.WPF.Core;

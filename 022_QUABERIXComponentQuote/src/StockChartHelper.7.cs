@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Xml.Linq;
 using System.IO;
-using ModulusFE.StockChartX;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Tool.QFormulaTool;
 using System.Windows.Controls;

@@ -1,9 +1,7 @@
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Config;
-using QUABERIX.Common.Controls.StockChartX;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
-using QUABERIX.QuoteAdapterContract.Models;
 using ModulusFE;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,3 @@
-using QUABERIX.Adapter.Common;
-using QUABERIX.Adapter.QuoteCommon;
 using QUABERIX.Engine.QFormula;
 using QUABERIX.Tool.QFormulaTool;
 using ModulusFE;
@@ -17,7 +15,6 @@ using System.Timers;
 using System.Xml.Serialization;
 using System.IO;
 using System.Text.RegularExpressions;
-using QUABERIX.Component.QuoteEntity;
 
 namespace QUABERIX.Component.Quote
 {

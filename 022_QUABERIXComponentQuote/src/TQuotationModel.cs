@@ -1,6 +1,6 @@
 using QUABERIX.Common.Models;
 using System.Windows;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 
 namespace QUABERIX.Component.Quote
 {

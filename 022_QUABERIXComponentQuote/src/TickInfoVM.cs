@@ -1,4 +1,3 @@
-using QUABERIX.Adapter.ComponentData;
 using QUABERIX.Common.Config;
 using HSUCF.Log;
 using HSUCF.WPF.Core;

@@ -1,4 +1,3 @@
-using ModulusFE.StockChartX;
 
 namespace QUABERIX.Component.Quote
 {

@@ -13,7 +13,7 @@ using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
 using QUABERIX.Component.Quote.Common;
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 
 namespace QUABERIX.Component.Quote
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using HSCloud.Windows.Common;
 using HSUCF.WPF.Controls;
 
 namespace QUABERIX.Component.Quote.Controls

@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;

@@ -1,5 +1,5 @@
-using TORREBEX.Log;
-using TORREBEX.WPF.Controls;
+using HSUCF.Log;
+using HSUCF.WPF.Controls;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;

@@ -3,7 +3,6 @@ using HSUCF.WPF.Controls;
 using QUABERIX.Adapter.Information;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
-using QUABERIX.Common.Controls.Note_RelatedSpotTrading;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;

@@ -51,7 +51,7 @@ namespace HttpSending
         }
       }
 
-      if (service.Method() == HttpMethodKind.GET)
+      if (service.Method() == HttpMethodKind.Get)
       {
         // Only GET puts the fields into the query string. POST writes the same encoded string to
         // the body further down.
@@ -85,7 +85,7 @@ namespace HttpSending
 
       req.AllowAutoRedirect = service.AllowAutoRedirect();
       req.Proxy = null;
-      req.Method = service.Method().ToString();
+      req.Method = service.Method().ToString().ToUpperInvariant();
       req.Headers.Add(service.Headers());
       req.UserAgent = @"Mozilla/5.0 (Windows NT 10.0; WOW64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/51.0.2704.106 Safari/537.36";
       // The timeout is 5000 ms. A timeout raises a WebException with no response, which ends in

@@ -1,7 +1,7 @@
 using System;
 
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Core;
+using HSUCF.WPF.Controls;
 using QUABERIX.Common.Models;
 
 

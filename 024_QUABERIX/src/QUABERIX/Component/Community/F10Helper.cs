@@ -20,15 +20,15 @@ namespace QUABERIX.Component.Community
         /// Deserializes the response body of a GET request into a SessionHandle; any failure is
         /// rethrown to the caller.
         /// </summary>
-        internal static cGXdK6V90VNWFKjTyd.SessionHandle FetchPayload()
+        internal static TokenJson FetchPayload()
         {
             try
             {
                 var webRequest = new Http.RequestBuilder();
-                webRequest.ikSNEOAhG(StringResources.LookupTable.N0xh7E6VQk(0));
-                webRequest.p2YAKd8yZ(Networking.HttpMethodKind.Get);
+                webRequest.SetUrl(StringResources.LookupTable.N0xh7E6VQk(0));
+                webRequest.SetMethod(Networking.HttpMethodKind.Get);
                 HttpResponses.HttpResponseResult webResponse = webRequest.Send();
-                var result = JsonConvert.DeserializeObject<cGXdK6V90VNWFKjTyd.SessionHandle>(webResponse.Content());
+                var result = JsonConvert.DeserializeObject<TokenJson>(webResponse.Content());
                 return result;
             }
             catch (Exception ex)
@@ -47,7 +47,7 @@ namespace QUABERIX.Component.Community
             webRequest.Proxy = null;
             webRequest.Method = StringResources.LookupTable.N0xh7E6VQk(162);
             webRequest.Headers.Add(StringResources.LookupTable.N0xh7E6VQk(172),
-                StringResources.LookupTable.N0xh7E6VQk(202) + FetchPayload().GetContext().sxxMmIT0Ao());
+                StringResources.LookupTable.N0xh7E6VQk(202) + FetchPayload().Data.Access_token);
             var webResponse = webRequest.GetResponse() as HttpWebResponse;
             // If the response has no stream, the result stays string.Empty.
             using (Stream output = webResponse.GetResponseStream())

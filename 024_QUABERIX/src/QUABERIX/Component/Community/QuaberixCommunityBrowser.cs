@@ -155,10 +155,10 @@ namespace QUABERIX.Component.Community
         public void Login()
         {
             RequestBuilder requestHelper = new RequestBuilder();
-            requestHelper.SetHost(Domain);
-            requestHelper.SetAuthRoute(AuthUri);
+            requestHelper.SetUrl(Domain);
+            requestHelper.SetPath(AuthUri);
             requestHelper.SetMethod(HttpMethodKind.Get);
-            requestHelper.SetFilter(false);
+            requestHelper.SetFilterEmpty(false);
             // Blank or whitespace-only credentials are left out of the form entirely rather than
             // sent empty.
             if (!string.IsNullOrWhiteSpace(UserName)) requestHelper.AddFormField("userName", UserName);

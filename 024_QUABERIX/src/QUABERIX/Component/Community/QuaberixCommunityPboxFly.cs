@@ -28,6 +28,11 @@ namespace QUABERIX.Component.Community
     {
         internal const string PART_Browser = "PART_Browser";
 
+        /// <summary>
+        /// 平台地址，取应用配置 QuaberixPortalAddress
+        /// </summary>
+        internal static string PortalAddress = System.Configuration.ConfigurationManager.AppSettings["QuaberixPortalAddress"] ?? "http://portal.example/index_quaberix.php";
+
         private CefWebBrowser _browser = null;
 
         private string strPushWinPassword;
@@ -63,7 +68,7 @@ namespace QUABERIX.Component.Community
             this.FlyPboxLogin();
             _browser.FrameLoadEnd += _browser_FrameLoadEnd;
             _browser.BeforePopupEvent += _browser_BeforePopupEvent;
-            _browser.Load("http://portal.example/index_quaberix.php/home");
+            _browser.Load(PortalAddress + "/home");
         }
 
         #region method
@@ -98,9 +103,9 @@ namespace QUABERIX.Component.Community
             byte[] passwordBytes = AesEncrypt(strPsd, strMD5Key, strIV);
 
             Http.RequestBuilder builder = new Http.RequestBuilder();
-            builder.ikSNEOAhG("http://portal.example/index_quaberix.php/Client/Login/");
-            builder.OjF7bbQc9("clientVerify");
-            builder.p2YAKd8yZ(Networking.HttpMethodKind.Post);
+            builder.SetUrl(PortalAddress + "/Client/Login/");
+            builder.SetPath("clientVerify");
+            builder.SetMethod(Networking.HttpMethodKind.Post);
             builder.AddFormField("agent_id", ToHexString(authBytes).Substring(0, 64));
             builder.AddFormField("password", ToHexString(passwordBytes).Substring(0, 64));
 
@@ -302,10 +307,10 @@ namespace QUABERIX.Component.Community
                 if (string.IsNullOrEmpty(strategy.RemoteId))
                 {
                     Http.RequestBuilder createLiveBuilder = new Http.RequestBuilder();
-                    createLiveBuilder.ikSNEOAhG("http://portal.example/index_quaberix.php/Client/Login/");
-                    createLiveBuilder.OjF7bbQc9("CreateLive");
-                    createLiveBuilder.p2YAKd8yZ(Networking.HttpMethodKind.Get);
-                    createLiveBuilder.iY1vmOrR3(this._loginResult.CookieJar);
+                    createLiveBuilder.SetUrl(PortalAddress + "/Client/Login/");
+                    createLiveBuilder.SetPath("CreateLive");
+                    createLiveBuilder.SetMethod(Networking.HttpMethodKind.Get);
+                    createLiveBuilder.SetCookies(this._loginResult.CookieJar);
                     HttpResponses.HttpResponseResult createLiveResult = createLiveBuilder.Send();
                     if (createLiveResult.StatusCode() == HttpStatusCode.OK)
                     {
@@ -323,10 +328,10 @@ namespace QUABERIX.Component.Community
                 else
                 {
                     Http.RequestBuilder startLiveBuilder = new Http.RequestBuilder();
-                    startLiveBuilder.ikSNEOAhG("http://portal.example/index_quaberix.php/Client/Login/");
-                    startLiveBuilder.OjF7bbQc9("StartLive");
-                    startLiveBuilder.p2YAKd8yZ(Networking.HttpMethodKind.Post);
-                    startLiveBuilder.iY1vmOrR3(this._loginResult.CookieJar);
+                    startLiveBuilder.SetUrl(PortalAddress + "/Client/Login/");
+                    startLiveBuilder.SetPath("StartLive");
+                    startLiveBuilder.SetMethod(Networking.HttpMethodKind.Post);
+                    startLiveBuilder.SetCookies(this._loginResult.CookieJar);
                     startLiveBuilder.AddFormFields(strategy.GetParameters());
                     HttpResponses.HttpResponseResult startLiveResult = startLiveBuilder.Send();
                     if (startLiveResult.StatusCode() == HttpStatusCode.OK)
@@ -357,7 +362,7 @@ namespace QUABERIX.Component.Community
 
         private void LoginAndLoadPbox()
         {
-            if (this._browser.Address == "http://portal.example/index_quaberix.php/home")
+            if (this._browser.Address == PortalAddress + "/home")
             {
                 if (this._loginResult != null && !_triggerOn)
                 {
@@ -378,7 +383,7 @@ namespace QUABERIX.Component.Community
                         };
                         this._browser.SetCookie(cefCookie);
                     }
-                    this._browser.Load("http://portal.example/index_quaberix.php/home");
+                    this._browser.Load(PortalAddress + "/home");
                 }
             }
         }

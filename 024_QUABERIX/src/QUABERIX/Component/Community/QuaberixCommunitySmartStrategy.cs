@@ -103,10 +103,10 @@ namespace QUABERIX.Component.Community
             RequestBuilder requestHelper = new RequestBuilder();
             // The same address serves as both the login host and the page that is loaded and
             // compared in SetCookie.
-            requestHelper.SetHost(QuoteMarketAddress.PlanBAddress);
-            requestHelper.SetAuthRoute("auth/login");
+            requestHelper.SetUrl(QuoteMarketAddress.PlanBAddress);
+            requestHelper.SetPath("auth/login");
             requestHelper.SetMethod(HttpMethodKind.Post);
-            requestHelper.SetFilter(false);
+            requestHelper.SetFilterEmpty(false);
             requestHelper.AddFormField("userName", userName);
             requestHelper.AddFormField("password", pwd);
             //执行请求并获取响应体
