@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Controls;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using Prironor.Common.Config;
 using Prironor.DataModel.Combine;
+using QUABERIX.Core;
+using QUABERIX.Core.LayoutManager;
 using Prironor.Log;
 
 namespace Prironor.PBox
@@ -44,7 +47,24 @@ namespace Prironor.PBox
             {
                 item.Click += (s, e) => OpenMenu(menu);
             }
+            else if (!string.IsNullOrEmpty(MenuContext.GetMenuSetting(menu.ID.ToString(), "Layout")))
+            {
+                item.Click += (s, e) => OpenLayout(menu);
+            }
             return item;
+        }
+
+        /// <summary>
+        /// QUABERIX菜单: the layout file its menu group names, its components created into a layout panel tab.
+        /// </summary>
+        private void OpenLayout(MenuInfo menu)
+        {
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, MenuContext.GetMenuSetting(menu.ID.ToString(), "Layout"));
+            var panel = new LayoutPanel();
+            panel.LayoutService.LoadLayout.Execute(file);
+            var tab = new TabItem { Header = menu.Header ?? menu.Name, Content = panel };
+            dockHost.Items.Add(tab);
+            dockHost.SelectedItem = tab;
         }
 
         private void OpenMenu(MenuInfo menu)

@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
+using System.Reflection.Metadata;
+using System.Reflection.PortableExecutable;
 using Prironor.Common.Config;
 using Prironor.DataModel.Combine;
 using Xunit;
@@ -17,6 +18,16 @@ namespace Prironor.PBox.Tests
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
             string configuration = dir.Parent.Name;
             return Path.Combine(dir.Parent.Parent.Parent.Parent.Parent.FullName, "Prironor.PBox", "bin", configuration, dir.Name);
+        }
+
+        // Read from the assembly's metadata: the screens derive from WPF types, which Mono cannot load.
+        private static bool HasType(string path, string fullName)
+        {
+            using (var pe = new PEReader(File.OpenRead(path)))
+            {
+                MetadataReader md = pe.GetMetadataReader();
+                return md.TypeDefinitions.Select(md.GetTypeDefinition).Any(t => md.GetString(t.Namespace) + "." + md.GetString(t.Name) == fullName);
+            }
         }
 
         private static IEnumerable<MenuInfo> All(IEnumerable<MenuInfo> menus)
@@ -36,7 +47,7 @@ namespace Prironor.PBox.Tests
                 string dll = menu.DllSource.EndsWith(".dll", StringComparison.OrdinalIgnoreCase) ? menu.DllSource : menu.DllSource + ".dll";
                 string path = Path.Combine(folder, dll);
                 Assert.True(File.Exists(path), menu.ClassName + ": " + path);
-                Assert.NotNull(Assembly.LoadFrom(path).GetType(menu.ClassName));
+                Assert.True(HasType(path, menu.ClassName), menu.ClassName);
             }
         }
 
@@ -51,7 +62,22 @@ namespace Prironor.PBox.Tests
             {
                 string path = Path.Combine(folder, (string)adapter.Attribute("assembly"));
                 Assert.True(File.Exists(path), path);
-                Assert.NotNull(Assembly.LoadFrom(path).GetType((string)adapter.Attribute("className")));
+                Assert.True(HasType(path, (string)adapter.Attribute("className")), path);
+            }
+        }
+
+        [Fact]
+        public void EveryShippedLayoutComponentIsInTheStartFolder()
+        {
+            string folder = StartFolder();
+            foreach (string layout in Directory.GetFiles(Path.Combine(folder, ConfigManager.ConfigFolder, "Layout"), "*.xml"))
+            {
+                foreach (var item in System.Xml.Linq.XDocument.Load(layout).Descendants("ElementItem"))
+                {
+                    string path = Path.Combine(folder, (string)item.Element("DllName") + ".dll");
+                    Assert.True(File.Exists(path), layout + ": " + path);
+                    Assert.True(HasType(path, (string)item.Element("TypeFullName")), layout);
+                }
             }
         }
 
