@@ -1,4 +1,5 @@
 using System.Windows;
+using Prironor.Business.Core;
 using Prironor.Common.Config;
 using Prironor.Common.Public;
 
@@ -13,6 +14,7 @@ namespace Prironor.PBox
         {
             base.OnStartup(e);
             ConfigManager config = ConfigManager.GetInstance();
+            BusinessContext.GetInstance().InitBusinessContext();
 
             // PBoxContext.MainWindow stays null while logging in: the login's first start-up runs only then.
             var login = new LoginWindow(config.ServerXmlConfig.TradeServer);

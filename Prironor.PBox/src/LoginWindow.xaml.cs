@@ -1,15 +1,21 @@
+using System;
 using System.Collections.Generic;
 using System.Windows;
 using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
+using Prironor.Business.Core.Services;
+using Prironor.Common.Public;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Request;
+using Prironor.DataModel.Rsponse;
 
 namespace Prironor.PBox
 {
     /// <summary>
     /// 登录窗口: trade server, account and password; DialogResult is true once logged in.
     /// </summary>
-    public partial class LoginWindow : HsWindow
+    public partial class LoginWindow : HsWindow, IHandle<UserBase>
     {
         public LoginWindow(IEnumerable<ServerConfig> servers)
         {
@@ -17,6 +23,13 @@ namespace Prironor.PBox
             cbServer.ItemsSource = servers;
             cbServer.SelectedIndex = 0;
             txtAccount.Focus();
+            ClientService.GetInstance().RspLoginNotify += OnRspLogin;
+            UcfContext.EventAggregator.Subscribe(this);
+            Closed += (s, e) =>
+            {
+                ClientService.GetInstance().RspLoginNotify -= OnRspLogin;
+                UcfContext.EventAggregator.Unsubscribe(this);
+            };
         }
 
         private void BtnLogin_Click(object sender, RoutedEventArgs e)
@@ -25,9 +38,9 @@ namespace Prironor.PBox
         }
 
         /// <summary>
-        /// The one place that logs in: ClientService.GetInstance().Login(new ReqLoginField { AccountContent,
-        /// Password, ServerKey, AppVersion = PBoxContext.AppVersion }) goes here when Prironor.Business.Core
-        /// joins the start; until then an account and a password are enough to go on.
+        /// The one place that logs in: ClientService.GetInstance().Login with what was typed. A refused
+        /// login is shown and may be tried again; a login ends when its start-up data is loaded and
+        /// UserLoginMgr publishes the user.
         /// </summary>
         private void Login(string account, string password, string serverKey)
         {
@@ -36,7 +49,38 @@ namespace Prironor.PBox
                 HsMessageBox.Show(this, ResourceUtility.LoadString("账号或密码不能为空"), ResourceUtility.LoadString("提示"));
                 return;
             }
-            DialogResult = true;
+            IsEnabled = false;
+            ClientService.GetInstance().Login(new ReqLoginField
+            {
+                AccountContent = account,
+                Password = password,
+                ServerKey = serverKey,
+                AppVersion = PBoxContext.AppVersion,
+            });
+        }
+
+        private void OnRspLogin(RspLogin rsp)
+        {
+            if (rsp.ErrorNo == 0)
+            {
+                return;
+            }
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                IsEnabled = true;
+                HsMessageBox.Show(this, rsp.ErrorInfo, ResourceUtility.LoadString("提示"));
+            }));
+        }
+
+        public void MsgHandle(UserBase user, string srcHandleID = null)
+        {
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                if (IsVisible)
+                {
+                    DialogResult = true;
+                }
+            }));
         }
     }
 }

@@ -97,7 +97,7 @@ namespace ClientNotices {
             ClientService.GetInstance().RaiseClientNotice(rsp);
             // Window work must run on the UI thread; BeginInvoke queues it without blocking the
             // push thread.
-            Application.Current.Dispatcher.BeginInvoke(new Action(() => {
+            UiDispatcher.BeginInvoke(new Action(() => {
                 if (PBoxContext.WinClientNotice != null) {
                     // Only a Hidden window is shown; a Collapsed one stays unseen.
                     if (PBoxContext.WinClientNotice.Visibility == Visibility.Hidden) {

@@ -322,8 +322,8 @@ namespace KLineCache
                 RemoveCache(code, exchangeType);
                 isSend = false;
             }
-            else if (type == KLinesType.KLINES_TYPE_DAY || type == KLinesType.KLINES_TYPE_WEEK ||
-                type == KLinesType.KLINES_TYPE_MONTH || type == KLinesType.KLINES_TYPE_YEAR)
+            else if (type == KLinesType.日线 || type == KLinesType.周线 ||
+                type == KLinesType.月线 || type == KLinesType.年线)
             {
                 //获取现有的行情数据
                 KLineBaseInfo kLineBase = KLineCacheManager.GetInstance().GetOrAddBaseInfo(exchangeType, code, type, false);
@@ -434,10 +434,10 @@ namespace KLineCache
             {
                 return;
             }
-            if (k.Req.KLineType == KLinesType.KLINES_TYPE_DAY ||
-                k.Req.KLineType == KLinesType.KLINES_TYPE_WEEK ||
-                k.Req.KLineType == KLinesType.KLINES_TYPE_MONTH ||
-                k.Req.KLineType == KLinesType.KLINES_TYPE_YEAR)
+            if (k.Req.KLineType == KLinesType.日线 ||
+                k.Req.KLineType == KLinesType.周线 ||
+                k.Req.KLineType == KLinesType.月线 ||
+                k.Req.KLineType == KLinesType.年线)
             {
                 KLineBaseInfo kLineBase = GetOrAddBaseInfo(k.Req.ExchangeType, k.Req.Code, k.Req.KLineType, false);
                 if (null != kLineBase)
@@ -508,7 +508,7 @@ namespace KLineCache
 			//查询K线基础数据
 			//获取现有的数据
 			KLineBaseInfo kLineBase = GetOrAddBaseInfo(rsp.ExchangeType, rsp.Code, 
-                KLinesType.KLINES_TYPE_MINUTE, false);
+                KLinesType.一分钟, false);
 			if (null == kLineBase)
 			{
 				return;
@@ -529,8 +529,8 @@ namespace KLineCache
                 _ReqKLinesStruct.HqTypeCode = rsp.ExchangeType;
 				_ReqKLinesStruct.StartData = (UInt32)_currentTradeDate;
 				_ReqKLinesStruct.EndData = (UInt32)_currentTradeDate;
-				_ReqKLinesStruct.CandlePeriod = KLinesType.KLINES_TYPE_MINUTE;
-				_ReqKLinesStruct.CandleMode = KlinesMode.KLINES_MODE_UNADJUST;
+				_ReqKLinesStruct.CandlePeriod = KLinesType.一分钟;
+				_ReqKLinesStruct.CandleMode = KlinesMode.原始K线;
 
                 ClientService.GetInstance().ReqKLines(_ReqKLinesStruct, new Action<object, bool>(OnReqKLinesResult));
 				return;
@@ -546,18 +546,18 @@ namespace KLineCache
                 req.ExchangeType = rsp.ExchangeType;
 				req.BeginDate = (UInt32)_currentTradeDate;
 				req.EndDate = (UInt32)_currentTradeDate;
-				req.KLineType = KLinesType.KLINES_TYPE_MINUTE;
-				req.KLineMode = KlinesMode.KLINES_MODE_UNADJUST;
+				req.KLineType = KLinesType.一分钟;
+				req.KLineMode = KlinesMode.原始K线;
 				// This response is looked up under the MINUTE type. GetOrCreateResponse overwrites
 				// its Req with the MINUTE request, so the day/week/month/year branch below never
 				// runs for it.
 				RspKLinesField k = GetOrCreateResponse(req);
 				if (null != k.Req && k.Req.Code == rsp.Code)
 				{
-                    if (k.Req.KLineType == KLinesType.KLINES_TYPE_DAY || 
-                        k.Req.KLineType == KLinesType.KLINES_TYPE_WEEK ||
-                        k.Req.KLineType == KLinesType.KLINES_TYPE_MONTH || 
-                        k.Req.KLineType == KLinesType.KLINES_TYPE_YEAR)
+                    if (k.Req.KLineType == KLinesType.日线 || 
+                        k.Req.KLineType == KLinesType.周线 ||
+                        k.Req.KLineType == KLinesType.月线 || 
+                        k.Req.KLineType == KLinesType.年线)
                     {
                         KLineInfo ci = CCalKLineData.CalculateDateKLineData(k.BaseDataList, k.Req.KLineType,
                             kLineBase.GetCurrData(), k.FrontCurrDate);
@@ -580,10 +580,10 @@ namespace KLineCache
                     {
                         if (null != k1.Req && k1.Req.Code == rsp.Code)
                         {
-                            if (k1.Req.KLineType == KLinesType.KLINES_TYPE_DAY ||
-                            k1.Req.KLineType == KLinesType.KLINES_TYPE_WEEK ||
-                            k1.Req.KLineType == KLinesType.KLINES_TYPE_MONTH ||
-                            k1.Req.KLineType == KLinesType.KLINES_TYPE_YEAR)
+                            if (k1.Req.KLineType == KLinesType.日线 ||
+                            k1.Req.KLineType == KLinesType.周线 ||
+                            k1.Req.KLineType == KLinesType.月线 ||
+                            k1.Req.KLineType == KLinesType.年线)
                             {
                                 CCalKLineData.CalculateDateKLineData(k1.BaseDataList, k1.Req.KLineType,
                                     kLineBase.GetCurrData(), k1.FrontCurrDate);

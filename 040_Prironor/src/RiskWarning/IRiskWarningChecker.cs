@@ -10,7 +10,7 @@ namespace RiskWarning
     /// </summary>
     internal interface IRiskWarningChecker
     {
-        void SetConfig(RiskWarnningConfig config);
+        void UpdateRiskWarnningCfg(RiskWarnningConfig riskWarnningCfg);
 
         /// <summary>
         /// Fills warningInfo through an out parameter, so every path assigns it.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Prironor.Common.Utilities;
 using Prironor.Common.Config;
-using Prironor.Common.ViewModel;
 using Prironor.Business.Core.Services.Detail;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;

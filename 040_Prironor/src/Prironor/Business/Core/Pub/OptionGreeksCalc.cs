@@ -11,7 +11,6 @@ using Prironor.DataModel.Common;
 using Prironor.Business.Core.Pub;
 using Prironor.Business.Core.Services;
 using Prironor.Api.TradeApi.Extend;
-using Prironor.Api.TradeApi.Comm.Pkg;
 using Prironor.Common.Extend;
 
 namespace Prironor.Business.Core.Pub
@@ -70,13 +69,13 @@ namespace Prironor.Business.Core.Pub
         public OptionGreeksCalc()
         {
             this.dicPdOpt = new Dictionary<string, ProductType>() { 
-                { Constant.NY_Market, ProductType.IsOpt },
-                { Constant.XH_Market, ProductType.IsOpt },
-                { Constant.IC_Market, ProductType.IsOpt },
-                { Constant.IF_Market, ProductType.IsOpt },
-                { Constant.IH_Market, ProductType.IsOpt },
-                { Constant.IO_Market, ProductType.IsOpt },
-                { Constant.MO_Market, ProductType.IsOpt }
+                { Constant.NY_Market, ProductType.PtSopt },
+                { Constant.XH_Market, ProductType.PtSopt },
+                { Constant.IC_Market, ProductType.PtSopt },
+                { Constant.IF_Market, ProductType.PtSopt },
+                { Constant.IH_Market, ProductType.PtSopt },
+                { Constant.IO_Market, ProductType.PtSopt },
+                { Constant.MO_Market, ProductType.PtSopt }
             };
         }
 
@@ -218,7 +217,7 @@ namespace Prironor.Business.Core.Pub
                 return;
             // The exercise begin date is part of the grouping key because SetTargetPriceByETF
             // picks its parity formula by whether the begin and end dates differ.
-            var optMonthLst = allOptLst.Where(x => x.ProductType == (char)ProductType.IsOptAdj || x.ProductType == (char)ProductType.IsOpt).ToList().GroupBy(opt =>
+            var optMonthLst = allOptLst.Where(x => x.ProductType == (char)ProductType.PtSoptT || x.ProductType == (char)ProductType.PtSopt).ToList().GroupBy(opt =>
             {
                 return new { 
                     UnderlyingCode = opt.UnderlyingCode, 
@@ -369,7 +368,7 @@ namespace Prironor.Business.Core.Pub
 
             // Only option quotes (IsOpt) and product type '6' get past this point. Type '6' is
             // only used below when the code is not an indexed option.
-            if (hq.ProductType != (char)ProductType.IsOpt &&
+            if (hq.ProductType != (char)ProductType.PtSopt &&
                  hq.ProductType != '6')
             {
                 return;
@@ -591,9 +590,9 @@ namespace Prironor.Business.Core.Pub
             else
             {
                 // Single exercise date: parity with the strike discounted, S = (C − P +
-                // K·e^(−rT))·e^(qT). ProductType.IsOptAdj grows the result by the risk-free rate,
+                // K·e^(−rT))·e^(qT). ProductType.PtSoptT grows the result by the risk-free rate,
                 // other products by the configured dividend yield.
-                if (optInfo.PdType == ProductType.IsOptAdj)
+                if (optInfo.PdType == ProductType.PtSoptT)
                 {
                     // Example: r = 0.03, T = 0.5, C = 0.30, P = 0.10, K = 2.50 gives (0.20 +
                     // 2.50·e^(−0.015))·e^(0.015), about 2.703.

@@ -10,41 +10,12 @@ using Prironor.Api.TradeApi;
 using Prironor.Api.CmdApi;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.UQuote;
-using Prironor.DataModel.CmdOrder;
-using Prironor.DataModel.Trade;
 using Prironor.DataModel.KLines;
-using Prironor.DataModel.InterFramework;
 using Prironor.DataModel.Request;
-using Prironor.DataModel.UnfiedKLine.Models;
-using Prironor.DataModel.UnfiedKLine.Enums;
-using Prironor.DataModel.UnfiedKLine.Requests;
-using Prironor.Business.Core.Services.Detail.KLineBar;
-using Prironor.Security;
-using Prironor.Persistence.Interface;
-using Prironor.Business.Calc.Calc;
-using Prironor.Message.HQCentral.MsgData.ReqMsg;
-using Prironor.Message.TradeI.MsgData.ReqMsg;
-using Prironor.Message.Starter.MsgData.ReqMsg;
-using Prironor.Functions.Shares;
-using Prironor.Shares.Models;
-using Prironor.Shares.Tick;
 using Prironor.Log;
 using HSUCF.WPF.Core;
-using Prironor.Message.CmdApi.MsgData.ReqMsg;
-using Prironor.Persistence.Remote;
-using Prironor.DataModel.Trade.Models;
-using Prironor.Message.HQCentral.MsgData.RspMsg;
-using Prironor.Message.TradeI.MsgData.RspMsg;
-using Prironor.Message.Starter.MsgData.RspMsg;
-using Prironor.Message.CmdApi.MsgData.RspMsg;
-using Prironor.Message.TradeApi.MsgData.RspMsg;
-using Prironor.Message.TradeApi.MsgData.ReqMsg;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
-using Prironor.Shares.Extensions;
-using Prironor.Shares.TikerFilters;
-using Prironor.Shares.QkCmd;
 using Prironor.DataModel;
 using System.Windows;
 using QueryTasks;
@@ -146,24 +117,24 @@ namespace Prironor.Business.Core.Services
         public static bool CodeInfoInitCheck(this CodeInfoInit info)
         {
             //检查状态
-            if (UserLoginMgr.GetInstance().BusiType==BusiType.FUTU)
+            if (UserLoginMgr.GetInstance().BusiType==BusiType.BusiFutu)
             {
                 return info.IsFutuCodeFinish;
             }
-            if (UserLoginMgr.GetInstance().BusiType == BusiType.SECU)
+            if (UserLoginMgr.GetInstance().BusiType == BusiType.BusiSecu)
             {
                 return info.IsSecuCodeFinish;
             }
-            if (UserLoginMgr.GetInstance().BusiType == BusiType.SOPT)
+            if (UserLoginMgr.GetInstance().BusiType == BusiType.BusiSopt)
             {
                 return info.IsSoptCodeFinish;
             }
             // HSOPT is gated on the futures code table, not the options one.
-            if (UserLoginMgr.GetInstance().BusiType == BusiType.HSOPT)
+            if (UserLoginMgr.GetInstance().BusiType == BusiType.BusiFopt)
             {
                 return info.IsFutuCodeFinish;
             }
-            if (UserLoginMgr.GetInstance().BusiType == BusiType.GOLD)
+            if (UserLoginMgr.GetInstance().BusiType == BusiType.BusiGold)
             {
                 return info.IsGoldCodeFinish;
             }
@@ -171,21 +142,21 @@ namespace Prironor.Business.Core.Services
             // For a combined login, a table is required only for a business line that has users.
             // If the user list is null, ?.Count gives null, null != 0 is true, and that table is
             // still required.
-            if (UserLoginMgr.GetInstance().BusiType == BusiType.UNION)
+            if (UserLoginMgr.GetInstance().BusiType == BusiType.BusiPBox)
             {
-                if (UserLoginMgr.GetInstance().GetUsersByBusiTypeAndAccount(BusiType.FUTU, "")?.Count != 0 && !info.IsFutuCodeFinish)
+                if (UserLoginMgr.GetInstance().GetUsersByBusiTypeAndAccount(BusiType.BusiFutu, "")?.Count != 0 && !info.IsFutuCodeFinish)
                 {
                     return false;
                 }
-                if (UserLoginMgr.GetInstance().GetUsersByBusiTypeAndAccount(BusiType.SECU, "")?.Count != 0 && !info.IsSecuCodeFinish)
+                if (UserLoginMgr.GetInstance().GetUsersByBusiTypeAndAccount(BusiType.BusiSecu, "")?.Count != 0 && !info.IsSecuCodeFinish)
                 {
                     return false;
                 }
-                if (UserLoginMgr.GetInstance().GetUsersByBusiTypeAndAccount(BusiType.SOPT, "")?.Count != 0 && !info.IsSoptCodeFinish)
+                if (UserLoginMgr.GetInstance().GetUsersByBusiTypeAndAccount(BusiType.BusiSopt, "")?.Count != 0 && !info.IsSoptCodeFinish)
                 {
                     return false;
                 }
-                if (UserLoginMgr.GetInstance().GetUsersByBusiTypeAndAccount(BusiType.GOLD, "")?.Count != 0 && !info.IsGoldCodeFinish)
+                if (UserLoginMgr.GetInstance().GetUsersByBusiTypeAndAccount(BusiType.BusiGold, "")?.Count != 0 && !info.IsGoldCodeFinish)
                 {
                     return false;
                 }

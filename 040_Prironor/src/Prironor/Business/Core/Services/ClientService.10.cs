@@ -105,6 +105,7 @@ namespace Prironor.Business.Core.Services
             return ClientCmdApiMgr.GetIntance().GetCmdApi();
         }
 
+        private Action<TradeCmd, int, bool> Fu8mXRdepX;
         public event Action<TradeCmd, int, bool> RspTradeCmdInsertNotify
         {
             add { Fu8mXRdepX += value; }

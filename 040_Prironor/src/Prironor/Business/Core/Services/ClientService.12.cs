@@ -501,7 +501,7 @@ namespace Prironor.Business.Core.Services
                     Owner.isReady = true;
                     // The reconnect notice must run on the WPF UI thread. Dispatcher.Invoke blocks
                     // this callback until it has run.
-                    Application.Current.Dispatcher.Invoke(new Action(Owner.NotifyReconnectRequired));
+                    UiDispatcher.Invoke(new Action(Owner.NotifyReconnectRequired));
                 }
             }
         }

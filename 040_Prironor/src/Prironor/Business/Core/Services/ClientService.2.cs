@@ -151,6 +151,10 @@ namespace Prironor.Business.Core.Services
         {
             hisTradeCallback?.Invoke(arg1);
         }
+        private void HandleHisTrade(RspHisTrade rsp, bool isLast)
+        {
+            RaiseHisTradeNotify(rsp);
+        }
 
         public event Action<RspFutuHisjourQry> QryFutuHisjourNotify
         {

@@ -1,4 +1,3 @@
-using HSUCF.WPF.Core.Common;
 using Prironor.Business.Calc.Services;
 using Prironor.Business.Core.Services.Detail;
 using Prironor.Common.Utilities;
@@ -186,6 +185,7 @@ namespace Prironor.Business.Core.Services
         /// <summary>
         /// 策略持仓回调
         /// </summary>
+        private Action<List<RspStrategyHold>> ID1TfFirnF;
         public event Action<List<RspStrategyHold>> StrategyHoldNotify
         {
             add { ID1TfFirnF += value; }
@@ -586,7 +586,7 @@ namespace Prironor.Business.Core.Services
         /// </summary>
         /// <param name="req"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool Entrust(ReqEntrustField req, UserBase user = null, OrderRefSource refSource=OrderRefSource.InputSource)
+        public bool Entrust(ReqEntrustField req, UserBase user = null, OrderRefSource refSource=OrderRefSource.MTOrderRef)
         {
             // Serializes the whole send path so that getting an order reference, resolving
             // open/close, pre-freezing and sending run as one unit per order. Two concurrent sends

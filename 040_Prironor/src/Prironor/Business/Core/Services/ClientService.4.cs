@@ -1,33 +1,18 @@
 using Prironor.Api.CmdApi;
 using Prironor.Api.HQAPI;
 using Prironor.Api.TradeApi.Api;
-using Prironor.Api.TradeApi.Helper;
 using Prironor.Api.TradeApi.Mgr;
-using Prironor.Api.TradeApi.SrvInterface;
-using Prironor.Api.TradeApi.SrvInterface.Helper;
-using Prironor.Business.Calc.Protos;
 using Prironor.Business.Core.Services.Detail;
-using Prironor.Business.Core.Services.Helper;
-using Prironor.Business.Core.Services.Proto;
-using Prironor.Business.Core.Utilities;
-using Prironor.Common.BaseDataMgr;
-using Prironor.Common.BaseDataMgr.Proto;
 using Prironor.Common.Utilities;
-using Prironor.Common.WPF.Detail;
-using Prironor.Common.WPF.ToolKit;
 using Prironor.DataModel;
-using Prironor.DataModel.BaseData;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Display;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
-using Prironor.DataModel.Respnse;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
 using Prironor.Persistence;
-using Prironor.Persistence.Mgr;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,13 +53,13 @@ namespace Prironor.Business.Core.Services
             // given, so that path needs a snapshot for the code and exchange.
             RspQryHQSnapshot rspQryHQ = PublicDataService.GetInstance().GetLastHQ(req.EntrustCode, req.ExchangeType);
             //交易指令类型转换
-            if (req.OrderCommand == OrderCommand.None)
+            if (req.OrderCommand == OrderCommand.HSUFX_OC_NONE)
             {
                 // A price whose magnitude is above 0.000001 counts as a limit price, so float
                 // noise such as 1e-7 is still treated as zero.
                 if (Math.Abs(req.EntrustPrice) > 0.000001f)
                 {
-                    req.OrderCommand = OrderCommand.ByPrice;
+                    req.OrderCommand = OrderCommand.Limit;
                 }
                 else
                 {
@@ -86,20 +71,20 @@ namespace Prironor.Business.Core.Services
                     {
                         if (req.ExchangeType == ExchangeType.ShangHaiQihuo.DefDesc())
                         {
-                            req.OrderCommand = OrderCommand.ParactBestPriceWithLeftCancellation;
+                            req.OrderCommand = OrderCommand.Market1FAK;
                         }
                         else if (req.ExchangeType == ExchangeType.ZhongGuQiquan.DefDesc())
                         {
-                            req.OrderCommand = OrderCommand.BestFiveCancellation;
+                            req.OrderCommand = OrderCommand.Market5FAK;
                         }
                     }
                     else if (req.EntrustCode.Contains("&"))
                     {
-                        req.OrderCommand = OrderCommand.ByPrice;
+                        req.OrderCommand = OrderCommand.Limit;
                     }
                     else
                     {
-                        req.OrderCommand = OrderCommand.ByMarket;
+                        req.OrderCommand = OrderCommand.Market;
                     }
                 }
             }

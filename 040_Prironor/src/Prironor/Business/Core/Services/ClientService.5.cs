@@ -65,6 +65,7 @@ namespace Prironor.Business.Core.Services
             }
             ClientTradeApiMgr.GetIntance().TradeApi(user)?.ReqBanktransferQry(req, RaiseBankTransferQry);
         }
+        private Action<RspBanktransferQry> YiUTUpdecl;
         public event Action<RspBanktransferQry> RspBanktransferQryNotify
         {
             add { YiUTUpdecl += value; }
@@ -112,6 +113,7 @@ namespace Prironor.Business.Core.Services
             }
             ClientTradeApiMgr.GetIntance().TradeApi(user)?.ReqJourQry(req, RaiseJourQry);
         }
+        private Action<RspjourQry> ieTTuosMfE;
         public event Action<RspjourQry> RspjourQryNotify
         {
             add { ieTTuosMfE += value; }

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Const;
-using Prironor.DataModel.Errors;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Api.HQAPI;
-using Prironor.Api.HQAPI.Mgr;
 using Prironor.Api.TradeApi;
 using Prironor.Api.TradeApi.Mgr;
 using Prironor.Persistence;
@@ -16,9 +13,7 @@ using Prironor.Log;
 using Prironor.Common.Utilities;
 using Prironor.Common.Extend;
 using System.Windows;
-using Prironor.Persistence.CacheData;
 using Prironor.Business.Calc;
-using Prironor.Business.Core.Detail.Order;
 using Prironor.Business.Core.Services.Detail;
 
 namespace Prironor.Business.Core.Services
@@ -252,6 +247,7 @@ namespace Prironor.Business.Core.Services
         #endregion
 
         #region 品种合约类型初始化完成
+        private Action<CodeInfoInit> UGemegI3he;
         public event Action<CodeInfoInit> CodeInfoInitNotify
         {
             add { UGemegI3he += value; }
@@ -271,7 +267,7 @@ namespace Prironor.Business.Core.Services
             {
                 // True only when CodeInfoInitCheck accepts the state held by PublicDataService; it
                 // is re-evaluated on every read.
-                return CodeInfoInitEx.CodeInfoInitCheck(PublicDataService.GetInstance().CodeInfoInitState);
+                return CodeInfoInitEx.CodeInfoInitCheck(PublicDataService.GetInstance().CodeInfoState);
             }
         }
         #endregion
@@ -407,6 +403,7 @@ namespace Prironor.Business.Core.Services
 
         }
 
+        private Action<RspExpireSerialQry, bool, bool> EW9mxTberf;
         public event Action<RspExpireSerialQry, bool/*数据是否来自于界面上用户选择的*/, bool/*是否手动点击查询*/> SpeedExerciseFieldNotify
         {
             add { EW9mxTberf += value; }

@@ -54,9 +54,10 @@ namespace Prironor.Business.Core.Services
         /// </summary>
         public int ReqExerciseOrderAction(ReqExerciseOrderActionField req, UserBase user) {
             if (user == null) return -1;
-            return ClientTradeApiMgr.GetIntance().TradeApi(user)?.ReqExecOrderAction(req, l9ETIFU1Pr) ?? -1;
+            return ClientTradeApiMgr.GetIntance().TradeApi(user)?.ReqExecOrderAction(req, RaiseExerciseOrderAction) ?? -1;
         }
 
+        private Action<RspExerciseOrderActionField> mbymd90j5m;
         public event Action<RspExerciseOrderActionField> RspExerciseOrderActionFieldNotify
         {
             add { mbymd90j5m += value; }
@@ -104,6 +105,7 @@ namespace Prironor.Business.Core.Services
             if (relay.user == null) return -1;
             return ClientTradeApiMgr.GetIntance().TradeApi(relay.user)?.ReqCombActionInsert(req, relay.ForwardCombActionInsert) ?? -1;
         }
+        private Action<RspCombActionInsertField> Gm1mEjiogH;
         public event Action<RspCombActionInsertField> RspCombActionInsertFieldNotify
         {
             add { Gm1mEjiogH += value; }
@@ -145,6 +147,7 @@ namespace Prironor.Business.Core.Services
             // With no screen subscribed the reply is dropped without error.
             if (QlimaIin4y != null) QlimaIin4y(rsp);
         }
+        private Action<RspCombActionField> QlimaIin4y;
         public event Action<RspCombActionField> RspCombActionFieldNotify
         {
             add { QlimaIin4y += value; }
@@ -191,6 +194,7 @@ namespace Prironor.Business.Core.Services
             // RspLockInsertFieldNotify.
             return -1;
         }
+        private Action<RspLockInsertField> q3qmnGdeit;
         public event Action<RspLockInsertField> RspLockInsertFieldNotify
         {
             add { q3qmnGdeit += value; }

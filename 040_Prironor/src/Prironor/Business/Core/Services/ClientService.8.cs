@@ -2,33 +2,24 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq;
 using System.Collections.Generic;
 using System;
-using Prironor.DataModel.Otc.Response;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.Persistence.QueryEngine;
-using Prironor.DataModel.Trade.Request;
 using Prironor.DataModel.Request;
-using Prironor.DataModel.Response;
 using Prironor.DataModel.Rsponse;
 using Prironor.Business.Core.Services.Detail;
-using Prironor.Business.Core.Entity;
-using Prironor.DataModel.Otc.Request;
-using Prironor.Persistence.Entity;
-using Prironor.DataModel.Request.Hq;
 using System.Collections.Concurrent;
 using Prironor.DataModel.Hq.Request;
 using System.Linq;
 using Prironor.Log;
-using Prironor.Common.Enum;
 using Prironor.DataModel.TradeCalc;
 using Prironor.Common.Extend;
 using Prironor.Common;
-using Prironor.Persistence.Dao;
 using Prironor.Api.HQAPI.Services;
 
 namespace Prironor.Business.Core.Services
 {
     public partial class ClientService
     {
+        private Action<RspQryLockField> TixmB6AnAV;
         public event Action<RspQryLockField> RtnLockFieldNotify
         {
             add { TixmB6AnAV += value; }

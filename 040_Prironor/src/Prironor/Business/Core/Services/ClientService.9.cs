@@ -1,36 +1,20 @@
 using Prironor.Api.CmdApi.Api;
 using Prironor.Api.CmdApi.Mgr;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.CostCalc;
 using Prironor.DataModel.KLines;
-using Prironor.DataModel.Quotes;
-using Prironor.DataModel.Res;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.Rsponse.RspStrategy;
-using Prironor.DataModel.Rsponse.UserComb;
 using Prironor.DataModel.Request;
-using Prironor.DataModel.Trade;
 using Prironor.DataModel.UserComb;
-using Prironor.DataModel.Util;
-using Prironor.DataModel.Whole;
 using Prironor.Log;
-using Prironor.Business.Calc.MtApi;
 using Prironor.Business.Calc.Services;
-using Prironor.Business.Calc.TradeCalcs;
-using Prironor.Business.Core.Commands;
-using Prironor.Business.Core.Common;
-using Prironor.Business.Core.Res;
 using Prironor.Business.Core.Services.Detail;
-using Prironor.Business.Core.Services.Modules.LocalUser;
 using Prironor.Common;
-using Prironor.Common.Processe;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.TradeCmd;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Prironor.DataModel.Enum;
 
 namespace Prironor.Business.Core.Services
 {

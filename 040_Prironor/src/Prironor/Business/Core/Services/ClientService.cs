@@ -259,7 +259,7 @@ namespace Prironor.Business.Core.Services
 			{
 				return ClientTradeApiMgr.GetIntance().TradeApi(user).GetConnectStatus();
 			}
-			return ApiStatus.Closed;
+			return ApiStatus.Disconnected;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -406,7 +406,7 @@ namespace Prironor.Business.Core.Services
 				{
 					ClientService.GroupLoadContext context = new ClientService.GroupLoadContext();
 					context.group = enumerator.Current;
-					using (List<GroupUserBase>.Enumerator enumerator2 = context.group.Users.GetEnumerator())
+					using (IEnumerator<GroupUserBase> enumerator2 = context.group.Users.GetEnumerator())
 					{
 						while (enumerator2.MoveNext())
 						{

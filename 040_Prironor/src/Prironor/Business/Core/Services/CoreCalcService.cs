@@ -250,7 +250,7 @@ namespace Prironor.Business.Core.Services
         /// </summary>
         public void Init()
         {
-            _riskManager.Init();
+            _riskManager.Initialize();
 
             _riskManager.WarningRaised -= OnRiskWarnningNotify;
             _riskManager.WarningRaised += OnRiskWarnningNotify;

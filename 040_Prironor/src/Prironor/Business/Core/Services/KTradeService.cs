@@ -203,7 +203,7 @@ namespace Prironor.Business.Core.Services
         /// 其他的报价单，比如组合，比价，价差的报价单全部在检查价差指令中
         /// </summary>
         /// <param name="value"></param>
-        public void HQSnapshotRecv(Prironor.DataModel.Hq.Rsponse.RspQryHQSnapshot value)
+        public void HQSnapshotRecv(Prironor.DataModel.Hq.Rsponse.RspQryHQSnapshot value, bool isPush = false)
         {
             //行情处理
             if (value == null)
@@ -243,7 +243,7 @@ namespace Prironor.Business.Core.Services
         private void HQOpenAction(Prironor.DataModel.Hq.Rsponse.RspQryHQSnapshot value, KTradeCmd ktrade)
         {
             //处理条件单信息
-            if (ktrade.State != CmdState.NotRun)
+            if (ktrade.State != CmdState.Wait)
             {
                 return;
             }
@@ -269,7 +269,7 @@ namespace Prironor.Business.Core.Services
             // 100 buy fires at 100 or 101, not 99.
             if ((ktrade.ExeCondition == "buy" && value.LastPx >= ktrade.ExePrice) || (ktrade.ExeCondition == "sell" && value.LastPx <= ktrade.ExePrice))
             {
-                ktrade.State = CmdState.Ready;
+                ktrade.State = CmdState.ExeIng;
 
                 Prironor.DataModel.Common.UserBase userbase = Prironor.Business.Core.Services.ClientService.GetInstance().CurUserBase;
                 Prironor.Business.Core.Services.ClientService.GetInstance().Entrust(field, userbase);
@@ -315,9 +315,9 @@ namespace Prironor.Business.Core.Services
             {
                 // The hard stop wins over the trailing logic because it returns before the
                 // trailing checks are reached.
-                if (ktrade.State != CmdState.IsRun && value.LastPx >= ktrade.StopLossPrice)
+                if (ktrade.State != CmdState.End && value.LastPx >= ktrade.StopLossPrice)
                 {
-                    ktrade.State = CmdState.IsRun;
+                    ktrade.State = CmdState.End;
                     field.EntrustReference = ktrade.Refex + ";" + "FullStopLoss";
                     Prironor.DataModel.Common.UserBase userbase = Prironor.Business.Core.Services.ClientService.GetInstance().CurUserBase;
                     Prironor.Business.Core.Services.ClientService.GetInstance().Entrust(field, userbase);
@@ -326,7 +326,7 @@ namespace Prironor.Business.Core.Services
                     Prironor.Log.NLogger.LogBusiBasic(strlog, string.Empty);
                     return;
                 }
-                if (ktrade.State != CmdState.IsRun)
+                if (ktrade.State != CmdState.End)
                 {
                     // While price stays at or below the trailing level the level is recomputed and
                     // the command is armed (Ready); it can fire only on a later snapshot.
@@ -340,14 +340,14 @@ namespace Prironor.Business.Core.Services
                             // object is published, not a copy.
                             HSUCF.WPF.Core.UcfContext.EventAggregator.Publish(ktrade);
                         }
-                        ktrade.State = CmdState.Ready;
+                        ktrade.State = CmdState.ExeIng;
                         return;
                     }
                     // Requires Ready so a command that was never armed by an earlier snapshot does
                     // not fire on first sight.
-                    if (ktrade.State == CmdState.Ready && value.LastPx >= ktrade.TargetProfitPrice)
+                    if (ktrade.State == CmdState.ExeIng && value.LastPx >= ktrade.TargetProfitPrice)
                     {
-                        ktrade.State = CmdState.IsRun;
+                        ktrade.State = CmdState.End;
                         field.EntrustReference = ktrade.Refex + ";" + "MoveStopLoss";
                         Prironor.DataModel.Common.UserBase userbase = Prironor.Business.Core.Services.ClientService.GetInstance().CurUserBase;
                         Prironor.Business.Core.Services.ClientService.GetInstance().Entrust(field, userbase);
@@ -360,9 +360,9 @@ namespace Prironor.Business.Core.Services
             else if (ktrade.EntrustBs == '2')
             {
                 //卖开首先判断价格等于或小于止损
-                if (ktrade.State != CmdState.IsRun && value.LastPx <= ktrade.StopLossPrice)
+                if (ktrade.State != CmdState.End && value.LastPx <= ktrade.StopLossPrice)
                 {
-                    ktrade.State = CmdState.IsRun;
+                    ktrade.State = CmdState.End;
                     field.EntrustReference = ktrade.Refex + ";" + "FullStopLoss";
                     Prironor.DataModel.Common.UserBase userbase = Prironor.Business.Core.Services.ClientService.GetInstance().CurUserBase;
                     Prironor.Business.Core.Services.ClientService.GetInstance().Entrust(field, userbase);
@@ -371,7 +371,7 @@ namespace Prironor.Business.Core.Services
                     Prironor.Log.NLogger.LogBusiBasic(strlog, string.Empty);
                     return;
                 }
-                if (ktrade.State != CmdState.IsRun)
+                if (ktrade.State != CmdState.End)
                 {
                     // Mirror of the buy side for EntrustBs '2': the trailing level follows price
                     // upward. e.g. LastPx 100, FloatSopt 0.05, TargetProfitSpot 0.01 gives 104.
@@ -385,12 +385,12 @@ namespace Prironor.Business.Core.Services
                             ktrade.TargetProfitPrice = value.LastPx * (1 + ktrade.FloatSopt - ktrade.TargetProfitSpot);
                             HSUCF.WPF.Core.UcfContext.EventAggregator.Publish(ktrade);
                         }
-                        ktrade.State = CmdState.Ready;
+                        ktrade.State = CmdState.ExeIng;
                         return;
                     }
-                    if (value.LastPx <= ktrade.TargetProfitPrice && ktrade.State == CmdState.Ready)
+                    if (value.LastPx <= ktrade.TargetProfitPrice && ktrade.State == CmdState.ExeIng)
                     {
-                        ktrade.State = CmdState.IsRun;
+                        ktrade.State = CmdState.End;
                         field.EntrustReference = ktrade.Refex + ";" + "MoveStopLoss";
                         Prironor.DataModel.Common.UserBase userbase = Prironor.Business.Core.Services.ClientService.GetInstance().CurUserBase;
                         Prironor.Business.Core.Services.ClientService.GetInstance().Entrust(field, userbase);

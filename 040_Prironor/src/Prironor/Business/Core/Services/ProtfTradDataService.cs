@@ -14,7 +14,7 @@ namespace Prironor.Business.Core.Services
     /// <summary>
     /// 组合账户信息存储
     /// </summary>
-    public class ProtfTradDataService : IProtfTradDataService
+    public partial class ProtfTradDataService : IProtfTradDataService
     {
         /// <summary>
         /// 组合账户数据
@@ -704,7 +704,7 @@ namespace Prironor.Business.Core.Services
             }
             // Schedule and Monitor conditions go into the active dictionary. Every other book type
             // goes into the monitor dictionary, after the date filter in the other branch.
-            if (coninfo.BookType == BooksType.Schedule || coninfo.BookType == BooksType.Monitor)//预约台
+            if (coninfo.BookType == BooksType.condition || coninfo.BookType == BooksType.lossprofit)//预约台
             {
                 lock (_dataConInfoActiveAccDic)
                 {
@@ -739,7 +739,7 @@ namespace Prironor.Business.Core.Services
                 // Completed and whose GenerateData differs from today's date, read as an
                 // eight-digit yyyyMMdd integer, is dropped and never stored. A completed condition
                 // generated today is still stored, so the day's finished items stay visible.
-                if ((coninfo.GenerateData != Convert.ToInt32(DateTime.Now.ToString("yyyyMMdd"))) && (coninfo.CDStatu == ConditionStatu.Completed))
+                if ((coninfo.GenerateData != Convert.ToInt32(DateTime.Now.ToString("yyyyMMdd"))) && (coninfo.CDStatu == ConditionStatu.trigged))
                 {
                     return;
                 }

@@ -11,9 +11,6 @@ using System.Windows;
 using System.Windows.Threading;
 using HSUCF.WPF.Core;
 using Prironor.Api.CmdApi.Api;
-using Prironor.Api.CmdApi.Delegate;
-using Prironor.Api.CmdApi.Models;
-using Prironor.Api.CmdApi.Services;
 using Prironor.Api.HQAPI.Services;
 using Prironor.Api.TradeApi.Api;
 using Prironor.Api.TradeApi.Mgr;
@@ -24,7 +21,6 @@ using Prironor.Business.Core.Services.Detail;
 using Prironor.Business.Core.Services.Interface;
 using Prironor.Common;
 using Prironor.Common.Config;
-using Prironor.Common.Env;
 using Prironor.Common.Extend;
 using Prironor.Common.Public;
 using Prironor.Common.Utilities;
@@ -35,14 +31,13 @@ using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Interface;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.Trade;
 using Prironor.DataModel.TradeCalc;
 using Prironor.DataModel.UserComb;
 using Prironor.Log;
 
 namespace Prironor.Business.Core.Services
 {
-    public class PublicDataService
+    public partial class PublicDataService
     {
         public event Action<string> UserCombNameUpdateEvent;
 
@@ -371,7 +366,7 @@ namespace Prironor.Business.Core.Services
 
             HQServiceMgr.GetInstance().OnFastDepthMarketData += rtn =>
             {
-                if (UserLoginMgr.GetInstance().OprStatus == UserStatus.Ok)
+                if (UserLoginMgr.GetInstance().OprStatus == UserStatus.StatusLogined)
                 {
                     CoreCalcService.GetInstance().SetOnRtnDepthMarketData(rtn, true);
                 }
@@ -814,11 +809,11 @@ namespace Prironor.Business.Core.Services
         private void MergeQuote(RspQryHQSnapshot hq, RspQryHQSnapshot rtnobj, bool isPush, bool isExchCombCode)
         {
             var busiType = GetInstance().GetCodeType(rtnobj.Code, rtnobj.ExchangeType);
-            if (busiType == BusiType.SECURITY)
+            if (busiType == BusiType.BusiSecu)
             {
                 rtnobj.PxChange = rtnobj.LastPx - rtnobj.PreClosePx;
                 rtnobj.PxChangeRate = rtnobj.PreClosePx == 0 ? 0 : rtnobj.PxChange / rtnobj.PreClosePx * 100;
-                if (busiType == BusiType.SECURITY)
+                if (busiType == BusiType.BusiSecu)
                 {
                     rtnobj.PxChange = Math.Round(rtnobj.PxChange, 3);
                 }
@@ -827,7 +822,7 @@ namespace Prironor.Business.Core.Services
             {
                 rtnobj.PxChange = rtnobj.LastPx - rtnobj.PrevSettlement;
                 rtnobj.PxChangeRate = rtnobj.PrevSettlement == 0 ? 0 : rtnobj.PxChange / rtnobj.PrevSettlement * 100;
-                if (busiType == BusiType.OPTION)
+                if (busiType == BusiType.BusiSopt)
                 {
                     rtnobj.PxChange = Math.Round(rtnobj.PxChange, 4);
                 }
@@ -1933,7 +1928,7 @@ namespace Prironor.Business.Core.Services
                 // resolved.
                 if (e.ProductType == '2' || e.ProductType == '7')
                 {
-                    if (HQExtend.GetOptionType(e) == OptionType.OTHERS)
+                    if (HQExtend.GetOptionType(e) == OptionType.None)
                         return;
                 }
 
@@ -2311,21 +2306,21 @@ namespace Prironor.Business.Core.Services
         {
             if (string.IsNullOrEmpty(exchangetype))
             {
-                return BusiType.NONE;
+                return BusiType.BusiUnknow;
             }
             // Fixed exchange lists are checked first. Only unlisted types fall back to the
             // snapshot's own BusiType, and they return NONE when no quote is known.
             if (secuExchTypes.IndexOf(exchangetype) != -1)
             {
-                return BusiType.SECURITY;
+                return BusiType.BusiSecu;
             }
             if (futuExchTypes.IndexOf(exchangetype) != -1)
             {
-                return BusiType.FUTURES;
+                return BusiType.BusiFutu;
             }
             if (soptExchTypes.IndexOf(exchangetype) != -1)
             {
-                return BusiType.OPTION;
+                return BusiType.BusiSopt;
             }
             if (exchangetype == GlobalConstants.HKEXGBAUTEX)
             {
@@ -2334,7 +2329,7 @@ namespace Prironor.Business.Core.Services
             RspQryHQSnapshot hq = this.GetLastHQ(code, exchangetype);
             if (hq == null)
             {
-                return BusiType.NONE;
+                return BusiType.BusiUnknow;
             }
             return hq.BusiType;
         }
@@ -2509,7 +2504,7 @@ namespace Prironor.Business.Core.Services
         public void ReqExchStatus(ReqExchangeStatusQry req, UserBase user)
         {
             ClientTradeApi tradeApi = ClientTradeApiMgr.GetIntance().TradeApi(user);
-            tradeApi?.ReqExchangeStatusQry(req, (obj, isEnd) =>
+            int? ret = tradeApi?.ReqExchangeStatusQry(req, (obj, isEnd) =>
             {
                 if (obj.ErrorNo != 0)
                 {
@@ -2523,6 +2518,12 @@ namespace Prironor.Business.Core.Services
                     UpdateRspExchangeStatus(obj);
                 }
             });
+            // A connector that has no exchange status query (-841701) never answers: the step ends at once.
+            if (ret == -841701)
+            {
+                UserLoginMgr.GetInstance().DispatchResponse(CommandDelegate.MRspFutuStatusQry, user,
+                    new ResponseInfo { ErrorNo = 0, ErrorInfo = "", isFinish = true }, true);
+            }
         }
 
         private void UpdateRspExchangeStatus(RspExchangeStatus obj)
@@ -2666,7 +2667,7 @@ namespace Prironor.Business.Core.Services
                 SetCodeInfoFinished(user);
                 NLogger.LogSysDebug("代码表文件订阅__CodeInfoSubFinish_FS1", "ParseCodeInfoFile");
                 CodeInfoInitRecv(CodeInfoState);
-                ClientService.GetInstance().refreshInitResult(CodeInfoState);
+                ClientService.GetInstance().CodeInfoInitInvoke(CodeInfoState);
             };
             wc.DownloadDataAsync(uri);
             return 0;
@@ -2799,7 +2800,7 @@ namespace Prironor.Business.Core.Services
         internal void QueryCodeInfo(ReqCodeInfoField req, UserBase user)
         {
             ClientTradeApi tradeApi = ClientTradeApiMgr.GetIntance().TradeApi(user);
-            tradeApi?.QryCodeInfo(req, (rsp, isEnd) =>
+            int? ret = tradeApi?.QryCodeInfo(req, (rsp, isEnd) =>
             {
                 #region 行情列表-全品种
                 if (rsp.ProductType == '3')
@@ -2856,9 +2857,15 @@ namespace Prironor.Business.Core.Services
                     SetCodeInfoFinished(user);
                     NLogger.LogSysDebug("资源信息订阅__CodeInfoSubFinish_FS2", "QryCodeInfo");
                     CodeInfoInitRecv(CodeInfoState);
-                    ClientService.GetInstance().refreshInitResult(CodeInfoState);
+                    ClientService.GetInstance().CodeInfoInitInvoke(CodeInfoState);
                 }
             });
+            // A connector that has no code query (-841701) never answers: the step ends at once.
+            if (ret == -841701)
+            {
+                UserLoginMgr.GetInstance().DispatchResponse(CommandDelegate.MRspCodeInfo, user,
+                    new ResponseInfo { ErrorNo = 0, ErrorInfo = "", isFinish = true }, true);
+            }
         }
 
         /// <summary>
@@ -2869,15 +2876,15 @@ namespace Prironor.Business.Core.Services
         {
             // Each business type marks only its own table as finished. An unknown type marks all
             // tables as finished at once.
-            if (user.BusiType == BusiType.FUTURES)
+            if (user.BusiType == BusiType.BusiFutu)
             {
                 CodeInfoState.IsFutuCodeFinish = true;
             }
-            else if (user.BusiType == BusiType.SECURITY)
+            else if (user.BusiType == BusiType.BusiSecu)
             {
                 CodeInfoState.IsSecuCodeFinish = true;
             }
-            else if (user.BusiType == BusiType.OPTION)
+            else if (user.BusiType == BusiType.BusiSopt)
             {
                 CodeInfoState.IsSoptCodeFinish = true;
             }
@@ -2908,14 +2915,14 @@ namespace Prironor.Business.Core.Services
             req.RequestNum = 1000;
             int? ret = ClientTradeApiMgr.GetIntance().TradeApi(user)?.QryFutuCombineCode(req, (obj, isend) =>
             {
-                System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
+                UiDispatcher.BeginInvoke(new Action(() =>
                  {
                      if (obj != null && !IsFilteredCombCode(obj))
                      {
                          SetMarket(GlobalConstants.SZSEOPTEX, obj);
                      }
 
-                     UserLoginMgr.GetInstance().DispatchResponse("QryCombinedCode", user,
+                     UserLoginMgr.GetInstance().DispatchResponse("QryCombineCode", user,
                          new ResponseInfo {ErrorNo = 0, ErrorInfo = "", isFinish = isend}, true);
 
                      if (isend)
@@ -2929,7 +2936,7 @@ namespace Prironor.Business.Core.Services
             // sequence does not wait for combination codes.
             if (ret == -841701)
             {
-                UserLoginMgr.GetInstance().DispatchResponse("QryCombinedCode", user,
+                UserLoginMgr.GetInstance().DispatchResponse("QryCombineCode", user,
                     new ResponseInfo
                     {
                         ErrorNo = 0,
@@ -3125,12 +3132,12 @@ namespace Prironor.Business.Core.Services
                      SetExchangeDiffTimeDict(obj);
                  }
 
-                 UserLoginMgr.GetInstance().DispatchResponse("QryExchangeTimeInfo", user,
+                 UserLoginMgr.GetInstance().DispatchResponse("QryExchTime", user,
                      new ResponseInfo { ErrorNo = 0, ErrorInfo = "", isFinish = isend }, false);
              });
             if (ret == -841701)
             {
-                UserLoginMgr.GetInstance().DispatchResponse("QryExchangeTimeInfo", user,
+                UserLoginMgr.GetInstance().DispatchResponse("QryExchTime", user,
                     new ResponseInfo
                     {
                         ErrorNo = 0,
@@ -3317,7 +3324,7 @@ namespace Prironor.Business.Core.Services
         private void OnRtnDepthMarketData(RspQryHQSnapshot rtn)
         {
             // Pushed ticks are ignored until the operating user is logged in.
-            if (UserLoginMgr.GetInstance().OprStatus == UserStatus.Ok)
+            if (UserLoginMgr.GetInstance().OprStatus == UserStatus.StatusLogined)
             {
                 SetLastHQ(rtn, true);
             }

@@ -1,9 +1,6 @@
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Interface;
-using Prironor.Persistence.DataAccess.Common;
-using Prironor.Persistence.DataAccess.Finder;
 using Prironor.Persistence.Database.SqlLite;
-using Prironor.Common.Common;
 using Prironor.DataModel.Common;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Rsponse;

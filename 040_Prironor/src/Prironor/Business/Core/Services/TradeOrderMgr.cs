@@ -1,12 +1,8 @@
-using HSUCF.Commom.Comparers;
-using HSUCF.Commom.Converters;
 using Prironor.Api.CmdApi.Mgr;
-using Prironor.Api.HQApi;
 using Prironor.Api.TradeApi.Api;
 using Prironor.Api.TradeApi.Mgr;
 using Prironor.Business.Calc;
 using Prironor.Business.Core.Services.Detail;
-using Prironor.Business.Persistence.DataServices;
 using Prironor.Common.Converters;
 using Prironor.Common.Extend;
 using Prironor.Common.Utilities;
@@ -537,7 +533,7 @@ namespace Prironor.Business.Core.Services
             // 交易帐号的查询成交
             ClientTradeApiMgr.GetIntance().TradeApi(user)?.QryBusiness(qryfield, (rsp, isEnd) =>
             {
-                UserLoginMgr.GetInstance().DispatchResponse("BusinessQuery", user,
+                UserLoginMgr.GetInstance().DispatchResponse("QryTrade", user,
                 new ResponseInfo() { ErrorNo = rsp.ErrorNo, ErrorInfo = rsp.ErrorInfo, isFinish = isEnd }, false);
 
                 // Empty replies and the ID "0" carry no fill. The response dispatch above still
@@ -719,7 +715,7 @@ namespace Prironor.Business.Core.Services
 
             tradeapi.QryOrder(qryfield, (rsp, isEnd) =>
             {
-                UserLoginMgr.GetInstance().DispatchResponse("OrderQuery", user,
+                UserLoginMgr.GetInstance().DispatchResponse("QryOrder", user,
                 new ResponseInfo() { ErrorNo = rsp.ErrorNo, ErrorInfo = rsp.ErrorInfo, isFinish = isEnd }, false);
 
                 // An empty reply ends the page. If a non-final order was seen, the next query

@@ -1,7 +1,6 @@
 using Prironor.Common.Config;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq;
-using Prironor.DataModel.Hq.Notice;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
 using System;
@@ -9,16 +8,11 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Prironor.DataModel.Response.WithdrawCancelPlan;
 using Prironor.DataModel.Request;
-using Prironor.DataModel.Response;
-using Prironor.Business.Calc.CalcOrderService;
 using Prironor.Log;
 using Prironor.DataModel;
 using Prironor.Common;
-using Prironor.DataModel.Response.Event;
 using System.Diagnostics;
-using Prironor.DataModel.Common.Enum;
 
 namespace Prironor.Business.Core.Services
 {

@@ -25,23 +25,23 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
             int comValue = 0;
             // Period length in seconds; any type not listed here, such as the ten-second bar,
             // falls back to one-minute buckets.
-            if (kType == KLinesType.KLinesType_1Min)
+            if (kType == KLinesType.一分钟)
             {
                 comValue = 60;
             }
-            else if (kType == KLinesType.KLinesType_5Min)
+            else if (kType == KLinesType.五分钟)
             {
                 comValue = 300;
             }
-            else if (kType == KLinesType.KLinesType_15Min)
+            else if (kType == KLinesType.十五分钟)
             {
                 comValue = 60 * 15;
             }
-            else if (kType == KLinesType.KLinesType_30Min)
+            else if (kType == KLinesType.三十分钟)
             {
                 comValue = 60 * 30;
             }
-            else if (kType == KLinesType.KLinesType_Hour)
+            else if (kType == KLinesType.六十分钟)
             {
                 comValue = 60 * 60;
             }
@@ -186,7 +186,7 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                 DateTime sTime = Util.IntToDate((Int32)modInfo.TradingDate);
                 DateTime eTime = Util.IntToDate((Int32)kInfo.TradingDate);
                 Boolean NewFlag = false;
-                if (KLineType == KLinesType.KLinesType_Week)
+                if (KLineType == KLinesType.周线)
                 {
                     // Starts a new week only when the weekday goes backwards, for example from
                     // Friday to Monday. Two dates a whole week or more apart that keep weekday
@@ -196,14 +196,14 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                         NewFlag = true;
                     }
                 }
-                else if (KLineType == KLinesType.KLinesType_Day)
+                else if (KLineType == KLinesType.日线)
                 {
                     if (kInfo.Date > modInfo.Date)
                     {
                         NewFlag = true;
                     }
                 }
-                else if (KLineType == KLinesType.KLinesType_Month)
+                else if (KLineType == KLinesType.月线)
                 {
                     // Year is also tested so that December to January starts a new bar even though
                     // the month number drops.
@@ -212,7 +212,7 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                         NewFlag = true;
                     }
                 }
-                else if (KLineType == KLinesType.KLinesType_Year)
+                else if (KLineType == KLinesType.年线)
                 {
                     if (eTime.Year > sTime.Year)
                     {

@@ -57,7 +57,7 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                 kInfo.BusinessBalance = (double)candle.BusinessBalance;
                 // The comment says current trading day, but the check is against
                 // GetLastTradingDate.
-                if (kInfo.TradingDate == KLineCacheManager.GetInstance().GetLastTradingDate())             //当前交易日
+                if (kInfo.TradingDate == KLineCacheManager.GetInstance().GetCurrentTradeDate())             //当前交易日
                 {
                     baseinfo.UpdateCurrKLine(kInfo);
                 }
@@ -135,32 +135,32 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
             KLineInfo kInfo = baseinfo.GetLastCurrKLine();
             uint comValue = 0u;
             uint newTime=0u;
-            if (baseinfo.kType == KLinesType.KLinesType_1Min)
+            if (baseinfo.kType == KLinesType.一分钟)
             {
                 comValue = 60;
                 // DataTimestamp/1000 is read as hhmmss; subtracting the value mod 100 drops the
                 // seconds. For example, 93045 gives 93000.
                 newTime = (value.DataTimestamp / 1000) - (value.DataTimestamp / 1000) % 100;
             }
-            else if (baseinfo.kType == KLinesType.KLinesType_5Min)
+            else if (baseinfo.kType == KLinesType.五分钟)
             {
                 // For 5, 15 and 30 minute and hourly bars newTime stays 0 here, so every snapshot
                 // compares equal to a bar stamped 0.
                 comValue = 300;
             }
-            else if (baseinfo.kType == KLinesType.KLinesType_15Min)
+            else if (baseinfo.kType == KLinesType.十五分钟)
             {
                 comValue = 60 * 15;
             }
-            else if (baseinfo.kType == KLinesType.KLinesType_30Min)
+            else if (baseinfo.kType == KLinesType.三十分钟)
             {
                 comValue = 60 * 30;
             }
-            else if (baseinfo.kType == KLinesType.KLinesType_Hour)
+            else if (baseinfo.kType == KLinesType.六十分钟)
             {
                 comValue = 60 * 60;
             }
-            else if (baseinfo.kType == KLinesType.KLinesType_10Second)
+            else if (baseinfo.kType == KLinesType.十秒)
             {
                 comValue = 10;
                 uint t = (value.DataTimestamp / 1000);
@@ -175,7 +175,7 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                 curInfo.ExchangeType = value.ExchangeType;
                 curInfo.Code = value.Code;
                 curInfo.TradingDate = (uint)KLineCacheManager.GetInstance().GetCurrentTradeDate();
-                curInfo.Date = (uint)KLineCacheManager.GetInstance().GetLastTradingDate();
+                curInfo.Date = (uint)KLineCacheManager.GetInstance().GetCurrentTradeDate();
                 curInfo.Time = newTime;
                 curInfo.OpenPx = value.LastPx;
                 curInfo.HighPx = value.LastPx;
@@ -200,7 +200,7 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                     curInfo.ExchangeType = value.ExchangeType;
                     curInfo.Code = value.Code;
                     curInfo.TradingDate = (uint)KLineCacheManager.GetInstance().GetCurrentTradeDate();
-                    curInfo.Date = (uint)KLineCacheManager.GetInstance().GetLastTradingDate();
+                    curInfo.Date = (uint)KLineCacheManager.GetInstance().GetCurrentTradeDate();
                     curInfo.Time = newTime;
                     curInfo.OpenPx = value.LastPx;
                     curInfo.HighPx = value.LastPx;
@@ -239,7 +239,7 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
             // The day summary is overwritten on every accepted snapshot with the snapshot's own
             // open, high, low and total volume, not values derived from the bars.
             baseinfo.GetCurrData().TradingDate = (uint)KLineCacheManager.GetInstance().GetCurrentTradeDate();
-            baseinfo.GetCurrData().Date = (uint)KLineCacheManager.GetInstance().GetLastTradingDate();
+            baseinfo.GetCurrData().Date = (uint)KLineCacheManager.GetInstance().GetCurrentTradeDate();
             baseinfo.GetCurrData().Time = 0u;
             baseinfo.GetCurrData().OpenPx = value.OpenPx;
             baseinfo.GetCurrData().HighPx = value.HighPx;

@@ -71,8 +71,8 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                 // The same response object is shared by all leg callbacks, so each callback fills
                 // and recalculates the same instance.
                 tmp = KLineCacheManager.GetInstance().GetOrCreateResponse(value);
-                if (value.KLineType == KLinesType.KLDay || value.KLineType == KLinesType.KLWeek
-                    || value.KLineType == KLinesType.KLMonth || value.KLineType == KLinesType.KLYear)
+                if (value.KLineType == KLinesType.日线 || value.KLineType == KLinesType.周线
+                    || value.KLineType == KLinesType.月线 || value.KLineType == KLinesType.年线)
                 {
                     List<string[]> codeinfo = GetCodeInfo(value.Code, value.ExchangeType);
                     if (codeinfo == null || codeinfo.Count == 0)
@@ -89,14 +89,14 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                         // current quotation time. Week, month and year requests also receive daily
                         // bars.
                         re.StartData = (uint)(Util.IntToDate((int)value.BeginDate).AddMonths(-1)).DateToInt();
-                        re.EndData = (uint)KLineCacheManager.GetInstance().GetQuotationTime();
-                        re.CandlePeriod = KLinesType.KLDay;
-                        re.CandleMode = KlinesMode.MoreCandle;
+                        re.EndData = (uint)KLineCacheManager.GetInstance().GetCurrentTradeDate();
+                        re.CandlePeriod = KLinesType.日线;
+                        re.CandleMode = KlinesMode.原始K线;
                         ClientService.GetInstance().ReqKLines(re, (obj, isEnd) => OnQueryDayKLines(value, tmp, obj));
                     }
 
                 }
-                else if (value.KLineType <= KLinesType.KLYear)
+                else if (value.KLineType <= KLinesType.年线)
                 {
                     var begin = Util.IntToDate((int)value.BeginDate);
                     List<string[]> codeinfo = GetCodeInfo(value.Code, value.ExchangeType);
@@ -129,8 +129,8 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                                 re.HqTypeCode = codeinfo[i][1];
                                 re.StartData = (uint)Util.DateToInt(begin);
                                 re.EndData = (uint)Util.DateToInt(begin);
-                                re.CandlePeriod = KLinesType.KLMin;
-                                re.CandleMode = KlinesMode.MoreCandle;
+                                re.CandlePeriod = KLinesType.一分钟;
+                                re.CandleMode = KlinesMode.原始K线;
                                 // RequestID is the day as an int. This ties all legs of one day
                                 // together, so is_3SubQuotation can tell when that day's set is
                                 // complete.
@@ -171,8 +171,8 @@ namespace Prironor.Business.Core.MDDataInfo.Model
             else
             {
                 tmp = KLineCacheManager.GetInstance().GetOrCreateResponse(value);
-                if (value.KLineType == KLinesType.KLDay || value.KLineType == KLinesType.KLWeek
-                    || value.KLineType == KLinesType.KLMonth || value.KLineType == KLinesType.KLYear)
+                if (value.KLineType == KLinesType.日线 || value.KLineType == KLinesType.周线
+                    || value.KLineType == KLinesType.月线 || value.KLineType == KLinesType.年线)
                 {
                     List<string[]> codeinfo = GetCodeInfo(value.Code, value.ExchangeType);
                     if (codeinfo == null || codeinfo.Count == 0)
@@ -186,14 +186,14 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                         re.Code = codeinfo[i][0];
                         re.HqTypeCode = codeinfo[i][1];
                         re.StartData = (uint)(Util.IntToDate((int)value.BeginDate).AddMonths(-1)).DateToInt();
-                        re.EndData = (uint)KLineCacheManager.GetInstance().GetQuotationTime();
-                        re.CandlePeriod = KLinesType.KLDay;
-                        re.CandleMode = KlinesMode.MoreCandle;
+                        re.EndData = (uint)KLineCacheManager.GetInstance().GetCurrentTradeDate();
+                        re.CandlePeriod = KLinesType.日线;
+                        re.CandleMode = KlinesMode.原始K线;
                         ClientService.GetInstance().ReqKLines(re, (obj, isEnd) => OnInitDayKLines(value, tmp, mu, obj));
                     }
 
                 }
-                else if (value.KLineType <= KLinesType.KLYear)
+                else if (value.KLineType <= KLinesType.年线)
                 {
                     var begin = Util.IntToDate((int)value.BeginDate);
                     List<string[]> codeinfo = GetCodeInfo(value.Code, value.ExchangeType);
@@ -224,8 +224,8 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                                 re.HqTypeCode = codeinfo[i][1];
                                 re.StartData = (uint)Util.DateToInt(begin);
                                 re.EndData = (uint)Util.DateToInt(begin);
-                                re.CandlePeriod = KLinesType.KLMin;
-                                re.CandleMode = KlinesMode.MoreCandle;
+                                re.CandlePeriod = KLinesType.一分钟;
+                                re.CandleMode = KlinesMode.原始K线;
                                 re.RequestID = Util.DateToInt(begin);
 
                                 ClientService.GetInstance().ReqKLines(re, (rsp, isEnd) => OnInitMinKLines(value, tmp, mu, rsp));

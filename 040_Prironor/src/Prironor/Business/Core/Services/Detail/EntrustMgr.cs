@@ -1,16 +1,7 @@
 using Prironor.Api.CmdApi;
 using Prironor.Api.CmdApi.Api;
-using Prironor.Api.CmdApi.Rsp;
-using Prironor.Api.Common;
 using Prironor.Api.TradeApi.Api;
 using Prironor.Api.TradeApi.Mgr;
-using Prironor.Api.TradeApi.Rsp;
-using Prironor.Business.Common;
-using Prironor.Business.Core.Services.Hq;
-using Prironor.Business.Core.Services.User;
-using Prironor.Business.Core.UiModel;
-using Prironor.Business.Core.UiModel.OpenProduct;
-using Prironor.Business.Core.UiModel.Trade;
 using Prironor.Common.Converters;
 using Prironor.Common.Extend;
 using Prironor.DataModel.Common;
@@ -18,7 +9,6 @@ using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
-using Prironor.Persistence.Manager;
 using System;
 using System.Linq;
 using System.Security;
@@ -74,7 +64,7 @@ namespace Prironor.Business.Core.Services.Detail
 
                 // hqSnapshot is dereferenced here without a null check, so a code with no cached
                 // quote throws rather than returning false.
-                if (hqSnapshot.ProductType == (char)ProductType.Arbitrage)
+                if (hqSnapshot.ProductType == (char)ProductType.PtCombo)
                 {
                     // ArbitCode keeps the full combined code. EntrustCode is then overwritten with
                     // the first leg, and the reply later reports ArbitCode so the client sees the
@@ -92,11 +82,11 @@ namespace Prironor.Business.Core.Services.Detail
                     // A caller-supplied weave type '6' is kept on CZCE and DCE. Every other
                     // incoming value is replaced by the exchange default.
                     bool isWeaveType6 = req.Weave_type.Equals('6');
-                    if (req.ExchangeType == ((char)ExchangeType.CZCE).ToString())
+                    if (req.ExchangeType == ExchangeType.CZCE.DefDesc())
                     {
                         req.EntrustProp = "8";//套利
                         req.Weave_type = isWeaveType6 ? '6': '7';
-                        req.Time_condition = (char)TimeCondition.EveryDay;
+                        req.Time_condition = (char)TimeCondition.Gfd;
                         req.Volume_condition = (char)VolumeCondition.Any;
                         // Both legs are looked up after the split, so these quotes are for the
                         // individual leg codes, not the combined code.
@@ -110,11 +100,11 @@ namespace Prironor.Business.Core.Services.Detail
                             req.Weave_type = isWeaveType6 ? '6' : '8';
                         }
                     }
-                    else if (req.ExchangeType == ((char)ExchangeType.DCE).ToString())
+                    else if (req.ExchangeType == ExchangeType.DCE.DefDesc())
                     {
                         req.EntrustProp = "9"; //跨期
                         req.Weave_type = isWeaveType6 ? '6' : '1';
-                        req.Time_condition = (char)TimeCondition.EveryDay;
+                        req.Time_condition = (char)TimeCondition.Gfd;
                         req.Volume_condition = (char)VolumeCondition.Any;
 
                     }
@@ -124,7 +114,7 @@ namespace Prironor.Business.Core.Services.Detail
                         // Exchanges other than CZCE and DCE always get '1', even when the caller
                         // asked for '6'.
                         req.Weave_type = '1';
-                        req.Time_condition = (char) TimeCondition.EveryDay;
+                        req.Time_condition = (char) TimeCondition.Gfd;
                         req.Volume_condition = (char) VolumeCondition.Any;
                     }
                 }
@@ -138,7 +128,7 @@ namespace Prironor.Business.Core.Services.Detail
                 // float noise, so for example 0.0000005 still counts as no price.
                 if (Math.Abs(req.EntrustPrice) > 0.000001f)
                 {
-                    req.OrderCommand = OrderCommand.DefaultOrder;
+                    req.OrderCommand = OrderCommand.Limit;
                 }
                 else
                 {
@@ -146,29 +136,29 @@ namespace Prironor.Business.Core.Services.Detail
                     // exchange OrderCommand stays 0.
                     if (hqSnapshot.ProductType == (char)ProductType.MarketPrice)
                     {
-                        if (req.ExchangeType == ((char)ExchangeType.SHFE).ToString())
+                        if (req.ExchangeType == ExchangeType.SHFE.DefDesc())
                         {
-                            req.OrderCommand = OrderCommand.FOK;
+                            req.OrderCommand = OrderCommand.MarketFOK;
                         }
-                        else if (req.ExchangeType == ((char)ExchangeType.CFFEX).ToString())
+                        else if (req.ExchangeType == ExchangeType.CFFEX.DefDesc())
                         {
-                            req.OrderCommand = OrderCommand.IOC;
+                            req.OrderCommand = OrderCommand.MarketFAK;
                         }
                     }
                     else if (!string.IsNullOrWhiteSpace(req.ArbitCode) && req.ArbitCode.Contains('&'))
                     {
                         //套利默认价
-                        req.OrderCommand = OrderCommand.DefaultOrder;
+                        req.OrderCommand = OrderCommand.Limit;
                     }
                     else
                     {
-                        req.OrderCommand = OrderCommand.Immediately;
+                        req.OrderCommand = OrderCommand.Market;
                     }
 
                     //美原油限价单，创新层报单，默认指5委托
                     if (hqSnapshot.ProductType == (char)ProductType.CMEFuturesOrder)
                     {
-                        req.OrderCommand = OrderCommand.DefaultOrder;
+                        req.OrderCommand = OrderCommand.Limit;
                     }
                 }
             }
@@ -250,7 +240,7 @@ namespace Prironor.Business.Core.Services.Detail
 
             // Same leg split and weave-type rules as Entrust, but without setting EntrustProp or
             // the conditions, since the extension table already supplied them.
-            if (productType == ProductType.Arbitrage)
+            if (productType == ProductType.PtCombo)
             {
                 req.ArbitCode = req.EntrustCode;
                 if (req.EntrustCode.Contains('&'))
@@ -261,7 +251,7 @@ namespace Prironor.Business.Core.Services.Detail
                 }
 
                 bool isWeaveType6 = req.Weave_type.Equals('6');
-                if (req.ExchangeType == ((char)ExchangeType.CZCE).ToString())
+                if (req.ExchangeType == ExchangeType.CZCE.DefDesc())
                 {
                     req.Weave_type = isWeaveType6 ? '6' : '7';
                     RspQryHQSnapshot firstHq = PublicDataService.GetInstance().GetLastHQ(req.EntrustCode, req.ExchangeType);
@@ -272,7 +262,7 @@ namespace Prironor.Business.Core.Services.Detail
                         req.Weave_type = isWeaveType6 ? '6' : '8';
                     }
                 }
-                else if (req.ExchangeType == ((char)ExchangeType.DCE).ToString())
+                else if (req.ExchangeType == ExchangeType.DCE.DefDesc())
                 {
                     req.Weave_type = isWeaveType6 ? '6' : '1';
 
@@ -380,7 +370,7 @@ namespace Prironor.Business.Core.Services.Detail
             // Like Entrust, true means only that the request was sent.
             return api.ReqWithdraw(req, (rsp, isEnd) =>
             {
-                ClientService.GetInstance().OnNewRspWithdraw(rsp);
+                ClientService.GetInstance().OnRspWithDrawNotice(rsp);
 
                 CoreDataService.GetCoreDataInstance().QueueUserTasks(OprUser ?? user);
             }) == 0;

@@ -5,21 +5,17 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using Prironor.Business.Core.Utils;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.Common.Extend;
 using Prironor.DataModel.TradeCalc;
-using Prironor.Business.Core.Providers.Mdsc;
 using System.Windows;
-using Prironor.Business.Core.Models.Detail;
 using Prironor.Business.Calc.Services;
 using Prironor.Log;
 using Prironor.Common.Config;
 using Prironor.Api.TradeApi.Mgr;
-using Prironor.Business.Core.DataManager;
 
 namespace Prironor.Business.Core.Services.Detail
 {
@@ -115,7 +111,7 @@ namespace Prironor.Business.Core.Services.Detail
             var CurUser = ClientService.GetInstance().CurUserMgrBase;
             // Ticks before login, or after the operator leaves the Login state, do nothing, and
             // dicIndex does not advance.
-            if (CurUser == null || CurUser.OprStatus != UserStatus.Login)
+            if (CurUser == null || CurUser.OprStatus != UserStatus.StatusLogined)
             {
                 return;
             }
@@ -246,7 +242,7 @@ namespace Prironor.Business.Core.Services.Detail
                 }
             }
 
-            Update(sumRspSecuQryFund, BusiType.Secu);
+            Update(sumRspSecuQryFund, BusiType.BusiSecu);
         }
 
         internal void UpdateFutuFund(UserBase userInfo, RspFutuQryFund rsp, bool isEnd)
@@ -313,7 +309,7 @@ namespace Prironor.Business.Core.Services.Detail
                 }
 
                 //管理资金账户
-                ClientService.GetInstance().ManageFutuFund(rsp, UserInfo);
+                ClientService.GetInstance().OnRspFutuQryFundNotice(rsp, UserInfo);
 
                 // The summary is rebuilt after every futures update, inside the lock, so it reads
                 // a consistent list.
@@ -371,7 +367,7 @@ namespace Prironor.Business.Core.Services.Detail
 
                 switch (BusiType)
                 {
-                    case BusiType.Futu:
+                    case BusiType.BusiFutu:
                     case BusiType.FutuMaster:
                         List<RspFutuQryFund> rspFutuQryFunds = null;
                         if (this.futufundDic.TryGetValue(UserInfo, out rspFutuQryFunds))
@@ -409,7 +405,7 @@ namespace Prironor.Business.Core.Services.Detail
                                 // Equity, available funds and risk are recalculated only for plain
                                 // futures accounts. FutuMaster entries get the income fields but
                                 // keep their equity and available figures.
-                                if (BusiType == BusiType.Futu)
+                                if (BusiType == BusiType.BusiFutu)
                                 {
                                     cacheRspFutuQryFund.EquityBalance = cacheRspFutuQryFund.StaticBalance + cacheRspFutuQryFund.InImpawnBalance
                                     + cacheRspFutuQryFund.TotalIncome - cacheRspFutuQryFund.BusinessFare + cacheRspFutuQryFund.Premium;
@@ -439,7 +435,7 @@ namespace Prironor.Business.Core.Services.Detail
                                         0.0 : 100 * cacheRspFutuQryFund.HoldMargin / cacheRspFutuQryFund.EquityBalance;
                                 }
 
-                                ClientService.GetInstance().ManageFutuFund(cacheRspFutuQryFund, UserInfo);
+                                ClientService.GetInstance().OnRspFutuQryFundNotice(cacheRspFutuQryFund, UserInfo);
                             }
                         }
 
@@ -474,7 +470,7 @@ namespace Prironor.Business.Core.Services.Detail
 
                         AggregateCreditFunds();
                         break;
-                    case BusiType.Secu:
+                    case BusiType.BusiSecu:
                         foreach (var key in this.securityfundDic.Keys)
                         {
                             if (key.Equals(UserInfo))
@@ -556,7 +552,7 @@ namespace Prironor.Business.Core.Services.Detail
                 }
 
                 // The true flag tells the formatter the figures are a sum across accounts.
-                Update(this.CurrentRspFutuQryFund, BusiType.Futu, true);
+                Update(this.CurrentRspFutuQryFund, BusiType.BusiFutu, true);
             }
             else
             {
@@ -571,7 +567,7 @@ namespace Prironor.Business.Core.Services.Detail
                         this.CurrentRspFutuQryFund = rspFutuCache;
                     }
                 }
-                Update(this.CurrentRspFutuQryFund, BusiType.Futu, false);
+                Update(this.CurrentRspFutuQryFund, BusiType.BusiFutu, false);
             }
         }
 
@@ -772,10 +768,10 @@ namespace Prironor.Business.Core.Services.Detail
         {
             List<Funds> fundItems = ConfigManager.GetInstance().FundConfig.GetFundsParm(busiType);
             Type valueType = fund.GetType();
-            Application.Current?.Dispatcher.BeginInvoke(new Action(() =>
+            UiDispatcher.BeginInvoke(new Action(() =>
             {
                 FormatFunds(fundItems, fund, valueType, isAllSumed);
-            }));
+            }), false);
         }
 
         private static void FormatFunds<T>(List<Funds> fundItems, T target, Type valueType, bool isAllSumed)
@@ -859,8 +855,9 @@ namespace Prironor.Business.Core.Services.Detail
 
             switch (userBase.BusiType)
             {
-                case BusiType.Futu:
+                case BusiType.BusiFutu:
                 case BusiType.FutuMaster:
+                case BusiType.BusiVelmeNia:
                     // The calc account is mapped into the query response shape so the same update
                     // path rebuilds static balance, equity and the summary.
                     RspFutuQryFund futuFund = new RspFutuQryFund
@@ -929,7 +926,7 @@ namespace Prironor.Business.Core.Services.Detail
                     };
                     UpdateTradingAccount(userBase, tradingAccount, true);
                     break;
-                case BusiType.Secu:
+                case BusiType.BusiSecu:
                     // FundBalance is 0 here, so UpdateSecuritiesFund sets TotalAsset to
                     // MarketValue, which holds the calc fund equity.
                     RspSecuQryFund secuFund = new RspSecuQryFund
@@ -995,9 +992,10 @@ namespace Prironor.Business.Core.Services.Detail
             ReqQryField reqField = req.CopyNew();
             switch (userBase.BusiType)
             {
-                case BusiType.Futu:
+                case BusiType.BusiFutu:
                 case BusiType.FutuMaster:
                 case BusiType.FutuSimulator:
+                case BusiType.BusiVelmeNia:
                     reqNo = clientTradeApi.QryFund(reqField, (obj, isEnd) =>
                     {
                         UserLoginMgr.GetInstance().DispatchResponse(RefConstant.tradeQueryType.QryAccount, userBase, new ResponseInfo
@@ -1033,7 +1031,7 @@ namespace Prironor.Business.Core.Services.Detail
                         UpdateTradingAccount(userBase, obj, isEnd);
                     });
                     break;
-                case BusiType.Secu:
+                case BusiType.BusiSecu:
                     reqNo = clientTradeApi.QryFund(req, (obj, isEnd) =>
                     {
                         UserLoginMgr.GetInstance().DispatchResponse(RefConstant.tradeQueryType.QryAccount, userBase, new ResponseInfo
@@ -1133,7 +1131,7 @@ namespace Prironor.Business.Core.Services.Detail
 
                 // Trader infos are changed on the UI thread. Each response then fills only the
                 // trader whose ID matches.
-                Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                UiDispatcher.BeginInvoke(new Action(() =>
                 {
                     List<TraderInfo> infos = ClientService.GetInstance().AllTraderInfos;
                     if (bFirst)

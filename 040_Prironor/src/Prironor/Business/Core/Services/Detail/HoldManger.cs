@@ -2,14 +2,10 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Prironor.DataModel.Db;
 using Prironor.DataModel.Rsponse;
 using Prironor.Persistence.Database.SqlLite;
-using Prironor.DataModel.Enum;
-using Prironor.DataModel.Fund.Response;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
-using Prironor.Persistence.Database.Oracle;
 
 namespace Prironor.Business.Core.Services.Detail
 {

@@ -104,7 +104,7 @@ namespace Prironor.Business.Core.Services.Detail {
             var reqHandle = ClientTradeApiMgr.GetIntance().TradeApi(user)?.QryHoldDetail(req, (rsp, isEnd) => {
                 // Progress is reported before the error or empty-code filter, so failed rows still
                 // reach the progress display.
-                UserLoginMgr.GetInstance().DispatchResponse("持仓明细", user, new ResponseInfo() { ErrorNo=rsp.ErrorNo, ErrorInfo = rsp.ErrorInfo, isFinish=isEnd }, false);
+                UserLoginMgr.GetInstance().DispatchResponse("QryHoldsDetail", user, new ResponseInfo() { ErrorNo=rsp.ErrorNo, ErrorInfo = rsp.ErrorInfo, isFinish=isEnd }, false);
                 this.AddHoldDetail(user, rsp, isEnd);
             });
            // A nonzero handle, or null when no API exists, is logged, null as -1.

@@ -5,6 +5,7 @@ namespace Prironor.Business.Core.Services.Detail
     using System.Collections.Generic;
     using System.Linq;
     using HoldTracking;
+    using Prironor.Api.CmdApi;
     using Prironor.Api.TradeApi.Mgr;
     using Prironor.Business.Calc.Services;
     using Prironor.DataModel.Common;
@@ -13,7 +14,6 @@ namespace Prironor.Business.Core.Services.Detail
     using Prironor.DataModel.Request;
     using Prironor.DataModel.Rsponse;
     using Prironor.DataModel.TradeCalc;
-    using HSLManager;
 
     public class HoldsMgr : IQuoteSubscriber
     {
@@ -335,7 +335,7 @@ namespace Prironor.Business.Core.Services.Detail
                                 item.HoldIncomeFloat = (newPrice - item.CostPrice) * item.HoldAmount;
                             item.HoldIncome = item.HoldIncomeFloat;
                             item.MarketValue = item.HoldAmount * newPrice;
-                            busiType = BusiType.AShare;
+                            busiType = BusiType.BusiSecu;
                             break;
                         case '7':
                             item.HoldIncome = 0;
@@ -355,7 +355,7 @@ namespace Prironor.Business.Core.Services.Detail
                             // Short positions already carry a negative market value from the
                             // branch above.
                             item.HoldIncomeFloat = Math.Round(item.MarketValue - item.CostPrice * item.HoldAmount * value.ContractUnit, value.Digits == 0 ? 4 : value.Digits);
-                            busiType = BusiType.Futrue;
+                            busiType = BusiType.BusiFutu;
                             break;
                         case '2':
                             item.HoldIncome = 0;
@@ -375,7 +375,7 @@ namespace Prironor.Business.Core.Services.Detail
                                     item.HoldIncomeFloat = (item.CostPrice - newPrice)*item.HoldAmount*
                                                            value.ContractUnit;
                             }
-                            busiType = BusiType.Option;
+                            busiType = BusiType.BusiSopt;
                             break;
                         case 'g':
                             CalcTasPosi(item, newPrice, value.ContractUnit);
@@ -385,7 +385,7 @@ namespace Prironor.Business.Core.Services.Detail
                             // Product types not listed above get the TAS-adjusted calculation and
                             // are reported to the funds service as options.
                             CalcTasPosi(item, newPrice, value.ContractUnit);
-                            busiType = BusiType.Option;
+                            busiType = BusiType.BusiSopt;
                             break;
                     }
                }
@@ -430,7 +430,7 @@ namespace Prironor.Business.Core.Services.Detail
             {
                 if (item.HoldAmount != 0)
                 {
-                    if (ExchangeType.SHFE == item.ExchangeType ||ExchangeType.DCE == item.ExchangeType )
+                    if (ExchangeType.SHFE.DefDesc() == item.ExchangeType ||ExchangeType.DCE.DefDesc() == item.ExchangeType )
                     {
                         var hqSnap = PublicDataService.GetInstance().GetLastHQ(item.EntrustCode, item.ExchangeType);
                         if (hqSnap != null)
@@ -582,7 +582,7 @@ namespace Prironor.Business.Core.Services.Detail
             // HoldZeroDeal. Its callback sends positions to UpdateHold and the calculator, routed
             // the same way as normal replies.
             HoldZeroDeal holdZeroDeal = null;
-            if (info.SysType == SystemType.V3 || info.SysType == SystemType.HSFuture)
+            if (info.SysType == SystemType.SysUfxFutu || info.SysType == SystemType.SysUFT4Futu)
             {
                 ConcurrentDictionary<string, RspQryHold> list = null;
                 if (userHolds.TryGetValue(info, out list))
@@ -608,7 +608,7 @@ namespace Prironor.Business.Core.Services.Detail
           {
               // The status is dispatched for every reply, including failed ones. UpdateHold
               // discards replies with a nonzero ErrorNo.
-              UserLoginMgr.GetInstance().DispatchResponse(RspQryHoldEx.CmdName, info, new ResponseInfo()
+              UserLoginMgr.GetInstance().DispatchResponse("QryOptionStateFlag", info, new ResponseInfo()
               {
                   ErrorNo = rsp.ErrorNo,
                   ErrorInfo = rsp.ErrorInfo,

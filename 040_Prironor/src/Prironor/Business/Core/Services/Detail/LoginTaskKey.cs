@@ -1,16 +1,7 @@
-using HSCF.WPF.Core;
-using HSCF.WPF.Core.Interface;
-using Prironor.DataModel.Api;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.Db;
-using Prironor.DataModel.Fund.Response;
-using Prironor.DataModel.Order.Request;
-using Prironor.DataModel.Order.Response;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.Trade.Request;
 using Prironor.Business.Core.Services.Detail;
-using Prironor.DataModel.Enum;
 using Prironor.Log;
 using Prironor.Common.Config;
 

@@ -204,7 +204,7 @@ namespace Prironor.Business.Core.Services.Detail
 
         private void userApiStatusChanged(ConnectStatus status)
         {
-            if (status.SysEffect == ConstDefine.SystemEffect.TradeApi && status.ApiStatus == ApiStatus.Disconnected)
+            if (status.SysEffect == ConstDefine.SystemEffect.Trade && status.ApiStatus == ApiStatus.Disconnected)
             {
                 userRiskStatckSubFinishDic[status.User] = false;
             }

@@ -1,6 +1,4 @@
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Db;
-using Prironor.DataModel.Enum;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
@@ -101,7 +99,7 @@ namespace Prironor.Business.Core.Services.Detail
         internal void AddCodesFromHoldings()
         {
             //持仓
-            var holds = HoldsMgr.GetInstance().GetHoldsCopy();
+            var holds = HoldsMgr.GetInstance().GetAllHolds();
             // Holds read before positions are loaded give an empty copy, so no codes are added.
             foreach (var hold in holds)
             {

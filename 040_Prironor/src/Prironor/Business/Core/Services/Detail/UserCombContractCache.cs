@@ -1,6 +1,4 @@
-using Prironor.DataModel.Api;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Db;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -24,6 +24,7 @@ using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.TradeCmd;
 using Prironor.Log;
+using ResourceKey = Prironor.Common.Utilities.ResourceKey;
 
 namespace Prironor.Business.Core.Services.Detail
 {
@@ -59,7 +60,7 @@ namespace Prironor.Business.Core.Services.Detail
             MainAccountName = string.Empty;
             MainAccountID = string.Empty;
             Password = string.Empty;
-            OprStatus = UserStatus.UNINIT;
+            OprStatus = UserStatus.StatusInit;
 
             lockObject = new object();
             UserSubscribeDict = new Dictionary<string, ReqLoginField>();
@@ -111,9 +112,9 @@ namespace Prironor.Business.Core.Services.Detail
             // A new single login may follow a finished or failed one, so the status is put back to
             // UNINIT. Otherwise IsLoginFinish would keep refusing, or LoginFinish would skip the
             // one-time start-up.
-            if (OprStatus == UserStatus.LOGINED_FAILD || OprStatus == UserStatus.LOGINED)
+            if (OprStatus == UserStatus.StatusError || OprStatus == UserStatus.StatusLogined)
             {
-                OprStatus = UserStatus.UNINIT;
+                OprStatus = UserStatus.StatusInit;
             }
             // The password is replaced only when Encrypt returns something non-empty. Otherwise
             // the request keeps what the caller passed.
@@ -148,9 +149,9 @@ namespace Prironor.Business.Core.Services.Detail
         {
             // Unlike the single-request overload, a LOGINED status is kept, so a batch added to a
             // live session does not rerun the one-time start-up in LoginFinish.
-            if (OprStatus == UserStatus.LOGINED_FAILD)
+            if (OprStatus == UserStatus.StatusError)
             {
-                OprStatus = UserStatus.UNINIT;
+                OprStatus = UserStatus.StatusInit;
             }
             //登录的时候需要重置登录
             this.MainAccountID = ResourceUtility.LoadString(ResourceKey.even_trade);
@@ -191,7 +192,7 @@ namespace Prironor.Business.Core.Services.Detail
                 this.TellerMode = cfg.TellerMode;
                 // For systems other than Combi and MidRisk, the operator number is taken from the
                 // request's ServerMapKey instead of the account text.
-                if(SystemType != SystemType.Combi && SystemType != SystemType.MidRisk) {
+                if(SystemType != SystemType.SysPbox && SystemType != SystemType.MidRisk) {
                     this.MainOperatorNo = req.ServerMapKey;
                 }
                 this.SystemVersion = cfg.Version;
@@ -224,7 +225,7 @@ namespace Prironor.Business.Core.Services.Detail
         private void OnUserLogined(UserBase userInfo)
         {
             // Once any account has failed, later successful logins do not queue start-up queries.
-            if (OprStatus == UserStatus.LOGINED_FAILD)
+            if (OprStatus == UserStatus.StatusError)
             {
                 return;
             }
@@ -233,7 +234,7 @@ namespace Prironor.Business.Core.Services.Detail
             // If another account of the same BusiType has already finished initialising, a shorter
             // query set is used. It skips exchange time, combined codes, exchange status and risk
             // notices.
-            var mainUserInfo = UserDict.Values.Where(user => user.BusiType == userInfo.BusiType && user.Stauts == UserStatus.INITED);
+            var mainUserInfo = UserDict.Values.Where(user => user.BusiType == userInfo.BusiType && user.Stauts == UserStatus.StatusOnline);
             if (mainUserInfo != null && mainUserInfo.Count() > 0)
             {
                 LoginQryAndSubOnLineWithSameBusiType(userInfo);
@@ -251,7 +252,7 @@ namespace Prironor.Business.Core.Services.Detail
                 {
                     UserDict[userInfo.ApiMapKey] = userInfo;
                 }
-                userInfo.Stauts = UserStatus.LOGINED;
+                userInfo.Stauts = UserStatus.StatusLogined;
             }
         }
 
@@ -362,7 +363,7 @@ namespace Prironor.Business.Core.Services.Detail
                     }
                 }, userInfo);
             }
-            else if (userInfo.BusiType == BusiType.StockOption)
+            else if (userInfo.BusiType == BusiType.BusiSopt)
             {
                 //查询持仓明细
                 this.basicDataPool.addRequest(new ParamInfo()
@@ -494,7 +495,7 @@ namespace Prironor.Business.Core.Services.Detail
                 if (userInfo.SysAction == SysAction.Real)
                 {
                     //真实环境，默认查非撤单的委托
-                    qryOrderField.QueryType = QueryType.Unfinished;//1：未成交委托  
+                    qryOrderField.QueryType = QueryType.Working;//1：未成交委托  
                 }
 
                 this.basicDataPool.addRequest(new ParamInfo()
@@ -564,7 +565,7 @@ namespace Prironor.Business.Core.Services.Detail
             };
 
             //查询持仓明细
-            if (userInfo.BusiType == BusiType.TradingUnit || userInfo.BusiType == BusiType.StockOption || userInfo.BusiType == BusiType.ColTrading)
+            if (userInfo.BusiType == BusiType.TradingUnit || userInfo.BusiType == BusiType.BusiSopt || userInfo.BusiType == BusiType.ColTrading)
             {
                 this.basicDataPool.addRequest(new ParamInfo()
                 {
@@ -726,7 +727,7 @@ namespace Prironor.Business.Core.Services.Detail
         {
             // Returns false after any failure, or when no account exists, so the finish callback
             // never runs in those cases.
-            if (OprStatus == UserStatus.LOGINED_FAILD)
+            if (OprStatus == UserStatus.StatusError)
             {
                 return false;
             }
@@ -741,13 +742,13 @@ namespace Prironor.Business.Core.Services.Detail
             //所登着的账户都已经初始化完毕，才能进行登录
             foreach (var item in UserDict.Values)
             {
-                if (item.Stauts != UserStatus.LOGINED && item.Stauts != UserStatus.INITED)
+                if (item.Stauts != UserStatus.StatusLogined && item.Stauts != UserStatus.StatusOnline)
                 {
                     result = false;
                 }
                 else
                 {
-                    item.Stauts = UserStatus.INITED;
+                    item.Stauts = UserStatus.StatusOnline;
                 }
             }
 
@@ -771,7 +772,7 @@ namespace Prironor.Business.Core.Services.Detail
                     NLogger.LogSysInfo("PersistenceBootStrap", "Logining_Begin");
 
                     //非已登录状态
-                    if (this.OprStatus != UserStatus.LOGINED && this.OprStatus != UserStatus.LOGINED_FAILD)
+                    if (this.OprStatus != UserStatus.StatusLogined && this.OprStatus != UserStatus.StatusError)
                     {
                         // 进行初始化辅助工具
                         if(PBoxContext.MainWindow == null) {
@@ -783,7 +784,7 @@ namespace Prironor.Business.Core.Services.Detail
                             OptionGreeksCalc.GetInstance().Init();
                         }
 
-                        this.OprStatus = UserStatus.LOGINED;
+                        this.OprStatus = UserStatus.StatusLogined;
                         UcfContext.EventAggregator.Publish(userInfo, true);
                     } else {
                         UcfContext.EventAggregator.Publish(userInfo, true);
@@ -828,7 +829,7 @@ namespace Prironor.Business.Core.Services.Detail
 
             // A user that is already logged in is never logged in twice. A failed or uninitialised
             // one is refreshed.
-            if (tuser != null && tuser.Stauts == UserStatus.LOGINED)
+            if (tuser != null && tuser.Stauts == UserStatus.StatusLogined)
             {
                 return;
             }
@@ -852,7 +853,7 @@ namespace Prironor.Business.Core.Services.Detail
             tuser.InputContent = req.InputContent;
             tuser.ServerMapKey = req.ServerMapKey;
             tuser.ServerKey = req.ServerKey;
-            tuser.Stauts = UserStatus.UNINIT;
+            tuser.Stauts = UserStatus.StatusInit;
             tuser.BrokerID = server.BrokerID;
             tuser.ServiceConfigIP = server.IP;
             tuser.SysType = server.SysType;
@@ -918,12 +919,12 @@ namespace Prironor.Business.Core.Services.Detail
                 // still not connected, so a slow server has about 5.5 s before failover is
                 // offered. OnApiConnected calls SetEvent on this user, which ends the wait early.
                 tuser.WaitEvent(500);
-                if (api.GetConnectStatus() == ApiStatus.HaveNoConnect)
+                if (api.GetConnectStatus() == ApiStatus.Disconnected)
                 {
                     tuser.WaitEvent(5000);
                 }
 
-                if (api.GetConnectStatus() == ApiStatus.HaveNoConnect)
+                if (api.GetConnectStatus() == ApiStatus.Disconnected)
                 {
                     // Failover only considers configured servers with the same SysType as the
                     // failed one. A single candidate means there is nowhere to switch to, so the
@@ -931,7 +932,7 @@ namespace Prironor.Business.Core.Services.Detail
                     var servers = this.ServerList.Where(x => x.SysType == server.SysType).ToList();
                     if (servers.Count > 1)
                     {
-                        Application.Current.Dispatcher.Invoke(new Action(() =>
+                        UiDispatcher.Invoke(new Action(() =>
                         {
                             // Picks the next server of the same system type and wraps round to the
                             // first after the last. With three servers and a failure on index 2,
@@ -1045,7 +1046,7 @@ namespace Prironor.Business.Core.Services.Detail
                 var server = ConfigManager.GetInstance().ServerXmlConfig.TradeServer.FirstOrDefault(x => x.ServerKey == tuser.ServerKey);
                 var msg = "登录 {0} 失败， {1}";
                 msg = string.Format(msg, server?.Name ?? "", rsp.ErrorInfo);
-                Application.Current.Dispatcher.Invoke(new Action(() =>
+                UiDispatcher.Invoke(new Action(() =>
                 {
                     HsMessageBox.Show(msg, "提示", MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
                 }));
@@ -1103,10 +1104,10 @@ namespace Prironor.Business.Core.Services.Detail
                     });
                 } else if (rsp.ErrorNo != 0)
                 {
-                    tuser.Stauts = UserStatus.LOGINED_FAILD;
+                    tuser.Stauts = UserStatus.StatusError;
                     // A single failed account marks the whole terminal as failed. That blocks
                     // IsLoginFinish until the next Login call resets it.
-                    this.OprStatus = UserStatus.LOGINED_FAILD;
+                    this.OprStatus = UserStatus.StatusError;
                     rsp.AccountContent = req.AccountContent;
                     this.DisposeLoginError(tuser, rsp);
                 }
@@ -1212,7 +1213,7 @@ namespace Prironor.Business.Core.Services.Detail
         internal List<UserBase> GetFilteredUsers()
         {
             // Leaves out futures and combined accounts.
-            return this.UserDict.Values.Where(p => p.BusiType != BusiType.Futures && p.BusiType != BusiType.ColTrading).ToList();
+            return this.UserDict.Values.Where(p => p.BusiType != BusiType.BusiFutu && p.BusiType != BusiType.ColTrading).ToList();
         }
 
         /// <summary>
@@ -1826,7 +1827,7 @@ namespace Prironor.Business.Core.Services.Detail
 
             // The quote api is released only while it is not connected, so a working quote link
             // shared with another account stays up.
-            if (api != null && api.ConnectStatus == ApiStatus.HaveNoConnect)
+            if (api != null && api.ConnectStatus == ApiStatus.Disconnected)
             {
                 HQServiceMgr.GetInstance().ReleaseApi(businessType);
             }
@@ -1842,7 +1843,7 @@ namespace Prironor.Business.Core.Services.Detail
             ClientService.GetInstance().QrySysLogin();
 
             //交易服务器连接成功的时候用户被激活
-            if (status.SysEffect == ConstDefine.SystemEffect.ClientTrading && status.User.Stauts == UserStatus.UNINIT)
+            if (status.SysEffect == ConstDefine.SystemEffect.Trade && status.User.Stauts == UserStatus.StatusInit)
             {
                 status.User.SetEvent();
             }
@@ -1850,7 +1851,7 @@ namespace Prironor.Business.Core.Services.Detail
             // Only a trade connection that is Connected again after the whole terminal has reached
             // LOGINED starts a re-initialisation. Connects during the first login are handled by
             // the startup queue.
-            if (this.OprStatus == UserStatus.LOGINED && status.SysEffect == ConstDefine.SystemEffect.ClientTrading)
+            if (this.OprStatus == UserStatus.StatusLogined && status.SysEffect == ConstDefine.SystemEffect.Trade)
             {
                 if (status.ApiStatus == ApiStatus.Connected)
                 {
@@ -1873,7 +1874,7 @@ namespace Prironor.Business.Core.Services.Detail
         {
             // Disconnects are passed on only after login has finished. Before that, the connection
             // check in LoginFirst handles a missing connection.
-            if (this.OprStatus == UserStatus.LOGINED)
+            if (this.OprStatus == UserStatus.StatusLogined)
             {
                 ClientService.GetInstance().OnConnectStatus(status);
                 UcfContext.EventAggregator.Publish(status, false);
@@ -2000,7 +2001,7 @@ namespace Prironor.Business.Core.Services.Detail
                     //真实环境，默认查非撤单的委托
                     if (userInfo.SysAction == SysAction.Real)
                     {
-                        qryOrderField.QueryType = QueryType.Unfinished;    //查未成交的委托，1-未成交委托
+                        qryOrderField.QueryType = QueryType.Working;    //查未成交的委托，1-未成交委托
                     }
 
                     pool.addRequest(new ParamInfo()
