@@ -92,11 +92,14 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Tests
 
             quotes.Subscribe(new[] { new QuoteCode("000020", "XSHE") }, this, SubscribeType.Add);
 
+            // The shared server's feed may already have moved on: the snapshot is one of the day's rows,
+            // the update a later one.
+            decimal[] day = { 8.82m, 8.72m, 8.73m, 8.82m };
             QuoteSnapshot first, update;
             Assert.True(received.TryTake(out first, 10000));
-            Assert.Equal(8.82m, first.LastPrice);
+            Assert.Contains(first.LastPrice, day);
             Assert.True(received.TryTake(out update, 10000));
-            Assert.Equal(8.72m, update.LastPrice);
+            Assert.Contains(update.LastPrice, day.Skip(1));
         }
     }
 }
