@@ -5,6 +5,7 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
+namespace Prironor.Business.Cmd.Services.Proto {
 /// <summary>Holder for reflection information generated from HsUfx.proto</summary>
 public static class HsUfxReflection {
 
@@ -36,11 +37,12 @@ public static class HsUfxReflection {
     descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
         new pbr::FileDescriptor[] { },
         new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
-            new pbr::GeneratedClrTypeInfo(typeof(global::UfxOrderModel), global::UfxOrderModel.Parser, new[]{ "Ietms", "AccountType", "MaxBonusInUfx", "BonusInUfx", "BonusInDy", "Dypromotion", "SaveAccount", "TotalBonus", "UtBonus", "TotalCost", "UtsCost", "SaveAccountSum", "UtSum" }, null, null, null)
+            new pbr::GeneratedClrTypeInfo(typeof(global::Prironor.Business.Cmd.Services.Proto.UfxOrderModel), global::Prironor.Business.Cmd.Services.Proto.UfxOrderModel.Parser, new[]{ "Ietms", "AccountType", "MaxBonusInUfx", "BonusInUfx", "BonusInDy", "Dypromotion", "SaveAccount", "TotalBonus", "UtBonus", "TotalCost", "UtsCost", "SaveAccountSum", "UtSum" }, null, null, null)
           }));
   }
   #endregion
 
+}
 }
 
 #endregion Designer generated code

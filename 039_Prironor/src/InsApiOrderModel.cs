@@ -4,6 +4,7 @@ using Google.Protobuf;
 using Google.Protobuf.Collections;
 using Google.Protobuf.Reflection;
 
+namespace Prironor.Business.Cmd.Services.Proto {
 /// <summary>
 /// Protobuf message for one order. Proto3 rules apply throughout: a field equal to its default
 /// (empty bytes, 0, false) is never written, so a receiver cannot tell "unset" from "set to
@@ -546,4 +547,5 @@ public sealed class InsApiOrderModel : IMessage<InsApiOrderModel>, IMessage, IEq
 			}
 		}
 	}
+}
 }

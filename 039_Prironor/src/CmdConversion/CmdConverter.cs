@@ -1,6 +1,6 @@
 using Prironor.DataModel.TradeCmd;
-using CLRStrategyFrame;
-using GCZ0X7k8E9pSYv8DqD;
+using CMDBridge;
+using NativeInterop;
 
 namespace CmdConversion
 {

@@ -6,10 +6,10 @@ using System.Collections.Generic;
 
 namespace MarketDataBridge
 {
-    internal class MarketDataAdapter : CLRStrategyFrame.CCLRMdAdapterApi, IQuoteSubscriber
+    internal class MarketDataAdapter : CMDBridge.CCLRMdAdapterApi, IQuoteSubscriber
     {
         
-        public CLRStrategyFrame.CCLRMdAdapterSpi StrategySpi;
+        public CMDBridge.CCLRMdAdapterSpi StrategySpi;
         private QuoteSubscriber quoteSubscriber;
         public QuoteSubscriber QuoteSubscriber
         {
@@ -27,7 +27,7 @@ namespace MarketDataBridge
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void RegisterSpi(CLRStrategyFrame.CCLRMdAdapterSpi l)
+        public void RegisterSpi(CMDBridge.CCLRMdAdapterSpi l)
         {
             // Every handler below dereferences StrategySpi without a null check, so this must be
             // called before SubscribeNotifications delivers any event.
@@ -61,19 +61,19 @@ namespace MarketDataBridge
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int SubscribeTrade(System.Collections.Generic.List<CLRStrategyFrame.TALBERIASubscribeTradeField> l)
+        public int SubscribeTrade(System.Collections.Generic.List<CMDBridge.TALBERIASubscribeTradeField> l)
         {
             return 0;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int UnSubscribeTrade(System.Collections.Generic.List<CLRStrategyFrame.TALBERIASubscribeTradeField> l)
+        public int UnSubscribeTrade(System.Collections.Generic.List<CMDBridge.TALBERIASubscribeTradeField> l)
         {
             return 0;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int SubscribeQuote(System.Collections.Generic.List<CLRStrategyFrame.TALBERIASubscribeMarketField> l)
+        public int SubscribeQuote(System.Collections.Generic.List<CMDBridge.TALBERIASubscribeMarketField> l)
         {
             // One fast subscription request is issued per entry, with no de-duplication; a list
             // repeating an instrument requests it repeatedly. A null list throws. QuoteSubscriber
@@ -87,7 +87,7 @@ namespace MarketDataBridge
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int UnSubscribeQuote(System.Collections.Generic.List<CLRStrategyFrame.TALBERIASubscribeMarketField> l)
+        public int UnSubscribeQuote(System.Collections.Generic.List<CMDBridge.TALBERIASubscribeMarketField> l)
         {
             return 0;
         }
@@ -97,9 +97,9 @@ namespace MarketDataBridge
             // Only status changes for the HqTrading system are passed on; other systems are
             // ignored. Any ApiStatus other than Ready, including intermediate states, is reported
             // as a disconnect.
-            if (Prironor.DataModel.Common.ConstDefine.SystemEffect.HqTrading == l.SysEffect)
+            if (Prironor.DataModel.Common.ConstDefine.SystemEffect.HQANDTRANSACTION_AVAILABLE == l.SysEffect)
             {
-                if (Prironor.DataModel.Common.ApiStatus.Ready == l.ApiStatus)
+                if (Prironor.DataModel.Common.ApiStatus.Connected == l.ApiStatus)
                 {
                     StrategySpi.OnCmdMdConnected();
                 }
@@ -113,7 +113,7 @@ namespace MarketDataBridge
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void HandleDepthMarketData(Prironor.DataModel.TradeCalc.CalcDepthMarketData l)
         {
-            var v = new CLRStrategyFrame.TALBERIAMarketSnapshot();
+            var v = new CMDBridge.TALBERIAMarketSnapshot();
             // DataType and InstrumentTradeStatus are narrowed to SByte, which keeps only the low
             // byte of the source value.
             v.DataType = (SByte)l.DataType;
@@ -170,7 +170,7 @@ namespace MarketDataBridge
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void HandleMarketSnapshot(Prironor.DataModel.Hq.Rsponse.RspQryHQSnapshot l)
         {
-            var v = new CLRStrategyFrame.TALBERIAMarketSnapshot();
+            var v = new CMDBridge.TALBERIAMarketSnapshot();
             // A null snapshot still reaches the strategy, as an empty TALBERIAMarketSnapshot with
             // every field at its default value.
             if (null != l)
@@ -230,7 +230,7 @@ namespace MarketDataBridge
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void HandleExchangeStatus(Prironor.DataModel.Rsponse.RspExchangeStatus l)
         {
-            var v = new CLRStrategyFrame.TALBERIAInstrumentStatusField();
+            var v = new CMDBridge.TALBERIAInstrumentStatusField();
             v.ExchangeID = (l.ExchangeType);
             v.ProductID = (l.CodeType);
             v.InstrumentID = (l.Code);
@@ -244,7 +244,7 @@ namespace MarketDataBridge
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void HandleTradingAccountRisk(Prironor.DataModel.TradeCalc.CalcTradingAccountRisk l)
         {
-            var v = new CLRStrategyFrame.TALBERIARtnTradingAccountRiskField();
+            var v = new CMDBridge.TALBERIARtnTradingAccountRiskField();
             v.AccountID = (l.FundAccount);
             v.ExchangeID = (l.ExchangeID);
             v.ProductID = (l.ProductID);
@@ -259,7 +259,7 @@ namespace MarketDataBridge
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void HandleRiskWarning(Prironor.DataModel.Rsponse.RspRiskWarnningInfo l, bool o)
         {
-            var v = new CLRStrategyFrame.TALBERIARtnTradingAccountRiskField();
+            var v = new CMDBridge.TALBERIARtnTradingAccountRiskField();
             v.AccountID = (l.TraderAccount);
             v.ExchangeID = (l.ExchangeType);
             v.ProductID = (l.FutucodeType);

@@ -1,10 +1,11 @@
 using System.Runtime.CompilerServices;
-using CLRStrategyFrame;
+using CMDBridge;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
+using Prironor.DataModel.TradeCmd;
 
 namespace TradeAdapterBridge
 {
@@ -150,9 +151,9 @@ namespace TradeAdapterBridge
             // cancels and changes below, so all three paths must be kept in step.
             if (entrustField.ExchangeType == StringLookup.StringTable.KHaOy7hMPs(7120))
             {
-                r.ManualOrderIndicator = LMEManualOrderIndicator.Manual_Basic;
+                r.ManualOrderIndicator = LMEManualOrderIndicator.NormalOrder;
                 r.MifidAlgorithmId = LMEStrategyId.MarketSpread;
-                r.MifidAlgorithmIdType = LMEMifidAlgorithmIdType.OID;
+                r.MifidAlgorithmIdType = LMEMifidAlgorithmIdType.InternalAlgo;
             }
             // The user is looked up by fund account. A null result is passed on to Entrust
             // unchanged.
@@ -160,7 +161,7 @@ namespace TradeAdapterBridge
 
             // Entrust's bool result becomes 0 for success and 1 for failure. The actual answer
             // comes later through OnRspEntrust.
-            if (ClientService.GetInstance().Entrust(r, user, OrderRefSource.OpenAPI))
+            if (ClientService.GetInstance().Entrust(r, user, OrderRefSource.AdptOrderRef))
                 return 0;
             else
                 return 1;
@@ -174,7 +175,7 @@ namespace TradeAdapterBridge
         {
             // ActionFlag picks the operation. Delete sends a cancel, Modify sends a change of
             // amount and price, and any other flag falls through to return 1 with nothing sent.
-            if ((int)ActionFlagType.THOST_FTDC_AF_Delete == withdrawField.ActionFlag)
+            if ((int)TALBERIAActionFlag.afDelete == withdrawField.ActionFlag)
             {
                 var r = new ReqWithdrawField
                 {
@@ -190,9 +191,9 @@ namespace TradeAdapterBridge
                 };
                 if (withdrawField.ExchangeType == StringLookup.StringTable.KHaOy7hMPs(7120))
                 {
-                    r.ManualOrderIndicator = LMEManualOrderIndicator.Manual_Basic;
+                    r.ManualOrderIndicator = LMEManualOrderIndicator.NormalOrder;
                     r.MifidAlgorithmId = LMEStrategyId.MarketSpread;
-                    r.MifidAlgorithmIdType = LMEMifidAlgorithmIdType.OID;
+                    r.MifidAlgorithmIdType = LMEMifidAlgorithmIdType.InternalAlgo;
                 }
                 // The cancel path looks the user up by fund account, broker id and access
                 // platform. This is a narrower key than the insert path uses.
@@ -203,7 +204,7 @@ namespace TradeAdapterBridge
                 else
                     return 1;
             }
-            else if ((int)ActionFlagType.THOST_FTDC_AF_Modify == withdrawField.ActionFlag)
+            else if ((int)TALBERIAActionFlag.afModify == withdrawField.ActionFlag)
             {
                 var r = new ReqEntrustField
                 {
@@ -221,9 +222,9 @@ namespace TradeAdapterBridge
                 };
                 if (withdrawField.ExchangeType == StringLookup.StringTable.KHaOy7hMPs(7120))
                 {
-                    r.ManualOrderIndicator = LMEManualOrderIndicator.Manual_Basic;
+                    r.ManualOrderIndicator = LMEManualOrderIndicator.NormalOrder;
                     r.MifidAlgorithmId = LMEStrategyId.MarketSpread;
-                    r.MifidAlgorithmIdType = LMEMifidAlgorithmIdType.OID;
+                    r.MifidAlgorithmIdType = LMEMifidAlgorithmIdType.InternalAlgo;
                 }
                 var user = ClientService.GetInstance().GetUserBaseByStrAcount(
                     withdrawField.FundAccount, withdrawField.BrokerId, (char)withdrawField.AccessPlatType);//获取付款user信息
@@ -277,8 +278,8 @@ namespace TradeAdapterBridge
             // This choice depends only on the error number, not on the order fields.
             ans.OrderErrorType = (sbyte)
                 (info.ErrorID != 0
-                    ? OrderErrorType.SwapOrder
-                    : OrderErrorType.NormalOrder);
+                    ? OrderErrorType.SendFailed
+                    : OrderErrorType.Normal);
 
             // Spi is dereferenced without a check. RegisterSpi must run before any notice arrives,
             // otherwise this throws a NullReferenceException on the client's notification thread.
@@ -311,7 +312,7 @@ namespace TradeAdapterBridge
 
             // A cancel answer is always tagged Delete, so the strategy can tell it apart from a
             // change answer. Both arrive through OnRspOrderAction.
-            ans.ActionFlag = (sbyte)ActionFlagType.THOST_FTDC_AF_Delete;
+            ans.ActionFlag = (sbyte)TALBERIAActionFlag.afDelete;
             ans.WithdrawAmount = rsp.WithdrawAmount;
             ans.EntrustStatus = (sbyte)rsp.EntrustStatus;
             ans.EntrustTime = rsp.EntrustTime;
@@ -342,7 +343,7 @@ namespace TradeAdapterBridge
 
             // A change answer is tagged Modify. It carries the new amount and price, and
             // WithdrawAmount is fixed at zero because nothing is withdrawn.
-            ans.ActionFlag = (sbyte)ActionFlagType.THOST_FTDC_AF_Modify;
+            ans.ActionFlag = (sbyte)TALBERIAActionFlag.afModify;
             ans.EntrustAmount = rsp.EntrustAmount;
             ans.EntrustPrice = rsp.EntrustPrice;
             ans.WithdrawAmount = 0;
@@ -465,7 +466,7 @@ namespace TradeAdapterBridge
             ans.StpOrderRef = OrderRefMgr.GetInstance().MatchStpOrderRef(string.IsNullOrEmpty(rsp.OperatorNo) ? rsp.FundAccount : rsp.OperatorNo, rsp.SessionNo, rsp.EntrustReference);
             // This error type is what lets the strategy tell a margin-freeze failure apart from an
             // ordinary insert answer. Both arrive through OnRspOrderInsert.
-            ans.OrderErrorType = (sbyte)OrderErrorType.ORDERPREFROZENERR;
+            ans.OrderErrorType = (sbyte)OrderErrorType.SystemError;
 
             Spi.OnRspOrderInsert(ans, info, info.RequestID, true);
         }

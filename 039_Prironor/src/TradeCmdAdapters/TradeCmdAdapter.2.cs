@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using CLRStrategyFrame;
+using CMDBridge;
+using CmdConversion;
 using Prironor.DataModel.TradeCmd;
 using Prironor.Persistence.Database.SqlLite;
 using Prironor.Business.Core.Services;
@@ -14,14 +15,14 @@ namespace TradeCmdAdapters
     /// <summary>
     /// 指令保存适配接口
     /// </summary>
-    class TradeCmdAdapter : CSDBAdapter
+    class TradeCmdDBAdapter : CSDBAdapter
     {
         #region 实现构造方法
         /// <summary>
         /// 构造方法
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public TradeCmdAdapter()
+        public TradeCmdDBAdapter()
         {
         }
         #endregion
@@ -83,7 +84,7 @@ namespace TradeCmdAdapters
 		public Int32 RestartDataReset()
 		{
 			CmdUpdateParam updateParam= new CmdUpdateParam();
-			updateParam.UpdateType = UpdateType.ResetRun;
+			updateParam.UpdateType = UpdateType.SetAllStop;
 
 			// Synchronous, so commands left running before a restart are marked finished before
 			// any new command is queued for the same operator.
@@ -102,7 +103,7 @@ namespace TradeCmdAdapters
 		{
             // The mapped command does not carry the database ID, so CmdID is copied over after
             // mapping; without it the row would be saved under whatever ID the mapper left.
-            TradeCmd trCmd = TradeCmdMapper.CmdMappingService.MapSTCmdField2TradeCmd(cmdField);
+            TradeCmd trCmd = CmdConverter.ToTradeCmd(cmdField);
             trCmd.CmdId = cmdDBField.CmdID;          
             // Add only queues the command for writing, and 0 is returned without waiting for it to
             // be stored.
@@ -124,7 +125,7 @@ namespace TradeCmdAdapters
             // The engine's action code is cast straight to UpdateType with no range check, so both
             // enums must keep the same numeric values.
             updateParam.UpdateType = (UpdateType)cmdDBField.UpdateTradeCmdAction;
-            updateParam.Param = TradeCmdMapper.CmdMappingService.MapSTCmdField2TradeCmd(cmdField);
+            updateParam.Param = CmdConverter.ToTradeCmd(cmdField);
 
             // Asynchronous Update, unlike the UpdateSync calls used at init and restart, so a read
             // right after may not yet see this change.

@@ -10,7 +10,7 @@ namespace TradeCmdAdapters
     /// Routes trading-desk gateway calls to the ClientService singleton and returns its result code
     /// unchanged. Members with no body return 0.
     /// </summary>
-    class TradeCmdAdapter: ITradeGateway
+    class ServerTradeCmdGateway: ITradeGateway
     {
 		ServerCmdSpiImpl cmdSpi;
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -141,7 +141,7 @@ namespace TradeCmdAdapters
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public TradeCmdAdapter()
+        public ServerTradeCmdGateway()
         {
             // One callback implementation is created per adapter instance.
             cmdSpi = new ServerCmdSpiImpl();

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Mt.Common.Utility;
 using Prironor.DataModel.TradeCmd;
 using Prironor.Business.Cmd;
 using Prironor.Business.Cmd.Services; 
@@ -12,7 +11,7 @@ using Google.Protobuf.Collections;
 using Prironor.Business.ExpCalc;
 using Prironor.DataModel;
 using Prironor.Log;
-using CLRStrategyFrame;
+using CMDBridge;
 using Prironor.Persistence.Database.SqlLite;
 using NativeInterop;
 using CmdConversion;
@@ -34,7 +33,7 @@ namespace TradeCmdBridge
 			cmdApi = l;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		unsafe override public void OnRspCmdInsert(CSSTRspCmdInsertField l, TALBERIAAnsInfoField o, int r, Boolean x) 
+		unsafe public void OnRspCmdInsert(CSSTRspCmdInsertField l, TALBERIAAnsInfoField o, int r, Boolean x) 
 		{
 			TradeCmd e = new TradeCmd();
 			e.ErrorNo = (RetCode)o.ErrorID;
@@ -97,7 +96,7 @@ namespace TradeCmdBridge
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		unsafe override public void OnRspCmdAction(CSSTRspCmdActionField l, TALBERIAAnsInfoField o, int r, Boolean x) 
+		unsafe public void OnRspCmdAction(CSSTRspCmdActionField l, TALBERIAAnsInfoField o, int r, Boolean x) 
 		{
 			RspActionTradeCmdFeild e = new RspActionTradeCmdFeild();
 			e.ErrorNo = (RetCode)o.ErrorID;
@@ -138,11 +137,11 @@ namespace TradeCmdBridge
 			{
 				// This branch also runs when l is null and ErrorID is 0, so the converter is then
 				// handed null.
-				LocalOverAdptDBImpl.GetInstance().TradeCmdUpdate(UpdateType.UpdateStatusAndStrategyStatus, CmdConverter.ConvertRspCmdAction(l));
+				LocalOverAdptDBImpl.GetInstance().TradeCmdUpdate(UpdateType.UpdateTradeCmdRunStatus, CmdConverter.ToTradeCmdFromRsp(l));
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		unsafe override public void OnRtnCmd(CSSTCmdField l, TALBERIAAnsInfoField o) 
+		unsafe public void OnRtnCmd(CSSTCmdField l, TALBERIAAnsInfoField o) 
 		{
 			// The same mapping as the insert reply, plus the message buffer, fill amounts and
 			// update time; ProductID and OffsetFlag are not copied here.
@@ -196,7 +195,23 @@ namespace TradeCmdBridge
 			// Status pushes are forwarded with their error code and then written to the database
 			// whatever that code is, unlike the insert and cancel replies.
 			CMDService.GetInstance().NtfCmdRunStatusRsp(e, (RetCode)o.ErrorID, o.ErrorMsg);
-			LocalOverAdptDBImpl.GetInstance().TradeCmdUpdate(UpdateType.UpdateOrderStatus, e);
+			LocalOverAdptDBImpl.GetInstance().TradeCmdUpdate(UpdateType.UpdateTradeCmd, e);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void OnRspQryCmd(CSSTCmdField l, TALBERIAAnsInfoField o, int r, Boolean x)
+		{
+			if (l != null)
+			{
+				TradeCmd e = CmdConverter.ToTradeCmd(l);
+				e.ErrorNo = o.ErrorID;
+				e.ErrorInfo = o.ErrorMsg;
+				CMDService.GetInstance().SetOnRspQryCmdNotify(e);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void OnRspQryCmdOrder(CSSTCmdOrderField l, TALBERIAAnsInfoField o, int r, Boolean x)
+		{
+			CMDService.GetInstance().NtfQryCmdOrderRsp(l == null ? null : CmdConverter.ToEntrustInfo(l), o.ErrorID, o.ErrorMsg, r, x);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnRspCmdStatusAction(CSSTCmdStatusField l, TALBERIAAnsInfoField o, int r, Boolean x) 
@@ -206,7 +221,7 @@ namespace TradeCmdBridge
 			return;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		unsafe override public void OnRtnTradeCmdRisk(CSSTCmdField l, TALBERIACmdRiskField o) 
+		unsafe public void OnRtnTradeCmdRisk(CSSTCmdField l, TALBERIACmdRiskField o) 
 		{
 			// A risk alert is mapped the same way as a status push but only forwarded with the
 			// risk type and content; nothing is written to the database.
@@ -264,7 +279,7 @@ namespace TradeCmdBridge
 		{
 			// Each leg order is converted to its protobuf form for the service, while the raw
 			// native field itself is passed to the database insert.
-			CMDService.GetInstance().NtfCmdLegEntrustRsp(CmdConverter.TradeCmdOrderFieldToProto(l));
+			CMDService.GetInstance().NtfCmdLegEntrustRsp(CmdConverter.ToEntrustInfo(l));
 			LocalOverAdptDBImpl.GetInstance().TradeCmdOrderInsert(l);
 		}
 	}

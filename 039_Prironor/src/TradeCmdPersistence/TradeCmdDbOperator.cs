@@ -6,7 +6,6 @@ using Prironor.Persistence.Database.SqlLite;
 using Prironor.DataModel.TradeCmd;
 using Prironor.DataModel.Rsponse;
 using Prironor.Business.Cmd.Services;
-using wut3gNkcF0bqeTKYZx;
 
 /*
  * 命令程序基础数据库操作（SQLite）。
@@ -54,7 +53,7 @@ namespace TradeCmdPersistence
             // Always returns 0; the status from UpdateSync is discarded, so callers cannot detect
             // a failed reset.
             CmdUpdateParam p = new CmdUpdateParam();
-            p.UpdateType = UpdateType.ResetRestartSeq;
+            p.UpdateType = UpdateType.SetAllStop;
             SqlQueueService.GetInstance().UpdateSync(p, "", 18);
 
             return 0;

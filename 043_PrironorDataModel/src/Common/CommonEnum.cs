@@ -33,7 +33,11 @@ namespace Prironor.DataModel.Common
         [Description("不撤单改价")]
         NoDrawalNoPrice =1,
         [Description("撤单不改价")]
-        DrawalAndNoPrice=2
+        DrawalAndNoPrice=2,
+        [Description("止损")]
+        LimitLoss = 3,
+        [Description("品种套利")]
+        Variety = 4
     }
     /// <summary>
     /// 分析指标类型
@@ -91,7 +95,10 @@ namespace Prironor.DataModel.Common
         完成 = 4,
         清算 = 5,
         待撤 = 6,
-        HISTORY = 7
+        HISTORY = 7,
+        Stop = 8,
+        Deleted = 9,
+        FAILED = 10
     }
 
     /// <summary>

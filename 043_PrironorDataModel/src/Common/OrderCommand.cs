@@ -27,6 +27,7 @@ namespace Prironor.DataModel.Common
         MarketSelfToLimit = 18, //最优转限价
         CounterPartyBest = 19, //对手方最优
         LimitFAKV = 20,
-        HSUFX_OC_NONE = 0 //未指定
+        HSUFX_OC_NONE = 0, //未指定
+        StandardConditional = 21 //标准条件单
     }
 }

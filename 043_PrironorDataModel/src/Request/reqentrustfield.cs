@@ -218,6 +218,11 @@ namespace Prironor.DataModel.Request
         public string TelePhone { get; set; }
 
         /// <summary>
+        /// 算法委托是否已全部成交
+        /// </summary>
+        public bool IsFinshed { get; set; }
+
+        /// <summary>
         /// Shallow copy: value fields are copied, but string and other reference members are shared
         /// with the original, and no constructor or initializer runs again, so defaults come from
         /// the source object.

@@ -210,7 +210,7 @@ namespace Google.Protobuf.Group {
     /// Mtnone is the proto3 default for Mode; a message holding it writes nothing for field 10, and
     /// a merge leaves the target's mode unchanged.
     /// </summary>
-    private global::Google.Protobuf.Group.ModeType mode_ = global::Google.Protobuf.Group.ModeType.Mtnone;
+    private global::Google.Protobuf.Group.ModeType mode_ = global::Google.Protobuf.Group.ModeType.Ratio;
     ///<summary>
     /// 模式
     ///</summary>
@@ -305,7 +305,7 @@ namespace Google.Protobuf.Group {
       if (Volume != 0) hash ^= Volume.GetHashCode();
       if (Price != 0D) hash ^= pbc::ProtobufEqualityComparers.BitwiseDoubleEqualityComparer.GetHashCode(Price);
       if (Groupname.Length != 0) hash ^= Groupname.GetHashCode();
-      if (Mode != global::Google.Protobuf.Group.ModeType.Mtnone) hash ^= Mode.GetHashCode();
+      if (Mode != global::Google.Protobuf.Group.ModeType.Ratio) hash ^= Mode.GetHashCode();
       if (Totalweight != 0D) hash ^= pbc::ProtobufEqualityComparers.BitwiseDoubleEqualityComparer.GetHashCode(Totalweight);
       hash ^= users_.GetHashCode();
       if (_unknownFields != null) {
@@ -367,7 +367,7 @@ namespace Google.Protobuf.Group {
         output.WriteRawTag(74);
         output.WriteString(Groupname);
       }
-      if (Mode != global::Google.Protobuf.Group.ModeType.Mtnone) {
+      if (Mode != global::Google.Protobuf.Group.ModeType.Ratio) {
         output.WriteRawTag(80);
         output.WriteEnum((int) Mode);
       }
@@ -415,7 +415,7 @@ namespace Google.Protobuf.Group {
       if (Groupname.Length != 0) {
         size += 1 + pb::CodedOutputStream.ComputeStringSize(Groupname);
       }
-      if (Mode != global::Google.Protobuf.Group.ModeType.Mtnone) {
+      if (Mode != global::Google.Protobuf.Group.ModeType.Ratio) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) Mode);
       }
       if (Totalweight != 0D) {
@@ -464,7 +464,7 @@ namespace Google.Protobuf.Group {
       if (other.Groupname.Length != 0) {
         Groupname = other.Groupname;
       }
-      if (other.Mode != global::Google.Protobuf.Group.ModeType.Mtnone) {
+      if (other.Mode != global::Google.Protobuf.Group.ModeType.Ratio) {
         Mode = other.Mode;
       }
       if (other.Totalweight != 0D) {

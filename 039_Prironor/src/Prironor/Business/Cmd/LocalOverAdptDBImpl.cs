@@ -1,18 +1,11 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using CLRStrategyFrame;
+using CMDBridge;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
-using Prironor.Business.Entity;
-using Prironor.Common.DataTable;
-using Prironor.Common.Logic;
 using Prironor.DataModel;
-using Prironor.DataModel.Base;
-using Prironor.DataModel.CashCare;
-using Prironor.DataModel.Query;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.TradeCmd;
-using Prironor.Events;
 using Prironor.Log;
 using Prironor.Persistence.Database.SqlLite;
 
@@ -45,14 +38,14 @@ namespace Prironor.Business.Cmd
         {
             // The result of Select is cast directly to int, so it must come back as a boxed int. A
             // null or any other type throws at this cast.
-            return (int)(SqlQueueService.GetInstance().Select(ClientService.GetInstance().CurOperatorNo, CmdSequenceDomain, initDate));
+            return (int)(SqlQueueService.GetInstance().Select(ClientService.GetInstance().CurOperatorNo, CmdSequenceDomain, initDate) ?? 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int InitDate(int initDate)
         {
             var updateParam = new CmdUpdateParam();
-            updateParam.UpdateType = UpdateType.INITDATE;
+            updateParam.UpdateType = UpdateType.InitDate;
             updateParam.Param = initDate;
 
             // Unlike the other writes, this one runs synchronously and passes an empty operator
@@ -65,7 +58,7 @@ namespace Prironor.Business.Cmd
         public int RestartDataReset()
         {
             var updateParam = new CmdUpdateParam();
-            updateParam.UpdateType = UpdateType.RESTARTDATA_RESET;
+            updateParam.UpdateType = UpdateType.SetAllStop;
             // Runs synchronously, so the reset has finished before this method returns.
             SqlQueueService.GetInstance().UpdateSync(updateParam, ClientService.GetInstance().CurOperatorNo, TradeCmdDomain);
             return 0;
@@ -196,7 +189,7 @@ namespace Prironor.Business.Cmd
 
             // Unlike QryTradeCmd there is no null check, so a result that is not a
             // List<CmdLegEntrustInfo> throws in the foreach below.
-            var orders = SqlQueueService.GetInstance().Select(ClientService.GetInstance().CurOperatorNo, CmdOrderQueryDomain, queryCode) as List<CmdLegEntrustInfo>;
+            var orders = SqlQueueService.GetInstance().Select(ClientService.GetInstance().CurOperatorNo, CmdOrderQueryDomain, queryCode) as List<CmdLegEntrustInfo> ?? new List<CmdLegEntrustInfo>();
 
             foreach (var order in orders)
             {

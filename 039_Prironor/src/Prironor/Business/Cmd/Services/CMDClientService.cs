@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Prironor.Common.Converters;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.DataModel;
 using Prironor.DataModel.TradeCmd;
 using Prironor.Log;
-using Prironor.Persistence.DbAccess;
 using Prironor.Business.ExpCalc;
 using Google.Protobuf;
 using Prironor.DataModel.UserCondition;
 using Prironor.Common.Config;
-using Prironor.DataModel.UserCirculate;
 using Prironor.Business.Cmd.Services.Proto;
 using static Prironor.DataModel.TradeCmd.CmdBLL;
 using Prironor.DataModel.UserComb;
@@ -118,7 +115,7 @@ namespace Prironor.Business.Cmd.Services
             GroupEntrustProto entrustProto = new GroupEntrustProto()
             {
                 Groupname = o.GroupUser.Name,
-                Mode = o.GroupUser.Mode == GroupModeType.Ratio ? ModeType.Ratio : ModeType.Average,
+                Mode = o.GroupUser.Mode == GroupModeType.倍率 ? ModeType.Ratio : ModeType.Weight,
                 Exchange = o.Exchange,
                 Code = o.Code,
                 Direction = o.Direction,

@@ -149,7 +149,7 @@ namespace Prironor.Business.Cmd.Services
             {
                 // A withdrawal counts as done only when the instruction is STOP and its strategy
                 // status is EL or EN. Any other status leaves the entry at -1.
-                if (runstatus == CmdRunStatus.STOP && (strategyStatus == StrategyStatus.EL || strategyStatus == StrategyStatus.EN))
+                if (runstatus == CmdRunStatus.Stoped && (strategyStatus == StrategyStatus.CanceledWithPartsTraded || strategyStatus == StrategyStatus.Canceled))
                 {
                     // TryUpdate succeeds only if the value is still the one read above, so a
                     // concurrent change makes this call a no-op.

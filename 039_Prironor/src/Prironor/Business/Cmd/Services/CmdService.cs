@@ -75,7 +75,7 @@ namespace Prironor.Business.Cmd.Services {
                 return m_CmdLocal.QueryStatus(initDate);
             }
             else if (type == TradeCmdFrameType.Server) {
-                m_CmdServer = new TradeCmdAdapters.TradeCmdAdapter();
+                m_CmdServer = new TradeCmdAdapters.ServerTradeCmdGateway();
                 return m_CmdServer.QueryStatus(initDate);
             }
             else {
@@ -211,7 +211,7 @@ namespace Prironor.Business.Cmd.Services {
                     cmdTradingTime.EndTime = tradingTimeConfig.EndTime;
                     cmdTradingTimes.Add(cmdTradingTime);
                 }
-                return m_CmdLocal.SetTradingTime(cmdTradingTimes);
+                return m_CmdLocal.SetTradingTimes(cmdTradingTimes);
             }
             return -1;
         }

@@ -1,16 +1,11 @@
 using Prironor.Common;
 using Prironor.Business.Cmd.Services.Interface;
-using Prironor.Business.Core.Models;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
 using Prironor.Log;
-using Prironor.Persistence.FTDC2.Client;
 using System;
-using Prironor.DataModel.Base;
 using Prironor.Api.Ufx;
-using Prironor.Business.Core.Cache;
-using Prironor.Business.Core.Query2;
 
 namespace Prironor.Business.Cmd.Services.Impl
 {

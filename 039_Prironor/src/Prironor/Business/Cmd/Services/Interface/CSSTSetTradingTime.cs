@@ -1,6 +1,4 @@
-using Prironor.Business.Core.Models;
 using Prironor.Business.Core.Services;
-using Prironor.Business.Core.Wrapper;
 using Prironor.DataModel.TradeCmd;
 
 namespace Prironor.Business.Cmd.Services.Interface

@@ -19,7 +19,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// </summary>
     private static readonly pb::MessageParser<ContidionModel> _parser = new pb::MessageParser<ContidionModel>(() => new ContidionModel());
     private pb::UnknownFieldSet _unknownFields;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public static pb::MessageParser<ContidionModel> Parser { get { return _parser; } }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -73,7 +73,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "ContingentConditionType" field.</summary>
     public const int ContingentConditionTypeFieldNumber = 1;
     private pb::ByteString contingentConditionType_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public pb::ByteString ContingentConditionType {
       get { return contingentConditionType_; }
       set {
@@ -86,7 +86,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "ContingentPriceType" field.</summary>
     public const int ContingentPriceTypeFieldNumber = 2;
     private pb::ByteString contingentPriceType_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public pb::ByteString ContingentPriceType {
       get { return contingentPriceType_; }
       set {
@@ -97,7 +97,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "ContingentType" field.</summary>
     public const int ContingentTypeFieldNumber = 3;
     private pb::ByteString contingentType_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public pb::ByteString ContingentType {
       get { return contingentType_; }
       set {
@@ -108,7 +108,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "ContingentPrice" field.</summary>
     public const int ContingentPriceFieldNumber = 4;
     private double contingentPrice_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public double ContingentPrice {
       get { return contingentPrice_; }
       set {
@@ -119,7 +119,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "ContingentTimes" field.</summary>
     public const int ContingentTimesFieldNumber = 5;
     private int contingentTimes_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public int ContingentTimes {
       get { return contingentTimes_; }
       set {
@@ -130,7 +130,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "FutuEntrustPriceType" field.</summary>
     public const int FutuEntrustPriceTypeFieldNumber = 6;
     private pb::ByteString futuEntrustPriceType_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public pb::ByteString FutuEntrustPriceType {
       get { return futuEntrustPriceType_; }
       set {
@@ -141,7 +141,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "PirceFloatTicks" field.</summary>
     public const int PirceFloatTicksFieldNumber = 7;
     private double pirceFloatTicks_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public double PirceFloatTicks {
       get { return pirceFloatTicks_; }
       set {
@@ -152,7 +152,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "ActiveDate" field.</summary>
     public const int ActiveDateFieldNumber = 8;
     private int activeDate_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public int ActiveDate {
       get { return activeDate_; }
       set {
@@ -163,7 +163,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "StrategyEntrustDate" field.</summary>
     public const int StrategyEntrustDateFieldNumber = 9;
     private int strategyEntrustDate_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public int StrategyEntrustDate {
       get { return strategyEntrustDate_; }
       set {
@@ -174,7 +174,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "StrategyEntrustTime" field.</summary>
     public const int StrategyEntrustTimeFieldNumber = 10;
     private int strategyEntrustTime_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public int StrategyEntrustTime {
       get { return strategyEntrustTime_; }
       set {
@@ -185,7 +185,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "ContingentDate" field.</summary>
     public const int ContingentDateFieldNumber = 11;
     private int contingentDate_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public int ContingentDate {
       get { return contingentDate_; }
       set {
@@ -196,7 +196,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "ContingentTime" field.</summary>
     public const int ContingentTimeFieldNumber = 12;
     private int contingentTime_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public int ContingentTime {
       get { return contingentTime_; }
       set {
@@ -207,7 +207,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// <summary>Field number for the "ErrorMsg" field.</summary>
     public const int ErrorMsgFieldNumber = 13;
     private pb::ByteString errorMsg_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public pb::ByteString ErrorMsg {
       get { return errorMsg_; }
       set {

@@ -86,7 +86,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// AutoOrder is the default because it is the zero value; a message that never sets Mode reads
     /// back as AutoOrder.
     /// </summary>
-    private global::Prironor.Business.Cmd.Services.Proto.OrderMode mode_ = global::Prironor.Business.Cmd.Services.Proto.OrderMode.AutoOrder;
+    private global::Prironor.Business.Cmd.Services.Proto.OrderMode mode_ = global::Prironor.Business.Cmd.Services.Proto.OrderMode.Percent;
     [global::System.Diagnostics.DebuggerNonUserCode]
     public global::Prironor.Business.Cmd.Services.Proto.OrderMode Mode {
       get { return mode_; }
@@ -190,7 +190,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     public override int GetHashCode() {
       int hash = 1;
       // Default-valued fields leave the hash alone, matching the way they are left off the wire.
-      if (Mode != global::Prironor.Business.Cmd.Services.Proto.OrderMode.AutoOrder) hash ^= Mode.GetHashCode();
+      if (Mode != global::Prironor.Business.Cmd.Services.Proto.OrderMode.Percent) hash ^= Mode.GetHashCode();
       if (OrderPercent != 0D) hash ^= pbc::ProtobufEqualityComparers.BitwiseDoubleEqualityComparer.GetHashCode(OrderPercent);
       if (OrderAmount != 0L) hash ^= OrderAmount.GetHashCode();
       if (OrderInterval != 0L) hash ^= OrderInterval.GetHashCode();
@@ -212,7 +212,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     public void WriteTo(pb::CodedOutputStream output) {
       // Proto3 writes no field that holds its default, so AutoOrder, 0 and 0.0 take up no bytes
       // and cannot be told apart from unset.
-      if (Mode != global::Prironor.Business.Cmd.Services.Proto.OrderMode.AutoOrder) {
+      if (Mode != global::Prironor.Business.Cmd.Services.Proto.OrderMode.Percent) {
         // The raw tag is field number shifted left by 3 plus the wire type: 8 is (1 << 3) | 0 for
         // a varint.
         output.WriteRawTag(8);
@@ -257,7 +257,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     [global::System.Diagnostics.DebuggerNonUserCode]
     public int CalculateSize() {
       int size = 0;
-      if (Mode != global::Prironor.Business.Cmd.Services.Proto.OrderMode.AutoOrder) {
+      if (Mode != global::Prironor.Business.Cmd.Services.Proto.OrderMode.Percent) {
         // Every tag here fits in one byte, hence the leading 1; this must agree exactly with
         // WriteTo or the length prefixes written around this message break.
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) Mode);
@@ -294,7 +294,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
       }
       // A field is copied only when the source holds a non-default value, so a merge cannot reset
       // a field to AutoOrder or 0.
-      if (other.Mode != global::Prironor.Business.Cmd.Services.Proto.OrderMode.AutoOrder) {
+      if (other.Mode != global::Prironor.Business.Cmd.Services.Proto.OrderMode.Percent) {
         Mode = other.Mode;
       }
       if (other.OrderPercent != 0D) {

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using Prironor.Business.Cmd.Services;
+using Prironor.DataModel.TradeCmd;
+using Prironor.DataModel.UserBatchOrder;
+using Xunit;
+
+namespace Prironor.Business.Cmd.Tests
+{
+    public class CmdServiceTests
+    {
+        public CmdServiceTests()
+        {
+            WpfTypes.Install();
+        }
+
+        private static TradeCmdParam NewParam(double amount)
+        {
+            return new TradeCmdParam { EntrustCode = "cu2501", ExchangeType = "SHF", EntrustBs = '1', EntrustKp = '1', EntrustAmount = amount, EntrustPrice = 70000, TriggerID = "Entrust" };
+        }
+
+        [Fact]
+        public void ALocalCommandIsCreatedPausedResumedAndStoppedWithItsNotifications()
+        {
+            CMDService service = CMDService.GetInstance();
+            var created = new List<TradeCmd>();
+            var statuses = new List<char>();
+            Action<TradeCmd, int, bool> onCreate = (cmd, req, last) => created.Add(cmd);
+            Action<TradeCmd, int, string> onStatus = (cmd, err, msg) => statuses.Add(cmd.RunStatus);
+            service.RspCreateTradeCmdNotify += onCreate;
+            service.RspCmdRunStautsNotify += onStatus;
+            try
+            {
+                Assert.Equal(0, service.CreateTradeCmd(TradeCmdFrameType.Local, "op1", NewParam(10), true, 7));
+                TradeCmd cmd = Assert.Single(created);
+                Assert.Equal((char)CmdRunStatus.Running, cmd.RunStatus);
+                Assert.False(cmd.IsServer);
+
+                Assert.Equal(0, service.Pause(TradeCmdFrameType.Local, "op1", cmd.CmdId, 8));
+                Assert.Equal(0, service.Run(TradeCmdFrameType.Local, "op1", cmd.CmdId, 9));
+                Assert.Equal(0, service.Stop(TradeCmdFrameType.Local, "op1", cmd.CmdId, 10));
+                Assert.Equal(new[] { '1', '0', '2' }, statuses.ToArray());
+                Assert.Equal((char)StrategyStatus.Canceled, cmd.StrategyStatus);
+                Assert.Equal(10, cmd.CancelAmount);
+
+                // A stopped command can no longer be run, and an unknown one is refused.
+                Assert.True(service.Run(TradeCmdFrameType.Local, "op1", cmd.CmdId, 11) < 0);
+                Assert.True(service.Pause(TradeCmdFrameType.Local, "op1", "nosuch", 12) < 0);
+                Assert.Equal(3, statuses.Count);
+            }
+            finally
+            {
+                service.RspCreateTradeCmdNotify -= onCreate;
+                service.RspCmdRunStautsNotify -= onStatus;
+            }
+        }
+
+        [Fact]
+        public void ACommandWithoutVolumeIsRefused()
+        {
+            Assert.True(CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.Local, "op1", NewParam(0), true, 1) < 0);
+        }
+
+        [Fact]
+        public void ABatchOrderBecomesACommandCarryingItsBatchParameters()
+        {
+            var created = new List<TradeCmd>();
+            Action<TradeCmd, int, bool> onCreate = (cmd, req, last) => created.Add(cmd);
+            CMDService.GetInstance().RspCreateTradeCmdNotify += onCreate;
+            try
+            {
+                var order = new UserBatchOrder { EntrustCode = "IF2501", ExchangeType = "CFFEX", EntrustBs = '2', EntrustKp = '1', HedgeFlag = '1', EntrustAmount = 20, EntrustPrice = 3900.2, SplitAmount = 5, Spread = 0.4, TraderId = "t1", Password = "p1", SwapOrderFlag = '0' };
+                Assert.True(CMDClientService.GetInstance().EntrustUserBatch(order, false, 3));
+
+                TradeCmd cmd = Assert.Single(created);
+                Assert.Equal(CmdBLL.StrategyKeyDefine.USER_BATCH_ORDER, cmd.StrategyKey);
+                Assert.Equal((char)CmdRunStatus.Pause, cmd.RunStatus);
+                Assert.Equal(20, cmd.EntrustAmount);
+                Assert.Equal(cmd.ExtraParam.Length, cmd.ExtraParamLen);
+                UserBatchOrderModelproto p = UserBatchOrderModelproto.Parser.ParseFrom(cmd.ExtraParam);
+                Assert.Equal("IF2501", p.Contract);
+                Assert.Equal(5, p.SplitAmount);
+                Assert.Equal(0.4, p.Spread);
+                Assert.Equal("2", p.EntrustBs);
+                Assert.Equal("1", p.OCFlag);
+            }
+            finally
+            {
+                CMDService.GetInstance().RspCreateTradeCmdNotify -= onCreate;
+            }
+        }
+    }
+}
