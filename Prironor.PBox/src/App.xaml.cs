@@ -1,7 +1,10 @@
 using System.Windows;
+using HSUCF.WPF.Core;
+using Prironor.Business.Command;
 using Prironor.Business.Core;
 using Prironor.Common.Config;
 using Prironor.Common.Public;
+using Prironor.DataModel.Common;
 
 namespace Prironor.PBox
 {
@@ -15,6 +18,7 @@ namespace Prironor.PBox
             base.OnStartup(e);
             ConfigManager config = ConfigManager.GetInstance();
             BusinessContext.GetInstance().InitBusinessContext();
+            ComMain.GetCommand();
 
             // PBoxContext.MainWindow stays null while logging in: the login's first start-up runs only then.
             var login = new LoginWindow(config.ServerXmlConfig.TradeServer);
@@ -23,6 +27,8 @@ namespace Prironor.PBox
                 Shutdown();
                 return;
             }
+            // The day's data is in: the instruction executor loads its instructions.
+            UcfContext.EventAggregator.Publish(new DataInitFinish { IsLoginFinsh = true }, false);
 
             var main = new MainWindow(MenuList.Load(config.GetConfigFilePath(MenuList.FileName)));
             PBoxContext.MainWindow = main;

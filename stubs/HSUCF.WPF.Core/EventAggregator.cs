@@ -8,15 +8,15 @@ using System.Windows.Threading;
 namespace HSUCF.WPF.Core
 {
     /// <summary>
-    /// Delivers a published message to every live subscriber that implements IHandle&lt;T&gt;
-    /// for the message type. A subscriber may register under a handle id; a publish that names
+    /// Delivers a published message to every subscriber that implements IHandle&lt;T&gt;
+    /// for the message type; a subscriber stays registered until it unsubscribes. A subscriber may register under a handle id; a publish that names
     /// target handle ids reaches only subscribers registered under one of them.
     /// </summary>
     public partial class EventAggregator
     {
         private sealed class Entry
         {
-            public WeakReference Subscriber;
+            public object Subscriber;
             public string HandleId;
         }
 
@@ -28,8 +28,8 @@ namespace HSUCF.WPF.Core
             if (subscriber == null) return;
             lock (_lock)
             {
-                _entries.RemoveAll(e => !e.Subscriber.IsAlive || ReferenceEquals(e.Subscriber.Target, subscriber));
-                _entries.Add(new Entry { Subscriber = new WeakReference(subscriber), HandleId = handleId });
+                _entries.RemoveAll(e => ReferenceEquals(e.Subscriber, subscriber));
+                _entries.Add(new Entry { Subscriber = subscriber, HandleId = handleId });
             }
         }
 
@@ -37,7 +37,7 @@ namespace HSUCF.WPF.Core
         {
             lock (_lock)
             {
-                _entries.RemoveAll(e => !e.Subscriber.IsAlive || ReferenceEquals(e.Subscriber.Target, subscriber));
+                _entries.RemoveAll(e => ReferenceEquals(e.Subscriber, subscriber));
             }
         }
 
@@ -50,10 +50,9 @@ namespace HSUCF.WPF.Core
             List<IHandle<T>> handlers;
             lock (_lock)
             {
-                _entries.RemoveAll(e => !e.Subscriber.IsAlive);
                 handlers = _entries
                     .Where(e => targets == null || targets.Length == 0 || targets.Contains(e.HandleId))
-                    .Select(e => e.Subscriber.Target as IHandle<T>)
+                    .Select(e => e.Subscriber as IHandle<T>)
                     .Where(h => h != null)
                     .ToList();
             }

@@ -2,13 +2,10 @@ using System.Collections.Generic;
 using System.Threading;
 using Prironor.Business.Command;
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Core.Events;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.Common;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Request;
-using HSUCF.WPF.Core.Common;
-using HSUCF.WPF.Core.RuntimeConfig;
 using System.Runtime.CompilerServices;
 
 
@@ -87,7 +84,7 @@ namespace Simulation
                                 };
                                 UcfContext.EventAggregator.Publish<RspQryOrder>(rspOrder2);
                             }
-                            else if (cmd.Status == InsStatus.Error)// 模拟错误返回
+                            else if (cmd.Status == InsStatus.FAILED)// 模拟错误返回
                             {
                                 RspQryOrder rspOrder2 = new RspQryOrder()
                                 {

@@ -180,7 +180,7 @@ namespace Withdrawal
         void AdjustSubInsRelationShip(ConcurrentDictionary<string, SubInstruction> InsDict, Instruction CurIns)
         {
 
-            if (CurIns.Status == InsStatus.Finish)
+            if (CurIns.Status == InsStatus.完成)
             {
                 PubData.DelIns(CurIns.CmdId, true);
                 return;
@@ -281,7 +281,7 @@ namespace Withdrawal
                 }
 
                 //撤单(期货合约过期的指令)
-                if (curSub.ParentIns.Status == InsStatus.Withdraw)
+                if (curSub.ParentIns.Status == InsStatus.待撤)
                 {
                     FutuWithDrawList.Clear();
                     List<RspQryOrder> QryOrderList = curSub.OrderDict.Values.ToList();
@@ -492,7 +492,7 @@ namespace Withdrawal
             }
 
             //将指令状态置为撤销中
-            instruction.Status = InsStatus.Withdraw;
+            instruction.Status = InsStatus.待撤;
             // The status is pushed and saved before any cancel is sent; if the database update
             // fails, no cancel request is issued and the status in memory remains Withdraw.
             ComMain.GetCommand()?.PushIns(instruction);

@@ -156,7 +156,7 @@ namespace Prironor.AlgoOrder.Official.Grid
                     string warning = "";
                     //期权临近行权日或者到期日检查
                     double optionTipRate = 0.0;
-                    if (busitype == BusiType.Option)
+                    if (busitype == BusiType.BusiSopt)
                     {
                         RspQryHQSnapshot optionDetail = PublicDataService.GetInstance().GetLastHQ(entrust.EntrustCode, entrust.ExchangeType);
 
@@ -294,8 +294,8 @@ namespace Prironor.AlgoOrder.Official.Grid
                     LossPrice = LossPrice,
                     LoopCount = Int32.MaxValue,
                     Interval = Interval,
-                    StartTime = DateTime.Now.TimeToLong(),
-                    EndTime = DateTime.Now.AddDays(7).TimeToLong(),
+                    StartTime = Util.TimeToLong(DateTime.Now),
+                    EndTime = Util.TimeToLong(DateTime.Now.AddDays(7)),
                     MinLimitedAmount = limitAmount,
                     EnableOnlyOne = true  //存在相同类型策略时不允许启动
                 };
@@ -406,7 +406,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 
                 int iReturn = 0;
 
-                iReturn = CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.CombOrder //组合报单
+                iReturn = CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.Local //组合报单
                     , ClientService.GetInstance().CurOperatorNo //交易员代码
                     , cmdParam, CommonParams.IsUseKongJuOrder, 0);
 

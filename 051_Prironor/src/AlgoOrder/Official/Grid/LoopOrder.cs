@@ -5,7 +5,6 @@ using Prironor.Business.Cmd.Services.Proto;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Config;
 using Prironor.Common.Converters;
-using Prironor.Common.Enums;
 using Prironor.Common.Extend;
 using Prironor.Common.Public;
 using Prironor.Common.Utilities;
@@ -91,7 +90,7 @@ namespace Prironor.AlgoOrder.Official.Grid
                     confirmMsg += ResourceUtility.LoadString("strOrder_UntPrice") + "\n" +
                         "\t" + entrust.EntrustPrice + "\n";
 
-                    if (entrustType == BusiType.fut)
+                    if (entrustType == BusiType.BusiFutu)
                     {
                         string kpStr = ResourceUtility.LoadString("strOrder_UntOc");
                         string vStr = ResourceUtility.LoadString("strOrder_UntVol");
@@ -144,7 +143,7 @@ namespace Prironor.AlgoOrder.Official.Grid
                     // Option-only warnings are shown apart from the main message. Any missing
                     // snapshot or bad date here throws, and the outer catch turns that into a
                     // false return.
-                    if (entrustType == BusiType.option)
+                    if (entrustType == BusiType.BusiSopt)
                     {
                         RspQryHQSnapshot optionHq = PublicDataService.GetInstance().GetLastHQ(entrust.EntrustCode, entrust.ExchangeType);
 
@@ -305,9 +304,9 @@ namespace Prironor.AlgoOrder.Official.Grid
                 // A LoopCount of 0 means no limit and is sent as int.MaxValue.
                 triggerExtraParam.LoopCount = this.LoopCount == 0 ? int.MaxValue : this.LoopCount;
                 triggerExtraParam.Interval = 0;
-                triggerExtraParam.StartTime = DateTime.Now.TimeToLong();
+                triggerExtraParam.StartTime = Util.TimeToLong(DateTime.Now);
                 // The strategy window runs from submission for seven calendar days.
-                triggerExtraParam.EndTime = DateTime.Now.AddDays(7).TimeToLong();
+                triggerExtraParam.EndTime = Util.TimeToLong(DateTime.Now.AddDays(7));
                 triggerExtraParam.MinLimitedAmount = minSingleQty;
                 triggerExtraParam.EnableOnlyOne = false;
 
@@ -380,8 +379,8 @@ namespace Prironor.AlgoOrder.Official.Grid
 
                 int iRetCode = 0;
                 // A return code of 0 is the only success value.
-                iRetCode = CMDService.GetInstance().CreateTradeCmd(Prironor.Business.Cmd.Services.TradeCmdFrameType.StrategyOrder
-                    , ClientService.GetInstance().CurOperatorNo, cmdParam);
+                iRetCode = CMDService.GetInstance().CreateTradeCmd(Prironor.Business.Cmd.Services.TradeCmdFrameType.Local
+                    , ClientService.GetInstance().CurOperatorNo, cmdParam, true, 0);
                 if (iRetCode != 0)
                 {
                     NLogger.LogBusiError("下单失败[" + iRetCode + "]", "");

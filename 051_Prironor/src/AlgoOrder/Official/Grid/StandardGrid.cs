@@ -4,11 +4,9 @@ using Prironor.Common;
 using Prironor.Common.Config;
 using Prironor.Common.Converters;
 using Prironor.Common.Extend;
-using Prironor.Common.Formula;
 using Prironor.Common.Public;
 using Prironor.Common.Utilities;
 using Prironor.CustomControls.Dialog;
-using Prironor.DataModel.Algo;
 using Prironor.DataModel.Attributes;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
@@ -148,7 +146,7 @@ namespace Prironor.AlgoOrder.Official.Grid
                     strInfos += Prironor.Common.Utilities.ResourceUtility.LoadString("Contract") + "：" + newOrder.EntrustCode + Environment.NewLine + Prironor.Common.Utilities.ResourceUtility.LoadString("AO_ConfrimMessage_BS") + "：" + strBs + Environment.NewLine;
                     strInfos += Prironor.Common.Utilities.ResourceUtility.LoadString("AO_ConfrimMessage_Price") + "：" + newOrder.EntrustPrice + Environment.NewLine;
 
-                    if (busiType != BusiType.SP_OPTION_MARKET)
+                    if (busiType != BusiType.BusiSopt)
                     {
                         string strKP = Prironor.Common.Utilities.ResourceUtility.LoadString("AO_ConfrimMessage_CloseOpen") + "：";
                         string strKPVal = Prironor.Common.Utilities.ResourceUtility.LoadString("UF_MAX_AMOUNT") + "：";
@@ -182,7 +180,7 @@ namespace Prironor.AlgoOrder.Official.Grid
                     }
 
                     string strWarn = "";//警告类信息
-                    if (busiType == BusiType.SP_OPTION_MARKET)
+                    if (busiType == BusiType.BusiSopt)
                     {
                         // This path assumes the option snapshot is present, since it is
                         // dereferenced without a null check. The underlying snapshot below, by

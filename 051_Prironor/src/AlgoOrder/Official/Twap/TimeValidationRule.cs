@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Controls;
-using Prironor.AlgoOrder.Core;
-using Prironor.AlgoOrder.Official.Spv;
 using Prironor.AlgoOrder.Official;
 using System.Windows;
 using System.Windows.Media.Animation;

@@ -1,5 +1,4 @@
 using Google.Protobuf;
-using HSUCF.WPF.Framework.ADIntf;
 using Prironor.AlgoOrder.Official.Twap;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Cmd.Services.Proto;
@@ -127,7 +126,7 @@ namespace Prironor.AlgoOrder.Official.Twap
                             "方向: " + strBS + "  \n\n";
 
 
-                    if (type != BusiType.SL)
+                    if (type != BusiType.BusiSopt)
                     {
                         string strKp = "开平: ";
                         string strAmount = "委托数量: ";
@@ -161,7 +160,7 @@ namespace Prironor.AlgoOrder.Official.Twap
                             "结束时间: " + EndTime.ToString("HHmm");
                     string messageEx = "";
                     double RadicalProbability = 0;
-                    if (type == BusiType.SL)
+                    if (type == BusiType.BusiSopt)
                     {
                         RspQryHQSnapshot snap = PublicDataService.GetInstance().GetLastHQ(reqX.EntrustCode, reqX.ExchangeType);
                         var date = DateTime.ParseExact(PBoxContext.TradeDate.ToString(), "yyyyMMdd", CultureInfo.CurrentCulture);
@@ -196,14 +195,14 @@ namespace Prironor.AlgoOrder.Official.Twap
                         if (hqAssestPrice != null && hqAssestPrice.LastPx != 0)
                         {
 
-                            if (snap.GetOptionType() == OptionType.OPTCALL)
+                            if (snap.GetOptionType() == OptionType.Call)
                             {
                                 // A call's distance from the strike as a fraction of the strike,
                                 // floored at 0. With a strike of 2.5 and an underlying at 2.0 this
                                 // gives 0.2.
                                 RadicalProbability = Math.Max(((double)snap.ExePrice - (double)hqAssestPrice.LastPx) / (double)snap.ExePrice, 0);
                             }
-                            else if (snap.GetOptionType() == OptionType.OPTPUT)
+                            else if (snap.GetOptionType() == OptionType.Put)
                             {
                                 // The mirror case for a put. An underlying above the strike gives
                                 // a positive value.
@@ -273,7 +272,7 @@ namespace Prironor.AlgoOrder.Official.Twap
 
                 TwapOrderModelProto twpmodelx = new TwapOrderModelProto
                 {
-                    Mode = OrderMode.Twap,
+                    Mode = OrderMode.Volume,
                     OrderAmount = OrderAmount,
                     OrderInterval = OrderInterval,
                     RetryInterval = RetryInterval,
@@ -289,7 +288,7 @@ namespace Prironor.AlgoOrder.Official.Twap
                 param.ExtraParamLen = size;
                 param.ExtraParam = bytes;
 
-                int iRet = CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.RScombinOld_, ClientService.GetInstance().CurOperatorNo, param, true, 0);
+                int iRet = CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.Local, ClientService.GetInstance().CurOperatorNo, param, true, 0);
                 // A nonzero return is a rejected command, and it is logged with its code.
                 if (0 != iRet)
                 {

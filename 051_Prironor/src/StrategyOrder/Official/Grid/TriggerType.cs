@@ -18,6 +18,11 @@ namespace Prironor.StrategyOrder.Official.Grid {
     /// </summary>
     [pbr::OriginalName("Order")] Order = 0,
     [pbr::OriginalName("Traded")] Traded = 1,
+    /// <summary>
+    /// 触发基准: 盘口价 / 最新价高低 (循环单)
+    /// </summary>
+    [pbr::OriginalName("BidAskPrice")] BidAskPrice = 2,
+    [pbr::OriginalName("LatestHighAndLowPrice")] LatestHighAndLowPrice = 3,
   }
 
   #endregion

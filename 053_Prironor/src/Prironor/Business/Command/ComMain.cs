@@ -293,9 +293,9 @@ namespace Prironor.Business.Command
             {
                 return;
             }
-            if (string.IsNullOrWhiteSpace(o.OrderName))
+            if (string.IsNullOrWhiteSpace(o.CodeName))
             {
-                o.OrderName = Comfunction.MatchEntrustName(o.EntrustCode, o.ExchangeType);
+                o.CodeName = Comfunction.MatchEntrustName(o.EntrustCode, o.ExchangeType);
             }
             string comcmd = PubData.UpdateTradeDetailToRunDic(o);
             UpdateTradeToLocal(o, comcmd);

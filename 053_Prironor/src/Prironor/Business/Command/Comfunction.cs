@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Prironor.Business.Core.Services;
-using Prironor.Common.ConstDef;
 using Prironor.Common.Extend;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Interface;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
-using Prironor.Log.Constants;
 using Prironor.Persistence.Database.SqlLite;
 
 namespace Prironor.Business.Command
@@ -73,9 +72,9 @@ namespace Prironor.Business.Command
             }
 
 
-            // When a BusiType.Two user exists, all orders go out in one basket withdrawal.
+            // When a BusiType.ColTrading user exists, all orders go out in one basket withdrawal.
             // Otherwise each order is withdrawn on its own against its fund account.
-            if (ClientService.GetInstance().GetUserBaseByBusiType(BusiType.Two) != null)
+            if (ClientService.GetInstance().GetUserBaseByBusiType(BusiType.ColTrading) != null)
             {
                 ReqBasketWithdraw bk = new ReqBasketWithdraw();
                 string s = "";
@@ -175,10 +174,6 @@ namespace Prironor.Business.Command
                 }
 
 
-                // The relation is registered before Entrust so that responses to the order can be
-                // matched back to subins.
-                PubData.AddRelation(order, subins);
-
                 if (ReaptReq)
                 {
                     subins.ReqList.Add(order);
@@ -186,6 +181,9 @@ namespace Prironor.Business.Command
                 //这只跟用户有关系的部分
                 var userbase = ClientService.GetInstance().CurUserBase;
                 ClientService.GetInstance().Entrust(order,userbase);
+                // Registered after Entrust, which gives the order the account's own reference, so
+                // that responses to the order can be matched back to subins.
+                PubData.AddRelation(order, subins);
                 NLogger.LogBusiDebug("Console.Entrust  Code:" + order.EntrustCode + " price:" + order.EntrustPrice + " Amount:" + order.EntrustAmount + " reference:" + order.EntrustReference);
             }
             if (list.Count > 0)
@@ -222,12 +220,12 @@ namespace Prironor.Business.Command
             if (type == 0)
             {
                 ret = Prironor.Persistence.Database.SqlLite.SqlQueueService.GetInstance().AddSync(ins, ins.UserId,
-                    (int)Modules.Simultaneus);
+                    (int)ObjType.交易指令);
             }
             else
             {
                 ret = Prironor.Persistence.Database.SqlLite.SqlQueueService.GetInstance().UpdateSync(ins, ins.UserId,
-                   (int)Modules.Simultaneus);
+                   (int)ObjType.交易指令);
             }
             // The store signals success with 0, and any other value counts as a failure.
             if (ret == 0)
@@ -376,10 +374,10 @@ namespace Prironor.Business.Command
 
             switch (priceType)
             {
-                case PriceType.LastPrice:
+                case PriceType.LastPx:
                     price = hq.LastPx;
                     break;
-                case PriceType.OpponentPrice:
+                case PriceType.RivalPx:
                     // Opponent price: a buy takes the sell-side price and a sell takes the
                     // buy-side price. Own price, below, is the reverse. Any other side gives 0.
                     if (bs == '1')
@@ -391,7 +389,7 @@ namespace Prironor.Business.Command
                         price = hq.BuyPx;
                     }
                     break;
-                case PriceType.OwnPrice:
+                case PriceType.ListPx:
                     if (bs == '1')
                     {
                         price = hq.BuyPx;
@@ -951,7 +949,7 @@ namespace Prironor.Business.Command
             if (reqlist.Count > 0)
             { 
                 //重新完成当前账户
-                ins.ParentIns.Status = InsStatus.PartialFinish;
+                ins.ParentIns.Status = InsStatus.部成;
                 // CheckNum is reset before the resubmit, and the parent goes back to
                 // PartialFinish.
                 ins.ParentIns.CheckNum = 0;
@@ -974,8 +972,8 @@ namespace Prironor.Business.Command
 
             // Withdrawal path: while any order is live the status stays Revoking, and the live
             // remainder is totalled into WithDrawAmount.
-            if (ins.Status == InsStatus.Revoking || ins.Status == InsStatus.Revoked
-                || ins.Status == InsStatus.Interrupt)
+            if (ins.Status == InsStatus.待撤 || ins.Status == InsStatus.已撤
+                || ins.Status == InsStatus.部撤)
             {
                 bool allFinish = true; //全部委托确定完成
                 int withdrawAmount = 0;
@@ -994,7 +992,7 @@ namespace Prironor.Business.Command
 
                 if (!allFinish)
                 {
-                    ins.Status = InsStatus.Revoking;
+                    ins.Status = InsStatus.待撤;
                 }
                 else
                 {
@@ -1004,15 +1002,15 @@ namespace Prironor.Business.Command
                     // Revoked.
                     if (ins.TradeDict.Count > 0 && ins.TradeAmount < ins.OrderAmount)
                     {
-                        ins.Status = InsStatus.Interrupt;
+                        ins.Status = InsStatus.部撤;
                     }
                     else if (ins.TradeAmount >= ins.OrderAmount)
                     {
-                        ins.Status = InsStatus.Finish;
+                        ins.Status = InsStatus.完成;
                     }
                     else if (ins.TradeDict.Count == 0)
                     {
-                        ins.Status = InsStatus.Revoked;
+                        ins.Status = InsStatus.已撤;
                     }
 
                     ins.Percent = 100;
@@ -1066,20 +1064,20 @@ namespace Prironor.Business.Command
 
                 if (isentrust)
                 {
-                    ins.Status = InsStatus.Executing;
+                    ins.Status = InsStatus.已报;
                 }
                 else if (ins.Percent == 0)
                 {
-                    ins.Status = InsStatus.NewInstruction;
+                    ins.Status = InsStatus.未报;
                 }
                 else if (ins.Percent < 100)
                 {
-                    ins.Status = InsStatus.PartialFinish;
+                    ins.Status = InsStatus.部成;
                 }
                 else
                 {
                     ins.Percent = 100;
-                    ins.Status = InsStatus.Finish;
+                    ins.Status = InsStatus.完成;
                 }
             }
 

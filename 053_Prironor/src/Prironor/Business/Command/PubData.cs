@@ -250,9 +250,9 @@ namespace Prironor.Business.Command
                         {
                             // For status '5' or '6', a quote is requested only while the
                             // instruction is not failed, over or withdrawn.
-                            if (o.Status != InsStatus.FAILED && o.Status != InsStatus.OVER && o.Status != InsStatus.WITHDRAW)
+                            if (o.Status != InsStatus.FAILED && o.Status != InsStatus.完成 && o.Status != InsStatus.待撤)
                             {
-                                ClientService.GetInstance().ReqQuotaQry(orderarr.EntrustCode, orderarr.ExchangeType);
+                                ClientService.GetInstance().ReqQuoteQry(orderarr.EntrustCode, orderarr.ExchangeType);
                             }
                         }
                         List<RspQryBusiness> tempquery = null;
@@ -613,7 +613,7 @@ namespace Prironor.Business.Command
             {
                 //委托已撤单或者部撤
                 //处理 指令处于委托撤单状态，收到24中的废单委托，此类数据不做记录
-                if (subins.ParentIns.Status == InsStatus.WITHDRAW && subins.TradeAmount == 0)
+                if (subins.ParentIns.Status == InsStatus.待撤 && subins.TradeAmount == 0)
                 {
                     Comfunction.FuncWithDraw(new List<RspQryOrder>() { ptr });
                 }
@@ -659,7 +659,7 @@ namespace Prironor.Business.Command
                 else
                 {
                     //指令转撤单处理 
-                    subins.ParentIns.Status = InsStatus.WITHDRAW;
+                    subins.ParentIns.Status = InsStatus.待撤;
                     ComMain.GetCommand().PushIns(subins.ParentIns);
                     NLogger.LogBusiWarn("指令终止", "");
                 }
@@ -679,7 +679,7 @@ namespace Prironor.Business.Command
             var subins = GetSubInsByRef(ptr.EntrustReference);
             // Reports without a known sub-instruction, and trade reports with status '6', are
             // ignored and return an empty ID.
-            if (subins == null || ptr.BusinessStatus == '6')
+            if (subins == null || ptr.RealStatus == '6')
             {
                 return cmd;
             }
@@ -841,7 +841,7 @@ namespace Prironor.Business.Command
                 subins.ParentIns.FailDict.TryAdd(tt.EntrustReference, tt);
             }
             // The instruction is set to withdrawn before its status is recalculated.
-            subins.ParentIns.Status = InsStatus.WITHDRAW;
+            subins.ParentIns.Status = InsStatus.待撤;
             Comfunction.UpdateInsStatus(subins.ParentIns);
         }
     }

@@ -4,7 +4,6 @@ using Prironor.Business.Command;
 using Prironor.Common.Config;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
-using HSUCF.WPF.Core.Events;
 using System.Runtime.CompilerServices;
 using Prironor.Common.Utilities;
 using HSUCF.WPF.Core;

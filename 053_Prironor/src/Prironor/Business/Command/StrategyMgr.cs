@@ -224,7 +224,7 @@ namespace Prironor.Business.Command
             // A zero signal price is replaced by a limit price from the quote.
             if (o.entrustPrice == 0)
             {
-                field.EntrustPrice = Comfunction.GetQuotePrice(field.EntrustCode, field.ExchangeType, field.EntrustBs, PriceType.Price_LimitPrice);
+                field.EntrustPrice = Comfunction.GetQuotePrice(field.EntrustCode, field.ExchangeType, field.EntrustBs, PriceType.LastPx);
             }
             field.EntrustReference = reference.GetReference();
 
