@@ -51,6 +51,11 @@ namespace QUABERIX.Common.Keys
         /// Receives the KeyCommandParameter and returns whether the key press counts as handled.
         /// </summary>
         private readonly KeyCommandCallback _callback;
+
+        /// <summary>
+        /// Receives the key binding's own parameter (e.g. the function key) as it is.
+        /// </summary>
+        private readonly Action<object> _execute;
         #endregion
 
         #region 事件
@@ -71,6 +76,14 @@ namespace QUABERIX.Common.Keys
             _callback = callback ?? throw new ArgumentNullException("command");
         }
 
+        /// <summary>
+        /// 构造函数: the command hands the binding's parameter to execute for the owner's hot keys.
+        /// </summary>
+        public RegisterKeyCommand(Action<object> execute, object owner, bool handled)
+        {
+            _execute = execute ?? throw new ArgumentNullException("execute");
+        }
+
         #endregion
 
         #region 公共方法
@@ -89,6 +102,11 @@ namespace QUABERIX.Common.Keys
         {
             try
             {
+                if (_execute != null)
+                {
+                    _execute(parameter);
+                    return;
+                }
                 // Parameters of any other type are ignored, so the callback only ever sees a
                 // KeyCommandParameter.
                 if (!(parameter is KeyCommandParameter param))
