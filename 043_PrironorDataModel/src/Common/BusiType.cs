@@ -25,6 +25,8 @@ namespace Prironor.DataModel.Common
     ClientTrading = 17,//客户交易
     TradingUnit = 18,//交易单元
     ColTrading = 19,//合单交易
-    ColHKTrading = 20//合单港股交易
+    ColHKTrading = 20,//合单港股交易
+    hedgeOpt = 21,//套保期权
+    OftenETF = 22//常用ETF
   }
 }

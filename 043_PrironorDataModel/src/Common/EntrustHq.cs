@@ -148,4 +148,14 @@ public class EntrustHq
 			_entrustPx = value;
 		}
 	}
+
+	/// <summary>
+	/// 最小委托数量
+	/// </summary>
+	public int MinAmount { get; set; }
+
+	/// <summary>
+	/// 行情快照
+	/// </summary>
+	public Prironor.DataModel.Hq.Rsponse.RspQryHQSnapshot HQ { get; set; }
 }

@@ -10,10 +10,10 @@ namespace Prironor.Plugin.Trade.Common
         public static OrderCommandExt[] NotAllowModifyPriceOrder =
             new OrderCommandExt[]
             {
-                OrderCommandExt.止损单,
-                OrderCommandExt.止盈单,
-                OrderCommandExt.限损单,
-                OrderCommandExt.限赢单
+                OrderCommandExt.MarketStopLoss,
+                OrderCommandExt.MarketStopProfit,
+                OrderCommandExt.LimitStopLoss,
+                OrderCommandExt.LimitStopProfit
             };
 
         /// <summary>

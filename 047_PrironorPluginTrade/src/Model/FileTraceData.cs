@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 
 namespace Prironor.Plugin.Trade.Model
 {

@@ -263,7 +263,7 @@ namespace Prironor.Plugin.Trade.Model
         {
             get
             {
-                return VolCondition == VolumeCondition.MinVol;
+                return VolCondition == VolumeCondition.Min;
             }
         }
         /// <summary>

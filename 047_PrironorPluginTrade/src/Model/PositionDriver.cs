@@ -7,10 +7,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using Prironor.Persistence;
-using Prironor.DataModel.Configs;
 using HSUCF.WPF.Controls;
 using Prironor.Business;
-using Prironor.DataModel.Trade.CmdDataStructure;
 namespace Prironor.Plugin.Trade.Model
 {
     public class PositionDriver : ObservableObject

@@ -4,7 +4,6 @@ using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
-using Prironor.Utility;
 using System;
 using System.Linq;
 using System.Windows.Data;
@@ -76,8 +75,5 @@ namespace Prironor.Plugin.Trade.Model
         }
     }
 
-    public class TradeHQCode
-    {
-        public RspQryHQSnapshot HQ { get; set; }
-    }
+    // TradeHQCode: the same class is built from Prironor.DataModel (Hq/Rsponse/TradeHQCode.cs).
 }

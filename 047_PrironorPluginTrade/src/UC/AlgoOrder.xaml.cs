@@ -1,6 +1,6 @@
 using HSUCF.WPF.Controls;
 using Prironor.Business.Core.Services;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Interface;
 using System;

@@ -1,6 +1,5 @@
 using HSUCF.WPF.Controls;
 using Prironor.Common.Config;
-using Prironor.Common.Log;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using System.Windows;

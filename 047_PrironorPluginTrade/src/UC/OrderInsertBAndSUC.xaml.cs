@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using Prironor.Plugin.Trade.ViewModel;
 
 namespace Prironor.Plugin.Trade.UC

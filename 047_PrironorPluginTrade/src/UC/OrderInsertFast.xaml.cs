@@ -5,8 +5,6 @@ using Prironor.DataModel.Common;
 using Prironor.Plugin.Trade.ViewModel;
 using HSUCF.WPF.Controls;
 using System.Text.RegularExpressions;
-using Prironor.DataModel.DataModel.PMS1.Res;
-using HSUCF.WPF.GridControl;
 using Prironor.Common;
 
 

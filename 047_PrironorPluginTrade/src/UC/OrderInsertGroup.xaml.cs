@@ -4,13 +4,11 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Prironor.DataModel.DataModel.PMS1.Res;
 using Prironor.Plugin.Trade.ViewModel;
 using Prironor.Plugin.Trade.UcExtend;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Common;
 using HSUCF.WPF.Core;
-using HSUCF.WPF.GridControl;
 using Prironor.DataModel.Hq;
 using HSUCF.WPF.Controls;
 

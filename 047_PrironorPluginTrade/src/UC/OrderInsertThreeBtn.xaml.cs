@@ -3,15 +3,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Mt.Common;
+using Prironor.Common;
 using Prironor.Log;
 using Prironor.Plugin.Trade.ViewModel;
-using Mt.Common.Lang;
-using Mt.Common.Config;
+using Prironor.Common.Config;
 using HSUCF.WPF.Controls;
 using Prironor.DataModel.Hq.Rsponse;
 using QUABERIX.Common.Keys;
-using Prironor.DataModel.Trade;
 
 namespace Prironor.Plugin.Trade.UC
 {

@@ -1,26 +1,15 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
-using Prironor.Business.Core.CMS.Enums;
-using Prironor.CMS.LocalCache.Dto;
 using Prironor.Common.Config;
-using Prironor.Common.Enums;
-using Prironor.CustomControls.Extensions;
-using Prironor.DataModel.Client.Handle;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.DataModel.Stg;
 using Prironor.Log;
 using Prironor.Plugin.Trade.UcExtend;
 using System.Windows;
 using System.Windows.Controls;
-using Prironor.DataModel.Client.Enums;
-using Prironor.DataModel.Config;
 using Prironor.Plugin.Trade.ViewModel;
-using Prironor.Stg.RealTime;
-using Prironor.Trade.Order.Request;
 using System;
 using System.Windows.Input;
-using Prironor.Trade.Risk.Enums;
 
 namespace Prironor.Plugin.Trade.UC
 {

@@ -1,13 +1,11 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Keys;
-using Mt.Common.Config;
-using Mt.Common.Lang;
+using Prironor.Common.Config;
 using Prironor.CustomControls;
 using Prironor.DataModel;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
-using Prironor.DataModel.Trade;
 using Prironor.Log;
 using Prironor.Plugin.Trade.ViewModel;
 using System;

@@ -1,10 +1,7 @@
 using HSUCF.WPF.Core;
-using Prironor.CustomControls.Control;
 using Prironor.CustomControls.MTControl;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Entrust;
 using Prironor.Log;
-using Prironor.Plugin.Trade.Enums;
 using Prironor.Plugin.Trade.ViewModel;
 using System;
 using System.Windows;

@@ -1,5 +1,4 @@
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Core.Converters;
 using HSUCF.WPF.Controls;
 using Prironor.Business.Core;
 using Prironor.Business.Core.Services;
@@ -8,10 +7,8 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
-using Prironor.Plugin.Trade.Commands;
 using Prironor.Plugin.Trade.Model;
 using Prironor.Plugin.Trade.ViewModel;
-using Prironor.Utility;
 using System;
 using System.Collections.Concurrent;
 using System.Windows;

@@ -7,7 +7,6 @@ using Prironor.Plugin.Trade.ViewModel;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Prironor.Plugin.Business;
 using Prironor.DataModel.Hq.Rsponse;
 using System.Linq.Expressions;
 
@@ -68,7 +67,7 @@ namespace Prironor.Plugin.Trade.UC
                 window = new ConditionView();
             }
 
-            window.Owner = Mt.Common.Public.PBoxContext.MainWindow;
+            window.Owner = Prironor.Common.Public.PBoxContext.MainWindow;
             window.Show();
         }
 

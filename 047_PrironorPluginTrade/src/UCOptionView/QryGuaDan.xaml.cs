@@ -1,8 +1,8 @@
 using HSUCF.WPF.Controls;
 using QUABERIX.Common.Keys;
 using Prironor.Business.Core.Services;
-using Mt.Common.Extend;
-using Mt.Common.Utilities;
+using Prironor.Common.Extend;
+using Prironor.Common.Utilities;
 using Prironor.CustomControls;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;
@@ -399,7 +399,7 @@ namespace Prironor.Plugin.Trade.UCOptionView
                     double minTickSize = PublicDataService.GetInstance().GetStepPrice(qryOrder.EntrustCode, qryOrder.ExchangeType);
                     // Price is snapped to the tick size before comparing, so an edit that rounds
                     // back to the original price asks no confirmation and sends nothing.
-                    qryOrder.NewEntrustPrice = Mt.Common.Extend.Util.RoundByTick(qryOrder.NewEntrustPrice, minTickSize);
+                    qryOrder.NewEntrustPrice = Prironor.Common.Extend.Util.RoundByTick(qryOrder.NewEntrustPrice, minTickSize);
                     if (qryOrder.EntrustPrice != qryOrder.NewEntrustPrice)
                     {
                         // The final-state check is repeated at commit because the order may have

@@ -14,7 +14,7 @@ using Prironor.Plugin.Trade.Model;
 using Prironor.Plugin.Trade.UcExtend;
 using Prironor.Plugin.Trade.ViewModel;
 using HSUCF.WPF.Controls;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 
 namespace Prironor.Plugin.Trade.UCOptionView
 {

@@ -1,4 +1,3 @@
-using Prironor.CustomControls.CtrlSoftKeyBoard;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Log;
@@ -11,12 +10,7 @@ using System.Windows.Input;
 using Prironor.Common.Utilities;
 using Prironor.Plugin.Trade.Model;
 using Prironor.Business.Core;
-using Prironor.Business.Core.Helper;
-using Prironor.Business.Core.Models;
-using Prironor.Persistence.SqliteDB.Entity.WebpageEntity;
-using Prironor.Log.LogType;
 using Prironor.CustomControls.MTControl;
-using Prironor.Company.Config;
 
 namespace Prironor.Plugin.Trade.UCOptionView
 {

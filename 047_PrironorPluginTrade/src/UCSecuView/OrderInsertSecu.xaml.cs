@@ -1,16 +1,13 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
-using Prironor.Common.AuthorityListCenter;
 using Prironor.Common.Extend;
 using Prironor.Common.Utilities;
-using Prironor.DataModel.Authority;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Interface;
 using Prironor.DataModel.Request;
 using Prironor.Log;
 using Prironor.Plugin.Trade.Model;
-using Prironor.Plugin.Trade.Tool;
 using Prironor.Plugin.Trade.UcExtend;
 using Prironor.Plugin.Trade.ViewModel;
 using System;

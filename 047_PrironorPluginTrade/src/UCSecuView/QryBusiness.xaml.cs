@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 
 using QUABERIX.Common.Keys;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using Prironor.CustomControls;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;

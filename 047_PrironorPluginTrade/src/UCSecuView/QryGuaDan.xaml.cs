@@ -9,7 +9,6 @@ using System.Windows.Threading;
 using Prironor.Plugin.Trade.ViewModel;
 using Prironor.Log;
 using Prironor.DataModel.Interface;
-using Prironor.DataModel.Userlogon;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.Common;
 using QUABERIX.Common.Keys;
@@ -18,7 +17,6 @@ using System.Windows.Controls.Primitives;
 using Prironor.CustomControls;
 using HSUCF.WPF.Controls;
 using Prironor.Common.Extend;
-using Prironor.Business.Formula;
 using Prironor.Common.Utilities;
 using Prironor.Plugin.Trade.View;
 

@@ -1,5 +1,4 @@
 using System;
-using Prironor.Common.Criterias;
 using Prironor.Common.Utilities;
 using System.Windows.Data;
 

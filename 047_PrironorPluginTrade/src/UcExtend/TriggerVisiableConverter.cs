@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Data;
 using System.Windows;
-using Prironor.DataModel.Trader;
 using Prironor.Log;
 
 namespace Prironor.Plugin.Trade.UcExtend

@@ -1,5 +1,4 @@
 using Prironor.Common.Utilities;
-using Prironor.Common.Utils;
 using HSUCF.WPF.Core;
 using Microsoft.Win32;
 using Prironor.DataModel.Common;
@@ -17,10 +16,7 @@ using Prironor.Plugin.Trade.Model;
 using Prironor.Plugin.Trade.ViewModel;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
-using Prironor.Term.Model.Implement;
-using Prironor.Term.Model.Common;
 using static Prironor.Plugin.Trade.Model.VmRsQryFund;
-using Prironor.Business.Core.Invoke;
 
 namespace Prironor.Plugin.Trade.View
 {

@@ -6,8 +6,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
-using Mt.Common.Public;
-using Mt.Common.Extend;
+using Prironor.Common.Public;
+using Prironor.Common.Extend;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Combine;
@@ -20,7 +20,7 @@ using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using System.Windows.Input;
 using Prironor.DataModel;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using System.Collections.ObjectModel;
 using Prironor.Business.Cmd;
 using System.ComponentModel;
@@ -613,8 +613,8 @@ namespace Prironor.Plugin.Trade.View
             double Value = 0;
             // Besides a number, only three resource keywords are accepted as a price: "OpenUpper",
             // "RunPrice" and "Trigger". Any other text is rejected.
-            if (!double.TryParse(info.EntrustPrice, out Value) && info.EntrustPrice != Mt.Common.Utilities.ResourceUtility.LoadString("OpenUpper")&& info.EntrustPrice != Mt.Common.Utilities.ResourceUtility.LoadString("RunPrice")
-                 && info.EntrustPrice != Mt.Common.Utilities.ResourceUtility.LoadString("Trigger"))
+            if (!double.TryParse(info.EntrustPrice, out Value) && info.EntrustPrice != Prironor.Common.Utilities.ResourceUtility.LoadString("OpenUpper")&& info.EntrustPrice != Prironor.Common.Utilities.ResourceUtility.LoadString("RunPrice")
+                 && info.EntrustPrice != Prironor.Common.Utilities.ResourceUtility.LoadString("Trigger"))
             {
                 HsMessageBox.Show(ResourceUtility.LoadString("JiaGeBuHeFa")); return false;
             }
@@ -697,7 +697,7 @@ namespace Prironor.Plugin.Trade.View
                 info.EntrustKp = value.EntrustKp;
                 // Quick input always sets the price to the market-price keyword, not to the
                 // incoming price.
-                info.EntrustPrice =   Mt.Common.Utilities.ResourceUtility.LoadString("RunPrice");
+                info.EntrustPrice =   Prironor.Common.Utilities.ResourceUtility.LoadString("RunPrice");
                 info.EntrustAmount = value.EntrustAmount;
                 info.HedgeType = value.Hedge;
                 info.SelectedCode = hq;

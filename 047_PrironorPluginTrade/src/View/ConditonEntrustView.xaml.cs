@@ -1,8 +1,8 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Keys;
-using Mt.Common;
-using Mt.Common.Public;
+using Prironor.Common;
+using Prironor.Common.Public;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;
 using Prironor.Log;

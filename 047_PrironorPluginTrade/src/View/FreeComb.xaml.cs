@@ -2,11 +2,9 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using QUABERIX.Common.Util;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.Plugin.Trade.View.Base;
 using Prironor.Plugin.Trade.ViewModel;
 
 namespace Prironor.Plugin.Trade.View

@@ -1,5 +1,5 @@
 using System;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;

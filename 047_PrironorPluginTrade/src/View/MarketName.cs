@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 
 namespace Prironor.Plugin.Trade.View

@@ -1,6 +1,5 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Core.MVVM;
 using Prironor.Business.Core.Services;
 using Prironor.Common;
 using Prironor.Common.Utilities;

@@ -2,7 +2,6 @@
 
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Core.MVVM;
 using Prironor.Business.Core.Services;
 using Prironor.Common;
 using Prironor.Common.Utilities;

@@ -1,6 +1,5 @@
 using HSUCF.WPF.Controls;
 using Prironor.Common.Config;
-using Prironor.Common.Excel;
 using Prironor.Common.Utilities;
 using Prironor.Plugin.Trade.Model;
 using System.Collections.Generic;

@@ -6,8 +6,6 @@ using Prironor.CustomControls;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Enums;
-using Prironor.DataModel.Invokes;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Interface;
 using Prironor.DataModel.Request;
@@ -19,7 +17,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Prironor.Log;
-using Prironor.Common.Utils;
 
 namespace Prironor.Plugin.Trade.View
 {

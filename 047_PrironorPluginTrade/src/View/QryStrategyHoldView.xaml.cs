@@ -9,7 +9,6 @@ using Prironor.Plugin.Trade.ViewModel;
 using HSUCF.WPF.Core;
 using Prironor.DataModel.Interface;
 using Prironor.DataModel.Common;
-using adpater;
 using QUABERIX.Common.Keys;
 
 namespace Prironor.Plugin.Trade.View

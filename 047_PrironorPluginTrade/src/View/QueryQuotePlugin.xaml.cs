@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
-using Mt.Common.Config;
+using Prironor.Common.Config;
 using Prironor.DataModel.Common;
 using Prironor.Log;
 

@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using HSUCF.WPF.Core;
 
 using Prironor;
-using Prironor.Trade;
-using Prironor.Business.Base;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {

@@ -1,8 +1,6 @@
 using HSUCF.WPF.Core;
 
 using Prironor;
-using Prironor.Trade;
-using Prironor.Business.Base;
 
 
 

@@ -10,17 +10,12 @@ using Prironor.Common.Utilities;
 using System.Windows;
 using Prironor.Common;
 using Prironor.Common.Converters;
-using Prironor.Common.CustomCtrl;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.DataModel.Internal.Rsponse;
 using Prironor.Business.Core;
-using Prironor.Common.Controls;
 using Prironor.DataModel.Common;
 using System.Windows.Controls;
-using Prironor.Business.Cmd.Response;
 using System.Threading;
 using Prironor.Business.Core.Services;
-using Prironor.DataModel.Business.Request;
 using Prironor.Log;
 
 namespace Prironor.Plugin.Trade.ViewModel

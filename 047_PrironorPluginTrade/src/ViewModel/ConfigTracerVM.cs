@@ -4,14 +4,12 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Prironor.Business.Core.Services;
-using Prironor.Business.Core.Interfaces;
 using HSUCF.WPF.Core;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Plugin.Trade.View;
 using Prironor.Common.Extend;
 using HSUCF.WPF.Controls;
-using Prironor.DataModel.Exchange;
 using Prironor.Plugin.Trade.Model;
 using System.Collections.ObjectModel;
 namespace Prironor.Plugin.Trade.ViewModel

@@ -4,13 +4,11 @@ using System.Linq;
 using System.Windows.Input;
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Keys;
-using QUABERIX.Common.Util;
 using Prironor.Business.Core.Services;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.Request;
-using Prironor.Plugin.Trade.ViewModel.Base;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {

@@ -4,8 +4,6 @@ using Prironor.Business.Calc;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Config;
 using Prironor.Common.Utilities;
-using Prironor.Common.Values;
-using Prironor.CustomControls.Controls;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Log;

@@ -5,15 +5,15 @@ using System.Linq;
 using System.Windows.Input;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
-using Mt.Common.Extend;
-using Mt.Common.Utilities;
+using Prironor.Common.Extend;
+using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
 using System.Windows;
 using Prironor.Plugin.Trade.View;
-using Mt.Common.Public;
+using Prironor.Common.Public;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {

@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using Prironor.DataModel;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Enums;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
 using System.Collections.ObjectModel;
@@ -14,7 +13,6 @@ using HSUCF.WPF.Core;
 using Prironor.Log;
 using Prironor.DataModel.Request;
 using HSUCF.WPF.Controls;
-using Mt.Common.Configuration;
 using System.Windows.Threading;
 
 namespace Prironor.Plugin.Trade.ViewModel

@@ -5,12 +5,9 @@ using Prironor.DataModel.UserComb;
 using Prironor.Business.Cmd.Services;
 using Prironor.Log;
 using System.Windows;
-using Prironor.Common.DataModel;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.TradeCmd;
 using Prironor.Business.Calc;
-using Prironor.DataModel.TransferData;
-using Prironor.DataModel.RealQuotation;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {

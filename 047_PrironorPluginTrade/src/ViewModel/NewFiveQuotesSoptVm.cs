@@ -1,19 +1,8 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core;
-using Prironor.Business.Core.Base;
-using Mt.Common.Log;
-using Mt.Common.Util;
-using Prironor.DataModel.Enum;
-using Prironor.DataModel.HQ;
-using Prironor.DataModel.RefData.Secu;
-using Prironor.Persistence.RefData;
-using Prironor.Persistence.Trade.Dao;
 using Prironor.Plugin.Trade.Model;
-using Prironor.Plugin.Trade.Util;
 using Prironor.Plugin.Trade.View;
-using Prironor.Plugin.Trade.ViewModel.Util;
-using Mt.Util.Log;
 using System;
 using System.Windows.Threading;
 

@@ -1,6 +1,5 @@
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
-using Prironor.Common.Constant;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.Plugin.Trade.View;

@@ -1,4 +1,3 @@
-using HSUCF.WPF.Core.MVVM;
 using System;
 using System.Collections.ObjectModel;
 

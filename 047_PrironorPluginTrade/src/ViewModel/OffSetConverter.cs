@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media.Animation;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {

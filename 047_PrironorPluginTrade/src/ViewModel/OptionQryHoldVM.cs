@@ -1,10 +1,10 @@
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
-using Mt.Common.Config;
-using Mt.Common.Converters;
-using Mt.Common.Extend;
-using Mt.Common.Public;
-using Mt.Common.Utilities;
+using Prironor.Common.Config;
+using Prironor.Common.Converters;
+using Prironor.Common.Extend;
+using Prironor.Common.Public;
+using Prironor.Common.Utilities;
 using Prironor.CustomControls;
 using Prironor.CustomControls.Dialog;
 using Prironor.DataModel.Combine;

@@ -21,13 +21,13 @@ using Prironor.Plugin.Trade.View;
 using Prironor.Log;
 using Prironor.CustomControls.Dialog;
 using Prironor.Business.Core.Services.Detail;
-using Mt.Common.Utilities;
-using Mt.Common.Extend;
-using Mt.Common.Public;
-using Mt.Common.Config;
+using Prironor.Common.Utilities;
+using Prironor.Common.Extend;
+using Prironor.Common.Public;
+using Prironor.Common.Config;
 using System.Threading.Tasks;
 using Prironor.DataModel.Hq.Rsponse;
-using Mt.Common;
+using Prironor.Common;
 using Prironor.Plugin.Trade;
 namespace Prironor.Plugin.Trade.ViewModel
 {

@@ -1,6 +1,5 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
-using Prironor.Business.Core.Listener;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Config;
 using Prironor.Common.Extend;
@@ -8,7 +7,6 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Prironor.Log.Services;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

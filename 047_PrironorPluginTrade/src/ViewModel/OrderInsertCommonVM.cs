@@ -11,7 +11,6 @@ using Prironor.Common.Config;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
 using Prironor.Common.Converters;
-using Prironor.Common.MessageBox;
 using Prironor.Common.Public;
 using Prironor.Common.Utilities;
 using Prironor.CustomControls.Dialog;
@@ -19,7 +18,6 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
 using Prironor.DataModel.Request;
-using Prironor.Plugin.Trade.Service;
 using Prironor.Plugin.Trade.Model;
 using Prironor.DataModel.Hq.Rsponse;
 

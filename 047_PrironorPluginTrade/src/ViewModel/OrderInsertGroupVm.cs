@@ -15,7 +15,6 @@ using Prironor.Common.Utilities;
 using Prironor.CustomControls.Dialog;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Constants;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;

@@ -9,11 +9,10 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using Mt.Common.Codec;
-using Mt.Common.Config;
-using Mt.Common.Extend;
-using Mt.Common.Public;
-using Mt.Common.Utilities;
+using Prironor.Common.Config;
+using Prironor.Common.Extend;
+using Prironor.Common.Public;
+using Prironor.Common.Utilities;
 using Prironor.CustomControls.Dialog;
 using Prironor.DataModel;
 using Prironor.DataModel.Common;
@@ -25,7 +24,7 @@ using Prironor.Log;
 
 using Prironor.Business.Core.Services;
 using Prironor.Plugin.Trade.Model;
-using Mt.Common.Converters;
+using Prironor.Common.Converters;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {

@@ -1,5 +1,4 @@
 using HSUCF.WPF.Controls;
-using HSUCF.WPF.Controls.ShellSettingsConfig;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
 using Prironor.CustomControls.Dialog;
@@ -17,7 +16,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using Prironor.Common.Config;
-using Prironor.Common.Log;
 using Prironor.Common.Utilities;
 using System.Windows.Input;
 using Prironor.DataModel.Common;
@@ -26,7 +24,6 @@ using Prironor.Plugin.Trade;
 using Prironor.Common.Converters;
 using Prironor.Common.Public;
 using Prironor.Plugin.Trade.View;
-using Prironor.Common.Type;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {

@@ -17,8 +17,6 @@ using Prironor.Common;
 using Prironor.Common.Config;
 using Prironor.Common.Converters;
 using Prironor.Common.Extend;
-using Prironor.Common.Key;
-using Prironor.Common.Key.OrderKey;
 using Prironor.Common.Public;
 using Prironor.Common.Utilities;
 using Prironor.CustomControls.Dialog;

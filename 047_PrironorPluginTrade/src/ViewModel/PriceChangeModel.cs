@@ -2,7 +2,6 @@ using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Extend;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Constant;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
@@ -17,7 +16,6 @@ using System.Windows.Threading;
 using System.Linq;
 using Prironor.Common.Utilities;
 using HSUCF.WPF.Core;
-using Prironor.Plugin.Trade.Code.Views;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {

@@ -21,12 +21,12 @@ using Prironor.DataModel.TradeCalc;
 using Prironor.Log;
 using Prironor.Plugin.Trade.View;
 using System.Globalization;
-using Mt.Common;
-using Mt.Common.Utilities;
-using Mt.Common.Config;
-using Mt.Common.Extend;
-using Mt.Common.Public;
-using Mt.Common.Converters;
+using Prironor.Common;
+using Prironor.Common.Utilities;
+using Prironor.Common.Config;
+using Prironor.Common.Extend;
+using Prironor.Common.Public;
+using Prironor.Common.Converters;
 using Prironor.DataModel.Combine;
 
 namespace Prironor.Plugin.Trade.ViewModel
@@ -342,7 +342,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             if (user == null)
             {
-                NLogger.LogBusiError(ResourceUtility.LoadString(Mt.Common.StringResources.EntrustUseNullInfo), "");
+                NLogger.LogBusiError(ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustUseNullInfo), "");
             }
             // When the prompt is disabled, the orders are sent right away with no confirmation.
             if (ConfigManager.GetInstance().BizConfig.FastClosePrompt)
@@ -357,7 +357,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     string entrustBs = EntrustConverter.GetBs(reqEntrustField.EntrustBs) as string;
                     string hedge = EntrustConverter.GetHedge(reqEntrustField.Hedge) as string;
 
-                    sb.Append(string.Format(ResourceUtility.LoadString(Mt.Common.StringResources.EntrustShortConfirm2), reqEntrustField.EntrustCode
+                    sb.Append(string.Format(ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustShortConfirm2), reqEntrustField.EntrustCode
                                     , entrustBs
                                     , offsetFlag
                                     , reqEntrustField.EntrustAmount
@@ -367,8 +367,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                 }
                 if (bNeedBackHand)
                 {
-                    second += ResourceUtility.LoadString(Mt.Common.StringResources.EntrustBackConfirm2);
-                    second += ResourceUtility.LoadString(Mt.Common.StringResources.EntrustBackConfirm3);
+                    second += ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustBackConfirm2);
+                    second += ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustBackConfirm3);
                 }
                 MTOrderConfirmDialog orderConfirm = new MTOrderConfirmDialog(Application.Current.FindResource("EntrustConfirm").ToString(), sb.ToString(), second);
                 sb.Clear();
@@ -392,19 +392,19 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 // Every order is sent at its own given price, not a market or queued price type.
                 req.Pt = PriceType.OwnPrice;
-                NLogger.LogBusiBasic(string.Format(ResourceUtility.LoadString(Mt.Common.StringResources.LogEntrust)
-                                             , ResourceUtility.LoadString(Mt.Common.StringResources.LogEntrustShort)
-                                             , ResourceUtility.LoadString(Mt.Common.StringResources.LogEntrustCode)
+                NLogger.LogBusiBasic(string.Format(ResourceUtility.LoadString(Prironor.Common.StringResources.LogEntrust)
+                                             , ResourceUtility.LoadString(Prironor.Common.StringResources.LogEntrustShort)
+                                             , ResourceUtility.LoadString(Prironor.Common.StringResources.LogEntrustCode)
                                              , req.EntrustCode
-                                             , ResourceUtility.LoadString(Mt.Common.StringResources.LogEntrustPrice)
+                                             , ResourceUtility.LoadString(Prironor.Common.StringResources.LogEntrustPrice)
                                              , req.EntrustPrice
-                                             , ResourceUtility.LoadString(Mt.Common.StringResources.LogEntrustNO)
+                                             , ResourceUtility.LoadString(Prironor.Common.StringResources.LogEntrustNO)
                                              , req.EntrustAmount
-                                             , ResourceUtility.LoadString(Mt.Common.StringResources.LogEntrustBs)
+                                             , ResourceUtility.LoadString(Prironor.Common.StringResources.LogEntrustBs)
                                              , EntrustConverter.GetBs(req.EntrustBs)
-                                             , ResourceUtility.LoadString(Mt.Common.StringResources.LogEntrustKp)
+                                             , ResourceUtility.LoadString(Prironor.Common.StringResources.LogEntrustKp)
                                              , EntrustConverter.GetKp(req.EntrustKp)
-                                             , ResourceUtility.LoadString(Mt.Common.StringResources.LogEntrustHedge)
+                                             , ResourceUtility.LoadString(Prironor.Common.StringResources.LogEntrustHedge)
                                              , EntrustConverter.GetHedge(req.Hedge)
                                              ), "");
 
@@ -423,11 +423,11 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             if (rsp.ErrorNo == 0)
             {
-                NLogger.LogBusiInfo(ResourceUtility.LoadString(Mt.Common.StringResources.EntrustSuccess) + rsp.EntrustCode + " 合同号:" + rsp.EntrustNo, "");
+                NLogger.LogBusiInfo(ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustSuccess) + rsp.EntrustCode + " 合同号:" + rsp.EntrustNo, "");
             }
             else
             {
-                NLogger.LogBusiError(ResourceUtility.LoadString(Mt.Common.StringResources.EntrustFailed) + rsp.EntrustCode + ",原因:" + rsp.ErrorInfo, "");
+                NLogger.LogBusiError(ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustFailed) + rsp.EntrustCode + ",原因:" + rsp.ErrorInfo, "");
             }
 
         }
@@ -571,14 +571,14 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
                     if (value.LastPx > item.ExePrice)
                     {
-                        NLogger.LogBusiWarn(string.Format(ResourceUtility.LoadString(Mt.Common.StringResources.NoticeChgPriceTime), item.Code, item.ExeEndDate), "");
+                        NLogger.LogBusiWarn(string.Format(ResourceUtility.LoadString(Prironor.Common.StringResources.NoticeChgPriceTime), item.Code, item.ExeEndDate), "");
                     }
                 }
                 else if (item.OptionsType == 'P')//认沽期权
                 {
                     if (value.LastPx < item.ExePrice)
                     {
-                        NLogger.LogBusiWarn(string.Format(ResourceUtility.LoadString(Mt.Common.StringResources.NoticeChgPriceTime), item.Code, item.ExeEndDate), "");
+                        NLogger.LogBusiWarn(string.Format(ResourceUtility.LoadString(Prironor.Common.StringResources.NoticeChgPriceTime), item.Code, item.ExeEndDate), "");
                     }
                 }
                 RspQryHQSnapshot temp = item;
@@ -610,7 +610,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     //如果是期权的话,进入交割期提示
                     if (PublicDataService.GetInstance().GetCodeType(item.EntrustCode, item.ExchangeType) == BusiType.Option)
                     {
-                        string code = ResourceUtility.LoadString(Mt.Common.StringResources.NoticeExpirePhysDeliv) + item.EntrustCode;
+                        string code = ResourceUtility.LoadString(Prironor.Common.StringResources.NoticeExpirePhysDeliv) + item.EntrustCode;
                         if (hq != null)
                         {
                             // TradeDate is a yyyyMMdd integer; weekEnd is that date plus 7 days in
@@ -623,13 +623,13 @@ namespace Prironor.Plugin.Trade.ViewModel
                             if (PBoxContext.TradeDate < hq.ExeBeginDate && weekEnd > hq.ExeBeginDate)
                             {
                                 //要进入交割
-                                code = code + ResourceUtility.LoadString(Mt.Common.StringResources.NoticeExpirePhysDelivBeg) + hq.ExeBeginDate;
+                                code = code + ResourceUtility.LoadString(Prironor.Common.StringResources.NoticeExpirePhysDelivBeg) + hq.ExeBeginDate;
                                 NLogger.LogSysWarn(code, "");
                             }
                             else if (PBoxContext.TradeDate >= hq.ExeBeginDate && PBoxContext.TradeDate <= hq.ExeEndDate)
                             {
                                 //即将要交割
-                                code = code + ResourceUtility.LoadString(Mt.Common.StringResources.NoticeExpirePhysDelivEnd) + hq.ExeEndDate;
+                                code = code + ResourceUtility.LoadString(Prironor.Common.StringResources.NoticeExpirePhysDelivEnd) + hq.ExeEndDate;
                                 // Only long options with an underlying are tracked, so their
                                 // moneyness is checked as underlying quotes arrive.
                                 if ((!string.IsNullOrWhiteSpace(hq.UnderlyingCode)) && (item.EntrustBs == '1'))
@@ -641,7 +641,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                             else if (PBoxContext.TradeDate < hq.ExeDate && hq.ExeDate <= weekEnd)
                             {
                                 //一星期内一到期
-                                code = code + ResourceUtility.LoadString(Mt.Common.StringResources.NoticeExpirePhysDelivExeDate) + hq.ExeDate;
+                                code = code + ResourceUtility.LoadString(Prironor.Common.StringResources.NoticeExpirePhysDelivExeDate) + hq.ExeDate;
                                 NLogger.LogSysWarn(code, "");
                             }
                         }
@@ -710,7 +710,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 RspQryHold selectedItem = row.DataContext as RspQryHold;
                 if (selectedItem == null)
                 {
-                    NLogger.LogBusiInfo(ResourceUtility.LoadString(Mt.Common.StringResources.EntrustUserSelectHold), "");
+                    NLogger.LogBusiInfo(ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustUserSelectHold), "");
                     return;
                 }
 
@@ -750,7 +750,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     {
                         // A double-click on the close-today or margin column closes only today's
                         // position with '4'.
-                        if (dg.Header.ToString().Equals(ResourceUtility.LoadString(Mt.Common.StringResources.HoldTableCanCloseTodayAmount)) || dg.Header.ToString().Equals(ResourceUtility.LoadString(Mt.Common.StringResources.HoldTableamountmargin)))
+                        if (dg.Header.ToString().Equals(ResourceUtility.LoadString(Prironor.Common.StringResources.HoldTableCanCloseTodayAmount)) || dg.Header.ToString().Equals(ResourceUtility.LoadString(Prironor.Common.StringResources.HoldTableamountmargin)))
                         {
                             reqEntrustField.EntrustAmount = selectedItem.RealEnableAmount;
                             reqEntrustField.EntrustKp = '4';
@@ -804,7 +804,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             //检查用户是否选择合同
             if (SelectedHoldInfo == null)
             {
-                NLogger.LogBusiWarn(ResourceUtility.LoadString(Mt.Common.StringResources.EntrustUserSelectHold), "");
+                NLogger.LogBusiWarn(ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustUserSelectHold), "");
                 return;
             }
             int percent = 1;
@@ -815,7 +815,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
             if (amount == 0 && SelectedHoldInfo.EnableAmount == 0)
             {
-                NLogger.LogBusiWarn(ResourceUtility.LoadString(Mt.Common.StringResources.EntrustUserSelecNotAmt), "");
+                NLogger.LogBusiWarn(ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustUserSelecNotAmt), "");
                 return;
             }
             // A small position rounds down to 0, so at least 1 lot is closed.
@@ -846,14 +846,14 @@ namespace Prironor.Plugin.Trade.ViewModel
             //检查用户是否选择合同
             if (SelectedHoldInfo == null)
             {
-                NLogger.LogBusiWarn(ResourceUtility.LoadString(Mt.Common.StringResources.EntrustUserSelectHold), "");
+                NLogger.LogBusiWarn(ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustUserSelectHold), "");
                 return;
             }
             int amount = SelectedHoldInfo.EnableAmount;
 
             if (amount == 0)
             {
-                NLogger.LogBusiWarn(ResourceUtility.LoadString(Mt.Common.StringResources.EntrustUserSelecNotAmt), "");
+                NLogger.LogBusiWarn(ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustUserSelecNotAmt), "");
                 return;
             }
 
@@ -876,14 +876,14 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             if (rspQryHold.ExchangeType == ExchangeType.SHType || rspQryHold.ExchangeType == ExchangeType.SZType)
             {
-                HsMessageBox.Show(ResourceUtility.LoadString(Mt.Common.StringResources.EntrustHedgeSet));
+                HsMessageBox.Show(ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustHedgeSet));
                 return;
             }
             // Hedging rules apply only to product type '2'; stock exchange holds are rejected
             // above.
             if (rspQryHold.ProductType != '2')
             {
-                HsMessageBox.Show(ResourceUtility.LoadString(Mt.Common.StringResources.EntrustHedgeSetCom));
+                HsMessageBox.Show(ResourceUtility.LoadString(Prironor.Common.StringResources.EntrustHedgeSetCom));
                 return;
             }
             // Creates the singleton first so the rules are fetched before the view opens.

@@ -1,10 +1,9 @@
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Keys;
 using Prironor.Business.Core.Services;
-using Prironor.Business.Core.Utils;
-using Mt.Common.Config;
-using Mt.Common.Converters;
-using Mt.Common.Utilities;
+using Prironor.Common.Config;
+using Prironor.Common.Converters;
+using Prironor.Common.Utilities;
 using Prironor.CustomControls;
 using Prironor.CustomControls.Dialog;
 using Prironor.DataModel.Combine;

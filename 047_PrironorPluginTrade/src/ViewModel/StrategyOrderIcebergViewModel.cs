@@ -4,9 +4,9 @@ using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
-using Mt.Common.Config;
-using Mt.Common.Converters;
-using Mt.Common.Utilities;
+using Prironor.Common.Config;
+using Prironor.Common.Converters;
+using Prironor.Common.Utilities;
 using Prironor.CustomControls.Dialog;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
@@ -27,7 +27,7 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using System.Windows.Input;
-using CodeTable = Mt.Common.Converters.CodeTable;
+using CodeTable = Prironor.Common.Converters.CodeTable;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {

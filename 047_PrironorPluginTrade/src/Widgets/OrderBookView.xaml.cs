@@ -1,14 +1,9 @@
-using A9ciikTeqCjtBQSdth;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.Req;
 using Prironor.Log;
-using Prironor.Plugin.Trade.Dialog;
 using Prironor.Plugin.Trade.Keys;
-using Prironor.Plugin.Trade.Views;
-using PluginInterface.Keys;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -6,7 +6,7 @@ using System.Windows.Input;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using Microsoft.Win32;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using Prironor.CustomControls;
 using Prironor.Plugin.Trade.ViewModel.Sopt;
 

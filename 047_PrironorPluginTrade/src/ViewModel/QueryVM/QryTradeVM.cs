@@ -1,7 +1,7 @@
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
-using Mt.Common.Config;
-using Mt.Common.Extend;
+using Prironor.Common.Config;
+using Prironor.Common.Extend;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;

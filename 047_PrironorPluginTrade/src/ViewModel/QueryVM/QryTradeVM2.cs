@@ -2,7 +2,6 @@ using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
 using Prironor.Common;
 using Prironor.Common.Config;
-using Prironor.Common.Log;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;

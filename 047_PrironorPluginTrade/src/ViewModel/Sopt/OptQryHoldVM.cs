@@ -1,7 +1,3 @@
-using Prironor.BusinessService.TrdQry;
-using Prironor.Common.Tradable;
-using Prironor.DataModel.Sopt;
-using Prironor.Plugin.Trade.Interface;
 using Prironor.Plugin.Trade.View.Sopt;
 
 namespace Prironor.Plugin.Trade.ViewModel.Sopt
