@@ -50,7 +50,7 @@ namespace Prironor.Plugin.OptionStrategy.ViewModel
         public void Test(UserBase user)
         {
             // Exactly one branch can match. Other business types raise nothing.
-            if (user.BusiType == BusiType.opt)//账户
+            if (user.BusiType == BusiType.BusiSopt)//账户
             {
                 // The null-conditional call makes this a no-op when no handler is attached.
                 _accountChanged?.Invoke(new HSQC.Account() {AccountType = OptionGroupAccountType.Spec, AccountID = user.AccountID, AcountName = user.AccountName});
@@ -59,7 +59,7 @@ namespace Prironor.Plugin.OptionStrategy.ViewModel
             {
                 _accountChanged?.Invoke(new HSQC.Account() { AccountType = OptionGroupAccountType.Hedge, AccountID = user.AccountID, AcountName = user.AccountName });
             }
-            if (user.BusiType == BusiType.gdStock)//账户
+            if (user.BusiType == BusiType.BusiSecu)//账户
             {
                 _accountChanged?.Invoke(new HSQC.Account() { AccountType = OptionGroupAccountType.Stock, AccountID = user.AccountID, AcountName = user.AccountName });
             }     

@@ -81,7 +81,7 @@ namespace Prironor.Plugin.OptionStrategy.ViewModel
 
             // Only opt, hedgeOpt and gdStock are mapped, to Spec, Hedge and Stock. Other types add
             // no account.
-            if (userbase.BusiType == Prironor.DataModel.Common.BusiType.opt)//账户
+            if (userbase.BusiType == Prironor.DataModel.Common.BusiType.BusiSopt)//账户
             {
                 HSQCContext.EntrustData.AddAccount(new HSQC.Account() { AccountType = OptionGroupAccountType.Spec, AccountID = userbase.AccountID, AcountName = userbase.AccountName });
             }
@@ -89,7 +89,7 @@ namespace Prironor.Plugin.OptionStrategy.ViewModel
             {
                 HSQCContext.EntrustData.AddAccount(new HSQC.Account() { AccountType = OptionGroupAccountType.Hedge, AccountID = userbase.AccountID, AcountName = userbase.AccountName });
             }
-            if (userbase.BusiType == Prironor.DataModel.Common.BusiType.gdStock)//账户
+            if (userbase.BusiType == Prironor.DataModel.Common.BusiType.BusiSecu)//账户
             {
                 HSQCContext.EntrustData.AddAccount(new HSQC.Account() { AccountType = OptionGroupAccountType.Stock, AccountID = userbase.AccountID, AcountName = userbase.AccountName });
             }

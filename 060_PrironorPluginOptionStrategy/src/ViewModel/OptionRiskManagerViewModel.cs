@@ -75,7 +75,7 @@ namespace Prironor.Plugin.OptionStrategy.ViewModel
             HSQCContext.EntrustData.SetDataApi(RiskDataApi);
 
             // A user whose BusiType is none of these three gets no registered account.
-            if (userbase.BusiType == Prironor.DataModel.Common.BusiType.opt)//账户
+            if (userbase.BusiType == Prironor.DataModel.Common.BusiType.BusiSopt)//账户
             {
                 HSQCContext.EntrustData.AddAccount(new HSQC.Account() { AccountType = OptionGroupAccountType.Spec, AccountID = userbase.AccountID, AcountName = userbase.AccountName });
             }
@@ -83,7 +83,7 @@ namespace Prironor.Plugin.OptionStrategy.ViewModel
             {
                 HSQCContext.EntrustData.AddAccount(new HSQC.Account() { AccountType = OptionGroupAccountType.Hedge, AccountID = userbase.AccountID, AcountName = userbase.AccountName });
             }
-            if (userbase.BusiType == Prironor.DataModel.Common.BusiType.gdStock)//账户
+            if (userbase.BusiType == Prironor.DataModel.Common.BusiType.BusiSecu)//账户
             {
                 HSQCContext.EntrustData.AddAccount(new HSQC.Account() { AccountType = OptionGroupAccountType.Stock, AccountID = userbase.AccountID, AcountName = userbase.AccountName });
             }
