@@ -8,7 +8,7 @@ namespace Prironor.Plugin.UserComb.Providers
   using System.Collections.ObjectModel;
   using Prironor.CustomControls;
 
-  public class AllCodeSuggestionProvider : MTControl.ISuggestionProvider, INotifyPropertyChanged
+  public class AllCodeSuggestionProvider : CustomControls.MTControl.ISuggestionProvider, INotifyPropertyChanged
   {
     Func<string, string, bool> filterFunc;
     #region Properties

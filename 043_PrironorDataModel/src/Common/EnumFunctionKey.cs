@@ -29,5 +29,40 @@ namespace Prironor.DataModel.Common
     IncomeOrder = 616, //收益
     StrategyHold = 617, //策略持仓
     Funds = 618, //资金
+    UICAgglomerationQryCmd = 671, //组合指令查询
+    // 查询面板的插件键与面板内热键
+    F1, //全部
+    F2, //未成交/委托查询
+    F3, //已成交
+    F4, //全撤
+    F7, //成交查询
+    QRYGUADAN, //挂单查询
+    CANCELORDER, //撤单
+    Qry_Hold, //持仓查询
+    Ctrl_W, //证券挂单
+    Ctrl_Y, //证券全撤
+    F2_COMB_QUERY, //证券成交查询
+    F3_COMB_QUERY, //成交全部
+    F4_COMB_QUERY, //成交按合约
+    F5_COMB_QUERY, //成交按委托
+    F6_COMB_QUERY, //成交按价格
+    KeySecuQbwt, //证券委托：全部委托
+    KeySecuCxwt, //证券委托：可撤委托
+    KeySecuCjwt, //证券委托：成交委托
+    KeySecuDbwt, //证券委托：撤单委托
+    SPLIT12, //证券持仓
+    OptionBusiness, //期权成交查询
+    OptionBusiness_AllBusiness,
+    OptionBusiness_ContractBusiness,
+    OptionBusiness_EntrustBusiness,
+    OptionBusiness_PriceBusiness,
+    OptionQryCancel, //期权挂单
+    Option_RespMultiCancel, //期权批量撤单
+    QryFundsAccount, //期权持仓
+    OPTION_TradeView_OrderView_Menu, //期权委托查询
+    OPTION_TradeView_OrderView_GlobalWithdrawAll,
+    OPTION_TradeView_OrderView_FilterAll,
+    OPTION_TradeView_OrderView_FilterUnorder,
+    OPTION_TradeView_OrderView_FilterDeal,
   }
 }

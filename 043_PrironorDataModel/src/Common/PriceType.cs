@@ -12,6 +12,8 @@ namespace Prironor.DataModel.Common
     [Description("对手价")]
     RivalPx,
     [Description("排队价")]
-    ListPx
+    ListPx,
+    [Description("指定价")]
+    LimitPrice
   }
 }

@@ -46,6 +46,14 @@ namespace Prironor.DataModel.Common
     Core = 'b',
     Guangfa = 'c',
     MidRisk = 'd',
-    TDF = 'e'//QUABERIX行情
+    TDF = 'e',//QUABERIX行情
+    // 支持对锁规则设置的柜台
+    HUIZEX = 'f',
+    HUIZEX_CJ = 'g',
+    HUIZEX_QQ = 'h',//期权
+    HUIZEX_QQ_CJ = 'i',
+    HUIZEX_ZG = 'j',
+    HUIZEX_ZG_CJ = 'k',
+    HUIZEX_XK_CJ = 'l'
   }
 }

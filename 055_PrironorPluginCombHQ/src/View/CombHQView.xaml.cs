@@ -189,6 +189,18 @@ namespace Prironor.Plugin.CombHQ.View
         }
 
 
+        // A click or double-click on a row hands the row's quote to the view model, which
+        // publishes it for the order window.
+        private void UserCombDataGrid_Click(object sender, MouseButtonEventArgs e)
+        {
+            viewModel.CombHQSelectedCommand.Execute(new ExCommandParameter { Sender = sender, EventArgs = e, Parameter = UserCombDataGrid.SelectedItem });
+        }
+
+        private void UserCombDataGrid_DoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            viewModel.MouseDoubleClickCommand.Execute(new ExCommandParameter { Sender = sender, EventArgs = e, Parameter = UserCombDataGrid.SelectedItem });
+        }
+
         public ICommand ChangeTabPageNameCommand
         {
             get
@@ -211,7 +223,7 @@ namespace Prironor.Plugin.CombHQ.View
                             userCombPageModel.PageName = view.Name;
                             // The model is updated before saving so the stored name matches the
                             // header set next.
-                            UserCombHQSelectionSqlLiteService.GetInstance().UpdateCombPage(userCombPageModel);
+                            UserCombHQSelectionSqlLiteService.GetInstance().UpdateCombPageName(userCombPageModel);
                             tabItem.Header = view.Name;
                             
                         }

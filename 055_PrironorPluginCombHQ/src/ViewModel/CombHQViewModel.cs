@@ -176,7 +176,7 @@ namespace Prironor.Plugin.CombHQ.ViewModel
 				return;
 			}
 			EntrustHq entrustHq = new EntrustHq();
-			entrustHq.Type = EntrustHqType.Click;
+			entrustHq.Type = EntrustHqType.ClickQuote;
 			entrustHq.ExchangeType = rspQryHQSnapshot.ExchangeType;
 			entrustHq.LastPx = rspQryHQSnapshot.LastPx;
 			entrustHq.Code = rspQryHQSnapshot.Code;
@@ -233,7 +233,7 @@ namespace Prironor.Plugin.CombHQ.ViewModel
 			string header = (string)currentCell.Column?.Header;
 			currentCell.Column.Header.ToString();
 			EntrustHq entrustHq = new EntrustHq();
-			entrustHq.Type = EntrustHqType.DoubleClick;
+			entrustHq.Type = EntrustHqType.DblClickQuote;
 			entrustHq.ExchangeType = rspQryHQSnapshot.ExchangeType;
 			entrustHq.LastPx = rspQryHQSnapshot.LastPx;
 			entrustHq.Code = rspQryHQSnapshot.Code;
