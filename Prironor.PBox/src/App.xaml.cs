@@ -1,5 +1,6 @@
 using System.Windows;
 using HSUCF.WPF.Core;
+using Prironor.Business.Cmd.Services;
 using Prironor.Business.Command;
 using Prironor.Business.Core;
 using Prironor.Common.Config;
@@ -27,8 +28,9 @@ namespace Prironor.PBox
                 Shutdown();
                 return;
             }
-            // The day's data is in: the instruction executor loads its instructions.
+            // The day's data is in: the instruction executor loads its instructions, the command lists their orders.
             UcfContext.EventAggregator.Publish(new DataInitFinish { IsLoginFinsh = true }, false);
+            CMDCoreDataService.GetInstance().Init();
 
             var main = new MainWindow(MenuList.Load(config.GetConfigFilePath(MenuList.FileName)));
             PBoxContext.MainWindow = main;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Windows.Controls;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
+using Prironor.Business.Cmd.Services;
 using Prironor.Common.Config;
 using Prironor.DataModel.Combine;
 using QUABERIX.Core;
@@ -26,8 +27,10 @@ namespace Prironor.PBox
                 mainMenu.Items.Add(CreateItem(menu));
             }
             // Plugins store their own layout when the host saves it; the settings then go to disk.
+            // The exit tasks (e.g. withdrawing running commands) run first.
             Closing += (s, e) =>
             {
+                ExitTaskManager.GetInstance().RunTasks(10000);
                 UcfContext.PluginOper.SaveLayout();
                 ConfigManager.GetInstance().Save();
             };

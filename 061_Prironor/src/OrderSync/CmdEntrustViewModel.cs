@@ -4,7 +4,7 @@ namespace OrderSync
 	using Localization;
 	using Prironor.Business.Cmd.Services;
 	using Prironor.Business.Core.Services;
-	using Mt.Common.Converters;
+	using Prironor.Common.Converters;
 	using Prironor.DataModel.Rsponse;
 	using Prironor.DataModel.TradeCmd;
 	using Prironor.Log;
@@ -13,7 +13,7 @@ namespace OrderSync
 	using System.Collections.ObjectModel;
 	using System.Linq;
 	using System.Runtime.CompilerServices;
-	using System.Windows;
+	using Application = System.Windows.Application;
 	using System.Windows.Input;
 
 	/// <summary>

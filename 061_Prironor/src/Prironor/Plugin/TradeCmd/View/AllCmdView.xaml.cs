@@ -4,14 +4,11 @@ using System.Windows;
 using Prironor.Plugin.TradeCmd.ViewModel;
 using System.Windows.Controls;
 using Prironor.CustomControls;
-using Mt.Common.EventAggregators;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using Prironor.DataModel;
-using Mt.Common.Public;
+using Prironor.Common.Public;
 using Prironor.DataModel.Common;
-using Prironor.CustomControls.Interface;
 using Prironor.Business.Core.Services;
-using Prironor.DataModel.Response;
 using Prironor.DataModel.Request;
 using Prironor.Log;
 

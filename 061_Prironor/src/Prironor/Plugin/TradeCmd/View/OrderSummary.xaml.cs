@@ -1,8 +1,9 @@
 using System.Text;
 using HSUCF.WPF.Controls;
 using System.Collections.ObjectModel;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 using Prironor.DataModel;
+using Prironor.Plugin.TradeCmd.ViewModel;
 using Prironor.Business.Core.Services;
 using Prironor.Plugin.TradeCmd.Model;
 using Microsoft.Win32;

@@ -5,10 +5,11 @@ using HSUCF.WPF.Controls;
 using Prironor.CustomControls;
 using System.Windows;
 using Prironor.DataModel;
+using Prironor.Plugin.TradeCmd.ViewModel;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core;
 using Prironor.Log;
-using Mt.Common.Utilities;
+using Prironor.Common.Utilities;
 
 namespace Prironor.Plugin.TradeCmd.View
 {
