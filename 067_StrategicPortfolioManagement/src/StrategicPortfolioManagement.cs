@@ -1,23 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.Serialization.Json;
 using System.Windows;
 using System.Windows.Input;
-using System.Net.Sockets;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
-using System.Timers;
 using HSUCF.WPF.Core;
 using CommonDataInterfaceCenter;
 using GALRONOR.DBAccess;
-using OptionsCommonLibs.ClientDataService.LouPanClient;
-using OptionsCommonLibs.ClientDataService.LouPanClient.Utils;
-using OptionsCommonLibs.ClientDataService.LouPanClient.Model;
-using OxyPlot;
-using OxyPlot.Axes;
-using OxyPlot.Series;
-using CommonDataInterfaceCenter.RTClientDataCenter.ClientDataService.AccountClient;
-using GALRONOR.DBAccess.RiskMgmtModel;
 
 namespace StrategicPortfolioManagement
 {

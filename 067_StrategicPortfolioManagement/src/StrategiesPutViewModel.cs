@@ -1,8 +1,6 @@
 using CommonDataInterfaceCenter;
-using CommonDataInterfaceCenter.ConfigModel;
 using GALRONOR.DBAccess;
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Theme.Controls;
 using StrategicPortfolioManagement;
 using System;
 using System.Collections.Generic;

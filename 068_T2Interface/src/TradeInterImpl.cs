@@ -5,8 +5,8 @@ using QUABERIX.Common.Models;
 using QUABERIX.Core;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
-using Mt.Common.Extend;
-using Mt.Common.Public;
+using Prironor.Common.Extend;
+using Prironor.Common.Public;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
@@ -19,6 +19,7 @@ using System.Reflection;
 using System.Threading;
 using CommonDataInterfaceCenter;
 using Prironor.DataModel.Hq;
+using KLineInfo = QUABERIX.Common.Models.KLineInfo;
 
 namespace T2Interface
 {
@@ -212,13 +213,13 @@ namespace T2Interface
         public List<KLineInfo> GetKlineListDic(string code, string exchange,int Count, int minitueOrDay)
         {
             List<KLineInfo> results = new List<KLineInfo>();
-            KLinePeriod period = (minitueOrDay == 0) ? KLinePeriod.Minute : KLinePeriod.Day;
+            KLinePeriod period = (minitueOrDay == 0) ? KLinePeriod.Minute1 : KLinePeriod.Day;
             //minitueOrDay 0 分钟 其他 日线
             Count = minitueOrDay == 0 ? Count * 240 : Count;
             Count += 1;
             #region 优先来源本地的
             //一分钟k线
-            if (period == KLinePeriod.Minute)
+            if (period == KLinePeriod.Minute1)
             {
                 if (etfMinitueHistoryDataDic.ContainsKey(code))
                 {
@@ -251,7 +252,7 @@ namespace T2Interface
                 WaitEvent.Reset();
                 ((IQuoteBase)QuaberixContext.QuoteAdapter)
                     .GetKLineByOffset(code.ToUpper(), Util.SelfTypeToH5(exchange), period, 0, 0, Count, SearchDirection.Forward,
-                    RightRecoveryMode.none, (quoteCode, exchangeID, klineList) =>
+                    RightRecoveryMode.Original, (quoteCode, exchangeID, klineList) =>
                     {
                         if (klineList.Count > 0)
                         {
@@ -281,7 +282,7 @@ namespace T2Interface
                     WaitEvent.Reset();
                     ((IQuoteBase)QuaberixContext.QuoteAdapter)
                    .GetKLineByOffset(code.ToUpper(), Util.SelfTypeToH5(exchange), period, currentDate, currentTime, currentCount, SearchDirection.Forward,
-                   RightRecoveryMode.none, (quoteCode, exchangeID, klineList) =>
+                   RightRecoveryMode.Original, (quoteCode, exchangeID, klineList) =>
                    {
                        if (klineList.Count > 0)
                        {
@@ -1212,7 +1213,7 @@ namespace T2Interface
         /// <returns></returns>
         public List<CommonHoldInfo> GetOptionHold()
         {
-            return ResearchConvert.ConvertToHoldInfos(ClientService.GetInstance().GetHoldByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.Option), ""));
+            return ResearchConvert.ConvertToHoldInfos(ClientService.GetInstance().GetHoldByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.BusiSopt), ""));
         }
 
         bool firstGetOptionTradeHoldList = true;
@@ -1239,7 +1240,7 @@ namespace T2Interface
                 }
             }
 
-            foreach (var item in ClientService.GetInstance().GetHoldByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.Option), ""))
+            foreach (var item in ClientService.GetInstance().GetHoldByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.BusiSopt), ""))
             {
                 CommonHoldTable table = ResearchConvert.ConvertToHoldTable(item);
                 if (table != null)
@@ -1256,7 +1257,7 @@ namespace T2Interface
         }
         public CommonHoldTable GetOptionTradeHoldSingle(string optionCode,char OptholdType)
         {
-            RspQryHold item = ClientService.GetInstance().GetHoldByUserBaseAndCodeBs(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.Option), optionCode, OptholdType, ' ').FirstOrDefault();
+            RspQryHold item = ClientService.GetInstance().GetHoldByUserBaseAndCodeBs(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.BusiSopt), optionCode, OptholdType, ' ').FirstOrDefault();
             if (item != null)
                 return ResearchConvert.ConvertToHoldTable(item);
             return null;
@@ -1309,7 +1310,7 @@ namespace T2Interface
             Dictionary<int, CommonWithdrawReturn> result = new Dictionary<int, CommonWithdrawReturn>();
             foreach (CommonOptionWithdrawParameter withdraw in WithdrawList)
             {
-                UserBase user = ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.Option);
+                UserBase user = ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.BusiSopt);
                 ReqWithdrawField withdrawField = ResearchConvert.ConvertToReqWithdrawField(withdraw, user);
                 // The withdraw result only reports whether the request was sent, with 0 for sent
                 // and -1 otherwise. The result is keyed by entrust number, so a repeated number
@@ -1399,7 +1400,7 @@ namespace T2Interface
         /// </summary>
         private bool WithdrawCmd(string cmdId)
         {
-            return CMDService.GetInstance().Withdraw(TradeCmdFrameType.StopLoss, "", cmdId, 0) == 0;
+            return CMDService.GetInstance().Withdraw(TradeCmdFrameType.Local, "", cmdId, 0) == 0;
         }
 
         /// <summary>
@@ -1415,7 +1416,7 @@ namespace T2Interface
             {
                 foreach (UserBase user in loginUsers)
                 {
-                    if (user.Stauts == UserStatus.Online)
+                    if (user.Stauts == UserStatus.StatusOnline)
                     {
                         if (user.AccountID == account && Util.Decrypt(user.Password) == password)
                         {
@@ -1459,7 +1460,7 @@ namespace T2Interface
             {
                 foreach (UserBase user in loginUsers)
                 {
-                    if (user.Stauts == UserStatus.Online || user.Stauts == UserStatus.Reconnecting)
+                    if (user.Stauts == UserStatus.StatusOnline || user.Stauts == UserStatus.StatusLogined)
                     {
                         if (user.AccountID == account)
                         {
@@ -1756,7 +1757,7 @@ namespace T2Interface
                 HoldTables = new List<CommonHoldTable>()
             };
 
-            foreach (var item in ClientService.GetInstance().GetHoldByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.Option), ""))
+            foreach (var item in ClientService.GetInstance().GetHoldByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.BusiSopt), ""))
             {
                 CommonHoldTable table = ResearchConvert.ConvertToHoldTable(item);
                 if (table != null)
@@ -1797,7 +1798,7 @@ namespace T2Interface
                 }
             }
 
-            foreach (var item in ClientService.GetInstance().GetBusByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.Option), ""))
+            foreach (var item in ClientService.GetInstance().GetBusByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.BusiSopt), ""))
             {
                 CommonDealTable table = ResearchConvert.ConvertToDealTable(item);
                 ret.DealTables.Add(table);
@@ -1824,7 +1825,7 @@ namespace T2Interface
                 }
             }
 
-            foreach (var item in ClientService.GetInstance().GetOrderByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.Option), ""))
+            foreach (var item in ClientService.GetInstance().GetOrderByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.BusiSopt), ""))
             {
                 CommonEntrustTable table = ResearchConvert.ConvertToEntrustTable(item);
                 // Only entrusts marked open 'O' or close 'C' are listed.
@@ -1841,7 +1842,7 @@ namespace T2Interface
         /// </summary>
         public CommonOptionAssetFilter GetOptionAsset(string id)
         {
-            UserBase currentuser = ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.Option);
+            UserBase currentuser = ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.BusiSopt);
             SpeedRspQryTradingAccountField userFund = ClientService.GetInstance().GetSoptFundInfoByUserBase(currentuser);
             CommonOptionAssetFilter result = new CommonOptionAssetFilter
             {

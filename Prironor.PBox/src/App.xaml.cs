@@ -1,3 +1,7 @@
+using System;
+using System.Configuration;
+using System.Data.SQLite;
+using System.IO;
 using System.Windows;
 using HSUCF.WPF.Core;
 using Prironor.Business.Cmd.Services;
@@ -14,11 +18,26 @@ namespace Prironor.PBox
     /// </summary>
     public partial class App : Application
     {
+        /// <summary>
+        /// The option strategies' store (GALRONOR.DBAccess, connection DefaultDB): its tables are created when missing.
+        /// </summary>
+        private static void CreateStrategyDb()
+        {
+            string schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GALRONOR.DBAccess.sql"));
+            using (var connection = new SQLiteConnection(ConfigurationManager.ConnectionStrings["DefaultDB"].ConnectionString))
+            using (var command = new SQLiteCommand(schema, connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
             ConfigManager config = ConfigManager.GetInstance();
             BusinessContext.GetInstance().InitBusinessContext();
+            CreateStrategyDb();
             ComMain.GetCommand();
 
             // PBoxContext.MainWindow stays null while logging in: the login's first start-up runs only then.

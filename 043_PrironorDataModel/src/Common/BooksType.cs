@@ -7,6 +7,8 @@ namespace Prironor.DataModel.Common
     /// </summary>
     condition,//条件监控
     lossprofit,//损益监控
-    PriceMonitor//价格监控
+    PriceMonitor,//价格监控
+    New,//新建监控
+    BooksTypeCombinationShare//组合共享监控
   }
 }

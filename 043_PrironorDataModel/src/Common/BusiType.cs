@@ -27,6 +27,11 @@ namespace Prironor.DataModel.Common
     ColTrading = 19,//合单交易
     ColHKTrading = 20,//合单港股交易
     hedgeOpt = 21,//套保期权
-    OftenETF = 22//常用ETF
+    OftenETF = 22,//常用ETF
+    NEEQ_BlockTrading = 23,//股转大宗交易
+    LePort = 24,
+    O32 = 25,//O32投资管理
+    Trader = 26,//交易员
+    Strategy = 27//策略
   }
 }

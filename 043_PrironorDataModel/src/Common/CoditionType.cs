@@ -27,6 +27,11 @@ namespace Prironor.DataModel.Common
                    /// 手动触发单
                    /// </summary>
     [Description("手动触发单")]
-    ManualEntrust  //手动触发单
+    ManualEntrust,  //手动触发单
+    /// <summary>
+    /// 映射触发单
+    /// </summary>
+    [Description("映射触发单")]
+    Map  //映射触发单
   }
 }

@@ -70,6 +70,8 @@ namespace Prironor.DataModel.Common
         /// <summary>触发方式台阶类型</summary> 
         public const string GreaterOrEqual = ">=";      //大于等于
         public const string LessOrEqual = "<=";         //小于等于
+        public const string Greater = ">";              //大于
+        public const string Less = "<";                 //小于
         /// <summary> 插入 和 更改操作方式 </summary> 
         public const char INSERT = '1'; //插入
         public const char DRAW = '2';   //更改
@@ -424,6 +426,34 @@ namespace Prironor.DataModel.Common
             }
             return strTrigger;
         }
+        /// <summary>
+        /// 下单触发方式的显示文字 (the member's description).
+        /// </summary>
+        public static string GetTriggerTypeStr(OrderTriggerType triggerType)
+        {
+            return EnumDescription(triggerType);
+        }
+
+        /// <summary>
+        /// 条件单触发价格类型的显示文字 (the member's description).
+        /// </summary>
+        public static string GetTriggerTypeStr(ConditionTriggerTypeEnum triggerType)
+        {
+            return EnumDescription(triggerType);
+        }
+
+        private static string EnumDescription(Enum value)
+        {
+            var field = value.GetType().GetField(value.ToString());
+            var attrs = field == null ? null : (System.ComponentModel.DescriptionAttribute[])field.GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false);
+            return attrs != null && attrs.Length > 0 ? attrs[0].Description : value.ToString();
+        }
+
+        /// <summary>
+        /// 提示信息中名称与数值之间的分隔
+        /// </summary>
+        public const string MsgTipStr = "：";
+
         /// <summary>策略首选-触发器</summary>
         public const string TriggerNone = "None";
         public const string TriggerCondition = "Condition";

@@ -64,5 +64,10 @@ namespace Prironor.DataModel.Common
     OPTION_TradeView_OrderView_FilterAll,
     OPTION_TradeView_OrderView_FilterUnorder,
     OPTION_TradeView_OrderView_FilterDeal,
+    // 下单面板热键
+    ModifyEntrustNumber, //修改委托数量
+    ModifyEntrustPrice, //修改委托价格
+    // 条件单面板热键
+    StopLossEntrust, //止损单委托
   }
 }

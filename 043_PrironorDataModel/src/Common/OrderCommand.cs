@@ -28,6 +28,7 @@ namespace Prironor.DataModel.Common
         CounterPartyBest = 19, //对手方最优
         LimitFAKV = 20,
         HSUFX_OC_NONE = 0, //未指定
-        StandardConditional = 21 //标准条件单
+        StandardConditional = 21, //标准条件单
+        FINAL = 22 //港股期权竞价限价盘
     }
 }

@@ -1,0 +1,74 @@
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using CommonDataInterfaceCenter;
+using GALRONOR.DBAccess;
+using HSUCF.WPF.Core;
+using Prironor.Business.Core.Tests;
+using Prironor.DataModel.Common;
+using StrategicPortfolioManagement.Tests;
+using Xunit;
+
+namespace T2Interface.Tests
+{
+    [Collection("ClientService")]
+    public class TradeInterImplTests
+    {
+        /// <summary>
+        /// A screen registered under its page id.
+        /// </summary>
+        private class Page : IHandle<Dictionary<string, object>>
+        {
+            public readonly BlockingCollection<Dictionary<string, object>> Received = new BlockingCollection<Dictionary<string, object>>();
+
+            public void MsgHandle(Dictionary<string, object> value, string srcHandleID = null)
+            {
+                Received.Add(new Dictionary<string, object>(value));
+            }
+        }
+
+        private readonly TradeServerFixture trade;
+
+        public TradeInterImplTests(TradeServerFixture trade)
+        {
+            this.trade = trade;
+        }
+
+        [Fact]
+        public void AnOrderOfAPageBecomesACommandAndItsCancelReachesThatPage()
+        {
+            Assert.Equal(0, trade.Login("op1", TradeServerFixture.Password).ErrorNo);
+            // The account of the T2 stand-in is the option account the screens trade with.
+            trade.WaitLoginFinished("op1").BusiType = BusiType.BusiSopt;
+            int id = StrategyDb.SaveStrategy("op1");
+            ClientStrategyCRUD.saveStrategyRecord(new StrategyRecord { strategy_id = id, option_code = "10000001", entrust_bs = 1, theory_hold_amount = 3, entrust_token = "fill" + id });
+            ITradeInterface t2 = TradeUtility.getInstance();
+            var page = new Page();
+            var other = new Page();
+            UcfContext.EventAggregator.Subscribe(page, "StrategiesFill");
+            UcfContext.EventAggregator.Subscribe(other, "StrategiesPut");
+            t2.GetEvent("StrategiesFill");
+            string pageId = "StrategiesFill_" + id;
+
+            Dictionary<string, CommonEntrustReturn> sent = t2.sendEntrust(new List<CommonEntrustInfo>
+            {
+                new CommonEntrustInfo("op1", "10000001", 3, 0.1, '1', 'O', "SHO", "fill" + id)
+            }, null, true, pageId);
+
+            Assert.Equal(0, sent["10000001"].ErroNo);
+            CmdEntrustRel order = Assert.Single(CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId(pageId, 0, "op1"));
+            Assert.Equal("op1", order.client_id);
+            Assert.False(string.IsNullOrEmpty(order.cmd_id));
+
+            // Closing the page's unfilled commands cancels the 3 lots; the page learns of it.
+            t2.CloseUnDealCmdByPageId(pageId);
+
+            Assert.True(page.Received.TryTake(out Dictionary<string, object> message, 10000));
+            Assert.Equal(1, message["statuNo"]);
+            Assert.Equal("fill" + id, message["entrustReference"]);
+            Assert.Equal(id, ((StrategyRecord)message["callModel"]).strategy_id);
+            Assert.Empty(other.Received);
+            // The command is done with.
+            Assert.Equal(1, CmdEntrustRelCRUD.SelectCmdEntrustRelByCmdId(order.cmd_id, "op1").request_status);
+        }
+    }
+}
