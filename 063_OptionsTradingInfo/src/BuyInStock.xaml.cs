@@ -5,24 +5,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using HSUCF.WPF.SimpleMvvm;
-using HSUCF.Net;
-using HSUCF.WPF.UI;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
-using QUABERIX.Util;
-using QUABERIX.Fix.TradeEntity;
-using FutureTools.StockCommonLibs;
-using FutureTools.ShareTools;
 using Prironor.DataModel;
-using OptionsTradingInfo.ViewModel;
 using CommonDataInterfaceCenter;
 using System.Windows.Input;
 using System.Threading.Tasks;
 using System.Windows.Controls;
-using Mt.MtClientService.DataService;
-using Prironor.DataModel.Tables;
-using FutureTools.DataModel.Models;
 using OptionsCommonLibs;
 
 namespace OptionsTradingInfo

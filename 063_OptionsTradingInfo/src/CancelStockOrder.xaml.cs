@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using Prironor.DataModel;
 using System.Collections.Concurrent;
 using OptionsCommonLibs;
+using OptionInfo = OptionsCommonLibs.OptionInfo;
 
 namespace OptionsTradingInfo
 {

@@ -1,4 +1,5 @@
 using OptionsCommonLibs;
+using OptionInfo = OptionsCommonLibs.OptionInfo;
 using HSUCF.WPF.Core;
 using System;
 using System.Collections.Generic;

@@ -21,7 +21,7 @@ namespace OptionsTradingInfo
         public ObservableCollection<CurrentDayEntrustModel> entrustAbleToCancelColletcion { get { return GetValue(() => entrustAbleToCancelColletcion); } set { SetValue(() => entrustAbleToCancelColletcion, value); } }
         public List<CommonEntrustTable> EntrustTables = new List<CommonEntrustTable>();
 
-        private String currentHandleId = "CapitalStockViewModel";
+        protected String currentHandleId = "CapitalStockViewModel";
         private bool InitPageFlag = false;
         public ICommand LoadedCommand
         {

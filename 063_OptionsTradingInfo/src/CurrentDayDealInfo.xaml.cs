@@ -2,6 +2,7 @@ using CommonDataInterfaceCenter;
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Models;
 using OptionsCommonLibs;
+using OptionInfo = OptionsCommonLibs.OptionInfo;
 using System;
 using System.Windows;
 using System.Windows.Controls;

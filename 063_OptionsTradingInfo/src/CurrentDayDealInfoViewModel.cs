@@ -19,7 +19,7 @@ namespace OptionsTradingInfo
         public List<CommonDealTable> DealTables = new List<CommonDealTable>();
         public ObservableCollection<CurrentDayDealModel> dealDetailColletcion { get { return GetValue(() => dealDetailColletcion); } set { SetValue(() => dealDetailColletcion, value); } }
 
-        private String currentHandleId = "CurrentDayDealInfoViewModel";
+        protected String currentHandleId = "CurrentDayDealInfoViewModel";
         private bool InitPageFlag = false;
         public ICommand LoadedCommand
         {

@@ -3,6 +3,7 @@ using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Models;
 using OptionsCommonLibs;
+using OptionInfo = OptionsCommonLibs.OptionInfo;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,17 +1,13 @@
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Core.Model;
 using QUABERIX.Common.Models;
 using OptionsCommonLibs;
-using OptionsQuote.BusinessLogic;
-using OptionsTradingInfo.Models;
-using OptionsTradingInfo.ViewModels;
+using OptionInfo = OptionsCommonLibs.OptionInfo;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using HSUCF.WPF.Controls;
-using OptionsTradingInfo.BusinessLogic;
 using System.Threading.Tasks;
 using System.Windows.Threading;
 

@@ -221,12 +221,12 @@ namespace OptionsTradingInfo
             Application.Current.Dispatcher.BeginInvoke((Action)(() =>
             {
                 // Option business reloads the panel with the first entry selected.
-                if (value.BusiType == BusiType.期权业务)
+                if (value.BusiType == BusiType.BusiSopt)
                 {
                     this.LoadOperate(0);
                 }
 
-                if(value.BusiType == BusiType.股票业务){
+                if(value.BusiType == BusiType.BusiSecu){
                     // The chosen account ID is written into the shared stock login operator before
                     // the stock asset is requested.
                     CommonDataInterfaceCenter.CommonFields.currentSecTradeLoginOperator().OperatorNo = value.AccountID;

@@ -5,6 +5,7 @@ namespace OptionsTradingInfo
     using HSUCF.WPF.Core;
     using QUABERIX.Common.Models;
     using OptionsCommonLibs;
+    using OptionInfo = OptionsCommonLibs.OptionInfo;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
@@ -376,9 +377,27 @@ namespace OptionsTradingInfo
         {
             if (CurrentOptionPlaceOrderModel.HasSelectedOption)
             {
-                Random random = new Random();
-                CurrentOptionPlaceOrderModel.AvailableBuyAmount = random.Next(0, 10);
-                CurrentOptionPlaceOrderModel.AvailableSaleAmount = random.Next(0, 10);
+                ITradeInterface trade = CommonDataInterfaceCenter.TradeUtility.getInstance();
+                string optionCode = CurrentOptionPlaceOrderModel.OptionCode;
+                double amountPerHand = HSWinnerUtils.StringToDouble(CurrentOptionPlaceOrderModel.AmountPerHand);
+                if (CurrentOptionPlaceOrderModel.PositionType == 2)
+                {
+                    // 查可平: a buy closes the obligation (covered) position, a sell the right position.
+                    CurrentOptionPlaceOrderModel.AvailableBuyAmount = trade.GetOptionTradeHoldSingle(optionCode, CurrentOptionPlaceOrderModel.IsCovered ? '2' : '1')?.EnableAmount ?? 0;
+                    CurrentOptionPlaceOrderModel.AvailableSaleAmount = trade.GetOptionTradeHoldSingle(optionCode, '0')?.EnableAmount ?? 0;
+                }
+                else
+                {
+                    // 查可开: a buy pays its premium (price × units per hand) out of the available
+                    // funds; a covered sell is backed by the available underlying shares. The trade
+                    // interface gives no margin for an uncovered sell, so none is offered.
+                    CommonOptionAsset asset = trade.GetOptionAsset(currentHandleId).optionAsset;
+                    double premium = HSWinnerUtils.StringToDouble(CurrentOptionPlaceOrderModel.BuyInPrice) * amountPerHand;
+                    CurrentOptionPlaceOrderModel.AvailableBuyAmount = asset == null || premium <= 0 ? 0 : (int)Math.Floor(asset.EnableBalance / premium);
+                    CommonOptionInfo option = trade.GetSingleOptionInfo(optionCode);
+                    CurrentOptionPlaceOrderModel.AvailableSaleAmount = CurrentOptionPlaceOrderModel.IsCovered && !string.IsNullOrEmpty(option?.stock_code) && amountPerHand > 0
+                        ? (int)Math.Floor(TradeUtility.getStockInstance().GetStockTradeHoldSingle(option.stock_code).EnableAmount / amountPerHand) : 0;
+                }
             }
         }
         /// <summary>

@@ -1,6 +1,4 @@
 using HSUCF.WPF.Core;
-using HSUCF.Commands;
-using HSUCF.WPF.Controls.Data.IData;
 
 namespace OptionsTradingInfo
 {

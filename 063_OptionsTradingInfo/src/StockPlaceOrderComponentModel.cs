@@ -1,5 +1,3 @@
-using HSUCF.Commands;
-using HSUCF.Entities;
 using HSUCF.WPF.Core;
 using System.Windows;
 
