@@ -480,7 +480,7 @@ namespace QUABERIX.Component.QuoteEx
         /// property) is read inside the Dispatcher call. Re-queries after a reconnect in case the
         /// earlier request returned nothing.
         /// </summary>
-        private void QuoteAdapter_OnConnected(object sender, ServerInfo si, SessionStatus ss)
+        private void QuoteAdapter_OnConnected(object sender, ServerInfo si, QUABERIX.Common.Models.SessionStatus ss)
         {
             Dispatcher.BeginInvoke(new Action(() =>
             {
@@ -1000,8 +1000,7 @@ namespace QUABERIX.Component.QuoteEx
 
                 // The configured base url and the comma-joined product codes are formatted into
                 // the fund-flow endpoint template; the url entry is looked up by id on each call.
-                var responseStream = WebRequestHelper.GetResponseJson(GetUrlConfig(Def.UrlSettings.AppKeyUrlName),
-                  string.Format(HttpUrl.FundflowOrderSnapshot, GetUrlConfig(Def.UrlSettings.AppKeyUrlName)?.url, prodCodes)).ToString();
+                var responseStream = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 }.DownloadString(HttpUrl.FundflowOrderSnapshot + "en_prod_code=" + prodCodes);
 
                 var result = JsonConvert.DeserializeObject<FundflowOrderSnapshotGrpModelData>(responseStream);
                 return result;

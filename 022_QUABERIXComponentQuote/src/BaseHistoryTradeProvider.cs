@@ -122,7 +122,7 @@ namespace QUABERIX.Component.Quote
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public BaseHistoryTradeProvider()
         {
-            this._tradePeriod = KLinePeriod.OneDay;
+            this._tradePeriod = KLinePeriod.Day;
         }
 
         /// <summary>
@@ -258,23 +258,23 @@ namespace QUABERIX.Component.Quote
             string result = string.Empty;
             switch (TradePeriod)
             {
-                case KLinePeriod.OneDay:
-                case KLinePeriod.Weekly:
-                case KLinePeriod.Monthly:
-                case KLinePeriod.Season:
+                case KLinePeriod.Day:
+                case KLinePeriod.Week:
+                case KLinePeriod.Month:
+                case KLinePeriod.Year:
                     // Day and longer periods show the formatted date, a separator string and the
                     // weekday name.
                     result = dateTime.ToString(StringTable.Get(38028)) + StringTable.Get(5890) + GetDayOfWeek(dateTime.DayOfWeek);
                     break;
-                case KLinePeriod.OneMinute:
-                case KLinePeriod.FiveMinute:
-                case KLinePeriod.TenMinute:
-                case KLinePeriod.FifteenMinute:
-                case KLinePeriod.ThirtyMinute:
-                case KLinePeriod.OneHour:
-                case KLinePeriod.TwoHour:
-                case KLinePeriod.FourHour:
-                case KLinePeriod.ThreeMinute:
+                case KLinePeriod.Minute1:
+                case KLinePeriod.Minute5:
+                case KLinePeriod.Minute10:
+                case KLinePeriod.Minute15:
+                case KLinePeriod.Minute30:
+                case KLinePeriod.Minute60:
+                case KLinePeriod.Minute120:
+                case KLinePeriod.Minute240:
+                case KLinePeriod.Minute3:
                     // Minute and hour periods use a different format string and no weekday.
                     result = dateTime.ToString(StringTable.Get(53770)) ?? "";
                     break;

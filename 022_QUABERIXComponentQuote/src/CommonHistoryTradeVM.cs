@@ -7,7 +7,7 @@ namespace QUABERIX.Component.Quote
     /// <summary>
     /// One cell of the history-trade table: its text, colour and alignment.
     /// </summary>
-    public class CommonHistoryTradeVM : ViewModelBase
+    public partial class CommonHistoryTradeVM : ViewModelBase
     {
         public CommonHistoryTradeVM(string value, Brush foreground, HorizontalAlignment horizontalAlignment)
         {

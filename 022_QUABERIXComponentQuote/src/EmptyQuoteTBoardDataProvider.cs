@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using QUABERIX.Common.Models;
 using QUABERIX.Engine.QFormula;
-using QUABERIX.Tool.QFormulaTool;
 using QUABERIX.Common.Controls;
 namespace QUABERIX.Component.Quote
 {

@@ -17,7 +17,7 @@ namespace QUABERIX.Component.Quote {
 
         private QuaberixQuoteBoard _quaberixQuoteBoard;
 
-        private List<ColumnModel> _columns;
+        private List<ExportColumnModel> _columns;
 
         private List<QuoteBoardDetailVM> details;
 
@@ -36,9 +36,9 @@ namespace QUABERIX.Component.Quote {
         public Window Owner { get; set; }
 
         public ExportColumn(QuaberixQuoteBoard quaberixQuoteBoard, List<QuaberixQuoteBoardLayoutField> fields, List<QuoteBoardDetailVM> quoteBoardDetailVMs, string sheetName) {
-            _columns = new List<ColumnModel>();
+            _columns = new List<ExportColumnModel>();
             foreach (var field in fields) {
-                ColumnModel columnModel = new ColumnModel();
+                ExportColumnModel columnModel = new ExportColumnModel();
                 columnModel.ItemChecked = true;
                 columnModel.ColumnName = field.Name;
                 columnModel.PropertyName = field.ID;
@@ -50,10 +50,10 @@ namespace QUABERIX.Component.Quote {
         }
 
         public ExportColumn(QuaberixQuoteBoard quaberixQuoteBoard, List<QuaberixQuoteBoardLayoutField> fields, List<QuoteSnapshot> allProducts, string sheetName) {
-            _columns = new List<ColumnModel>();
+            _columns = new List<ExportColumnModel>();
             exportExtendData = true;
             foreach (var field in fields) {
-                ColumnModel columnModel = new ColumnModel();
+                ExportColumnModel columnModel = new ExportColumnModel();
                 columnModel.ItemChecked = true;
                 columnModel.ColumnName = field.Name;
                 columnModel.PropertyName = field.ID;
@@ -71,7 +71,7 @@ namespace QUABERIX.Component.Quote {
         public ExportColumn(string fileName, Func<ExportColumn, Task> action) {
             sheetName = fileName;
             exportExtendData = false;
-            _columns = new List<ColumnModel>();
+            _columns = new List<ExportColumnModel>();
             doAction = action;
         }
 

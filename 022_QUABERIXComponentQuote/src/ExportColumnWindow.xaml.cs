@@ -187,7 +187,7 @@ namespace QUABERIX.Component.Quote
                         // The conversion runs through the dispatcher because this method runs on a
                         // pool thread via Task.Run, and the view model is filled by the board on
                         // the UI thread.
-                        Dispatcher.Invoke(() => quoteBoard.BCv2dZYabS(vm, item));
+                        Dispatcher.Invoke(() => quoteBoard.UpdateQuote(vm, item));
                         list.Add(vm);
                     }
                     NPOIHelper.ExportListToExcel(list, string.Empty, path, columnNames);

@@ -332,7 +332,7 @@ namespace QUABERIX.Component.Quote
         {
             // Snapshots sent outside trading hours (night, lunch break, halt, stop) change neither
             // the chart nor the lists.
-            if (snapshotOnOff.TradeStatus == TradeStatus.NightStop || snapshotOnOff.TradeStatus == TradeStatus.LunchBreak || snapshotOnOff.TradeStatus == TradeStatus.AbortLong || snapshotOnOff.TradeStatus == TradeStatus.Stop)
+            if (snapshotOnOff.TradeStatus == TradeStatus.Break || snapshotOnOff.TradeStatus == TradeStatus.Break || snapshotOnOff.TradeStatus == TradeStatus.Halt || snapshotOnOff.TradeStatus == TradeStatus.Stop)
             {
                 return;
             }

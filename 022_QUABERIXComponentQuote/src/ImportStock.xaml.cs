@@ -139,7 +139,7 @@ namespace QUABERIX.Component.Quote
                         var code = row[0].ToString().Trim();
                         if (!string.IsNullOrEmpty(code))
                         {
-                            data.Add(new IndividualStock(code: code, name: row[1].ToString().Trim(), type: string.Empty, mic: row[2].ToString().Trim(), format: code));
+                            data.Add(new IndividualStock(prodCode: code, name: row[1].ToString().Trim(), marketCode: string.Empty, mic: row[2].ToString().Trim(), displayProdCode: code));
                         }
                     }
                 }
@@ -150,7 +150,7 @@ namespace QUABERIX.Component.Quote
                         var code = row[0].ToString().Trim();
                         if (!string.IsNullOrEmpty(code))
                         {
-                            data.Add(new IndividualStock(code: code, name: row[1].ToString().Trim(), type: string.Empty, mic: string.Empty, format: code));
+                            data.Add(new IndividualStock(prodCode: code, name: row[1].ToString().Trim(), marketCode: string.Empty, mic: string.Empty, displayProdCode: code));
                         }
 
                     }
@@ -162,7 +162,7 @@ namespace QUABERIX.Component.Quote
                         var code = row[0].ToString().Trim();
                         if (!string.IsNullOrEmpty(code))
                         {
-                            data.Add(new IndividualStock(code: code, name: string.Empty, type: string.Empty, mic: string.Empty, format: code));
+                            data.Add(new IndividualStock(prodCode: code, name: string.Empty, marketCode: string.Empty, mic: string.Empty, displayProdCode: code));
                         }
 
                     }

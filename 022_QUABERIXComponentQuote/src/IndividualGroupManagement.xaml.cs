@@ -197,7 +197,7 @@ namespace QUABERIX.Component.Quote
                 UserContext.IndividualManager.AddIndividualStock(newStock.ProdCode, newStock.MarketCode, CurrentGroup.Name);
                 // Reselecting the current group keeps the group list selection on the group the
                 // stock was added to.
-                individualGroupList.SetSelectedItem(CurrentGroup);
+                individualGroupList.SelectedItem = CurrentGroup;
             }
 
         }
@@ -453,7 +453,7 @@ namespace QUABERIX.Component.Quote
                 await SelectIndividualGroup(CurrentGroup, false);
 
                 // 当list的ShowNewDataType值为Bottom时，选择最后一项， 为Top时选择第一项
-                if (UserContext.IndividualManager.IndividualAddMode == ShowNewDataType.Top)
+                if (UserContext.IndividualManager.IndividualAddMode == IndividualAddMode.Head)
                 {
                     this.individualStockList.Items.MoveCurrentToFirst();
                 }
@@ -589,7 +589,7 @@ namespace QUABERIX.Component.Quote
 
         private bool ConfirmIsConinue(string msg)
         {
-            var boolResult = HSUCF.WPF.Controls.QuaberixMessageBox.Show(this,
+            var boolResult = QuaberixMessageBox.Show(this,
                 msg,
                 Visibility.Visible);
             // Closing the message box without an answer returns null and counts as a refusal.
@@ -638,7 +638,7 @@ namespace QUABERIX.Component.Quote
         {
             if (this.CurrentGroup != null)
             {
-                this.individualGroupList.SetSelectedItem(this.CurrentGroup);
+                this.individualGroupList.SelectedItem = this.CurrentGroup;
                 Window window = new AddIndividualGroup(this.CurrentGroup.Name);
                 window.Owner = this;
                 window.ShowDialog();
@@ -812,11 +812,11 @@ namespace QUABERIX.Component.Quote
         {
             if (filterIndex == 1)
             {
-                return ExportFileType.Xls;
+                return ExportFileType.xls;
             }
             else
             {
-                return ExportFileType.Xlsx;
+                return ExportFileType.xlsx;
             }
         }
         private void ExportStockToFile(string filePath)

@@ -8,10 +8,8 @@ using System.Windows.Data;
 using System.Windows.Interactivity;
 using System.Windows.Media;
 using ModulusFE;
-using ModulusFE.PaintObjects;
 using System.Collections.ObjectModel;
 using HSUCF.WPF.Core;
-using ModulusFE.ChartElementProperties;
 
 namespace QUABERIX.Component.Quote
 {

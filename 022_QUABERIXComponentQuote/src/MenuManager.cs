@@ -5,7 +5,7 @@ using QUABERIX.Common.Models;
 
 namespace QUABERIX.Component.Quote
 {
-    public class MenuManager
+    public partial class MenuManager
     {
         /// <summary>
         /// Stays false while the constructor loads stored values, so those loads do not write the

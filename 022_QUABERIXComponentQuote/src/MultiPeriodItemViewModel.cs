@@ -1,7 +1,6 @@
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Models;
 using System.Collections.ObjectModel;
-using ModulusFE.SharedAPI;
 
 namespace QUABERIX.Component.Quote
 {

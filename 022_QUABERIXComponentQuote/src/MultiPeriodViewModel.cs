@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using ModulusFE.SharedAPI;
 using HSUCF.WPF.Core;
 
 namespace QUABERIX.Component.Quote

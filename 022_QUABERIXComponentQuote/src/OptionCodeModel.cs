@@ -771,7 +771,7 @@ namespace QUABERIX.Component.Quote
             this.Rho = double.NaN;
             this.MidIV = double.NaN;
             this.New_MidIV = double.NaN;
-            this.RFVValueType = RFVValue.UNVALUABLE;
+            this.RFVValueType = RFVValue.VirtualValue;
             this.Delta = double.NaN;
         }
 
@@ -845,29 +845,29 @@ namespace QUABERIX.Component.Quote
                     // Lifted decimal? comparisons are safe here because null has already returned.
                     if (this.Snapshot.ExercisePrice < lastPrice)
                     {
-                        this.RFVValueType = RFVValue.VALUABLE;
+                        this.RFVValueType = RFVValue.RealValue;
                     }
                     else if (this.Snapshot.ExercisePrice > lastPrice)
                     {
-                        this.RFVValueType = RFVValue.UNVALUABLE;
+                        this.RFVValueType = RFVValue.VirtualValue;
                     }
                     else
                     {
-                        this.RFVValueType = RFVValue.NEUTROY;
+                        this.RFVValueType = RFVValue.FlatValue;
                     }
                     break;
                 case OptionType.PUT:
                     if (this.Snapshot.ExercisePrice > lastPrice)
                     {
-                        this.RFVValueType = RFVValue.VALUABLE;
+                        this.RFVValueType = RFVValue.RealValue;
                     }
                     else if (this.Snapshot.ExercisePrice < lastPrice)
                     {
-                        this.RFVValueType = RFVValue.UNVALUABLE;
+                        this.RFVValueType = RFVValue.VirtualValue;
                     }
                     else
                     {
-                        this.RFVValueType = RFVValue.NEUTROY;
+                        this.RFVValueType = RFVValue.FlatValue;
                     }
                     break;
             }

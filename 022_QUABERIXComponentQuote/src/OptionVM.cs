@@ -12,7 +12,7 @@ namespace QUABERIX.Component.Quote
     /// display strings so bound views show them as they are, and each setter raises a change notice
     /// only when the value really changes.
     /// </summary>
-    public class OptionVM : ViewModelBase, INotifyPropertyChanged
+    public partial class OptionVM : ViewModelBase, INotifyPropertyChanged
     {
         /// <summary>
         /// This placeholder is what the price, change and turnover fields show before the first

@@ -1,4 +1,5 @@
 using QUABERIX.Common.Models;
+using QUABERIX.Component.Quote.Controls;
 using System;
 using System.Collections.Generic;
 

@@ -35,18 +35,6 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         static QuaberixQuoteABComparison()
         {
-            QuoteABSelectedEvent = EventManager.RegisterRoutedEvent("QuoteABSelected", RoutingStrategy.Bubble,
-                typeof(QuaberixQuoteABHandler), typeof(QuaberixQuoteABComparison));
-            QuoteABDoubleClickEvent = EventManager.RegisterRoutedEvent("QuoteABDoubleClick", RoutingStrategy.Bubble,
-                typeof(QuaberixQuoteComparisonHandler), typeof(QuaberixQuoteABComparison));
-            QuaberixQuoteMultiStockEvent = EventManager.RegisterRoutedEvent("QuaberixQuoteMultiStock", RoutingStrategy.Bubble,
-                typeof(QuaberixQuoteComparisonStockEventHandler), typeof(QuaberixQuoteABComparison));
-
-            PricePrecisionProperty = DependencyProperty.Register("PricePrecision",
-                typeof(int), typeof(QuaberixQuoteABComparison), new PropertyMetadata(2));// 保留小数点个数依赖
-            NullDisplayStringProperty = DependencyProperty.Register("NullDisplayString",
-                typeof(string), typeof(QuaberixQuoteABComparison), new PropertyMetadata("--"));// 报价为空的显示依赖属性
-
             ValueNormalBrushProperty = DependencyProperty.Register("ValueNormalBrush",
                 typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new UIPropertyMetadata(new SolidColorBrush(Colors.Gray)));// 报价单元格文字颜色
             ValueUpBrushProperty = DependencyProperty.Register("ValueUpBrush",
@@ -81,18 +69,8 @@ namespace QUABERIX.Component.Quote
                 typeof(QuaberixQuoteABComparison), new PropertyMetadata(24D));// 默认24
             ItemMinHeightProperty = DependencyProperty.Register("ItemMinHeight", typeof(double),
                 typeof(QuaberixQuoteABComparison), new PropertyMetadata(24D, new PropertyChangedCallback(ItemMinHeightChanged)));// 默认24
-            IsCustomIndividualProperty = DependencyProperty.Register("IsCustomIndividualProperty", typeof(bool),
-                        typeof(QuaberixQuoteABComparison), new PropertyMetadata(false));// 控制是否使用快捷组件的个股按钮
-            IsCustomExportProperty = DependencyProperty.Register("IsCustomExportProperty", typeof(bool),
-              typeof(QuaberixQuoteABComparison), new PropertyMetadata(false));
-            ShowStockBlockBelongProperty = DependencyProperty.Register("ShowStockBlockBelong", typeof(bool),
-                                                    typeof(QuaberixQuoteABComparison), new PropertyMetadata(false));
             ShowMultiStockProperty = DependencyProperty.Register("ShowMultiStock", typeof(bool),
                 typeof(QuaberixQuoteABComparison), new PropertyMetadata(false));
-            ShowIndividualGroupProperty = DependencyProperty.Register("ShowIndividualGroupProperty", typeof(bool),
-                typeof(QuaberixQuoteABComparison), new PropertyMetadata(false));
-            EnableActiveAndDeActiveProperty =
-                DependencyProperty.Register(@"EnableActiveAndDeActive", typeof(bool), typeof(QuaberixQuoteABComparison), new PropertyMetadata(true));
 
             DefaultStyleKeyProperty.OverrideMetadata(typeof(QuaberixQuoteABComparison), new FrameworkPropertyMetadata(typeof(QuaberixQuoteABComparison)));
             BackgroundProperty.OverrideMetadata(typeof(QuaberixQuoteABComparison),
@@ -104,13 +82,12 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public QuaberixQuoteABComparison()
         {
-            B02PhYVorI5 = new ObservableCollection<ABComparisonItem>();
-            YKSPhF7DeiZ = new ObservableCollection<TSearchData>();
-            Eg8Phoj7j0W = new QuoteBoardViewManager();
-            gafPh5QZPMw = new QuoteComparisonUserConfigProvider();
-            RP1PhqxjoNF = new List<QuoteCode>();
-            ee7PhCSE56X = new List<QuoteCode>();
-            nsCPhwEge5B = new System.Threading.CancellationTokenSource();
+            productDetail = new ObservableCollection<ABComparisonItem>();
+            searchItemSource = new ObservableCollection<TSearchData>();
+            viewManager = new QuoteBoardViewManager();
+            startQuoteList = new List<QuoteCode>();
+            startIndiQoteList = new List<QuoteCode>();
+            tokenSrc = new System.Threading.CancellationTokenSource();
             if (System.ComponentModel.DesignerProperties.GetIsInDesignMode(this))
             {
                 return;
@@ -123,7 +100,7 @@ namespace QUABERIX.Component.Quote
             UserContext.IndividualManager.OnAddIndividualStock += IndividualManager_OnAddIndividualStock;
             UserContext.IndividualManager.OnRemoveIndividualStock += IndividualManager_OnRemoveIndividualStock;
 
-            this.ShowSearchCommand = new RelayCommand(new Action(this.ShowSearch));
+            this.ShowSearchCommand = new RelayCommand(new Action(this.ShowAutoSearch));
         }
 
         private void IndividualManager_OnRemoveIndividualStock(string topic, List<QuoteCode> content)
@@ -132,14 +109,14 @@ namespace QUABERIX.Component.Quote
             {
                 foreach (var t in content)
                 {
-                    ABComparisonItem itemB = FindItemByQuoteCode(t.ProdCode, t.MarketCode, true);
+                    ABComparisonItem itemB = GetABComparisonItem(t.ProdCode, t.MarketCode, true);
                     if (itemB != null)
                     {
                         itemB.BIsIndividualStock = false;
                     }
                     else
                     {
-                        ABComparisonItem itemA = FindItemByQuoteCode(t.ProdCode, t.MarketCode, false);
+                        ABComparisonItem itemA = GetABComparisonItem(t.ProdCode, t.MarketCode, false);
 
                         if (itemA != null)
                         {
@@ -156,14 +133,14 @@ namespace QUABERIX.Component.Quote
             {
                 foreach (var t in content)
                 {
-                    ABComparisonItem itemB = FindItemByQuoteCode(t.ProdCode, t.MarketCode, true);
+                    ABComparisonItem itemB = GetABComparisonItem(t.ProdCode, t.MarketCode, true);
                     if (itemB != null)
                     {
                         itemB.BIsIndividualStock = true;
                     }
                     else
                     {
-                        ABComparisonItem itemA = FindItemByQuoteCode(t.ProdCode, t.MarketCode, false);
+                        ABComparisonItem itemA = GetABComparisonItem(t.ProdCode, t.MarketCode, false);
                         if (itemA != null)
                         {
                             itemA.AIsIndividualStock = true;
@@ -180,15 +157,15 @@ namespace QUABERIX.Component.Quote
                 case "Individual":
                     if (ShowMultiStock)
                     {
-                        ShowMultiStockPanel(true);
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, QUABERIX.Common.Models.BehaviorOperationEnum.Click, new KeyValuePair<string, object>("BarName", "快捷组件多股同列"), new KeyValuePair<string, object>("操作按钮", "Ctrl+M"));
+                        RaiseMultiStockEventAsync(true);
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, QUABERIX.Common.Models.BehaviorOperationEnum.Shortcut, new KeyValuePair<string, object>("BarName", "快捷组件多股同列"), new KeyValuePair<string, object>("操作按钮", "Ctrl+M"));
                     }
                     break;
                 case "IndividualReset":
                     if (ShowStockBlockBelong && ExistsStockBlock)
                     {
-                        ShowStockBlockBelongPanel(true);
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, QUABERIX.Common.Models.BehaviorOperationEnum.Click, new KeyValuePair<string, object>("BarName", "快捷组件多股同列"), new KeyValuePair<string, object>("操作按钮", "Ctrl+R"));
+                        AddIndividualItem_Click(true);
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, QUABERIX.Common.Models.BehaviorOperationEnum.Shortcut, new KeyValuePair<string, object>("BarName", "快捷组件多股同列"), new KeyValuePair<string, object>("操作按钮", "Ctrl+R"));
                     }
                     break;
                 case "IndividualReset" + "个股":
@@ -205,6 +182,7 @@ namespace QUABERIX.Component.Quote
         #region 公开方法
         public async Task UpdateRows()
         {
+            await UpdateViewportSizeAsync();
         }
         #endregion
 
@@ -220,62 +198,62 @@ namespace QUABERIX.Component.Quote
 
         protected override void OnComponentContentInitialized(RoutedEventArgs e)
         {
-            QuaberixContext.QuoteAdapter.OnPublished += this.QuoteAJudgementAPIAndPublish_OnPublished;
+            QuaberixContext.QuoteAdapter.OnPublished += this.QuoteAdapter_Published;
             QuaberixContext.QuoteAdapter.OnConnected += this.QuoteAdapter_OnConnected;
-            QFmPheDMDNI = VisualTreeOper.FindFirstVisualChild<EvnoRioGrid>(this, "PART_evnoRioGrid");
-            if (QFmPheDMDNI == null)
+            dg = VisualTreeOper.FindFirstVisualChild<EvnoRioGrid>(this, "PART_evnoRioGrid");
+            if (dg == null)
             {
                 QuoteLogger.Logger.LogError("m_DataGrid is null.", null);
                 throw new ArgumentNullException("PART_evnoRioGrid", "PART_evnoRioGrid is null.");
             }
-            tY3PhQnAjGI = VisualTreeOper.FindFirstVisualChild<DataGridRowsPresenter>(this, "PART_ABComparison");
-            if (tY3PhQnAjGI == null)
+            rowsPresenter = VisualTreeOper.FindFirstVisualChild<DataGridRowsPresenter>(this, "PART_ABComparison");
+            if (rowsPresenter == null)
             {
                 QuoteLogger.Logger.LogError("m_rowPresenter is null.", null);
                 throw new ArgumentNullException("PART_ABComparison", "m_rowPresenter is null.");
             }
 
-            this.i1cPhLKVRZO = VisualTreeOper.FindFirstVisualChild<QuaberixAutoSearch>(this, "PART_AutoSearch");
-            if (i1cPhLKVRZO == null)
+            this.m_scanStock = VisualTreeOper.FindFirstVisualChild<QuaberixAutoSearch>(this, "PART_AutoSearch");
+            if (m_scanStock == null)
             {
                 QuoteLogger.Logger.LogError("m_AutoSearch is null.", null);
                 throw new ArgumentNullException("PART_AutoSearch", "m_AutoSearch is null.");
             }
-            i1cPhLKVRZO.ItemsSource = this.SearchItemSource;
-            i1cPhLKVRZO.SelectionChanged += new SelectionChangedEventHandler(onSearchSelectionChanged);
-            i1cPhLKVRZO.LostFocus += (a, b) =>
+            m_scanStock.ItemsSource = this.SearchItemSource;
+            m_scanStock.SelectionChanged += new SelectionChangedEventHandler(onSearchSelectionChanged);
+            m_scanStock.LostFocus += (a, b) =>
             {
 
-                if (i1cPhLKVRZO.popup!=null)
+                if (m_scanStock.popup!=null)
                 {
-                    i1cPhLKVRZO.popup.IsOpen = false;
+                    m_scanStock.popup.IsOpen = false;
                 }
-                i1cPhLKVRZO.Visibility=Visibility.Collapsed;
+                m_scanStock.Visibility=Visibility.Collapsed;
             };
-            QFmPheDMDNI.SelectionChanged += this.m_DataGrid_SelectionChanged;
+            dg.SelectionChanged += this._dg_SelectionChanged;
 
-            QFmPheDMDNI.PreviewKeyDown += new KeyEventHandler(m_DataGrid_PreviewKeyDown);
-            QFmPheDMDNI.PreviewKeyUp += new KeyEventHandler(m_DataGrid_PreviewKeyUp);
-            QFmPheDMDNI.PreviewMouseWheel += new MouseWheelEventHandler(m_DataGrid_PreviewMouseWheel);
-            QFmPheDMDNI.Sorting += new DataGridSortingEventHandler(m_DataGrid_Sorting);
-            QFmPheDMDNI.PreviewMouseDoubleClick += new MouseButtonEventHandler(m_DataGrid_PreviewMouseDoubleClick);
+            dg.PreviewKeyDown += new KeyEventHandler(_dg_PreviewKeyDown);
+            dg.PreviewKeyUp += new KeyEventHandler(_dg_PreviewKeyUp);
+            dg.PreviewMouseWheel += new MouseWheelEventHandler(_dg_PreviewMouseWheel);
+            dg.Sorting += new DataGridSortingEventHandler(_mainGrid_Sorting);
+            dg.PreviewMouseDoubleClick += new MouseButtonEventHandler(_dg_PreviewMouseDoubleClick);
 
-            tY3PhQnAjGI.SizeChanged += new SizeChangedEventHandler(m_rowPresenter_SizeChanged);
-            tY3PhQnAjGI.PreviewMouseDown += new MouseButtonEventHandler(RowPresenter_PreviewMouseDown);
+            rowsPresenter.SizeChanged += new SizeChangedEventHandler(Grid_SizeChanged);
+            rowsPresenter.PreviewMouseDown += new MouseButtonEventHandler(RowPresenter_PreviewMouseDown);
 
             // 获取水平滚动条
-            EkBPh15fj8o = VisualTreeOper.FindFirstVisualChild<ScrollBar>(this, "PART_ScHorizontalScrollBar");
-            if (EkBPh15fj8o == null)
+            scrollObj = VisualTreeOper.FindFirstVisualChild<ScrollBar>(this, "PART_ScHorizontalScrollBar");
+            if (scrollObj == null)
             {
                 QuoteLogger.Logger.LogError("m_ScHorizontalScrollBar is null.", null);
                 throw new ArgumentNullException("PART_ScHorizontalScrollBar", "m_ScHorizontalScrollBar is null.");
             }
-            EkBPh15fj8o.ValueChanged += new RoutedPropertyChangedEventHandler<double>(m_ScHorizontalScrollBar_ValueChanged);
-            EkBPh15fj8o.PreviewMouseUp += new MouseButtonEventHandler(m_ScHorizontalScrollBar_PreviewMouseUp);
-            QFmPheDMDNI.ItemsSource = ProductDetail;//赋值很重要
-            Apply();
+            scrollObj.ValueChanged += new RoutedPropertyChangedEventHandler<double>(ScrollViewer_ScrollChanged);
+            scrollObj.PreviewMouseUp += new MouseButtonEventHandler(_scroller1_PreviewMouseUp);
+            dg.ItemsSource = ProductDetail;//赋值很重要
+            AddRightMouseMenu();
 
-            Init();
+            Initialize();
 
 
             base.OnComponentContentInitialized(e);
@@ -295,19 +273,19 @@ namespace QUABERIX.Component.Quote
                 return;
             }
             ScrollTo(new QuoteCode(searchData.ID,searchData.MarketCode));
-            this.QFmPheDMDNI.Focus();
+            this.dg.Focus();
         }
 
         private void QuoteAdapter_OnConnected(object server, ServerInfo serverInfo, SessionStatus status)
         {
-            Dispatcher.BeginInvoke((Action)UpdateColumns);
+            Dispatcher.BeginInvoke((Action)ReloadData);
             QuoteLogger.Logger.LogDebug("Connect ServerStatus is " + status.ToString(), null);
         }
         #endregion
 
         void RowPresenter_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.CRSPhpIgT9I = e;
+            this.firstMosueDown = e;
         }
     }
 

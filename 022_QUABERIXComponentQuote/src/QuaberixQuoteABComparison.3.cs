@@ -42,7 +42,7 @@ namespace QUABERIX.Component.Quote
             {
                 ContextMenu = new HsContextMenu();
                 // The menu's font size is bound to the grid's, so it follows the grid's zoom.
-                ContextMenu.SetBinding(Control.FontSizeProperty, new Binding("FontSize") { Mode = BindingMode.TwoWay, Source = QFmPheDMDNI });
+                ContextMenu.SetBinding(Control.FontSizeProperty, new Binding("FontSize") { Mode = BindingMode.TwoWay, Source = dg });
                 var resourceDict = new ResourceDictionary { Source = new Uri("/QUABERIX.HqTM;component/Resources/Themes/ContextMenu_Blue.xaml", UriKind.Absolute) };
                 var style = resourceDict["HsContextMenu"] as Style;
                 if (style != null)
@@ -54,7 +54,7 @@ namespace QUABERIX.Component.Quote
             {
                 HsContextMenu ContextMenu2 = ContextMenu;
                 MenuItem _individualItem_remove = new MenuItem();
-                _individualItem_remove.Click += new RoutedEventHandler(remove_menuclick_event);
+                _individualItem_remove.Click += new RoutedEventHandler(OnApplyFreeGift);
                 Binding _bindingHeader = new Binding("IsCustomIndividual");
                 _bindingHeader.Mode = BindingMode.TwoWay;
                 _bindingHeader.Source = this;
@@ -70,8 +70,8 @@ namespace QUABERIX.Component.Quote
             //分组菜单
             if (ShowIndividualGroup)
             {
-                RNoPhiooyDN = new MenuItem();
-                RNoPhiooyDN.Header = "添加到个股组";
+                firstMenuItem = new MenuItem();
+                firstMenuItem.Header = "添加到个股组";
                 foreach (string group in UserContext.IndividualManager.GetIndividualGroup())
                 {
                     // The default individual-stock group is left out of the group list. The loop
@@ -82,29 +82,30 @@ namespace QUABERIX.Component.Quote
                         addItem.Header = group;
                         addItem.Click += (s, e) =>
                         {
-                            if (LwvPhXH8iK6 == null)
+                            if (currentCode == null)
                                 return;
                             ///判断是否已经在该节点中
-                            if (UserContext.IndividualManager.AddIndividualStock(LwvPhXH8iK6.ProdCode, LwvPhXH8iK6.MarketCode, addItem.Header.ToString()))
+                            UserContext.IndividualManager.AddIndividualStock(currentCode.ProdCode, currentCode.MarketCode, addItem.Header.ToString());
+                            if (UserContext.IndividualManager.ExistIndividualStock(currentCode.ProdCode, currentCode.MarketCode, addItem.Header.ToString()))
                             {
                             }
                             else
                             {
-                                MessageAlert.Show("移除个股组 " + addItem.Header.ToString() + " 失败，请检查网络连接状态！");
+                                QuaberixMessageBox.Show(Window.GetWindow(this), "移除个股组 " + addItem.Header.ToString() + " 失败，请检查网络连接状态！", Visibility.Collapsed);
                             }
                         };
 
-                        RNoPhiooyDN.Items.Add(addItem);
+                        firstMenuItem.Items.Add(addItem);
                     }
                 }
-                orDPhRyjbwA = new MenuItem();
-                orDPhRyjbwA.Header = "添加到新个股组";
-                orDPhRyjbwA.Click += new RoutedEventHandler(this.NewIndividualItemAddGroupClicked);
-                Gk4PhgYLa3e = new MenuItem();
-                Gk4PhgYLa3e.Header = "从当前个股组删除";
-                this.AddMenuItem(ContextMenu, RNoPhiooyDN);
+                secondMenuItem = new MenuItem();
+                secondMenuItem.Header = "添加到新个股组";
+                secondMenuItem.Click += new RoutedEventHandler(this.OnAddToGroup);
+                thirdMenuItem = new MenuItem();
+                thirdMenuItem.Header = "从当前个股组删除";
+                this.AddMenuItem(ContextMenu, firstMenuItem);
 
-                this.AddMenuItem(ContextMenu, Gk4PhgYLa3e);
+                this.AddMenuItem(ContextMenu, thirdMenuItem);
                 this.ContextMenuOpening -= new ContextMenuEventHandler(QuaberixQuoteIndividual_ContextMenuOpening);
                 this.ContextMenuOpening += new ContextMenuEventHandler(QuaberixQuoteIndividual_ContextMenuOpening);
                 this.ContextMenu = ContextMenu;
@@ -130,13 +131,13 @@ namespace QUABERIX.Component.Quote
                 allCurrentItem.Header = "导出当前列表全部股票";
                 allCurrentItem.Click += (s, e) =>
                 {
-                    this.ExportQuoteListAsync(true);
+                    this.performExportQuote(true);
                 };
                 MenuItem currentItem = new MenuItem();
                 currentItem.Header = "导出当前列表选中股票";
                 currentItem.Click += (s, e) =>
                 {
-                    this.ExportQuoteListAsync(false);
+                    this.performExportQuote(false);
                 };
                 settingItem.Items.Add(allCurrentItem);
                 settingItem.Items.Add(currentItem);
@@ -172,34 +173,34 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private Dictionary<string, string> GetName2AliasNameDict()
         {
-            if (iK7PhyLGi1a == null)
+            if (keyValueMap == null)
             {
-                iK7PhyLGi1a = new Dictionary<string, string>();
-                iK7PhyLGi1a.Add("AProdName",
+                keyValueMap = new Dictionary<string, string>();
+                keyValueMap.Add("AProdName",
                 "AProdName");
-                iK7PhyLGi1a.Add("AClose",
+                keyValueMap.Add("AClose",
                 "S_INFO_NEW");
-                iK7PhyLGi1a.Add("AChangeRate",
+                keyValueMap.Add("AChangeRate",
                 "HIDE1");
-                iK7PhyLGi1a.Add("BProdName",
+                keyValueMap.Add("BProdName",
                 "BProdName");
-                iK7PhyLGi1a.Add("BClose",
+                keyValueMap.Add("BClose",
                 "S_INFO_NEW");
-                iK7PhyLGi1a.Add("BChangeRate",
+                keyValueMap.Add("BChangeRate",
                 "HIDE1");
-                iK7PhyLGi1a.Add("ChangeValue",
+                keyValueMap.Add("ChangeValue",
                 "HIDE1");
-                iK7PhyLGi1a.Add("ChangePoint",
+                keyValueMap.Add("ChangePoint",
                 "HIDE1");
-                iK7PhyLGi1a.Add("ChangePercent",
+                keyValueMap.Add("ChangePercent",
                 "HIDE1");
 
-                iK7PhyLGi1a.Add("YesterdayClose",
+                keyValueMap.Add("YesterdayClose",
                 "HIDE1");
-                iK7PhyLGi1a.Add("YesterdayOpenInterest",
+                keyValueMap.Add("YesterdayOpenInterest",
                 "OPI_QTY");
             }
-            return iK7PhyLGi1a;
+            return keyValueMap;
         }
         /// <summary>
         /// 获取指定名称列字段别名 数据权限授权
@@ -231,17 +232,17 @@ namespace QUABERIX.Component.Quote
         {
             // The target security is re-resolved before the menu shows, so every handler below
             // reads the row that was right-clicked.
-            this.RefreshLocationInfo(CRSPhpIgT9I);
+            this.RefreshLocationInfo(firstMosueDown);
 
             //自定义个股菜单项权限
-            if (LwvPhXH8iK6 == null)
+            if (currentCode == null)
             {
                 return;
             }
 
             // This is evaluated only when a target exists. When the click did not land on a row,
             // the early return above leaves the previous state in place.
-            this.HasIndividual = UserContext.IndividualManager.ExistIndividualStock(LwvPhXH8iK6.ProdCode, LwvPhXH8iK6.MarketCode, "");
+            this.HasIndividual = UserContext.IndividualManager.ExistIndividualStock(currentCode.ProdCode, currentCode.MarketCode, "");
 
             //菜单分组
             if (ShowIndividualGroup)
@@ -249,9 +250,9 @@ namespace QUABERIX.Component.Quote
                 // Both submenus are rebuilt on every opening so the check marks and the delete
                 // list match the current group membership. The "new group" entry is always put
                 // back first.
-                RNoPhiooyDN.Items.Clear();
-                RNoPhiooyDN.Items.Add(orDPhRyjbwA);
-                Gk4PhgYLa3e.Items.Clear();
+                firstMenuItem.Items.Clear();
+                firstMenuItem.Items.Add(secondMenuItem);
+                thirdMenuItem.Items.Clear();
 
                 foreach (string groups in UserContext.IndividualManager.GetIndividualGroup())
                 {
@@ -261,12 +262,12 @@ namespace QUABERIX.Component.Quote
                         addItem.Header = groups;
                         addItem.Click += (s, ex) =>
                         {
-                            if (LwvPhXH8iK6 == null)
+                            if (currentCode == null)
                                 return;
 
-                            if (UserContext.IndividualManager.ExistIndividualStock(LwvPhXH8iK6.ProdCode, LwvPhXH8iK6.MarketCode, addItem.Header.ToString()))
+                            if (UserContext.IndividualManager.ExistIndividualStock(currentCode.ProdCode, currentCode.MarketCode, addItem.Header.ToString()))
                             {
-                                RemoveIndividualItemFromGroup();
+                                RemoveIndividualItemFromGroup(addItem.Header.ToString());
                             }
                             else
                             {
@@ -276,28 +277,28 @@ namespace QUABERIX.Component.Quote
                         // The check mark shows whether the security is already in that group, and
                         // the click handler toggles it: remove if present, add if absent.
                         addItem.IsCheckable = true;
-                        addItem.IsChecked = UserContext.IndividualManager.ExistIndividualStock(LwvPhXH8iK6.ProdCode, LwvPhXH8iK6.MarketCode, addItem.Header.ToString());
+                        addItem.IsChecked = UserContext.IndividualManager.ExistIndividualStock(currentCode.ProdCode, currentCode.MarketCode, addItem.Header.ToString());
                         ///添加到二级菜单
-                        RNoPhiooyDN.Items.Add(addItem);
+                        firstMenuItem.Items.Add(addItem);
 
 
                         // A group appears under "从当前个股组删除" only when the security is already in
                         // it.
-                        if (UserContext.IndividualManager.ExistIndividualStock(LwvPhXH8iK6.ProdCode, LwvPhXH8iK6.MarketCode, groups))
+                        if (UserContext.IndividualManager.ExistIndividualStock(currentCode.ProdCode, currentCode.MarketCode, groups))
                         {
                             var subRemoveItem = new MenuItem();
                             subRemoveItem.Header = groups;
                             subRemoveItem.Click += (s, ex) =>
                             {
-                                UserContext.IndividualManager.RemoveIndividualStock(LwvPhXH8iK6.ProdCode, LwvPhXH8iK6.MarketCode, addItem.Header.ToString());
+                                UserContext.IndividualManager.RemoveIndividualStock(currentCode.ProdCode, currentCode.MarketCode, addItem.Header.ToString());
                             };
-                            Gk4PhgYLa3e.Items.Add(subRemoveItem);
+                            thirdMenuItem.Items.Add(subRemoveItem);
                         }
                     }
                 }
                 // When the security is in no group, the delete submenu is hidden rather than shown
                 // empty.
-                Gk4PhgYLa3e.Visibility = Gk4PhgYLa3e.Items.Count > 0 ? Visibility.Visible : Visibility.Collapsed;
+                thirdMenuItem.Visibility = thirdMenuItem.Items.Count > 0 ? Visibility.Visible : Visibility.Collapsed;
             }
         }
         /// <summary>
@@ -339,10 +340,10 @@ namespace QUABERIX.Component.Quote
             if (e == null)
                 return false;
 
-            // Hit testing is done inside tY3PhQnAjGI using the stored mouse event, so the target
+            // Hit testing is done inside rowsPresenter using the stored mouse event, so the target
             // is the row under the last click, not the selected row.
-            System.Windows.Point pt_ParentScene = e.GetPosition(tY3PhQnAjGI);
-            HitTestResult hit = System.Windows.Media.VisualTreeHelper.HitTest(tY3PhQnAjGI, pt_ParentScene);
+            System.Windows.Point pt_ParentScene = e.GetPosition(rowsPresenter);
+            HitTestResult hit = System.Windows.Media.VisualTreeHelper.HitTest(rowsPresenter, pt_ParentScene);
 
             if (hit == null)
                 return false;
@@ -359,21 +360,21 @@ namespace QUABERIX.Component.Quote
                     // picked.
                     if (_cell.Column.DisplayIndex <= 6)
                     {
-                        LwvPhXH8iK6 = new QuoteCode() { ProdCode = rowItem.AProdCode, MarketCode = rowItem.AMarketCode };
+                        currentCode = new QuoteCode() { ProdCode = rowItem.AProdCode, MarketCode = rowItem.AMarketCode };
                         // The whole column of same-side codes is captured along with the clicked
                         // one, so actions like the multi-security chart can work on every A (or
                         // every B) security in the list.
-                        zL4PhJ7d5OB = ProductDetail.Select(p => new QuoteCode() { ProdCode = p.AProdCode, MarketCode = p.AMarketCode }).ToList();
+                        mergeList = ProductDetail.Select(p => new QuoteCode() { ProdCode = p.AProdCode, MarketCode = p.AMarketCode }).ToList();
                     }
                     else
                     {
-                        LwvPhXH8iK6 = new QuoteCode() { ProdCode = rowItem.BProdCode, MarketCode = rowItem.BMarketCode };
-                        zL4PhJ7d5OB = ProductDetail.Select(p => new QuoteCode() { ProdCode = p.BProdCode, MarketCode = p.BMarketCode }).ToList();
+                        currentCode = new QuoteCode() { ProdCode = rowItem.BProdCode, MarketCode = rowItem.BMarketCode };
+                        mergeList = ProductDetail.Select(p => new QuoteCode() { ProdCode = p.BProdCode, MarketCode = p.BMarketCode }).ToList();
                     }
 
                     // Setting this flag drives the visibility binding on the "删除板块股票" item, so it
                     // has to be refreshed each time the target security changes.
-                    ExistsStockBlock = ComponentFieldsConfigOper.Instance.ExistsBlock(LwvPhXH8iK6);
+                    ExistsStockBlock = ComponentFieldsConfigOper.Instance.ExistsBlock(currentCode);
                 }
             }
             return isRefresh;
@@ -388,12 +389,12 @@ namespace QUABERIX.Component.Quote
             // have already resolved it.
             if (refresh==true)
             {
-                RefreshLocationInfo(CRSPhpIgT9I);
+                RefreshLocationInfo(firstMosueDown);
             }
 
-            if (this.LwvPhXH8iK6 == null)
+            if (this.currentCode == null)
                 return;
-            StockBlockWindow.Show(this.LwvPhXH8iK6, Window.GetWindow(this));
+            StockBlockWindow.Show(this.currentCode, Window.GetWindow(this));
         }
 
         /// <summary>
@@ -437,7 +438,7 @@ namespace QUABERIX.Component.Quote
             {
                 // Any direction other than Ascending, including none, is logged as DESC.
                 string type = e.Column.SortDirection == ListSortDirection.Ascending ? "ASC" : "DESC";
-                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.UseEntrance, new KeyValuePair<string, object>("Type", string.IsNullOrEmpty(type) ? "" : type),
+                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.Sort, new KeyValuePair<string, object>("Type", string.IsNullOrEmpty(type) ? "" : type),
                        new KeyValuePair<string, object>("Title", string.Format("点击报价表 {0}排序", e.Column.Header)));
             }
             // Marking the event handled stops the DataGrid's built-in sort. The direction read
@@ -487,12 +488,12 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private void ReselectCurrentRow()
         {
-            int selectedIndex = QFmPheDMDNI.SelectedIndex;
+            int selectedIndex = dg.SelectedIndex;
             // Clearing and then restoring the index forces a selection-changed notification even
             // though the row is the same. If the index is assigned once to its current value,
             // nothing is raised.
-            QFmPheDMDNI.SelectedIndex = -1;
-            QFmPheDMDNI.SelectedIndex = selectedIndex;
+            dg.SelectedIndex = -1;
+            dg.SelectedIndex = selectedIndex;
         }
 
         /// <summary>

@@ -4,12 +4,10 @@ using QUABERIX.Common.Controls;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
-using QUABERIX.Tool.QFormulaTool;
 using System;
 using System.Collections.Generic;
 using HSUCF.Log;
 using HSUCF.WPF.Core;
-using static QuoteCommon.Application.Services.QuoteInfoService;
 using System.Diagnostics;
 using System.Windows.Controls.Primitives;
 using System.Linq;
@@ -35,7 +33,7 @@ namespace QUABERIX.Component.Quote
                 return;
             }
 
-            ABComparisonItem item = QFmPheDMDNI.SelectedItem as ABComparisonItem;
+            ABComparisonItem item = dg.SelectedItem as ABComparisonItem;
             if (item == null)
             {
                 return;
@@ -56,7 +54,7 @@ namespace QUABERIX.Component.Quote
         private async void ScrollViewer_ScrollChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             // 判断是否滚动到底部
-            if (Math.Abs(EkBPh15fj8o.Maximum - e.NewValue) <= 0.1)
+            if (Math.Abs(scrollObj.Maximum - e.NewValue) <= 0.1)
             {
                 // More data is loaded only while the component is active.
                 if (EnableActiveAndDeactive) //激活状态下才加载后面的数据
@@ -68,7 +66,7 @@ namespace QUABERIX.Component.Quote
         private async void _scroller1_PreviewMouseUp(object sender, MouseButtonEventArgs e)
         {
             // 判断是否滚动到底部
-            if (Math.Abs(EkBPh15fj8o.Maximum - EkBPh15fj8o.Value) <= 0.1)
+            if (Math.Abs(scrollObj.Maximum - scrollObj.Value) <= 0.1)
             {
                 if (EnableActiveAndDeactive) //激活状态下才加载后面的数据
                 {
@@ -84,14 +82,14 @@ namespace QUABERIX.Component.Quote
         {
             // Only the A-side codes are matched here.
             ABComparisonItem find = ProductDetail.Where(p => p.AProdCode == quoteCode.ProdCode && p.AMarketCode == quoteCode.MarketCode).FirstOrDefault();
-            if (find != null) QFmPheDMDNI.SelectedItem = find;
+            if (find != null) dg.SelectedItem = find;
             // If the code is not found and nothing was selected before, there is nothing to scroll
             // to.
-            if (QFmPheDMDNI.SelectedItem == null) return;
+            if (dg.SelectedItem == null) return;
             // ScrollIntoView is queued behind the pending dispatcher work, so the new selection is
             // processed before scrolling.
             await Dispatcher.InvokeAsync(new Action(() => {
-                QFmPheDMDNI.ScrollIntoView(QFmPheDMDNI.SelectedItem);
+                dg.ScrollIntoView(dg.SelectedItem);
             }));
         }
 
@@ -102,52 +100,6 @@ namespace QUABERIX.Component.Quote
         {
             return;
         }
-        private async Task InitDataFromCounter(List<Tuple<QuoteSnapshot, QuoteSnapshot>> products)
-        {
-            try
-            {
-                // Without user info the existing rows are left untouched, because the Clear below
-                // is not reached.
-                if (null == UserInfo)
-                {
-                    return;
-                }
-
-                // The grid is rebuilt from scratch on each load.
-                ProductDetail.Clear();
-                foreach (var item in products)
-                {
-                    ABComparisonItem quote = new ABComparisonItem();
-                    quote.ProdName = item.Item1.Name;
-                    quote.AProdCode = item.Item1.ProdCode;
-                    quote.ASymbol = item.Item1.Symbol;
-                    quote.AMarketCode = item.Item1.MarketCode;
-                    quote.BProdCode = item.Item2.ProdCode;
-                    quote.BMarketCode = item.Item2.MarketCode;
-                    quote.BSymbol = item.Item2.Symbol;
-
-                    // Both snapshots of the pair are merged into the same row, A first and then B.
-                    MergeDataToListView(quote, item.Item1);
-                    MergeDataToListView(quote, item.Item2);
-
-                    // The premium is B's last price minus A's last price scaled by the rate for
-                    // the two markets, formatted with this control's PricePrecision. For example,
-                    // with B at 400, A at 50 and a rate of 7.8, the premium is 400 - 390 = 10.
-                    quote.PremiumRate = QuoteUtil.PriceToStr(item.Item2.LastPrice - item.Item1.LastPrice*(decimal)QuoteHKGoldMapping.GetRate(quote.AMarketCode, quote.BMarketCode), this.PricePrecision);
-
-                    InitListViewQuoteItem(quote);
-                    AddSubMenu(quote);
-                    ProductDetail.Add(quote);
-                }
-            }
-            catch (Exception ge)
-            {
-                // Any failure while building rows is only logged. Rows added before the failure
-                // stay in the grid.
-                Logger.ErrorFormat(ge.ToString());
-            }
-        }
-
         internal void InitOverseaTreeItem(ABComparisonItem detail,QuoteSnapshot snapshot)
         {
             detail.ProdName = snapshot.Name;
@@ -285,37 +237,10 @@ namespace QUABERIX.Component.Quote
             return marketCode == "BPEX" || marketCode == "BXAU";
         }
 
-        /// <summary>
-        /// 加载国内行情产品
-        /// </summary>
-        /// <returns></returns>
-        private async Task LoadABComData(List<QuoteCode> products, bool isAtoH)
-        {
-            // The list is kept so that activation, deactivation and Dispose subscribe and
-            // unsubscribe exactly the same products.
-            RP1PhqxjoNF = products;
-            List<Tuple<QuoteSnapshot, QuoteSnapshot>> tuples = new List<Tuple<QuoteSnapshot, QuoteSnapshot>>();
-            foreach (var item in RP1PhqxjoNF)
-            {
-                // Snapshots are fetched one pair at a time, each call awaited in turn.
-                var itemA = await GetSnapshot(item.ProdCode, item.MarketCode);
-                var itemB = await GetSnapshot(QuoteHKGoldMapping.GetMarketByA(item.MarketCode), item.ProdCode);
-
-                tuples.Add(new Tuple<QuoteSnapshot, QuoteSnapshot>(itemA, itemB));
-            }
-            await InitDataFromCounter(tuples);
-
-            // The quote subscription starts only after the rows exist, so that published updates
-            // can find their row.
-            RegisterListenTradeStatus();
-            QuoteUtil.SubscribeQuote(this, products);
-        }
-
-
         private async Task<QuoteSnapshot> GetSnapshot(string prodCode, string marketCode)
         {
             Debug.WriteLine($"api call getdomesticquote2 ({prodCode}：{marketCode})");
-            return await GetDomesticQuote2(prodCode, marketCode);
+            return await GetSnapshotAsync(prodCode, marketCode);
         }
 
         protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
@@ -330,7 +255,7 @@ namespace QUABERIX.Component.Quote
         private void QuoteAdapter_Published(object sender, QuoteSnapshot snapshot)
         {
             // While this flag is set, published snapshots are dropped rather than queued.
-            if (WuePhrds2sg)
+            if (balance)
             {
                 return;
             }
@@ -344,7 +269,7 @@ namespace QUABERIX.Component.Quote
 
         internal void ReloadData()
         {
-            ReloadDataAsync();
+            Initialize();
         }
 
         internal void InternalRefreshData(QuoteSnapshot snapshot)
@@ -371,9 +296,9 @@ namespace QUABERIX.Component.Quote
             // A closed, no-trade or transit status blanks the whole row, including the other side
             // and the premium, not only the half this snapshot belongs to. Only an A-side snapshot
             // updates the name.
-            if (snapshot.TradeStatus == TradeStatus.CLOSE ||
-                snapshot.TradeStatus == TradeStatus.NOTRADE ||
-                snapshot.TradeStatus == TradeStatus.TRANSIT)
+            if (snapshot.TradeStatus == TradeStatus.EndTrade ||
+                snapshot.TradeStatus == TradeStatus.Suspend ||
+                snapshot.TradeStatus == TradeStatus.Break)
             {
                 if (!isInterBank)
                 {
@@ -401,11 +326,11 @@ namespace QUABERIX.Component.Quote
             // Double clicks that fail the validity check raise no event and record nothing.
             if (!_checkValid(e)) return;
 
-            QuaberixQuoteComparisonArgs args = new QuaberixQuoteComparisonArgs(this.LwvPhXH8iK6, this.zL4PhJ7d5OB, QUABERIX.Component.Quote.QuaberixQuoteABComparison.QuoteABDoubleClickEvent);
+            QuaberixQuoteComparisonArgs args = new QuaberixQuoteComparisonArgs(this.currentCode, this.mergeList, QUABERIX.Component.Quote.QuaberixQuoteABComparison.QuoteABDoubleClickEvent);
             OnQuoteBoardSelected(args);
 
             // 记录行为分析数据
-            QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, QUABERIX.Common.Models.BehaviorOperationEnum.OpenPlugin, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6.ProdCode + "#" + this.LwvPhXH8iK6.MarketCode));
+            QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, QUABERIX.Common.Models.BehaviorOperationEnum.DoubleClick, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.currentCode.ProdCode + "#" + this.currentCode.MarketCode));
         }
 
         #region 释放资源区域
@@ -416,43 +341,43 @@ namespace QUABERIX.Component.Quote
         public void Dispose()
         {
             QuaberixContext.QuoteAdapter.OnPublished -= QuoteAdapter_Published;
-            QuaberixContext.QuoteAdapter.OnConnected -= QuoteAdapter_Reconnect;
+            QuaberixContext.QuoteAdapter.OnConnected -= QuoteAdapter_OnConnected;
 
-            if (null != QFmPheDMDNI)
+            if (null != dg)
             {
-                QFmPheDMDNI.SelectionChanged -= _dg_SelectionChanged;
-                QFmPheDMDNI.PreviewKeyDown -= _dg_PreviewKeyDown;
-                QFmPheDMDNI.PreviewKeyUp -= _dg_PreviewKeyUp; 
-                QFmPheDMDNI.PreviewMouseWheel -= _dg_PreviewMouseWheel;
-                QFmPheDMDNI.PreviewMouseDoubleClick -= _dg_PreviewMouseDoubleClick;
-                QFmPheDMDNI.Sorting -= _dg_Sorting;
+                dg.SelectionChanged -= _dg_SelectionChanged;
+                dg.PreviewKeyDown -= _dg_PreviewKeyDown;
+                dg.PreviewKeyUp -= _dg_PreviewKeyUp; 
+                dg.PreviewMouseWheel -= _dg_PreviewMouseWheel;
+                dg.PreviewMouseDoubleClick -= _dg_PreviewMouseDoubleClick;
+                dg.Sorting -= _mainGrid_Sorting;
             }
 
-            if (null != tY3PhQnAjGI)
+            if (null != rowsPresenter)
             {
-                tY3PhQnAjGI.SizeChanged -= _presenter_SizeChanged;
-                tY3PhQnAjGI.PreviewMouseDown -= _presenter_PreviewMouseDown;
+                rowsPresenter.SizeChanged -= Grid_SizeChanged;
+                rowsPresenter.PreviewMouseDown -= RowPresenter_PreviewMouseDown;
             }
 
-            if (null != EkBPh15fj8o)
+            if (null != scrollObj)
             {
-                EkBPh15fj8o.ValueChanged -= this.ScrollViewer_ScrollChanged;
-                EkBPh15fj8o.PreviewMouseUp -= _scroller1_PreviewMouseUp;
+                scrollObj.ValueChanged -= this.ScrollViewer_ScrollChanged;
+                scrollObj.PreviewMouseUp -= _scroller1_PreviewMouseUp;
             }
 
-            if (null != i1cPhLKVRZO)
+            if (null != m_scanStock)
             {
-                i1cPhLKVRZO.SelectionChanged -= _autoSearch_SelectionChanged;
-                i1cPhLKVRZO.LostFocus -= _autoSearch_LostFocus;
-                i1cPhLKVRZO.Dispose();
+                m_scanStock.SelectionChanged -= onSearchSelectionChanged;
+                m_scanStock.LostFocus -= _autoSearch_LostFocus;
+                m_scanStock.Dispose();
             }
 
             // Both product lists are unsubscribed here.
-            QuoteUtil.UnSubscribeQuote(this, RP1PhqxjoNF);
-            QuoteUtil.UnSubscribeQuote(this, ee7PhCSE56X);
+            QuoteUtil.UnSubscribeQuote(this, startQuoteList);
+            QuoteUtil.UnSubscribeQuote(this, startIndiQoteList);
 
-            UserContext.IndividualManager.OnAddIndividualStock -= new IndividualStockChangedEventHandler(OnAddIndividualStock);
-            UserContext.IndividualManager.OnRemoveIndividualStock -= new IndividualStockChangedEventHandler(OnRemoveIndividualStock);
+            UserContext.IndividualManager.OnAddIndividualStock -= new IndividualStockChangedEventHandler(IndividualManager_OnAddIndividualStock);
+            UserContext.IndividualManager.OnRemoveIndividualStock -= new IndividualStockChangedEventHandler(IndividualManager_OnRemoveIndividualStock);
 
             HotKeyManager.UnRegisterHotKey(this);
         }
@@ -472,8 +397,8 @@ namespace QUABERIX.Component.Quote
         {
             base.OnComponentActived(e);
             if (!EnableActiveAndDeactive) return;
-            if (RP1PhqxjoNF.Count > 0) QuoteUtil.SubscribeQuote(this, RP1PhqxjoNF);
-            if (ee7PhCSE56X.Count > 0) QuoteUtil.SubscribeQuote(this, ee7PhCSE56X);
+            if (startQuoteList.Count > 0) QuoteUtil.SubscribeQuote(this, startQuoteList);
+            if (startIndiQoteList.Count > 0) QuoteUtil.SubscribeQuote(this, startIndiQoteList);
         }
 
         /// <summary>
@@ -483,23 +408,23 @@ namespace QUABERIX.Component.Quote
         {
             base.OnComponentDeactived(e);
             if (!EnableActiveAndDeactive) return;
-            if (RP1PhqxjoNF.Count > 0) QuoteUtil.UnSubscribeQuote(this, RP1PhqxjoNF);
-            if (ee7PhCSE56X.Count > 0) QuoteUtil.UnSubscribeQuote(this, ee7PhCSE56X);
+            if (startQuoteList.Count > 0) QuoteUtil.UnSubscribeQuote(this, startQuoteList);
+            if (startIndiQoteList.Count > 0) QuoteUtil.UnSubscribeQuote(this, startIndiQoteList);
         }
 
         private void ShowAutoSearch()
         {
-            if (null == i1cPhLKVRZO) return;
+            if (null == m_scanStock) return;
 
-            i1cPhLKVRZO.Visibility = Visibility.Visible;
+            m_scanStock.Visibility = Visibility.Visible;
 
             // Focus returns false when the box cannot take focus yet, for example right after
             // being made visible. In that case it is retried at background priority, after layout
             // has run.
-            if (null==i1cPhLKVRZO.searchText || i1cPhLKVRZO.searchText.Focus()) return;
+            if (null==m_scanStock.searchText || m_scanStock.searchText.Focus()) return;
 
             this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(()=> {
-                i1cPhLKVRZO.searchText.Focus();
+                m_scanStock.searchText.Focus();
             }));
         }
 
@@ -507,7 +432,7 @@ namespace QUABERIX.Component.Quote
 
         private void OnReloadData()
         {
-            ReloadDataAsync();
+            Initialize();
         }
 
         /// <summary>
@@ -517,26 +442,26 @@ namespace QUABERIX.Component.Quote
         /// <param name="e"></param>
         private void OnApplyFreeGift(object sender, RoutedEventArgs e)
         {
-            if (null != this.LwvPhXH8iK6)
+            if (null != this.currentCode)
             {
                 // Both codes are required before the watchlist is changed.
-                if (string.IsNullOrEmpty(LwvPhXH8iK6.ProdCode) || string.IsNullOrEmpty(LwvPhXH8iK6.MarketCode)) return;
+                if (string.IsNullOrEmpty(currentCode.ProdCode) || string.IsNullOrEmpty(currentCode.MarketCode)) return;
 
                 // This toggles the watchlist: an item that is not on the list is added, and one
                 // that is already on it is removed.
                 if (!this.HasIndividual)
                 {
-                    UserContext.IndividualManager.AddIndividualStock(this.LwvPhXH8iK6.ProdCode, this.LwvPhXH8iK6.MarketCode, "");
+                    UserContext.IndividualManager.AddIndividualStock(this.currentCode.ProdCode, this.currentCode.MarketCode, "");
                     QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                        BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-加入自选"), 
-                        new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6?.ProdCode + "#" + this.LwvPhXH8iK6?.MarketCode));
+                        BehaviorOperationEnum.Menu, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-加入自选"), 
+                        new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.currentCode?.ProdCode + "#" + this.currentCode?.MarketCode));
                 }
                 else
                 {
-                    UserContext.IndividualManager.RemoveIndividualStock(this.LwvPhXH8iK6.ProdCode, this.LwvPhXH8iK6.MarketCode, "");
+                    UserContext.IndividualManager.RemoveIndividualStock(this.currentCode.ProdCode, this.currentCode.MarketCode, "");
                     QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                        BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-取消自选"),
-                        new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6?.ProdCode + "#" + this.LwvPhXH8iK6?.MarketCode));
+                        BehaviorOperationEnum.Menu, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-取消自选"),
+                        new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.currentCode?.ProdCode + "#" + this.currentCode?.MarketCode));
                 }
             }
 
@@ -553,21 +478,21 @@ namespace QUABERIX.Component.Quote
             // recorded either way.
             if (win.IsSuccess)
             {
-                if (null != this.LwvPhXH8iK6)
+                if (null != this.currentCode)
                 {
-                    UserContext.IndividualManager.AddIndividualStock(this.LwvPhXH8iK6.ProdCode, this.LwvPhXH8iK6.MarketCode, win.InputName);
+                    UserContext.IndividualManager.AddIndividualStock(this.currentCode.ProdCode, this.currentCode.MarketCode, win.InputName);
                 }
             }
 
             QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                      BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-加入分组"),
-                      new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.LwvPhXH8iK6?.ProdCode + "#" + this.LwvPhXH8iK6?.MarketCode));
+                      BehaviorOperationEnum.Menu, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-加入分组"),
+                      new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.PluginKeyName, this.currentCode?.ProdCode + "#" + this.currentCode?.MarketCode));
         }
 
         private async void OnExportIndividual(object sender, RoutedEventArgs e)
         {
             // 记录行为分析数据
-            QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.RightMenuClick, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-导出个股"
+            QUABERIX.Core.QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.Menu, new KeyValuePair<string, object>(HSUCF.BehaviorAnalysis.NameConstant.ElementClickKey, "个股菜单-导出个股"
                 
                 ));
             this.Cursor = Cursors.Wait;
@@ -576,7 +501,7 @@ namespace QUABERIX.Component.Quote
             }
             catch (Exception ex)
             {
-                Logger.ErrorFormat(ex.ToString());
+                QUABERIX.Component.Quote.Common.QuoteLogger.Logger.LogException(ex);
             }
             finally
             {

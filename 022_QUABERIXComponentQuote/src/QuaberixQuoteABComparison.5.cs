@@ -35,23 +35,23 @@ namespace QUABERIX.Component.Quote
                 // The whole list fits in one viewport, so there is no scrolling. Up on the first
                 // row wraps selection to the last row and resets the scroll to the top.
                 if(ViewManager.TotalCount <= ViewManager.ViewportSize
-                    && dataGrid.SelectedIndex == 0)
+                    && dg.SelectedIndex == 0)
                 {
                     ViewManager.Value = 0;
-                    dataGrid.SelectedIndex = ViewManager.TotalCount - 1;
+                    dg.SelectedIndex = ViewManager.TotalCount - 1;
                     e.Handled = true;
                     return;
                 }
                 // First row and already scrolled to the top: wrap to the last page and select its
                 // bottom row. Here the selection index is relative to the viewport, not the list.
-                if(dataGrid.SelectedIndex == 0 && ViewManager.Value == 0)
+                if(dg.SelectedIndex == 0 && ViewManager.Value == 0)
                 {
                     ViewManager.Value = ViewManager.Maximum;
-                    dataGrid.SelectedIndex = ViewManager.ViewportSize - 1;
+                    dg.SelectedIndex = ViewManager.ViewportSize - 1;
                 }
-                else if(dataGrid.SelectedIndex > 0)
+                else if(dg.SelectedIndex > 0)
                 {
-                    dataGrid.SelectedIndex--;
+                    dg.SelectedIndex--;
                     e.Handled = true;
                     return;
                 }
@@ -62,13 +62,13 @@ namespace QUABERIX.Component.Quote
                     ViewManager.Value = Math.Max(0, ViewManager.Value - 1);
                 }
                 e.Handled = true;
-                // On auto-repeat the quote reload is skipped and only the lighter GetCharactics
+                // On auto-repeat the quote reload is skipped and only the lighter LoadViewportItemsAsync
                 // refresh runs. isCircle marks that the full reload is still owed; ClosingHandler
                 // does it when the key is released.
                 if (e.IsRepeat)
                 {
                     isCircle = true;
-                    await GetCharactics();
+                    await LoadViewportItemsAsync();
                     return;
                 }
                 ReplaceSelectedQuoteAsync();
@@ -78,25 +78,25 @@ namespace QUABERIX.Component.Quote
             if (e.Key.Equals(Key.Down))
             {
                 if (ViewManager.TotalCount <= ViewManager.ViewportSize
-                    && dataGrid.SelectedIndex == ViewManager.TotalCount - 1)
+                    && dg.SelectedIndex == ViewManager.TotalCount - 1)
                 {
                     ViewManager.Value = 0;
-                    dataGrid.SelectedIndex = 0;
+                    dg.SelectedIndex = 0;
                     e.Handled = true;
                     return;
                 }
                 // Bottom row of the viewport while the last page is showing: wrap to the top of
                 // the list. The test uses TotalCount - 1, so it also fires when exactly one row
                 // would remain past the viewport.
-                if (dataGrid.SelectedIndex == ViewManager.ViewportSize - 1
+                if (dg.SelectedIndex == ViewManager.ViewportSize - 1
                     && ViewManager.Value + ViewManager.ViewportSize > ViewManager.TotalCount - 1)
                 {
                     ViewManager.Value = 0;
-                    dataGrid.SelectedIndex = 0;
+                    dg.SelectedIndex = 0;
                 }
-                else if (dataGrid.SelectedIndex < ViewManager.ViewportSize - 1)
+                else if (dg.SelectedIndex < ViewManager.ViewportSize - 1)
                 {
-                    dataGrid.SelectedIndex++;
+                    dg.SelectedIndex++;
                     e.Handled = true;
                     return;
 
@@ -114,7 +114,7 @@ namespace QUABERIX.Component.Quote
                 if (e.IsRepeat)
                 {
                     isCircle = true;
-                    await GetCharactics();
+                    await LoadViewportItemsAsync();
                     return;
                 }
                 await ReplaceSelectedQuoteAsync();
@@ -128,7 +128,7 @@ namespace QUABERIX.Component.Quote
                 if (ViewManager.Value <= 0)
                 {
                     ViewManager.Value = Math.Max(0, ViewManager.Maximum);
-                    dataGrid.SelectedIndex = 0;
+                    dg.SelectedIndex = 0;
                     e.Handled = true;
                 }
                 else
@@ -138,12 +138,12 @@ namespace QUABERIX.Component.Quote
                     if (e.IsRepeat)
                     {
                         isCircle = true;
-                        await GetCharactics();
+                        await LoadViewportItemsAsync();
                         return;
                     }
                 }
                 await ReplaceSelectedQuoteAsync();
-                RefreshSelectionState();
+                ReselectCurrentRow();
                 return;
             }
 
@@ -154,7 +154,7 @@ namespace QUABERIX.Component.Quote
                 if (ViewManager.Value + ViewManager.ViewportSize > ViewManager.TotalCount - 1)
                 {
                     ViewManager.Value = 0;
-                    dataGrid.SelectedIndex = 0;
+                    dg.SelectedIndex = 0;
                     e.Handled = true;
                 }
                 else
@@ -162,17 +162,17 @@ namespace QUABERIX.Component.Quote
                     ViewManager.Value = Math.Min(ViewManager.Maximum, ViewManager.Value + ViewManager.ViewportSize);
                     e.Handled = true;
                 }
-                // Unlike the other repeat branches, GetCharactics is not awaited here. The handler
+                // Unlike the other repeat branches, LoadViewportItemsAsync is not awaited here. The handler
                 // returns before it finishes.
                 if (e.IsRepeat)
                 {
                     isCircle = true;
-                    GetCharactics();
+                    LoadViewportItemsAsync();
                 }
                 else
                 {
                     await ReplaceSelectedQuoteAsync();
-                    RefreshSelectionState();
+                    ReselectCurrentRow();
                 }
                 return;
             }
@@ -182,12 +182,12 @@ namespace QUABERIX.Component.Quote
         {
             // Runs the reload deferred during auto-repeat, only if one is pending and the released
             // key is one of the paging keys.
-            if (IsOurKeys(e.Key) && isCircle)
+            if (IsNavigationKey(e.Key) && isCircle)
             {
                 isCircle = false;
                 await ReplaceSelectedQuoteAsync();
             }
-            RefreshSelectionState();
+            ReselectCurrentRow();
         }
 
 
@@ -225,69 +225,11 @@ namespace QUABERIX.Component.Quote
                 }
                 e.Handled = true;
                 await ReplaceSelectedQuoteAsync();
-                RefreshSelectionState();
+                ReselectCurrentRow();
                 return;
             }
         }
 
-        /// <summary>
-        /// The menu item's Header is used as the watch group name for both the add call and the
-        /// behavior log entry.
-        /// </summary>
-        private void AddItem_Click(object sender, System.Windows.RoutedEventArgs e)
-        {
-            var addItem = sender as MenuItem;
-            // currentQuoteCode is dereferenced without a null check here, while the log call below
-            // uses ?. on it.
-            UserContext.IndividualManager.AddIndividualStock(currentQuoteCode.ProdCode, currentQuoteCode.MarketCode, addItem.Header.ToString());
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.Event,
-                new KeyValuePair<string, object>(StringResources.BehaviorInfoEventKey, StringResources.BehaviorInfoNewStockAdd + addItem.Header.ToString()),
-                new KeyValuePair<string, object>(StringResources.BehaviorInfoEventCategory, this.GetBehaviorInfo()?.MoudleName ?? ""),
-                new KeyValuePair<string, object>(StringResources.BehaviorInfoEventObj, currentQuoteCode?.ProdCode + "." + currentQuoteCode?.MarketCode));
-        }
-        private void SubRemoveItem_Click(object sender, System.Windows.RoutedEventArgs e)
-        {
-            // 取消关注删除当前股票
-            var subRemoveItem = sender as MenuItem;
-            UserContext.IndividualManager.RemoveIndividualStock(currentQuoteCode.ProdCode, currentQuoteCode.MarketCode, subRemoveItem.Header.ToString());
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.Event,
-                new KeyValuePair<string, object>(StringResources.BehaviorInfoEventKey, StringResources.BehaviorInfoDeleteStock + subRemoveItem.Header.ToString()),
-                new KeyValuePair<string, object>(StringResources.BehaviorInfoEventCategory, this.GetBehaviorInfo()?.MoudleName ?? ""),
-                new KeyValuePair<string, object>(StringResources.BehaviorInfoEventObj, currentQuoteCode?.ProdCode + "." + currentQuoteCode?.MarketCode));
-        }
-
-        /// <summary>
-        /// Get正股
-        /// </summary>
-        /// <returns></returns>
-        public IList<UnderlyingCodeGroup> GetUnderlying()
-        {
-            // Collects both legs only from pairs whose two sides are both in the CBBC category.
-            // Each qualifying pair adds two codes, so 3 matching pairs give a list of 6.
-            var abProducts = ((QuaberixQuoteABComparisonViewModel)this.GetDataContext()).RefreshDatasView.Where(a => a.Item1.CategoryName == StringResources.LabelCategoryNameCBBC && a.Item2.CategoryName == StringResources.LabelCategoryNameCBBC)
-                                 .SelectMany(a => new List<QuoteCode> { (QuoteCode)a.Item1, (QuoteCode)a.Item2 }).ToList();
-
-            // Returns null rather than an empty list when no pair qualifies. Callers must check
-            // for null.
-            if(abProducts.Count > 0)
-            { 
-                var group1 = QuaberixContext.QuoteAdapter.GetUnderlyingCode(abProducts);
-                return group1;
-            }
-            return null;
-        }
-
-        /// <summary>
-        /// Get实时行情
-        /// </summary>
-        /// <returns></returns>
-        public QuoteSnapshot GetSnapshot(string prodCode,string marketCode)
-        {
-            // Both extra arguments are passed as null; the adapter call decides how it handles
-            // them.
-            var quote = QuaberixContext.QuoteAdapter.GetSnapshot(prodCode, marketCode, null, null);
-            return quote;
-        }
     }
 
 }

@@ -8,7 +8,6 @@ using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
-using QUABERIX.Tool.QFormulaTool;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Newtonsoft.Json;
 using NPOI.HPSF;
@@ -111,7 +110,7 @@ namespace QUABERIX.Component.Quote
 
                 // Pairs are laid out in descending ProdCode order, and InitializeData keeps that
                 // order when it builds the rows.
-                List<QuoteCode> abProducts = products.Select(x => new QuoteCode { ProdCode = x.ProdCode, MarketCode = x.HqTypeCode }).OrderByDescending(x => x.ProdCode).ToList();
+                List<QuoteCode> abProducts = products.Select(x => new QuoteCode { ProdCode = x.ProdCode, MarketCode = x.MarketCode }).OrderByDescending(x => x.ProdCode).ToList();
 
                 await InitializeData(abProducts, true);
 
@@ -137,8 +136,8 @@ namespace QUABERIX.Component.Quote
 
             this.SearchItemSource.Clear();
             //追加属性搜索
-            products2.ForEach(t => t.Item1.SearchSql += $"{ invesObj.GetProudctInfo(t.Item1.HqTypeCode, t.Item1.ProdCode)?.SearchPath ?? ""}");
-            products2.ForEach(t => t.Item2.SearchSql += $"{ invesObj.GetProudctInfo(t.Item2.HqTypeCode, t.Item2.ProdCode)?.SearchPath ?? ""}");
+            products2.ForEach(t => this.SearchItemSource.Add(new TSearchData { ID = t.Item1.ProdCode, MarketCode = t.Item1.MarketCode, Name = t.Item1.Name }));
+            products2.ForEach(t => this.SearchItemSource.Add(new TSearchData { ID = t.Item2.ProdCode, MarketCode = t.Item2.MarketCode, Name = t.Item2.Name }));
         }
 
         /// <summary>
@@ -158,7 +157,7 @@ namespace QUABERIX.Component.Quote
             {
                 codeGroup = await Task.Run(() =>
                 {
-                    return AbbreviationHelper.Instance.FindUnderlyingCodeGroup(abProducts, AbbreviationHelper.UnderlyingCodeFilter.NotCmInOp);
+                    return QuaberixContext.QuoteAdapter.GetUnderlyingCode(abProducts);
                 });
             }
             catch (Exception ex)
@@ -225,54 +224,16 @@ namespace QUABERIX.Component.Quote
             if (!this.IsComponentContentInitialized)
                 return;
 
-            this.DataProvider = new ABDataProvider(products);
+            this.DataProvider = new ListQuoteComparisonDataProvider(products);
 
             ViewManager.TotalCount = this.DataProvider.TotalRecordCount;
             // The scroll position goes back to the top because the new provider may hold fewer
             // rows than the old one.
             ViewManager.Value = 0;
 
-            await this.QuoteRefresh();
+            await this.LoadViewportItemsAsync();
         }
 
-        /// <summary>
-        /// 该方法为了避免滚动条才单个单个品种刷新
-        /// </summary>
-        /// <returns></returns>
-        private async void PaneScrollBar_ScrollChanged()
-        {
-            // The bottom-scroll flag is cleared before the refresh so that a later commit sets it
-            // again only during a drag.
-            this.IsScrollingToBottom = false;
-
-            await this.QuoteRefresh();
-
-            this.SyncScrollState();
-        }
-
-        /// <summary>
-        /// 属性值的Committed事件，当用户完成滑动后才刷新
-        /// </summary>
-        private async void PaneScrollBar_Commited()
-        {
-            int value = (int)this.PaneScrollBar.Value;
-
-            // Committing at Maximum is ignored, so the view value is neither updated nor refreshed
-            // there.
-            if (value == this.ViewManager.Maximum)
-                return;
-
-            this.ViewManager.Value = value;
-
-            // The scroll refresh only runs while the thumb is still being dragged with the left
-            // button held down; clicks and keyboard commits change the value only.
-            if (this.PaneScrollBar.IsMouseCaptureWithin && System.Windows.Input.Mouse.LeftButton == System.Windows.Input.MouseButtonState.Pressed)
-            {
-                this.IsScrollingToBottom = true;
-
-                await this.ScrollQuoteRefresh();
-            }
-        }
         #endregion
     }
 }

@@ -9,7 +9,6 @@ using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
 using QUABERIX.Engine.QFormula;
-using QUABERIX.Tool.QFormulaTool;
 using LiveCharts;
 using LiveCharts.Wpf;
 using ModulusFE;
@@ -39,38 +38,38 @@ namespace QUABERIX.Component.Quote
             // Kept and removed codes are matched through QuoteCode's equality. Intersect and
             // Except return distinct elements, so a code listed twice is unsubscribed at most
             // once.
-            var aKept = RP1PhqxjoNF.Intersect(aCodes).ToList();
-            var bKept = ee7PhCSE56X.Intersect(bCodes).ToList();
+            var aKept = startQuoteList.Intersect(aCodes).ToList();
+            var bKept = startIndiQoteList.Intersect(bCodes).ToList();
             // Removed codes are the previous A codes that appear nowhere in the new pair list. For
             // example, old {X, Y} and new {Y, Z} gives kept {Y} and removed {X}.
-            var aRemoved = RP1PhqxjoNF.Except(aKept).ToList();
-            var bRemoved = ee7PhCSE56X.Except(bKept).ToList();
+            var aRemoved = startQuoteList.Except(aKept).ToList();
+            var bRemoved = startIndiQoteList.Except(bKept).ToList();
             // The stored lists are replaced before the awaits below. Anything that reads them
             // during the unsubscribe already sees the new pairs.
-            RP1PhqxjoNF = aCodes;
-            ee7PhCSE56X = bCodes;
+            startQuoteList = aCodes;
+            startIndiQoteList = bCodes;
             // A and B removals are awaited one after the other. The B feeds are released only
             // after the A call finishes.
             await QuoteUtil.UnSubscribeQuoteAsync(this, aRemoved);
             await QuoteUtil.UnSubscribeQuoteAsync(this, bRemoved);
             // This runs on the thread pool only after both unsubscribe calls complete.
-            await Task.Run(new Action(cKaPhnTl000));
+            await Task.Run(new Action(SubscribeVisibleCodes));
             // Only A-side codes are walked here, so names are refreshed from A snapshots only.
-            foreach (var item in RP1PhqxjoNF)
+            foreach (var item in startQuoteList)
             {
-                var quoteSnapshot = await AvLPhxBlreW(item.ProdCode, item.MarketCode);
+                var quoteSnapshot = await GetSnapshotAsync(item.ProdCode, item.MarketCode);
                 // A null snapshot skips that code, and the loop moves on to the next one.
                 if (quoteSnapshot != null)
                 {
-                    var marketFlag = M3jPhbU7YfP(quoteSnapshot.MarketCode);
-                    var row = LLePhPVwO2y(item.ProdCode, item.MarketCode, marketFlag);
+                    var marketFlag = IsInterBankByMarket(quoteSnapshot.MarketCode);
+                    var row = GetABComparisonItem(item.ProdCode, item.MarketCode, marketFlag);
                     // A missing row ends the whole method, not just this iteration. Codes after
                     // this one are left unrefreshed.
                     if (row == null)
                     {
                         return;
                     }
-                    // The snapshot name is copied onto the row only when the flag from M3jPhbU7YfP
+                    // The snapshot name is copied onto the row only when the flag from IsInterBankByMarket
                     // is false.
                     if (!marketFlag)
                     {
@@ -201,6 +200,13 @@ namespace QUABERIX.Component.Quote
         }
         public ABComparisonItem()
         {
+        }
+        /// <summary>
+        /// A 侧代码
+        /// </summary>
+        public QuoteCode QuoteCode
+        {
+            get { return new QuoteCode(AProdCode, AMarketCode); }
         }
         string _bMarketCode;
     }

@@ -81,30 +81,26 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public static readonly DependencyProperty NullDisplayStringProperty = DependencyProperty.Register("NullDisplayString", typeof(string), typeof(QuaberixQuoteABComparison), new PropertyMetadata("--", OnDisplayPropertyChanged));
         /// <summary>
-        /// All brush properties default to null, so a brush has no colour until a host or theme
-        /// assigns one.
+        /// The brushes, row heights and ShowMultiStock are registered in the static constructor.
         /// </summary>
-        public static readonly DependencyProperty ValueNormalBrushProperty = DependencyProperty.Register("ValueNormalBrush", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
-        public static readonly DependencyProperty ValueUpBrushProperty = DependencyProperty.Register("ValueUpBrush", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
-        public static readonly DependencyProperty ValueDownBrushProperty = DependencyProperty.Register("ValueDownBrush", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
+        public static readonly DependencyProperty ValueNormalBrushProperty;
+        public static readonly DependencyProperty ValueUpBrushProperty;
+        public static readonly DependencyProperty ValueDownBrushProperty;
 
-        public static readonly DependencyProperty NormalStockCodeForegroundProperty = DependencyProperty.Register("NormalStockCodeForeground", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
-        public static readonly DependencyProperty IndividualStockCodeForegroundProperty = DependencyProperty.Register("IndividualStockCodeForeground", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
-        public static readonly DependencyProperty SpliterBrushProperty = DependencyProperty.Register("SpliterBrush", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
-        public static readonly DependencyProperty ItemBackgroundProperty = DependencyProperty.Register("ItemBackground", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
-        public static readonly DependencyProperty ItemMouseOverBackgroundProperty = DependencyProperty.Register("ItemMouseOverBackground", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
-        public static readonly DependencyProperty ItemSelectedBackgroundProperty = DependencyProperty.Register("ItemSelectedBackground", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
+        public static readonly DependencyProperty NormalStockCodeForegroundProperty;
+        public static readonly DependencyProperty IndividualStockCodeForegroundProperty;
+        public static readonly DependencyProperty SpliterBrushProperty;
+        public static readonly DependencyProperty ItemBackgroundProperty;
+        public static readonly DependencyProperty ItemMouseOverBackgroundProperty;
+        public static readonly DependencyProperty ItemSelectedBackgroundProperty;
 
-        public static readonly DependencyProperty TitleForegroundProperty = DependencyProperty.Register("TitleForeground", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
-        public static readonly DependencyProperty IndexForegroundProperty = DependencyProperty.Register("IndexForeground", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
-        public static readonly DependencyProperty InfoForegroundProperty = DependencyProperty.Register("InfoForeground", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
-        public static readonly DependencyProperty DynamicForegroundProperty = DependencyProperty.Register("DynamicForeground", typeof(SolidColorBrush), typeof(QuaberixQuoteABComparison), new PropertyMetadata(null));
+        public static readonly DependencyProperty TitleForegroundProperty;
+        public static readonly DependencyProperty IndexForegroundProperty;
+        public static readonly DependencyProperty InfoForegroundProperty;
+        public static readonly DependencyProperty DynamicForegroundProperty;
 
-        /// <summary>
-        /// Both heights default to 0.
-        /// </summary>
-        public static readonly DependencyProperty ItemRowHeightProperty = DependencyProperty.Register("ItemRowHeight", typeof(double), typeof(QuaberixQuoteABComparison), new PropertyMetadata(0d));
-        public static readonly DependencyProperty ItemMinHeightProperty = DependencyProperty.Register("ItemMinHeight", typeof(double), typeof(QuaberixQuoteABComparison), new PropertyMetadata(0d));
+        public static readonly DependencyProperty ItemRowHeightProperty;
+        public static readonly DependencyProperty ItemMinHeightProperty;
 
         /// <summary>
         /// 是否加载自选（港美股）的个股行情，默认加载
@@ -118,12 +114,12 @@ namespace QUABERIX.Component.Quote
 
         public static readonly DependencyProperty ShowStockBlockBelongProperty = DependencyProperty.Register("ShowStockBlockBelong", typeof(bool), typeof(QuaberixQuoteABComparison), new PropertyMetadata(true, null));
 
-        public static readonly DependencyProperty ShowMultiStockProperty = DependencyProperty.Register("ShowMultiStock", typeof(bool), typeof(QuaberixQuoteABView), new PropertyMetadata(true, null));
+        public static readonly DependencyProperty ShowMultiStockProperty;
 
         /// <summary>
         /// 是否显示自选分组
         /// </summary>
-        public static readonly DependencyProperty ShowIndividualGroupProperty = DependencyProperty.Register("ShowIndividualGroup", typeof(bool), typeof(QuaberixQuoteABView), new PropertyMetadata(true, null));
+        public static readonly DependencyProperty ShowIndividualGroupProperty = DependencyProperty.Register("ShowIndividualGroup", typeof(bool), typeof(QuaberixQuoteABComparison), new PropertyMetadata(true, null));
         /// <summary>
         /// The registered name is "EnableActiveAndDeactive", which matches the CLR wrapper below.
         /// The static field keeps its own spelling as it stands.

@@ -34,7 +34,7 @@ namespace QUABERIX.Component.Quote
             // null-conditional operators turn the name into a bare ".".
             QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.DataClick,
                 new KeyValuePair<string, object>(Constants.BehaviorFunctionName, "aboMakeKLineCmd_Executed"),
-                new KeyValuePair<string, object>("CtroName", $"{LwvPhXH8iK6?.ProdCode }.{LwvPhXH8iK6?.MarketCode}"));
+                new KeyValuePair<string, object>("CtroName", $"{currentCode?.ProdCode }.{currentCode?.MarketCode}"));
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace QUABERIX.Component.Quote
             OpenMakeKline(false);
             QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.DataClick,
                 new KeyValuePair<string, object>(Constants.BehaviorFunctionName, "aboSelectQuoteCodeCmd_Executed"),
-                new KeyValuePair<string, object>("CtroName", $"{LwvPhXH8iK6?.ProdCode }.{LwvPhXH8iK6?.MarketCode}"));
+                new KeyValuePair<string, object>("CtroName", $"{currentCode?.ProdCode }.{currentCode?.MarketCode}"));
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace QUABERIX.Component.Quote
             SubOrUnsubQuote(false);
             QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.DataClick,
                 new KeyValuePair<string, object>(Constants.BehaviorFunctionName, "subQuoteCmd_Executed"),
-                new KeyValuePair<string, object>("CtroName", $"{LwvPhXH8iK6?.ProdCode }.{LwvPhXH8iK6?.MarketCode}"));
+                new KeyValuePair<string, object>("CtroName", $"{currentCode?.ProdCode }.{currentCode?.MarketCode}"));
         }
         #endregion
 
@@ -78,11 +78,11 @@ namespace QUABERIX.Component.Quote
         {
             // Both collections are walked in turn and every entry is subscribed again by product
             // code and market identifier; an empty collection adds no call.
-            foreach (var item in RP1PhqxjoNF)
+            foreach (var item in startQuoteList)
             {
                 QuoteUtil.SyncSubscribeQuote(this, item.ProdCode, item.Mic);
             }
-            foreach (var item in ee7PhCSE56X)
+            foreach (var item in startIndiQoteList)
             {
                 QuoteUtil.SyncSubscribeQuote(this, item.ProdCode, item.Mic);
             }

@@ -34,190 +34,26 @@ namespace QUABERIX.Component.Quote
     {
 
         /// <summary>
-        /// 当前行情板块路由事件
-        /// </summary>
-        public static readonly RoutedEvent QuoteAHSelectedEvent = EventManager.RegisterRoutedEvent(nameof(QuoteAHSelected), RoutingStrategy.Bubble, typeof(QuaberixQuoteAHHandler), typeof(QuaberixQuoteAHComparison));
-        /// <summary>
-        /// 当前行情板块路由事件
-        /// </summary>
-        public static readonly RoutedEvent QuoteAHDoubleClickEvent = EventManager.RegisterRoutedEvent(nameof(QuoteAHDoubleClick), RoutingStrategy.Bubble, typeof(QuaberixQuoteComparisonHandler), typeof(QuaberixQuoteAHComparison));
-        /// <summary>
-        /// 行情代码路由事件
-        /// </summary>
-        public static readonly RoutedEvent QuaberixQuoteMultiStockEvent = EventManager.RegisterRoutedEvent(nameof(QuaberixQuoteMultiStock), RoutingStrategy.Bubble, typeof(QuaberixQuoteComparisonStockEventHandler), typeof(QuaberixQuoteAHComparison));
-
-        /// <summary>
-        /// Mainland prices default to 2 decimal places.
-        /// </summary>
-        public static readonly DependencyProperty APricePrecisionProperty = DependencyProperty.Register(nameof(APricePrecision), typeof(int), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(2));
-        /// <summary>
-        /// Hong Kong prices default to 3 decimal places.
-        /// </summary>
-        public static readonly DependencyProperty HPricePrecisionProperty = DependencyProperty.Register(nameof(HPricePrecision), typeof(int), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(3));
-
-
-
-        /// <summary>
-        /// 询价精度模式选择
-        /// </summary>
-        public static readonly DependencyProperty PrecisionModeProperty = DependencyProperty.Register(nameof(PrecisionMode), typeof(PrecisionMode), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(PrecisionMode.QuoteDataPrecision));
-
-
-
-        /// <summary>
-        /// 默认空值
-        /// </summary>
-        public static readonly DependencyProperty NullDisplayStringProperty = DependencyProperty.Register(nameof(NullDisplayString), typeof(string), typeof(QuaberixQuoteAHComparison), new PropertyMetadata("--"));
-
-
-        /// <summary>
-        /// 行情正常数据前景色
-        /// </summary>
-        public static readonly DependencyProperty ValueNormalBrushProperty = DependencyProperty.Register(nameof(ValueNormalBrush), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new UIPropertyMetadata(new SolidColorBrush(Colors.Gray)));
-
-
-        /// <summary>
-        /// 行情涨前景色
-        /// </summary>
-        public static readonly DependencyProperty ValueUpBrushProperty = DependencyProperty.Register(nameof(ValueUpBrush), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new UIPropertyMetadata(new SolidColorBrush(Colors.Gray)));
-
-
-        /// <summary>
-        /// 行情跌前景色
-        /// </summary>
-        public static readonly DependencyProperty ValueDownBrushProperty = DependencyProperty.Register(nameof(ValueDownBrush), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new UIPropertyMetadata(new SolidColorBrush(Colors.Gray)));
-
-
-
-        /// <summary>
-        /// 分隔条背景色
-        /// </summary>
-        public static readonly DependencyProperty SpliterBrushProperty = DependencyProperty.Register(nameof(SpliterBrush), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(new SolidColorBrush(Color.FromRgb(0xFF, 0xFF, 0xFF))));
-
-
-        /// <summary>
-        /// 行情内容背景色
-        /// </summary>
-        public static readonly DependencyProperty ItemBackgroundProperty = DependencyProperty.Register(nameof(ItemBackground), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(new SolidColorBrush(Color.FromRgb(0xFF, 0xFF, 0xFF))));
-
-
-
-        /// <summary>
-        /// 行情内容鼠标经过背景色
-        /// </summary>
-        public static readonly DependencyProperty ItemMouseOverBackgroundProperty = DependencyProperty.Register(nameof(ItemMouseOverBackground), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(new SolidColorBrush(Color.FromRgb(0xFF, 0xFF, 0xFF))));
-
-        /// <summary>
-        /// 行情内容选中背景色
-        /// </summary>
-        public static readonly DependencyProperty ItemSelectedBackgroundProperty = DependencyProperty.Register(nameof(ItemSelectedBackground), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(new SolidColorBrush(Color.FromRgb(0xFF, 0xFF, 0xFF))));
-
-
-        /// <summary>
-        /// 证券代码正常前景色
-        /// </summary>
-        public static readonly DependencyProperty NormalStockCodeForegroundProperty = DependencyProperty.Register(nameof(NormalStockCodeForeground), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(new SolidColorBrush(Color.FromRgb(255, 255, 255))));
-
-
-        /// <summary>
-        /// 证券代码个股前景色
-        /// </summary>
-        public static readonly DependencyProperty IndividualStockCodeForegroundProperty = DependencyProperty.Register(nameof(IndividualStockCodeForeground), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(new SolidColorBrush(Color.FromRgb(255, 255, 255))));
-
-
-        /// <summary>
-        /// dataGrid的标题字体色
-        /// </summary>
-        public static readonly DependencyProperty TitleForegroundProperty = DependencyProperty.Register(nameof(TitleForeground), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(new SolidColorBrush(Color.FromRgb(0xFF, 0xFF, 0xFF))));
-
-        /// <summary>
-        /// 指数前景色
-        /// </summary>
-        public static readonly DependencyProperty IndexForegroundProperty = DependencyProperty.Register(nameof(IndexForeground), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(new SolidColorBrush(Color.FromRgb(0xFF, 0xFF, 0xFF))));
-
-        /// <summary>
-        /// 分笔前景色
-        /// </summary>
-        public static readonly DependencyProperty InfoForegroundProperty = DependencyProperty.Register(nameof(InfoForeground), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(new SolidColorBrush(Color.FromRgb(0xFF, 0xFF, 0xFF))));
-
-        /// <summary>
-        /// 动态超大单、大单前景色
-        /// </summary>
-        public static readonly DependencyProperty DynamicForegroundProperty = DependencyProperty.Register(nameof(DynamicForeground), typeof(SolidColorBrush), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(new SolidColorBrush(Color.FromRgb(0xFF, 0xFF, 0xFF))));
-
-        /// <summary>
-        /// 行情报价列表行高度
-        /// </summary>
-        public static readonly DependencyProperty ItemRowHeightProperty = DependencyProperty.Register(nameof(ItemRowHeight), typeof(double), typeof(QuaberixQuoteAHComparison), new PropertyMetadata((double)24));
-
-
-        /// <summary>
         /// 行情报价列表行最小高度
         /// </summary>
         public static readonly DependencyProperty ItemMinHeightProperty = DependencyProperty.Register(nameof(ItemMinHeight), typeof(double), typeof(QuaberixQuoteAHComparison), new PropertyMetadata((double)24, OnItemMinHeightChanged));
 
         /// <summary>
-        /// 个股标记，true个股，false正常标记
-        /// </summary>
-        public static readonly DependencyProperty IsCustomIndividualProperty = DependencyProperty.Register(nameof(IsCustomIndividual), typeof(bool), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(false));
-
-        /// <summary>
-        /// 谈判专用的不同色标记，true不同色，false正常标记
-        /// </summary>
-        public static readonly DependencyProperty IsCustomExportProperty = DependencyProperty.Register(nameof(IsCustomExport), typeof(bool), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(false));
-
-
-        /// <summary>
-        /// 股票板块查看信息，true可查看股票板块，false不显示股票板块
-        /// </summary>
-        public static readonly DependencyProperty ShowStockBlockBelongProperty = DependencyProperty.Register(nameof(ShowStockBlockBelong), typeof(bool), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(false));
-
-        /// <summary>
-        /// 是否显示多股同列，true显示，false页面不显示
-        /// </summary>
-        public static readonly DependencyProperty ShowMultiStockProperty = DependencyProperty.Register(nameof(ShowMultiStock), typeof(bool), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(false));
-
-        /// <summary>
-        /// 是否显示自选股，true显示，false页面不显示
-        /// </summary>
-        public static readonly DependencyProperty ShowIndividualGroupProperty = DependencyProperty.Register(nameof(ShowIndividualGroup), typeof(bool), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(false));
-
-        /// <summary>
         /// 是否可以激活和取消激活行情，true可以双击，false禁止双击
         /// </summary>
-        public static readonly DependencyProperty EnableActiveAndDeActiveProperty = DependencyProperty.Register(nameof(EnableActiveAndDeActive), typeof(bool), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(true));
-
-
+        public static readonly DependencyProperty EnableActiveAndDeActiveProperty = DependencyProperty.Register(nameof(EnableActiveAndDeactive), typeof(bool), typeof(QuaberixQuoteAHComparison), new PropertyMetadata(true));
 
         /// <summary>
         /// 股票报价用到的数据集合
         /// </summary>
         private ObservableCollection<AHComparisonItem> productDetail = new ObservableCollection<AHComparisonItem>();
 
-
         /// <summary>
         /// 搜索的建议项
         /// </summary>
-        private ObservableCollection<TSearchData> searchItems = new ObservableCollection<TSearchData>();
+        private ObservableCollection<TSearchData> searchItemSource = new ObservableCollection<TSearchData>();
 
-        private QuoteBoardViewManager quoteBoardViewManager = new QuoteBoardViewManager();
-
-
-
-
-        private EvnoRioGrid dataGrid;
-
-        private DataGridRowsPresenter rowsPresenter;
-        /// <summary>
-        /// 搜索框
-        /// </summary>
-        private QuaberixAutoSearch searchBar;
-
-        private AHComparisonHelper comparisonHelper = new AHComparisonHelper();
-
-
-
-
+        private QuoteBoardViewManager viewManager = new QuoteBoardViewManager();
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -229,13 +65,12 @@ namespace QUABERIX.Component.Quote
             BackgroundProperty.OverrideMetadata(typeof(QuaberixQuoteAHComparison), new FrameworkPropertyMetadata(new SolidColorBrush(Color.FromRgb(0x23, 0x23, 0x25))));
         }
 
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public QuaberixQuoteAHComparison()
         {
             // Created here rather than at the field declaration, and before the design-mode check.
-            registeredCodes = new List<QuoteCode>();
-            pendingCodes = new List<QuoteCode>();
+            subscribedCodes = new List<QuoteCode>();
+            visibleCodes = new List<QuoteCode>();
 
             cancellationTokenSource = new CancellationTokenSource();
             // The constructor returns here in the designer, so hotkeys, watchlist subscriptions
@@ -243,7 +78,6 @@ namespace QUABERIX.Component.Quote
             // cancellation source are created before this check, so those fields are never null,
             // even at design time.
             if (DesignerProperties.GetIsInDesignMode(this)) return;
-
 
             // Ctrl+M is registered under topic "M", the same string OnHotKey switches on.
             HotKeyManager.RegisterHotKey("M", "CtrlM", this, new RegisterKeyCommand(OnHotKey), new KeyGesture(Key.M, ModifierKeys.Control));
@@ -256,14 +90,9 @@ namespace QUABERIX.Component.Quote
             UserContext.IndividualManager.OnAddIndividualStock += OnAddIndividualStock;
             UserContext.IndividualManager.OnRemoveIndividualStock += OnRemoveIndividualStock;
 
-
-
             // The search command exists only outside the designer.
-            ShowSearchCommand = new RelayCommand(ShowSearch);
+            ShowSearchCommand = new RelayCommand(ActivateOnce);
         }
-
-
-
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnRemoveIndividualStock(string groupName, List<QuoteCode> codes)
@@ -275,20 +104,19 @@ namespace QUABERIX.Component.Quote
             foreach (var i in codes)
             {
                 //判断是A股还是港股
-                var item = GetItemData(i.ProdCode, i.MarketCode, MarketType.HK);
+                var item = GetItemByCodes(i.ProdCode, i.MarketCode, MarketType.HK);
                 // If an HK row matches, only its H flag is cleared.
                 if (item != null)
                     item.HIsIndividualStock = false;
                 else
                 {
                     // Fallback lookup as a mainland row, clearing its A flag.
-                    item = GetItemData(i.ProdCode, i.MarketCode, MarketType.HS);
+                    item = GetItemByCodes(i.ProdCode, i.MarketCode, MarketType.HS);
                     if (item != null)
                         item.AIsIndividualStock = false;
                 }
             }
         }
-
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnAddIndividualStock(string groupName, List<QuoteCode> codes)
@@ -298,20 +126,19 @@ namespace QUABERIX.Component.Quote
             foreach (var i in codes)
             {
                 //判断是A股还是港股
-                var item = GetItemData(i.ProdCode, i.MarketCode, MarketType.HK);
+                var item = GetItemByCodes(i.ProdCode, i.MarketCode, MarketType.HK);
                 // If an HK row matches, only its H flag is set.
                 if (item != null)
                     item.HIsIndividualStock = true;
                 else
                 {
                     // Fallback lookup as a mainland row, setting its A flag.
-                    item = GetItemData(i.ProdCode, i.MarketCode, MarketType.HS);
+                    item = GetItemByCodes(i.ProdCode, i.MarketCode, MarketType.HS);
                     if (item != null)
                         item.AIsIndividualStock = true;
                 }
             }
         }
-
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool OnHotKey(KeyCommandParameter parameter)
@@ -324,8 +151,8 @@ namespace QUABERIX.Component.Quote
                     // logged.
                     if (ShowMultiStock)
                     {
-                        ShowMultiStockPanel(true);
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.UserBehavior, new KeyValuePair<string, object>("OperationEvent", "FastKey"), new KeyValuePair<string, object>("OperationAction", "CtrlM"));
+                        RaiseMultiStockEventAsync(true);
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.Shortcut, new KeyValuePair<string, object>("OperationEvent", "FastKey"), new KeyValuePair<string, object>("OperationAction", "CtrlM"));
                     }
                     break;
                 case "R":
@@ -333,14 +160,14 @@ namespace QUABERIX.Component.Quote
                     // block. If either is false, nothing opens and nothing is logged.
                     if (ShowStockBlockBelong && ExistsStockBlock)
                     {
-                        ShowStockBlockBelongPanel(true);
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.UserBehavior, new KeyValuePair<string, object>("OperationEvent", "FastKey"), new KeyValuePair<string, object>("OperationAction", "CtrlR"));
+                        ShowStockBlock(true);
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.Shortcut, new KeyValuePair<string, object>("OperationEvent", "FastKey"), new KeyValuePair<string, object>("OperationAction", "CtrlR"));
                     }
                     break;
                 case MarketStockPanel.TopicRefresh:
                     // F5 re-registers the tags of the rows in their current order with the shared
                     // quote list provider. It then names the AH block as the current market block.
-                    UserContext.CurrentQuoteListProvider.Register(ProductDetail.Select(item => item.Tag).ToList());
+                    UserContext.CurrentQuoteListProvider.Register(ProductDetail.Select(item => new QuoteCode(item.AProdCode, item.AMarketCode)).ToList());
                     // The block name is set after the codes are registered.
                     UserContext.CurrentQuoteListProvider.CurrentMarketBlockName = QuoteCommon.QuoteAHBlockName;
                     break;
@@ -349,7 +176,6 @@ namespace QUABERIX.Component.Quote
             return false;
         }
 
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnQuoteBoardSelected(RoutedEventArgs args)
         {
@@ -357,21 +183,20 @@ namespace QUABERIX.Component.Quote
             RaiseEvent(args);
         }
 
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnComponentContentInitialized(RoutedEventArgs e)
         {
             // These adapter subscriptions are made before the template parts are checked. If a
             // part is missing and an exception is thrown below, the handlers stay attached.
-            QuaberixContext.QuoteAdapter.OnPublished += OnQuotePublished;
+            QuaberixContext.QuoteAdapter.OnPublished += QuoteCallBack;
 
             QuaberixContext.QuoteAdapter.OnConnected += OnServerConnected;
 
             // Each required template part is looked up by name. A missing part is logged and then
             // thrown as ArgumentNullException, so a restyled template must keep every one of these
             // names.
-            dataGrid = VisualTreeOper.FindFirstVisualChild<EvnoRioGrid>(this, TemplateParts.PART_evnoRioGrid);
-            if (dataGrid == null)
+            evnoRioGrid = VisualTreeOper.FindFirstVisualChild<EvnoRioGrid>(this, TemplateParts.PART_evnoRioGrid);
+            if (evnoRioGrid == null)
             {
                 QuoteLogger.Logger.LogError("未找到行情表格控件");
                 throw new ArgumentNullException(TemplateParts.PART_evnoRioGrid, "未找到行情表格控件");
@@ -383,51 +208,47 @@ namespace QUABERIX.Component.Quote
                 QuoteLogger.Logger.LogError("未找到表格行容器");
                 throw new ArgumentNullException("PART_RowsPresenter", "未找到表格行容器");
             }
-            searchBar = VisualTreeOper.FindFirstVisualChild<QuaberixAutoSearch>(this, TemplateParts.PART_SearchBar);   //搜索框
-            if (searchBar == null)
+            autoSearch = VisualTreeOper.FindFirstVisualChild<QuaberixAutoSearch>(this, TemplateParts.PART_SearchBar);   //搜索框
+            if (autoSearch == null)
             {
                 QuoteLogger.Logger.LogError("未找到搜索框");
                 throw new ArgumentNullException(TemplateParts.PART_SearchBar, "未找到搜索框");
             }
             // The search box is bound to SearchItemSource.
-            searchBar.ItemsSource = SearchItemSource;
-            searchBar.SelectionChanged += SearchBar_SelectionChanged;
-            searchBar.LostFocus += SearchBar_LostFocus;
-
-
-
-
+            autoSearch.ItemsSource = SearchItemSource;
+            autoSearch.SelectionChanged += SearchBar_SelectionChanged;
+            autoSearch.LostFocus += SearchBar_LostFocus;
 
             // Keyboard, mouse wheel, sorting and double-click on the grid are handled by preview
             // handlers on the grid.
-            dataGrid.SelectionChanged += DataGrid_SelectionChanged;
-            dataGrid.PreviewKeyDown += DataGrid_PreviewKeyDown;
-            dataGrid.PreviewKeyUp += DataGrid_PreviewKeyUp;
-            dataGrid.PreviewMouseWheel += DataGrid_PreviewMouseWheel;
-            dataGrid.Sorting += DataGrid_Sorting;
-            dataGrid.PreviewMouseDoubleClick += DataGrid_PreviewMouseDoubleClick;
+            evnoRioGrid.SelectionChanged += DataGrid_SelectionChanged;
+            evnoRioGrid.PreviewKeyDown += OnDataGridKeyDown;
+            evnoRioGrid.PreviewKeyUp += OnDataGridKeyUp;
+            evnoRioGrid.PreviewMouseWheel += DataGrid_PreviewMouseWheel;
+            evnoRioGrid.Sorting += EvnoRioGrid_Sorting;
+            evnoRioGrid.PreviewMouseDoubleClick += UserControl_MouseDoubleClick;
             // Size changes and mouse-downs on the rows presenter are tracked separately from the
             // grid.
-            rowsPresenter.SizeChanged += RowsPresenter_SizeChanged;
+            rowsPresenter.SizeChanged += EvnoRioGrid_SizeChanged;
             rowsPresenter.PreviewMouseDown += RowsPresenter_PreviewMouseDown;
-            horizontalScrollBar = VisualTreeOper.FindFirstVisualChild<ScrollBar>(this, TemplateParts.PART_HorizontalScrollBar);    //横向滚动条
-            if (horizontalScrollBar == null)
+            verticalScrollBar = VisualTreeOper.FindFirstVisualChild<ScrollBar>(this, TemplateParts.PART_HorizontalScrollBar);    //横向滚动条
+            if (verticalScrollBar == null)
             {
                 QuoteLogger.Logger.LogError("未找到横向滚动条");
                 throw new ArgumentNullException(TemplateParts.PART_HorizontalScrollBar, "未找到横向滚动条");
             }
             // Value changes and mouse-ups on the horizontal scrollbar are handled here.
-            horizontalScrollBar.ValueChanged += HorizontalScrollBar_ValueChanged;
-            horizontalScrollBar.PreviewMouseUp += HorizontalScrollBar_PreviewMouseUp;
+            verticalScrollBar.ValueChanged += ScrollBar_ValueChanged;
+            verticalScrollBar.PreviewMouseUp += ScrollBar_PreviewMouseUp;
 
-            // ItemsSource is bound before InitializeGrid and InitializeData run, so whatever they
+            // ItemsSource is bound before FormInitialize and InitializeDataAsync run, so whatever they
             // add to ProductDetail shows up through the bound collection.
-            dataGrid.ItemsSource = ProductDetail;
+            evnoRioGrid.ItemsSource = ProductDetail;
 
             // Grid setup runs before data loading.
-            InitializeGrid();
+            FormInitialize();
 
-            InitializeData();
+            InitializeDataAsync();
 
             // The base call runs last, after every handler is wired and the data is loaded.
             base.OnComponentContentInitialized(e);
@@ -438,11 +259,11 @@ namespace QUABERIX.Component.Quote
         {
             // The popup may not exist yet, so it is closed only when present. The bar itself is
             // always collapsed.
-            if (searchBar.popup != null)
+            if (autoSearch.popup != null)
             {
-                searchBar.popup.IsOpen = false;
+                autoSearch.popup.IsOpen = false;
             }
-            searchBar.Visibility = Visibility.Collapsed;
+            autoSearch.Visibility = Visibility.Collapsed;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -458,7 +279,7 @@ namespace QUABERIX.Component.Quote
 
             // Focus returns to the grid, which fires the search bar's LostFocus. That handler
             // collapses the bar and closes its popup.
-            dataGrid.Focus();
+            evnoRioGrid.Focus();
         }
 
         /// <summary>
@@ -474,7 +295,7 @@ namespace QUABERIX.Component.Quote
             // The refresh is queued on the control's dispatcher with BeginInvoke, so the
             // connection callback does not wait for it. The grid work then runs on the UI thread,
             // whichever thread raised the event.
-            Dispatcher.BeginInvoke(new Action(RefreshAfterConnected));
+            Dispatcher.BeginInvoke(new Action(Reload));
             // The status is logged right away, while the refresh itself runs later.
             QuoteLogger.Logger.LogDebug("ConnectedChanged" + status.ToString());
         }
@@ -483,7 +304,7 @@ namespace QUABERIX.Component.Quote
         private void RowsPresenter_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             // The last mouse-down on the rows is kept so other handlers can read it later.
-            lastMouseDownArgs = e;
+            lastMouseButtonArgs = e;
         }
     }
 }

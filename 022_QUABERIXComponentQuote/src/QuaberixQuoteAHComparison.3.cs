@@ -30,7 +30,7 @@ namespace QUABERIX.Component.Quote
         {
             //行情回调
             QuaberixContext.QuoteAdapter.OnPublished -= QuoteCallBack;
-            QuaberixContext.QuoteAdapter.OnConnected -= QuoteAdapter_OnConnected;
+            QuaberixContext.QuoteAdapter.OnConnected -= OnServerConnected;
 
             // The controls may not exist if the template was never applied, so each one is checked
             // before its handlers are detached.
@@ -40,46 +40,46 @@ namespace QUABERIX.Component.Quote
                 evnoRioGrid.SelectionChanged -= DataGrid_SelectionChanged;
 
                 //重点品种滚动表格按下
-                evnoRioGrid.PreviewKeyDown -= DataGrid_PreviewKeyDown;
+                evnoRioGrid.PreviewKeyDown -= OnDataGridKeyDown;
 
                 //重点品种键盘抬起
-                evnoRioGrid.PreviewKeyUp -= DataGrid_PreviewKeyUp;
+                evnoRioGrid.PreviewKeyUp -= OnDataGridKeyUp;
 
                 //重点品种滚动表格鼠标滚轮
                 evnoRioGrid.PreviewMouseWheel -= DataGrid_PreviewMouseWheel;
 
                 //重点品种滚动表格排序
-                evnoRioGrid.Sorting -= DataGrid_Sorting;
+                evnoRioGrid.Sorting -= EvnoRioGrid_Sorting;
 
             }
 
-            if (presenter != null)
+            if (rowsPresenter != null)
             {
-                presenter.SizeChanged -= Presenter_SizeChanged;
-                presenter.PreviewMouseDown -= Presenter_PreviewMouseDown;
+                rowsPresenter.SizeChanged -= EvnoRioGrid_SizeChanged;
+                rowsPresenter.PreviewMouseDown -= RowsPresenter_PreviewMouseDown;
             }
 
-            if (scrollBar != null)
+            if (verticalScrollBar != null)
             {
-                scrollBar.ValueChanged -= ScrollBar_ValueChanged;
-                scrollBar.PreviewMouseUp -= ScrollBar_PreviewMouseUp;
+                verticalScrollBar.ValueChanged -= ScrollBar_ValueChanged;
+                verticalScrollBar.PreviewMouseUp -= ScrollBar_PreviewMouseUp;
             }
 
-            if (quaberixAutoSearch != null)
+            if (autoSearch != null)
             {
-                quaberixAutoSearch.SelectionChanged -= QuaberixAutoSearch_SelectionChanged;
-                quaberixAutoSearch.LostFocus -= quaberixAutoSearch_LostFocus;
+                autoSearch.SelectionChanged -= SearchBar_SelectionChanged;
+                autoSearch.LostFocus -= SearchBar_LostFocus;
                 // The search control is disposed here as well, since it is owned by this panel.
-                quaberixAutoSearch.Dispose();
+                autoSearch.Dispose();
             }
 
             //取消订阅行情
-            QuoteUtil.UnSubscribeQuote(this, IndexProductsAH);
-            QuoteUtil.UnSubscribeQuote(this, IndexProductsIndividual);
+            QuoteUtil.UnSubscribeQuote(this, subscribedCodes);
+            QuoteUtil.UnSubscribeQuote(this, visibleCodes);
 
             //重点品种增删改
-            UserContext.IndividualManager.OnAddIndividualStock -= IndividualManager_OnAddIndividualStock;
-            UserContext.IndividualManager.OnRemoveIndividualStock -= IndividualManager_OnRemoveIndividualStock;
+            UserContext.IndividualManager.OnAddIndividualStock -= OnAddIndividualStock;
+            UserContext.IndividualManager.OnRemoveIndividualStock -= OnRemoveIndividualStock;
             //注销快捷键
 
             HotKeyManager.UnRegisterHotKey(this);
@@ -140,7 +140,7 @@ namespace QUABERIX.Component.Quote
             // The row refresh is delayed so the grid can finish applying the new scroll offset
             // first. Rapid changes each queue their own delayed refresh.
             await Task.Delay(100);
-            UpdateRows();
+            AdjustViewportSizeAsync();
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace QUABERIX.Component.Quote
             // This also refreshes after the thumb is released, after the same short wait, to catch
             // the final position.
             await Task.Delay(100);
-            UpdateRows();
+            AdjustViewportSizeAsync();
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace QUABERIX.Component.Quote
             }
             if (quoteCode != null)
             {
-                evnoRioGrid.ScrollTo(quoteCode.index);
+                LocateSelectedStockDelay(quoteCode);
             }
         }
         #endregion
@@ -177,7 +177,7 @@ namespace QUABERIX.Component.Quote
         #region 信资讯编辑绑定
         public void MsgHandle(ThemeChangedMessage value, string srcHandleID = null)
         {
-            QuoteAHAsync();
+            RedrawGridItems();
         }
         #endregion
 
@@ -195,7 +195,7 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
-            UpdateRows();
+            AdjustViewportSizeAsync();
         }
 
         /// <summary>
@@ -212,14 +212,14 @@ namespace QUABERIX.Component.Quote
             }
 
             //订阅行情
-            if (IndexProductsAH.Count > 0)
+            if (subscribedCodes.Count > 0)
             {
                 // Empty lists are skipped so that no subscription call is made without codes.
-                QuoteUtil.SubscribeQuote(this, IndexProductsAH);
+                QuoteUtil.SubscribeQuote(this, subscribedCodes);
             }
-            if (IndexProductsIndividual.Count > 0)
+            if (visibleCodes.Count > 0)
             {
-                QuoteUtil.SubscribeQuote(this, IndexProductsIndividual);
+                QuoteUtil.SubscribeQuote(this, visibleCodes);
             }
         }
 
@@ -235,13 +235,13 @@ namespace QUABERIX.Component.Quote
             }
 
             //取消订阅行情
-            if (IndexProductsAH.Count > 0)
+            if (subscribedCodes.Count > 0)
             {
-                QuoteUtil.UnSubscribeQuote(this, IndexProductsAH);
+                QuoteUtil.UnSubscribeQuote(this, subscribedCodes);
             }
-            if (IndexProductsIndividual.Count > 0)
+            if (visibleCodes.Count > 0)
             {
-                QuoteUtil.UnSubscribeQuote(this, IndexProductsIndividual);
+                QuoteUtil.UnSubscribeQuote(this, visibleCodes);
             }
         }
 
@@ -250,20 +250,20 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private void ActivateOnce()
         {
-            if (quaberixAutoSearch == null)
+            if (autoSearch == null)
             {
                 return;
             }
 
-            quaberixAutoSearch.Visibility = Visibility.Visible;
+            autoSearch.Visibility = Visibility.Visible;
             // If the search box cannot take focus yet, for example while it is still becoming
             // visible, focus is retried at background priority after layout.
-            if (quaberixAutoSearch.searchText != null && !quaberixAutoSearch.searchText.Focus())
+            if (autoSearch.searchText != null && !autoSearch.searchText.Focus())
             {
                 Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background,
                     new Action(() =>
                     {
-                        quaberixAutoSearch.searchText.Focus();
+                        autoSearch.searchText.Focus();
                     }));
             }
         }
@@ -273,7 +273,7 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         internal void Reload()
         {
-            LoadProductsAsync();
+            InitializeDataAsync();
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private void RefreshProducts()
         {
-            LoadProductsAsync();
+            InitializeDataAsync();
         }
 
         /// <summary>
@@ -291,11 +291,11 @@ namespace QUABERIX.Component.Quote
         /// <param name="e"></param>
         private void IndividualButton_Click(object sender, RoutedEventArgs e)
         {
-            if (RowQuoteCode != null)
+            if (selectedCode != null)
             {
                 // A code without a product or market cannot identify a watchlist entry, so nothing
                 // happens.
-                if (string.IsNullOrEmpty(RowQuoteCode.ProdCode) || string.IsNullOrEmpty(RowQuoteCode.MarketCode))
+                if (string.IsNullOrEmpty(selectedCode.ProdCode) || string.IsNullOrEmpty(selectedCode.MarketCode))
                 {
                     return;
                 }
@@ -304,20 +304,20 @@ namespace QUABERIX.Component.Quote
                 // watchlist and removes it otherwise, recording a click behaviour in each case.
                 if (!HasIndividual)
                 {
-                    UserContext.IndividualManager.AddIndividualStock(RowQuoteCode.ProdCode, RowQuoteCode.MarketCode, "");
-                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.Click, new KeyValuePair<string, object>[]
+                    UserContext.IndividualManager.AddIndividualStock(selectedCode.ProdCode, selectedCode.MarketCode, "");
+                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.CRUD, new KeyValuePair<string, object>[]
                     {
                         new KeyValuePair<string, object>("", ""),
-                        new KeyValuePair<string, object>("", RowQuoteCode?.ProdCode + "" + RowQuoteCode?.MarketCode)
+                        new KeyValuePair<string, object>("", selectedCode?.ProdCode + "" + selectedCode?.MarketCode)
                     });
                     return;
                 }
 
-                UserContext.IndividualManager.RemoveIndividualStock(RowQuoteCode.ProdCode, RowQuoteCode.MarketCode, "");
-                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.Click, new KeyValuePair<string, object>[]
+                UserContext.IndividualManager.RemoveIndividualStock(selectedCode.ProdCode, selectedCode.MarketCode, "");
+                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.CRUD, new KeyValuePair<string, object>[]
                 {
                     new KeyValuePair<string, object>("", ""),
-                    new KeyValuePair<string, object>("", RowQuoteCode?.ProdCode + "" + RowQuoteCode?.MarketCode)
+                    new KeyValuePair<string, object>("", selectedCode?.ProdCode + "" + selectedCode?.MarketCode)
                 });
             }
         }
@@ -329,7 +329,7 @@ namespace QUABERIX.Component.Quote
         {
             // While the AH stop flag is set, pushes are dropped here before any UI work is queued,
             // so no row changes until the flag clears.
-            if (MarkedStopQuoteAH)
+            if (isScrolling)
             {
                 return;
             }
@@ -362,10 +362,10 @@ namespace QUABERIX.Component.Quote
             }
             // Suspended, delisted or break quotes blank that side's figures instead of showing
             // stale numbers.
-            if (snapshot.TradeStatus == TradeStatus.Suspension || snapshot.TradeStatus == TradeStatus.Delisting || snapshot.TradeStatus == TradeStatus.Break)
+            if (snapshot.TradeStatus == TradeStatus.Suspend || snapshot.TradeStatus == TradeStatus.STOPT || snapshot.TradeStatus == TradeStatus.Break)
             {
                 //清空数据
-                if (QuoteUtil.GetMarketType(snapshot) == MarketType.CN)
+                if (QuoteUtil.GetMarketType(snapshot) == MarketType.HS)
                 {
                     AHComparisonItem itemA = item as AHComparisonItem;
                     // The A-share name is still refreshed on a suspension so the row keeps a
@@ -380,7 +380,7 @@ namespace QUABERIX.Component.Quote
             }
             else
             {
-                if (QuoteUtil.GetMarketType(snapshot) == MarketType.CN)
+                if (QuoteUtil.GetMarketType(snapshot) == MarketType.HS)
                 {
                     // The precision must be resolved before updating, because the update formats
                     // prices and amounts with it.
@@ -675,7 +675,7 @@ namespace QUABERIX.Component.Quote
             {
                 return null;
             }
-            if (marketType == MarketType.CN)
+            if (marketType == MarketType.HS)
             {
                 // FirstOrDefault returns the first matching row. If a code appears in several
                 // rows, only that row is updated.

@@ -26,64 +26,39 @@ namespace QUABERIX.Component.Quote
 
             // The group is added only when the dialog reports success and a row is selected;
             // cancelling or having no selection still falls through to the behavior record below.
-            if (g.IsSuccess && Dt3PlPOaV99 != null)
+            if (g.IsSuccess && selectedCode != null)
             {
-                UserContext.IndividualManager.AddIndividualStock(Dt3PlPOaV99.ProdCode,
-                    Dt3PlPOaV99.MarketCode, g.InputName);
+                UserContext.IndividualManager.AddIndividualStock(selectedCode.ProdCode,
+                    selectedCode.MarketCode, g.InputName);
             }
 
             // The behavior record is written for every click, whatever the dialog result; with no
             // selection the ActionArea becomes "_" because both null-conditional parts yield empty
             // text.
             QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                BehaviorOperationEnum.RightItemClick,
+                BehaviorOperationEnum.Menu,
                 new KeyValuePair<String, Object>("ItemName", "添加到个股"),
-                new KeyValuePair<String, Object>("ActionArea", $"{Dt3PlPOaV99?.ProdCode}_{Dt3PlPOaV99?.MarketCode}"));
-        }
-
-        private async void AddItem_Click_1(object sender, RoutedEventArgs e)
-        {
-            // Awaiting the import means the behavior record is written only after the import task
-            // completes; if it throws, the record is skipped.
-            await ImportFromExcel(false);
-
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                BehaviorOperationEnum.RightItemClick,
-                new KeyValuePair<String, Object>("ItemName", "从excel导入个股"),
-                new KeyValuePair<String, Object>("ActionArea", $"{Dt3PlPOaV99?.ProdCode}_{Dt3PlPOaV99?.MarketCode}"));
+                new KeyValuePair<String, Object>("ActionArea", $"{selectedCode?.ProdCode}_{selectedCode?.MarketCode}"));
         }
 
         private void MenuItem_Click(object sender, RoutedEventArgs e)
         {
             // The argument true exports all rows, false exports only the rows of the current page.
-            ExportToExcel(true);
+            ExportAsync(true);
             QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                BehaviorOperationEnum.RightItemClick,
+                BehaviorOperationEnum.Menu,
                 new KeyValuePair<String, Object>("ItemName", "导出全部至excel"),
-                new KeyValuePair<String, Object>("ActionArea", $"{Dt3PlPOaV99?.ProdCode}_{Dt3PlPOaV99?.MarketCode}"));
+                new KeyValuePair<String, Object>("ActionArea", $"{selectedCode?.ProdCode}_{selectedCode?.MarketCode}"));
         }
 
         private void MenuItem_Click_1(object sender, RoutedEventArgs e)
         {
-            ExportToExcel(false);
+            ExportAsync(false);
             QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                BehaviorOperationEnum.RightItemClick,
+                BehaviorOperationEnum.Menu,
                 new KeyValuePair<String, Object>("ItemName", "导出当前页面至excel"),
-                new KeyValuePair<String, Object>("ActionArea", $"{Dt3PlPOaV99?.ProdCode}_{Dt3PlPOaV99?.MarketCode}"));
+                new KeyValuePair<String, Object>("ActionArea", $"{selectedCode?.ProdCode}_{selectedCode?.MarketCode}"));
         }
-
-        private async void DeleteItem(object sender, RoutedEventArgs e)
-        {
-            // DeleteGroup is called synchronously despite the async handler, so the record below
-            // follows it immediately.
-            DeleteGroup(false);
-
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                BehaviorOperationEnum.RightItemClick,
-                new KeyValuePair<String, Object>("ItemName", "从个股组中删除"),
-                new KeyValuePair<String, Object>("ActionArea", $"{Dt3PlPOaV99?.ProdCode}_{Dt3PlPOaV99?.MarketCode}"));
-        }
-
 
         /// <summary>
         ///  订阅所有代码
@@ -92,12 +67,12 @@ namespace QUABERIX.Component.Quote
         {
             // Both code lists are subscribed, one call per entry; an empty list subscribes
             // nothing.
-            foreach (var item in anSPVj8HupI)
+            foreach (var item in subscribedCodes)
             {
                 QuoteUtil.SyncSubscribeQuote(this, item.ProdCode, item.Mic);
             }
 
-            foreach (var item in o5mPVTCmeoG)
+            foreach (var item in visibleCodes)
             {
                 QuoteUtil.SyncSubscribeQuote(this, item.ProdCode, item.Mic);
             }

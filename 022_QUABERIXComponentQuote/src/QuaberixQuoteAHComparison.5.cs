@@ -31,29 +31,29 @@ namespace QUABERIX.Component.Quote
                         // When every row fits in the viewport there is nothing to scroll, so Up on
                         // the first row wraps straight to the last row without waiting on a
                         // refresh.
-                        if (ViewManager.TotalCount <= ViewManager.ViewportSize && _evnoRioGrid.SelectedIndex == 0)
+                        if (ViewManager.TotalCount <= ViewManager.ViewportSize && evnoRioGrid.SelectedIndex == 0)
                         {
                             ViewManager.Value = 0;
-                            _evnoRioGrid.SelectedIndex = ViewManager.TotalCount - 1;
+                            evnoRioGrid.SelectedIndex = ViewManager.TotalCount - 1;
                             arg.Handled = true;
                             return;
                         }
 
                         // Up on the top row of the first page wraps to the bottom of the list. The
                         // view scrolls to Maximum and the last viewport slot is selected.
-                        if (_evnoRioGrid.SelectedIndex == 0 && ViewManager.Value == 0)
+                        if (evnoRioGrid.SelectedIndex == 0 && ViewManager.Value == 0)
                         {
                             ViewManager.Value = ViewManager.Maximum;
-                            _evnoRioGrid.SelectedIndex = ViewManager.ViewportSize - 1;
+                            evnoRioGrid.SelectedIndex = ViewManager.ViewportSize - 1;
                             arg.Handled = true;
                         }
                         else
                         {
                             // Moving within the viewport only changes the selection, so it returns
                             // before any refresh.
-                            if (_evnoRioGrid.SelectedIndex > 0)
+                            if (evnoRioGrid.SelectedIndex > 0)
                             {
-                                _evnoRioGrid.SelectedIndex--;
+                                evnoRioGrid.SelectedIndex--;
                                 arg.Handled = true;
                                 return;
                             }
@@ -68,16 +68,16 @@ namespace QUABERIX.Component.Quote
                         }
 
                         arg.Handled = true;
-                        // During key repeat the refresh is deferred to HandleRepeatedKeyAsync.
+                        // During key repeat the refresh is deferred to UpdateProductDetailAsync.
                         // OnDataGridKeyUp finishes navigation once the key is released.
                         if (arg.IsRepeat)
                         {
                             _isKeyRepeating = true;
-                            await HandleRepeatedKeyAsync();
+                            await UpdateProductDetailAsync();
                         }
                         else
                         {
-                            await FinishKeyNavigationAsync();
+                            await RefreshDataAndQuoteAsync();
                         }
                         break;
                     }
@@ -85,10 +85,10 @@ namespace QUABERIX.Component.Quote
                     {
                         // When every row fits in the viewport, Down on the last row wraps to the
                         // first row.
-                        if (ViewManager.TotalCount <= ViewManager.ViewportSize && _evnoRioGrid.SelectedIndex == ViewManager.TotalCount - 1)
+                        if (ViewManager.TotalCount <= ViewManager.ViewportSize && evnoRioGrid.SelectedIndex == ViewManager.TotalCount - 1)
                         {
                             ViewManager.Value = 0;
-                            _evnoRioGrid.SelectedIndex = 0;
+                            evnoRioGrid.SelectedIndex = 0;
                             arg.Handled = true;
                             return;
                         }
@@ -96,16 +96,16 @@ namespace QUABERIX.Component.Quote
                         // Down on the last slot when the viewport already shows the final row
                         // wraps to the top. For example, with 100 rows, a viewport of 20 and Value
                         // 80, 80 + 20 > 99.
-                        if (_evnoRioGrid.SelectedIndex == this.ViewManager.ViewportSize - 1 && this.ViewManager.Value + this.ViewManager.ViewportSize > this.ViewManager.TotalCount - 1)
+                        if (evnoRioGrid.SelectedIndex == this.ViewManager.ViewportSize - 1 && this.ViewManager.Value + this.ViewManager.ViewportSize > this.ViewManager.TotalCount - 1)
                         {
                             ViewManager.Value = 0;
-                            _evnoRioGrid.SelectedIndex = 0;
+                            evnoRioGrid.SelectedIndex = 0;
                         }
                         else
                         {
-                            if (_evnoRioGrid.SelectedIndex < this.ViewManager.ViewportSize - 1)
+                            if (evnoRioGrid.SelectedIndex < this.ViewManager.ViewportSize - 1)
                             {
-                                _evnoRioGrid.SelectedIndex++;
+                                evnoRioGrid.SelectedIndex++;
                                 arg.Handled = true;
                                 return;
                             }
@@ -128,11 +128,11 @@ namespace QUABERIX.Component.Quote
                         if (arg.IsRepeat)
                         {
                             _isKeyRepeating = true;
-                            await HandleRepeatedKeyAsync();
+                            await UpdateProductDetailAsync();
                         }
                         else
                         {
-                            await FinishKeyNavigationAsync();
+                            await RefreshDataAndQuoteAsync();
                         }
 
                         break;
@@ -144,7 +144,7 @@ namespace QUABERIX.Component.Quote
                         if (ViewManager.Value <= 0)
                         {
                             ViewManager.Value = Math.Max(0, this.ViewManager.Maximum);
-                            _evnoRioGrid.SelectedIndex = 0;
+                            evnoRioGrid.SelectedIndex = 0;
                             arg.Handled = true;
                         }
                         else
@@ -156,14 +156,14 @@ namespace QUABERIX.Component.Quote
                             if (arg.IsRepeat)
                             {
                                 _isKeyRepeating = true;
-                                await HandleRepeatedKeyAsync();
+                                await UpdateProductDetailAsync();
                                 // Breaks here so that repeated PageUp skips the finish and refresh
                                 // until key-up.
                                 break;
                             }
                         }
-                        await FinishKeyNavigationAsync();
-                        RefreshGrid();
+                        await RefreshDataAndQuoteAsync();
+                        RedrawGridItems();
                         break;
                     }
                 case Key.PageDown:
@@ -172,7 +172,7 @@ namespace QUABERIX.Component.Quote
                         if (this.ViewManager.Value + this.ViewManager.ViewportSize > this.ViewManager.TotalCount - 1)
                         {
                             this.ViewManager.Value = 0;
-                            _evnoRioGrid.SelectedIndex = 0;
+                            evnoRioGrid.SelectedIndex = 0;
                             arg.Handled = true;
                         }
                         else
@@ -185,12 +185,12 @@ namespace QUABERIX.Component.Quote
                         if (arg.IsRepeat)
                         {
                             _isKeyRepeating = true;
-                            await HandleRepeatedKeyAsync();
+                            await UpdateProductDetailAsync();
                         }
                         else
                         {
-                            await FinishKeyNavigationAsync();
-                            RefreshGrid();
+                            await RefreshDataAndQuoteAsync();
+                            RedrawGridItems();
                         }
 
                         break;
@@ -200,17 +200,17 @@ namespace QUABERIX.Component.Quote
 
         public async void OnDataGridKeyUp(object sender, KeyEventArgs e)
         {
-            if (this.IsNavigationKey(e.Key))
+            if (this.IsUpDown(e.Key))
             {
                 if (this._isKeyRepeating)
                 {
                     this._isKeyRepeating = false;
-                    await this.FinishKeyNavigationAsync();
+                    await this.RefreshDataAndQuoteAsync();
                 }
             }
 
             // The grid is refreshed on every key-up, including non-navigation keys.
-            this.RefreshGrid();
+            this.RedrawGridItems();
         }
     }
 }

@@ -25,9 +25,9 @@ namespace QUABERIX.Component.Quote
         private async Task ExportAsync(bool isallexport)
         {
             // The dialog's callback sends 1 for a full export and 0 otherwise.
-            var dialog = new ExportColumn(DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(104480), async v => await QuaberixQuoteProductInfoComparison.zcNeqSsdQyb(isallexport ? 1 : 0))
+            var dialog = new ExportColumn(DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(104480), async v => await ExportRowsAsync(v, isallexport))
             {
-                Owner = Window.GetWindow(QH7PVs1Xtpj)
+                Owner = Window.GetWindow(evnoRioGrid)
             };
             await dialog.ShowDialog();
         }
@@ -77,7 +77,7 @@ namespace QUABERIX.Component.Quote
             List<QuoteSnapshot> products = null;
             try
             {
-                products = await Task.Run(()=> QuaberixContext.QuoteAdapter.GetSnapshotByMultiMarketType(hqCodes, fieldKeys));
+                products = await Task.Run(()=> FindProductsByMarkets(hqCodes, fieldKeys));
             }
             catch (Exception exp)
             {
@@ -94,17 +94,17 @@ namespace QUABERIX.Component.Quote
             // The selection handler is detached while the grid is rebuilt, so the SelectedIndex
             // changes made during loading do not fire it. It is attached again only after the rows
             // are updated.
-            QH7PVs1Xtpj.SelectionChanged -= VvXPVh7w7W5;
+            evnoRioGrid.SelectionChanged -= DataGrid_SelectionChanged;
 
-            QaAPVBYV1kg = true;
-            VaGPVz4P9Cl = true;
+            NeedGetAPricePrecision = true;
+            NeedGetHPricePrecision = true;
 
             // Cancelling and disposing the previous source stops an earlier load that is still
             // running. The new token is then passed to the relation loading.
-            gXBPV7ZhV85?.Cancel();
-            gXBPV7ZhV85?.Dispose();
-            gXBPV7ZhV85 = new CancellationTokenSource();
-            var token = gXBPV7ZhV85.Token;
+            cancellationTokenSource?.Cancel();
+            cancellationTokenSource?.Dispose();
+            cancellationTokenSource = new CancellationTokenSource();
+            var token = cancellationTokenSource.Token;
 
             // Snapshots are reduced to code pairs and sorted by product code in descending order
             // before relations are queried.
@@ -112,32 +112,19 @@ namespace QUABERIX.Component.Quote
 
             await LoadRelationsAsync(productcodes, true, token);
 
-            await UpdateRows();
+            await AdjustViewportSizeAsync();
 
-            QH7PVs1Xtpj.SelectionChanged += VvXPVh7w7W5;
+            evnoRioGrid.SelectionChanged += DataGrid_SelectionChanged;
             // Setting the index to -1 before 0 forces a real selection change, so the handler runs
             // even when row 0 was already selected.
-            QH7PVs1Xtpj.SelectedIndex = -1;
-            QH7PVs1Xtpj.SelectedIndex = 0;
+            evnoRioGrid.SelectedIndex = -1;
+            evnoRioGrid.SelectedIndex = 0;
 
             var rows = await DataProvider.GetData(0, DataProvider.TotalRecordCount);
             SearchItemSource.Clear();
-            // The search list is filled in two passes. Rows whose is_tz is not 1 go first, and
-            // rows with is_tz equal to 1 are appended after them.
-            rows.ForEach(v =>
-            {
-                if (v.Item2.is_tz != 1)
-                {
-                    SearchItemSource.Add(v.Item2);
-                }
-            });
-            rows.ForEach(v =>
-            {
-                if (v.Item2.is_tz == 1)
-                {
-                    SearchItemSource.Add(v.Item2);
-                }
-            });
+            // The search list is filled in two passes: the A codes first, then the H codes.
+            rows.ForEach(v => SearchItemSource.Add(new TSearchData { ID = v.Item1.ProdCode, MarketCode = v.Item1.MarketCode, Name = v.Item1.Name }));
+            rows.ForEach(v => SearchItemSource.Add(new TSearchData { ID = v.Item2.ProdCode, MarketCode = v.Item2.MarketCode, Name = v.Item2.Name }));
         }
 
         private async Task LoadRelationsAsync(List<QuoteCode> products, bool isAtoH, CancellationToken cancellationToken)
@@ -152,7 +139,7 @@ namespace QUABERIX.Component.Quote
             IList<UnderlyingCodeGroup> underlyingDatas = null;
             try
             {
-                underlyingDatas = await Task.Run<IList<UnderlyingCodeGroup>>(() => QuaberixContext.QuoteAdapter.QueryUnderlyingCodeGroup(ahProducts, false));
+                underlyingDatas = await Task.Run<IList<UnderlyingCodeGroup>>(() => QuaberixContext.QuoteAdapter.GetUnderlyingCode(ahProducts));
             }
             catch (Exception ex)
             {
@@ -171,7 +158,7 @@ namespace QUABERIX.Component.Quote
                 {
                     foreach (var data in underlyingDatas)
                     {
-                        var info = data.UnderlyingCodeArray.FirstOrDefault(v => v.marketType == DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(111372));
+                        var info = data.UnderlyingCodeArray.FirstOrDefault(v => v.HqTypeCode == DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(111372));
                         // Products with no counterpart in the other market are skipped, so they
                         // never appear in the grid.
                         if (info != null)
@@ -195,7 +182,7 @@ namespace QUABERIX.Component.Quote
                 {
                     foreach (var data in underlyingDatas)
                     {
-                        var info = data.UnderlyingCodeArray.FirstOrDefault(v => v.marketType == DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(23128));
+                        var info = data.UnderlyingCodeArray.FirstOrDefault(v => v.HqTypeCode == DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(23128));
                         if (info != null)
                         {
                             QuoteSnapshot snapshot1 = new QuoteSnapshot()
@@ -216,11 +203,11 @@ namespace QUABERIX.Component.Quote
                 var task = ApplyRelationsAsync(relations);
                 await task;
 
-                if (QH7PVs1Xtpj != null)
+                if (evnoRioGrid != null)
                 {
                     // 刷新数据
-                    QH7PVs1Xtpj.SelectedIndex = -1;
-                    QH7PVs1Xtpj.SelectedIndex = 0;
+                    evnoRioGrid.SelectedIndex = -1;
+                    evnoRioGrid.SelectedIndex = 0;
                 }
             }
         }
@@ -232,12 +219,12 @@ namespace QUABERIX.Component.Quote
             // relations are dropped rather than applied.
             if (IsComponentContentInitialized)
             {
-                DataProvider = new QuaberixQuoteProductRelationDataProvider(products);
+                DataProvider = new ListQuoteComparisonDataProvider(products);
                 ViewManager.TotalCount = DataProvider.TotalRecordCount;
                 // A new provider always starts again at the first page.
                 ViewManager.Value = 0;
 
-                await xoDPVYWRgFv();
+                await UpdateProductDetailAsync();
             }
         }
 
@@ -268,8 +255,8 @@ namespace QUABERIX.Component.Quote
                     // Marking the wheel event handled stops the grid from also scrolling by its
                     // own amount.
                     e.Handled = true;
-                    await xoDPVYWRgFv();
-                    tePPVZyocXC();
+                    await UpdateProductDetailAsync();
+                    RedrawGridItems();
                     break;
                 case Key.PageDown:
                     // Paging forward wraps to the top once the next page would begin past the last
@@ -287,8 +274,8 @@ namespace QUABERIX.Component.Quote
                     }
 
                     e.Handled = true;
-                    await xoDPVYWRgFv();
-                    tePPVZyocXC();
+                    await UpdateProductDetailAsync();
+                    RedrawGridItems();
                     break;
             }
         }

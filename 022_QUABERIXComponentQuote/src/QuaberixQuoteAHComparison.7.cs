@@ -20,14 +20,14 @@ namespace QUABERIX.Component.Quote
     {
         private async void EndScrollDrag()
         {
-            _isScrollDragging = false;
-            await RefreshViewAsync();
-            UpdateSelectedRow();
+            isScrolling = false;
+            await UpdateProductDetailAsync();
+            RedrawGridItems();
         }
 
         private async void ScrollBar_ValueChanged_MT(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            int val = (int) _scrollBar.Value;
+            int val = (int) verticalScrollBar.Value;
             // At the maximum the view value is not moved.
             if (val == ViewManager.Maximum)
             {
@@ -40,120 +40,10 @@ namespace QUABERIX.Component.Quote
 
             // Only a live left-button thumb drag marks dragging; EndScrollDrag then clears the
             // flag and refreshes the view.
-            if (_scrollBar.IsMouseCaptureWithin && Mouse.LeftButton == MouseButtonState.Pressed)
+            if (verticalScrollBar.IsMouseCaptureWithin && Mouse.LeftButton == MouseButtonState.Pressed)
             {
-                _isScrollDragging = true;
-                await RefreshDataAsync();
-            }
-        }
-
-        private async Task SortByColumnAsync(DataGridColumn column)
-        {
-            var sortType = SortType.Desc;
-            // The first sort is ascending. Clicking the sorted column again once its direction is
-            // cleared removes sorting; otherwise the direction flips.
-            if (SortedColumn == null)
-            {
-                sortType = SortType.Asc;
-            }
-            else if (SortedColumn == column && column.SortDirection == null)
-            {
-                SortedColumn = null;
-                return;
-            }
-            else if (column.SortDirection == ListSortDirection.Descending)
-            {
-                sortType = SortType.Asc;
-            }
-            else
-            {
-                sortType = SortType.Desc;
-            }
-
-
-            string sortMember = column.SortMemberPath;
-            if (!string.IsNullOrWhiteSpace(sortMember))
-            {
-                var fieldKeys = new List<string>();
-                fieldKeys.Add(QuoteFieldKeys.ProdName);
-                fieldKeys.Add(QuoteFieldKeys.Code);
-                column.SortDirection =
-                    sortType == SortType.Asc ? ListSortDirection.Ascending : ListSortDirection.Descending;
-                SortedColumn = column;
-                // Any sort still running is cancelled and its token source disposed before a new
-                // one replaces it.
-                CancellationTokenSource player = _sortCancellation;
-                player?.Cancel();
-                player?.Dispose();
-                _sortCancellation = new CancellationTokenSource();
-
-                var cancellationToken = _sortCancellation.Token;
-
-                int totolCount = ViewManager.TotalCount;
-
-                bool isASide = IsASideSortMember(sortMember);
-                sortMember = GetSortField(sortMember);
-
-                var keys = new List<QuoteCode>();
-
-                // The whole list is fetched because sorting covers every row, not only the visible
-                // window.
-                var data = await DataProvider.GetData(0, DataProvider.TotalRecordCount);
-
-                // The quote fields are read from the listing that owns the sort member: Item1 is
-                // the A side, Item2 the H side.
-                if (isASide)
-                {
-                    foreach (var row in data)
-                    {
-                        keys.Add(new QuoteCode(row.Item1.ProdCode, row.Item1.MarketCode));
-                    }
-                }
-                else
-                {
-                    foreach (var row in data)
-                    {
-                        keys.Add(new QuoteCode(row.Item2.ProdCode, row.Item2.MarketCode));
-                    }
-                }
-
-                if (keys.Count != 0)
-                {
-                    IList<QuoteSnapshot> snapshots = null;
-
-                    try
-                    {
-                        snapshots = await Task.Run((() => QuoteSubscribeBiz.SelectQuoteRegionData(keys)));
-                    }
-                    catch (Exception exception)
-                    {
-                        QuoteLogger.Logger.LogException(exception);
-                        snapshots = new List<QuoteSnapshot>();
-                    }
-
-
-                    // A newer sort may have started during the quote fetch; this result is dropped
-                    // so an older sort never overwrites a newer one.
-                    if (cancellationToken.IsCancellationRequested)
-                    {
-                        return;
-                    }
-
-                    // Codes that got no snapshot, including every code when the fetch failed, are
-                    // appended with only their code, so SortDataAsync still gets every row.
-                    if (keys.Count != snapshots.Count)
-                    {
-                        foreach (var i in keys.Except(snapshots).ToList())
-                        {
-                            snapshots.Add(new QuoteSnapshot()
-                            {
-                                ProdCode = i.ProdCode, MarketCode = i.MarketCode
-                            });
-                        }
-                    }
-
-                    await SortDataAsync(snapshots.Select(t => (QuoteCode) t).ToList(), isASide, cancellationToken);
-                }
+                isScrolling = true;
+                await UpdateProductDetailAsync();
             }
         }
 
@@ -188,37 +78,37 @@ namespace QUABERIX.Component.Quote
             ViewManager.Value =
                 Math.Min(Math.Min(sortIndex, Math.Max(0, DataProvider.TotalRecordCount - ViewManager.ViewportSize)),
                     ViewManager.Maximum);
-            await RefreshViewAsync();
+            await UpdateProductDetailAsync();
 
             // Resetting to -1 first makes the selection change fire even when the new index
             // matches the old one.
-            _dataGrid.SelectedIndex = -1;
-            _dataGrid.SelectedIndex = sortIndex - ViewManager.Value;
+            evnoRioGrid.SelectedIndex = -1;
+            evnoRioGrid.SelectedIndex = sortIndex - ViewManager.Value;
         }
         
         private async Task RaiseMultiStockEventAsync(bool isUpdateSelectedItem = true)
         {
             if (isUpdateSelectedItem)
             {
-                UpdateSelectedItem(this._currentSelectedItem);
+                UpdateSelectedItem(evnoRioGrid.SelectedItem as AHComparisonItem);
             }
 
             // Nothing is raised while no stock is chosen or the grid has no selection, so linked
             // views only ever get a real row.
-            if (_selectedStock == null || _dataGrid.SelectedIndex < 0)
+            if (selectedCode == null || evnoRioGrid.SelectedIndex < 0)
             {
                 return;
             }
 
-            var args = new QuaberixQuoteComparisonMultiStockEventArgs(_dataGrid.SelectedIndex, this._selectedStock,
-                this._stockCodes, QuaberixQuoteMultiStockEvent);
+            var args = new QuaberixQuoteComparisonMultiStockEventArgs(evnoRioGrid.SelectedIndex, this.selectedCode,
+                this.selectedCodes, QuaberixQuoteMultiStockEvent);
             RaiseEvent(args);
         }
 
         private async Task RefreshDataAndQuoteAsync()
         {
-            await RefreshDataAsync();
-            await RefreshQuoteAsync();
+            await UpdateProductDetailAsync();
+            await AdjustProductDetailQuoteSubscribeAsync();
         }
 
         private async Task UpdateProductDetailAsync()

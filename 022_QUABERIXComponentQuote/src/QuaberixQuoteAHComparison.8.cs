@@ -25,19 +25,19 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private async Task AdjustViewportSizeAsync()
         {
-            if (EvnoRioGrid == null)
+            if (evnoRioGrid == null)
                 return;
             
             // Integer division rounds down, so only whole rows that fit at least ItemMinHeight are
             // counted; a grid of 250 with a minimum of 30 gives 8 rows.
-            int viewportSize = (int)(EvnoRioGrid.ActualHeight / ItemMinHeight);
+            int viewportSize = (int)(evnoRioGrid.ActualHeight / ItemMinHeight);
             // A grid shorter than one minimum row gives zero, which would divide by zero below, so
             // nothing changes until the grid grows.
             if (viewportSize == 0)
                 return;
             // Spreads the leftover height over the rows so they fill the grid exactly; 250 over 8
             // rows gives 31.25 each.
-            ItemRowHeight = EvnoRioGrid.ActualHeight / viewportSize;
+            ItemRowHeight = evnoRioGrid.ActualHeight / viewportSize;
 
             // Rows and subscriptions are only rebuilt when the row count changes, not on every
             // resize.
@@ -58,7 +58,7 @@ namespace QUABERIX.Component.Quote
                 }
                 if (viewportSize >= 0)
                 {
-                    await SubscribeAsync();
+                    await RefreshDataAndQuoteAsync();
                 }
 
             }
@@ -84,15 +84,15 @@ namespace QUABERIX.Component.Quote
                 hCodeQuote.Add(hProduct);
             }
             //EXT3-7207    问题1中不应该退订图表中全部品种，应该筛选出要退订的品种
-            var aCodeQuote1 = this._productAChangedQuotes.Intersect(aCodeQuote).ToList();
-            var hCodeQuote1 = this._productHChangedQuotes.Intersect(hCodeQuote).ToList();
-            var aUnCodeQuote = this._productAChangedQuotes.Except(aCodeQuote1).ToList();
-            var hUnCodeQuote = this._productHChangedQuotes.Except(hCodeQuote1).ToList();
+            var aCodeQuote1 = this.subscribedCodes.Intersect(aCodeQuote).ToList();
+            var hCodeQuote1 = this.visibleCodes.Intersect(hCodeQuote).ToList();
+            var aUnCodeQuote = this.subscribedCodes.Except(aCodeQuote1).ToList();
+            var hUnCodeQuote = this.visibleCodes.Except(hCodeQuote1).ToList();
 
            // The shown lists are replaced before unsubscribing, so the next call compares against
            // the current rows.
-           _productAChangedQuotes = aCodeQuote;
-           _productHChangedQuotes = hCodeQuote;
+           subscribedCodes = aCodeQuote;
+           visibleCodes = hCodeQuote;
 
             await QuoteUtil.UnSubscribeQuoteAsync(this, aUnCodeQuote);
             await QuoteUtil.UnSubscribeQuoteAsync(this, hUnCodeQuote);
@@ -101,16 +101,16 @@ namespace QUABERIX.Component.Quote
 
             // Subscribing runs on a worker thread so this method's caller is not blocked while it
             // runs.
-            await Task.Run(SubScribe);
+            await Task.Run(SubscribeVisibleCodes);
 
-            foreach (QuoteCode quoteCode in _productAChangedQuotes)
+            foreach (QuoteCode quoteCode in subscribedCodes)
             {
-                QuoteSnapshot snapshot = await GetQuoteSnapshotAsync(quoteCode.ProdCode, quoteCode.MarketCode);
+                QuoteSnapshot snapshot = await GetSnapshotAsync(quoteCode.ProdCode, quoteCode.MarketCode);
 
                 if (snapshot != null)
                 {
                     // A null result stops the loop, so later A codes in the list are not checked.
-                    if (SwitchNormalAMarket(quoteCode.ProdCode,
+                    if (GetItemByCodes(quoteCode.ProdCode,
                         quoteCode.MarketCode,
                         QuoteUtil.GetMarketType(snapshot)) == null)
                         return;

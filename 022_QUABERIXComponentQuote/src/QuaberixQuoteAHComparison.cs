@@ -18,17 +18,14 @@ namespace QUABERIX.Component.Quote
     /// <summary>
     /// AH股比价盘 控件
     /// </summary>
-    [TemplatePart(Name = "PART_evnoRioGrid", Type = typeof(Common.Controls.EvnoRioGrid))]
+    [TemplatePart(Name = "PART_evnoRioGrid", Type = typeof(EvnoRioGrid))]
     public partial class QuaberixQuoteAHComparison : ComponentBase, IHandle<ThemeChangedMessage>, IDisposable
     {
         private DataGridColumn sortedColumn;
-        private ObservableCollection<AHComparisonItem> productDetail;
-        private ObservableCollection<TSearchData> searchItemSource;
         private EvnoRioGrid evnoRioGrid;
         private ScrollBar verticalScrollBar;
         private QuaberixAutoSearch autoSearch;
         private int startIndex;
-        private readonly QuoteBoardViewManager viewManager;
         private IQuoteComparisonDataProvider dataProvider;
         private bool isSubscribed;
         /// <summary>
@@ -143,7 +140,7 @@ namespace QUABERIX.Component.Quote
                 "PrecisionMode",
                 typeof(PrecisionMode),
                 typeof(QuaberixQuoteAHComparison),
-                new UIPropertyMetadata(PrecisionMode.Default));
+                new UIPropertyMetadata(PrecisionMode.QuoteDataPrecision));
         /// <summary>
         /// 用于描述 QuaberixQuoteAHComparison 的空值显示依赖属性
         /// </summary>
@@ -278,15 +275,6 @@ namespace QUABERIX.Component.Quote
         public static readonly DependencyProperty ItemRowHeightProperty
             = DependencyProperty.Register(
                 "ItemRowHeight",
-                typeof(double),
-                typeof(QuaberixQuoteAHComparison),
-                new PropertyMetadata(24.0));
-        /// <summary>
-        /// 确定种子布局中的最小行高的依赖属性
-        /// </summary>
-        public static readonly DependencyProperty ItemMinHeightProperty
-            = DependencyProperty.Register(
-                "ItemMinHeight",
                 typeof(double),
                 typeof(QuaberixQuoteAHComparison),
                 new PropertyMetadata(24.0));
@@ -466,7 +454,7 @@ namespace QUABERIX.Component.Quote
             {
                 // Rows are redrawn so that cells already on screen pick up the new dynamic-quote
                 // colour instead of waiting for the next data update.
-                ctrl.UpdateRows();
+                ctrl.AdjustViewportSizeAsync();
             }
         }
         #region Public
@@ -555,11 +543,6 @@ namespace QUABERIX.Component.Quote
 
         #region EnableActiveAndDeActive
         /// <summary>
-        /// 是否开启自选编辑状态依赖属性
-        /// </summary>
-        public static DependencyProperty EnableActiveAndDeActiveProperty =
-                DependencyProperty.Register("EnableActiveAndDeActive", typeof(bool), typeof(QuaberixQuoteComparison), new PropertyMetadata());
-        /// <summary>
         /// 是否开启自选编辑状态
         /// </summary>
         public bool EnableActiveAndDeactive
@@ -580,8 +563,8 @@ namespace QUABERIX.Component.Quote
         {
             // The value is kept in the component's by-name store. False is passed as the default
             // for the case where no value has been set yet.
-            get { return GetValue(nameof(HasIndividual), default(bool)); }
-            set { SetValue(nameof(HasIndividual), value); }
+            get { return GetValue(() => HasIndividual); }
+            set { SetValue(() => HasIndividual, value); }
         }
 
 
@@ -593,8 +576,8 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public bool IsIndividualGroup
         {
-            get { return GetValue(nameof(IsIndividualGroup), default(bool)); }
-            set { SetValue(nameof(IsIndividualGroup), value); }
+            get { return GetValue(() => IsIndividualGroup); }
+            set { SetValue(() => IsIndividualGroup, value); }
         }
 
 
@@ -606,8 +589,8 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public bool IsIndividual
         {
-            get { return GetValue(nameof(IsIndividual), default(bool)); }
-            set { SetValue(nameof(IsIndividual), value); }
+            get { return GetValue(() => IsIndividual); }
+            set { SetValue(() => IsIndividual, value); }
         }
 
 
@@ -619,8 +602,8 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public bool ExistsStockBlock
         {
-            get { return GetValue(nameof(ExistsStockBlock), default(bool)); }
-            set { SetValue(nameof(ExistsStockBlock), value); }
+            get { return GetValue(() => ExistsStockBlock); }
+            set { SetValue(() => ExistsStockBlock, value); }
         }
 
 
@@ -694,8 +677,8 @@ namespace QUABERIX.Component.Quote
         {
             // The command is kept in the component's by-name store and stays null until something
             // assigns it.
-            get { return GetValue<ICommand>(nameof(ShowSearchCommand)); }
-            set { SetValue(nameof(ShowSearchCommand), value); }
+            get { return GetValue(() => ShowSearchCommand); }
+            set { SetValue(() => ShowSearchCommand, value); }
         }
         #endregion
         #endregion

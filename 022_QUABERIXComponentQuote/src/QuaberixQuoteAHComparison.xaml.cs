@@ -26,7 +26,7 @@ namespace QUABERIX.Component.Quote
 
                 var fonsizebind = new System.Windows.Data.Binding("FontSize");
                 fonsizebind.Mode = BindingMode.TwoWay;
-                fonsizebind.Source = QH7PVs1Xtpj;
+                fonsizebind.Source = evnoRioGrid;
                 contextMenu.SetBinding(ContextMenu.FontSizeProperty, fonsizebind);
 
                 Style cms = new ResourceDictionary
@@ -40,7 +40,7 @@ namespace QUABERIX.Component.Quote
             if (IsCustomIndividual)
             {
                 MenuItem hideSelfColumn = new MenuItem();
-                hideSelfColumn.Click += HideSelfColumn_Click;
+                hideSelfColumn.Click += IndividualButton_Click;
                 var isexportbind = new System.Windows.Data.Binding("IsExported");
                 isexportbind.Mode = BindingMode.TwoWay;
                 isexportbind.Source = this;
@@ -61,50 +61,26 @@ namespace QUABERIX.Component.Quote
             {
                 // These group items are created once here but replaced on each menu opening by the
                 // rebuild in Grid_ContextMenuOpening.
-                this.A3nPlbnxA9i = new MenuItem();
-                this.A3nPlbnxA9i.Header = "添加到自选";
+                this.addIndividualMenuItem = new MenuItem();
+                this.addIndividualMenuItem.Header = "添加到自选";
 
                 foreach (var groupName in UserContext.IndividualManager.GetIndividualGroup())
                 {
                     if (groupName == UserContext.IndividualManager.IndividualStockName) continue;
                     var addItem = new MenuItem() { Header = groupName };
-                    addItem.Click += async (s, ev) =>
-                    {
-                        int groupIndex = UserContext.IndividualManager.GetGroupIndex(addItem.Header.ToString());
-
-                        // On a failed add the message from the manager is shown and the local
-                        // group lists are left untouched.
-                        if (!await UserContext.IndividualManager.AddToIndividualStock(Dt3PlPOaV99.ProdCode, Dt3PlPOaV99.MarketCode, addItem.Header.ToString()))
-                        {
-                            HsMessageBox.Show("加入自选报错:" + UserContext.IndividualManager.RtMsg, "错误", MessageBoxButton.OK);
-                            return;
-                        }
-                        // The group name is added only once so repeated adds of different stocks
-                        // to the same group leave no duplicates.
-                        if (DestGroupItem.IndexOf(addItem.Header.ToString()) < 0)
-                            DestGroupItem.Add(addItem.Header.ToString());
-                        // Adding to any named group also lists the default watchlist group and
-                        // selects it in the group panel.
-                        if (CurrentGroupItem.IndexOf(UserContext.IndividualManager.IndividualStockName) < 0)
-                        {
-                            CurrentGroupItem.Add(UserContext.IndividualManager.IndividualStockName);
-                        }
-                        this.ucIndividualGroup.SelectGroup(UserContext.IndividualManager.IndividualStockName);
-
-                        NotificationTip.ShowInformationTip($"合约{_currentItem.AChineseName_WindSymbol} 已添加到 [{addItem.Header.ToString()}] ");
-                    };
-                    this.A3nPlbnxA9i.Items.Add(addItem);
+                    addItem.Click += AddToGroupItem_Click;
+                    this.addIndividualMenuItem.Items.Add(addItem);
                 }
 
 
-                this.DHiPlvisXxF = new MenuItem() { Header = UserContext.IndividualManager.IndividualStockName };
-                DHiPlvisXxF.Click += IndividualStockItem_Click;
+                this.defaultGroupMenuItem = new MenuItem() { Header = UserContext.IndividualManager.IndividualStockName };
+                defaultGroupMenuItem.Click += IndividualStockItem_Click;
 
-                this.AddMenuItem(contextMenu, this.A3nPlbnxA9i);
+                this.AddMenuItem(contextMenu, this.addIndividualMenuItem);
 
                 #region 自选移除
-                this.CyuPlxr3LV1 = new MenuItem() { Header = "从自选中移除" };
-                this.AddMenuItem(contextMenu, this.CyuPlxr3LV1);
+                this.removeIndividualMenuItem = new MenuItem() { Header = "从自选中移除" };
+                this.AddMenuItem(contextMenu, this.removeIndividualMenuItem);
 
                 this.ContextMenuOpening -= Grid_ContextMenuOpening;
                 this.ContextMenuOpening += Grid_ContextMenuOpening;
@@ -129,9 +105,9 @@ namespace QUABERIX.Component.Quote
             {
                 var exportItem1 = new MenuItem() { Header = "保存画面为图片" };
                 var exportItem2 = new MenuItem() { Header = "导出JSON格式" };
-                exportItem2.Click += ExportItem2_Click;
+                exportItem2.Click += MenuItem_Click;
                 var exportItem3 = new MenuItem() { Header = "导出Excel表格" };
-                exportItem3.Click += ExportItem3_Click;
+                exportItem3.Click += MenuItem_Click_1;
                 exportItem1.Items.Add(exportItem2);
                 exportItem1.Items.Add(exportItem3);
                 // The export parent is added here directly, so the duplicate check in AddMenuItem
@@ -172,23 +148,23 @@ namespace QUABERIX.Component.Quote
         {
             // The map is built lazily on first use and then reused; keys and values are identical
             // column names.
-            if (d2hPlUkXaOO == null)
+            if (nameMap == null)
             {
-                d2hPlUkXaOO = new Dictionary<string, string>();
-                d2hPlUkXaOO.Add("LastPrice", "LastPrice");
-                d2hPlUkXaOO.Add("ActiveRatio", "ActiveRatio");
-                d2hPlUkXaOO.Add("AHRatio", "AHRatio");
-                d2hPlUkXaOO.Add("ABSpread", "ABSpread");
-                d2hPlUkXaOO.Add("ABProportion", "ABProportion");
-                d2hPlUkXaOO.Add("HKDGap", "HKDGap");
-                d2hPlUkXaOO.Add("BaseIndex", "BaseIndex");
-                d2hPlUkXaOO.Add("DailyIndex", "DailyIndex");
-                d2hPlUkXaOO.Add("RMBGap", "RMBGap");
-                d2hPlUkXaOO.Add("PremiumValue", "PremiumValue");
-                d2hPlUkXaOO.Add("PremiumPercent", "PremiumPercent");
-                d2hPlUkXaOO.Add("Status", "Status");
+                nameMap = new Dictionary<string, string>();
+                nameMap.Add("LastPrice", "LastPrice");
+                nameMap.Add("ActiveRatio", "ActiveRatio");
+                nameMap.Add("AHRatio", "AHRatio");
+                nameMap.Add("ABSpread", "ABSpread");
+                nameMap.Add("ABProportion", "ABProportion");
+                nameMap.Add("HKDGap", "HKDGap");
+                nameMap.Add("BaseIndex", "BaseIndex");
+                nameMap.Add("DailyIndex", "DailyIndex");
+                nameMap.Add("RMBGap", "RMBGap");
+                nameMap.Add("PremiumValue", "PremiumValue");
+                nameMap.Add("PremiumPercent", "PremiumPercent");
+                nameMap.Add("Status", "Status");
             }
-            return d2hPlUkXaOO;
+            return nameMap;
         }
 
         private bool UpdateCurrentQuote(MouseButtonEventArgs e)
@@ -199,8 +175,8 @@ namespace QUABERIX.Component.Quote
             if (e == null)
                 return false;
 
-            Point p = e.GetPosition(wdVPVAx1gZX);
-            HitTestResult hitResult = VisualTreeHelper.HitTest(wdVPVAx1gZX, p);
+            Point p = e.GetPosition(rowsPresenter);
+            HitTestResult hitResult = VisualTreeHelper.HitTest(rowsPresenter, p);
             if (hitResult == null)
                 return false;
 
@@ -217,15 +193,15 @@ namespace QUABERIX.Component.Quote
                     // changes which listing a click opens or menu acts on.
                     if (cell.Column.DisplayIndex <= 6)
                     {
-                        Dt3PlPOaV99 = new QuoteCode() { ProdCode = item.AProdCode, MarketCode = item.AMarketCode };
+                        selectedCode = new QuoteCode() { ProdCode = item.AProdCode, MarketCode = item.AMarketCode };
                         // The navigation list is rebuilt from every row with the same side as the
                         // clicked cell, so the quote view pages through one exchange only.
-                        Bs8PlEA015r = ProductDetail.Select(a => new QuoteCode() { ProdCode = a.AProdCode, MarketCode = a.AMarketCode }).ToList();
+                        selectedCodes = ProductDetail.Select(a => new QuoteCode() { ProdCode = a.AProdCode, MarketCode = a.AMarketCode }).ToList();
                     }
                     else
                     {
-                        Dt3PlPOaV99 = new QuoteCode() { ProdCode = item.HProdCode, MarketCode = item.HMarketCode };
-                        Bs8PlEA015r = ProductDetail.Select(a => new QuoteCode() { ProdCode = a.HProdCode, MarketCode = a.HMarketCode }).ToList();
+                        selectedCode = new QuoteCode() { ProdCode = item.HProdCode, MarketCode = item.HMarketCode };
+                        selectedCodes = ProductDetail.Select(a => new QuoteCode() { ProdCode = a.HProdCode, MarketCode = a.HMarketCode }).ToList();
                     }
                 }
             }
@@ -235,30 +211,30 @@ namespace QUABERIX.Component.Quote
         private void ShowStockBlock(bool isUpdateCurrent = true)
         {
             if (isUpdateCurrent)
-                UpdateCurrentQuote(OhbPlWsDkCa);
+                UpdateCurrentQuote(lastMouseButtonArgs);
             // Without any earlier hit on a cell no quote is known and no window is shown.
-            if (Dt3PlPOaV99 == null)
+            if (selectedCode == null)
                 return;
-            StockBlockWindow.Show(Dt3PlPOaV99, Window.GetWindow(this));
+            StockBlockWindow.Show(selectedCode, Window.GetWindow(this));
         }
 
         private void Grid_ContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
             // The menu is built for the row under the last recorded mouse event, not the selected
             // row, so that event must be stored before the menu opens.
-            UpdateCurrentQuote(OhbPlWsDkCa);
-            if (Dt3PlPOaV99 == null)
+            UpdateCurrentQuote(lastMouseButtonArgs);
+            if (selectedCode == null)
                 return;
-            HasIndividual = UserContext.IndividualManager.ExistIndividualStock(Dt3PlPOaV99.ProdCode, Dt3PlPOaV99.MarketCode, "");
+            HasIndividual = UserContext.IndividualManager.ExistIndividualStock(selectedCode.ProdCode, selectedCode.MarketCode, "");
             // Group submenus exist only when ShowIndividualGroup was set at initialisation;
             // without them only HasIndividual is refreshed.
-            if (A3nPlbnxA9i == null || CyuPlxr3LV1 == null)
+            if (addIndividualMenuItem == null || removeIndividualMenuItem == null)
                 return;
             // Group items are rebuilt on every opening so newly created or deleted groups and
             // current membership show without rebuilding the whole menu.
-            A3nPlbnxA9i.Items.Clear();
-            A3nPlbnxA9i.Items.Add(DHiPlvisXxF);
-            CyuPlxr3LV1.Items.Clear();
+            addIndividualMenuItem.Items.Clear();
+            addIndividualMenuItem.Items.Add(defaultGroupMenuItem);
+            removeIndividualMenuItem.Items.Clear();
             foreach (var groupName in UserContext.IndividualManager.GetIndividualGroup())
             {
                 // The default watchlist is skipped here because it is always added as its own
@@ -267,18 +243,18 @@ namespace QUABERIX.Component.Quote
                 var addItem = new MenuItem() { Header = groupName };
                 addItem.Click += AddToGroupItem_Click;
                 addItem.IsCheckable = true;
-                addItem.IsChecked = UserContext.IndividualManager.ExistIndividualStock(Dt3PlPOaV99.ProdCode, Dt3PlPOaV99.MarketCode, addItem.Header.ToString());
-                A3nPlbnxA9i.Items.Add(addItem);
-                if (UserContext.IndividualManager.ExistIndividualStock(Dt3PlPOaV99.ProdCode, Dt3PlPOaV99.MarketCode, groupName))
+                addItem.IsChecked = UserContext.IndividualManager.ExistIndividualStock(selectedCode.ProdCode, selectedCode.MarketCode, addItem.Header.ToString());
+                addIndividualMenuItem.Items.Add(addItem);
+                if (UserContext.IndividualManager.ExistIndividualStock(selectedCode.ProdCode, selectedCode.MarketCode, groupName))
                 {
                     var subRemoveItem = new MenuItem() { Header = groupName };
                     subRemoveItem.Click += RemoveFromGroupItem_Click;
-                    CyuPlxr3LV1.Items.Add(subRemoveItem);
+                    removeIndividualMenuItem.Items.Add(subRemoveItem);
                 }
             }
             // The remove submenu is hidden when the stock belongs to no named group, so an empty
             // submenu never appears.
-            CyuPlxr3LV1.Visibility = CyuPlxr3LV1.Items.Count > 0 ? Visibility.Visible : Visibility.Collapsed;
+            removeIndividualMenuItem.Visibility = removeIndividualMenuItem.Items.Count > 0 ? Visibility.Visible : Visibility.Collapsed;
         }
 
         /// <summary>
@@ -310,9 +286,9 @@ namespace QUABERIX.Component.Quote
             // is the pair chosen by UpdateCurrentQuote.
             if (!UpdateCurrentQuote(e))
                 return;
-            QuaberixQuoteComparisonArgs ev = new QuaberixQuoteComparisonArgs(Dt3PlPOaV99, Bs8PlEA015r, QuoteAHDoubleClickEvent);
+            QuaberixQuoteComparisonArgs ev = new QuaberixQuoteComparisonArgs(selectedCode, selectedCodes, QuoteAHDoubleClickEvent);
             OnQuoteBoardSelected(ev);
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.QUOTE_REQUEST, new KeyValuePair<string, object>("ProdInfo", Dt3PlPOaV99.ProdCode + "_" + Dt3PlPOaV99.MarketCode));
+            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.DoubleClick, new KeyValuePair<string, object>("ProdInfo", selectedCode.ProdCode + "_" + selectedCode.MarketCode));
         }
 
         private void EvnoRioGrid_SizeChanged(object sender, SizeChangedEventArgs e)
@@ -320,7 +296,7 @@ namespace QUABERIX.Component.Quote
             // Rows are recalculated only when height changes, since width does not alter how many
             // rows fit.
             if (e.HeightChanged)
-                UpdateRows();
+                AdjustViewportSizeAsync();
         }
 
         private void EvnoRioGrid_Sorting(object sender, DataGridSortingEventArgs e)
@@ -332,7 +308,7 @@ namespace QUABERIX.Component.Quote
                 // The direction is read after SortDataGrid runs, so the log records the new
                 // direction; a column with no direction is logged as DESC.
                 var sorttype = e.Column.SortDirection == System.ComponentModel.ListSortDirection.Ascending ? "ASC" : "DESC";
-                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject((DependencyObject)this, BehaviorOperationEnum.MENU_OPERATOR, new KeyValuePair<string, object>("MenuOperate", sorttype ?? ""), new KeyValuePair<string, object>("Operator", string.Format("切换指标{0}的排序方式", e.Column.Header)));
+                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject((DependencyObject)this, BehaviorOperationEnum.Sort, new KeyValuePair<string, object>("MenuOperate", sorttype ?? ""), new KeyValuePair<string, object>("Operator", string.Format("切换指标{0}的排序方式", e.Column.Header)));
             }
             e.Handled = true;
         }
@@ -421,9 +397,9 @@ namespace QUABERIX.Component.Quote
         {
             // Clearing and restoring the selected index forces the grid to re-apply selection
             // styling; index -1 stays unselected.
-            int selectedIndex = QH7PVs1Xtpj.SelectedIndex;
-            QH7PVs1Xtpj.SelectedIndex = -1;
-            QH7PVs1Xtpj.SelectedIndex = selectedIndex;
+            int selectedIndex = evnoRioGrid.SelectedIndex;
+            evnoRioGrid.SelectedIndex = -1;
+            evnoRioGrid.SelectedIndex = selectedIndex;
         }
     }
 }

@@ -298,7 +298,7 @@ namespace QUABERIX.Component.Quote
                 case StockChartType.SingleDay:
                 case StockChartType.Week:
                 case StockChartType.Month:
-                case StockChartType.Season:
+                case StockChartType.MultiDay:
                 case StockChartType.Year:
                     trendChart.Visibility = Visibility.Visible;
                     trendChart.SetChart(this.ChartType);
@@ -333,7 +333,7 @@ namespace QUABERIX.Component.Quote
                 case StockChartType.SingleDay:
                 case StockChartType.Week:
                 case StockChartType.Month:
-                case StockChartType.Season:
+                case StockChartType.MultiDay:
                 case StockChartType.Year:
                     trendChart.ReloadSpreads();
                     // The mode is read back from the active chart after its reload, so the matrix
@@ -363,12 +363,12 @@ namespace QUABERIX.Component.Quote
             model.ShortStock = this.shortQuoteCode;
             // Only Division maps to the ratio-based series. Every other calculate mode is treated
             // as the difference-based series.
-            model.DataType = this.calculateMode == CalculateMode.Division ? SeasonalCycleDataType.DivisionBase : SeasonalCycleDataType.RemittanceBase;
+            model.DataType = this.calculateMode == CalculateMode.Division ? SeasonalCycleDataType.VaritetyRatio : SeasonalCycleDataType.VaritetySpread;
             // Only the year parts of FirstYear and LastYear are used. Month and day are ignored.
             model.FirstYears = this.FirstYear.Year;
             model.LastYears = this.LastYear.Year;
             // When the last-12-months option is not checked, calendar months are used.
-            model.MonthType = Lately12MonthChecked ? MonthType.Lately12Month : MonthType.CalendarMonth;
+            model.MonthType = Lately12MonthChecked ? MonthType.Lately12Month : MonthType.CalendarYear;
             // This counts both ends of the range, so 2016 to 2020 gives 5 years.
             model.Years = model.LastYears - model.FirstYears + 1;
             return model;

@@ -752,7 +752,13 @@ namespace QUABERIX.Component.Quote
         protected virtual void OnBidOfferPriceClicked(QuaberixQuoteBidOfferEventArgs args)
         {
             RaiseEvent(args);
+            QuaberixQuotePriceClicked?.Invoke(this, args);
         }
+
+        /// <summary>
+        /// 买卖档位价位单击事件（带档位参数）
+        /// </summary>
+        public event QuaberixQuoteBidOfferEventHandler QuaberixQuotePriceClicked;
 
         /// <summary>
         /// 买卖档位数量单击事件
@@ -952,7 +958,7 @@ namespace QUABERIX.Component.Quote
                 Amount = NullDisplayString,
                 AmountNumber = 0,
                 AmountBrush = ValueNormalBrush,
-                DealModel = DealDirection.Null,
+                DealModel = DealDirection.Tie,
                 AmountDiff = 0,
                 PriceAmountDiff = string.Empty,
                 PriceAmountDiffBrush = ValueNormalBrush
@@ -1063,7 +1069,7 @@ namespace QUABERIX.Component.Quote
                 // level here until the first quote arrives.
                 if (value.Mic == MarketCodeConstant.BJSWAPNBCC_FX_MARKETCODE || value.Mic == MarketCodeConstant.CFETSSWAPNBCC_FX_MARKETCODE)
                 {
-                    IsShowEntrust = _quoteLevel == QuoteLevel.Level_2 && IsShowBidOfferAmount;
+                    IsShowEntrust = _quoteLevel == QuoteLevel.L2 && IsShowBidOfferAmount;
                 }
                 else
                 {
@@ -1093,7 +1099,7 @@ namespace QUABERIX.Component.Quote
                                 vm.AmountNumber = 0;
                                 vm.AmountBrush = ValueNormalBrush;
                                 vm.AmountDiff = 0;
-                                vm.DealModel = DealDirection.Null;
+                                vm.DealModel = DealDirection.Tie;
                                 vm.Price = NullDisplayString;
                                 vm.PriceAmountDiff = NullDisplayString;
                                 vm.PriceAmountDiffBrush = ValueNormalBrush;
@@ -1129,7 +1135,7 @@ namespace QUABERIX.Component.Quote
                 _fxType = GetFXType();
                 // Index markets and the listed codes without a bid/offer book get no rows and no
                 // subscription, and content is marked hidden.
-                if (value.MarketCode == CategoryCode.INDEX.DefaultMarketCode
+                if (value.MarketCode == MarketMIC.SH_INDEX
                     || value.Mic == CommonConstant.NO_BIDOFFER_MIC_A
                     || value.MarketCode == CommonConstant.NO_BIDOFFER_MARKETCODE_A
                     || value.MarketCode == CommonConstant.NO_BIDOFFER_MARKETCODE_B
@@ -1187,9 +1193,9 @@ namespace QUABERIX.Component.Quote
                 }
                 if (MarketCodeConstant.IsFwdForeignExchange(_MarketCode))
                 {
-                    return FXType.Forward;
+                    return FXType.Fwd;
                 }
-                return FXType.Other;
+                return FXType.Others;
             }
             return null;
         }
@@ -1287,7 +1293,7 @@ namespace QUABERIX.Component.Quote
             if (string.IsNullOrEmpty(marketCode) ||
                string.IsNullOrEmpty(prodCode) ||
                string.IsNullOrEmpty(tradeId) ||
-               dealMode == DealDirection.Null)
+               dealMode == DealDirection.Tie)
             {
                 throw new ArgumentNullException("交易点参数不能为空");
             }
@@ -1381,7 +1387,7 @@ namespace QUABERIX.Component.Quote
                 {
                     // The new value of either flag is used together with the current quote level.
                     // Either property change recomputes the same rule as OnResetFields.
-                    ctrl.IsShowEntrust = ((bool)e.NewValue && ctrl._quoteLevel == QuoteLevel.Level_2);
+                    ctrl.IsShowEntrust = ((bool)e.NewValue && ctrl._quoteLevel == QuoteLevel.L2);
                 }
                 else
                 {
@@ -1564,7 +1570,7 @@ namespace QUABERIX.Component.Quote
         {
             // The entrust panel needs bid rows, level-2 quotes and the amount panel flag all at
             // once.
-            IsShowEntrust = BuySource.Count > 0 && (_quoteLevel == QuoteLevel.Level_2 && IsShowBidOfferAmount);
+            IsShowEntrust = BuySource.Count > 0 && (_quoteLevel == QuoteLevel.L2 && IsShowBidOfferAmount);
             if (a.EntrustRate == decimal.Zero)
             {
                 BidOfferEntrust.State = RiseDirection.Normal;
@@ -1591,7 +1597,7 @@ namespace QUABERIX.Component.Quote
                 // Futures, options and Hong Kong data are left in raw units (divisor 1). Other
                 // markets convert to lots: a TotalBid of 250,000 with 100 per lot shows as 2,500.
                 var num = MarketCodeConstant.IsFutureOrOptionData(a.Mic) || MarketCodeConstant.IsHKData(a.Mic) ? 1 : a.SharesPerHand;
-                if (_quoteLevel == QuoteLevel.Level_1)
+                if (_quoteLevel == QuoteLevel.L1)
                 {
                     // Level 1 uses the feed's own EntrustDiff. Level 2 derives it as (TotalBid -
                     // TotalOffer) divided by the lot size.
@@ -1710,7 +1716,7 @@ namespace QUABERIX.Component.Quote
                     // one-shot data is applied. It is set back to true on the dispatcher after
                     // that.
                     _OrderData = false;
-                    if (token.IsCancellationRequested || _MarketCode == CategoryCode.INDEX.DefaultMarketCode)
+                    if (token.IsCancellationRequested || _MarketCode == MarketMIC.SH_INDEX)
                     {
                         return;
                     }
@@ -2175,7 +2181,7 @@ namespace QUABERIX.Component.Quote
         /// <summary>
         /// 行情权限
         /// </summary>
-        private QuoteLevel _quoteLevel = QuoteLevel.Level_1;
+        private QuoteLevel _quoteLevel = QuoteLevel.L1;
 
         /// <summary>
         /// 是否第一次收到数据
@@ -2299,7 +2305,7 @@ namespace QUABERIX.Component.Quote
                 }
                 else
                 {
-                    IsTrade = product.TradeStatus == TradeStatus.Trading || product.TradeStatus == TradeStatus.CallAuctionMatching;
+                    IsTrade = product.TradeStatus == TradeStatus.Trade || product.TradeStatus == TradeStatus.CollectBid;
                     // Surplus bid rows are trimmed from the end so that BuySource[i] is valid for
                     // every level written below.
                     if (BuySource != null && BuySource.Count > product.BidInfos.Count)
@@ -2372,7 +2378,7 @@ namespace QUABERIX.Component.Quote
                         //序位
                         var curSrc = SellSource[ind];
                         curSrc.Index = i.ToString();
-                        curSrc.Price = info.Price == decimal.Zero ? NullDisplayString : Common.QuoteUtil.PriceToStr(info.Price, PricePrecision);
+                        curSrc.Price = info.Price == decimal.Zero ? NullDisplayString : QuoteUtil.PriceToStr(info.Price, PricePrecision);
                         curSrc.PriceBrush = info.Price == decimal.Zero ? ValueNormalBrush : GetBrushByDiffd(info.Price - product.ChangeBasePrice);
                         var amount = SharesToHand ? info.Amount : (info.Amount * product.SharesPerHand);
                         curSrc.Amount = AmountToChineseUnit ? FormatStockAmount(amount, 0) : amount.ToString("N0");
@@ -2482,7 +2488,7 @@ namespace QUABERIX.Component.Quote
                     }
                 }
             }
-            else if (_fxType == FXType.Other)
+            else if (_fxType == FXType.Others)
             {
                 if (BuySource.Count == 0 || SellSource.Count == 0)
                 {
@@ -2678,13 +2684,13 @@ namespace QUABERIX.Component.Quote
             {
                 // Any level other than Level_1 is treated as Level_2. If the call throws, the
                 // previous level is kept.
-                if (QuaberixContext.QuoteAdapter.GetQuoteLevel(i.Mic) == (int)QuoteLevel.Level_1)
+                if (QuaberixContext.QuoteAdapter.GetQuoteLevel(i.Mic) == (int)QuoteLevel.L1)
                 {
-                    _quoteLevel = QuoteLevel.Level_1;
+                    _quoteLevel = QuoteLevel.L1;
                 }
                 else
                 {
-                    _quoteLevel = QuoteLevel.Level_2;
+                    _quoteLevel = QuoteLevel.L2;
                 }
             }
             catch (Exception ex)

@@ -30,13 +30,13 @@ namespace QUABERIX.Component.Quote
                 // A value that is not a DealDirection throws here and is swallowed, leaving the
                 // key null.
                 DealDirection quaberixQuoteBidOfferColorType = (DealDirection)value;
-                if (quaberixQuoteBidOfferColorType == DealDirection.Purchase)
+                if (quaberixQuoteBidOfferColorType == DealDirection.Buy)
                 {
                     // These strings are returned as resource keys for the buy and sell markers, so
                     // they must match the key names exactly.
                     resKey = "买";
                 }
-                else if (quaberixQuoteBidOfferColorType == DealDirection.Sale)
+                else if (quaberixQuoteBidOfferColorType == DealDirection.Sell)
                 {
                     resKey = "卖";
                 }

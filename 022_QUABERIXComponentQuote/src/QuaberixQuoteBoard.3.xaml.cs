@@ -216,8 +216,8 @@ namespace QUABERIX.Component.Quote
 			else if(e.KeyboardDevice.Modifiers == ModifierKeys.Control && e.Key == Key.M)
 			{
 				this.HandleMarkShortcut();
-				if(SelectProd != null){
-					QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior(EncodedStrings.Get(68524), new KeyValuePair<string, object>(EncodedStrings.Get(68540), EncodedStrings.Get(68566)), new KeyValuePair<string, object>(EncodedStrings.Get(17700), SelectProd.ProdCode + EncodedStrings.Get(2572) + SelectProd.Mic));
+				if(SelectedQuoteCode != null){
+					QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior(EncodedStrings.Get(68524), new KeyValuePair<string, object>(EncodedStrings.Get(68540), EncodedStrings.Get(68566)), new KeyValuePair<string, object>(EncodedStrings.Get(17700), SelectedQuoteCode.ProdCode + EncodedStrings.Get(2572) + SelectedQuoteCode.Mic));
 				}
 			}
 			else if(e.Key == Key.Return)

@@ -123,11 +123,11 @@ namespace QUABERIX.Component.Quote
                 {
                     if (!behaviorInfo.HasMoudle)
                     {
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.BOE_IsDoubleClick, new KeyValuePair<string, object>("MoudleName", behaviorInfo.MoudleName ?? ""), new KeyValuePair<string, object>("ProdCode", $"{selectedItem.ProdCode}+{selectedItem.MarketCode}"));
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.DoubleClick, new KeyValuePair<string, object>("MoudleName", behaviorInfo.MoudleName ?? ""), new KeyValuePair<string, object>("ProdCode", $"{selectedItem.ProdCode}+{selectedItem.MarketCode}"));
                     }
                     else
                     {
-                       QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.BOE_IsDoubleClick, new KeyValuePair<string, object>("MainMoudleName", behaviorInfo.MoudleName ?? ""), new KeyValuePair<string, object>("ChildMoudleName", behaviorInfo.ChildMoudleName ?? ""), new KeyValuePair<string, object>("ProdCode", $"{selectedItem.ProdCode}+{selectedItem.MarketCode}"));
+                       QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.DoubleClick, new KeyValuePair<string, object>("MainMoudleName", behaviorInfo.MoudleName ?? ""), new KeyValuePair<string, object>("ChildMoudleName", behaviorInfo.ChildMoudleName ?? ""), new KeyValuePair<string, object>("ProdCode", $"{selectedItem.ProdCode}+{selectedItem.MarketCode}"));
 
                     }
                 }
@@ -184,7 +184,7 @@ namespace QUABERIX.Component.Quote
         {
             _isSuspended = false;
             await UpdateQuoteBoard();
-            if (_cancellationSource.Token.IsCancellationRequested) return;
+            if (updateCancellation.Token.IsCancellationRequested) return;
             Sort();
         }
 
@@ -203,7 +203,7 @@ namespace QUABERIX.Component.Quote
             ViewManager.Value = Math.Min(Math.Min(index, Math.Max(0, DataProvider.TotalRecordCount - ViewManager.ViewportSize)), ViewManager.Maximum);
             await UpdateQuoteBoard();
             // The selection is not set after cancellation, because the view may have gone away.
-            if (_cancellationSource.Token.IsCancellationRequested) return;
+            if (updateCancellation.Token.IsCancellationRequested) return;
             SelectedIndex = index - ViewManager.Value;
         }
     }

@@ -64,7 +64,7 @@ namespace QUABERIX.Component.Quote
             List<QuoteSnapshot> quoteSnapshots = null;
             MarketCategory = MarketCategoryType.Default;
             CanReplaceRow = false;
-            QuoteDataGrid.SelectionMode = SelectionMode;
+            QuoteGrid.SelectionMode = SelectionMode;
             string customCategory = CustomCategory;
             switch (value.Type)
             {
@@ -89,7 +89,7 @@ namespace QUABERIX.Component.Quote
                     }
                     MarketCodes = new List<QuoteCode>();
                     CanReplaceRow = true;
-                    QuoteDataGrid.SelectionMode = DataGridSelectionMode.Extended;
+                    QuoteGrid.SelectionMode = DataGridSelectionMode.Extended;
                     break;
                 case MenuType.Block:
                     // A comma-separated code list yields one QuoteCode per entry, all sharing the
@@ -143,7 +143,7 @@ namespace QUABERIX.Component.Quote
                         // and product codes are filled in.
                         if (value.MenuItemNode?.Count > 0)
                         {
-                            quoteSnapshots = value.MenuItemNode.Select(item => new QuoteSnapshot() { MarketCode = item.MarketCode, ProdCode = item.ProdCode }).ToList();
+                            quoteSnapshots = value.MenuItemNode.Select(item => new QuoteSnapshot() { MarketCode = item.MenuItemMarketCode, ProdCode = item.MenuItemBlockCode }).ToList();
                         }
                         else
                         {
@@ -237,9 +237,9 @@ namespace QUABERIX.Component.Quote
         /// async void: exceptions from the column click are not observable by the caller, and
         /// SelectFirstRow runs even when no column matches fieldName.
         /// </summary>
-        async void SetColumnSorting(string fieldName)
+        public async void SortAndSelectFirst(string fieldName)
         {
-            DataGridColumn column = QuoteDataGrid?.Columns.FirstOrDefault(o => o.SortMemberPath == fieldName);
+            DataGridColumn column = QuoteGrid?.Columns.FirstOrDefault(o => o.SortMemberPath == fieldName);
             if (column != null)
             {
                 await DataGridColumn_Click(column, true, true, false);

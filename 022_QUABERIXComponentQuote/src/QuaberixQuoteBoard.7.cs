@@ -26,11 +26,11 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private async Task UpdateQuoteBoardWithSorting(DataGridColumn column, bool isReverseSortDirection, bool isTimerSort, bool isTotalRecordCountChanged)
         {
-            SortType sortType = SortType.Descending;
-            quoteBoardView.SortedColumn = column;
+            SortType sortType = SortType.DESC;
+            QuoteGrid.SortedColumn = column;
             if (SortedColumn == null)
             {
-                sortType = isReverseSortDirection ? SortType.Descending : SortType.Ascending;
+                sortType = isReverseSortDirection ? SortType.DESC : SortType.ASC;
             }
             else
             {
@@ -104,11 +104,11 @@ namespace QUABERIX.Component.Quote
                 // current one. Otherwise the current one is kept.
                 if (column.SortDirection == ListSortDirection.Descending)
                 {
-                    sortType = isReverseSortDirection ? SortType.Ascending : SortType.Descending;
+                    sortType = isReverseSortDirection ? SortType.ASC : SortType.DESC;
                 }
                 else
                 {
-                    sortType = isReverseSortDirection ? SortType.Descending : SortType.Ascending;
+                    sortType = isReverseSortDirection ? SortType.DESC : SortType.ASC;
                 }
             }
 
@@ -123,7 +123,7 @@ namespace QUABERIX.Component.Quote
             fieldKeys.Add(QuoteFieldKeys.UsEtfOrderDvolu);
             // The count shown before this sort is passed as the limit for each sort request.
             int sortCount = ViewManager.TotalCount;
-            column.SortDirection = (sortType == SortType.Ascending) ? ListSortDirection.Ascending : ListSortDirection.Descending;
+            column.SortDirection = (sortType == SortType.ASC) ? ListSortDirection.Ascending : ListSortDirection.Descending;
             SortedColumn = column;
             // Block sorting applies only when the board shows a single market code that names a
             // product.
@@ -174,7 +174,7 @@ namespace QUABERIX.Component.Quote
                 {
                     // The configured data source of the sort field decides which sorter runs.
                     // Fields not in the config default to quote data.
-                    DataSourceEnum source = ComponentFieldsConfigOper.Instance.QuoteBoardFields.FirstOrDefault(field => field.Key == sortMember)?.Source ?? DataSourceEnum.Quote;
+                    DataSourceEnum source = ComponentFieldsConfigOper.Instance.QuoteBoardFields.FirstOrDefault(field => field.ID == sortMember)?.Source ?? DataSourceEnum.Quote;
                     IList<QuoteSnapshot> resultList = null;
                     try
                     {
@@ -228,7 +228,7 @@ namespace QUABERIX.Component.Quote
                     }
                     else
                     {
-                        List<string> hqCodes = MarketCodes.Select(code => code.HqCode).ToList();
+                        List<string> hqCodes = MarketCodes.Select(code => code.MarketCode).ToList();
                         resultList = await Task.Run(() => SortMarketProducts(hqCodes, sortType, sortMember, fieldKeys, sortCount));
                     }
                 }
@@ -286,7 +286,7 @@ namespace QUABERIX.Component.Quote
                 ViewManager.Value = 0;
                 await UpdateQuoteBoard();
                 // Stops here if a newer update cancelled this one while the board was refreshing.
-                if (updateCancellationSource.Token.IsCancellationRequested)
+                if (updateCancellation.Token.IsCancellationRequested)
                     return;
                 // If nothing was selected, none is selected now. Otherwise the selection moves to
                 // the first row.

@@ -21,24 +21,24 @@ namespace QUABERIX.Component.Quote
 			// The same precision is used for every pre- and post-market field, including the
 			// percent and amount fields.
 			int pricePrecision = ((snapshot?.MarketInfo == null) ? 3 : snapshot.MarketInfo.PricePrecision);
-			vm.PreLastPrice = AkH2TgtN58("motion:PreLastPrice", snapshot, product.PreLastPrice, pricePrecision);
-			vm.PrePrevClosePrice = AkH2TgtN58("motion:PrePrevClosePrice", snapshot, product.PrePrevClosePrice, pricePrecision);
-			vm.PreAvgPrice = AkH2TgtN58("motion:PreAveragePrice", snapshot, product.PreAvgPrice, pricePrecision);
-			vm.PreHighPrice = AkH2TgtN58("motion:PreHighPrice", snapshot, product.PreHighPrice, pricePrecision);
-			vm.PreLowPrice = AkH2TgtN58("motion:PreLowPrice", snapshot, product.PreLowPrice, pricePrecision);
-			vm.PreChange = AkH2TgtN58("motion:PreChange", snapshot, product.PreChange, pricePrecision);
-			vm.PreChangePct = AkH2TgtN58("motion:PreChangePct", snapshot, product.PreChangePct, pricePrecision);
-			vm.PreAmount = AkH2TgtN58("motion:PreAmount", snapshot, product.PreAmount, pricePrecision);
-			vm.PreBalance = AkH2TgtN58("motion:PreBalance", snapshot, product.PreBalance, pricePrecision);
-			vm.PostLastPrice = AkH2TgtN58("motion:PostLastPrice", snapshot, product.PostLastPrice, pricePrecision);
-			vm.PostPrevClosePrice = AkH2TgtN58("motion:PostPrevClosePrice", snapshot, product.PostPrevClosePrice, pricePrecision);
-			vm.PostAvgPrice = AkH2TgtN58("motion:PostAveragePrice", snapshot, product.PostAvgPrice, pricePrecision);
-			vm.PostHighPrice = AkH2TgtN58("motion:PostHighPrice", snapshot, product.PostHighPrice, pricePrecision);
-			vm.PostLowPrice = AkH2TgtN58("motion:PostLowPrice", snapshot, product.PostLowPrice, pricePrecision);
-			vm.PostChange = AkH2TgtN58("motion:PostChange", snapshot, product.PostChange, pricePrecision);
-			vm.PostChangePct = AkH2TgtN58("motion:PostChangePct", snapshot, product.PostChangePct, pricePrecision);
-			vm.PostAmount = AkH2TgtN58("motion:PostAmount", snapshot, product.PostAmount, pricePrecision);
-			vm.PostBalance = AkH2TgtN58("motion:PostBalance", snapshot, product.PostBalance, pricePrecision);
+			vm.PreLastPrice = FormatFieldValue("motion:PreLastPrice", snapshot, product.PreLastPrice, pricePrecision);
+			vm.PrePrevClosePrice = FormatFieldValue("motion:PrePrevClosePrice", snapshot, product.PrePrevClosePrice, pricePrecision);
+			vm.PreAvgPrice = FormatFieldValue("motion:PreAveragePrice", snapshot, product.PreAvgPrice, pricePrecision);
+			vm.PreHighPrice = FormatFieldValue("motion:PreHighPrice", snapshot, product.PreHighPrice, pricePrecision);
+			vm.PreLowPrice = FormatFieldValue("motion:PreLowPrice", snapshot, product.PreLowPrice, pricePrecision);
+			vm.PreChange = FormatFieldValue("motion:PreChange", snapshot, product.PreChange, pricePrecision);
+			vm.PreChangePct = FormatFieldValue("motion:PreChangePct", snapshot, product.PreChangePct, pricePrecision);
+			vm.PreAmount = FormatFieldValue("motion:PreAmount", snapshot, product.PreAmount, pricePrecision);
+			vm.PreBalance = FormatFieldValue("motion:PreBalance", snapshot, product.PreBalance, pricePrecision);
+			vm.PostLastPrice = FormatFieldValue("motion:PostLastPrice", snapshot, product.PostLastPrice, pricePrecision);
+			vm.PostPrevClosePrice = FormatFieldValue("motion:PostPrevClosePrice", snapshot, product.PostPrevClosePrice, pricePrecision);
+			vm.PostAvgPrice = FormatFieldValue("motion:PostAveragePrice", snapshot, product.PostAvgPrice, pricePrecision);
+			vm.PostHighPrice = FormatFieldValue("motion:PostHighPrice", snapshot, product.PostHighPrice, pricePrecision);
+			vm.PostLowPrice = FormatFieldValue("motion:PostLowPrice", snapshot, product.PostLowPrice, pricePrecision);
+			vm.PostChange = FormatFieldValue("motion:PostChange", snapshot, product.PostChange, pricePrecision);
+			vm.PostChangePct = FormatFieldValue("motion:PostChangePct", snapshot, product.PostChangePct, pricePrecision);
+			vm.PostAmount = FormatFieldValue("motion:PostAmount", snapshot, product.PostAmount, pricePrecision);
+			vm.PostBalance = FormatFieldValue("motion:PostBalance", snapshot, product.PostBalance, pricePrecision);
 		}
 
 		private async Task UpdateStockBasicDataAsync(QuoteBoardDetailVM vm, IStockBasicData basicData)
@@ -102,7 +102,7 @@ namespace QUABERIX.Component.Quote
 			// The token is read once at the start, so later refreshes do not change it. If there
 			// is no source, GetValueOrDefault gives a default token that never reports
 			// cancellation.
-			CancellationToken? cancellationToken = aipyAfot6y?.Token;
+			CancellationToken? cancellationToken = updateCancellation?.Token;
 			if (DataProvider is DynamicQuoteBoardDataProvider dynamicProvider)
 			{
 				// Cached rows are taken from inside the cached page. The offset is the viewport
@@ -127,13 +127,13 @@ namespace QUABERIX.Component.Quote
 						vm.IsIndividualStock = UserContext.IndividualManager.ExistIndividualStock(item.ProdCode, item.MarketCode);
 						vm.Name = item.Name;
 						vm.PinYinSpelling = item.PinYinSpelling;
-						vm.jbvMpAqlZy(decimal.Zero);
-						vm.QF1MCIiCEA(decimal.Zero);
-						if (y7lgN6en9o("BlockType") != null)
+						vm.SetLastPriceValue(decimal.Zero);
+						vm.SetChangePctValue(decimal.Zero);
+						if (FindLayoutField("BlockType") != null)
 						{
 							vm.BlockType = BlockDisplayContext.GetBlockType(vm.MarketCode);
 						}
-						ITn2OEoPkX(vm, null);
+						ClearQuoteValues(vm, null);
 					}
 				}
 				// Rows past the cached data but still within the total record count get
@@ -149,10 +149,10 @@ namespace QUABERIX.Component.Quote
 					vm.IsIndividualStock = false;
 					vm.Name = NullDisplayString;
 					vm.PinYinSpelling = null;
-					vm.jbvMpAqlZy(decimal.Zero);
-					vm.QF1MCIiCEA(decimal.Zero);
+					vm.SetLastPriceValue(decimal.Zero);
+					vm.SetChangePctValue(decimal.Zero);
 					vm.BlockType = NullDisplayString;
-					ITn2OEoPkX(vm, null);
+					ClearQuoteValues(vm, null);
 				}
 				// Rows beyond the total record count stay empty, including their Index, so no
 				// number shows for rows that have no record.
@@ -164,14 +164,14 @@ namespace QUABERIX.Component.Quote
 					vm.ProdCode = string.Empty;
 					vm.DisplayProdCode = string.Empty;
 					vm.Name = string.Empty;
-					vm.jbvMpAqlZy(decimal.Zero);
-					vm.QF1MCIiCEA(decimal.Zero);
+					vm.SetLastPriceValue(decimal.Zero);
+					vm.SetChangePctValue(decimal.Zero);
 					vm.BlockType = string.Empty;
-					ITn2OEoPkX(vm, string.Empty);
+					ClearQuoteValues(vm, string.Empty);
 				}
 				// When this flag is set, the cached rows are the final content and no live fetch
 				// follows.
-				if (PBZyrXka6Z)
+				if (isRepeatScrolling)
 				{
 					return;
 				}
@@ -211,15 +211,15 @@ namespace QUABERIX.Component.Quote
 					vm.IsIndividualStock = UserContext.IndividualManager.ExistIndividualStock(item.ProdCode, item.MarketCode);
 					vm.Name = item.Name;
 					vm.PinYinSpelling = item.PinYinSpelling;
-					vm.jbvMpAqlZy(decimal.Zero);
-					vm.QF1MCIiCEA(decimal.Zero);
+					vm.SetLastPriceValue(decimal.Zero);
+					vm.SetChangePctValue(decimal.Zero);
 					// BlockType is set only when that lookup returns a value. Otherwise the row
 					// keeps its previous BlockType.
-					if (y7lgN6en9o("BlockType") != null)
+					if (FindLayoutField("BlockType") != null)
 					{
 						vm.BlockType = BlockDisplayContext.GetBlockType(vm.MarketCode);
 					}
-					ITn2OEoPkX(vm, null);
+					ClearQuoteValues(vm, null);
 				}
 			}
 			// Rows past the returned data are blanked, so products from an earlier viewport do not
@@ -232,10 +232,10 @@ namespace QUABERIX.Component.Quote
 				vm.ProdCode = string.Empty;
 				vm.DisplayProdCode = string.Empty;
 				vm.Name = string.Empty;
-				vm.jbvMpAqlZy(decimal.Zero);
-				vm.QF1MCIiCEA(decimal.Zero);
+				vm.SetLastPriceValue(decimal.Zero);
+				vm.SetChangePctValue(decimal.Zero);
 				vm.BlockType = string.Empty;
-				ITn2OEoPkX(vm, string.Empty);
+				ClearQuoteValues(vm, string.Empty);
 			}
 		}
 	}

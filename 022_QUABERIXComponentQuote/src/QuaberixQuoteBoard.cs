@@ -514,7 +514,7 @@ namespace QUABERIX.Component.Quote
             // Text columns match on their binding path, or on SortMemberPath when the path
             // contains "$Info"; template columns match only on SortMemberPath. The first match
             // wins, and null means no column.
-            foreach (DataGridColumn item in dg.Columns)
+            foreach (DataGridColumn item in QuoteGrid.Columns)
             {
                 if (item is DataGridTextColumn)
                 {

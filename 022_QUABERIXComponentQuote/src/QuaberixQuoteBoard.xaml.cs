@@ -126,7 +126,7 @@ namespace QUABERIX.Component.Quote
             }
             // Only Common menu lists are saved and logged. A null MarketMenuItemKey also returns
             // here, so renumbering and reselection still happen but nothing is persisted.
-            if (quoteBoard.MarketMenuItemKey?.Type != MarketMenuItemTypeEnum.Common)
+            if (quoteBoard.MarketMenuItemKey?.Type != MenuType.Individual)
             {
                 return;
             }
@@ -156,11 +156,11 @@ namespace QUABERIX.Component.Quote
                     // the other sends the module and the child module.
                     if (!behaviorInfo.HasMoudle)
                     {
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(quoteBoard, BehaviorOperationEnum.Move, new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17668), text ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17700), quoteCode.ProdCode + XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(2572) + quoteCode.MarketCode), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(26564), behaviorInfo.MoudleName ?? ""));
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(quoteBoard, BehaviorOperationEnum.Drag, new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17668), text ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17700), quoteCode.ProdCode + XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(2572) + quoteCode.MarketCode), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(26564), behaviorInfo.MoudleName ?? ""));
                     }
                     else
                     {
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(quoteBoard, BehaviorOperationEnum.Move, new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17668), text ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17700), quoteCode.ProdCode + XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(2572) + quoteCode.MarketCode), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36416), behaviorInfo.MoudleName ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36448), behaviorInfo.ChildMoudleName ?? ""));
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(quoteBoard, BehaviorOperationEnum.Drag, new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17668), text ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17700), quoteCode.ProdCode + XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(2572) + quoteCode.MarketCode), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36416), behaviorInfo.MoudleName ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36448), behaviorInfo.ChildMoudleName ?? ""));
                     }
                 }
             }

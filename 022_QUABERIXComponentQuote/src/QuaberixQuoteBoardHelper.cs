@@ -42,7 +42,7 @@ namespace QUABERIX.Component.Quote
         /// Throws when the file is missing, even if the table would have been skipped. If the table
         /// is null or its template is not applied yet, the method returns without reading the file.
         /// </summary>
-        public static void LoadXmlSchemaToQuoteTable(string filePath, QuaberixQuoteTBoard quoteTable, bool updateLayout = true)
+        public static void LoadXmlSchemaToQuoteTable(string filePath, QuaberixQuoteBoard quoteTable, bool updateLayout = true)
         {
             if (!File.Exists(filePath))
             {

@@ -95,7 +95,7 @@ namespace QUABERIX.Component.Quote
             // Template whose field entries are reused when saving; in group mode it is always the
             // 期权 default, otherwise the default for DefaultCategory. Restore also loads this
             // layout.
-            _mSelTemplate = isIndividual ? ComponentFieldsConfigOper.Instance.GetDefaultQuoteBoardLayout(MarketCategoryType.期权) : ComponentFieldsConfigOper.Instance.GetDefaultQuoteBoardLayout(this.DefaultCategory);
+            _mSelTemplate = isIndividual ? ComponentFieldsConfigOper.Instance.GetDefaultQuoteBoardLayout(MarketCategoryType.Option) : ComponentFieldsConfigOper.Instance.GetDefaultQuoteBoardLayout(this.DefaultCategory);
 
             InitAllColumnList();//初始化所有列字段数据
             InitSelectedColumnList();  //初始化选择的列字段数据
@@ -327,7 +327,7 @@ namespace QUABERIX.Component.Quote
                 // Choosing Cancel here does not cancel the close; the window closes without
                 // saving.
                 if (QuaberixMessageBox.ShowDialog(this, "当前自选列已修改，点击确定按钮将保存修改，点击取消按钮将退出当前窗口，请确认！", Visibility.Visible) ==
-                MessageBoxResult.OK)
+                MessageResult.Yes)
                 {
                     DoSave();
                     DialogResult = true;

@@ -530,7 +530,7 @@ namespace QUABERIX.Component.Quote
             int i = snapshot.MarketInfo?.PricePrecision ?? 3;
             // Before the open and after the close, only the previous close is shown; every other
             // field falls back to NullDisplayString.
-            if (snapshot.TradeStatus == TradeStatus.PreOpen || snapshot.TradeStatus == TradeStatus.Closed)
+            if (snapshot.TradeStatus == TradeStatus.PreTrade || snapshot.TradeStatus == TradeStatus.EndTrade)
             {
                 InitEmptyContent();
                 if (snapshot.PreClose != 0)

@@ -16,7 +16,6 @@ using QUABERIX.Common.Config;
 using System.Windows.Input;
 using HSUCF.WPF.Controls;
 using ModulusFE.LineStudies;
-using ModulusFE.Controls;
 using HSUCF.Log;
 using ModulusFE;
 using Point = System.Windows.Point;
@@ -290,7 +289,7 @@ namespace QUABERIX.Component.Quote
         /// <summary>
         /// 右复权类型
         /// </summary>
-        public RightRecoveryMode RightRecoveryMode = RightRecoveryMode.DK;
+        public RightRecoveryMode RightRecoveryMode = RightRecoveryMode.Original;
 
         /// <summary> 主图 </summary>
         private ChartPanel mainPanel;
@@ -521,7 +520,7 @@ namespace QUABERIX.Component.Quote
                                {
                                    // Offset 0 and -1, going Previous, asks for the newest
                                    // klineCount bars up to now (500 by default).
-                                   return (QuaberixContext.QuoteAdapter as IQuoteBase).GetKLineByOffset(this.onlyProdCode, this.onlyMarketCode, period, 0, -1, this.klineCount, SearchDirection.Previous, this.RightRecoveryMode);
+                                   return (QuaberixContext.QuoteAdapter as IQuoteBase).GetKLineByOffset(this.onlyProdCode, this.onlyMarketCode, period, 0, -1, this.klineCount, SearchDirection.Forward, this.RightRecoveryMode);
                                });
             }
             catch (Exception ex)
@@ -1285,7 +1284,7 @@ namespace QUABERIX.Component.Quote
                                    // This fetches up to klineCount bars going back from the oldest
                                    // loaded timestamp. The date and the time of day are passed as
                                    // separate values.
-                                   return (QuaberixContext.QuoteAdapter as IQuoteBase).GetKLineByOffset(this.onlyProdCode, this.onlyMarketCode, period, StockChartExtension.ToDate(this.lastSaveDate), StockChartExtension.ToKLineTime(this.lastSaveDate), this.klineCount, SearchDirection.Previous, this.RightRecoveryMode);
+                                   return (QuaberixContext.QuoteAdapter as IQuoteBase).GetKLineByOffset(this.onlyProdCode, this.onlyMarketCode, period, StockChartExtension.ToDate(this.lastSaveDate), StockChartExtension.ToKLineTime(this.lastSaveDate), this.klineCount, SearchDirection.Forward, this.RightRecoveryMode);
                                });
             }
             catch (Exception ex)
@@ -1790,7 +1789,7 @@ namespace QUABERIX.Component.Quote
             if (bondQuoteEvent.ProdCode != this.onlyProdCode || (bondQuoteEvent.MarketCode != this.onlyMarketCode && bondQuoteEvent.Mic != this.onlyMarketCode)) return;
 
             // 首先做必要的校验（休市不刷新）
-            if (bondQuoteEvent.TradeStatus == TradeStatus.Close || bondQuoteEvent.TradeStatus == TradeStatus.Pause) return;
+            if (bondQuoteEvent.TradeStatus == TradeStatus.EndTrade || bondQuoteEvent.TradeStatus == TradeStatus.Halt) return;
 
             try
             {

@@ -238,7 +238,7 @@ namespace QUABERIX.Component.Quote {
                 }
                 // During Pause or BreakOut the time column is blanked for every row; otherwise all
                 // rows show the same snapshot time.
-                vm.DateTime = snapshot.TradeStatus == TradeStatus.Pause||snapshot.TradeStatus == TradeStatus.BreakOut ? NullDisplayString : snapshot.DataTime.ToString("yyyy/MM/dd HH:mm:ss");
+                vm.DateTime = snapshot.TradeStatus == TradeStatus.Halt||snapshot.TradeStatus == TradeStatus.Break ? NullDisplayString : snapshot.DataTime.ToString("yyyy/MM/dd HH:mm:ss");
             }
         }
 

@@ -359,7 +359,7 @@ namespace QUABERIX.Component.Quote
                 {
                     // The first snapshot only sets the baseline. During call auction or after
                     // close the baseline is refreshed but no tick is built.
-                    if (LastStockData == null || product.TradeStatus == TradeStatus.集合竞价 || product.TradeStatus == TradeStatus.闭市)
+                    if (LastStockData == null || product.TradeStatus == TradeStatus.CollectBid || product.TradeStatus == TradeStatus.EndTrade)
                     {
                         Local_UiDataSend(product);
                         return; //完全可以不做处理，集合竞价时依据新的lastStock处理。
@@ -569,7 +569,7 @@ namespace QUABERIX.Component.Quote
                 // Pages backwards from offset, where 0 is the newest tick. A failure is logged and
                 // returns an empty list, which GotoWhole treats as the end of history.
                 return QuaberixContext.QuoteAdapter.GetTick(key.ProdCode, key.MarketCode,
-                    0, offset, SearchDirection.Prev, count).ToList();
+                    0, offset, SearchDirection.Forward, count).ToList();
             }
             catch (Exception ex)
             {

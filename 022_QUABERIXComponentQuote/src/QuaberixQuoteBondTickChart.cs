@@ -398,7 +398,7 @@ namespace QUABERIX.Component.Quote
                 series.StrokeColor = this.SeriesStrokeBrush.Color;
                 series.UpColor = this.SeriesStrokeBrush.Color;
                 series.DownColor = this.SeriesStrokeBrush.Color;
-                (series as Standard).PaintDotWhileOnlyOnePoint = true;
+                (series as ModulusFE.Standard).PaintDotWhileOnlyOnePoint = true;
                 chartPanel.CrossHairsFollowSeries = series;
 
                 //为时间轴赋值
@@ -494,7 +494,7 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
-            if (product.TradeStatus == TradeStatus.CloseCallAuction)
+            if (product.TradeStatus == TradeStatus.CCALL)
             {
                 return;
             }
@@ -524,12 +524,12 @@ namespace QUABERIX.Component.Quote
 
             // These statuses return here, so only Closed, Open and the statuses handled in the
             // final else branch reach the chart.
-            if (product.TradeStatus == TradeStatus.Normal || product.TradeStatus == TradeStatus.Call || product.TradeStatus == TradeStatus.Init)
+            if (product.TradeStatus == TradeStatus.PreTrade || product.TradeStatus == TradeStatus.CollectBid || product.TradeStatus == TradeStatus.Start)
             {
                 return;
             }
             DateTime date;
-            if (product.TradeStatus == TradeStatus.Closed)
+            if (product.TradeStatus == TradeStatus.EndTrade)
             {
                 // When closed, the final price is placed at the last slot on the axis rather than
                 // at the snapshot time, which may fall after the close; an empty axis gives
@@ -545,7 +545,7 @@ namespace QUABERIX.Component.Quote
                 date = date.AddMinutes(-1);
                 date = date.AddSeconds(-date.Second).AddMilliseconds(-date.Millisecond).AddMinutes(1);
             }
-            else if (product.TradeStatus == TradeStatus.Open && product.TradeMinutes == 0)//开盘转换开盘时间=交易交易时段.最小值
+            else if (product.TradeStatus == TradeStatus.Trade && product.TradeMinutes == 0)//开盘转换开盘时间=交易交易时段.最小值
             {
                 if (this.tradePeriods == null)
                 {

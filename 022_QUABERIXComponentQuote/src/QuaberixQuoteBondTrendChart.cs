@@ -965,7 +965,7 @@ namespace QUABERIX.Component.Quote
                     {
                         // The first update only records a baseline, and so do updates while the
                         // trade status is OpenTrade or PreTrade; nothing is plotted for them.
-                        if (LastStockData is null || snapshot.TradeStatus == TradeStatus.OpenTrade || snapshot.TradeStatus == TradeStatus.PreTrade)
+                        if (LastStockData is null || snapshot.TradeStatus == TradeStatus.Trade || snapshot.TradeStatus == TradeStatus.PreTrade)
                         {
                             UpdateLastStockData(snapshot);
                             return;

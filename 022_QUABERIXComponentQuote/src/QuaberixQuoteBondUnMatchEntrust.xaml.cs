@@ -355,7 +355,7 @@ namespace QUABERIX.Component.Quote
 						{
 							if (marketInfo?.Mic == this.stockCodeKey.Mic)
 							{
-								QuaberixContext.QuoteAdapter.L1OrderSubscribe(this.stockCodeKey, this, SubscribeType.UnSubscribe);
+								QuaberixContext.QuoteAdapter.L1OrderSubscribe(this.stockCodeKey, this, QUABERIX.Common.Models.SubscribeType.Cancel);
 								// Copy the key before the field is replaced below.
 								QuoteCode key = new QuoteCode(this.stockCodeKey.ProdCode, this.stockCodeKey.MarketCode);
 
@@ -435,7 +435,7 @@ namespace QUABERIX.Component.Quote
 				{
 					// Unsubscribe the old bond before the await, so no publishes for it are bound
 					// while the snapshot loads.
-					QuaberixContext.QuoteAdapter.L1OrderSubscribe(this.stockCodeKey, this, SubscribeType.UnSubscribe);
+					QuaberixContext.QuoteAdapter.L1OrderSubscribe(this.stockCodeKey, this, QUABERIX.Common.Models.SubscribeType.Cancel);
 				}
 
 				// 进行快照
@@ -470,7 +470,7 @@ namespace QUABERIX.Component.Quote
 				// stockCodeKey is set only after the await and the cancellation check. The publish
 				// filter therefore matches the new bond only once its subscription is issued.
 				this.stockCodeKey = new QuoteCode(key.ProdCode, key.MarketCode);
-				QuaberixContext.QuoteAdapter.L1OrderSubscribe(this.stockCodeKey, this, SubscribeType.Init);
+				QuaberixContext.QuoteAdapter.L1OrderSubscribe(this.stockCodeKey, this, QUABERIX.Common.Models.SubscribeType.Add);
 			}
 			catch (Exception ex)
 			{
@@ -579,7 +579,7 @@ namespace QUABERIX.Component.Quote
 			// unsubscribe.
 			if (this.stockCodeKey != null)
 			{
-				QuaberixContext.QuoteAdapter.L1OrderSubscribe(this.stockCodeKey, this, SubscribeType.UnSubscribe);
+				QuaberixContext.QuoteAdapter.L1OrderSubscribe(this.stockCodeKey, this, QUABERIX.Common.Models.SubscribeType.Cancel);
 			}
 		}
 

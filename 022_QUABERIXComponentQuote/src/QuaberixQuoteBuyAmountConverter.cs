@@ -31,7 +31,7 @@ namespace QUABERIX.Component.Quote
             }
 
             // Shown when either value is missing or is not a boxed long.
-            return QuaberixCoreStringConstants.QUOTE_NUM_EMPTY_STRING;
+            return Common.CommonConstant.DEAULT_QUOTE_DATA_VALUE;
         }
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
         {

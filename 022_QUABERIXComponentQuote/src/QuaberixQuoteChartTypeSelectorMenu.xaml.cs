@@ -37,7 +37,7 @@ namespace QUABERIX.Component.Quote
             }
             // Only the Minute menu starts checked on first load; the MultiDay test is implied by
             // the Minute test.
-            if ((StockChartType)this.DataContext != StockChartType.MultiDay && (StockChartType)this.DataContext == StockChartType.Minute)
+            if ((StockChartType)this.DataContext != StockChartType.MultiDay && (StockChartType)this.DataContext == StockChartType.SingleDay)
             {
                 hsButton_Checked();
             }

@@ -387,7 +387,7 @@ namespace QUABERIX.Component.Quote
         /// The default mode returns live prices unadjusted in LocalTransCalPrice, and the same mode
         /// is passed to history requests.
         /// </summary>
-        RightRecoveryMode _TradeRightRecoveryMode = RightRecoveryMode.FirstQuRight;
+        RightRecoveryMode _TradeRightRecoveryMode = RightRecoveryMode.Forward;
         /// <summary>
         /// 除权除息
         /// </summary>
@@ -687,7 +687,7 @@ namespace QUABERIX.Component.Quote
             {
                 // In these two modes the pushed price is used as it stands. Only backward
                 // adjustment rescales live prices.
-                if (TradeRightRecoveryMode == RightRecoveryMode.NoRight || TradeRightRecoveryMode == RightRecoveryMode.FirstQuRight)
+                if (TradeRightRecoveryMode == RightRecoveryMode.Original || TradeRightRecoveryMode == RightRecoveryMode.Forward)
                 {
                     return price;
                 }
@@ -711,7 +711,7 @@ namespace QUABERIX.Component.Quote
                 {
                     return price;
                 }
-                if (TradeRightRecoveryMode == RightRecoveryMode.BackwardRight)
+                if (TradeRightRecoveryMode == RightRecoveryMode.Backward)
                 {
                     int dotNumber = 2;
                     dotNumber = product?.MarketInfo?.PricePrecision ?? 2;
@@ -747,8 +747,8 @@ namespace QUABERIX.Component.Quote
                 // After the close no bar is updated. Instead, if the market's trading day has
                 // moved past the current group, an empty group for the new day is appended and
                 // becomes the target of later pushes.
-                if (productKLine.TradeStatus == TradeStatus.PostClosed
-                    || productKLine.TradeStatus == TradeStatus.Closed)
+                if (productKLine.TradeStatus == TradeStatus.ENDPT
+                    || productKLine.TradeStatus == TradeStatus.EndTrade)
                 {
                     if (productKLine?.MarketInfo != null)
                     {
@@ -783,7 +783,7 @@ namespace QUABERIX.Component.Quote
                 };
                 // Before the open, the open, high and low carried in the snapshot are replaced
                 // with the current price, so the bar shows a single flat price.
-                if (productKLine.TradeStatus == TradeStatus.PreOpen)
+                if (productKLine.TradeStatus == TradeStatus.PreTrade)
                 {
                     kLine.OpenPrice = newPrice;
                     kLine.HighPrice = newPrice;

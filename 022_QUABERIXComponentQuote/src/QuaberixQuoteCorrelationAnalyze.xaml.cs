@@ -140,7 +140,7 @@ namespace QUABERIX.Component.Quote
         // panel gives a 518 maximum grid height.
         part_matrix.DataGridMaxHeight = this.ActualHeight - 82;
         //记录用户行为
-        QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior("BtnClick", new KeyValuePair<string, object>("LCommodity", part_chart?.LeftProductKLineInfo?.ProdCode + "." + part_chart?.LeftProductKLineInfo?.MarketCode), new KeyValuePair<string, object>("RCommodity", part_chart?.RightProductKLineInfo?.ProdCode + "." + part_chart?.RightProductKLineInfo?.MarketCode), new KeyValuePair<string, object>("Window", "双相关性-指定图表"));
+        QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior("BtnClick", new KeyValuePair<string, object>("LCommodity", part_chart?.currentMainStock?.ProdCode + "." + part_chart?.currentMainStock?.MarketCode), new KeyValuePair<string, object>("RCommodity", part_chart?.currentVarietyStock?.ProdCode + "." + part_chart?.currentVarietyStock?.MarketCode), new KeyValuePair<string, object>("Window", "双相关性-指定图表"));
       }
       else
       {
@@ -149,7 +149,7 @@ namespace QUABERIX.Component.Quote
         part_chart.SetChartVisibility(Visibility.Visible);
         // Expanding returns the grid to a fixed 378 maximum height to leave room for the chart.
         part_matrix.DataGridMaxHeight = 378;
-        QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior("BtnClick", new KeyValuePair<string, object>("LCommodity", part_chart?.LeftProductKLineInfo?.ProdCode + "." + part_chart?.LeftProductKLineInfo?.MarketCode), new KeyValuePair<string, object>("RCommodity", part_chart?.RightProductKLineInfo?.ProdCode + "." + part_chart?.RightProductKLineInfo?.MarketCode), new KeyValuePair<string, object>("Window", "双相关性-表格"));
+        QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior("BtnClick", new KeyValuePair<string, object>("LCommodity", part_chart?.currentMainStock?.ProdCode + "." + part_chart?.currentMainStock?.MarketCode), new KeyValuePair<string, object>("RCommodity", part_chart?.currentVarietyStock?.ProdCode + "." + part_chart?.currentVarietyStock?.MarketCode), new KeyValuePair<string, object>("Window", "双相关性-表格"));
       }
     }
 
@@ -186,7 +186,7 @@ namespace QUABERIX.Component.Quote
         fileStream.Close();
       }
       //记录用户行为
-      QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior("BtnClick", new KeyValuePair<string, object>("Btn", "行为分析_导出"), new KeyValuePair<string, object>("LCommodity", part_matrix?.GetLeftProdCode() ?? ""), new KeyValuePair<string, object>("RCommodity", part_matrix?.GetRightProdCode() ?? ""));
+      QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior("BtnClick", new KeyValuePair<string, object>("Btn", "行为分析_导出"), new KeyValuePair<string, object>("LCommodity", part_matrix?.RowVarieties() ?? ""), new KeyValuePair<string, object>("RCommodity", part_matrix?.ColumnVarieties() ?? ""));
     }
 
     /// <summary>

@@ -691,7 +691,7 @@ namespace QUABERIX.Component.Quote
                 foreach (SpreadSeries name in series)
                 {
                     //创建序列及面板
-                    Standard standard = name.CheckBoxVisible ? (Standard)Chart.AddSeries(name.Name, owner.Index, false) : (Standard)Chart.AddSeries(name.Name, owner.Index, false);
+                    ModulusFE.Standard standard = name.CheckBoxVisible ? (ModulusFE.Standard)Chart.AddSeries(name.Name, owner.Index, false) : (ModulusFE.Standard)Chart.AddSeries(name.Name, owner.Index, false);
                     standard.IsSuperposition = false;
                     standard.UpColor = name.LineColor;
                     standard.DownColor = name.LineColor;

@@ -14,7 +14,6 @@ namespace QUABERIX.Component.Quote
     using QUABERIX.Core;
     using QUABERIX.QuoteAdapter.QuoteCommon;
     using ModulusFE;
-    using ModulusFE.Data;
 
     /// <summary>
     /// 自定义图表线条标题组合

@@ -515,8 +515,8 @@ namespace QUABERIX.Component.Quote
             if (snapshot == null) return;
             // For a closed or non-trading status the title bar falls back to the placeholder text
             // instead of showing stale figures.
-            if (snapshot.TradeStatus == TradeStatus.Closed ||
-                snapshot.TradeStatus == TradeStatus.NotTradingOrClosed)
+            if (snapshot.TradeStatus == TradeStatus.EndTrade ||
+                snapshot.TradeStatus == TradeStatus.NoTrade)
             {
                 SetDefaultView();
                 return;
@@ -590,12 +590,12 @@ namespace QUABERIX.Component.Quote
             // are never received by this panel.
             if (e.OldValue is QuoteCode oldQuote)
             {
-                QuaberixContext.QuoteAdapter.Subscribe(oldQuote, self, SubscribeType.Unsubscribe);
+                QuaberixContext.QuoteAdapter.Subscribe(oldQuote, self, QUABERIX.Common.Models.SubscribeType.Remove);
             }
             if (e.NewValue is QuoteCode newQuote)
             {
                 self.LodeUrl(newQuote.ProdCode, newQuote.MarketCode);
-                QuaberixContext.QuoteAdapter.Subscribe(self.StockCodeKey, self, SubscribeType.Subscribe);
+                QuaberixContext.QuoteAdapter.Subscribe(self.StockCodeKey, self, QUABERIX.Common.Models.SubscribeType.Add);
                 // Pulls a snapshot now instead of waiting for the next published quote.
                 self.StockQuoteResumeHandle();
             }

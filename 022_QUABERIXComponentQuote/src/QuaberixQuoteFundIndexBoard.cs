@@ -147,7 +147,7 @@ namespace QUABERIX.Component.Quote
 				// sorting and selecting the first row run on loaded data.
 				if (string.IsNullOrEmpty(_marketName))
 				{
-					await _indexBoard.SetMarketMenuItemKey(e.MenuKey);
+					await _indexBoard.SetMarketMenuItem(e.MenuKey);
 					_indexBoard.SortAndSelectFirst(QuoteStrings.Get(428));
 				}
 				else

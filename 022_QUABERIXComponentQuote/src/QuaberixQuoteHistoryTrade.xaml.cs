@@ -348,7 +348,7 @@ namespace QUABERIX.Component.Quote
         ///<summary>
         /// 交易周期
         ///</summary>
-        private KLinePeriod tradePeriod = KLinePeriod.DAY;
+        private KLinePeriod tradePeriod = KLinePeriod.Day;
 
         public KLinePeriod TradePeriod
         {
@@ -367,8 +367,8 @@ namespace QUABERIX.Component.Quote
         /// 因为要和pc保持一致显示，所以这里把权重去掉
         /// 交易权重
         ///</summary>
-        private Common.Models.RightRecoveryMode tradeRightRecoveryMode = RightRecoveryMode.FRONT_RIGHT;
-        public Common.Models.RightRecoveryMode TradeRightRecoveryMode
+        private QUABERIX.Common.Models.RightRecoveryMode tradeRightRecoveryMode = RightRecoveryMode.Forward;
+        public QUABERIX.Common.Models.RightRecoveryMode TradeRightRecoveryMode
         {
             get { return tradeRightRecoveryMode; }
             set { tradeRightRecoveryMode = value; }
@@ -552,7 +552,7 @@ namespace QUABERIX.Component.Quote
                     0,
                     -1,
                     this.pageSize,
-                    SearchDirection.FORWARD,
+                    SearchDirection.Forward,
                     this.TradeRightRecoveryMode,
                     null));
             }
@@ -587,7 +587,7 @@ namespace QUABERIX.Component.Quote
                             dateTime.ToDate(),
                             dateTime.ToKLineTime(),
                             this.pageSize,
-                            SearchDirection.FORWARD,
+                            SearchDirection.Forward,
                             this.TradeRightRecoveryMode,
                             null));
                         // Crossing the limit keeps only the newest bars that still fit. With 2300
@@ -682,7 +682,7 @@ namespace QUABERIX.Component.Quote
                         0,
                         -1,
                         this.pageSize,
-                        SearchDirection.FORWARD,
+                        SearchDirection.Forward,
                         this.TradeRightRecoveryMode,
                         null));
                     }
@@ -727,7 +727,7 @@ namespace QUABERIX.Component.Quote
                         this.dateTime.ToDate(),
                         this.dateTime.ToKLineTime(),
                         this.pageSize,
-                        SearchDirection.FORWARD,
+                        SearchDirection.Forward,
                         this.TradeRightRecoveryMode,
                         null));
                     }
@@ -964,56 +964,56 @@ namespace QUABERIX.Component.Quote
 
             switch (TradePeriod)
             {
-                case KLinePeriod.DAY:
+                case KLinePeriod.Day:
                     tradePeriodTitle = "日线";
                     break;
-                case KLinePeriod.WEEK:
+                case KLinePeriod.Week:
                     tradePeriodTitle = "周线";
                     break;
-                case KLinePeriod.MONTH:
+                case KLinePeriod.Month:
                     tradePeriodTitle = "月线";
                     break;
-                case KLinePeriod.YEAR:
+                case KLinePeriod.Year:
                     tradePeriodTitle = "年线";
                     break;
-                case KLinePeriod.MINUTE_1:
+                case KLinePeriod.Minute1:
                     tradePeriodTitle = "1分钟";
                     break;
-                case KLinePeriod.MINUTE_3:
+                case KLinePeriod.Minute3:
                     tradePeriodTitle = "3分钟";
                     break;
-                case KLinePeriod.MINUTE_5:
+                case KLinePeriod.Minute5:
                     tradePeriodTitle = "5分钟";
                     break;
-                case KLinePeriod.MINUTE_10:
+                case KLinePeriod.Minute10:
                     tradePeriodTitle = "10分钟";
                     break;
-                case KLinePeriod.MINUTE_15:
+                case KLinePeriod.Minute15:
                     tradePeriodTitle = "15分钟";
                     break;
-                case KLinePeriod.MINUTE_30:
+                case KLinePeriod.Minute30:
                     tradePeriodTitle = "30分钟";
                     break;
-                case KLinePeriod.MINUTE_60:
+                case KLinePeriod.Minute60:
                     tradePeriodTitle = "1小时";
                     break;
-                case KLinePeriod.MINUTE_120:
+                case KLinePeriod.Minute120:
                     tradePeriodTitle = "2小时";
                     break;
-                case KLinePeriod.MINUTE_240:
+                case KLinePeriod.Minute240:
                     tradePeriodTitle = "4小时";
                     break;
             }
 
             switch (TradeRightRecoveryMode)
             {
-                case RightRecoveryMode.FRONT_RIGHT:
+                case RightRecoveryMode.Forward:
                     tradeRightRecoveryMode = "（前复权";
                     break;
-                case RightRecoveryMode.BACK_RIGHT:
+                case RightRecoveryMode.Backward:
                     tradeRightRecoveryMode = "（后复权";
                     break;
-                case RightRecoveryMode.NO_RIGHT:
+                case RightRecoveryMode.Original:
                     tradeRightRecoveryMode = "（不复权";
                     break;
             }
@@ -1078,7 +1078,7 @@ namespace QUABERIX.Component.Quote
                 historyTrade.IsIndividualStock = UserContext.IndividualManager.ExistIndividualStock(product.ProdCode, product.MarketCode, "");
                 // Before trading or in an unknown state, only name and code are shown, and a new
                 // day's placeholder row may be added.
-                if (product.TradeStatus == TradeStatus.BeforeTrading || product.TradeStatus == TradeStatus.Unknown) //节点回退或者停盘显示空
+                if (product.TradeStatus == TradeStatus.PreTrade || product.TradeStatus == TradeStatus.Unknow) //节点回退或者停盘显示空
                 {
                     historyTrade.Name = product.Name;
                     historyTrade.ProCode = product.DisplayProdCode;
@@ -1119,7 +1119,7 @@ namespace QUABERIX.Component.Quote
                     historyTrade.ChangePct = string.Format("{0}%", product.ChangePct.ToString("f2"));
                 }
                 // During a halt the header updates but the last bar stays as loaded.
-                if (product.TradeStatus == TradeStatus.TradingHalt) //停盘显示最后一条数据
+                if (product.TradeStatus == TradeStatus.Halt) //停盘显示最后一条数据
                 {
                     return;
                 }
@@ -1129,7 +1129,7 @@ namespace QUABERIX.Component.Quote
                 if (lastUpdatedItem != null && isTradeByDay)
                 {
                     //竞价状态的时候要精确到秒判断，否则没办法过滤交易和临停等状态
-                    if (product.TradeStatus == TradeStatus.OrderPhase && isTradeByDay && lastUpdatedItem.TradeTime != GetLocalTime(product.DataTime))
+                    if (product.TradeStatus == TradeStatus.CollectBid && isTradeByDay && lastUpdatedItem.TradeTime != GetLocalTime(product.DataTime))
                     {
                         return;
                     }
@@ -1146,7 +1146,7 @@ namespace QUABERIX.Component.Quote
 
                         // After the close the row shows the close price in all four price columns,
                         // each colored against the change base price.
-                        if (product.TradeStatus == TradeStatus.TradeClose)
+                        if (product.TradeStatus == TradeStatus.EndTrade)
                         {
                             lastUpdatedItem.ClosePrice = v_closePrice == decimal.Zero ? NullDisplayString : QuoteUtil.PriceToStr(v_closePrice, PricePrecision);
                             lastUpdatedItem.OpenPrice = lastUpdatedItem.ClosePrice;
@@ -1217,7 +1217,7 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private bool IsTradeByDay()
         {
-            if (TradePeriod == KLinePeriod.MINUTE_1 || TradePeriod == KLinePeriod.MINUTE_10 || TradePeriod == KLinePeriod.MINUTE_120 || TradePeriod == KLinePeriod.MINUTE_15 || TradePeriod == KLinePeriod.MINUTE_240 || TradePeriod == KLinePeriod.MINUTE_3 || TradePeriod == KLinePeriod.MINUTE_30 || TradePeriod == KLinePeriod.MINUTE_5 || TradePeriod == KLinePeriod.MINUTE_60)
+            if (TradePeriod == KLinePeriod.Minute1 || TradePeriod == KLinePeriod.Minute10 || TradePeriod == KLinePeriod.Minute120 || TradePeriod == KLinePeriod.Minute15 || TradePeriod == KLinePeriod.Minute240 || TradePeriod == KLinePeriod.Minute3 || TradePeriod == KLinePeriod.Minute30 || TradePeriod == KLinePeriod.Minute5 || TradePeriod == KLinePeriod.Minute60)
             {
                 return false;
             }
@@ -1226,14 +1226,14 @@ namespace QUABERIX.Component.Quote
 
         private bool GetTradeIsUperMin()
         {
-            if (TradePeriod == KLinePeriod.DAY || TradePeriod == KLinePeriod.WEEK || TradePeriod == KLinePeriod.MONTH || TradePeriod == KLinePeriod.YEAR)
+            if (TradePeriod == KLinePeriod.Day || TradePeriod == KLinePeriod.Week || TradePeriod == KLinePeriod.Month || TradePeriod == KLinePeriod.Year)
                 return true;
             return false;
         }
 
         private bool GetTradeIsUperDay()
         {
-            if (TradePeriod == KLinePeriod.DAY)
+            if (TradePeriod == KLinePeriod.Day)
                 return true;
             return false;
         }
@@ -1344,7 +1344,7 @@ namespace QUABERIX.Component.Quote
             var qutoSnapshot = QuaberixContext.QuoteAdapter.GetSnapshotByCache(prodCode, marketCode);
             if (qutoSnapshot != null)
             {
-                if (qutoSnapshot.TradeStatus == TradeStatus.TradingHalt)
+                if (qutoSnapshot.TradeStatus == TradeStatus.Halt)
                 {
                     QuoteLogger.Logger.LogDebug($"HistoryTrade current TradingHalt wont't request more HistoryTrade data prodCode:{prodCode} marketCode:{marketCode}, tradeStatus:{qutoSnapshot.TradeStatus.ToString()}");
                     return;
@@ -1357,7 +1357,7 @@ namespace QUABERIX.Component.Quote
                 {
                     // Placeholder rows are added only for DAY bars. Other periods wait for data
                     // from the server.
-                    if (TradePeriod == KLinePeriod.DAY)
+                    if (TradePeriod == KLinePeriod.Day)
                     {
                         // Checks every row, not only the last, so a date already in the list is
                         // never added twice.
@@ -1397,7 +1397,7 @@ namespace QUABERIX.Component.Quote
             try
             {
                 ExeRightInfo exeRight = null;
-                if (TradeRightRecoveryMode == RightRecoveryMode.NO_RIGHT || TradeRightRecoveryMode == RightRecoveryMode.FRONT_RIGHT) { return price; }
+                if (TradeRightRecoveryMode == RightRecoveryMode.Original || TradeRightRecoveryMode == RightRecoveryMode.Forward) { return price; }
                 // The cache is keyed by the snapshot as a QuoteCode, so each code fetches its
                 // ex-right records at most once while it has one.
                 if (!exeRightCache.ContainsKey(quoteSnapshot))
@@ -1418,7 +1418,7 @@ namespace QUABERIX.Component.Quote
                     return price;
                 }
 
-                if (TradeRightRecoveryMode == RightRecoveryMode.BACK_RIGHT)
+                if (TradeRightRecoveryMode == RightRecoveryMode.Backward)
                 {
                     int fixDecimal = quoteSnapshot?.MarketInfo?.PricePrecision ?? 2;
                     // Example: price 10, ExerBackwardA 1.5, ExerBackwardB 200 gives 15 + 0.2 =
@@ -1615,21 +1615,21 @@ namespace QUABERIX.Component.Quote
             string tradeTime = string.Empty;
             switch (TradePeriod)
             {
-                case KLinePeriod.DAY:
-                case KLinePeriod.WEEK:
-                case KLinePeriod.MONTH:
-                case KLinePeriod.YEAR:
+                case KLinePeriod.Day:
+                case KLinePeriod.Week:
+                case KLinePeriod.Month:
+                case KLinePeriod.Year:
                     tradeTime = dateTime.ToString("yyyy-MM-dd") + UIConstants.MinuteSecondSeparator + GetWeekDayName(dateTime.DayOfWeek);
                     break;
-                case KLinePeriod.MINUTE_1:
-                case KLinePeriod.MINUTE_5:
-                case KLinePeriod.MINUTE_15:
-                case KLinePeriod.MINUTE_30:
-                case KLinePeriod.MINUTE_60:
-                case KLinePeriod.MINUTE_3:
-                case KLinePeriod.MINUTE_10:
-                case KLinePeriod.MINUTE_120:
-                case KLinePeriod.MINUTE_240:
+                case KLinePeriod.Minute1:
+                case KLinePeriod.Minute5:
+                case KLinePeriod.Minute15:
+                case KLinePeriod.Minute30:
+                case KLinePeriod.Minute60:
+                case KLinePeriod.Minute3:
+                case KLinePeriod.Minute10:
+                case KLinePeriod.Minute120:
+                case KLinePeriod.Minute240:
                     tradeTime = dateTime.ToString("yyyy-MM-dd HH:mm");
                     break;
             }

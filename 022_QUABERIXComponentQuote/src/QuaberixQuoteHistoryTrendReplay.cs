@@ -7,8 +7,6 @@ using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
 using QUABERIX.Common.Controls;
 using ModulusFE;
-using ModulusFE.Controls;
-using ModulusFE.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -380,7 +378,7 @@ namespace QUABERIX.Component.Quote
             IList<KLineInfo> kLines;
             try
             {
-                kLines = await Task.Run(() => quotePlugin.GetKLineByOffset(snapshot.ProdCode, snapshot.MarketCode, KLinePeriod.D, date, -1, 1, SearchDirection.Forward, RightRecoveryMode.After, null));
+                kLines = await Task.Run(() => quotePlugin.GetKLineByOffset(snapshot.ProdCode, snapshot.MarketCode, KLinePeriod.Day, date, -1, 1, SearchDirection.Forward, RightRecoveryMode.Backward, null));
             }
             catch (Exception ex)
             {
@@ -551,7 +549,7 @@ namespace QUABERIX.Component.Quote
 
                 // Series names are used as lookup keys in AddItem and ChangeTimeIndex, so renaming
                 // one requires renaming it there too.
-                this.avgSeries = (Standard)stockChartX.AddSeries("价格线", this.mainChartPanel.Index, false);
+                this.avgSeries = (ModulusFE.Standard)stockChartX.AddSeries("价格线", this.mainChartPanel.Index, false);
                 this.avgSeries.SmoothLineChart = true;
                 this.avgSeries.StrokeColor = StockChartHelper.GetResource("YellowLineBrush").Color;
                 this.avgSeries.UpColor = StockChartHelper.GetResource("YellowLineBrush").Color;
@@ -567,7 +565,7 @@ namespace QUABERIX.Component.Quote
                 this.stockChartX.InfoPanelCaptionWidth = 40;
                 this.stockChartX.InfoPanelValueWidth = 70;
 
-                this.priceSeries = (Standard)stockChartX.AddSeries("价格", mainChartPanel.Index, false);
+                this.priceSeries = (ModulusFE.Standard)stockChartX.AddSeries("价格", mainChartPanel.Index, false);
                 this.priceSeries.VarietyInfo = new VarietyInfo(stockName, ProdCode, MarketCode);
                 this.stockChartX.VolumeUpDownFollowSeries = this.priceSeries;
                 stockChartX.DisableZoomArea = true;
@@ -590,7 +588,7 @@ namespace QUABERIX.Component.Quote
 
                 if (data != null && data.Count > 0)
                 {
-                    isStockFuture = data[0].MarketCode.IsFutureData();
+                    isStockFuture = MarketCodeConstant.IsFutureData(data[0].MarketCode);
                 }
 
                 foreach (TrendInfo info in data)
@@ -744,7 +742,7 @@ namespace QUABERIX.Component.Quote
             stockChartX.AppendVolumeValue(this.stockChartX.Symbol, trend.DateTime, trend.Amount.ToDouble());
             decimal zd = trend.Price - preClosePrice;
             decimal zdf = (zd) / preClosePrice * 100;
-            if (trend.MarketCode.IsFutureData())
+            if (MarketCodeConstant.IsFutureData(trend.MarketCode))
             {
                 stockChartX.AppendExtraValue("持仓_期货", trend.DateTime, (double)trend.Position);
             }
@@ -791,7 +789,7 @@ namespace QUABERIX.Component.Quote
                         stockChartX.AppendVolumeValue(this.stockChartX.Symbol, dateNoDay, null);
                         stockChartX.AppendValue("价格线", dateNoDay, null);
                         stockChartX.AppendValue("价格", dateNoDay, null);
-                        if (this.MarketCode.IsFutureData())
+                        if (MarketCodeConstant.IsFutureData(this.MarketCode))
                         {
                             stockChartX.AppendExtraValue("持仓_期货", dateNoDay, null);
                         }

@@ -97,7 +97,7 @@ namespace QUABERIX.Component.Quote
             // -1 (no drop) skips it.
             if (dropInsertIndex >= 1 && dropInsertIndex <= ownerControl.IndividualGroupItemsSource.Count)
             {
-                ownerControl.Sort(sourList, dropInsertIndex);
+                ownerControl.IndividualGroupMove(sourList, dropInsertIndex);
             }
 
             // Reset so that a later drag without a drop does not reuse this slot.

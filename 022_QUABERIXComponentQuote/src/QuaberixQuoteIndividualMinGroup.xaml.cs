@@ -1,5 +1,6 @@
 using HSUCF.WPF.Controls;
 using QUABERIX.Adapter.Quote;
+using QUABERIX.Component.Quote.Controls;
 using QUABERIX.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

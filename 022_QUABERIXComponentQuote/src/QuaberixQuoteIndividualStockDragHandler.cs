@@ -115,7 +115,7 @@ namespace QUABERIX.Component.Quote
             {
                 // Inserts at the position Dropped computed, then resets it so a later drag that is
                 // never dropped cannot reuse it.
-                this.control.InsertIntoInstance(selected, this.dropIndex, false);
+                this.control.IndividualStockMove(selected, this.dropIndex, false);
             }
             this.dropIndex = -1;
             foreach (var i in dragInfo.SourceItems)

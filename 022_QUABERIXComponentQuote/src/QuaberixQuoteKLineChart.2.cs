@@ -35,40 +35,40 @@ namespace QUABERIX.Component.Quote
 			// indicators arrive from messages.
 			StockChartProperties.UseQFormulaEngine = true;
 
-			QuaberixContext.QuoteAdapter.OnPublished += HandleQuotePublished;
-			QuaberixContext.QuoteAdapter.OnMarketInitialized += HandleMarketInitialized;
-			QuaberixContext.QuoteAdapter.OnConnected += HandleQuoteConnected;
-			QuaberixContext.QuoteAdapter.OnServerStatusChanged += HandleServerStatusChanged;
+			QuaberixContext.QuoteAdapter.OnPublished += App_QuoteDataReceived;
+			QuaberixContext.QuoteAdapter.OnMarketInitialized += App_MarketInfoReceived;
+			QuaberixContext.QuoteAdapter.OnConnected += OnCoreSessionChanged;
+			QuaberixContext.QuoteAdapter.OnServerStatusChanged += OnSessionChanged;
 			// Subscribes this instance to the message types in the IHandle<> list on the class.
 			UcfContext.EventAggregator.Subscribe(this);
 
-			Loaded += HandleLoaded;
+			Loaded += QuaberixQuoteKLineChart_Loaded;
 			IsVisibleChanged += HandleIsVisibleChanged;
 
-			HotKeyManager.RegisterHotKey(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87406), XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87450), this, new RegisterKeyCommand(HandleHotKey), new KeyGesture(Key.V, ModifierKeys.Control));
-			HotKeyManager.RegisterHotKey(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87464), XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87510), this, new RegisterKeyCommand(HandleHotKey), new KeyGesture(Key.B, ModifierKeys.Control));
-			HotKeyManager.RegisterHotKey(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(45210), XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(45246), this, new RegisterKeyCommand(HandleHotKey), new KeyGesture(Key.R, ModifierKeys.Control));
+			HotKeyManager.RegisterHotKey(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87406), XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87450), this, new RegisterKeyCommand(Handle1), new KeyGesture(Key.V, ModifierKeys.Control));
+			HotKeyManager.RegisterHotKey(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87464), XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87510), this, new RegisterKeyCommand(Handle1), new KeyGesture(Key.B, ModifierKeys.Control));
+			HotKeyManager.RegisterHotKey(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(45210), XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(45246), this, new RegisterKeyCommand(Handle1), new KeyGesture(Key.R, ModifierKeys.Control));
 
 			// Alt + 1..9
 			var digitKeys = new[] { Key.D1, Key.D2, Key.D3, Key.D4, Key.D5, Key.D6, Key.D7, Key.D8, Key.D9 };
 			foreach (var digitKey in digitKeys)
 			{
 				// All nine Alt+digit gestures use the same key pair and the same handler, so
-				// HandleHotKey has to tell them apart by the gesture.
-				HotKeyManager.RegisterHotKey(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87524), XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17076), this, new RegisterKeyCommand(HandleHotKey), new KeyGesture(digitKey, ModifierKeys.Alt));
+				// Handle1 has to tell them apart by the gesture.
+				HotKeyManager.RegisterHotKey(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87524), XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17076), this, new RegisterKeyCommand(Handle1), new KeyGesture(digitKey, ModifierKeys.Alt));
 			}
-			HotKeyManager.RegisterHotKey(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87560), XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17076), this, new RegisterKeyCommand(HandleHotKey), new KeyGesture(Key.Tab));
+			HotKeyManager.RegisterHotKey(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(87560), XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17076), this, new RegisterKeyCommand(Handle1), new KeyGesture(Key.Tab));
 
 			// Created before the config is read, so later handlers never see these as null.
-			tUuPPEPoKTM = new List<IndicatorChartPanel>();
-			rtUPPvbjnja = new List<IndicatorModel>();
+			indicatorChartPanels = new List<IndicatorChartPanel>();
+			selectedIndicators = new List<IndicatorModel>();
 
 			// K线配置
-			var klineConfig = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<KLineConfigModel>(GkDzRjRCtF);
+			var klineConfig = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<KLineConfigModel>(KLineConfigKey);
 			if (klineConfig != null)
 			{
-				TSozgywi8T = klineConfig;
-				KeepRecordCount = TSozgywi8T.KeepRecordCount;
+				klineConfigModel = klineConfig;
+				KeepRecordCount = klineConfigModel.KeepRecordCount;
 			}
 			else
 			{
@@ -76,41 +76,41 @@ namespace QUABERIX.Component.Quote
 				// existing value.
 				klineConfig = new KLineConfigModel();
 				klineConfig.ZoomLevel = 5;
-				TSozgywi8T = klineConfig;
+				klineConfigModel = klineConfig;
 			}
 
 			// K线窗口数量配置
-			var windowNumConfig = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<KlineWindowNumModel>(vtHzHBClhm);
+			var windowNumConfig = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<KlineWindowNumModel>(KlineWindowNumKey);
 			if (windowNumConfig != null)
 			{
-				SoZz0jQQJu = windowNumConfig;
-				mKYPPb7iTwU = SoZz0jQQJu.WindowNum;
+				klinePageNumModel = windowNumConfig;
+				currentWindowNum = klinePageNumModel.WindowNum;
 			}
 			else
 			{
 				windowNumConfig = new KlineWindowNumModel();
-				// -1 is the window count used when nothing is stored. Both mKYPPb7iTwU and the
+				// -1 is the window count used when nothing is stored. Both currentWindowNum and the
 				// model hold it, so the two stay consistent.
 				windowNumConfig.WindowNum = -1;
-				mKYPPb7iTwU = windowNumConfig.WindowNum;
-				SoZz0jQQJu = windowNumConfig;
+				currentWindowNum = windowNumConfig.WindowNum;
+				klinePageNumModel = windowNumConfig;
 			}
 
 			// These subscriptions are made on a shared manager. They keep this control alive until
 			// they are removed.
-			UserContext.IndividualManager.OnAddIndividualGroup += HandleIndividualGroupAdded;
-			UserContext.IndividualManager.OnRemoveIndividualGroup += HandleIndividualGroupRemoved;
-			UserContext.IndividualManager.OnRenameIndividualGroup += HandleIndividualGroupRenamed;
-			UserContext.IndividualManager.OnAddIndividualStock += HandleIndividualStockAdded;
-			UserContext.IndividualManager.OnRemoveIndividualStock += HandleIndividualStockRemoved;
+			UserContext.IndividualManager.OnAddIndividualGroup += AddIndividualGroup;
+			UserContext.IndividualManager.OnRemoveIndividualGroup += RemoveIndividualGroup;
+			UserContext.IndividualManager.OnRenameIndividualGroup += ChangeIndividualName;
+			UserContext.IndividualManager.OnAddIndividualStock += UpdateIndividualState;
+			UserContext.IndividualManager.OnRemoveIndividualStock += RefreshIndividualGroupState;
 
 			ShowMainIndicator = true;
 			VolIndicators = new ObservableCollection<VolIndicator>();
 			// The selector shares the VolIndicators collection by reference, so edits on either
 			// side are seen by both.
-			OEsPWNCG9hR = new QuaberixQuoteVolIndicatorSelector();
-			OEsPWNCG9hR.VolIndicatorCollection = VolIndicators;
-			OEsPWNCG9hR.VolIndicatorChanged += HandleVolIndicatorChanged;
+			volIndicatorSelector = new QuaberixQuoteVolIndicatorSelector();
+			volIndicatorSelector.VolIndicatorCollection = VolIndicators;
+			volIndicatorSelector.VolIndicatorChanged += OnVolIndicatorSelectionChanged;
 		}
 
 		public ObservableCollection<VolIndicator> VolIndicators
@@ -145,23 +145,23 @@ namespace QUABERIX.Component.Quote
 			// adding it directly, and only when none is present and a name is known. Turning it
 			// off deletes the current series by its Name. Both messages carry this chart's menu
 			// group name so that only the matching chart reacts.
-			set { SetValue(() => ShowMainIndicator, value); if (value) { if (B5lPWzu5eDI == null && !string.IsNullOrEmpty(xsIPPWo36yt)) { var formula = new IndexItem { Name = xsIPPWo36yt }; var message = new QFormulaMessage(QFormulaMessageType.Add, formula); message.GroupName = StockChartProperties.GetMenuGroupName(this); UcfContext.EventAggregator.Publish(message); } } else if (B5lPWzu5eDI != null) { var message = new QFormulaMessage(QFormulaMessageType.Delete, ((Series)B5lPWzu5eDI).Name); message.GroupName = StockChartProperties.GetMenuGroupName(this); UcfContext.EventAggregator.Publish(message); } }
+			set { SetValue(() => ShowMainIndicator, value); if (value) { if (currentIndicator == null && !string.IsNullOrEmpty(lastMainIndicatorName)) { var formula = new IndexItem { Name = lastMainIndicatorName }; var message = new QFormulaMessage(QFormulaMessageType.Add, formula); message.GroupName = StockChartProperties.GetMenuGroupName(this); UcfContext.EventAggregator.Publish(message); } } else if (currentIndicator != null) { var message = new QFormulaMessage(QFormulaMessageType.Delete, ((Series)currentIndicator).Name); message.GroupName = StockChartProperties.GetMenuGroupName(this); UcfContext.EventAggregator.Publish(message); } }
 		}
 
 		/// <summary>
-		/// Order matters: the first matching flag wins. With config lookup off, DdlPW4AW22U and
-		/// dqsPWUf2jYt give Curency, dd2PWvLQfyj gives CNYBond, and I6tPWxEfU62 gives CNYBond only
+		/// Order matters: the first matching flag wins. With config lookup off, IsCJFX and
+		/// IsCCIFutures give Curency, IsMMCFESBuyBack gives CNYBond, and isForeignExchange gives CNYBond only
 		/// for forward FX countries. Everything else falls back to StockA.
 		/// </summary>
 		private void UpdateKlineBusinessType(string code, string country)
 		{
 			if (!UseBusinessTypeByConfig)
 			{
-				if (DdlPW4AW22U)
+				if (IsCJFX)
 				{
 					KlineBusinessType = BusinessType.Curency;
 				}
-				else if (I6tPWxEfU62)
+				else if (isForeignExchange)
 				{
 					if (MarketCodeConstant.IsFwdForeignExchange(country))
 					{
@@ -172,11 +172,11 @@ namespace QUABERIX.Component.Quote
 						KlineBusinessType = BusinessType.StockA;
 					}
 				}
-				else if (dd2PWvLQfyj)
+				else if (IsMMCFESBuyBack)
 				{
 					KlineBusinessType = BusinessType.CNYBond;
 				}
-				else if (dqsPWUf2jYt)
+				else if (IsCCIFutures)
 				{
 					KlineBusinessType = BusinessType.Curency;
 				}
@@ -187,49 +187,49 @@ namespace QUABERIX.Component.Quote
 			}
 			else
 			{
-				// This branch is checked before the I6tPWxEfU62/DdlPW4AW22U branch, so when
-				// sJlPW3vlcY2 is set it takes precedence over them. It also sets ShowFXCPR, but
+				// This branch is checked before the isForeignExchange/IsCJFX branch, so when
+				// isForeignExchangeSpot is set it takes precedence over them. It also sets ShowFXCPR, but
 				// only when a stored config exists.
-				if (sJlPW3vlcY2)
+				if (isForeignExchangeSpot)
 				{
 					var spotConfig =
 						QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider()
-							.GetConfig<SpotKLineBusinessTypeModel>(wQQztR81D9);
+							.GetConfig<SpotKLineBusinessTypeModel>(SpotKLineBusinessTypeKey);
 					if (spotConfig != null)
 					{
-						TlRzy0hply = spotConfig;
+						spotKLineBusinessTypeModel = spotConfig;
 						KlineBusinessType = spotConfig.BusinessType;
 						ShowFXCPR = spotConfig.IsCPR;
 						// Return early so the default model below is not built over the loaded
 						// config.
 						return;
 					}
-					// With no stored config, a default model is kept in TlRzy0hply. ShowFXCPR is
+					// With no stored config, a default model is kept in spotKLineBusinessTypeModel. ShowFXCPR is
 					// not changed on this path.
-					TlRzy0hply = new SpotKLineBusinessTypeModel();
-					TlRzy0hply.BusinessType = BusinessType.StockA;
-					TlRzy0hply.IsCPR = false;
+					spotKLineBusinessTypeModel = new SpotKLineBusinessTypeModel();
+					spotKLineBusinessTypeModel.BusinessType = BusinessType.StockA;
+					spotKLineBusinessTypeModel.IsCPR = false;
 					KlineBusinessType = BusinessType.StockA;
 				}
-				else if (I6tPWxEfU62 || DdlPW4AW22U)
+				else if (isForeignExchange || IsCJFX)
 				{
 					KLineBusinessTypeModel businessType = null;
-					if (DdlPW4AW22U)
+					if (IsCJFX)
 					{
-						businessType = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<KLineBusinessTypeModel>(LUOzMNiS2q);
+						businessType = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<KLineBusinessTypeModel>(CurrencyKLineBusinessTypeKey);
 					}
 					else
 					{
-						businessType = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<KLineBusinessTypeModel>(tNmzuJfmrP);
+						businessType = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<KLineBusinessTypeModel>(KLineBusinessTypeKey);
 					}
 					if (businessType != null)
 					{
-						DUNz2GTKUq = businessType;
+						klineBusinessTypeModel = businessType;
 
-						// Even with a stored config, I6tPWxEfU62 overrides it for certain
+						// Even with a stored config, isForeignExchange overrides it for certain
 						// countries. Forward FX gives CNYBond; exchange index or FX spot-bid gives
 						// StockA. Only the other countries use the configured type.
-						if (I6tPWxEfU62)
+						if (isForeignExchange)
 						{
 							if (MarketCodeConstant.IsFwdForeignExchange(country))
 							{
@@ -254,36 +254,36 @@ namespace QUABERIX.Component.Quote
 					{
 						// The fallback model copies the non-config defaults, except for the
 						// exchange-index and spot-bid cases, which get StockA here through the
-						// I6tPWxEfU62 else path anyway.
-						DUNz2GTKUq = new KLineBusinessTypeModel();
-						if (DdlPW4AW22U)
+						// isForeignExchange else path anyway.
+						klineBusinessTypeModel = new KLineBusinessTypeModel();
+						if (IsCJFX)
 						{
-							DUNz2GTKUq.BusinessType = BusinessType.Curency;
+							klineBusinessTypeModel.BusinessType = BusinessType.Curency;
 						}
 						else
-							if (I6tPWxEfU62)
+							if (isForeignExchange)
 						{
 							if (MarketCodeConstant.IsFwdForeignExchange(country))
 							{
-								DUNz2GTKUq.BusinessType = BusinessType.CNYBond;
+								klineBusinessTypeModel.BusinessType = BusinessType.CNYBond;
 							}
 							else
 							{
-								DUNz2GTKUq.BusinessType = BusinessType.StockA;
+								klineBusinessTypeModel.BusinessType = BusinessType.StockA;
 							}
 						}
 						else
 						{
-							DUNz2GTKUq.BusinessType = BusinessType.StockA;
+							klineBusinessTypeModel.BusinessType = BusinessType.StockA;
 						}
-						KlineBusinessType = DUNz2GTKUq.BusinessType;
+						KlineBusinessType = klineBusinessTypeModel.BusinessType;
 					}
 				}
-				else if (dd2PWvLQfyj)
+				else if (IsMMCFESBuyBack)
 				{
 					KlineBusinessType = BusinessType.CNYBond;
 				}
-				else if (dqsPWUf2jYt)
+				else if (IsCCIFutures)
 				{
 					KlineBusinessType = BusinessType.Curency;
 				}

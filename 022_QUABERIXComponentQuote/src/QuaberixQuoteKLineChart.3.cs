@@ -16,12 +16,6 @@ using QUABERIX.Component.Quote.Themes;
 using QUABERIX.QuoteAdapter.QuoteCommon;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using ModulusFE;
-using ModulusFE.Controls;
-using ModulusFE.Indicator;
-using ModulusFE.Palettes;
-using ModulusFE.Properties;
-using ModulusFE.PriceCharts;
-using ModulusFE.Quotes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NPOI.HSSF.UserModel;
@@ -71,31 +65,31 @@ namespace QUABERIX.Component.Quote
             switch (e.Topic)
             {
                 case KeysTopic.QUOTE_BACK_REPAIR:  //向后复权按键
-                    RightRecoveryMode = RightRecoveryMode.BACKWARD;
-                    StockChartProperties.SetRightRecoveryMode(this, RightRecoveryMode.BACKWARD);
+                    RightRecoveryMode = RightRecoveryMode.Backward;
+                    StockChartProperties.SetRightRecoveryMode(this, RightRecoveryMode.Backward);
                     // The mode is set both on the property and on the attached property before
                     // ReloadChart, so the reload sees the new mode.
                     ReloadChart(false);
                     //插入action模块增加记录
-                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.FunctionBarOperation, new KeyValuePair<string, object>(ModuleAdaptor.OperationType, "shift+Q"), new KeyValuePair<string, object>(ModuleAdaptor.SecondaryOperationType, "向后复权"), new KeyValuePair<string, object>(ModuleAdaptor.ComponentName, IYCzpMOiC4 + "," + byezJNjQes), new KeyValuePair<string, object>(ModuleAdaptor.CodeOrThemeID, qMrzQQVZcG ?? ""));
+                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.Shortcut, new KeyValuePair<string, object>(ModuleAdaptor.OperationType, "shift+Q"), new KeyValuePair<string, object>(ModuleAdaptor.SecondaryOperationType, "向后复权"), new KeyValuePair<string, object>(ModuleAdaptor.ComponentName, currentProdCode + "," + currentMarketCode), new KeyValuePair<string, object>(ModuleAdaptor.CodeOrThemeID, qCodeText ?? ""));
                     e.IsHandled = true;
                     break;
                 case KeysTopic.QUOTE_FORE_REPAIR:  //向前复权按键
-                    RightRecoveryMode = RightRecoveryMode.FORWARD;
-                    StockChartProperties.SetRightRecoveryMode(this, RightRecoveryMode.FORWARD);
+                    RightRecoveryMode = RightRecoveryMode.Forward;
+                    StockChartProperties.SetRightRecoveryMode(this, RightRecoveryMode.Forward);
                     ReloadChart(false);
                     //插入action模块增加记录
-                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.FunctionBarOperation, new KeyValuePair<string, object>(ModuleAdaptor.OperationType, "shift+Q"), new KeyValuePair<string, object>(ModuleAdaptor.SecondaryOperationType, "向前复权"), new KeyValuePair<string, object>(ModuleAdaptor.ComponentName, IYCzpMOiC4 + "," + byezJNjQes), new KeyValuePair<string, object>(ModuleAdaptor.CodeOrThemeID, qMrzQQVZcG ?? ""));
+                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.Shortcut, new KeyValuePair<string, object>(ModuleAdaptor.OperationType, "shift+Q"), new KeyValuePair<string, object>(ModuleAdaptor.SecondaryOperationType, "向前复权"), new KeyValuePair<string, object>(ModuleAdaptor.ComponentName, currentProdCode + "," + currentMarketCode), new KeyValuePair<string, object>(ModuleAdaptor.CodeOrThemeID, qCodeText ?? ""));
                     e.IsHandled = true;
                     break;
                 case KeysTopic.QUOTE_INDIVIDUAL:  //个股灵动按键
                     // The popup is suppressed when it is turned off or the market category is
                     // CJFX. In that case no behavior record is written either.
-                    if (!ShowStockBlock || XGePWiXwejw == MarketCategoryEnum.CJFX)
+                    if (!ShowStockBlock || marketCategory == MarketCategoryEnum.CJFX)
                         break;
-                    StockBlockWindow.Show(new QuoteCode(IYCzpMOiC4, byezJNjQes), Window.GetWindow(this));
+                    StockBlockWindow.Show(new QuoteCode(currentProdCode, currentMarketCode), Window.GetWindow(this));
                     //插入action模块增加记录
-                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.FunctionBarOperation, new KeyValuePair<string, object>(ModuleAdaptor.OperationType, "shift+Q"), new KeyValuePair<string, object>(ModuleAdaptor.SecondaryOperationType, "个股灵动"), new KeyValuePair<string, object>(ModuleAdaptor.ComponentName, IYCzpMOiC4 + "," + byezJNjQes), new KeyValuePair<string, object>(ModuleAdaptor.CodeOrThemeID, qMrzQQVZcG ?? ""));
+                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.Shortcut, new KeyValuePair<string, object>(ModuleAdaptor.OperationType, "shift+Q"), new KeyValuePair<string, object>(ModuleAdaptor.SecondaryOperationType, "个股灵动"), new KeyValuePair<string, object>(ModuleAdaptor.ComponentName, currentProdCode + "," + currentMarketCode), new KeyValuePair<string, object>(ModuleAdaptor.CodeOrThemeID, qCodeText ?? ""));
                     break;
                 //键盘按键1到9对应窗口序号
                 case KeysTopic.QUOTE_WINDOWS_NUM1:
@@ -106,12 +100,12 @@ namespace QUABERIX.Component.Quote
                     ShowWindow(windowNum);
                     IndicatorButtonsPanel?.SetSelectedWindow(windowNum);
                     AllWindowNum = windowNum;
-                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.FunctionBarOperation, new KeyValuePair<string, object>(ModuleAdaptor.OperationType, "shift+Q"), new KeyValuePair<string, object>(ModuleAdaptor.SecondaryOperationType, "显示窗口"), new KeyValuePair<string, object>(ModuleAdaptor.ComponentName, IYCzpMOiC4 + "," + byezJNjQes), new KeyValuePair<string, object>(ModuleAdaptor.CodeOrThemeID, qMrzQQVZcG ?? ""));
+                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.Shortcut, new KeyValuePair<string, object>(ModuleAdaptor.OperationType, "shift+Q"), new KeyValuePair<string, object>(ModuleAdaptor.SecondaryOperationType, "显示窗口"), new KeyValuePair<string, object>(ModuleAdaptor.ComponentName, currentProdCode + "," + currentMarketCode), new KeyValuePair<string, object>(ModuleAdaptor.CodeOrThemeID, qCodeText ?? ""));
                     break;
                 case KeysTopic.QUOTE_HIDE_MAIN_INDICATORS:
                     ShowMainIndicator = !ShowMainIndicator;
                     var model = ShowMainIndicator ? "显示" : "隐藏";
-                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.FunctionBarOperation, new KeyValuePair<string, object>(ModuleAdaptor.OperationType, "shift+Q"), new KeyValuePair<string, object>(ModuleAdaptor.SecondaryOperationType, $"{model}主图指标"), new KeyValuePair<string, object>(ModuleAdaptor.ComponentName, IYCzpMOiC4 + "," + byezJNjQes), new KeyValuePair<string, object>(ModuleAdaptor.CodeOrThemeID, qMrzQQVZcG ?? ""));
+                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.Shortcut, new KeyValuePair<string, object>(ModuleAdaptor.OperationType, "shift+Q"), new KeyValuePair<string, object>(ModuleAdaptor.SecondaryOperationType, $"{model}主图指标"), new KeyValuePair<string, object>(ModuleAdaptor.ComponentName, currentProdCode + "," + currentMarketCode), new KeyValuePair<string, object>(ModuleAdaptor.CodeOrThemeID, qCodeText ?? ""));
                     break;
             }
             // The method returns false even when e.IsHandled has been set, so callers must check
@@ -122,26 +116,26 @@ namespace QUABERIX.Component.Quote
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateIndividualState(string name, List<QuoteCode> MyStocks)
         {
-            var isexit = UserContext.IndividualManager.ExistIndividualStock(IYCzpMOiC4, byezJNjQes, name);
-            if (this.Xu9PWF9vj1D != null)
+            var isexit = UserContext.IndividualManager.ExistIndividualStock(currentProdCode, currentMarketCode, name);
+            if (this.addIndividualMenuItem != null)
             {
                 // Menu items are matched by their Header text, so group names must be unique and
                 // renames have to update the headers. ChangeIndividualName does that.
-                var i = this.Xu9PWF9vj1D.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
+                var i = this.addIndividualMenuItem.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
                 if (i != null)
                 {
                     i.IsChecked = isexit;
                 }
             }
 
-            if (this.xJxPWeR0mPa != null)
+            if (this.removeIndividualMenuItem != null)
             {
-                var item = this.xJxPWeR0mPa.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
+                var item = this.removeIndividualMenuItem.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
 
                 if (item != null && !isexit)
                 {
-                    this.xJxPWeR0mPa.Items.Remove(item);
-                    IsIndividualGroup = this.xJxPWeR0mPa.Items.Count > 0;
+                    this.removeIndividualMenuItem.Items.Remove(item);
+                    IsIndividualGroup = this.removeIndividualMenuItem.Items.Count > 0;
                 }
 
                 // The default individual-stock group never gets an entry in the removal menu.
@@ -156,10 +150,10 @@ namespace QUABERIX.Component.Quote
                     subRemoveItem.Click += delegate (object sender, RoutedEventArgs e)
                     {
 
-                        UserContext.IndividualManager.SaveIndividualStocks(IYCzpMOiC4, byezJNjQes, name, false);
+                        UserContext.IndividualManager.RemoveIndividualStock(currentProdCode, currentMarketCode, name);
                     };
-                    this.xJxPWeR0mPa.Items.Add(subRemoveItem);
-                    IsIndividualGroup = this.xJxPWeR0mPa.Items.Count > 0;
+                    this.removeIndividualMenuItem.Items.Add(subRemoveItem);
+                    IsIndividualGroup = this.removeIndividualMenuItem.Items.Count > 0;
                 }
             }
         }
@@ -167,24 +161,24 @@ namespace QUABERIX.Component.Quote
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RefreshIndividualGroupState(string groupName, List<QuoteCode> stocks)
         {
-            var exists = UserContext.IndividualManager.ExistIndividualStock(IYCzpMOiC4, byezJNjQes, groupName);
-            if (this.Xu9PWF9vj1D != null)
+            var exists = UserContext.IndividualManager.ExistIndividualStock(currentProdCode, currentMarketCode, groupName);
+            if (this.addIndividualMenuItem != null)
             {
-                var addedItem = this.Xu9PWF9vj1D.Items.Cast<MenuItem>().FirstOrDefault(obj => obj.Header.ToString() == groupName);
+                var addedItem = this.addIndividualMenuItem.Items.Cast<MenuItem>().FirstOrDefault(obj => obj.Header.ToString() == groupName);
                 if (addedItem != null)
                 {
                     addedItem.IsChecked = exists;
                 }
             }
 
-            if (this.xJxPWeR0mPa != null)
+            if (this.removeIndividualMenuItem != null)
             {
-                var removeItem = this.xJxPWeR0mPa.Items.Cast<MenuItem>().FirstOrDefault(obj => obj.Header.ToString() == groupName);
+                var removeItem = this.removeIndividualMenuItem.Items.Cast<MenuItem>().FirstOrDefault(obj => obj.Header.ToString() == groupName);
 
                 if (removeItem != null && !exists)
                 {
-                    this.xJxPWeR0mPa.Items.Remove(removeItem);
-                    IsIndividualGroup = this.xJxPWeR0mPa.Items.Count > 0;
+                    this.removeIndividualMenuItem.Items.Remove(removeItem);
+                    IsIndividualGroup = this.removeIndividualMenuItem.Items.Count > 0;
                 }
 
                 if (removeItem == null && exists && groupName != UserContext.IndividualManager.IndividualStockName)
@@ -193,10 +187,10 @@ namespace QUABERIX.Component.Quote
                     subRemoveItem.Header = groupName;
                     subRemoveItem.Click += delegate (object sender, RoutedEventArgs e)
                     {
-                        UserContext.IndividualManager.SaveIndividualStocks(IYCzpMOiC4, byezJNjQes, groupName, false);
+                        UserContext.IndividualManager.RemoveIndividualStock(currentProdCode, currentMarketCode, groupName);
                     };
-                    this.xJxPWeR0mPa.Items.Add(subRemoveItem);
-                    IsIndividualGroup = this.xJxPWeR0mPa.Items.Count > 0;
+                    this.removeIndividualMenuItem.Items.Add(subRemoveItem);
+                    IsIndividualGroup = this.removeIndividualMenuItem.Items.Count > 0;
                 }
             }
         }
@@ -204,18 +198,18 @@ namespace QUABERIX.Component.Quote
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ChangeIndividualName(string oldName, string newName)
         {
-            if (this.Xu9PWF9vj1D != null)
+            if (this.addIndividualMenuItem != null)
             {
-                var i = this.Xu9PWF9vj1D.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == oldName; });
+                var i = this.addIndividualMenuItem.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == oldName; });
                 if (i != null)
                 {
                     i.Header = newName;
                 }
             }
 
-            if (this.xJxPWeR0mPa != null)
+            if (this.removeIndividualMenuItem != null)
             {
-                var item = this.xJxPWeR0mPa.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == oldName; });
+                var item = this.removeIndividualMenuItem.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == oldName; });
                 if (item != null)
                 {
                     item.Header = newName;
@@ -227,34 +221,34 @@ namespace QUABERIX.Component.Quote
         private void RemoveIndividualGroup(string name)
         {
 
-            if (this.Xu9PWF9vj1D != null)
+            if (this.addIndividualMenuItem != null)
             {
-                var item = this.Xu9PWF9vj1D.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
+                var item = this.addIndividualMenuItem.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
 
                 if (item != null)
                 {
-                    this.Xu9PWF9vj1D.Items.Remove(item);
+                    this.addIndividualMenuItem.Items.Remove(item);
                 }
             }
 
-            if (this.xJxPWeR0mPa != null)
+            if (this.removeIndividualMenuItem != null)
             {
-                var item = this.xJxPWeR0mPa.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
+                var item = this.removeIndividualMenuItem.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
 
                 if (item != null)
                 {
-                    this.xJxPWeR0mPa.Items.Remove(item);
-                    IsIndividualGroup = this.xJxPWeR0mPa.Items.Count > 0;
+                    this.removeIndividualMenuItem.Items.Remove(item);
+                    IsIndividualGroup = this.removeIndividualMenuItem.Items.Count > 0;
                 }
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddIndividualGroup(string name)
         {
-            var isExist = UserContext.IndividualManager.ExistIndividualStock(IYCzpMOiC4, byezJNjQes, name);
-            if (this.Xu9PWF9vj1D != null)
+            var isExist = UserContext.IndividualManager.ExistIndividualStock(currentProdCode, currentMarketCode, name);
+            if (this.addIndividualMenuItem != null)
             {
-                var i = this.Xu9PWF9vj1D.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
+                var i = this.addIndividualMenuItem.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
                 if (i == null)
                 {
                     var addItem = new MenuItem();
@@ -264,10 +258,10 @@ namespace QUABERIX.Component.Quote
                     // flag. The removal entries pass false instead.
                     addItem.Click += delegate (object sender, RoutedEventArgs e)
                     {
-                        UserContext.IndividualManager.SaveIndividualStocks(IYCzpMOiC4, byezJNjQes, name);
+                        UserContext.IndividualManager.AddIndividualStock(currentProdCode, currentMarketCode, name);
                     };
                     addItem.IsChecked = isExist;
-                    this.Xu9PWF9vj1D.Items.Add(addItem);
+                    this.addIndividualMenuItem.Items.Add(addItem);
                 }
                 else
                 {
@@ -275,9 +269,9 @@ namespace QUABERIX.Component.Quote
                 }
             }
 
-            if (this.xJxPWeR0mPa != null)
+            if (this.removeIndividualMenuItem != null)
             {
-                var item = this.xJxPWeR0mPa.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
+                var item = this.removeIndividualMenuItem.Items.Cast<MenuItem>().FirstOrDefault((obj) => { return obj.Header.ToString() == name; });
                 // A removal entry is added only when the stock is already in the group. Unlike the
                 // other update methods, this one does not skip the default group.
                 if (item == null && isExist)
@@ -286,10 +280,10 @@ namespace QUABERIX.Component.Quote
                     subRemoveItem.Header = name;
                     subRemoveItem.Click += delegate (object sender, RoutedEventArgs e)
                     {
-                        UserContext.IndividualManager.SaveIndividualStocks(IYCzpMOiC4, byezJNjQes, name, false);
+                        UserContext.IndividualManager.RemoveIndividualStock(currentProdCode, currentMarketCode, name);
                     };
-                    this.xJxPWeR0mPa.Items.Add(subRemoveItem);
-                    IsIndividualGroup = this.xJxPWeR0mPa.Items.Count > 0;
+                    this.removeIndividualMenuItem.Items.Add(subRemoveItem);
+                    IsIndividualGroup = this.removeIndividualMenuItem.Items.Count > 0;
                 }
             }
         }
@@ -299,27 +293,27 @@ namespace QUABERIX.Component.Quote
         {
             // No re-arm happens here. When the timer is null, the flag is set, or the chart is
             // gone, refreshing stops until it is started again.
-            if (YM7z7yASMw == null || bFRPWE0nOtU || Chart == null) return;
+            if (klineShowEndUpdateTimer == null || isDisposed || Chart == null) return;
 
             // With no code or market code there is nothing to request, so the timer is retried in
             // 30 seconds rather than stopped.
-            if (string.IsNullOrEmpty(IYCzpMOiC4) || string.IsNullOrEmpty(byezJNjQes))
+            if (string.IsNullOrEmpty(currentProdCode) || string.IsNullOrEmpty(currentMarketCode))
             {
-                YM7z7yASMw?.Change(30000, Timeout.Infinite);
+                klineShowEndUpdateTimer?.Change(30000, Timeout.Infinite);
                 return;
             }
 
             try
             {
                 // Offset in minutes applied to local time to reach market time. The base is -480
-                // minutes, then NM0PWlTgBFc is added and v4PPWKAI7BK subtracted; when UBZPWc5incr
-                // is 1 an extra 60 minutes is added. Example: NM0PWlTgBFc = 0, v4PPWKAI7BK = 0,
-                // UBZPWc5incr = 1 gives -480 + 60 = -420 minutes.
-                var coefficient = UBZPWc5incr == 1 ? -480 + NM0PWlTgBFc + 1 * 60 - v4PPWKAI7BK : -480 + NM0PWlTgBFc - v4PPWKAI7BK;
-                var date = DateTime.Now.AddMinutes(coefficient).AddSeconds(-L8KPWVxudxL);
-                var tradeTimeSpan = TradeSectionHelper.GetTradeTimeSpan(LZXPWnxXojD, NYBzNywTWx);
+                // minutes, then marketTimeZoneMinutes is added and localTimeZoneMinutes subtracted; when daylightSavingTime
+                // is 1 an extra 60 minutes is added. Example: marketTimeZoneMinutes = 0, localTimeZoneMinutes = 0,
+                // daylightSavingTime = 1 gives -480 + 60 = -420 minutes.
+                var coefficient = daylightSavingTime == 1 ? -480 + marketTimeZoneMinutes + 1 * 60 - localTimeZoneMinutes : -480 + marketTimeZoneMinutes - localTimeZoneMinutes;
+                var date = DateTime.Now.AddMinutes(coefficient).AddSeconds(-serverTimeOffsetSeconds);
+                var tradeTimeSpan = TradeSectionHelper.GetTradeTimeSpan(tradeSections, stockChartType);
                 var lastTimeStamp = Chart.LastTimeStamp;
-                date = TimeAlignDateWhenRefreshing(tradeTimeSpan, date, NYBzNywTWx, JqfPWSZYYhs);
+                date = CalculateRealTime(tradeTimeSpan, date, stockChartType, tradeStatus);
                 // Both positions are looked up by time of day within the trade-time list, so the
                 // last bar's time stamp and the current time must both fall exactly on a listed
                 // slot. If either is missing (-1), this tick is skipped and the finally block
@@ -328,7 +322,7 @@ namespace QUABERIX.Component.Quote
                 var dateIndex = tradeTimeSpan.Item1.IndexOf(date - date.Date);
                 if (lastIndex == -1 || dateIndex == -1)
                 {
-                    YM7z7yASMw?.Change(30000, Timeout.Infinite);
+                    klineShowEndUpdateTimer?.Change(30000, Timeout.Infinite);
                     return;
                 }
 
@@ -344,12 +338,12 @@ namespace QUABERIX.Component.Quote
                     {
                         if (StockChartProperties.GetIsRealStockChart(this))
                         {
-                            if (IPBP0ucV3 != null)
+                            if (chartContextMenu != null)
                             {
-                                var item = IPBP0ucV3.Items.Cast<MenuItem>().FirstOrDefault(obj => obj.Header.ToString() == "更新数据");
+                                var item = chartContextMenu.Items.Cast<MenuItem>().FirstOrDefault(obj => obj.Header.ToString() == "更新数据");
                                 if (item != null)
                                 {
-                                    var isFutures = this.NYBzNywTWx is FuturesStockChartType;
+                                    var isFutures = MarketCodeConstant.IsFutureData(currentMarketCode);
                                     // For futures the boundaries are 270 and 1410, otherwise 390
                                     // and 930. They are compared against both the closed-state
                                     // result and lastIndex. The method returns without updating if
@@ -359,13 +353,13 @@ namespace QUABERIX.Component.Quote
                                     var secondBoundary = isFutures ? 1410 : 930;
                                     foreach (var time in TimeSpanList(tradeTimeSpan.Item1, isFutures))
                                     {
-                                        var codeIsClosed = CommonFunction.CodeIsClosed(time);
+                                        var codeIsClosed = CodeIsClosed(time);
                                         if (!codeIsClosed.Item1 && ((codeIsClosed.Item2 < firstBoundary && lastIndex >= firstBoundary) || codeIsClosed.Item2 < secondBoundary && lastIndex >= secondBoundary))
                                         {
                                             return;
                                         }
                                     }
-                                    HandlerUpdateMinuteRequestHandle(YM7z7yASMw, date);
+                                    HandlerUpdateMinuteRequestHandle(klineShowEndUpdateTimer, date);
                                 }
                             }
                         }
@@ -376,14 +370,14 @@ namespace QUABERIX.Component.Quote
                             // minute bar is updated. If the chart is ahead, nothing is done.
                             if (lastIndex < dateIndex)
                             {
-                                LoadHandler(Chart, YM7z7yASMw, date, false);
-                                Chart.Panels[0].Container.MarketPanel.RefreshQuotesList();
+                                LoadHandler(Chart, klineShowEndUpdateTimer, date, false);
+                                Chart.Update();
                                 return;
                             }
                             else if (lastIndex == dateIndex)
                             {
                                 //在这里刷新数据；
-                                HandlerUpdateMinuteRequestHandle(YM7z7yASMw, date);
+                                HandlerUpdateMinuteRequestHandle(klineShowEndUpdateTimer, date);
                             }
                         }
                     }
@@ -392,16 +386,16 @@ namespace QUABERIX.Component.Quote
                         bool isUpdate = true;
 
                         //分两个时间段，开盘后x分钟内和开盘x分钟后
-                        bool isbetween = TradeSectionHelper.IsBetweenTradeisTime(LZXPWnxXojD, date, NYBzNywTWx);//是否处在交易时间内
+                        bool isbetween = TradeSectionHelper.IsBetweenTradeisTime(tradeSections, date, stockChartType);//是否处在交易时间内
                         if (isbetween)
                         {
                             // This runs only inside trading hours. An update happens only when the
                             // time is also within either the highest or the lowest selected clock
                             // window.
-                            isUpdate = (TradeSectionHelper.IsBetweenTradeisTime(LZXPWnxXojD, date, NYBzNywTWx, _selectMarketClockHighestHoursMinutes) || TradeSectionHelper.IsBetweenTradeisTime(LZXPWnxXojD, date, NYBzNywTWx, _selectMarketClockLowestHoursMinutes));
+                            isUpdate = (TradeSectionHelper.IsBetweenTradeisTime(tradeSections, date, stockChartType, _selectMarketClockHighestHoursMinutes) || TradeSectionHelper.IsBetweenTradeisTime(tradeSections, date, stockChartType, _selectMarketClockLowestHoursMinutes));
                             if (isUpdate)
                             {
-                                HandlerUpdateMinuteRequestHandle(YM7z7yASMw, date);
+                                HandlerUpdateMinuteRequestHandle(klineShowEndUpdateTimer, date);
                             }
                         }
                     }
@@ -418,7 +412,7 @@ namespace QUABERIX.Component.Quote
                 // exception paths, because Change is called with Timeout.Infinite as the period.
                 // The early returns above must each call Change themselves, or refreshing stops
                 // for good.
-                YM7z7yASMw?.Change(30000, Timeout.Infinite);
+                klineShowEndUpdateTimer?.Change(30000, Timeout.Infinite);
             }
         }
 
@@ -431,9 +425,9 @@ namespace QUABERIX.Component.Quote
                 {
                     // After a disconnect, a chart that had full data is moved back to LoadingMore,
                     // so it reloads once the session returns.
-                    if (base.GetDataState() == CustState.FullData)
+                    if (isChartInitialized)
                     {
-                        SetDataState(CustState.LoadingMore);
+                        isChartInitialized = false;
                     }
                 }), DispatcherPriority.ApplicationIdle);
             }
@@ -444,7 +438,7 @@ namespace QUABERIX.Component.Quote
         {
             // The MIC is taken as the part of the market code before the first dot. An empty
             // market code compares as an empty string.
-            if (marketInfo.Mic == (string.IsNullOrEmpty(byezJNjQes) ? string.Empty : byezJNjQes.Split('.')[0]))
+            if (marketInfo.Mic == (string.IsNullOrEmpty(currentMarketCode) ? string.Empty : currentMarketCode.Split('.')[0]))
             {
                 this.Dispatcher.BeginInvoke(new Action(() =>
                 {
@@ -461,27 +455,12 @@ namespace QUABERIX.Component.Quote
 
             this.Dispatcher.BeginInvoke(new Action(() =>
             {
-                bool isOpened = sessionStatus == SessionStatus.Connected;
+                bool isOpened = sessionStatus == SessionStatus.Successed;
                 if (isOpened)
                 {
-                    if ((KLine != null && KLine.Parent != null) || (ExKLine != null && ExKLine.Parent != null))
+                    if (Chart != null)
                     {
-                        bool isshow = false;
-                        // The chart counts as empty when a shown series has no rows. It also
-                        // counts as empty when its only row's X value is left as a single space
-                        // after the date-like part is stripped.
-                        if ((KLine != null && KLine.Parent != null && KLine.ItemsSource != null && KLine.ItemsSource.Cast<Dictionary<string, object>>().Count() == 0) || (ExKLine != null && ExKLine.Parent != null && ExKLine.ItemsSource != null && ExKLine.ItemsSource.Cast<Dictionary<string, object>>().Count() == 0))
-                        {
-                            isshow = true;//k线数据为空时
-                        }
-                        else if (KLine.ItemsSource != null && KLine.ItemsSource.Cast<Dictionary<string, object>>().Count() == 1 && Regex.Replace(((Dictionary<string, object>)KLine.ItemsSource.Cast<Dictionary<string, object>>().ToList()[0])[KLine.X].ToString(), @"[^-]*/[^-]*/[^-]*", "") == " ")
-                        {
-                            isshow = true;//k线数据为空时
-                        }
-                        else if (ExKLine.ItemsSource != null && ExKLine.ItemsSource.Cast<Dictionary<string, object>>().Count() == 1 && Regex.Replace(((Dictionary<string, object>)ExKLine.ItemsSource.Cast<Dictionary<string, object>>().ToList()[0])[ExKLine.X].ToString(), @"[^-]*/[^-]*/[^-]*", "") == " ")
-                        {
-                            isshow = true;//k线数据为空时
-                        }
+                        bool isshow = Chart.RecordCount == 0;//k线数据为空时
                         if (isshow)
                         {
                             if (ShowKlineDrawingMessage)
@@ -520,12 +499,12 @@ namespace QUABERIX.Component.Quote
             {
                 // The snapshot is ignored only when both its code and its market code differ from
                 // the chart's. A match on either one lets it through.
-                if (stock.Code != this.IYCzpMOiC4 && stock.MarketCode != this.byezJNjQes)
+                if (stock.ProdCode != this.currentProdCode && stock.MarketCode != this.currentMarketCode)
                     return;
 
-                FuturesMarketData m = stock as FuturesMarketData;
+                AddSnapShot(stock);
 
-                if (m != null)
+                if (MarketCodeConstant.IsFutureData(stock.Mic))
                 {
                     // Only futures snapshots force a redraw. Other snapshot types pass the check
                     // but do nothing.

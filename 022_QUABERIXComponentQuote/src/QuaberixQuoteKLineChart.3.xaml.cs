@@ -6,8 +6,6 @@ using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Component.Quote.Common.Persist;
 using QUABERIX.Core;
 using ModulusFE;
-using ModulusFE.Controls;
-using ModulusFE.Drawing;
 using ModulusFE.Indicators;
 using ModulusFE.LineStudies;
 using System;
@@ -39,10 +37,10 @@ namespace QUABERIX.Component.Quote
             {
                 // The candlestick study and the paint studies are cleared before the empty-code
                 // check, so an empty prodCode still leaves the chart without them.
-                if (this._candleSticklineStudy != null)
+                if (this.candleStickLineStudy != null)
                 {
-                    this.Chart.RemoveObject(_candleSticklineStudy);
-                    this._candleSticklineStudy = null;
+                    this.Chart.RemoveObject(candleStickLineStudy);
+                    this.candleStickLineStudy = null;
                 }
                 Chart.ClearPaintStudies();
                 DisplayAnnounce = false;
@@ -52,15 +50,15 @@ namespace QUABERIX.Component.Quote
                 {
                     return;
                 }
-                this._QuoteName = prodName;
-                this._ProdCode = prodCode;
-                this._MarketCode = marketCode;
-                this._ChartType = chartType;
-                this._Products = products;
-                this._isFuture = marketCode != null && MarketCodeConstant.IsFutureData(marketCode);
+                this.currentProdName = prodName;
+                this.currentProdCode = prodCode;
+                this.currentMarketCode = marketCode;
+                this.stockChartType = chartType;
+                this.kLineInfos = products;
+                this.IsFutureData = marketCode != null && MarketCodeConstant.IsFutureData(marketCode);
                 // The method is async void, so this await returns control to the caller. Any
                 // exception after it is caught only by the surrounding catch.
-                this._MarketCategoryEnum = await ComponentFieldsConfigOper.Instance.GetMarketCategoryEnum(_ProdCode, _MarketCode);
+                this.marketCategory = await ComponentFieldsConfigOper.Instance.GetMarketCategoryEnum(currentProdCode, currentMarketCode);
 
                 // When the chart is not loaded, only the quote fields are stored and nothing is
                 // drawn.
@@ -79,15 +77,15 @@ namespace QUABERIX.Component.Quote
                     StockChartHelper.SetZoomStyle(this.Chart);
                     // With no data, the chart is cleared and every panel reference is dropped.
                     // This makes the next load rebuild the panels instead of reusing removed ones.
-                    if (products == null || this._Products.Count == 0)
+                    if (products == null || this.kLineInfos.Count == 0)
                     {
                         Chart.ClearAll();
-                        this._topChartPanel = null;
-                        this._volumeChartPanel = null;
-                        this._currentPositionPanel = null;
-                        this._yesterdayPositionPanel = null;
-                        this._positionChangePanel = null;
-                        this._indicatorChartPanels = new List<IndicatorChartPanel>();
+                        this.mainPanel = null;
+                        this.volumePanel = null;
+                        this.positionPanel = null;
+                        this.indicatorPanel = null;
+                        this.indicatorPanel = null;
+                        this.indicatorChartPanels = new List<IndicatorChartPanel>();
                         StockChartHelper.SetStyle(this.Chart, this);
                         StockChartHelper.SetBackground(this.Chart, this.Background);
                         this.Chart.ShowInfoPanelAndCrossHairs = false;
@@ -96,15 +94,14 @@ namespace QUABERIX.Component.Quote
                         this.Chart.Update();
                         return;
                     }
-                    SetQFormulaVariety(new VarietyInfo(this._QuoteName, this._ProdCode, this._MarketCode));
-                    _lineStudyRecord.Clear();
-                    this._ChartType = chartType;
+                    models.Clear();
+                    this.stockChartType = chartType;
                     this.Chart.KeepZoomLevel = KeepRecordCount;
                     this.Chart.ClearAllSeries();
                     // The previous zoom level is restored only when KeepRecordCount is set.
                     if (KeepRecordCount)
                     {
-                        this.Chart.ZoomLevelIndex = this._ZoomLevelMessage.ZoomLevel;
+                        this.Chart.ZoomLevelIndex = this.klineConfigModel.ZoomLevel;
                         Chart.AdjustZoomLevel(500);
                     }
                     this.Chart.Symbol = string.IsNullOrEmpty(prodName) ? prodCode : prodName;
@@ -115,26 +112,26 @@ namespace QUABERIX.Component.Quote
                     this.Chart.EnableMouseWheel = StockChartProperties.GetEnableMouseWheel(this);
                     // The top panel is created once and reused on later loads. The empty-data path
                     // nulls it so that it is created again.
-                    if (this._topChartPanel == null)
+                    if (this.mainPanel == null)
                     {
-                        this._topChartPanel = Chart.AddChartPanel(ChartPanel.PositionType.Absolute);
+                        this.mainPanel = Chart.AddChartPanel(ChartPanel.PositionType.Absolute);
                     }
-                    StockChartHelper.SetStyle(this._topChartPanel, this);
-                    StockChartHelper.SetBackground(this._topChartPanel, this.Background);
-                    this._topChartPanel.DisplayTitleBar = StockChartProperties.GetShowTopPanelTitle(this);
+                    StockChartHelper.SetStyle(this.mainPanel, this);
+                    StockChartHelper.SetBackground(this.mainPanel, this.Background);
+                    this.mainPanel.DisplayTitleBar = StockChartProperties.GetShowTopPanelTitle(this);
                     // The fourth series returned here drives the variety info and the crosshair.
-                    this._priceSeries = this.Chart.AddOHLCSeries(Chart.Symbol, this._topChartPanel.Index, false);
-                    this._priceSeries[3].VarietyInfo = this.GetVarietyInfo();
-                    this._topChartPanel.CrossHairsFollowSeries = this._priceSeries[3];
-                    var color1 = StockChartHelper.GetResource(Key.ColorKChartTitle);
+                    this.totalSeries = this.Chart.AddOHLCSeries(Chart.Symbol, this.mainPanel.Index, false);
+                    this.totalSeries[3].VarietyInfo = this.GetVarietyInfo();
+                    this.mainPanel.CrossHairsFollowSeries = this.totalSeries[3];
+                    var color1 = StockChartHelper.GetResource("ColorKChartTitle");
                     if (color1 != null)
                     {
-                        this._topChartPanel.CrossHairsFollowSeries.StrokeColor = color1.Color;
+                        this.mainPanel.CrossHairsFollowSeries.StrokeColor = color1.Color;
                     }
-                    var color = StockChartHelper.GetResource(Key.ColorTextBrush);
+                    var color = StockChartHelper.GetResource("ColorTextBrush");
                     if (color != null)
                     {
-                        this._topChartPanel.TitleBarLabelForground = color;
+                        this.mainPanel.TitleBarLabelForground = color;
                     }
                     int count = 2;
                     if (products.Count > 0)
@@ -149,75 +146,75 @@ namespace QUABERIX.Component.Quote
                     }
                     this.Chart.ScalePrecision = count;
                     this.Chart.ScalePrecisionForPercentageMode = 2;
-                    this._topChartPanel.EnableZoomArea = true;
-                    this._topChartPanel.SymbolName = ShowProdCodeTitle ? prodCode + Environment.NewLine + prodName : prodName;
-                    this._topChartPanel.ShowSymbolAndChartType = true;
-                    this._topChartPanel.ChartTypeName = GetChartTypeName();
-                    this._topChartPanel.YAxisColorsBaseOnSeries = _priceSeries[0];
-                    this._topChartPanel.YAxisColorsBaseOnValue = this._ChartBaseLineValue.ToDouble();
-                    this._topChartPanel.SuperpositionSeriesTitleWhenNull = true;
-                    if (_MarketCategoryEnum == MarketCategoryEnum.Index)
+                    this.mainPanel.EnableZoomArea = true;
+                    this.mainPanel.SymbolName = ShowProdCodeTitle ? prodCode + Environment.NewLine + prodName : prodName;
+                    this.mainPanel.ShowSymbolAndChartType = true;
+                    this.mainPanel.ChartTypeName = GetPinLie();
+                    this.mainPanel.YAxisColorsBaseOnSeries = totalSeries[0];
+                    this.mainPanel.YAxisColorsBaseOnValue = this.chartBaseLineValue.ToDouble();
+                    this.mainPanel.SuperpositionSeriesTitleWhenNull = true;
+                    if (marketCategory == MarketCategoryEnum.Index)
                     {
-                        this._topChartPanel.YAxisLabelFormatter = StockChartHelper.FormatPrice(_MarketCode, count);
+                        this.mainPanel.YAxisLabelFormatter = StockChartHelper.FormatPrice(currentMarketCode, count);
                     }
                     else
                     {
-                        this._topChartPanel.YAxisLabelFormatter = null;
+                        this.mainPanel.YAxisLabelFormatter = null;
                     }
-                    this._topChartPanel.YAxisScalePrecision = count;
-                    this._topChartPanel.IncludeLineStudiesInSeriesMinMax = true;
-                    this._topChartPanel.ReverseYCoordinate = StockChartProperties.GetReverseYCoordinate(this);
-                    this._topChartPanel.IncludeMaxMinPoints = true;
-                    this._topChartPanel.YAxisLabeltexHeightMultiples = StockChartProperties.GetYAxisLabeltexHeightMultiples(this);
-                    this._topChartPanel.TitleLabelHideItems = StockChartProperties.GetTitleLabelHideItems(this);
-                    SetChartPanelEvent(this._topChartPanel);
+                    this.mainPanel.YAxisScalePrecision = count;
+                    this.mainPanel.IncludeLineStudiesInSeriesMinMax = true;
+                    this.mainPanel.ReverseYCoordinate = StockChartProperties.GetReverseYCoordinate(this);
+                    this.mainPanel.IncludeMaxMinPoints = true;
+                    this.mainPanel.YAxisLabeltexHeightMultiples = StockChartProperties.GetYAxisLabeltexHeightMultiples(this);
+                    this.mainPanel.TitleLabelHideItems = StockChartProperties.GetTitleLabelHideItems(this);
+                    SetChartPanelEvent(this.mainPanel);
 
-                    // _defaultPanes counts the price panel plus the volume and position panels
+                    // defaultPanes counts the price panel plus the volume and position panels
                     // that are shown. It is 3, 2 or 1, and the small-screen sizing and the
                     // indicator window numbering below rely on it.
-                    if (_isFuture && StockChartProperties.GetShowPositionPanel(this))
+                    if (IsFutureData && StockChartProperties.GetShowPositionPanel(this))
                     {
                         if (StockChartProperties.GetShowVolumePanel(this))
                         {
                             // The volume panel is added before the position panel, so it sits
                             // directly under the price panel.
-                            this._defaultPanes = 3;
-                            this.AddOrRemoveVolumePanel();
+                            this.defaultPanes = 3;
+                            this.LoadMainChart();
                         }
                         else
                         {
-                            this._defaultPanes = 2;
-                            this._volumeChartPanel = null;
-                            this._yesterdayPositionPanel = null;
+                            this.defaultPanes = 2;
+                            this.volumePanel = null;
+                            this.indicatorPanel = null;
                         }
-                        this.AddOrRemovePositionPanel();
+                        this.CreateVolumePanel();
                     }
                     else
                     {
-                        this._currentPositionPanel = null;
-                        this._positionChangePanel = null;
+                        this.positionPanel = null;
+                        this.indicatorPanel = null;
                         if (StockChartProperties.GetShowVolumePanel(this))
                         {
-                            this._defaultPanes = 2;
-                            this.AddOrRemoveVolumePanel();
+                            this.defaultPanes = 2;
+                            this.LoadMainChart();
                         }
                         else
                         {
-                            this._defaultPanes = 1;
-                            this._volumeChartPanel = null;
-                            this._yesterdayPositionPanel = null;
+                            this.defaultPanes = 1;
+                            this.volumePanel = null;
+                            this.indicatorPanel = null;
                         }
                     }
 
                     StockChartHelper.SetStyle(this.Chart, this);
                     StockChartHelper.SetBackground(this.Chart, this.Background);
-                    ShowStockBlock = ComponentFieldsConfigOper.Instance.ExistsBlock(new QuoteCode(_ProdCode, _MarketCode));
+                    ShowStockBlock = ComponentFieldsConfigOper.Instance.ExistsBlock(new QuoteCode(currentProdCode, currentMarketCode));
                     if (!isReload)
                     {
                         // The user-defined line studies start on a background task that is not
                         // awaited, and only for a fresh load. A reload keeps the studies already
                         // on the chart.
-                        System.Threading.Tasks.Task.Factory.StartNew(InitUserDefinedLineStudy);
+                        System.Threading.Tasks.Task.Factory.StartNew(InitLineAndMarks);
                     }
                     Chart.DisableZoomArea = false;
                     Chart.ShowZoomButton = true;
@@ -226,7 +223,7 @@ namespace QUABERIX.Component.Quote
                     // Each chart type sets its own axis and crosshair time formats. The
                     // 60/120/240-minute types do not set FirstCalenderXAxisDateTimeFormat, so they
                     // keep whatever the last load set.
-                    switch (this._ChartType)
+                    switch (this.stockChartType)
                     {
                         case Quote.StockChartType.Day:
                         case Quote.StockChartType.Week:
@@ -261,18 +258,18 @@ namespace QUABERIX.Component.Quote
                     this.Chart.InfoPanelValueWidth = 70;
                     // Exchange indices and the listed bond and futures kinds are always drawn as
                     // EveryTick, whatever the chosen K-line style.
-                    this.UpdateKlineStyle((IsExchangeIndex || IsCITICBondFutures || IsNEEQConvertibleBond || IsCCCCIFutures) ? SeriesTypeEnum.EveryTick : _KLineStyle);
+                    this.UpdateKlineStyle((IsExchangeIndex || IsCITICBondFutures || IsNEEQConvertibleBond || IsCCCCIFutures) ? SeriesTypeEnum.EveryTick : currentSeriesType);
                     // MaxVisibleRecords is set to int.MaxValue, so the record count imposes no
                     // limit.
                     this.Chart.MaxVisibleRecords = int.MaxValue;
                     // This line cannot see an empty list, because the empty case returned earlier.
                     // Balance of the last bar becomes the product status.
-                    this._productStatus = _Products.LastOrDefault().Balance;
+                    this.productStatus = kLineInfos.LastOrDefault().Balance;
                     for (int i = 0; i < products.Count; i++)
                     {
                         KLineInfo current = products[i];
                         // A bar is skipped entirely if any of its price fields holds this value.
-                        // Skipped bars do not become _preKLine, so the next kept bar is compared
+                        // Skipped bars do not become currentKLineInfo, so the next kept bar is compared
                         // with the last bar that was appended.
                         if (current.OpenPrice == 2147479278 || current.HighPrice == 2147479278 || current.LowPrice == 2147479278 || current.ClosePrice == 2147479278 || current.PreClosePrice == 2147479278)
                         {
@@ -280,22 +277,22 @@ namespace QUABERIX.Component.Quote
                         }
                         this.Chart.AppendOHLCValues(this.Chart.Symbol, current.DateTime, current.OpenPrice.ToDouble(), current.HighPrice.ToDouble(), current.LowPrice.ToDouble(), current.ClosePrice.ToDouble());
                         this.UpdateLastPriceOnTitlebar(current);
-                        if (this._isFuture)
+                        if (this.IsFutureData)
                         {
-                            this.Chart.AppendExtraValue(QuoteKeys.Position, current.DateTime, current.Position);
+                            this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(45790), current.DateTime, current.Position);
                         }
                         // The first bar has no earlier bar in the list, so its change is measured
                         // against its own PreClosePrice. When PreClosePrice is zero, OpenPrice is
                         // used instead.
                         if (i == 0)
                         {
-                            if (_ShowAndUpdateExtraDataForRise)
+                            if (showAndUpdateExtraDataForRise)
                             {
                                 decimal preClosePrice = decimal.Zero == current.PreClosePrice ? current.OpenPrice : current.PreClosePrice;
                                 // This is the raw change times 100, not a percentage. For example,
                                 // a close of 10.50 against a base of 10.20 gives 30.
                                 decimal extraDataForRise = (current.ClosePrice - preClosePrice) * 100;
-                                this.Chart.AppendExtraValue(QuoteKeys.ExtraDataForRise, current.DateTime, extraDataForRise.ToDouble());
+                                this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(45380), current.DateTime, extraDataForRise.ToDouble());
                             }
                             // The guard tests OpenPrice, but the divisor below is the
                             // PreClosePrice fallback. That divisor equals OpenPrice only when
@@ -307,98 +304,99 @@ namespace QUABERIX.Component.Quote
                                 // This is the percent change. For example, (10.50 - 10.20) * 100 /
                                 // 10.20 ≈ 2.94.
                                 decimal rise = changeAmount * 100 / preClosePrice;
-                                this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_Rise, current.DateTime, rise.ToDouble());
-                                this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_RiseNum, current.DateTime, changeAmount.ToDouble());
+                                this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36932), current.DateTime, rise.ToDouble());
+                                this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36908), current.DateTime, changeAmount.ToDouble());
                             }
                             else
                             {
-                                this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_Rise, current.DateTime, 0);
-                                this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_RiseNum, current.DateTime, 0);
+                                this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36932), current.DateTime, 0);
+                                this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36908), current.DateTime, 0);
                             }
                         }
                         else
                         {
-                            if (_ShowAndUpdateExtraDataForRise)
+                            if (showAndUpdateExtraDataForRise)
                             {
-                                if (this._preKLine != null)
+                                if (this.currentKLineInfo != null)
                                 {
-                                    decimal extraDataForRise = (current.ClosePrice - this._preKLine.ClosePrice) * 100;
-                                    this.Chart.AppendExtraValue(QuoteKeys.ExtraDataForRise, current.DateTime, extraDataForRise.ToDouble());
+                                    decimal extraDataForRise = (current.ClosePrice - this.currentKLineInfo.ClosePrice) * 100;
+                                    this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(45380), current.DateTime, extraDataForRise.ToDouble());
                                     // The raw ExtraDataForRise value is appended even when the
                                     // previous close is zero. Only the percent and amount values
                                     // fall back to 0, which avoids dividing by zero.
-                                    if (this._preKLine.ClosePrice != decimal.Zero)
+                                    if (this.currentKLineInfo.ClosePrice != decimal.Zero)
                                     {
-                                        decimal changeAmount = current.ClosePrice - this._preKLine.ClosePrice;
-                                        this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_RiseNum, current.DateTime, changeAmount.ToDouble());
-                                        decimal rise = changeAmount * 100 / this._preKLine.ClosePrice;
-                                        this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_Rise, current.DateTime, rise.ToDouble());
+                                        decimal changeAmount = current.ClosePrice - this.currentKLineInfo.ClosePrice;
+                                        this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36908), current.DateTime, changeAmount.ToDouble());
+                                        decimal rise = changeAmount * 100 / this.currentKLineInfo.ClosePrice;
+                                        this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36932), current.DateTime, rise.ToDouble());
                                     }
                                     else
                                     {
-                                        this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_Rise, current.DateTime, 0);
-                                        this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_RiseNum, current.DateTime, 0);
+                                        this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36932), current.DateTime, 0);
+                                        this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36908), current.DateTime, 0);
                                     }
                                 }
                                 else
                                 {
                                     // Zeros are appended so every bar still carries a value for
                                     // these keys.
-                                    this.Chart.AppendExtraValue(QuoteKeys.ExtraDataForRise, current.DateTime, 0);
-                                    this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_Rise, current.DateTime, 0);
-                                    this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_RiseNum, current.DateTime, 0);
+                                    this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(45380), current.DateTime, 0);
+                                    this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36932), current.DateTime, 0);
+                                    this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36908), current.DateTime, 0);
                                 }
                             }
                             else
                             {
-                                if (this._preKLine != null && decimal.Zero != this._preKLine.ClosePrice)
+                                if (this.currentKLineInfo != null && decimal.Zero != this.currentKLineInfo.ClosePrice)
                                 {
                                     // Daily futures bars measure change against the previous bar's
                                     // settlement price when it is non-zero. For example, a close
                                     // of 3520 against a settle of 3500 gives 20, which is about
                                     // 0.571%. All other cases use the previous close.
-                                    if (MarketCodeConstant.IsFutureData(this._MarketCode) && this._ChartType == Quote.StockChartType.Day && this._preKLine.SettlePrice != decimal.Zero)
+                                    if (MarketCodeConstant.IsFutureData(this.currentMarketCode) && this.stockChartType == Quote.StockChartType.Day && this.currentKLineInfo.SettlePrice != decimal.Zero)
                                     {
-                                        decimal changeAmount = current.ClosePrice - this._preKLine.SettlePrice;
-                                        decimal fuRise = changeAmount * 100 / this._preKLine.SettlePrice;
-                                        this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_Rise, current.DateTime, fuRise.ToDouble());
-                                        this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_RiseNum, current.DateTime, changeAmount.ToDouble());
+                                        decimal changeAmount = current.ClosePrice - this.currentKLineInfo.SettlePrice;
+                                        decimal fuRise = changeAmount * 100 / this.currentKLineInfo.SettlePrice;
+                                        this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36932), current.DateTime, fuRise.ToDouble());
+                                        this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36908), current.DateTime, changeAmount.ToDouble());
                                     }
                                     else
                                     {
-                                        decimal changeAmount = current.ClosePrice - this._preKLine.ClosePrice;
-                                        decimal rise = changeAmount * 100 / this._preKLine.ClosePrice;
-                                        this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_Rise, current.DateTime, rise.ToDouble());
-                                        this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_RiseNum, current.DateTime, changeAmount.ToDouble());
+                                        decimal changeAmount = current.ClosePrice - this.currentKLineInfo.ClosePrice;
+                                        decimal rise = changeAmount * 100 / this.currentKLineInfo.ClosePrice;
+                                        this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36932), current.DateTime, rise.ToDouble());
+                                        this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36908), current.DateTime, changeAmount.ToDouble());
                                     }
                                 }
                                 else
                                 {
-                                    this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_Rise, current.DateTime, 0);
-                                    this.Chart.AppendExtraValue(QuoteKeys.ExtraDate_RiseNum, current.DateTime, 0);
+                                    this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36932), current.DateTime, 0);
+                                    this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36908), current.DateTime, 0);
                                 }
 
                                 // Turnover ratio is attached only on Day, Week and Month bars when
                                 // it is enabled. In every other case the key is removed, so an
                                 // earlier load's values do not linger.
-                                if ((this._ChartType == Quote.StockChartType.Day || this._ChartType == Quote.StockChartType.Week || this._ChartType == Quote.StockChartType.Month) && this.ShowTurnoverRatioInfo)
+                                if ((this.stockChartType == Quote.StockChartType.Day || this.stockChartType == Quote.StockChartType.Week || this.stockChartType == Quote.StockChartType.Month) && this.ShowTurnoverRatioInfo)
                                 {
-                                    this.Chart.AppendExtraValue(QuoteKeys.TurnoverRatioInfo, current.DateTime, current.TurnoverRatio.ToDouble());
-                                    this.Chart.ExtraData[QuoteKeys.TurnoverRatioInfo].PostFix = "%";
+                                    this.Chart.AppendExtraValue(TITLE_TURNOVERRATIO, current.DateTime, current.TurnoverRatio.ToDouble());
+                                    this.Chart.ExtraData[TITLE_TURNOVERRATIO].PostFix = "%";
                                 }
                                 else
                                 {
-                                    this.Chart.RemoveExtraValue(QuoteKeys.TurnoverRatioInfo);
+                                    this.Chart.RemoveExtraValue(TITLE_TURNOVERRATIO);
                                 }
                             }
                             // The % suffix is reapplied on every bar after the first. The first
                             // bar alone never sets it.
-                            this.Chart.ExtraData[QuoteKeys.ExtraDate_Rise].PostFix = "%";
+                            this.Chart.ExtraData[SharedResources.DIx9UcKgg9yTWMCKmb(36932)].PostFix = "%";
                         }
-                        // _preKLine is a field and is not reset before the loop. Only bars after
+                        // currentKLineInfo is a field and is not reset before the loop. Only bars after
                         // the first read it, and by then it holds the previous bar of this list.
-                        this._preKLine = current;
+                        this.currentKLineInfo = current;
                     }
+                    this.AddVolIndicator();
 
                     // The total height of all panels is read after they are added, so the shares
                     // below divide the whole chart.
@@ -408,7 +406,7 @@ namespace QUABERIX.Component.Quote
                         // In small-screen mode, the price panel gets 90% when only the default
                         // panels are present. When there are 3 panels it gets 94%, and the other
                         // two get 3% each.
-                        if (Chart.PanelsCollection.Count() == this._defaultPanes)
+                        if (Chart.PanelsCollection.Count() == this.defaultPanes)
                         {
                             Chart.SetPanelHeight(0, height * 0.9);
                         }
@@ -429,22 +427,20 @@ namespace QUABERIX.Component.Quote
                     {
                         Chart.InfoPanelPosition = InfoPanelPositionEnum.None;
                     }
-                    // The line-study handler is reset after the series are rebuilt, so its state
-                    // matches the new variety.
-                    this._LineStudyVarietyChangedHandler.VarietyReset();
-                    this._LineStudyVarietyChangedHandler.Reset();
+                    // The drawings of the product are loaded again after the series are rebuilt.
+                    this.InitLineAndMarks();
 
                     // Overlaid securities are restored only when a handler exists and the overlay
                     // option is on. The window list is refreshed only when that window is open.
-                    if (VarietySuperpositionHandler != null && StockChartProperties.GetShowVarietySuperposition(this))
+                    if (currentVariety != null && StockChartProperties.GetShowVarietySuperposition(this))
                     {
-                        QuoteCode quoteCode = new QuoteCode(_ProdCode, _MarketCode);
-                        VarietySuperpositionHandler.InitVarietyInfo(quoteCode, true);
-                        List<VarietyInfo> varietyInfos = VarietySuperpositionHandler.GetVarietyInfo(quoteCode);
-                        VarietySuperpositionHandler.SuperpositionVariety(quoteCode, varietyInfos, true);
-                        if (VarietySuperpositionHandler.VarietySuperpositionWindow != null)
+                        QuoteCode quoteCode = new QuoteCode(currentProdCode, currentMarketCode);
+                        currentVariety.InitVarietyInfo(quoteCode, true);
+                        List<VarietyInfo> varietyInfos = currentVariety.GetVarietyInfo(quoteCode);
+                        currentVariety.SuperpositionVariety(quoteCode, varietyInfos, true);
+                        if (currentVariety.VarietySuperpositionWindow != null)
                         {
-                            VarietySuperpositionHandler.VarietySuperpositionWindow.InitVarietySuperpositionList(varietyInfos, this.GetVarietyInfo());
+                            currentVariety.VarietySuperpositionWindow.InitVarietySuperpositionList(varietyInfos, this.GetVarietyInfo());
                         }
                         ReLoadVarietySuperposition(varietyInfos);
                     }
@@ -452,43 +448,41 @@ namespace QUABERIX.Component.Quote
                     {
                         SetIndicatorPanel();
                         SetQFormulaPanel();
-                        // Indicators are calculated from _indicatorTopPaneWindowNumber. With
+                        // Indicators are calculated from currentWindowNum. With
                         // indicators off, numbering starts right after the default panes.
-                        CalcOrDeleteIndicator(_indicatorTopPaneWindowNumber);
+                        CalcOrDeleteIndicator(currentWindowNum);
                     }
                     else
                     {
-                        AllWindowNum = _defaultPanes;
-                        _indicatorTopPaneWindowNumber = _defaultPanes;
+                        AllWindowNum = defaultPanes;
+                        currentWindowNum = defaultPanes;
                     }
                     if (StockChartProperties.GetShowAnnouncement(this))
                     {
                         // Company events are not queried for commodity futures markets. The query
                         // starts from the first bar's date.
-                        if (!marketCode.StartsWith(MarketCodeConstant.CommodityFuture))
+                        if (!MarketCodeConstant.IsFutureData(marketCode))
                         {
-                            QueryCompanyEvents(prodCode, marketCode, products[0].DateTime);
+                            GetExeRightInfo(prodCode, marketCode, products[0].DateTime);
                         }
-                        // Notice events are queried only for the Day chart and only when a handler
-                        // is registered.
-                        if (QuoteAnnouncementHandler.OnQueryQuoteAnnouncementHandler != null && this._ChartType == Quote.StockChartType.Day)
+                        // Ex-right marks are drawn only on the Day chart.
+                        if (this.stockChartType == Quote.StockChartType.Day)
                         {
-                            QueryCompanyNoticeEvents(prodCode, marketCode, DateTime.Now);
+                            ShowExeRightMarkers(prodCode, marketCode, DateTime.Now);
                         }
                     }
 
-                    if (this._volumeChartPanel != null)
+                    if (this.volumePanel != null)
                     {
                         // The volume panel is placed directly below the price panel using the
                         // price panel's current height.
-                        Chart.SetPanelTop(this._volumeChartPanel, _topChartPanel.Height);
+                        Chart.SetPanelTop(this.volumePanel, mainPanel.Height);
                     }
-                    this.CollectThemeSourceString = string.Format("### 1.5 品种切换变化:证券代码{0},{1}_{2}", _ProdCode, _MarketCode, this._ChartType.ToString());
+                    this.CollectThemeSourceString = string.Format("### 1.5 品种切换变化:证券代码{0},{1}_{2}", currentProdCode, currentMarketCode, this.stockChartType.ToString());
                     // Melt and Update come after all series, panels and extra data are set, so the
                     // chart draws once with the final state.
                     Chart.Melt();
                     Chart.Update(true);
-                    this.FreezeChartRendering();
                 }
 
 
@@ -503,12 +497,11 @@ namespace QUABERIX.Component.Quote
                 // is raised and focus and the grid frame setting are applied each time.
                 if (this.Chart != null)
                 {
-                    Loaded?.Invoke(Chart, new EventArgs());
+                    ChartInitComplete?.Invoke(Chart, new EventArgs());
                     if (IsDefaultFocused)
                     {
                         this.Chart.Focus();
                     }
-                    logGGInfo();
                     this.Chart.GridFrameLine = StockChartProperties.GetShowGridFrameLine(this);
                 }
             }

@@ -22,10 +22,8 @@ using QUABERIX.Core;
 using QUABERIX.Engine.QFormula;
 using QUABERIX.Tool.QFormulaTool;
 using ModulusFE;
-using ModulusFE.DrawUtils;
+using static ModulusFE.StockChartX;
 using ModulusFE.LineStudies;
-using ModulusFE.Presentation;
-using ModulusFE.Presentation.Markers;
 using PriceDot = ModulusFE.StockChartX.PriceDot;
 
 namespace QUABERIX.Component.Quote
@@ -46,10 +44,10 @@ namespace QUABERIX.Component.Quote
 
         private void OnInfoPanelUpdated(object sender, InfoPanelUpdatedEventArgs e)
         {
-            if (znXPWmi1I6Z == VolIndicator.Amount)
+            if (volIndicator == VolIndicator.Amount)
             {
                 var priceItemIndex = e.Items.IndexOf(e.Items.FirstOrDefault(item => item.Caption == "价"));
-                if (priceItemIndex != -1 && z5ePWfm8cCa)
+                if (priceItemIndex != -1 && isBalanceIndicatorChecked)
                 {
                     var priceItem = e.Items.FirstOrDefault(item => item.Caption == "均");
                     e.Items.Remove(priceItem);
@@ -60,10 +58,10 @@ namespace QUABERIX.Component.Quote
                     e.Items.Insert(Math.Min(e.Items.Count - 1, priceItemIndex + 1), priceItem);
                 }
             }
-            if (znXPWmi1I6Z == VolIndicator.Balance)
+            if (volIndicator == VolIndicator.Balance)
             {
                 var vol1 = e.Items.IndexOf(e.Items.FirstOrDefault(item => item.Caption == "额"));
-                if (vol1 != -1 && uOuPWkx2RXT)
+                if (vol1 != -1 && isAmountIndicatorChecked)
                 {
                     var priceItem = e.Items.FirstOrDefault(item => item.Caption == "量");
                     e.Items.Remove(priceItem);
@@ -72,12 +70,12 @@ namespace QUABERIX.Component.Quote
                     e.Items.Insert(vol1, priceItem);
                 }
             }
-            else if (znXPWmi1I6Z == VolIndicator.TurnoverRatio)
+            else if (volIndicator == VolIndicator.TurnoverRatio)
             {
                 var turnOverIndex = e.Items.IndexOf(e.Items.FirstOrDefault(item => item.Caption == "换"));
                 if (turnOverIndex != -1)
                 {
-                    if (uOuPWkx2RXT)
+                    if (isAmountIndicatorChecked)
                     {
                         var priceItem = e.Items.FirstOrDefault(item => item.Caption == "量");
                         e.Items.Remove(priceItem);
@@ -86,7 +84,7 @@ namespace QUABERIX.Component.Quote
                         // index makes "均" go in after "量" instead of ahead of it.
                         turnOverIndex = turnOverIndex + 1;
                     }
-                    if (z5ePWfm8cCa)
+                    if (isBalanceIndicatorChecked)
                     {
                         var priceItem = e.Items.FirstOrDefault(item => item.Caption == "均");
                         e.Items.Remove(priceItem);
@@ -104,7 +102,7 @@ namespace QUABERIX.Component.Quote
                 {
                     // A series item stays only if its caption is in the allowed set. Every other
                     // series item is dropped from the panel.
-                    if (item is ModulusFE.SeriesInfoPanelItem && !EihPP4HS3Lv.Contains(item.Caption))
+                    if (item is ModulusFE.SeriesInfoPanelItem && !indicatorNames.Contains(item.Caption))
                     {
                         e.Items.RemoveAt(i);
                         i--;
@@ -191,7 +189,7 @@ namespace QUABERIX.Component.Quote
                     }
                 }
             }
-            if (HcUPWgXMSmn)
+            if (IsSpotBidOrIndex)
             {
                 var klineType = e.Items.FirstOrDefault(item => item is ChartModeInfoPanelItem);
                 if (klineType != null)
@@ -199,7 +197,7 @@ namespace QUABERIX.Component.Quote
                     e.Items.Remove(klineType);
                 }
             }
-            if (dd2PWvLQfyj)
+            if (IsMMCFESBuyBack)
             {
                 var priceItem = e.Items.FirstOrDefault(item => item is ChartInfoPanelItem);
                 if (priceItem != null)
@@ -212,7 +210,7 @@ namespace QUABERIX.Component.Quote
                     e.Items.Remove(dataItem);
                 }
             }
-            if (ywrPWYl6YO6)
+            if (IsInfoPanelOutside)
             {
                 // An anonymous type holds the caption so the three assignments share one shape.
                 // The later assignments win, so the bond-futures caption takes priority over the
@@ -235,7 +233,7 @@ namespace QUABERIX.Component.Quote
                         caption = "收盘价"
                     };
                 }
-                if (dd2PWvLQfyj)
+                if (IsMMCFESBuyBack)
                 {
                     // In this mode the second slot is passed as null, and "量" moves to the third
                     // slot in place of "幅".
@@ -259,7 +257,7 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
-            switch (NYBzNywTWx)
+            switch (stockChartType)
             {
                 case StockChartType.Week:
                 case StockChartType.Month:
@@ -308,30 +306,16 @@ namespace QUABERIX.Component.Quote
             // from the previous symbol do not carry over.
             _marker.Maximum = null;
             _marker.Minimum = null;
-            CurrentSymbolInfo = new SymbolInfo()
-            {
-                Market = marketCode,
-                ProdCode = prodCode,
-                ProdName = prodName
-            };
             // The chart is cleared before the new data is fetched, so the old series is not shown
             // against the new symbol.
             ClearChart();
-            _CopyCurrentSymbolInfo = null;
             //实时图表
-            ChartHistoryType = null;
+            isHistoryMode = false;
             // A reconnect passes 20 as the last argument and a normal load passes 0.
             var allKLineInfo = await GetStockKLineData(prodCode, prodName, marketCode, chartType, isReConnect ? 20 : 0);
-            // The current product is set here, before InitChart. InitChart then finds a matching
-            // product and takes its "already current" branch, where IsInit is set to false.
-            ProdMarketDetail.CurrentProdMarket = new SerieModel()
-            {
-                ProdCode = prodCode,
-                Market = marketCode
-            };
             InitChart(prodName, prodCode, marketCode, allKLineInfo, chartType);
             // Runs after InitChart so it acts on the chart set up for the new symbol.
-            StepLineSerialize();
+            InitLineAndMarks();
 
             #region 污标
 
@@ -364,7 +348,7 @@ namespace QUABERIX.Component.Quote
                     // ValuePosition is 1 - 1/(101 - FontTag). A FontTag of 1 gives 0.99 and a
                     // FontTag of 51 gives 0.98. FontTag must stay below 101: at 101 the double is
                     // infinite and the Decimal constructor throws.
-                    _marker.Add(new MarkerDisplayEntry(StatutoryHolidayProp.DateStart, 0, null, null)
+                    _marker.Add(new MarkerDisplayEntry(StatutoryHolidayProp.DateStart ?? dateStart.Value, 0, null, null)
                     {
                         Type = MarkerType.Legal,
                         Content = dayMsg,
@@ -382,13 +366,13 @@ namespace QUABERIX.Component.Quote
             {
                 // The warning returned by the service for this symbol takes priority over the
                 // configured span. The configured span is used only when the service returns null.
-                var hd = QuoteExtApi.GetHandleWarning(this.Symbol);
+                var hd = HandleWarningProp;
                 DateTime? dateStart;
                 DateTime? dateEnd;
                 if (hd != null)
                 {
-                    dateStart = hd.StartTime;
-                    dateEnd = hd.EndTime;
+                    dateStart = hd.DateStart;
+                    dateEnd = hd.DateEnd;
                 }
                 else
                 {
@@ -549,7 +533,7 @@ namespace QUABERIX.Component.Quote
             {
                 var localChartType = StockChartProperties.GetKlineChartType(this);
                 var value = UserContext.MenuManager.GetMenuItemValue(
-                    StockChartProperties.GetMenuGroupName(this), MenuItemType.KLineChartType);
+                    StockChartProperties.GetMenuGroupName(this), MenuItemType.KlineChartType);
                 if (value is StockChartType)
                 {
                     var klineChartType = (StockChartType)value;
@@ -587,16 +571,16 @@ namespace QUABERIX.Component.Quote
                     switch (klineSeriesType)
                     {
                         case KlineSeriesType.Candle:
-                            this.VBuPWp0Mhxi = SeriesTypeEnum.CandleStick;
+                            this.currentSeriesType = SeriesTypeEnum.CandleStick;
                             break;
                         case KlineSeriesType.Line:
-                            this.VBuPWp0Mhxi = SeriesTypeEnum.Line;
+                            this.currentSeriesType = SeriesTypeEnum.Line;
                             break;
                         case KlineSeriesType.StockBar:
-                            this.VBuPWp0Mhxi = SeriesTypeEnum.StockBar;
+                            this.currentSeriesType = SeriesTypeEnum.StockBar;
                             break;
                         case KlineSeriesType.Tower:
-                            this.VBuPWp0Mhxi = ModulusFE.SeriesTypeEnum.BarLine;
+                            this.currentSeriesType = ModulusFE.SeriesTypeEnum.BarLine;
                             break;
                     }
                 }
@@ -604,7 +588,7 @@ namespace QUABERIX.Component.Quote
             if (StockChartProperties.GetShowReverseYCoordinateMenu(this))
             {
                 var value = UserContext.MenuManager.GetMenuItemValue(
-                    StockChartProperties.GetMenuGroupName(this), MenuItemType.ReverseYCoordinateMenu);
+                    StockChartProperties.GetMenuGroupName(this), MenuItemType.ReverseYCoordinate);
                 if (value is bool)
                 {
                     var isReverseYCoordinate = (bool)value;
@@ -619,22 +603,23 @@ namespace QUABERIX.Component.Quote
         {
             // Resets the stored product fields whether or not the chart exists. The series
             // references are cleared only when the chart exists.
-            IYCzpMOiC4 = string.Empty;
-            qMrzQQVZcG = string.Empty;
-            byezJNjQes = string.Empty;
-            DSPz8gcwft = null;
+            _ = QuoteUtil.UnSubscribeQuote(this, currentProdCode, currentMarketCode);
+            currentProdCode = string.Empty;
+            qCodeText = string.Empty;
+            currentMarketCode = string.Empty;
+            kLineInfos = null;
             if (this.Chart != null)
             {
                 this.Chart.Symbol = string.Empty;
                 Chart.ClearAll();
-                dNSPWoABu5s = null;
-                PdPPW5WFcVS = null;
-                MFEPWqApojB = null;
-                PKWPWrbRG2Y = null;
-                nDDPWCO62M6 = null;
+                mainPanel = null;
+                volumePanel = null;
+                volumeSeries = null;
+                positionPanel = null;
+                positionSeries = null;
                 // A new list is used rather than a cleared one, so anyone still holding the old
                 // list keeps its panels.
-                tUuPPEPoKTM = new List<IndicatorChartPanel>();
+                indicatorChartPanels = new List<IndicatorChartPanel>();
             }
         }
 
@@ -647,7 +632,7 @@ namespace QUABERIX.Component.Quote
             var name = string.Empty;
             // Day, week, month and year map to line names, and the minute intervals map to minute
             // counts. Any other type returns an empty string.
-            switch (NYBzNywTWx)
+            switch (stockChartType)
             {
                 case StockChartType.Day:
                     name = "日线";
@@ -697,16 +682,21 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public async void InitChart(string prodName, string prodCode, string marketCode, System.Collections.Generic.IList<KLineInfo> products, StockChartType chartType, bool isReload = false)
         {
-            this.IYCzpMOiC4 = prodCode;
+            this.currentProdCode = prodCode;
 
             // The precision is applied to the chart before any data, so prices are formatted with
             // the product's decimals.
             this._symbolPrecision = GetProductDecimal(prodCode);
+            qCodeText = prodCode;
+            currentMarketCode = marketCode;
+            kLineInfos = products;
+            this.sCodeTag = prodCode;
+            this.stockChartType = chartType;
+            if (Chart == null)
+            {
+                return;
+            }
             Chart.SymbolPrecision = this._symbolPrecision;
-            qMrzQQVZcG = prodCode;
-            byezJNjQes = marketCode;
-            DSPz8gcwft = products;
-            this.XsDzidvTnD = prodCode;
             // Intervals are expressed as a period plus a multiplier. For example, Minute15 is
             // Minute × 15. A type with no case leaves the previous period and tick in place.
             switch (chartType)
@@ -767,45 +757,31 @@ namespace QUABERIX.Component.Quote
             }
             Chart.TickPeriod = this.TickPeriod;
             Chart.Tick = this.Tick;
-            // ChartType must be set before GetLoadChartPointCount, which reads this.ChartType to
-            // size the request.
+            // ChartType is set before the chart is sized for the request.
             ChartType = chartType;
             Chart.Symbol = prodCode;
-            var requestPointCount = ChartUtils.GetLoadChartPointCount(this.ChartType);
+            var requestPointCount = StockChartProperties.GetKLineDataCount(this);
             Chart.RequestDataPointCount = requestPointCount;
             Chart.NaturalFixed = NaturalFixedProp;
             // Panels and series are cleared after the tick settings are applied, so the rebuilt
             // chart uses the new interval.
-            Chart.Panels.Clear();
             Chart.ClearAll();
+            ForgetPanels();
 
-            // A product that matches the current one is treated as a continuing connection and
-            // gets the post-connect start-up. A different product is recorded and flagged for
-            // first-time init.
-            if ((ProdMarketDetail.CurrentProdMarket != null && ProdMarketDetail.CurrentProdMarket.ProdCode == prodCode && ProdMarketDetail.CurrentProdMarket.Market == marketCode))
-            {
-                ProdMarketDetail.IsInit = false;
-                //合约成功之后的启动任务
-                ProdMarketDetail.ConnectionOver(ConnectionStatus.Connected, null);
-            }
-            else
-            {
-                ProdMarketDetail.CurrentProdMarket = new SerieModel()
-                {
-                    ProdCode = prodCode,
-                    Market = marketCode
-                };
-                ProdMarketDetail.IsInit = true;
-            }
+            // The product's pushes are followed from here on and its bars are drawn.
+            QuoteUtil.SubscribeQuote(this, prodCode, marketCode);
+            LoadVolIndicatorHistoryData();
+            SetQuote(prodCode, prodName, marketCode, chartType, products, isReload);
+            isChartInitialized = true;
             // 加载图表叠加配置
-            this.KrDPWP9BWxW.Clear();
-            List<LineEntryModel> defaultLineEntryModel = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<List<LineEntryModel>>(FileNamePrompt.Underline + LineEntryModel.KEY);
+            this.models.Clear();
+            List<LineEntryModel> defaultLineEntryModel = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<List<LineEntryModel>>(sCodeTag);
             if (defaultLineEntryModel != null)
             {
                 var chartllineEntry = new List<ModulusFE.LineEntry>();
                 foreach (var item in defaultLineEntryModel)
                 {
-                    KrDPWP9BWxW.Add(item);
+                    models.Add(item);
                     chartllineEntry.Add(LineEntryModelConverterLineEntry.Converter(item));
                 }
                 this.Chart.SetPaintStudies(chartllineEntry);
@@ -827,17 +803,17 @@ namespace QUABERIX.Component.Quote
                 {
                     // When line is null, the predicate is true for every entry, so the first
                     // stored entry is removed.
-                    int i = this.KrDPWP9BWxW.FindIndex(_ => line == null || _.IsMatch(line));
+                    int i = this.models.FindIndex(_ => line == null || _.IsMatch(line));
                     if (i >= 0)
                     {
-                        this.KrDPWP9BWxW.RemoveAt(i);
+                        this.models.RemoveAt(i);
                     }
                 }
                 else if (status == ModulusFE.LineStudies.LineNotifyStatus.Created)
                 {
                     if (line != null)
                     {
-                        this.KrDPWP9BWxW.Add(LineEntryModelConverterLineEntry.Converter(line, this.XsDzidvTnD));
+                        this.models.Add(LineEntryModelConverterLineEntry.Converter(line, this.sCodeTag));
                     }
                 }
                 else
@@ -846,16 +822,16 @@ namespace QUABERIX.Component.Quote
                     {
                         // A moved line is removed and its converted form is re-added, which puts
                         // it at the end of the list. A line with no stored match is ignored.
-                        int i = this.KrDPWP9BWxW.FindIndex(_ => _.IsMatch(line));
+                        int i = this.models.FindIndex(_ => _.IsMatch(line));
                         if (i >= 0)
                         {
-                            this.KrDPWP9BWxW.RemoveAt(i);
-                            this.KrDPWP9BWxW.Add(LineEntryModelConverterLineEntry.Converter(line, this.XsDzidvTnD));
+                            this.models.RemoveAt(i);
+                            this.models.Add(LineEntryModelConverterLineEntry.Converter(line, this.sCodeTag));
                         }
                     }
                 }
                 // Runs after every status, including ones that changed nothing in the list.
-                f7tBx7r2Kw();
+                SaveLineEntryInCache();
             }
             catch (Exception ex)
             {
@@ -870,15 +846,15 @@ namespace QUABERIX.Component.Quote
 
         private void InitLineAndMarks()
         {
-            this.KrDPWP9BWxW.Clear();
-            List<LineEntryModel> defaultLineEntryModel = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<List<LineEntryModel>>(XsDzidvTnD);
+            this.models.Clear();
+            List<LineEntryModel> defaultLineEntryModel = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<List<LineEntryModel>>(sCodeTag);
             if (defaultLineEntryModel != null)
             {
                 //从配置中加载画线
                 var chartllineEntry = new List<ModulusFE.LineEntry>();
                 foreach (var item in defaultLineEntryModel)
                 {
-                    this.KrDPWP9BWxW.Add(item);
+                    this.models.Add(item);
                     chartllineEntry.Add(LineEntryModelConverterLineEntry.Converter(item));
                 }
                 // The first load is posted at Background priority so the chart can finish layout

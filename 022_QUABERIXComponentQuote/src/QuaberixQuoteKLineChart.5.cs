@@ -32,8 +32,8 @@ namespace QUABERIX.Component.Quote
     {
         private void SaveLineEntryInCache()
         {
-            QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().SetConfig<List<LineEntryModel>>(this.XsDzidvTnD, this.KrDPWP9BWxW);
-            var re = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<List<LineEntryModel>>(this.XsDzidvTnD);
+            QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().SetConfig<List<LineEntryModel>>(this.sCodeTag, this.models);
+            var re = QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().GetConfig<List<LineEntryModel>>(this.sCodeTag);
         }
 
         /// <summary>
@@ -43,11 +43,11 @@ namespace QUABERIX.Component.Quote
         {
             try
             {
-                if (this.MFEPWqApojB != null)
+                if (this.volumeSeries != null)
                 {
                     // An empty visible range yields no maximum, and GetValueOrDefault turns that
                     // into 0, which lands in the unscaled branch.
-                    double maxValue = Chart.GetVisibleMaxValue(this.MFEPWqApojB).GetValueOrDefault();
+                    double maxValue = Chart.GetVisibleMaxValue(this.volumeSeries).GetValueOrDefault();
 
                     // Volume units scale with the largest visible volume. Below 100000 it is shown
                     // raw. Up to just under 1e9 it is divided by 10000 and suffixed "万", so 250000
@@ -85,11 +85,11 @@ namespace QUABERIX.Component.Quote
             {
                 // Axis formatting is applied only once both objects exist. Otherwise nothing
                 // changes, and a later call can apply it.
-                if (this.nDDPWCO62M6 != null && this.PKWPWrbRG2Y != null)
+                if (this.positionSeries != null && this.positionPanel != null)
                 {
-                    this.PKWPWrbRG2Y.IsRightYAxisConverToChineseUnitNumber = true;
-                    this.PKWPWrbRG2Y.RightYAxisScalePrecision = 0;
-                    this.PKWPWrbRG2Y.IsCrossHairTextConverToChineseNumber = true;
+                    this.positionPanel.IsRightYAxisConverToChineseUnitNumber = true;
+                    this.positionPanel.RightYAxisScalePrecision = 0;
+                    this.positionPanel.IsCrossHairTextConverToChineseNumber = true;
                 }
             }
             catch (Exception ex)
@@ -123,8 +123,8 @@ namespace QUABERIX.Component.Quote
 
         public string Date
         {
-            get { return this.fK0PPk2JBfH; }
-            private set { this.fK0PPk2JBfH = value; }
+            get { return this.dateText; }
+            private set { this.dateText = value; }
         }
 
         #region 左键弹出公告信息
@@ -139,7 +139,7 @@ namespace QUABERIX.Component.Quote
             // A new collection is created on each click, so a click that finds nothing still
             // clears the previous list.
             Announcements = new ObservableCollection<AnnouncementModel>();
-            var selectedObject = form as Announcement;
+            var selectedObject = form as StaticText;
             if (selectedObject == null)
             {
                 //图表画的公告对象是空的
@@ -149,7 +149,7 @@ namespace QUABERIX.Component.Quote
 
             // An announcement matches when its formatted time equals the marker's time. Every
             // match is listed, so several items on one bar all appear.
-            var result = this.chtPWXedLAd?.FindAll(p => TimeFormat(p.Time) == selectedObject.To.Time);
+            var result = this.announcementList?.FindAll(p => TimeFormat(p.Time) == selectedObject.Text);
             if (result == null || result.Count == 0)
             {
                 DisplayAnnounce = false;
@@ -257,22 +257,22 @@ namespace QUABERIX.Component.Quote
             // collected. Dates are compared as yyyyMMdd integers. For example, 20230615 on a month
             // chart gives the range 20230601 (inclusive) to 20230701 (exclusive). For a December
             // date, AddMonths rolls the end into the next year, giving 20240101.
-            if (this.NYBzNywTWx == StockChartType.Month)
+            if (this.stockChartType == StockChartType.Month)
             {
                 DateTime startDate = DateTime.Parse(date.Year.ToString() + "-" + date.Month.ToString() + "-1");
                 DateTime endDate = startDate.AddMonths(1);
-                exeRightList = this.FUuPWJCD9if?.Where(r => r.Date >= startDate.Year * 10000 + startDate.Month * 100 + startDate.Day && r.Date < endDate.Year * 10000 + endDate.Month * 100 + endDate.Day).ToList();
+                exeRightList = this.exeRightInfos?.Where(r => r.Date >= startDate.Year * 10000 + startDate.Month * 100 + startDate.Day && r.Date < endDate.Year * 10000 + endDate.Month * 100 + endDate.Day).ToList();
             }
-            else if (this.NYBzNywTWx == StockChartType.Year)
+            else if (this.stockChartType == StockChartType.Year)
             {
                 DateTime startDate = DateTime.Parse(date.Year.ToString() + "-1-1");
                 DateTime endDate = startDate.AddYears(1);
-                exeRightList = this.FUuPWJCD9if?.Where(r => r.Date >= startDate.Year * 10000 + startDate.Month * 100 + startDate.Day && r.Date < endDate.Year * 10000 + endDate.Month * 100 + endDate.Day).ToList();
+                exeRightList = this.exeRightInfos?.Where(r => r.Date >= startDate.Year * 10000 + startDate.Month * 100 + startDate.Day && r.Date < endDate.Year * 10000 + endDate.Month * 100 + endDate.Day).ToList();
             }
             else
             {
                 // Day and intraday-style bars match the marker's date exactly.
-                exeRightList = this.FUuPWJCD9if?.Where(r => r.Date == dateToInt).ToList();
+                exeRightList = this.exeRightInfos?.Where(r => r.Date == dateToInt).ToList();
             }
 
             if (exeRightList == null || exeRightList.Count == 0)
@@ -299,7 +299,7 @@ namespace QUABERIX.Component.Quote
 
                 if (exeRightList[i].RationedPS != 0)
                 {
-                    info = string.Format("{0}    配股方案：{1}配发{2}", info, exeRightList[i].RationedPS / 100.0, exeRightList[i].RationedPX / 100.0);
+                    info = string.Format("{0}    配股方案：{1}配发{2}", info, exeRightList[i].RationedPS / 100.0, exeRightList[i].RationedPX / 100m);
                 }
                 exeStr += info;
                 // "</p>" separates entries and is never appended after the last one, so a single
@@ -325,8 +325,8 @@ namespace QUABERIX.Component.Quote
         private async void GetExeRightInfo(string prodCode, string marketCode, DateTime date)
         {
             //控制除权显示
-            this.FUuPWJCD9if = null;
-            this.EDpPPUaAL6A = new List<int>();
+            this.exeRightInfos = null;
+            this.selectedIndexes = new List<int>();
             int size = StockChartProperties.GetKLineDataCount(this);
             try
             {
@@ -334,12 +334,12 @@ namespace QUABERIX.Component.Quote
                 // awaited task, the catch below logs it, and the list stays null.
                 await Task.Factory.StartNew<List<ExeRightInfo>>(() =>
                 {
-                    return QuoteChannel.Current.GetExeRightDataAsync(prodCode, marketCode, date, size, false);
+                    return QuaberixContext.QuoteAdapter.GetExeRightsByDate(new List<QuoteCode> { new QuoteCode(prodCode, marketCode) }, date.ToDate())?.FirstOrDefault()?.ExeRightInfoArray;
                 }).ContinueWith(task =>
                 {
                     // The continuation runs on the captured synchronization context, so the list
                     // is assigned on the UI thread that reads it in ShowPayoutInfo.
-                    this.FUuPWJCD9if = task.Result;
+                    this.exeRightInfos = task.Result;
                 }, CancellationToken.None, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
             }
             catch (Exception ex)
@@ -371,11 +371,11 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public void ToggleCostPriceLine()
         {
-            if (this.yZ0PWRxQyIn != null)
+            if (this.costPriceLine != null)
             {
                 // The line is shown only when it is currently NeverShown and hidden in every other
                 // visibility state, so repeated calls alternate.
-                this.yZ0PWRxQyIn.ShowInternal(this.yZ0PWRxQyIn.LineVisibility == LineStudyVisibilityTypes.NeverShown);
+                this.costPriceLine.ShowInternal(this.costPriceLine.LineVisibility == Visibility.Collapsed);
             }
         }
         #endregion

@@ -15,7 +15,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using InformationModel = QUABERIX.Common.Models.Information;
 
 namespace QUABERIX.Component.Quote
 {
@@ -31,7 +30,7 @@ namespace QUABERIX.Component.Quote
             {
                 if (detail == null)
                     return;
-                JqfPWSZYYhs = detail.TradeStatus;
+                tradeStatus = detail.TradeStatus;
                 if (Chart == null || string.IsNullOrEmpty(Chart.Symbol))
                     return;
 
@@ -40,27 +39,27 @@ namespace QUABERIX.Component.Quote
                 // volume means nothing new to merge. This applies only to the default chart mode
                 // with volume shown, outside ParallelCall. A zero total is never treated as a
                 // duplicate.
-                if (!this.HcUPWgXMSmn && !this.I6tPWxEfU62 && !this.DdlPW4AW22U &&
-                    !this.dd2PWvLQfyj && !this.dqsPWUf2jYt && !this.oibPW6afTy0 &&
+                if (!this.IsSpotBidOrIndex && !this.isForeignExchange && !this.IsCJFX &&
+                    !this.IsMMCFESBuyBack && !this.IsCCIFutures && !this.IsFutureData &&
                     StockChartProperties.GetHasVolume(this) &&
-                    detail.TradeStatus != TradeStatus.ParallelCall && this.FcFzOOJwFJ == detail.TotalAmount && detail.TotalAmount != 0)
+                    detail.TradeStatus != TradeStatus.PCALL && this.lastTotalAmount == detail.TotalAmount && detail.TotalAmount != 0)
                 {
                     return;
                 }
                 // The last total is stored even when the snapshot is later rejected, so the
                 // duplicate check always compares with the latest snapshot received.
-                this.FcFzOOJwFJ = detail.TotalAmount;
+                this.lastTotalAmount = detail.TotalAmount;
 
-                if (!this.HcUPWgXMSmn && !this.I6tPWxEfU62 && !this.DdlPW4AW22U && !this.dd2PWvLQfyj)
+                if (!this.IsSpotBidOrIndex && !this.isForeignExchange && !this.IsCJFX && !this.IsMMCFESBuyBack)
                 {
                     //剔除竞价，闭市，开市前休息(闭市时间在晚上)
-                    if (detail.TradeStatus == TradeStatus.Auction || detail.TradeStatus == TradeStatus.Close
-                        || detail.TradeStatus == TradeStatus.PreOpenBreak)
+                    if (detail.TradeStatus == TradeStatus.CollectBid || detail.TradeStatus == TradeStatus.EndTrade
+                        || detail.TradeStatus == TradeStatus.PreTrade)
                     {
                         return;
                     }
                 }
-                if (this.HcUPWgXMSmn)
+                if (this.IsSpotBidOrIndex)
                 {
                     // Snapshots carrying this sentinel close price, or with no timestamp, are
                     // discarded in this mode.
@@ -71,39 +70,39 @@ namespace QUABERIX.Component.Quote
                 }
                 #endregion
                 #region 解析数据
-                if (detail.ProdCode == IYCzpMOiC4)
+                if (detail.ProdCode == currentProdCode)
                 {
-                    if (detail.MarketCode == byezJNjQes || detail.Mic == byezJNjQes)
+                    if (detail.MarketCode == currentMarketCode || detail.Mic == currentMarketCode)
                     {
-                        if (Chart != null && (!Chart.ShowInfoPanelAndCrossHairs || !ywrPWYl6YO6))
+                        if (Chart != null && (!Chart.ShowInfoPanelAndCrossHairs || !IsInfoPanelOutside))
                         {
                             if (!(this.Chart.CrossHairsPosition.Equals(new Point(0, 0))) && (this.Chart.GetReverseXInternal(this.Chart.CrossHairsPosition.X) + this.Chart.FirstVisibleRecord) != this.Chart.LastValidValueIndex)
                             {
                             }
                             else
                             {
-                                UpdateOpenTasksColseTasks(detail);
+                                UpdateTitlePanel(detail);
                             }
                         }
                     }
                 }
                 // Item1 holds the ordered bar slot times of day that are used to align the
                 // snapshot time and to fill gaps.
-                var sessions = TradeSectionHelper.GetTradeTimeSpan(detail?.MarketInfo?.TradeSections, this.NYBzNywTWx);
+                var sessions = TradeSectionHelper.GetTradeTimeSpan(detail?.MarketInfo?.TradeSections, this.stockChartType);
                 var lastuistimestamp = this.Chart.LastTimeStamp;
 
                 KLineInfo kLineInfo = new KLineInfo();
                 kLineInfo.DateTime = detail.DataTime;
 
-                if (!this.I6tPWxEfU62 && !this.DdlPW4AW22U)
+                if (!this.isForeignExchange && !this.IsCJFX)
                 {
                     if (StockChartProperties.GetMinuteKlineMergeRule(this) == KlineMergeRule.Backward)
                     {
-                        kLineInfo.DateTime = GetTradingDayBackward(sessions, detail.DataTime, this.NYBzNywTWx, detail.TradeStatus);
+                        kLineInfo.DateTime = CalculateRealTime(sessions, detail.DataTime, this.stockChartType, detail.TradeStatus);
                     }
                     else
                     {
-                        kLineInfo.DateTime = GetTradingDayForward(sessions, detail.DataTime, this.NYBzNywTWx, detail.TradeStatus);
+                        kLineInfo.DateTime = GetTradingDayForward(sessions, detail.DataTime, this.stockChartType, detail.TradeStatus);
                     }
                 }
                 else
@@ -119,17 +118,17 @@ namespace QUABERIX.Component.Quote
                 if (detail.Name != this.Chart.Symbol)
                 {
                     string mic = detail.MarketCode.Split('.')[0];
-                    string strKey = VZXPWLRql8y.GetVarietyInfoKey(detail.ProdCode, detail.Name, mic);
+                    string strKey = currentVariety.GetVarietyInfoKey(detail.ProdCode, detail.Name, mic);
 
                     Series[] seriesKLines;
-                    if (!this.NhCzTLbTQB.TryGetValue(detail, out seriesKLines))
+                    if (!this.codeSeriesDict.TryGetValue(detail, out seriesKLines))
                     {
                         return;
                     }
                     double result = CalcRightRecoveryPrice(detail, detail.LastPrice).ToDouble();
                     try
                     {
-                        if (detail.TradeStatus == TradeStatus.ParallelCall)
+                        if (detail.TradeStatus == TradeStatus.PCALL)
                         {
                             this.Chart.AppendSuperPositionOHLCValues(strKey, kLineInfo.DateTime, result, result, result, result);
                         }
@@ -138,7 +137,7 @@ namespace QUABERIX.Component.Quote
                             double superOpen = 0;
                             double superHigh = 0;
                             double superLow = 0;
-                            if (this.NYBzNywTWx == StockChartType.Day)
+                            if (this.stockChartType == StockChartType.Day)
                             {
                                 superOpen = CalcRightRecoveryPrice(detail, detail.OpenPrice).ToDouble();
                                 superHigh = CalcRightRecoveryPrice(detail, detail.HighPrice).ToDouble();
@@ -179,7 +178,7 @@ namespace QUABERIX.Component.Quote
                 {
                     // Reads the close series at the last record. The padding loop assumes the
                     // chart already holds at least one record.
-                    var item4 = this.PxkPWwDsf50[3][this.Chart.RecordCount - 1].Value;
+                    var item4 = this.totalSeries[3][this.Chart.RecordCount - 1].Value;
                     var val = item4.Value;
                     this.Chart.AppendOHLCValues(this.Chart.Symbol, kLineInfo.DateTime, val, val, val, val);
                 }
@@ -209,14 +208,12 @@ namespace QUABERIX.Component.Quote
                 double? changePct = 0;  //涨跌幅
                 // In these modes prices come from the first matching best-price entry, if there is
                 // one, and are not adjusted. Volume is forced to 0.
-                if (this.I6tPWxEfU62 || this.DdlPW4AW22U || this.dd2PWvLQfyj)
+                if (this.isForeignExchange || this.IsCJFX || this.IsMMCFESBuyBack)
                 {
                     if (detail.BestPriceDataGroup != null)
                     {
                         var best = detail.BestPriceDataGroup.Where(x =>
-                            x.PriceType == ExchangeBestPricePriceType.Die ||
-                            x.PriceType == ExchangeBestPricePriceType.Farm ||
-                            x.PriceType == ExchangeBestPricePriceType.Hork)
+                            x.BusinessType == (int)BusinessType.LastPrice)
                             .FirstOrDefault();
 
                         if (best != null)
@@ -257,7 +254,7 @@ namespace QUABERIX.Component.Quote
                 // current close. Slot 0 reads the second series at the same index.
                 if (timeIndex > 0)
                 {
-                    var item6 = this.PxkPWwDsf50[3][timeIndex - 1].Value;//PutClosePrice
+                    var item6 = this.totalSeries[3][timeIndex - 1].Value;//PutClosePrice
                     preclose = item6.Value;
                 }
                 else if (-1 == timeIndex)
@@ -266,10 +263,10 @@ namespace QUABERIX.Component.Quote
                 }
                 else
                 {
-                    var item5 = this.PxkPWwDsf50[1][timeIndex].Value;//ResTable
+                    var item5 = this.totalSeries[1][timeIndex].Value;//ResTable
                     preclose = item5.Value;
                 }
-                if (detail.TradeStatus == TradeStatus.ParallelCall)
+                if (detail.TradeStatus == TradeStatus.PCALL)
                 {
                     open = close;
                     high = close;
@@ -279,10 +276,10 @@ namespace QUABERIX.Component.Quote
                 }
                 else
                 {
-                    if (NYBzNywTWx == StockChartType.Day)
+                    if (stockChartType == StockChartType.Day)
                     {
-                        if (!this.HcUPWgXMSmn && !this.I6tPWxEfU62 &&
-                            !this.DdlPW4AW22U && !this.dd2PWvLQfyj && !this.dqsPWUf2jYt)
+                        if (!this.IsSpotBidOrIndex && !this.isForeignExchange &&
+                            !this.IsCJFX && !this.IsMMCFESBuyBack && !this.IsCCIFutures)
                         {
                            
                             open = CalcRightRecoveryPrice(detail, detail.OpenPrice).ToDouble();
@@ -304,14 +301,14 @@ namespace QUABERIX.Component.Quote
                             vol = detail.CurrentAmount.ToDouble();
 
                             // A new intraday bar starts with a zero balance accumulator.
-                            this.TNVPWMhJTxP = 0;
+                            this.barBalance = 0;
                         }
                         else
                         {
-                            open = this.PxkPWwDsf50[0][timeIndex].Value;//OpenTable
-                            var resTable = this.PxkPWwDsf50[1][timeIndex].Value;
+                            open = this.totalSeries[0][timeIndex].Value;//OpenTable
+                            var resTable = this.totalSeries[1][timeIndex].Value;
                             high = Math.Max(resTable.Value, close);
-                            var resTable1 = this.PxkPWwDsf50[2][timeIndex].Value;
+                            var resTable1 = this.totalSeries[2][timeIndex].Value;
                             low = Math.Min(resTable1.Value, close);
 
                             var @for = this.Chart.GetSeriesByName(SharedResources.DIx9UcKgg9yTWMCKmb(44998));
@@ -324,9 +321,9 @@ namespace QUABERIX.Component.Quote
                                 vol = (resTable1Value ?? 0.0d) +
                                       detail.CurrentAmount.ToDouble();
                             }
-                            else if (this.DSPz8gcwft.ToList().Exists(x => x.DateTime == kLineInfo.DateTime))
+                            else if (this.kLineInfos.ToList().Exists(x => x.DateTime == kLineInfo.DateTime))
                             {
-                                vol = this.DSPz8gcwft.Single(
+                                vol = this.kLineInfos.Single(
                                         x =>
                                             x.DateTime == kLineInfo.DateTime)
                                         .Amount + detail.CurrentAmount.ToDouble();
@@ -336,22 +333,22 @@ namespace QUABERIX.Component.Quote
                                 vol = detail.CurrentAmount.ToDouble();
                             }
                         }
-                        if (this.dd2PWvLQfyj)
+                        if (this.IsMMCFESBuyBack)
                         {
-                            this.TNVPWMhJTxP += totalBalance;
-                            vol = this.TNVPWMhJTxP;
+                            this.barBalance += totalBalance;
+                            vol = this.barBalance;
                         }
                         else
                         {
                             // Balance grows by the change in the cumulative TotalBalance since the
-                            // last snapshot. BU7zak2Ty2 has to be updated after this step (below)
+                            // last snapshot. lastTotalBalance has to be updated after this step (below)
                             // so the next difference is correct.
-                            this.TNVPWMhJTxP += (long)(detail.TotalBalance - BU7zak2Ty2);
+                            this.barBalance += (long)(detail.TotalBalance - lastTotalBalance);
                         }
-                        totalBalance = this.TNVPWMhJTxP;
+                        totalBalance = this.barBalance;
                     }
                 }
-                BU7zak2Ty2 = detail.TotalBalance;
+                lastTotalBalance = detail.TotalBalance;
 
                 // A zero open, high or low falls back to close so the bar never draws down to
                 // zero.
@@ -366,16 +363,16 @@ namespace QUABERIX.Component.Quote
 
                 KLineInfo newestKLineInfo = null;
 
-                if (this.DSPz8gcwft.ToList().Exists(x => x.DateTime == kLineInfo.DateTime))
+                if (this.kLineInfos.ToList().Exists(x => x.DateTime == kLineInfo.DateTime))
                 {
-                    newestKLineInfo = this.DSPz8gcwft.FirstOrDefault(x => x.DateTime == kLineInfo.DateTime);
+                    newestKLineInfo = this.kLineInfos.FirstOrDefault(x => x.DateTime == kLineInfo.DateTime);
                     newestKLineInfo.Amount = (long)vol.Value;
                     newestKLineInfo.HighPrice = (decimal)high.Value;
                     newestKLineInfo.LowPrice = (decimal)low.Value;
                     newestKLineInfo.ClosePrice = (decimal)close;
                     newestKLineInfo.PreClosePrice = (decimal)preclose.Value;
                     newestKLineInfo.OpenPrice = (decimal)open.Value;
-                    newestKLineInfo.Balance = this.dd2PWvLQfyj ? (long)vol.Value : totalBalance;
+                    newestKLineInfo.Balance = this.IsMMCFESBuyBack ? (long)vol.Value : totalBalance;
                     newestKLineInfo.TurnoverRatio = turnoverRatio;
                 }
                 else
@@ -389,11 +386,11 @@ namespace QUABERIX.Component.Quote
                         OpenPrice = (decimal)open.Value,
                         ClosePrice = (decimal)close,
                         PreClosePrice = (decimal)preclose.Value,
-                        Balance = this.dd2PWvLQfyj ? (long)vol.Value : totalBalance,
+                        Balance = this.IsMMCFESBuyBack ? (long)vol.Value : totalBalance,
                         TurnoverRatio = turnoverRatio
                     };
                     //每增加一条数据记录需要保存一次
-                    this.DSPz8gcwft.Add(newestKLineInfo);
+                    this.kLineInfos.Add(newestKLineInfo);
                 }
 
 
@@ -404,20 +401,20 @@ namespace QUABERIX.Component.Quote
                 {
                     this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(45790),
                        kLineInfo.DateTime, (double)detail.Position);
-                    if (this.nDDPWCO62M6 != null)
+                    if (this.positionSeries != null)
                     {
                         this.Chart.AppendValue(this.Chart.Symbol, kLineInfo.DateTime, (double)detail.Position);
                     }
 
                 }
-                if (this.NYBzNywTWx == StockChartType.Day)
+                if (this.stockChartType == StockChartType.Day)
                 {
-                    if (this.I6tPWxEfU62 || this.DdlPW4AW22U)
+                    if (this.isForeignExchange || this.IsCJFX)
                     {
                         this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36908), kLineInfo.DateTime, chagre);
                         this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36932), kLineInfo.DateTime, changePct);
                     }
-                    else if (this.dd2PWvLQfyj)
+                    else if (this.IsMMCFESBuyBack)
                     {
                         this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(45380), kLineInfo.DateTime, chagre * 100);
                         this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36932), kLineInfo.DateTime, changePct);
@@ -438,17 +435,17 @@ namespace QUABERIX.Component.Quote
                     if (timeIndex > 0)
                     {
                         timeIndex--;
-                        var item3 = PxkPWwDsf50[3][timeIndex].Value;//PutClosePrice
+                        var item3 = totalSeries[3][timeIndex].Value;//PutClosePrice
                         common = item3.Value;
                     }
                     else
                     {
-                        var item2 = PxkPWwDsf50[1][timeIndex].Value;//ResTable
+                        var item2 = totalSeries[1][timeIndex].Value;//ResTable
                         common = item2.Value;
                     }
                     var change = close - common;
                     var changePercent = change * 100 / common;
-                    if (this.dd2PWvLQfyj)
+                    if (this.IsMMCFESBuyBack)
                     {
                         this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(45380), kLineInfo.DateTime, change * 100);
                         this.Chart.AppendExtraValue(SharedResources.DIx9UcKgg9yTWMCKmb(36932), kLineInfo.DateTime, changePercent);
@@ -461,7 +458,7 @@ namespace QUABERIX.Component.Quote
                     }
                 }
                 //背景染色
-                TryBackGroundChargingSnapshot();
+                UpdatePriceSeriesColor();
 
                 this.Chart.Update();
 
@@ -483,25 +480,25 @@ namespace QUABERIX.Component.Quote
         {
             try
             {
-                if (RightRecoveryMode != RightRecoveryMode.SRightRecoveryModeForward && RightRecoveryMode != RightRecoveryMode.SRightRecoveryModeBackward)
+                if (RightRecoveryMode != RightRecoveryMode.Forward && RightRecoveryMode != RightRecoveryMode.Backward)
                     return price;
 
                 var exeRight = (ExeRightInfo)null;
                 // Ex-right factors are fetched once per instrument and cached. If none are found,
                 // the price is returned unadjusted and nothing is cached, so the lookup is tried
                 // again on the next snapshot.
-                if (!this.CykzjquKoc.ContainsKey(detail))
+                if (!this.codeExeRightDict.ContainsKey(detail))
                 {
                     exeRight = QuaberixContext.QuoteAdapter.GetExeRights(new List<QuoteCode>() { detail })?.LastOrDefault()?.ExeRightInfoArray?.LastOrDefault();
                     if (exeRight == null)
                         return price;
-                    this.CykzjquKoc.AddOrUpdate(detail, exeRight, (k, e) => exeRight);
+                    this.codeExeRightDict.AddOrUpdate(detail, exeRight, (k, e) => exeRight);
                 }
-                if (!this.CykzjquKoc.TryGetValue(detail, out exeRight))
+                if (!this.codeExeRightDict.TryGetValue(detail, out exeRight))
                     return price;
 
                 //分红向前复权：最新的价格不变 = X*a+ b=>  X = (p- b)/a
-                if (RightRecoveryMode == RightRecoveryMode.SRightRecoveryModeForward)
+                if (RightRecoveryMode == RightRecoveryMode.Forward)
                 {
                     //重新计算当前时间对应的价格：发生权息后的价格 = 发生权息前的价格  × A  +  B
 
@@ -509,7 +506,7 @@ namespace QUABERIX.Component.Quote
                     return price1;
                 }
                 //分红向后复权
-                else if (RightRecoveryMode == RightRecoveryMode.SRightRecoveryModeBackward)
+                else if (RightRecoveryMode == RightRecoveryMode.Backward)
                 {
                     var price1 = price * System.Convert.ToDecimal(exeRight.ExerBackwardA) + System.Convert.ToDecimal(exeRight.ExerBackwardB) / 1000;
                     int precision = 2;
@@ -633,7 +630,7 @@ namespace QUABERIX.Component.Quote
             var isMoreThan1Day = sessions.Item2;
             var index = -1;
 
-            if (tradeStatus == TradeStatus.SingleTradeDaysMarket)
+            if (tradeStatus == TradeStatus.EndTrade)
             {
                 if (isMoreThan1Day)
                 {
@@ -655,7 +652,7 @@ namespace QUABERIX.Component.Quote
                     index = timeSessions.FindLastIndex(t => t <= time);
                 }
             }
-            else if (tradeStatus == TradeStatus.Open || tradeStatus == TradeStatus.ParallelCall)
+            else if (tradeStatus == TradeStatus.Trade || tradeStatus == TradeStatus.PCALL)
             {
                 if (isMoreThan1Day)
                 {
@@ -682,7 +679,7 @@ namespace QUABERIX.Component.Quote
                     index = timeSessions.FindIndex(t => t >= time);
                 }
             }
-            else if (tradeStatus == TradeStatus.NotOpened || tradeStatus == TradeStatus.InSuspension)
+            else if (tradeStatus == TradeStatus.Start || tradeStatus == TradeStatus.Suspend)
             {
                 index = timeSessions.Count - 1;
             }

@@ -121,7 +121,7 @@ namespace QUABERIX.Component.Quote
             int pre = data.Item3;
             bool isContainsNight = data.Item2;
             int newIndex = -1;
-            if (tradeStatus == TradeStatus.TradeEndStatus)
+            if (tradeStatus == TradeStatus.EndTrade)
             {
                 if (isContainsNight)
                 {
@@ -148,7 +148,7 @@ namespace QUABERIX.Component.Quote
                     newIndex = data.Item1.FindLastIndex(t => t <= ts);
                 }
             }
-            else if (tradeStatus == TradeStatus.TradingStatus || tradeStatus == TradeStatus.SuspendStatus) //交易中和停牌
+            else if (tradeStatus == TradeStatus.Trade || tradeStatus == TradeStatus.Suspend) //交易中和停牌
             {
                 if (isContainsNight)
                 {
@@ -175,7 +175,7 @@ namespace QUABERIX.Component.Quote
                     newIndex = data.Item1.FindIndex(t => t > ts);
                 }
             }
-            else if (tradeStatus == TradeStatus.TradeTomorrowStatus || tradeStatus == TradeStatus.DormancyStatus) //交易次/非交易日
+            else if (tradeStatus == TradeStatus.Break || tradeStatus == TradeStatus.NoTrade) //交易次/非交易日
             {
                 // On the next trading day or a non-trading day, the time is pinned to the last
                 // session point.
@@ -213,10 +213,10 @@ namespace QUABERIX.Component.Quote
             {
                 Chart.Focus();
                 Indicator currentIndicator = Chart.CurrentPanel?.IndicatorsCollection?.FirstOrDefault();
-                kmfzAEmASO = currentIndicator?.IndicatorRawName;
-                avozz3MWlV = currentIndicator == null ? 0 : currentIndicator.Panel.Index;
-                CurrentIndicatorName = kmfzAEmASO;
-                CurrentPanelLocation = avozz3MWlV;
+                currentIndicatorCode = currentIndicator?.IndicatorRawName;
+                selectedIndicatorIndex = currentIndicator == null ? 0 : currentIndicator.Panel.Index;
+                CurrentIndicatorName = currentIndicatorCode;
+                CurrentPanelLocation = selectedIndicatorIndex;
             }
         }
 
@@ -231,12 +231,12 @@ namespace QUABERIX.Component.Quote
                 IsChartLoaded = true;
                 StockChartHelper.SetStyle(Chart, this);
                 StockChartHelper.SetBackground(Chart, this.Background);
-                if (DSPz8gcwft != null && DSPz8gcwft.Count > 0)
+                if (kLineInfos != null && kLineInfos.Count > 0)
                     Task.Factory.StartNew(SetTradeTimeInfo);
             }
             // The loaded handler is raised on every load, not just the first.
-            if (RxSPWj2jWs4 != null)
-                RxSPWj2jWs4(this, EventArgs.Empty);
+            if (ChartInitComplete != null)
+                ChartInitComplete(this, EventArgs.Empty);
         }
         
         #region IInsertableChart Members
@@ -248,11 +248,11 @@ namespace QUABERIX.Component.Quote
             double chartHeight = Chart.ActualHeight - 20;
             // The field holds the pane count. Pane 0 is the main chart and every other pane is a
             // sub-pane.
-            if (1 == mKYPPb7iTwU)
+            if (1 == currentWindowNum)
             {
                 Chart.SetAllPanelHeight(0, chartHeight);
             }
-            else if (2 == mKYPPb7iTwU)
+            else if (2 == currentWindowNum)
             {
                 // On a short chart the volume pane gets a bigger share, 60/40. Otherwise the split
                 // is 80/20.
@@ -267,28 +267,28 @@ namespace QUABERIX.Component.Quote
                     Chart.SetAllPanelHeight(1, chartHeight * 0.2);
                 }
             }
-            else if (3 == mKYPPb7iTwU)
+            else if (3 == currentWindowNum)
             {
                 Chart.SetAllPanelHeight(0, chartHeight * 0.6);
                 Chart.SetAllPanelHeight(1, chartHeight * 0.2);
                 Chart.SetAllPanelHeight(2, chartHeight * 0.2);
             }
-            else if (4 <= mKYPPb7iTwU && mKYPPb7iTwU < 7) 
+            else if (4 <= currentWindowNum && currentWindowNum < 7) 
             {
                 // With 4 to 6 panes, each sub-pane gets 15% and the main pane gets the rest. For
                 // example, 5 panes gives 4 × 15% = 60%, which leaves 40% for the main pane.
-                Chart.SetAllPanelHeight(0, chartHeight - 0.15 * chartHeight * (mKYPPb7iTwU - 1));
-                for (int i = 1; i <= mKYPPb7iTwU - 1; i++)
+                Chart.SetAllPanelHeight(0, chartHeight - 0.15 * chartHeight * (currentWindowNum - 1));
+                for (int i = 1; i <= currentWindowNum - 1; i++)
                 {
                     Chart.SetAllPanelHeight(i, chartHeight * 0.15);
                 }
             }
-            else if (7 <= mKYPPb7iTwU) 
+            else if (7 <= currentWindowNum) 
             {
                 // With 7 or more panes, each sub-pane gets 10%. At 11 or more panes the main
                 // pane's height would be zero or less.
-                Chart.SetAllPanelHeight(0, chartHeight - 0.10 * chartHeight * (mKYPPb7iTwU - 1));
-                for (int i = 1; i <= mKYPPb7iTwU - 1 ; i++)
+                Chart.SetAllPanelHeight(0, chartHeight - 0.10 * chartHeight * (currentWindowNum - 1));
+                for (int i = 1; i <= currentWindowNum - 1 ; i++)
                 {
                     Chart.SetAllPanelHeight(i, chartHeight * 0.10);
                 }
@@ -307,7 +307,7 @@ namespace QUABERIX.Component.Quote
 
             // Pane 0 is never picked. The first choice is a sub-pane that already shows this
             // indicator or has no indicators at all.
-            var indicatorPanel = tUuPPEPoKTM.FirstOrDefault(t => t.Panel.Index != 0 && (t.Panel.IndicatorName == indicatorName || t.Panel.IndicatorsCollection == null));
+            var indicatorPanel = indicatorChartPanels.FirstOrDefault(t => t.Panel.Index != 0 && (t.Panel.IndicatorName == indicatorName || t.Panel.IndicatorsCollection == null));
             if (indicatorPanel == null)
             {
                 // When no sub-pane can be reused, a new pane is added below with its buttons and
@@ -362,18 +362,18 @@ namespace QUABERIX.Component.Quote
         {
             // The indicator is stored in a field so that modifyWindow_ReDraw can apply the edited
             // parameters to it.
-            ld0zBO2ie2 = panel.IndicatorsCollection.FirstOrDefault();
-            if (ld0zBO2ie2 == null) return;
-            ModifyIndicator(ld0zBO2ie2.Name);
+            selectedIndicator = panel.IndicatorsCollection.FirstOrDefault();
+            if (selectedIndicator == null) return;
+            ModifyIndicator(selectedIndicator.Name);
         }
 
         private void modifyWindow_ReDraw(string name, List<IndicatorParam> paras)
         {
             // If no indicator was stored, nothing gets the new parameters, but the redraw message
             // is still published.
-            if (ld0zBO2ie2 != null)
+            if (selectedIndicator != null)
             {
-                ld0zBO2ie2.SetConfigParameters(paras);
+                selectedIndicator.SetConfigParameters(paras);
             }
 
             var info = new QFormulaMessage(QFormulaMessageType.ModifyKlineDisplay);
@@ -390,7 +390,7 @@ namespace QUABERIX.Component.Quote
             
             //如果是当前指标且panel中已经有指标，则不进行切换;
             //如果切换的指标在副图中已存在，不进行切换
-            if (panelIndicatorName == newIndicatorName || tUuPPEPoKTM.Exists(t => t.IndicatorInfo.Alias == newIndicatorName))
+            if (panelIndicatorName == newIndicatorName || indicatorChartPanels.Exists(t => t.IndicatorInfo.Alias == newIndicatorName))
             {
                 var index = StockChartHelper.FormulaIndexRoot.Index.Items.Find(t => t.Name == newIndicatorName);
                 if (index != null)
@@ -409,10 +409,10 @@ namespace QUABERIX.Component.Quote
                 {
                     // The old entry is taken out of the model list first, so that
                     // ExchangeIndicator does not leave a stale name behind.
-                    int oldIndexModel = rtUPPvbjnja.FindIndex(t => t.IndicatorsName == panelIndicatorName);
+                    int oldIndexModel = selectedIndicators.FindIndex(t => t.IndicatorsName == panelIndicatorName);
                     if (-1 != oldIndexModel)
                     {
-                        rtUPPvbjnja.RemoveAt(oldIndexModel);
+                        selectedIndicators.RemoveAt(oldIndexModel);
                     }
                 }
                 ExchangeIndicator(newIndicatorName);
@@ -438,7 +438,7 @@ namespace QUABERIX.Component.Quote
             var index = StockChartHelper.FormulaIndexRoot.Index.Items.FirstOrDefault(t => t.Name == oldIndicatorName);
             if (index != null)
             {
-                var oldIndicatorPanelInfo = tUuPPEPoKTM.FirstOrDefault(t => t.Panel.IndicatorName == oldIndicatorName);
+                var oldIndicatorPanelInfo = indicatorChartPanels.FirstOrDefault(t => t.Panel.IndicatorName == oldIndicatorName);
                 if (oldIndicatorPanelInfo == null)
                     return;
                 // The new indicator is added before the old series is removed. If the old one is
@@ -455,11 +455,11 @@ namespace QUABERIX.Component.Quote
                 // This lookup runs after IndicatorName has been reset to the display name, so it
                 // matches by that name. The new model goes in at the same position, which keeps
                 // the button order.
-                int oldIndexModel = rtUPPvbjnja.FindIndex(t => t.IndicatorsName == oldIndicatorPanelInfo.Panel.IndicatorName);
+                int oldIndexModel = selectedIndicators.FindIndex(t => t.IndicatorsName == oldIndicatorPanelInfo.Panel.IndicatorName);
                 if (-1 != oldIndexModel)
                 {
-                    rtUPPvbjnja.RemoveAt(oldIndexModel);
-                    rtUPPvbjnja.Insert(oldIndexModel, new IndicatorModel(newIndicatorName, string.Empty, false));
+                    selectedIndicators.RemoveAt(oldIndexModel);
+                    selectedIndicators.Insert(oldIndexModel, new IndicatorModel(newIndicatorName, string.Empty, false));
                 }
                 oldIndicatorPanelInfo.IndicatorInfo = newIndicator;
                 chartPanel.SetButton = true;
@@ -479,18 +479,18 @@ namespace QUABERIX.Component.Quote
             ChartPanel chartPanel = sender as ChartPanel;
             if (chartPanel == null || chartPanel.IndicatorsCollection == null)
                 return;
-            ld0zBO2ie2 = chartPanel.IndicatorsCollection.FirstOrDefault();
-            if (ld0zBO2ie2 == null)
+            selectedIndicator = chartPanel.IndicatorsCollection.FirstOrDefault();
+            if (selectedIndicator == null)
                 return;
-            chartPanel.IndicatorSelectValue = StockChartHelper.FormulaIndexRoot.Index.Items.Find(t => t.Name == ld0zBO2ie2.Name);
-            ModifyIndicator(ld0zBO2ie2.Name);
+            chartPanel.IndicatorSelectValue = StockChartHelper.FormulaIndexRoot.Index.Items.Find(t => t.Name == selectedIndicator.Name);
+            ModifyIndicator(selectedIndicator.Name);
 
             // 统计信息 - 修改
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.UpdateFormulae, 
+            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.QuoteChart, 
                 new KeyValuePair<string, object>("ModuleName", "常规指标"),
-                new KeyValuePair<string, object>("ModuleItemName", "修改" + ld0zBO2ie2.Name + "指标"),
-                new KeyValuePair<string, object>("登录方式", IYCzpMOiC4 + "用户" + byezJNjQes),
-                new KeyValuePair<string, object>("登录来源", qMrzQQVZcG ?? ""));
+                new KeyValuePair<string, object>("ModuleItemName", "修改" + selectedIndicator.Name + "指标"),
+                new KeyValuePair<string, object>("登录方式", currentProdCode + "用户" + currentMarketCode),
+                new KeyValuePair<string, object>("登录来源", qCodeText ?? ""));
         }
 
         private void indicatorChartPanel_OnRemoveClick(object sender, EventArgs e)
@@ -513,11 +513,11 @@ namespace QUABERIX.Component.Quote
 
             // 统计信息 - 删除
             UcfContext.EventAggregator.Publish(qFormulaMessage, false, null, new string[0]);
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.UpdateFormulae,
+            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.QuoteChart,
                 new KeyValuePair<string, object>("ModuleName", "常规指标"),
                 new KeyValuePair<string, object>("ModuleItemName", "删除" + indicatorName + "指标"),
-                new KeyValuePair<string, object>("登录方式", IYCzpMOiC4 + "用户" + byezJNjQes),
-                new KeyValuePair<string, object>("登录来源", qMrzQQVZcG ?? ""));
+                new KeyValuePair<string, object>("登录方式", currentProdCode + "用户" + currentMarketCode),
+                new KeyValuePair<string, object>("登录来源", qCodeText ?? ""));
         }
 
         /// <summary>
@@ -525,15 +525,15 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         void RemoveIndicatorChartIfNeed()
         {
-            if (tUuPPEPoKTM != null && tUuPPEPoKTM.Count > 0)
+            if (indicatorChartPanels != null && indicatorChartPanels.Count > 0)
             {
                 // Only the first sub-pane indicator is removed. It is taken off the chart and the
                 // buttons before it is removed from the list.
-                IndicatorChartPanel item = tUuPPEPoKTM.First();
+                IndicatorChartPanel item = indicatorChartPanels.First();
                 Chart.RemoveSeries(item.IndicatorInfo);
 
                 IndicatorButtonsPanel.DelSelectedIndicators(item.IndicatorInfo.Alias, false);
-                tUuPPEPoKTM.Remove(item);
+                indicatorChartPanels.Remove(item);
                 StartTimer(item.IndicatorInfo.Alias);
             }
         }
@@ -545,8 +545,8 @@ namespace QUABERIX.Component.Quote
 
         public event SelectionChangedEventHandler IndicatorSelectionChanged
         {
-            add { m0LPPGX4RQl += value; }
-            remove { m0LPPGX4RQl -= value; }
+            add { indicatorSelectionChangedHandler += value; }
+            remove { indicatorSelectionChangedHandler -= value; }
         }
 
         private void IndicatorButtonsPanel_Selected(object sender, SelectionChangedEventArgs e)
@@ -557,13 +557,13 @@ namespace QUABERIX.Component.Quote
             if (item == null) return;
             // If an indicator is already shown, the click only highlights its sub-pane. Pane 0
             // never gets a border.
-            if (tUuPPEPoKTM != null && tUuPPEPoKTM.FirstOrDefault(t => t.Panel.IndicatorName == item) != null)
+            if (indicatorChartPanels != null && indicatorChartPanels.FirstOrDefault(t => t.Panel.IndicatorName == item) != null)
             {
-                foreach (var panel in tUuPPEPoKTM)
+                foreach (var panel in indicatorChartPanels)
                 {
                     panel.Panel.ShowSelectedBorder = false;
                 }
-                var indicator = tUuPPEPoKTM.FirstOrDefault(t => t.Panel.IndicatorName == item);
+                var indicator = indicatorChartPanels.FirstOrDefault(t => t.Panel.IndicatorName == item);
                 if (indicator != null && indicator.Panel.Index != 0)
                 {
                     indicator.Panel.ShowSelectedBorder = true;
@@ -571,15 +571,15 @@ namespace QUABERIX.Component.Quote
                 return;
             }
             // Selecting the overlay that is already active on the main chart does nothing.
-            if (B5lPWzu5eDI != null && B5lPWzu5eDI.Name == item)
+            if (currentIndicator != null && currentIndicator.Name == item)
             {
                 return;
             }
             // The pane layout is enlarged before the new indicator is added, and the button is
             // marked as selected.
-            if (mKYPPb7iTwU < FCVPWGlh6fS)
+            if (currentWindowNum < defaultPanes)
             {
-                SetModelByIndicatorAdd(FCVPWGlh6fS);
+                SetModelByIndicatorAdd(defaultPanes);
                 IndicatorButtonsPanel.SetIndicatorSelectedStaus(item);
             }
             // MA and SAR·FM are overlays on the main chart, not sub-pane indicators.
@@ -594,14 +594,14 @@ namespace QUABERIX.Component.Quote
                 ResetPanelHeight();
             }
 
-            m0LPPGX4RQl?.Invoke(sender, e);
+            indicatorSelectionChangedHandler?.Invoke(sender, e);
 
             // 统计信息 - 修改
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.UpdateFormulae,
+            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.QuoteChart,
                 new KeyValuePair<string, object>("ModuleName", "常规指标"),
                 new KeyValuePair<string, object>("ModuleItemName", "选择" + item + "指标"),
-                new KeyValuePair<string, object>("登录方式", IYCzpMOiC4 + "用户" + byezJNjQes),
-                new KeyValuePair<string, object>("登录来源", qMrzQQVZcG ?? ""));
+                new KeyValuePair<string, object>("登录方式", currentProdCode + "用户" + currentMarketCode),
+                new KeyValuePair<string, object>("登录来源", qCodeText ?? ""));
         }
 
         private void IndicatorN_FM_SAR_MA(string item)
@@ -615,21 +615,21 @@ namespace QUABERIX.Component.Quote
             if (item == "MA")
             {
                 //去除特殊指标
-                if (DCQPP3Vpmyu != null)
+                if (previewMainIndicator != null)
                 {
-                    Chart.RemoveSeries(DCQPP3Vpmyu);
-                    DCQPP3Vpmyu = null;
+                    Chart.RemoveSeries(previewMainIndicator);
+                    previewMainIndicator = null;
                 }
-                if (oLNPPfmMDO2 != null)
+                if (previewSubIndicator != null)
                 {
-                    Chart.RemoveSeries(oLNPPfmMDO2);
-                    oLNPPfmMDO2 = null;
+                    Chart.RemoveSeries(previewSubIndicator);
+                    previewSubIndicator = null;
                 }
 
-                if (gSxPPZNr2TS != null)
+                if (previewInfoIndicator != null)
                 {
-                    Chart.RemoveSeries(gSxPPZNr2TS);
-                    gSxPPZNr2TS = null;
+                    Chart.RemoveSeries(previewInfoIndicator);
+                    previewInfoIndicator = null;
                 }
                 //增加MA、FM、SAR
                 AddMASAR();
@@ -638,27 +638,27 @@ namespace QUABERIX.Component.Quote
             else if (item == "SAR·FM")
             {
                 //去除特殊指标
-                if (B5lPWzu5eDI != null)
+                if (currentIndicator != null)
                 {
-                    Chart.RemoveSeries(B5lPWzu5eDI);
-                    B5lPWzu5eDI = null;
+                    Chart.RemoveSeries(currentIndicator);
+                    currentIndicator = null;
                 }
 
-                if (DCQPP3Vpmyu != null)
+                if (previewMainIndicator != null)
                 {
-                    Chart.RemoveSeries(DCQPP3Vpmyu);
-                    DCQPP3Vpmyu = null;
+                    Chart.RemoveSeries(previewMainIndicator);
+                    previewMainIndicator = null;
                 }
-                if (oLNPPfmMDO2 != null)
+                if (previewSubIndicator != null)
                 {
-                    Chart.RemoveSeries(oLNPPfmMDO2);
-                    oLNPPfmMDO2 = null;
+                    Chart.RemoveSeries(previewSubIndicator);
+                    previewSubIndicator = null;
                 }
 
-                if (gSxPPZNr2TS != null)
+                if (previewInfoIndicator != null)
                 {
-                    Chart.RemoveSeries(gSxPPZNr2TS);
-                    gSxPPZNr2TS = null;
+                    Chart.RemoveSeries(previewInfoIndicator);
+                    previewInfoIndicator = null;
                 }
                 AddMAFM();
             }

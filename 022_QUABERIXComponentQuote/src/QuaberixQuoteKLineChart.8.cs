@@ -34,13 +34,13 @@ namespace  QUABERIX.Component.Quote
         /// </summary>
         private void ApplyDefaultVolIndicator()
         {
-            if (m_mainPanel != null)
+            if (mainPanel != null)
             {
                 // Adds the default volume bars on the main panel, coloured from the theme's rise
                 // and fall resources.
-                m_defaultVol = Chart.AddIndicator(IndicatorType.Default, ApplyDefaultVolColorLocation.Location, Chart.GetPanelByIndex(m_mainPanel.Index), true);
-                m_defaultVol.DownColor = StockChartHelper.GetResource(ApplyDefaultVolColorLocation.DownColorKey).Color;
-                m_defaultVol.UpColor = StockChartHelper.GetResource(ApplyDefaultVolColorLocation.UpColorKey).Color;
+                defaultVolIndicator = Chart.AddIndicator(IndicatorType.Default, ApplyDefaultVolColorLocation.Location, Chart.GetPanelByIndex(mainPanel.Index), true);
+                defaultVolIndicator.DownColor = StockChartHelper.GetResource(ApplyDefaultVolColorLocation.DownColorKey).Color;
+                defaultVolIndicator.UpColor = StockChartHelper.GetResource(ApplyDefaultVolColorLocation.UpColorKey).Color;
                 Chart.Update();
             }
 
@@ -51,23 +51,23 @@ namespace  QUABERIX.Component.Quote
         /// </summary>
         private void SaveSelectedIndicators()
         {
-            if (m_indicatorChartPanels != null)
+            if (indicatorChartPanels != null)
             {
-                foreach (IndicatorChartPanel item in m_indicatorChartPanels)
+                foreach (IndicatorChartPanel item in indicatorChartPanels)
                 {
                     // Each name is added only once; sub-panel indicators are stored as non-main
                     // and the main indicator as main.
-                    if (!m_selectedInds.Exists(ind => ind.Name == item.IndicatorInfo.Alias))
+                    if (!selectedIndicators.Exists(ind => ind.Name == item.IndicatorInfo.Alias))
                     {
-                        m_selectedInds.Add(new IndicatorModel(item.IndicatorInfo.Alias, string.Empty, false));
+                        selectedIndicators.Add(new IndicatorModel(item.IndicatorInfo.Alias, string.Empty, false));
                     }
                 }
             }
-            if (m_mainIndicator != null && !m_selectedInds.Exists(ind => ind.Name == m_mainIndicator.Name))
+            if (currentIndicator != null && !selectedIndicators.Exists(ind => ind.Name == currentIndicator.Name))
             {
-                m_selectedInds.Add(new IndicatorModel(m_mainIndicator.Name, string.Empty, true));
+                selectedIndicators.Add(new IndicatorModel(currentIndicator.Name, string.Empty, true));
             }
-            StockChartHelper.SaveSelectedIndicatorFile(m_selectedInds);
+            StockChartHelper.SaveSelectedIndicatorFile(selectedIndicators);
         }
 
         /// <summary>
@@ -108,14 +108,14 @@ namespace  QUABERIX.Component.Quote
                 // without a change.
                 if (!IsExchangeIndex && !IsCITICBondFutures && !IsNEEQConvertibleBond && !IsCCCCIFutures)
                 {
-                    this.m_klineStyle = type;
+                    this.currentSeriesType = type;
                 }
                 else if (type != SeriesTypeEnum.CandleWithSolidBody)
                 {
                     return;
                 }
 
-                foreach (ModulusFE.Series item in m_varietySeriesArr)
+                foreach (ModulusFE.Series item in totalSeries)
                 {
                     item.SeriesType = type;
                 }
@@ -126,7 +126,7 @@ namespace  QUABERIX.Component.Quote
                 else
                     Chart.CandleUpHollow = true;
 
-                List<VarietyInfo> list = this.m_varietySuperpositionObj.GetVarietyInfo(new QuoteCode { ProdCode = m_prodCode, MarketCode = m_marketCode });
+                List<VarietyInfo> list = this.currentVariety.GetVarietyInfo(new QuoteCode { ProdCode = currentProdCode, MarketCode = currentMarketCode });
                 string key = string.Empty;
                 // Overlaid instruments follow the main candle style. Their series are looked up by
                 // the key built from code, name and the exchange part of the market code, meaning
@@ -135,7 +135,7 @@ namespace  QUABERIX.Component.Quote
                 {
                     //品种叠加序列 修改风格 不显示空心的那种例如 双柱 宝塔线  并且已K线属性同步 
                     string exchange = varietyInfo.MarketCode.Split('.')[0];
-                    key = this.m_varietySuperpositionObj.GetVarietyInfoKey(new string[] { varietyInfo.ProdCode, varietyInfo.Name, exchange });
+                    key = this.currentVariety.GetVarietyInfoKey(new string[] { varietyInfo.ProdCode, varietyInfo.Name, exchange });
                     if (!string.IsNullOrEmpty(key))
                     {
                         IEnumerable<Series> seriesList = Chart.GetAllSeriesByName(key);
@@ -152,7 +152,7 @@ namespace  QUABERIX.Component.Quote
             }
             catch (Exception ex)
             {
-                Logger.LogException(ex);
+                QuoteLogger.Logger.LogException(ex);
             }
 
         }
@@ -163,10 +163,10 @@ namespace  QUABERIX.Component.Quote
         /// <param name="type">类型</param>
         public void UpdateChartType(StockChartType type)
         {
-            m_currentChartType = type;
-            if (m_updateChartHandler != null)
+            stockChartType = type;
+            if (KlineTypeChanagedEventHandler != null)
             {
-                m_updateChartHandler(this, new EventArgs());
+                KlineTypeChanagedEventHandler(this, new EventArgs());
             }
         }
 
@@ -177,13 +177,13 @@ namespace  QUABERIX.Component.Quote
         /// <param name="e">事件参数</param>
         public void VarietySuperpositionChanged(object sender, VarietySuperpositionChangedEventArgs e)
         {
-            if (this.m_varietySuperpositionObj == null)
+            if (this.currentVariety == null)
             {
                 return;
             }
 
-            QuoteCode qc = new QuoteCode(m_prodCode, m_marketCode);
-            List<VarietyInfo> vList = this.m_varietySuperpositionObj.GetVarietyInfo(qc);
+            QuoteCode qc = new QuoteCode(currentProdCode, currentMarketCode);
+            List<VarietyInfo> vList = this.currentVariety.GetVarietyInfo(qc);
             // 叠加
             e.VarietySuperpositionList.ForEach(v => SuperpositionVariety(v));
 
@@ -195,32 +195,32 @@ namespace  QUABERIX.Component.Quote
                 // operator finds it equal.
                 if (!e.VarietySuperpositionList.Exists(v2 => v2 == v))
                 {
-                    this.m_varietySuperpositionObj.UnSuperpositionVariety(qc, v, true);
+                    this.currentVariety.UnSuperpositionVariety(qc, v, true);
                 }
             }
             // Rereads the overlay list after the changes so the right axis mode matches what is
             // now shown.
-            SetChartRightYStyle(this.m_varietySuperpositionObj.GetVarietyInfo(qc));
+            SetChartRightYStyle(this.currentVariety.GetVarietyInfo(qc));
         }
 
         internal void SetChartRightYStyle(List<VarietyInfo> vList)
         {
-            if (m_mainPanel != null && vList != null)
+            if (mainPanel != null && vList != null)
             {
                 // With no overlays the right axis shows percentages coloured from the first
                 // instrument's base value. With overlays it shows plain values aligned to the base
                 // value, so several instruments can share one scale.
                 if (vList.Count == 0)
                 {
-                    m_mainPanel.RightYAxisDisplayMode = YAxisDisplayMode.ValueAsPercentage;
-                    m_mainPanel.YAxisColorsBaseOnValue = m_firstCodeBaseValue.ToDouble();
-                    m_mainPanel.IsYAxisAlignToBaseValue = false;
+                    mainPanel.RightYAxisDisplayMode = YAxisDisplayMode.ValueAsPercentage;
+                    mainPanel.YAxisColorsBaseOnValue = chartBaseLineValue.ToDouble();
+                    mainPanel.IsYAxisAlignToBaseValue = false;
                 }
                 else
                 {
-                    m_mainPanel.RightYAxisDisplayMode = YAxisDisplayMode.NormalVaue;
-                    m_mainPanel.YAxisColorsBaseOnValue = null;
-                    m_mainPanel.IsYAxisAlignToBaseValue = true;
+                    mainPanel.RightYAxisDisplayMode = YAxisDisplayMode.NormalVaue;
+                    mainPanel.YAxisColorsBaseOnValue = null;
+                    mainPanel.IsYAxisAlignToBaseValue = true;
                 }
                 Chart.Update();
             }
@@ -253,11 +253,11 @@ namespace  QUABERIX.Component.Quote
                     IList<KLineInfo> klineInfos = null;
                     if (isSpotIndex)
                     {
-                        klineInfos = ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffsetWithType(varietyInfo.ProdCode, varietyInfo.MarketCode, BusinessType.NormalKLine, kLinePeriod, offsetForBase, currOffsetTime, dataCount, SearchDirection.Before, RightRecoveryMode, null);
+                        klineInfos = ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffsetWithType(varietyInfo.ProdCode, varietyInfo.MarketCode, BusinessType.NormalKLine, kLinePeriod, offsetForBase, currOffsetTime, dataCount, SearchDirection.Backward, RightRecoveryMode, null);
                     }
                     else
                     {
-                        klineInfos = ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffset(varietyInfo.ProdCode, varietyInfo.MarketCode, kLinePeriod, offsetForBase, currOffsetTime, dataCount, SearchDirection.Before, RightRecoveryMode, null);
+                        klineInfos = ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffset(varietyInfo.ProdCode, varietyInfo.MarketCode, kLinePeriod, offsetForBase, currOffsetTime, dataCount, SearchDirection.Backward, RightRecoveryMode, null);
                     }
                     // Each batch is appended after the earlier ones, so the returned list is made
                     // of batches running back in time and is not sorted from oldest to newest.
@@ -280,7 +280,7 @@ namespace  QUABERIX.Component.Quote
             {
                 // Any failure returns whatever was fetched before it, so callers may get a partial
                 // list or an empty one.
-                Logger.LogException(ex);
+                QuoteLogger.Logger.LogException(ex);
             }
             return list;
         }
@@ -292,7 +292,7 @@ namespace  QUABERIX.Component.Quote
         public async void SuperpositionVariety(VarietyInfo varietyInfo)
         {
             // Adds the overlay with no data, and its bars arrive later through the data callback.
-            MainSheet.AddVarietySeries(varietyInfo, null);
+            AddVarietySeries(varietyInfo, null);
             this.Chart.Update();
             Chart.Update();
         }
@@ -306,24 +306,24 @@ namespace  QUABERIX.Component.Quote
             KLinePeriod kLinePeriod;
             // Works only when the chart type name matches a KLinePeriod name; other types load
             // nothing.
-            if (!Enum.TryParse<KLinePeriod>(m_currentChartType.ToString(), out kLinePeriod))
+            if (!Enum.TryParse<KLinePeriod>(stockChartType.ToString(), out kLinePeriod))
             {
                 return;
             }
-            QuoteCode qc = new QuoteCode(m_prodCode, m_marketCode);
-            List<VarietyInfo> vList = m_varietySuperpositionObj.GetVarietyInfo(qc);
+            QuoteCode qc = new QuoteCode(currentProdCode, currentMarketCode);
+            List<VarietyInfo> vList = currentVariety.GetVarietyInfo(qc);
             if (vList != null && 0 < vList.Count)
             {
                 try
                 {
                     foreach (VarietyInfo item in vList)
                     {
-                        ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffset(item.ProdCode, item.MarketCode, kLinePeriod, dateTime.ToDate(), dateTime.ToKLineTime(), StockChartProperties.GetKLineDataCount(this), SearchDirection.Before, RightRecoveryMode, (s, d, l) => ReceiveSultiCompareData(item, l));
+                        ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffset(item.ProdCode, item.MarketCode, kLinePeriod, dateTime.ToDate(), dateTime.ToKLineTime(), StockChartProperties.GetKLineDataCount(this), SearchDirection.Backward, RightRecoveryMode, (s, d, l) => ReceiveSultiCompareData(item, l));
                     }
                 }
                 catch (Exception ex)
                 {
-                    Logger.LogException(ex);
+                    QuoteLogger.Logger.LogException(ex);
                 }
             }
         }
@@ -335,7 +335,7 @@ namespace  QUABERIX.Component.Quote
         /// <param name="klineinfo">K线数据</param>
         private void ReceiveSultiCompareData(VarietyInfo varietyInfo, IList<KLineInfo> klineinfo)
         {
-            MainSheet.AddVarietySeries(varietyInfo, klineinfo);
+            AddVarietySeries(varietyInfo, klineinfo);
             Chart.Update();
         }
 
@@ -354,7 +354,7 @@ namespace  QUABERIX.Component.Quote
             string exchange = string.IsNullOrEmpty(varietyInfo.MarketCode) ? string.Empty : varietyInfo.MarketCode.Split('.')[0];
             // Removes every series stored under the instrument key, one at a time, until none
             // remain, because one overlay can hold more than one series.
-            while ((series = Chart.GetAllSeriesByName(m_varietySuperpositionObj.GetVarietyInfoKey(varietyInfo.ProdCode, varietyInfo.Name, exchange)).FirstOrDefault()) != null)
+            while ((series = Chart.GetAllSeriesByName(currentVariety.GetVarietyInfoKey(varietyInfo.ProdCode, varietyInfo.Name, exchange)).FirstOrDefault()) != null)
             {
                 color = series.StrokeColor;
                 Chart.RemoveSeries(series);
@@ -363,7 +363,7 @@ namespace  QUABERIX.Component.Quote
             // overlay can use it again.
             if (color != null)
             {
-                m_colorFactory.RemoveVarietyColor(color.Value);
+                colorFactory.RemoveVarietyColor(color.Value);
             }
             Chart.Melt();
             Chart.Update(false);
@@ -376,7 +376,7 @@ namespace  QUABERIX.Component.Quote
                 // Restyles the panels directly only when no instrument is loaded. In every case
                 // the chart is then reloaded, which presumably styles panels for a loaded
                 // instrument.
-                if (string.IsNullOrEmpty(this.m_prodCode) || string.IsNullOrEmpty(this.m_marketCode))
+                if (string.IsNullOrEmpty(this.currentProdCode) || string.IsNullOrEmpty(this.currentMarketCode))
                 {
 
                     Chart.HideStatistic();
@@ -407,8 +407,8 @@ namespace  QUABERIX.Component.Quote
         {
             // Rebuilds the choice list in a fixed order: amount first, balance second, turnover
             // ratio last, each present only if this instrument's config lists it.
-            m_isAmountIndicatorCheck = ComponentFieldsConfigOper.Instance.ExistsIndicator(VolIndicator.Amount, this.m_marketCode, this.m_prodCode);
-            if (m_isAmountIndicatorCheck)
+            isAmountIndicatorChecked = ComponentFieldsConfigOper.Instance.ExistsIndicator(VolIndicator.Amount, this.currentMarketCode, this.currentProdCode);
+            if (isAmountIndicatorChecked)
             {
                 if (!VolIndicators.Contains(VolIndicator.Amount))
                     VolIndicators.Insert(0, VolIndicator.Amount);
@@ -419,17 +419,17 @@ namespace  QUABERIX.Component.Quote
             }
 
 
-            m_isBalanceIndicatorCheck = ComponentFieldsConfigOper.Instance.ExistsIndicator(VolIndicator.Balance, m_marketCode, m_prodCode);
-            if (m_isBalanceIndicatorCheck)
+            isBalanceIndicatorChecked = ComponentFieldsConfigOper.Instance.ExistsIndicator(VolIndicator.Balance, currentMarketCode, currentProdCode);
+            if (isBalanceIndicatorChecked)
             {
                 if (!VolIndicators.Contains(VolIndicator.Balance))
-                    VolIndicators.Insert(m_isAmountIndicatorCheck ? 1 : 0, VolIndicator.Balance);
+                    VolIndicators.Insert(isAmountIndicatorChecked ? 1 : 0, VolIndicator.Balance);
             }
             else
             {
                 VolIndicators.Remove(VolIndicator.Balance);
             }
-            if (ComponentFieldsConfigOper.Instance.ExistsIndicator(VolIndicator.TurnoverRatio, m_marketCode, m_prodCode))
+            if (ComponentFieldsConfigOper.Instance.ExistsIndicator(VolIndicator.TurnoverRatio, currentMarketCode, currentProdCode))
             {
                 if (!VolIndicators.Contains(VolIndicator.TurnoverRatio))
                     VolIndicators.Add(VolIndicator.TurnoverRatio);
@@ -438,7 +438,7 @@ namespace  QUABERIX.Component.Quote
             {
                 VolIndicators.Remove(VolIndicator.TurnoverRatio);
             }
-            object menuItemValue = UserContext.MenuManager.GetMenuItemValue(StockChartProperties.GetMenuGroupName(this), MenuItemType.HandleCTZ);
+            object menuItemValue = UserContext.MenuManager.GetMenuItemValue(StockChartProperties.GetMenuGroupName(this), MenuItemType.VolIndicator);
             // A saved menu choice wins when it is still in the list. Otherwise the first entry is
             // used, and with an empty list FirstOrDefault gives the enum default.
             if (menuItemValue is VolIndicator)
@@ -446,18 +446,18 @@ namespace  QUABERIX.Component.Quote
                 VolIndicator volIndicator = (VolIndicator)menuItemValue;
                 if (VolIndicators.Contains(volIndicator))
                 {
-                    m_currentVolIndicator = volIndicator;
+                    volIndicator = volIndicator;
                 }
                 else
                 {
-                    m_currentVolIndicator = VolIndicators.FirstOrDefault();
+                    volIndicator = VolIndicators.FirstOrDefault();
                 }
             }
             else
             {
-                if (!VolIndicators.Contains(m_currentVolIndicator))
+                if (!VolIndicators.Contains(volIndicator))
                 {
-                    m_currentVolIndicator = VolIndicators.FirstOrDefault();;
+                    volIndicator = VolIndicators.FirstOrDefault();;
                 }
             }
         }
@@ -469,14 +469,14 @@ namespace  QUABERIX.Component.Quote
         /// <param name="reset">重置数据</param>
         private void AddVolIndicator(bool reset = true)
         {
-            if (m_volumePanel == null) return;
-            if (m_currentKLineInfo != null)
+            if (volumePanel == null) return;
+            if (kLineInfos != null)
             {
-                if (m_volumeSeries != null)
+                if (volumeSeries != null)
                 {
                     // Removes the indicator added for the previous title before adding the one for
                     // the new choice, so the panel never holds both.
-                    switch (m_volumeSeries.Title)
+                    switch (volumeSeries.Title)
                     {
                         case TITLE_AMOUNT:
                             Chart.RemoveSeries(IndicatorHandle.TitleAmountHandle);
@@ -487,15 +487,15 @@ namespace  QUABERIX.Component.Quote
                     }
                 }
 
-                switch (m_currentVolIndicator)
+                switch (volIndicator)
                 {
                     case VolIndicator.Amount:
                         // Amount and balance show whole numbers; turnover ratio below shows two
                         // decimals.
-                        m_volumeSeries.Pricesion = 0;
-                        m_volumePanel.FormatYValueString = ResourceStrings.VolumeFormatPrefix + m_volumeSeries.Pricesion.ToString() + ResourceStrings.VolumeFormatSuffix;
-                        m_volumeSeries.Title = TITLE_AMOUNT;
-                        Indicator indAmount = Chart.AddIndicator(IndicatorHandle.TitleAmountHandle, IndicatorHandle.TitleAmountHandle, m_volumePanel);
+                        volumeSeries.Pricesion = 0;
+                        volumePanel.YAxisScalePrecision = volumeSeries.Pricesion;
+                        volumeSeries.Title = TITLE_AMOUNT;
+                        Indicator indAmount = Chart.AddIndicator(IndicatorHandle.TitleAmountHandle, IndicatorHandle.TitleAmountHandle, volumePanel);
                         List<IndicatorParam> indParamAmount = StockChartHelper.GetIndicatorParams(IndicatorHandle.TitleAmountHandle);
                         if (indParamAmount == null)
                         {
@@ -508,9 +508,9 @@ namespace  QUABERIX.Component.Quote
                         // Without reset only the display settings change.
                         if (reset)
                         {
-                            foreach (KLineInfo k in m_currentKLineInfo)
+                            foreach (KLineInfo k in kLineInfos)
                             {
-                                if (m_isBalanceIndicatorCheck)
+                                if (isBalanceIndicatorChecked)
                                 {
                                     Chart.AppendExtraValue(TITLE_BALANCE, k.DateTime, k.Balance);
                                 }
@@ -519,10 +519,10 @@ namespace  QUABERIX.Component.Quote
                         }
                         break;
                     case VolIndicator.Balance:
-                        m_volumeSeries.Pricesion = 0;
-                        m_volumeSeries.Title = TITLE_BALANCE;
-                        m_volumePanel.FormatYValueString = ResourceStrings.VolumeFormatPrefix + m_volumeSeries.Pricesion.ToString() + ResourceStrings.VolumeFormatSuffix;
-                        Indicator indBalance = Chart.AddIndicator(IndicatorHandle.TitleBalanceHandle, IndicatorHandle.TitleBalanceHandle, m_volumePanel);
+                        volumeSeries.Pricesion = 0;
+                        volumeSeries.Title = TITLE_BALANCE;
+                        volumePanel.YAxisScalePrecision = volumeSeries.Pricesion;
+                        Indicator indBalance = Chart.AddIndicator(IndicatorHandle.TitleBalanceHandle, IndicatorHandle.TitleBalanceHandle, volumePanel);
                         List<IndicatorParam> indParamBalance = StockChartHelper.GetIndicatorParams(IndicatorHandle.TitleBalanceHandle);
                         if (indParamBalance == null) { indParamBalance = StockChartHelper.InitDefaultIndicatorParams(IndicatorHandle.TitleBalanceHandle); }
                         indBalance.SetConfigParameters(indParamBalance);
@@ -531,18 +531,18 @@ namespace  QUABERIX.Component.Quote
                         {
                             // When the SVOL display is on, the balance view plots amount values
                             // instead of balance.
-                            if (m_isShowSvolDisplay)
+                            if (isShowSvolDisplay)
                             {
-                                foreach (KLineInfo k in m_currentKLineInfo)
+                                foreach (KLineInfo k in kLineInfos)
                                 {
                                     Chart.AppendVolumeValue(Chart.Symbol, k.DateTime, k.Amount);
                                 }
                             }
                             else
                             {
-                                foreach (KLineInfo k in m_currentKLineInfo)
+                                foreach (KLineInfo k in kLineInfos)
                                 {
-                                    if (m_isAmountIndicatorCheck)
+                                    if (isAmountIndicatorChecked)
                                     {
                                         Chart.AppendExtraValue(TITLE_AMOUNT, k.DateTime, k.Amount);
                                     }
@@ -553,20 +553,20 @@ namespace  QUABERIX.Component.Quote
                         }
                         break;
                     case VolIndicator.TurnoverRatio:
-                        m_volumeSeries.Pricesion = 2;
-                        m_volumePanel.FormatYValueString = ResourceStrings.TurnoverRatioFormat;
-                        m_volumeSeries.Title = TITLE_TURNOVERRATIO;
+                        volumeSeries.Pricesion = 2;
+                        volumePanel.YAxisScalePrecision = volumeSeries.Pricesion;
+                        volumeSeries.Title = TITLE_TURNOVERRATIO;
                         // Turnover ratio adds no indicator of its own; it only plots the ratio in
                         // the volume series.
                         if (reset)
                         {
-                            foreach (KLineInfo k in m_currentKLineInfo)
+                            foreach (KLineInfo k in kLineInfos)
                             {
-                                if (m_isAmountIndicatorCheck)
+                                if (isAmountIndicatorChecked)
                                 {
                                     Chart.AppendExtraValue(TITLE_AMOUNT, k.DateTime, k.Amount);
                                 }
-                                if (m_isBalanceIndicatorCheck)
+                                if (isBalanceIndicatorChecked)
                                 {
                                     Chart.AppendExtraValue(TITLE_BALANCE, k.DateTime, k.Balance);
                                 }
@@ -589,15 +589,15 @@ namespace  QUABERIX.Component.Quote
         {
             // Appends the newest pushed bar to the series chosen now, using the same choice rules
             // as the full load.
-            if (m_volumePanel != null && m_volumeSeries != null)
+            if (volumePanel != null && volumeSeries != null)
             {
-                switch (m_currentVolIndicator)
+                switch (volIndicator)
                 {
                     case VolIndicator.Amount:
                         Chart.AppendVolumeValue(Chart.Symbol, kLineInfo.DateTime, kLineInfo.Amount);
                         break;
                     case VolIndicator.Balance:
-                        if (m_isShowSvolDisplay)
+                        if (isShowSvolDisplay)
                         {
                             Chart.AppendVolumeValue(Chart.Symbol, kLineInfo.DateTime, kLineInfo.Amount);
                         }
@@ -615,9 +615,9 @@ namespace  QUABERIX.Component.Quote
             // Extra values for the choices not being plotted stay current too, so switching later
             // shows them without a reload. With SVOL on, the balance extra value takes amount, as
             // in the main series.
-            if (m_isBalanceIndicatorCheck && m_currentVolIndicator != VolIndicator.Balance)
+            if (isBalanceIndicatorChecked && volIndicator != VolIndicator.Balance)
             {
-                if (m_isShowSvolDisplay)
+                if (isShowSvolDisplay)
                 {
                     Chart.AppendExtraValue(TITLE_BALANCE, kLineInfo.DateTime, kLineInfo.Amount);
                 }
@@ -627,16 +627,16 @@ namespace  QUABERIX.Component.Quote
                 }
             }
 
-            if (m_isAmountIndicatorCheck && m_currentVolIndicator != VolIndicator.Amount)
+            if (isAmountIndicatorChecked && volIndicator != VolIndicator.Amount)
             {
                 Chart.AppendExtraValue(TITLE_AMOUNT, kLineInfo.DateTime, kLineInfo.Amount);
             }
 
             // The turnover extra value is appended only for day, week and month charts, and only
             // when that info is turned on.
-            if (this.m_currentChartType == StockChartType.Day ||
-                this.m_currentChartType == StockChartType.Week ||
-                this.m_currentChartType == StockChartType.Month)
+            if (this.stockChartType == StockChartType.Day ||
+                this.stockChartType == StockChartType.Week ||
+                this.stockChartType == StockChartType.Month)
             {
                 //显示数据型果,日，周，月，年K线 中显示数据型果"换手率"
                 if (this.ShowTurnoverRatioInfo)
@@ -658,48 +658,48 @@ namespace  QUABERIX.Component.Quote
             // one.
             if (VolIndicators.Count == 0)
             {
-                m_currentIndicatorPanelNum--;
-                m_volumePanel = null;
-                m_volumeSeries = null;
+                defaultPanes--;
+                volumePanel = null;
+                volumeSeries = null;
                 this.Chart.Update();
                 return;
             }
-            if (m_volumePanel == null)
+            if (volumePanel == null)
             {
-                m_volumePanel = Chart.AddChartPanel(ChartPanel.PositionType.Bottom);
-                m_volumePanel.ShowIndicatorCombox = false;
+                volumePanel = Chart.AddChartPanel(ChartPanel.PositionType.Bottom);
+                volumePanel.ShowIndicatorCombox = false;
             }
-            StockChartHelper.SetStyle(m_volumePanel, this);
-            m_volumePanel.SetButton = true;
-            StockChartHelper.SetBackground(m_volumePanel, this.Background);
-            m_volumePanel.DisplayTitleBar = StockChartProperties.GetShowVolumeTitle(this);
-            m_volIndicatorSelector.Height = 20;
+            StockChartHelper.SetStyle(volumePanel, this);
+            volumePanel.SetButton = true;
+            StockChartHelper.SetBackground(volumePanel, this.Background);
+            volumePanel.DisplayTitleBar = StockChartProperties.GetShowVolumeTitle(this);
+            volIndicatorSelector.Height = 20;
             // The selector shows only when there is more than one choice to switch between.
             if (this.VolIndicators.Count == 1)
             {
-                m_volIndicatorSelector.Visibility = Visibility.Collapsed;
+                volIndicatorSelector.Visibility = Visibility.Collapsed;
             }
             else
             {
-                m_volIndicatorSelector.Visibility = Visibility.Visible;
-                if (!m_volumePanel.CustomTitleElements.Contains(m_volIndicatorSelector))
+                volIndicatorSelector.Visibility = Visibility.Visible;
+                if (!volumePanel.CustomTitleElements.Contains(volIndicatorSelector))
                 {
-                    m_volIndicatorSelector.Orientation = System.Windows.Controls.Orientation.Vertical;
-                    m_volumePanel.CustomTitleElements.Add(m_volIndicatorSelector);
+                    volIndicatorSelector.Orientation = System.Windows.Controls.Orientation.Vertical;
+                    volumePanel.CustomTitleElements.Add(volIndicatorSelector);
                 }
             }
             //改变成交量图标题设置事件
-            m_volumePanel.OnSetClick -= m_volumePanelSetClick;
-            m_volumePanel.OnSetClick += m_volumePanelSetClick;
-            m_volumeSeries = Chart.AddVolumeSeries(Chart.Symbol, m_volumePanel.Index, StandSeriesBarType.Line);
+            volumePanel.OnSetClick -= OnVolumePanelSetClick;
+            volumePanel.OnSetClick += OnVolumePanelSetClick;
+            volumeSeries = Chart.AddVolumeSeries(Chart.Symbol, volumePanel.Index, StandSeriesBarType.Line);
             SolidColorBrush solidColorBrush = StockChartHelper.GetResource(VolIndicator2Location) as SolidColorBrush;
             if (solidColorBrush != null)
             {
-                m_volumeSeries.StrokeColor = solidColorBrush.Color;
+                volumeSeries.StrokeColor = solidColorBrush.Color;
             }
             // Passing false sets up only the title and indicator; no data is appended here.
             AddVolIndicator(false);
-            HandleVolumeBitmap(m_volumePanel);
+            HandleVolumeBitmap(volumePanel);
             Chart.Update();
         }
     }

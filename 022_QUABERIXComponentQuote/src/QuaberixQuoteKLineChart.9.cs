@@ -25,20 +25,12 @@ using QUABERIX.QuoteAdapter.QuoteCommon;
 using QUABERIX.Engine.QFormula;
 using QUABERIX.Tool.QFormulaTool;
 using ModulusFE;
-using ModulusFE.Lattices;
 using ModulusFE.LineStudies;
 using Application = System.Windows.Application;
 using QUABERIX.Adapter.Information;
-using ModulusFE.Misc;
-using HsChartType = ModulusFE.ChartType;
-using ModulusFE.Studies;
-using ModulusFE.Annotations;
-using Variable = ModulusFE.Variable;
-using ModulusFE.Drawing;
 using System.Drawing.Imaging;
 using QUABERIX.Common.Controls;
 using QUABERIX.Common.Models.Quote;
-using L_ = QUABERIX.Component.Quote.Locale.QuaberixComponentQuoteLocale;
 using System.Windows.Media.Effects;
 using QUABERIX.Component.Quote.Common;
 using System.Collections;
@@ -56,18 +48,18 @@ namespace QUABERIX.Component.Quote
 
             // Holds the candle indexes already marked, so dates that resolve to the same nearest
             // candle get only one marker.
-            this.J4sPP6I6hp8 = new List<int>();
+            this.selectedIndexes = new List<int>();
             try
             {
                 // The fetch runs off the UI thread; an empty or null result leaves the chart
                 // without markers.
-                var exeRightGroups = await Task.Run(() => this.uOIPBf45Qm.GetExeRightInfoListRelation(quoteList, BusinessType.Hkex, MarketBusinessType.HK_STOCK, ES_ExchangeRightsType.Backward));
+                var exeRightGroups = await Task.Run(() => QuaberixContext.QuoteAdapter.GetExeRights(quoteList));
                 if (exeRightGroups == null || exeRightGroups.Count == 0) return;
 
-                FUuPWJCD9if = exeRightGroups.FirstOrDefault()?.ExeRightInfoArray;
-                if(FUuPWJCD9if == null || FUuPWJCD9if.Count == 0)  return ;
+                exeRightInfos = exeRightGroups.FirstOrDefault()?.ExeRightInfoArray;
+                if(exeRightInfos == null || exeRightInfos.Count == 0)  return ;
 
-                foreach (var exeRightInfo in this.FUuPWJCD9if)
+                foreach (var exeRightInfo in this.exeRightInfos)
                 {
                     // Only ex-rights dates on or after the given date are marked; dates are
                     // compared as integers in the formatted date pattern.
@@ -75,14 +67,14 @@ namespace QUABERIX.Component.Quote
                     {
                         // Snaps the date to the nearest existing candle, so dates without a candle
                         // still land on the chart.
-                        int index = this.Chart.GetTimeStampIndexNear(this.aWQBlq4slM(exeRightInfo.Date.ToString()));
-                        if (!this.J4sPP6I6hp8.Contains(index))
+                        int index = this.Chart.GetTimeStampIndexNear(this.ConvertStringToDateTime(exeRightInfo.Date.ToString()));
+                        if (!this.selectedIndexes.Contains(index))
                         {
-                            this.J4sPP6I6hp8.Add(index);
-                            var hline = this.Chart.AddPayoutText(HTXaUWJ1MlLXw93WhWes.lRYeG0VevnH, Guid.NewGuid().ToString(), new SolidColorBrush(Color.FromArgb(255, 255, 51, 85)), 12, 0, exeRightInfo.Date);
+                            this.selectedIndexes.Add(index);
+                            var hline = this.Chart.AddPayoutText(HTXaUWJ1MlLXw93WhWes.lRYeG0VevnH, Guid.NewGuid().ToString(), new SolidColorBrush(Color.FromArgb(255, 255, 51, 85)), 12, 0, this.ConvertStringToDateTime(exeRightInfo.Date.ToString()));
                             hline.IsContextMenuDisabled = true;
-                            hline.MouseEnter += this.hETBf3uDyQ;
-                            hline.MouseLeave += this.WXHB3i22wy;
+                            hline.MouseEnter += this.ShowPayoutInfo;
+                            hline.MouseLeave += this.HidePayoutInfo;
                             hline.Offset = new Point(-4, 0);
                             // Anchors both ends of the text at the candle index.
                             hline.SetXYValues(index, 0, index, 0);
@@ -109,12 +101,12 @@ namespace QUABERIX.Component.Quote
             // A null snapshot resets the title panel.
             if (quoteSnapshot == null)
             {
-                this.E7LAJWUKxy();
+                this.ResetTitlePanel();
                 return;
             }
             // Drops snapshots for another product, so a late snapshot cannot overwrite the title
             // after the code has changed; the market may match either by market code or by MIC.
-            if (quoteSnapshot.ProdCode != this.IYCzpMOiC4 || (quoteSnapshot.MarketCode != this.byezJNjQes && quoteSnapshot.Mic != this.byezJNjQes))
+            if (quoteSnapshot.ProdCode != this.currentProdCode || (quoteSnapshot.MarketCode != this.currentMarketCode && quoteSnapshot.Mic != this.currentMarketCode))
             {
                 return;
             }
@@ -148,7 +140,7 @@ namespace QUABERIX.Component.Quote
                 if (quoteSnapshot.LastPrice == 0)
                 {
                     var period = default(KLinePeriod);
-                    if (!Enum.TryParse<KLinePeriod>(this.NYBzNywTWx.ToString(), out period))
+                    if (!Enum.TryParse<KLinePeriod>(this.stockChartType.ToString(), out period))
                     {
                         return;
                     }
@@ -156,7 +148,7 @@ namespace QUABERIX.Component.Quote
                     IList<KLineInfo> kLineInfos = new List<KLineInfo>();
                     try
                     {
-                        kLineInfos = await Task.Run(() => this.GetKLines(prodCode: this.IYCzpMOiC4, marketCode: this.byezJNjQes, period: period, count: 500));
+                        kLineInfos = await Task.Run(() => this.GetKLines(prodCode: this.currentProdCode, marketCode: this.currentMarketCode, period: period, count: 500));
                     }
                     catch (Exception ex)
                     {
@@ -189,7 +181,7 @@ namespace QUABERIX.Component.Quote
                     // Takes the best-price entry whose type matches its own flag and whose
                     // exchange matches the snapshot's exchange; with no match all three title
                     // values stay unset.
-                    var item = bestPrice.Where(it => it.qVfldEURaNra == (int)it.DataType).ToList().FirstOrDefault(it => it.ExchangeCode == quoteSnapshot.ExchangeCode);
+                    var item = bestPrice.FirstOrDefault(it => it.BusinessType == (int)BusinessType.LastPrice);
                     if (item != null)
                     {
                         // Log10 of zero is negative infinity, so a zero price skips the cap and
@@ -212,7 +204,7 @@ namespace QUABERIX.Component.Quote
                             changePercent = item.ChangePct.ToString(PE4Jt1US0w5.GSKKEpkQCgNr);
                             // In this mode the change is shown scaled by 100 with a suffix, and
                             // the percentage text is not passed to the title.
-                            if (this.dd2PWvLQfyj)
+                            if (this.IsMMCFESBuyBack)
                             {
                                 priceChange = (item.PriceChange * 100).ToString(PE4Jt1US0w5.GSKKEpkQCgNr) + HTXaUWJ1MlLXw93WhWes.DTOwq;
                             }
@@ -228,7 +220,7 @@ namespace QUABERIX.Component.Quote
                 // empty values.
                 if (lastPrice == null && changePercent == null && priceChangeRol == QuoteUtil.NoData)
                 {
-                    this.E7LAJWUKxy();
+                    this.ResetTitlePanel();
                     return;
                 }
             }
@@ -241,7 +233,7 @@ namespace QUABERIX.Component.Quote
             }
             else if (priceChangeRol > decimal.Zero)
             {
-                if (this.dd2PWvLQfyj)
+                if (this.IsMMCFESBuyBack)
                 {
                     this.TitlePanelUpdated?.Invoke(lastPrice, null, HTXaUWJ1MlLXw93WhWes.GN40E + priceChange);
                 }
@@ -252,7 +244,7 @@ namespace QUABERIX.Component.Quote
             }
             else
             {
-                if (this.dd2PWvLQfyj)
+                if (this.IsMMCFESBuyBack)
                 {
                     this.TitlePanelUpdated?.Invoke(lastPrice, null, priceChange);
                 }
@@ -264,14 +256,14 @@ namespace QUABERIX.Component.Quote
             }
         }
 
-        private async void ReloadKLines(bool isRecovery)
+        public async void ReloadChart(bool isRecovery)
         {
             // Without a product, market or chart there is nothing to load.
-            if (string.IsNullOrEmpty(this.IYCzpMOiC4) || string.IsNullOrEmpty(this.byezJNjQes) || this.Chart == null)
+            if (string.IsNullOrEmpty(this.currentProdCode) || string.IsNullOrEmpty(this.currentMarketCode) || this.Chart == null)
             {
                 return;
             }
-            if (this.pp5z58kjV8)
+            if (this.isHistoryMode)
             {
                 return;
             }
@@ -279,14 +271,14 @@ namespace QUABERIX.Component.Quote
             var klineDataCount = StockChartProperties.GetKLineDataCount(this);
             // Cancels and disposes the previous request's source before creating a new one, so
             // only the latest call can pass the cancellation check after the await.
-            this.gqAPWhHBcGT?.Cancel();
-            this.gqAPWhHBcGT?.Dispose();
-            this.gqAPWhHBcGT = new CancellationTokenSource();
-            CancellationToken token = this.gqAPWhHBcGT.Token;
+            this.requestCancellation?.Cancel();
+            this.requestCancellation?.Dispose();
+            this.requestCancellation = new CancellationTokenSource();
+            CancellationToken token = this.requestCancellation.Token;
             // Runs before the period parse, so it takes effect even when the parse fails and
             // nothing is loaded.
-            this.gpLBP520JD();
-            if (!Enum.TryParse<KLinePeriod>(this.NYBzNywTWx.ToString(), out var period))
+            this.LoadVolIndicatorHistoryData();
+            if (!Enum.TryParse<KLinePeriod>(this.stockChartType.ToString(), out var period))
             {
                 return;
             }
@@ -297,11 +289,11 @@ namespace QUABERIX.Component.Quote
                 var klineBusinessType = this.KlineBusinessType;
                 if (klineBusinessType == BusinessType.Hkex)
                 {
-                    kLineInfos = await Task.Run(() => this.GetKLines(prodCode: this.IYCzpMOiC4, marketCode: this.byezJNjQes, period: period, count: klineDataCount));
+                    kLineInfos = await Task.Run(() => this.GetKLines(prodCode: this.currentProdCode, marketCode: this.currentMarketCode, period: period, count: klineDataCount));
                 }
                 else
                 {
-                    kLineInfos = await Task.Run(() => this.GetKLines(prodCode: this.IYCzpMOiC4, marketCode: this.byezJNjQes, period: period, count: klineDataCount, businessType: klineBusinessType));
+                    kLineInfos = await Task.Run(() => this.GetKLines(prodCode: this.currentProdCode, marketCode: this.currentMarketCode, period: period, count: klineDataCount, businessType: klineBusinessType));
                 }
             }
             catch (Exception ex)
@@ -321,10 +313,10 @@ namespace QUABERIX.Component.Quote
 
             // The chart type is stored before the rebuild so the chart is set up for the period
             // just loaded.
-            StockChartProperties.SetKlineChartType(this, this.NYBzNywTWx);
-            this.a3bBg3sHW0();
-            this.InitChart(this.qMrzQQVZcG, this.IYCzpMOiC4, this.byezJNjQes, kLineInfos, this.NYBzNywTWx, isRecovery);
-            this.OEsPWNCG9hR.VolIndicator = this.znXPWmi1I6Z;
+            StockChartProperties.SetKlineChartType(this, this.stockChartType);
+            this.LoadUserConfiguration();
+            this.InitChart(this.qCodeText, this.currentProdCode, this.currentMarketCode, kLineInfos, this.stockChartType, isRecovery);
+            this.volIndicatorSelector.VolIndicator = this.volIndicator;
         }
     }
 }

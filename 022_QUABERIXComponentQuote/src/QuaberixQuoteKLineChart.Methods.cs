@@ -7,7 +7,6 @@ using QUABERIX.Core;
 using LiveCharts.Wpf;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using ModulusFE;
-using ModulusFE.PerformanceTools;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;
@@ -41,15 +40,15 @@ namespace QUABERIX.Component.Quote
                 // A call that repeats the current product, name, market and period is ignored
                 // unless it comes from a reconnect, which always resubscribes and reloads.
                 if (!isReConnect && currentProdCode == prodCode && currentProdName == prodName &&
-                    currentMarketCode == marketCode && currentChartType == chartType)
+                    currentMarketCode == marketCode && stockChartType == chartType)
                     return;
 
                 // The data-fix timer is created only once per control and fires a single time,
                 // 30000 ms after the first product change; later changes do not restart it.
-                if (timerSubscribe == null && StockChartProperties.GetEnableDataFixTimer(this))
+                if (klineShowEndUpdateTimer == null && StockChartProperties.GetEnableDataFixTimer(this))
                 {
-                    timerSubscribe = new Timer(TimerThreadProc);
-                    timerSubscribe.Change(30000, Timeout.Infinite);
+                    klineShowEndUpdateTimer = new Timer(StartTimer);
+                    klineShowEndUpdateTimer.Change(30000, Timeout.Infinite);
                 }
                 // The old subscription is dropped using the codes still held from the previous
                 // product, so this must run before currentProdCode and currentMarketCode are
@@ -57,22 +56,22 @@ namespace QUABERIX.Component.Quote
                 await QuoteUtil.UnSubscribeQuote(this, currentProdCode, currentMarketCode);
 
                 // Overlay instruments tied to the previous product are unsubscribed as well, and
-                // their series map is cleared only when varietyObject exists to report them.
-                var unSubInfs = varietyObject?.GetVarietyInfo(new QuoteCode { ProdCode = currentProdCode, MarketCode = currentMarketCode }).Select(item => item.ToQuoteCode()).ToList();
+                // their series map is cleared only when currentVariety exists to report them.
+                var unSubInfs = currentVariety?.GetVarietyInfo(new QuoteCode { ProdCode = currentProdCode, MarketCode = currentMarketCode }).Select(item => new QuoteCode(item.ProdCode, item.MarketCode)).ToList();
                 if (unSubInfs != null)
                 {
                     QuoteUtil.UnSubscribeQuote(this, unSubInfs);
-                    dicSeries.Clear();
+                    codeSeriesDict.Clear();
                 }
 
-                IsFXCFES = marketCode != null && MarketCodeConstant.IsFXCFES(marketCode);
+                isForeignExchange = marketCode != null && MarketCodeConstant.IsFXCFES(marketCode);
 
                 IsExchangeIndex = MarketCodeConstant.IsExchangeIndex(marketCode);
                 IsCITICBondFutures = MarketCodeConstant.IsCITICBondFutures(marketCode);
                 IsCCCCIFutures = MarketCodeConstant.IsCCCCIFutures(marketCode);
                 IsNEEQConvertibleBond = MarketCodeConstant.IsNEEQConvertibleBond(marketCode);
                 var mcEnum = await ComponentFieldsConfigOper.Instance.GetMarketCategoryEnum(marketCode: marketCode, prodCode: prodCode);
-                this.marketCategoryEnum = mcEnum;
+                this.marketCategory = mcEnum;
                 MarketCategoryType = await ComponentFieldsConfigOper.Instance.GetMarketCategory(marketCode: marketCode, prodCode: prodCode);
                 IsFutureData = marketCode != null && MarketCodeConstant.IsFutureData(marketCode);
                 IsCJFX = marketCode != null && MarketCodeConstant.IsCJFX(marketCode);
@@ -80,7 +79,7 @@ namespace QUABERIX.Component.Quote
                 IsMMCFESBuyBack = marketCode != null && MarketCodeConstant.IsMMCFESBuyBack(marketCode);
                 IsBondFwdSpecial = marketCode != null && MarketCodeConstant.IsBondFwdForSpecial(marketCode);
                 IsCCIFutures = marketCode != null && MarketCodeConstant.IsCCIFutures(marketCode);
-                IsRMBSpotForeignExchange = marketCode != null && MarketCodeConstant.IsRMBSpotForeignExchange(marketCode);
+                isForeignExchangeSpot = marketCode != null && MarketCodeConstant.IsRMBSpotForeignExchange(marketCode);
                 IsSpotBidOrIndex =
                     marketCode != null && (MarketCodeConstant.IsExchangeIndex(marketCode) ||
                                            MarketCodeConstant.IsFXCurrencyPairSpotBid(marketCode) ||
@@ -92,21 +91,19 @@ namespace QUABERIX.Component.Quote
                     prodCode = GetMainProdCode(prodCode);
                 }
 
-                // These fields are set here so UpdateFormulaOperParam and the resolution below see
-                // the requested codes; they are assigned again after resolution, which may change
-                // both prodCode and marketCode.
+                // These fields are set here so the resolution below sees the requested codes; they
+                // are assigned again after resolution, which may change both prodCode and marketCode.
                 currentProdCode = prodCode;
                 currentMarketCode = marketCode;
-                UpdateFormulaOperParam(prodCode, marketCode);
 
                 var newMarketCode = string.Empty;
                 // For these FX markets, except spot bid pairs and exchange indices, the product
                 // code is mapped first (fixing, forward/swap or main code) and the market code is
                 // then resolved from that mapped code.
-                if (IsFXCFES && !MarketCodeConstant.IsFXCurrencyPairSpotBid(marketCode) &&
+                if (isForeignExchange && !MarketCodeConstant.IsFXCurrencyPairSpotBid(marketCode) &&
                     !MarketCodeConstant.IsExchangeIndex(marketCode))
                 {
-                    if (IsRMBSpotForeignExchange && ShowFXCPR)
+                    if (isForeignExchangeSpot && ShowFXCPR)
                     {
                         prodCode = GetFXCPRProdCode(prodCode);
                     }
@@ -122,7 +119,7 @@ namespace QUABERIX.Component.Quote
                 }
                 else
                 {
-                    newMarketCode = await Task.Run(() => IssueControlInfoOper.Instance.GetProductCode(prodCode, marketCode));
+                    newMarketCode = await Task.Run(() => GetFXCFESMarketCode(prodCode, marketCode));
                 }
 
                 // An empty result from the lookup keeps the market code that was passed in.
@@ -148,19 +145,16 @@ namespace QUABERIX.Component.Quote
                 // The key is built from the codes in effect before this switch, since
                 // currentProdCode and currentMarketCode are overwritten with the resolved codes on
                 // the following lines.
-                lastChartKey = string.Format("{0}|{1}|{2}", currentProdCode, currentMarketCode, currentChartType.ToString());
+                lastChartKey = string.Format("{0}|{1}|{2}", currentProdCode, currentMarketCode, stockChartType.ToString());
                 currentProdCode = prodCode;
                 currentProdName = quoteSnapshot?.Name ?? currentProdCode;
                 displayProdCode = quoteSnapshot?.DisplayProdCode ?? currentProdCode;
                 currentMarketCode = marketCode;
                 latestQuoteData = null;
-                currentChartType = chartType;
+                stockChartType = chartType;
                 changeBasePrice = quoteSnapshot?.ChangeBasePrice ?? 0;
-                totalAmount = quoteSnapshot?.TotalAmount ?? 0M;
-                totalBalance = quoteSnapshot?.TotalBalance ?? 0M;
-                // Called after changeBasePrice is set, so the limit prices are worked out for the
-                // new instrument.
-                SetLimitUpDownPrice();
+                lastTotalAmount = quoteSnapshot?.TotalAmount ?? 0M;
+                lastTotalBalance = quoteSnapshot?.TotalBalance ?? 0M;
                 //交易时段
                 tradeSections = quoteSnapshot?.MarketInfo?.TradeSections;
                 //交易状态
@@ -188,7 +182,7 @@ namespace QUABERIX.Component.Quote
                 // is drawn with the new instrument's settings.
                 ReloadChart(false);
 
-                OnProdCodeChanged(quoteSnapshot);
+                UpdateTitlePanel(quoteSnapshot);
                 quoteSnapshot = null;
             }
             catch (Exception e)
@@ -198,7 +192,7 @@ namespace QUABERIX.Component.Quote
         }
 
         /// <summary>
-        /// Loads bars for a fixed date range using the period in currentChartType; a period that
+        /// Loads bars for a fixed date range using the period in stockChartType; a period that
         /// does not parse as a KLinePeriod leaves the chart unchanged.
         /// </summary>
         private async void LoadChart(QuoteCode value, DateTime startDate, DateTime endDate)
@@ -224,16 +218,16 @@ namespace QUABERIX.Component.Quote
             IsFutureData = currentMarketCode != null && MarketCodeConstant.IsFutureData(currentMarketCode);
             IsMMCFESBuyBack = currentMarketCode != null && MarketCodeConstant.IsMMCFESBuyBack(currentMarketCode);
             MarketCategoryType = await ComponentFieldsConfigOper.Instance.GetMarketCategory(marketCode: currentMarketCode, prodCode: currentProdCode);
-            if (Enum.TryParse<KLinePeriod>(currentChartType.ToString(), out KLinePeriod period))
+            if (Enum.TryParse<KLinePeriod>(stockChartType.ToString(), out KLinePeriod period))
             {
                 var kLineInfos = await Task.Run(() =>
                 {
-                    var result = QuaberixContext.QuoteAdapter.GetKLine(currentProdCode, currentMarketCode, period, startDate,
-                        endDate);
+                    var result = QuaberixContext.QuoteAdapter.GetKLineByRange(currentProdCode, currentMarketCode, startDate.ToDate() * 1000000L,
+                        endDate.ToDate() * 1000000L + 235959, period);
                     return result;
                 });
 
-                InitChart(currentProdName, currentProdCode, currentMarketCode, kLineInfos, currentChartType, false);
+                InitChart(currentProdName, currentProdCode, currentMarketCode, kLineInfos, stockChartType, false);
                 Symbol = value.ProdCode;
             }
         }
@@ -246,15 +240,15 @@ namespace QUABERIX.Component.Quote
         {
             try
             {
-                if (Enum.TryParse<KLinePeriod>(currentChartType.ToString(), out var period))
+                if (Enum.TryParse<KLinePeriod>(stockChartType.ToString(), out var period))
                 {
                     // The configured count is used as a number of days back from now; zero or less
                     // falls back to one day, so a count of 30 requests the last 30 days.
                     var kLinePeriod = StockChartProperties.GetKLineDataCount(this);
                     var kLines = await Task.Run(() =>
                     {
-                        return QuaberixContext.QuoteAdapter.GetKLine(varietyInfo.ProdCode, varietyInfo.MarketCode, period,
-                            DateTime.Now.AddDays(kLinePeriod <= 0 ? -1 : -kLinePeriod), DateTime.Now);
+                        return QuaberixContext.QuoteAdapter.GetKLineByRange(varietyInfo.ProdCode, varietyInfo.MarketCode,
+                            DateTime.Now.AddDays(kLinePeriod <= 0 ? -1 : -kLinePeriod).ToDate() * 1000000L, DateTime.Now.ToDate() * 1000000L + 235959, period);
                     });
                     // With no bars returned, no series is added and the instrument is not
                     // subscribed.
@@ -280,7 +274,7 @@ namespace QUABERIX.Component.Quote
                         }
 
                         string varietyInfoKey =
-                            varietyObject.GetVarietyInfoKey(varietyInfo.ProdCode, varietyInfo.Name,
+                            currentVariety.GetVarietyInfoKey(varietyInfo.ProdCode, varietyInfo.Name,
                                 varietyInfoMarketCode);
                         // The chart returns a set of series for this key; the element at index 3
                         // is the one that carries the instrument info and its visibility.
@@ -289,8 +283,8 @@ namespace QUABERIX.Component.Quote
                         series[3].Visible = varietyInfo.Visible;
                         // TryAdd leaves any existing entry for the same code in place rather than
                         // replacing it.
-                        dicSeries.TryAdd(new QuoteCode(varietyInfo.ProdCode, varietyInfoMarketCode), series);
-                        var thisColor = varietyColorPool.VarietyUnique;
+                        codeSeriesDict.TryAdd(new QuoteCode(varietyInfo.ProdCode, varietyInfoMarketCode), series);
+                        var thisColor = colorFactory.VarietyUnique;
                         foreach (var item in series)
                         {
                             item.IsSuperposition = true;
@@ -304,8 +298,8 @@ namespace QUABERIX.Component.Quote
                             item.StrokeColor = thisColor;
                             item.CandleUpOutlineColor = thisColor;
                             // These market types always use the default series type for overlays,
-                            // whatever defaultSeriesType is.
-                            item.SeriesType = (IsExchangeIndex || IsCITICBondFutures || IsNEEQConvertibleBond || IsCCCCIFutures) ? default(SeriesTypeEnum) : defaultSeriesType;
+                            // whatever currentSeriesType is.
+                            item.SeriesType = (IsExchangeIndex || IsCITICBondFutures || IsNEEQConvertibleBond || IsCCCCIFutures) ? default(SeriesTypeEnum) : currentSeriesType;
                         }
 
                         for (var index = 0; index < kLines.Count; index++)

@@ -19,7 +19,7 @@ namespace QUABERIX.Component.Quote
 {
 	public partial class QuaberixQuoteKLineChart : QUABERIX.Core.ComponentBase,
         IHandle<QUABERIX.Common.Models.ThemeChangedMessage>,
-        IHandle<QUABERIX.Component.Quote.Common.Model.QFormulaMessage>,
+        IHandle<QFormulaMessage>,
         IHandle<QUABERIX.Common.Models.MenuChangeMessage>,
         IHandle<QUABERIX.Common.Models.DeleteQFormulaMessage>,
         IHandle<ZoomLevelMessage>,
@@ -91,7 +91,7 @@ namespace QUABERIX.Component.Quote
         /// <summary>
         /// 证券代码（界面上输入框中的值）
         /// </summary>
-        private string qCodeText;
+        internal string qCodeText;
 
         /// <summary>
         /// 证券代码标签
@@ -111,7 +111,7 @@ namespace QUABERIX.Component.Quote
 
         private StockChartType stockChartType;
 
-        internal ColorFactory colorFactory;
+        internal ColorFactory colorFactory = new ColorFactory();
 
         private decimal highPrice;
 
@@ -121,7 +121,7 @@ namespace QUABERIX.Component.Quote
 
         private Point lastMousePoint;
 
-        private ConcurrentDictionary<QuoteCode, ExeRightInfo> codeExeRightDict;
+        private ConcurrentDictionary<QuoteCode, ExeRightInfo> codeExeRightDict = new ConcurrentDictionary<QuoteCode, ExeRightInfo>();
 
         /// <summary>
         /// 证券与Series[]对象的集合用来缓存加载的历史行情，以便历史行情的DownLoad与合并
@@ -216,7 +216,7 @@ namespace QUABERIX.Component.Quote
 
         public QUABERIX.Common.Models.RightRecoveryMode RightRecoveryMode;
 
-        internal VarietyObject currentVariety;
+        internal VarietyObject currentVariety = new VarietyObject();
 
         private ModulusFE.VarietyInfo varietyInfo;
 
@@ -553,7 +553,7 @@ namespace QUABERIX.Component.Quote
                 // The fifth argument is passed as true on every FX business-type change, and the
                 // current count, cycle and bustype are reused so only the business type differs
                 // from the previous build.
-                chart.SetChart(chart.count, chart.cycle, chart.bustype, chart.stockChartType, true);
+                chart.SetChart(chart.currentProdCode, chart.currentProdName, chart.currentMarketCode, chart.stockChartType, true);
                 return;
             }
 
@@ -596,7 +596,7 @@ namespace QUABERIX.Component.Quote
                 {
                     chart.SaveFXSpotBusinessTypeConfig();
                 }
-                chart.SetChart(chart.count, chart.cycle, chart.bustype, chart.stockChartType, true);
+                chart.SetChart(chart.currentProdCode, chart.currentProdName, chart.currentMarketCode, chart.stockChartType, true);
             }
         }
 

@@ -13,7 +13,6 @@ using QUABERIX.Tool.QFormulaTool;
 using Microsoft.Win32;
 using ModulusFE;
 using ModulusFE.Indicators;
-using ModulusFE.Windows;
 using Newtonsoft.Json;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
@@ -45,38 +44,38 @@ namespace QUABERIX.Component.Quote
             if (Chart == null)
                 return;
 
-            if (PKWPWrbRG2Y == null)
+            if (positionPanel == null)
             {
-                PKWPWrbRG2Y = Chart.AddChartPanel(ChartPanel.PositionType.Bottom);
+                positionPanel = Chart.AddChartPanel(ChartPanel.PositionType.Bottom);
             }
 
-            StockChartHelper.SetStyle(PKWPWrbRG2Y, this);
-            StockChartHelper.SetBackground(PKWPWrbRG2Y, Background);
+            StockChartHelper.SetStyle(positionPanel, this);
+            StockChartHelper.SetBackground(positionPanel, Background);
 
-            PKWPWrbRG2Y.SetButton = false;
-            PKWPWrbRG2Y.CloseBox = false;
-            PKWPWrbRG2Y.ShowIndicatorCombox = false;
-            PKWPWrbRG2Y.ShowHighLowPriceText = false;
+            positionPanel.SetButton = false;
+            positionPanel.CloseBox = false;
+            positionPanel.ShowIndicatorCombox = false;
+            positionPanel.ShowHighLowPriceText = false;
 
             // A new column series is added on every call, including when the panel was reused.
-            nDDPWCO62M6 = Chart.AddColumnSeries(Chart.Symbol, PKWPWrbRG2Y.Index, true);
-            nDDPWCO62M6.Alias = "";
-            nDDPWCO62M6.Title = string.Empty;
-            PKWPWrbRG2Y.IndicatorName = null;
+            positionSeries = Chart.AddColumnSeries(Chart.Symbol, positionPanel.Index, true);
+            positionSeries.Alias = "";
+            positionSeries.Title = string.Empty;
+            positionPanel.IndicatorName = null;
             var res = StockChartHelper.GetResource("ZeroLineBrush");
             if (res != null)
-                nDDPWCO62M6.StrokeColor = res.Color;
+                positionSeries.StrokeColor = res.Color;
 
-            if (DSPz8gcwft != null)
+            if (kLineInfos != null)
             {
-                foreach (var item in DSPz8gcwft)
+                foreach (var item in kLineInfos)
                 {
                     Chart.AppendValue(Chart.Symbol, item.DateTime, item.Position);
                 }
-                oWiBUZwL6U();
+                SetMoneyFlowReading();
             }
             Chart.Update();
-            HO7AqJV2ZZ(PKWPWrbRG2Y);
+            HandleVolumeBitmap(positionPanel);
         }
 
         #endregion
@@ -101,19 +100,19 @@ namespace QUABERIX.Component.Quote
             #region add qformula
             try
             {
-                if (value.MessageType == QFormulaMessageType.New)
+                if (value.MessageType == QFormulaMessageType.Add)
                 {
                     if (StockChartProperties.GetMenuGroupName(this) == value.GroupName)
                     {
-                        if (T65PPPSptFR != null)
+                        if (formulaIndicators != null)
                         {
 
                             // Adds the indicator first, then refreshes state and marks it selected
                             // in the button panel; the button panel must not show a selection for
                             // an indicator that was not added.
                             ApplyQFormulaIndicator(value.CurrentFormula.Name);
-                            esPB91Wv8V();
-                            GpFBpd4jhf();
+                            SaveSelectedIndicators();
+                            ResetPanelHeight();
                             IndicatorButtonsPanel.SetIndicatorSelectedStaus(value.CurrentFormula.Name);
                         }
 
@@ -128,19 +127,19 @@ namespace QUABERIX.Component.Quote
                     {
                         // The main-panel indicator is removed before the lower panels are
                         // searched, so one name can be cleared from both places.
-                        if (B5lPWzu5eDI != null && value.FormulaName == B5lPWzu5eDI.Name)
+                        if (currentIndicator != null && value.FormulaName == currentIndicator.Name)
                         {
-                            var mainIndicatorName = B5lPWzu5eDI.Name;
-                            Chart.RemoveSeries(B5lPWzu5eDI);
-                            // The removed main indicator's name is kept in xsIPPWo36yt after the
+                            var mainIndicatorName = currentIndicator.Name;
+                            Chart.RemoveSeries(currentIndicator);
+                            // The removed main indicator's name is kept in lastMainIndicatorName after the
                             // series itself is dropped.
-                            xsIPPWo36yt = mainIndicatorName;
-                            B5lPWzu5eDI = null;
-                            dNSPWoABu5s.ShowIndicatorCombox = false;
-                            dNSPWoABu5s.SetButton = false;
+                            lastMainIndicatorName = mainIndicatorName;
+                            currentIndicator = null;
+                            mainPanel.ShowIndicatorCombox = false;
+                            mainPanel.SetButton = false;
                         }
                         var p =
-                               tUuPPEPoKTM.FirstOrDefault(o => o.Panel.IndicatorName == value.FormulaName);
+                               indicatorChartPanels.FirstOrDefault(o => o.Panel.IndicatorName == value.FormulaName);
                         if (p != null)
                         {
                             Chart.RemoveSeries(p.IndicatorInfo);
@@ -149,19 +148,19 @@ namespace QUABERIX.Component.Quote
                             // over the selection: with panels [A,B,C] and B (index 1) deleted, C
                             // (now index 1) is selected; deleting C (index 2) selects B via
                             // Math.Min(1, 2).
-                            var originIndex = tUuPPEPoKTM.IndexOf(p);
-                            tUuPPEPoKTM.Remove(p);
+                            var originIndex = indicatorChartPanels.IndexOf(p);
+                            indicatorChartPanels.Remove(p);
                             // One lower window fewer; this count is also what is saved below as
                             // AllWindowNum and the window-number config.
-                            mKYPPb7iTwU--;
+                            currentWindowNum--;
                             if (IndicatorButtonsPanel != null)
                             {
-                                IndicatorButtonsPanel.SetSelectedWindow(mKYPPb7iTwU);
+                                IndicatorButtonsPanel.SetSelectedWindow(currentWindowNum);
                                 if (isSelected)
                                 {
-                                    if (tUuPPEPoKTM.Count > 0)
+                                    if (indicatorChartPanels.Count > 0)
                                     {
-                                        var chartP = tUuPPEPoKTM[Math.Min(tUuPPEPoKTM.Count - 1, originIndex)];
+                                        var chartP = indicatorChartPanels[Math.Min(indicatorChartPanels.Count - 1, originIndex)];
                                         chartP.Panel.ShowSelectedBorder = true;
                                         chartP.Panel.IsSelected = true;
                                         IndicatorButtonsPanel.SetIndicatorSelectedStaus(chartP.IndicatorInfo.Name);
@@ -175,19 +174,19 @@ namespace QUABERIX.Component.Quote
                         }
                         if (Chart != null)
                         {
-                            esPB91Wv8V();
+                            SaveSelectedIndicators();
                             DeleteSelectedIndicator(value.FormulaName);
                             if (IndicatorButtonsPanel != null)
                             {
                                 IndicatorButtonsPanel.DelSelectedIndicators(value.FormulaName, true);
                             }
                         }
-                        AllWindowNum = mKYPPb7iTwU;
-                        SoZz0jQQJu.WindowNum = mKYPPb7iTwU;
+                        AllWindowNum = currentWindowNum;
+                        klinePageNumModel.WindowNum = currentWindowNum;
                         // The reduced window count is written to the configuration and to the
                         // shared menu so that both keep the same value as the chart.
-                        QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().SetConfig(vtHzHBClhm, SoZz0jQQJu);
-                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(this), MenuItemType.AllWindowNum, mKYPPb7iTwU);
+                        QuaberixContext.ConfigurationManager.GetDefaultConfigurationProvider().SetConfig(KlineWindowNumKey, klinePageNumModel);
+                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(this), MenuItemType.CombineWindowMenu, currentWindowNum);
                     }
 
                 }
@@ -199,7 +198,7 @@ namespace QUABERIX.Component.Quote
                     // recalculation once, however many changes arrived.
                     if (IsActived == false)
                     {
-                        X4uPWyNjRWW = true;
+                        needRecalcOnActived = true;
                     }
                     else
                     {
@@ -215,7 +214,7 @@ namespace QUABERIX.Component.Quote
                 {
                     if (IsActived == false)
                     {
-                        X4uPWyNjRWW = true;
+                        needRecalcOnActived = true;
                     }
                     else
                     {
@@ -240,11 +239,11 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         protected override void OnComponentActived(RoutedEventArgs e)
         {
-            if (X4uPWyNjRWW && Chart != null)
+            if (needRecalcOnActived && Chart != null)
             {
                 Chart.ReCalc = true;
                 ReloadChart(false);
-                X4uPWyNjRWW = false;
+                needRecalcOnActived = false;
             }
         }
 
@@ -279,13 +278,13 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         void DeleteSelectedIndicator(string indicatorName)
         {
-            if (rtUPPvbjnja != null && rtUPPvbjnja.Exists(o => o.Name == indicatorName))
+            if (selectedIndicators != null && selectedIndicators.Exists(o => o.Name == indicatorName))
             {
-                var index = rtUPPvbjnja.FindIndex(o => o.Name == indicatorName);
+                var index = selectedIndicators.FindIndex(o => o.Name == indicatorName);
                 if (-1 != index)
                 {
-                    rtUPPvbjnja.RemoveAt(index);
-                    StockChartHelper.SaveSelectedIndicatorFile(rtUPPvbjnja);
+                    selectedIndicators.RemoveAt(index);
+                    StockChartHelper.SaveSelectedIndicatorFile(selectedIndicators);
                 }
             }
 
@@ -299,12 +298,12 @@ namespace QUABERIX.Component.Quote
         {
             // These chart kinds never show a main indicator, so the panel's settings button and
             // indicator combo are hidden and nothing is added.
-            if (!ShowMainIndicator || IsExchangeIndex || IsTORRORENBondFutures || IsCCCCIFutures)
+            if (!ShowMainIndicator || IsExchangeIndex || IsCITICBondFutures || IsCCCCIFutures)
             {
-                if (dNSPWoABu5s != null)
+                if (mainPanel != null)
                 {
-                    dNSPWoABu5s.SetButton = false;
-                    dNSPWoABu5s.ShowIndicatorCombox = false;
+                    mainPanel.SetButton = false;
+                    mainPanel.ShowIndicatorCombox = false;
                 }
                 return;
             }
@@ -313,20 +312,20 @@ namespace QUABERIX.Component.Quote
                 return;
             }
             StockChartHelper.GetFormulaIndexRoot();
-            if (T65PPPSptFR != null)
+            if (formulaIndicators != null)
             {
                 IndexItem indexItem = StockChartHelper.FormulaIndexRoot.Index.Items.Find(o => o.Name == indicatorName);
                 if (StockChartHelper.FormulaIndexRoot.Index.Items.Exists(o => o.Name == indicatorName && o.IsMainChart))
                 {
                     if ("" != indicatorName)
                     {
-                        gQFPWaTDujQ = true;
+                        needSaveBeforeUnLoad = true;
                     }
-                    if (B5lPWzu5eDI != null)
+                    if (currentIndicator != null)
                     {
-                        Chart.RemoveSeries(B5lPWzu5eDI);
-                        var oldIndicatorName = B5lPWzu5eDI.Name;
-                        B5lPWzu5eDI = null;
+                        Chart.RemoveSeries(currentIndicator);
+                        var oldIndicatorName = currentIndicator.Name;
+                        currentIndicator = null;
                         // The old name is dropped from the selected list only when a different
                         // indicator replaces it; re-applying the same name keeps it.
                         if (indicatorName != oldIndicatorName)
@@ -334,35 +333,35 @@ namespace QUABERIX.Component.Quote
                             DeleteSelectedIndicator(oldIndicatorName);
                         }
                     }
-                    if (dNSPWoABu5s != null)
+                    if (mainPanel != null)
                     {
-                        B5lPWzu5eDI = Chart.AddIndicator(indicatorName, indicatorName, Chart.GetPanelByIndex(dNSPWoABu5s.Index));
+                        currentIndicator = Chart.AddIndicator(indicatorName, indicatorName, Chart.GetPanelByIndex(mainPanel.Index));
                         List<IndicatorParam> p = StockChartHelper.GetIndicatorParams(indicatorName);
                         if (p == null)
                         {
                             p = StockChartHelper.InitDefaultIndicatorParams(indicatorName);
                         }
-                        B5lPWzu5eDI.SetConfigParameters(p);
+                        currentIndicator.SetConfigParameters(p);
                         // Unsubscribed before IndicatorSelectValue is set so that assigning the
                         // value does not fire the selection handler; handlers are removed before
                         // being added so repeated calls never subscribe twice.
-                        dNSPWoABu5s.OnSelectChanged -= tehBDXMPfY;
-                        dNSPWoABu5s.IndicatorSelectValue = indexItem;
-                        dNSPWoABu5s.IndicatorName = GetIndicatorDisplayName(indexItem);
-                        dNSPWoABu5s.SetButton = true;
-                        dNSPWoABu5s.ShowIndicatorCombox = true;
-                        dNSPWoABu5s.OnSetClick -= C8HB5uiBvp;
-                        dNSPWoABu5s.OnSetClick += C8HB5uiBvp;
-                        dNSPWoABu5s.OnSelectChanged += tehBDXMPfY;
-                        dNSPWoABu5s.OnTitleBarDoubleClicked -= OnPanelTitleBarDoubleClicked;
-                        dNSPWoABu5s.OnTitleBarDoubleClicked += OnPanelTitleBarDoubleClicked;
-                        if (B5lPWzu5eDI == null)
+                        mainPanel.OnSelectChanged -= IndicatorNameSelectindex_IndicatorNameSelectionChanged;
+                        mainPanel.IndicatorSelectValue = indexItem;
+                        mainPanel.IndicatorName = GetIndicatorDisplayName(indexItem);
+                        mainPanel.SetButton = true;
+                        mainPanel.ShowIndicatorCombox = true;
+                        mainPanel.OnSetClick -= indicatorChartPanel_OnSetClick;
+                        mainPanel.OnSetClick += indicatorChartPanel_OnSetClick;
+                        mainPanel.OnSelectChanged += IndicatorNameSelectindex_IndicatorNameSelectionChanged;
+                        mainPanel.OnTitleBarDoubleClicked -= OnPanelTitleBarDoubleClicked;
+                        mainPanel.OnTitleBarDoubleClicked += OnPanelTitleBarDoubleClicked;
+                        if (currentIndicator == null)
                         {
                             CurrentTopIndicatorName = string.Empty;
                         }
                         else
                         {
-                            CurrentTopIndicatorName = B5lPWzu5eDI.Name;
+                            CurrentTopIndicatorName = currentIndicator.Name;
                         }
                         Chart.Update();
                     }
@@ -380,25 +379,25 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public void MsgHandle(DeleteQFormulaMessage value, string srcHandleID = null)
         {
-            if ((B5lPWzu5eDI != null && B5lPWzu5eDI.Name == value.FormulaName)
-                || tUuPPEPoKTM.Exists(o => o.Panel.IndicatorName == value.FormulaName))
+            if ((currentIndicator != null && currentIndicator.Name == value.FormulaName)
+                || indicatorChartPanels.Exists(o => o.Panel.IndicatorName == value.FormulaName))
             {
                 QFormulaMessage message = new QFormulaMessage(QFormulaMessageType.Delete, value.FormulaName);
                 message.GroupName = StockChartProperties.GetMenuGroupName(this);
                 UcfContext.EventAggregator.Publish<QFormulaMessage>(message);
             }
-            if (T65PPPSptFR != null && T65PPPSptFR.Exists(o => o.Name == value.FormulaName))
+            if (formulaIndicators != null && formulaIndicators.Exists(o => o.Name == value.FormulaName))
             {
-                T65PPPSptFR.Remove(T65PPPSptFR.Find(o => o.Name == value.FormulaName));
-                StockChartHelper.SaveIndicatorFile(T65PPPSptFR);
-                BHeA8QSwO4();
+                formulaIndicators.Remove(formulaIndicators.Find(o => o.Name == value.FormulaName));
+                StockChartHelper.SaveIndicatorFile(formulaIndicators);
+                RefreshIndicatorParams();
             }
         }
 
         public void MsgHandle(ZoomLevelMessage value, string srcHandleID = null)
         {
-            if (TSozgywi8T != null && value != null)
-                TSozgywi8T.ZoomLevel = value.ZoomLevel;
+            if (klineConfigModel != null && value != null)
+                klineConfigModel.ZoomLevel = value.ZoomLevel;
         }
         /// <summary>
         /// Picks the lower panel to reuse: the selected panel if it is a lower indicator panel,
@@ -409,17 +408,17 @@ namespace QUABERIX.Component.Quote
         {
             var selectedPanel = Chart.SelectedChartPanel;
             IndicatorChartPanel newIndicator = null;
-            if (tUuPPEPoKTM != null && tUuPPEPoKTM.Count > 0)
+            if (indicatorChartPanels != null && indicatorChartPanels.Count > 0)
             {
 
                 if (selectedPanel != null)
                 {
-                    var temp = tUuPPEPoKTM.Where(o => o.Panel == selectedPanel).FirstOrDefault();
-                    newIndicator = temp != null ? temp : tUuPPEPoKTM.First();
+                    var temp = indicatorChartPanels.Where(o => o.Panel == selectedPanel).FirstOrDefault();
+                    newIndicator = temp != null ? temp : indicatorChartPanels.First();
                 }
                 else
                 {
-                    newIndicator = tUuPPEPoKTM.First();
+                    newIndicator = indicatorChartPanels.First();
                     newIndicator.Panel.ShowSelectedBorder = true;
                 }
             }
@@ -433,14 +432,14 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
-            ld0zBO2ie2 = titlePanel.IndicatorsCollection.FirstOrDefault();
-            if (null == ld0zBO2ie2)
+            selectedIndicator = titlePanel.IndicatorsCollection.FirstOrDefault();
+            if (null == selectedIndicator)
             {
                 return;
             }
             else
             {
-                dikBFtbe7x(ld0zBO2ie2.Name);
+                ModifyIndicator(selectedIndicator.Name);
             }
         }
 
@@ -452,37 +451,37 @@ namespace QUABERIX.Component.Quote
         void AddSubIndicator(string indicatorName)
         {
             // Nothing is added while either of these strings is null or empty.
-            if (string.IsNullOrEmpty(IYCzpMOiC4) || string.IsNullOrEmpty(byezJNjQes))
+            if (string.IsNullOrEmpty(currentProdCode) || string.IsNullOrEmpty(currentMarketCode))
             {
                 return;
             }
             IndexItem indexItem = StockChartHelper.FormulaIndexRoot.Index.Items.Find(o => o.Name == indicatorName);
-            if (FCVPWGlh6fS == mKYPPb7iTwU)
+            if (defaultPanes == currentWindowNum)
             {
-                mKYPPb7iTwU = mKYPPb7iTwU + 1;
+                currentWindowNum = currentWindowNum + 1;
                 if (IndicatorButtonsPanel != null)
                 {
-                    IndicatorButtonsPanel.SetSelectedWindow(mKYPPb7iTwU);
+                    IndicatorButtonsPanel.SetSelectedWindow(currentWindowNum);
                 }
             }
-            var temp = tUuPPEPoKTM.FirstOrDefault(o => o.IndicatorInfo != null && o.IndicatorInfo.Name == indicatorName);
+            var temp = indicatorChartPanels.FirstOrDefault(o => o.IndicatorInfo != null && o.IndicatorInfo.Name == indicatorName);
             // Replacement only happens for a new name when the list already fills the allowed
             // lower windows; otherwise a panel is created or reused and the formula is added to
             // it.
-            if (temp == null && tUuPPEPoKTM.Count >= mKYPPb7iTwU - FCVPWGlh6fS)
+            if (temp == null && indicatorChartPanels.Count >= currentWindowNum - defaultPanes)
             {
                 var newIndicator = FindReplaceableIndicatorPanel(indicatorName);
                 if (newIndicator != null)
                 {
                     var title = newIndicator.IndicatorInfo.Alias;
-                    qXlBoRrPk9(title, indicatorName, newIndicator.Panel);
+                    ExchangeChartIndicator(title, indicatorName, newIndicator.Panel);
                     newIndicator.Panel.SetCmbSelectdIndicator(indicatorName);
-                    r2QAmmPYBE(newIndicator);
+                    SelectIndicatorPanel(newIndicator);
                 }
             }
             else
             {
-                IndicatorChartPanel newIndicator = B3oBY6L7qD(indicatorName);
+                IndicatorChartPanel newIndicator = GetIndicatorPanel(indicatorName);
                 if (newIndicator != null)
                 {
                     newIndicator.Panel.IndicatorSelectValue = indexItem;
@@ -506,8 +505,8 @@ namespace QUABERIX.Component.Quote
                     if (null == newIndicator.IndicatorInfo)
                     {
                         newIndicator.IndicatorInfo = indicator;
-                        tUuPPEPoKTM.Add(newIndicator);
-                        newIndicator.Panel.OnSelectChanged += tehBDXMPfY;
+                        indicatorChartPanels.Add(newIndicator);
+                        newIndicator.Panel.OnSelectChanged += IndicatorNameSelectindex_IndicatorNameSelectionChanged;
                     }
                     else
                     {
@@ -524,7 +523,7 @@ namespace QUABERIX.Component.Quote
                     // is at location 0.
                     if ((null == Chart.SelectedChartPanel) || (0 == Chart.SelectedChartPanel.IndicatorLocation))
                     {
-                        r2QAmmPYBE(newIndicator);
+                        SelectIndicatorPanel(newIndicator);
                     }
                 }
             }
@@ -638,15 +637,15 @@ namespace QUABERIX.Component.Quote
                                 {
                                     return;
                                 }
-                                znXPWmi1I6Z = indicator;
-                                OEsPWNCG9hR.VolIndicator = znXPWmi1I6Z;
+                                volIndicator = indicator;
+                                volIndicatorSelector.VolIndicator = volIndicator;
                                 // The rebuild is queued at ApplicationIdle so it runs after the
                                 // current menu dispatch finishes, not inside it.
-                                Dispatcher.BeginInvoke(new Action(kjlzk39Fvr), System.Windows.Threading.DispatcherPriority.ApplicationIdle);
+                                Dispatcher.BeginInvoke(new Action(() => AddVolIndicator()), System.Windows.Threading.DispatcherPriority.ApplicationIdle);
                             }
                             else if (StockChartProperties.GetMenuGroupName(this) == value.GroupName)
                             {
-                                if (value.MenuItemType == MenuItemType.Reverse && StockChartProperties.GetShowReverseYCoordinateMenu(this))
+                                if (value.MenuItemType == MenuItemType.ReverseYCoordinate && StockChartProperties.GetShowReverseYCoordinateMenu(this))
                                 {
                                     try
                                     {
@@ -677,7 +676,7 @@ namespace QUABERIX.Component.Quote
                                         ReloadChart(true);
                                     }
                                 }
-                                else if (value.MenuItemType == MenuItemType.QuoteTopIndicator && StockChartProperties.GetShowMainIndicatorMenu(this))
+                                else if (value.MenuItemType == MenuItemType.MainIndicator && StockChartProperties.GetShowMainIndicatorMenu(this))
                                 {
                                     var curName = (string)v;
                                     // The main indicator is only replaced when it differs from the
@@ -687,13 +686,13 @@ namespace QUABERIX.Component.Quote
                                         AddMainIndicator(curName);
                                     }
                                 }
-                                else if (value.MenuItemType == MenuItemType.AllWindowNum && StockChartProperties.GetShowCombineWindowMenu(this))
+                                else if (value.MenuItemType == MenuItemType.CombineWindowMenu && StockChartProperties.GetShowCombineWindowMenu(this))
                                 {
                                     var allWindowNum = (int)v;
-                                    KSvA227o4h(allWindowNum);
+                                    ShowWindow(allWindowNum);
                                     AllWindowNum = allWindowNum;
                                 }
-                                else if (value.MenuItemType == MenuItemType.IsShowMainIndicator
+                                else if (value.MenuItemType == MenuItemType.ShowMainIndicator
                                     && StockChartProperties.GetShowMainIndicatorMenu(this))
                                 {
                                     bool b;
@@ -727,14 +726,14 @@ namespace QUABERIX.Component.Quote
         {
             // Ignores None, an unchanged choice, or a current value not in VolIndicators; only
             // then is the choice stored, applied and published.
-            if ((VolIndicator.None == OEsPWNCG9hR.VolIndicator) ||
-                (OEsPWNCG9hR.VolIndicator == znXPWmi1I6Z) ||
-                (!VolIndicators.Contains(znXPWmi1I6Z)))
+            if ((VolIndicator.None == volIndicatorSelector.VolIndicator) ||
+                (volIndicatorSelector.VolIndicator == volIndicator) ||
+                (!VolIndicators.Contains(volIndicator)))
             {
                 return;
             }
-            znXPWmi1I6Z = OEsPWNCG9hR.VolIndicator;
-            wG0B2Ltat8(true);
+            volIndicator = volIndicatorSelector.VolIndicator;
+            AddVolIndicator(true);
             SaveMenuItemVolIndicator();
         }
 
@@ -745,7 +744,7 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         void SaveMenuItemVolIndicator()
         {
-            UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(this), MenuItemType.VolIndicator, znXPWmi1I6Z);
+            UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(this), MenuItemType.VolIndicator, volIndicator);
             var menuChangeMsg = new MenuChangeMessage() { MenuItemType = MenuItemType.VolIndicator };
             menuChangeMsg.GroupName = StockChartProperties.GetMenuGroupName(this);
 

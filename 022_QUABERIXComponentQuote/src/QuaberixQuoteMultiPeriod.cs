@@ -697,7 +697,7 @@ namespace QUABERIX.Component.Quote
             if (!this.SupportKeyboardWizard)
                 return;
 
-            if (e.Type == QuaberixQuoteEvent.CodeChanged && e.Product != null)
+            if (e.Type == QuaberixQuoteEventType.Code && e.Product != null)
             {
                 this.StockCodeKey = e.Product;
             }
@@ -1044,7 +1044,7 @@ namespace QUABERIX.Component.Quote
                 this.MultiPeriod.MarketCode = product.MarketCode;
 
                 //设置交易状态
-                if (product.TradeStatus == TradeStatus.Retracing || product.TradeStatus == TradeStatus.Unknown)
+                if (product.TradeStatus == TradeStatus.NoTrade || product.TradeStatus == TradeStatus.Unknow)
                 {
                     this.SetToDefault(false);
                     return;

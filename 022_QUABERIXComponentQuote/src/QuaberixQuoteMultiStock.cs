@@ -24,7 +24,7 @@ using QUABERIX.Common.Config;
 
 namespace QUABERIX.Component.Quote
 {
-    public class QuaberixQuoteMultiStock : ComponentBase, IDisposable
+    public partial class QuaberixQuoteMultiStock : ComponentBase, IDisposable
     {
         // 组件
         /// <summary>

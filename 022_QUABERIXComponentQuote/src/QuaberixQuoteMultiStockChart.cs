@@ -122,7 +122,7 @@ namespace QUABERIX.Component.Quote
         /// 排序方式
         /// </summary>
         public static readonly DependencyProperty SortTypeProperty =
-            DependencyProperty.Register("SortType", typeof(SortType), typeof(QuaberixQuoteMultiStockChart), new PropertyMetadata(SortType.Descending));
+            DependencyProperty.Register("SortType", typeof(SortType), typeof(QuaberixQuoteMultiStockChart), new PropertyMetadata(SortType.DESC));
         public SortType SortType
         {
             get { return (SortType)GetValue(SortTypeProperty); }
@@ -330,38 +330,38 @@ namespace QUABERIX.Component.Quote
             if (this.sortType.SelectedIndex == 0)
             {
                 SortColumn = "";
-                SortType = SortType.None;
+                SortType = SortType.ASC;
             }
             else if (1 == this.sortType.SelectedIndex)
             {
                 SortColumn = "price";
-                SortType = SortType.None;
+                SortType = SortType.ASC;
             }
             else if (2 == this.sortType.SelectedIndex)
             {
                 SortColumn = "price";
-                SortType = SortType.Descending;
+                SortType = SortType.DESC;
             }
             if (3 == this.sortType.SelectedIndex)
             {
                 SortColumn = "rate";
-                SortType = SortType.None;
+                SortType = SortType.ASC;
             }
             else if (4 == this.sortType.SelectedIndex)
             {
                 SortColumn = "rate";
-                SortType = SortType.Descending;
+                SortType = SortType.DESC;
             }
             
             if (5 == this.sortType.SelectedIndex)
             {
                 SortColumn = "volume";
-                SortType = SortType.Descending;
+                SortType = SortType.DESC;
             }
             else if (6 == this.sortType.SelectedIndex)
             {
                 SortColumn = "currentvolume";
-                SortType = SortType.Descending;
+                SortType = SortType.DESC;
             }
             // A new sort order restarts the grid at page 0 with start index 0. StartIndex itself
             // keeps its old value.

@@ -53,7 +53,7 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="monitorData"></param>
-        private void QuaberixMonitoringSignalPublished(object sender, Common.Models.MonitoringSignal monitorData)
+        private void QuaberixMonitoringSignalPublished(object sender, MonitoringSignal monitorData)
         {
             // Signals may arrive on a non-UI thread, so the pop-up is marshalled to the dispatcher
             // at ApplicationIdle priority, after pending input and rendering work.
@@ -99,7 +99,7 @@ namespace QUABERIX.Component.Quote
 
                     // Only reached when the saved settings loaded; with an empty list it still
                     // subscribes with no codes.
-                    QUABERIX.Core.QuaberixContext.QuoteAdapter.MonitoringSignal.SubscribeSignalByCode(subList, this, SubscribeType.Add);
+                    QUABERIX.Core.QuaberixContext.QuoteAdapter.MonitoringSignal.SubscribeSignalByCode(subList, this, QUABERIX.Common.Models.SubscribeType.Add);
                 }
             }
             catch (Exception ex)

@@ -238,7 +238,7 @@ namespace QUABERIX.Component.Quote
                 marketIndex.Add("2");
                 // The result is ordered by the "Percent" field in descending order, taking up to
                 // 999 rows from offset 0, restricted to market indexes "1" and "2".
-                return QuaberixContext.QuoteAdapter.GetSortGroup(quoteCodeList, null, "Percent", marketIndex, 0, 999, SortType.Descending, null, ParseToProductMode.ParseWithPriceFromHSL);
+                return QuaberixContext.QuoteAdapter.GetSortGroup(quoteCodeList, null, "Percent", marketIndex, 0, 999, SortType.DESC, null, ParseToProductMode.ParseWithPriceFromHSL);
             }
             catch (Exception e)
             {

@@ -226,8 +226,8 @@ namespace QUABERIX.Component.Quote
             {
                 if (_stockCode != null)
                 {
-                    QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, SubscribeType.Unsubscribe);
-                    QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, SubscribeType.Subscribe);
+                    QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, QUABERIX.Common.Models.SubscribeType.Remove);
+                    QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, QUABERIX.Common.Models.SubscribeType.Add);
                 }
             }));
         }
@@ -263,14 +263,14 @@ namespace QUABERIX.Component.Quote
                     {
                         // The old stock is unsubscribed before _stockCode is overwritten.
                         // Otherwise its subscription could no longer be reached.
-                        QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, SubscribeType.Unsubscribe);
+                        QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, QUABERIX.Common.Models.SubscribeType.Remove);
                     }
 
                     // A new QuoteCode is built from ProdCode and MarketCode, so _stockCode is a
                     // separate object from the one passed in.
                     _stockCode = new QuoteCode(value.ProdCode, value.MarketCode);
                     //订阅行情
-                    QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, SubscribeType.Subscribe);
+                    QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, QUABERIX.Common.Models.SubscribeType.Add);
                 }
             }
             catch (Exception ex)
@@ -334,7 +334,7 @@ namespace QUABERIX.Component.Quote
             {
                 // On activation the stored stock is subscribed again. On deactivation it is
                 // unsubscribed, while _stockCode is kept so it can be restored.
-                QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, SubscribeType.Subscribe);
+                QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, QUABERIX.Common.Models.SubscribeType.Add);
             }
         }
 
@@ -343,7 +343,7 @@ namespace QUABERIX.Component.Quote
             base.OnComponentDeactived(e);
             if (_stockCode != null)
             {
-                QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, SubscribeType.Unsubscribe);
+                QuaberixContext.QuoteAdapter.SubscribePrePostHQ(_stockCode.ProdCode, _stockCode.MarketCode, this, QUABERIX.Common.Models.SubscribeType.Remove);
             }
         }
 
@@ -377,7 +377,7 @@ namespace QUABERIX.Component.Quote
                      // Indexes 0 to 3 rely on the four rows added in
                      // OnComponentContentInitialized, always in the order last, change %, change
                      // and traded value.
-                     if (snapshot.TradeStatus == PrePostTradeStatus.Pre)
+                     if (snapshot.TradeStatus == PrePostTradeStatus.PreTrade)
                      {
                          this.DataSource[0].Lable = "X_241_0";//"最新"
                          this.DataSource[0].Text = QuoteUtil.PriceToStr(snapshot.PreLastPrice, this._pricePrecision);
@@ -402,7 +402,7 @@ namespace QUABERIX.Component.Quote
                          this.DataSource[3].ValueBrush = _getValueBrush(0.0M, 0);
 
                      }
-                     else if (snapshot.TradeStatus == PrePostTradeStatus.Post)
+                     else if (snapshot.TradeStatus == PrePostTradeStatus.PostTrade)
                      {
                          // In after-hours mode the labels are replaced with their post-market
                          // variants. ResetDataSource restores the pre-market labels.

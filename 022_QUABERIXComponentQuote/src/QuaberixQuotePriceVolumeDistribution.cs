@@ -913,12 +913,12 @@ namespace QUABERIX.Component.Quote
                 }
 
                 PriceVolume.IsIndividualStock = UserContext.IndividualManager.ExistIndividualStock(((QuoteCode)product).ProdCode, ((QuoteCode)product).MarketCode, "");
-                if (product.TradeStatus == TradeStatus.Closed || product.TradeStatus == TradeStatus.Settlement)
+                if (product.TradeStatus == TradeStatus.EndTrade || product.TradeStatus == TradeStatus.ENDPT)
                 {
                     // Closed or settling instruments show only name and code, with prices and rows
                     // cleared. Hong Kong markets are exempt from HKFilterTime onward so the day's
                     // distribution stays visible.
-                    if (((QuoteCode)product).Mic == MarketCode.HKEX || ((QuoteCode)product).Mic == MarketCode.HKSEHK)
+                    if (MarketCodeConstant.IsHKMarket(((QuoteCode)product).Mic))
                     {
                         if (product.DataTime.TimeOfDay < HKFilterTime)
                         {
@@ -971,9 +971,9 @@ namespace QUABERIX.Component.Quote
                 }
                 // Hong Kong pre-open snapshots before HKFilterTime add no volume, in line with the
                 // tick filter in GetTick.
-                if (product.TradeStatus == TradeStatus.PreOpen)
+                if (product.TradeStatus == TradeStatus.PreTrade)
                 {
-                    if (((QuoteCode)product).Mic == MarketCode.HKEX || ((QuoteCode)product).Mic == MarketCode.HKSEHK)
+                    if (MarketCodeConstant.IsHKMarket(((QuoteCode)product).Mic))
                     {
                         if (product.DataTime.TimeOfDay < HKFilterTime)
                         {
@@ -1342,7 +1342,7 @@ namespace QUABERIX.Component.Quote
                     }
                     count = nextvalues.Count;
                 }
-                if (a.Mic == MarketCode.HKEX || a.Mic == MarketCode.HKSEHK)
+                if (MarketCodeConstant.IsHKMarket(a.Mic))
                 {
                     // This keeps ticks only up to the last one at or after HKFilterTime. It
                     // returns null when none qualifies, and the caller then treats history as
@@ -1504,7 +1504,7 @@ namespace QUABERIX.Component.Quote
         /// <param name="item"></param>
         private void DealData(decimal total, decimal lastPrice, decimal buyPrice, decimal sellPrice, long dis, PriceVolumeItem item)
         {
-            DealDirection dealDirection = QuoteUtil.GetTurnoverDirection(lastPrice, this.preBuyPrice, this.preSellPrice, buyPrice, sellPrice);
+            DealDirection dealDirection = (DealDirection)QuoteUtil.GetTurnoverDirection(lastPrice, this.preBuyPrice, this.preSellPrice, buyPrice, sellPrice);
             if (dealDirection == DealDirection.Sell)
             {
                 item.SellAmount += dis;

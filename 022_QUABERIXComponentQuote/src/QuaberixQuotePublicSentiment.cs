@@ -127,7 +127,7 @@ namespace QUABERIX.Component.Quote
         {
             // The ListBox named "listBox" must exist in the control template. Otherwise the next
             // line throws.
-            listBox = this.FindFirstVisualChild<ListBox>("listBox");
+            listBox = VisualTreeOper.FindFirstVisualChild<ListBox>(this, "listBox");
             listBox.ItemsSource = Announcements;
             listBox.SelectionChanged += OnSelectionChanged;
             _scrollViewer = listBox.FindVisualChildren<ScrollViewer>().FirstOrDefault();

@@ -244,7 +244,7 @@ namespace QUABERIX.Component.Quote
         }
 
         public static readonly DependencyProperty SortTypeProperty =
-            DependencyProperty.Register("SortType", typeof(SortType), typeof(QuaberixQuoteRanking), new PropertyMetadata(SortType.Desc));
+            DependencyProperty.Register("SortType", typeof(SortType), typeof(QuaberixQuoteRanking), new PropertyMetadata(SortType.DESC));
 
         public static readonly DependencyProperty TitleBackgroundProperty =
             DependencyProperty.Register("TitleBackground", typeof(SolidColorBrush), typeof(QuaberixQuoteRanking),
@@ -764,7 +764,7 @@ namespace QUABERIX.Component.Quote
             if (e.Delta > 0)
             {
                 offsetCal = Math.Max(0, mScrollViewer.VerticalOffset - mScrollViewer.ViewportHeight);
-                searchDirection = SearchDirection.Up;
+                searchDirection = SearchDirection.Backward;
                 if (offsetCal != null)
                 {
                     SubscribeDown(searchDirection.Value);
@@ -786,7 +786,7 @@ namespace QUABERIX.Component.Quote
                 {
                     mRankingList.SelectedIndex = lastIndex;
                 }
-                searchDirection = SearchDirection.Down;
+                searchDirection = SearchDirection.Forward;
                 SubscribeDown(searchDirection.Value);
             }
             // Marks the event handled so the ListBox's default pixel or row scrolling does not
@@ -802,11 +802,11 @@ namespace QUABERIX.Component.Quote
         {
             if (e.Key == Key.Up || e.Key == Key.Prior)
             {
-                SubscribeDown(SearchDirection.Up);
+                SubscribeDown(SearchDirection.Backward);
             }
             else if (e.Key == Key.Down || e.Key == Key.Next)
             {
-                SubscribeDown(SearchDirection.Down);
+                SubscribeDown(SearchDirection.Forward);
             }
         }
 
@@ -842,7 +842,7 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
-            if (direction == SearchDirection.Up)
+            if (direction == SearchDirection.Backward)
             {
                 if (selectedIndex == 0)
                 {
@@ -870,10 +870,10 @@ namespace QUABERIX.Component.Quote
                             fromIndex = 0;
                         }
                     }
-                    LoadMoreData(SearchDirection.Up, fromIndex, loadMore);
+                    LoadMoreData(SearchDirection.Backward, fromIndex, loadMore);
                 }
             }
-            else if (direction == SearchDirection.Down)
+            else if (direction == SearchDirection.Forward)
             {
                 if (count == selectedIndex + 1)
                 {
@@ -885,7 +885,7 @@ namespace QUABERIX.Component.Quote
                         loadMore = true;
                         fromIndex = 0;
                     }
-                    LoadMoreData(SearchDirection.Down, fromIndex, loadMore);
+                    LoadMoreData(SearchDirection.Forward, fromIndex, loadMore);
                 }
             }
         }
@@ -908,7 +908,7 @@ namespace QUABERIX.Component.Quote
             var behaviorInfo = BehaviorProperties.GetBehaviorInfo(this);
             if (null != behaviorInfo)
             {
-                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.LeftClick
+                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.Click
                    , new KeyValuePair<string, object>("OperationModuleName", behaviorInfo.ChildMoudleName ?? "")
                    , new KeyValuePair<string, object>("OperationObjectName", behaviorInfo.MoudleName ?? "")
                    , new KeyValuePair<string, object>("OperationContent", obj.ProdCode + "|" + obj.MarketCode));
@@ -936,7 +936,7 @@ namespace QUABERIX.Component.Quote
                 // Paging needs the total, so it is set before the first page is requested.
                 TotalRecordCount = prods.Count;
                 mScrollViewer?.ScrollToVerticalOffset(0);
-                LoadMoreData(SearchDirection.Down, 0, true);
+                LoadMoreData(SearchDirection.Forward, 0, true);
             }
             catch (Exception ex)
             {
@@ -987,7 +987,7 @@ namespace QUABERIX.Component.Quote
                 // The selection's old position is kept so the viewport can be shifted by the same
                 // number of rows after the splice.
                 var oldIndex = mRankings.IndexOf(selVm);
-                if (direction == SearchDirection.Up)
+                if (direction == SearchDirection.Backward)
                 {
                     // New rows are numbered downward from start plus the reply count. For example,
                     // a start of 49 with 100 rows gives ranks 149 down to 50.
@@ -1108,7 +1108,7 @@ namespace QUABERIX.Component.Quote
             IList<QuoteSnapshot> GetSortedBlock(List<string> codes, string sortColumn, SortType order, int startIndex)
             {
                 return QuaberixContext.QuoteAdapter.GetSortGroup(null, codes, sortColumn, columns, startIndex, FetchRecordCount,
-                    order, null, ParseToProductMode.KeySrc);
+                    order, null, ParseToProductMode.RankingData);
             }
         }
 
@@ -1187,7 +1187,7 @@ namespace QUABERIX.Component.Quote
             IList<QuoteSnapshot> GetSortedBlock(List<string> codes, string sortColumn, SortType order, int startIndex, int fetchCount)
             {
                 return QuaberixContext.QuoteAdapter.GetSortGroup(null, codes, sortColumn, columns, startIndex, fetchCount,
-                    order, null, ParseToProductMode.KeySrc);
+                    order, null, ParseToProductMode.RankingData);
             }
 
         }
@@ -1235,9 +1235,9 @@ namespace QUABERIX.Component.Quote
             data.IsIndividualStock = UserContext.IndividualManager.ExistIndividualStock(data.ProdCode, data.MarketCode, "");
             // Markets that are not trading show the placeholder text in normal colours, and the
             // sort value is not formatted.
-            if (TradeStatus.NotOpen == snapshot.TradeStatus
-                || TradeStatus.ClosedToday == snapshot.TradeStatus
-                || TradeStatus.NonTradingOpen == snapshot.TradeStatus)
+            if (TradeStatus.PreTrade == snapshot.TradeStatus
+                || TradeStatus.EndTrade == snapshot.TradeStatus
+                || TradeStatus.NoTrade == snapshot.TradeStatus)
             {
                 data.LastPrice = NullDisplayString;
                 data.Value = NullDisplayString;

@@ -1140,7 +1140,7 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private List<SeasonalCycleModel> _setData()
         {
-            return SeasonalCycleHelper.GetDataList(_paramsModel, KLinePeriod.daily);
+            return SeasonalCycleHelper.GetDataList(_paramsModel, KLinePeriod.Day);
         }
 
         /// <summary>

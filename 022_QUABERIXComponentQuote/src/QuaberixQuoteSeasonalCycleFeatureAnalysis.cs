@@ -368,7 +368,7 @@ namespace QUABERIX.Component.Quote
         {
             // Snapshots with no trade status or a non-trading status are ignored, so a halted or
             // closed contract does not move the current bar.
-            if (null == snapshot || snapshot.TradeStatus == TradeStatus.None || snapshot.TradeStatus == TradeStatus.NotTrading)
+            if (null == snapshot || snapshot.TradeStatus == TradeStatus.Unknow || snapshot.TradeStatus == TradeStatus.NoTrade)
                 return;
 
             // Each snapshot is matched by product code and market code; a snapshot matching
@@ -385,7 +385,7 @@ namespace QUABERIX.Component.Quote
             // The live value for the current bar: the last price in Price mode, long minus short
             // for a spread, long divided by short for a ratio.
             decimal previousNewBar = 0M;
-            if (_DataType == SeasonalCycleDataType.Price)
+            if (_DataType == SeasonalCycleDataType.SingleVariety)
             {
                 previousNewBar = snapshot.LastPrice;
             }
@@ -486,7 +486,7 @@ namespace QUABERIX.Component.Quote
             // A specific month starts at January; otherwise the component shows the month after
             // the current one, so December wraps to January.
             _DataType = param.DataType;
-            if (param.MonthType == SeasonalCycleMonthType.Specific)
+            if (param.MonthType == MonthType.CalendarYear)
                 _Month = 1;
             else
             {

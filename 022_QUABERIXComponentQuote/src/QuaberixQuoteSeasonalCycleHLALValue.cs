@@ -9,7 +9,6 @@ using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common;
 using QUABERIX.Core;
 using ModulusFE;
-using ModulusFE.Controls;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -22,10 +21,12 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Threading;
-using MessageBox = QUABERIX.Common.Controls.MessageBox;
 
 namespace QUABERIX.Component.Quote
 {
+    // The series type, not the framework's global Standard namespace.
+    using Standard = ModulusFE.Standard;
+
     /// <summary>
     /// 季节性高低曲线图
     /// </summary>
@@ -164,7 +165,7 @@ namespace QUABERIX.Component.Quote
         /// <param name="snapshot"></param>
         void HandlerPublishedData(QuoteSnapshot snapshot)
         {
-            if (snapshot == null || snapshot.TradeStatus == TradeStatus.Unknown || snapshot.TradeStatus == TradeStatus.Holiday)
+            if (snapshot == null || snapshot.TradeStatus == TradeStatus.Unknow || snapshot.TradeStatus == TradeStatus.Break)
                 return;
 
             if (_dataList == null || _dataList.Count == 0)
@@ -281,7 +282,7 @@ namespace QUABERIX.Component.Quote
 
             var _dataList = await Task.Run(() =>
              {
-                 return SeasonalCycleHelper.GetDataList(param, KLinePeriod.KDaily);
+                 return SeasonalCycleHelper.GetDataList(param, KLinePeriod.Day);
              });
 
             // The field is assigned before the cancellation check, so live pushes use the newest

@@ -287,7 +287,7 @@ namespace QUABERIX.Component.Quote
 
         private void ReceiveQuote(QuoteSnapshot snapshot)
         {
-            if (snapshot == null || snapshot.TradeStatus == TradeStatus.VolatilityHalt || snapshot.TradeStatus == TradeStatus.Halt || this.ChangePctSource.Count == 0)
+            if (snapshot == null || snapshot.TradeStatus == TradeStatus.VOLA || snapshot.TradeStatus == TradeStatus.Halt || this.ChangePctSource.Count == 0)
             {
                 return;
             }
@@ -301,7 +301,7 @@ namespace QUABERIX.Component.Quote
             }
             decimal value = 0;
             // For a single instrument, the value is the last price of whichever quote arrived.
-            if (CycleDataType == SeasonalCycleDataType.Stock)
+            if (CycleDataType == SeasonalCycleDataType.SingleVariety)
             {
                 value = snapshot.LastPrice;
             }
@@ -559,7 +559,7 @@ namespace QUABERIX.Component.Quote
                 this.SetFisrtAverageUpValue();
                 this.ChangePctSource = new ObservableCollection<StaticTableModel>();
                 int itemNumber = makeUpDataList.Count();
-                if (param.MonthType == MonthType.All12Month)
+                if (param.MonthType == MonthType.CalendarYear)
                 {
                     // Rows are added in reverse list order, so they line up with YearList, which
                     // counts down from LastYears.
@@ -621,7 +621,7 @@ namespace QUABERIX.Component.Quote
             }
             var itemNumber = list.Count();
             StaticTableModel item = new StaticTableModel();
-            if (monthType == MonthType.All12Month)
+            if (monthType == MonthType.CalendarYear)
             {
                 for (int i = 0; i < itemNumber; i++)
                 {

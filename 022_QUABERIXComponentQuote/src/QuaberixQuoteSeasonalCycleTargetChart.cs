@@ -13,7 +13,6 @@ using QUABERIX.Adapter.Quote;
 using HSUCF.Log;
 using System.Windows.Controls.Primitives;
 using ModulusFE;
-using ModulusFE.Controls;
 using System.Windows.Controls;
 using QUABERIX.Common.Models;
 using QUABERIX.Common.Keys;
@@ -22,6 +21,9 @@ using ModulusFE.Indicators;
 
 namespace QUABERIX.Component.Quote
 {
+    // The series type, not the framework's global Standard namespace.
+    using Standard = ModulusFE.Standard;
+
     /// <summary>
     /// 图表 QuaberixQuoteSeasonalCycleTargetChart.cs
     /// </summary>
@@ -98,7 +100,7 @@ namespace QUABERIX.Component.Quote
         /// <param name="snapshot"></param>
         private void SetSeasonalCycleTargetChartSeriesValue(QuoteSnapshot snapshot)
         {
-            if (snapshot is null || snapshot.TradeStatus == TradeStatus.NoEntry || snapshot.TradeStatus == TradeStatus.None)
+            if (snapshot is null || snapshot.TradeStatus == TradeStatus.NoTrade || snapshot.TradeStatus == TradeStatus.Unknow)
             {
                 return;
             }
@@ -117,7 +119,7 @@ namespace QUABERIX.Component.Quote
             }
 
             decimal value = 0;
-            if (_param.DataType == SeasonalCycleDataType.Real)
+            if (_param.DataType == SeasonalCycleDataType.SingleVariety)
             {
                 value = snapshot.LastPrice;
             }
@@ -276,7 +278,7 @@ namespace QUABERIX.Component.Quote
             //获取历史数据
             var data = await Task.Run(() =>
             {
-                return SeasonalCycleHelper.GetMakeUpDataListByYear(param, QUABERIX.Common.Models.KLinePeriod.KLineDate);
+                return SeasonalCycleHelper.GetMakeUpDataListByYear(param, QUABERIX.Common.Models.KLinePeriod.Day);
             });
             // Checked after the background load because InitChart is async void and may be
             // re-entered, for example by a theme change or a new InitData, while the history is

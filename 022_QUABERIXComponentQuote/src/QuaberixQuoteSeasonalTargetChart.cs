@@ -11,6 +11,8 @@ namespace QUABERIX.Component.Quote
     public partial class QuaberixQuoteSeasonalTargetChart : QUABERIX.Core.ComponentBase, IDisposable
     {
         private SeasonalCycleParamsModel ParamsModel;
+        // 参数设置在默认配置中保存的键
+        private const string FUNC_PARAMS_KEY = nameof(QuaberixQuoteSeasonalTargetChart);
         private QuaberixQuoteSeasonalCycleTargetChart _TargetChart;
         private QuaberixQuoteKeyboardWizard _ShortWizard;
         private QuaberixQuoteKeyboardWizard _LongWizard;

@@ -30,7 +30,7 @@ namespace QUABERIX.Component.Quote
                 }
             }
 
-            return QuaberixCoreStringConstants.QUOTE_NUM_EMPTY_STRING;
+            return Common.CommonConstant.DEAULT_QUOTE_DATA_VALUE;
         }
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
         {

@@ -499,7 +499,7 @@ namespace QUABERIX.Component.Quote
             var list = new List<QuoteCode>();
             list.Add(new QuoteCode() { ProdCode = StockCode, MarketCode = MarketCode });
             isChangingKey = false;
-            QUABERIX.Core.QuoteUtil.SubscribeGroupQuote(this, list, groupStockCodes);
+            QuoteUtil.SubscribeGroupQuote(this, list, groupStockCodes);
             _ThresholdCount = ThresholdCount;
             hasReset = true;
             ClearAndGetGroupTick(0);
@@ -518,7 +518,7 @@ namespace QUABERIX.Component.Quote
         }
         private void GetGroupTick(string prodCode, string hqTypeCode, int startInde, int count)
         {
-            QuaberixContext.QuoteAdapter.GetGroupTick(prodCode, hqTypeCode, 0, startInde,  SearchDirection.None, count, (code, type, tickList) =>
+            QuaberixContext.QuoteAdapter.GetGroupTick(prodCode, hqTypeCode, 0, startInde,  SearchDirection.Forward, count, (code, type, tickList) =>
             {
                 Dispatcher.BeginInvoke(new Action(() => BindTickList(prodCode, hqTypeCode, startInde, count, tickList)));
             });
@@ -619,7 +619,7 @@ namespace QUABERIX.Component.Quote
                 MarketCode = value.MarketCode;
                 mic = value.Mic;
                 isChangingKey = false;
-                QUABERIX.Core.QuoteUtil.SubscribeQuote(this, StockCode, MarketCode);
+                QuoteUtil.SubscribeQuote(this, StockCode, MarketCode);
                 _ThresholdCount = ThresholdCount;
                 hasReset = true;
 
@@ -874,16 +874,16 @@ namespace QUABERIX.Component.Quote
             if (SortOrder == SortOrder.Desc)
             {
                 QuaberixQuoteTickVM tickVM = null;
-                if (info.TransIdentifyAM == TranscationIdentifyAM.Buy)
+                if (info.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)
                 {
                     // For Desc the newest row is near the top, so only the first 1000 rows are
                     // searched for the latest row with the same TransIdentifyAM. Placeholder rows
                     // with a price of 0 are excluded.
-                    tickVM = _tranHisList.Take(1000).FirstOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.Buy);
+                    tickVM = _tranHisList.Take(1000).FirstOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify);
                 }
                 else
                 {
-                    tickVM = _tranHisList.Take(1000).FirstOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.Sell);
+                    tickVM = _tranHisList.Take(1000).FirstOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify);
                 }
                 // Pushes can repeat; a TradeIndex not above the latest one on the same side is
                 // treated as already shown.
@@ -911,19 +911,19 @@ namespace QUABERIX.Component.Quote
             else
             {
                 QuaberixQuoteTickVM tickVM = null;
-                if (info.TransIdentifyAM == TranscationIdentifyAM.Buy)
+                if (info.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)
                 {
                     if (_tranHisList.Count() <= 1000)
-                        tickVM = _tranHisList.LastOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.Buy);
+                        tickVM = _tranHisList.LastOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify);
                     else
-                        tickVM = _tranHisList.Skip(_tranHisList.Count() - 1000).LastOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.Buy);
+                        tickVM = _tranHisList.Skip(_tranHisList.Count() - 1000).LastOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify);
                 }
                 else
                 {
                     if (_tranHisList.Count() <= 1000)
-                        tickVM = _tranHisList.LastOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.Sell);
+                        tickVM = _tranHisList.LastOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify);
                     else
-                        tickVM = _tranHisList.Skip(_tranHisList.Count() - 1000).LastOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.Sell);
+                        tickVM = _tranHisList.Skip(_tranHisList.Count() - 1000).LastOrDefault(vm => vm.OrignPrice != 0 && vm.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify);
                 }
                 if (tickVM != null && tickVM.TradeIndex >= info.TradeIndex)
                     return;
@@ -993,7 +993,7 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private void GetTick(string prodCode, string hqTypeCode, int startInde, int count)
         {
-            QuaberixContext.QuoteAdapter.GetTick(prodCode, hqTypeCode, 0, startInde, SearchDirection.None, count, (code, type, tickList) =>
+            QuaberixContext.QuoteAdapter.GetTick(prodCode, hqTypeCode, 0, startInde, SearchDirection.Forward, count, (code, type, tickList) =>
             {
                 Dispatcher.BeginInvoke(new Action(() => BindTickList(prodCode, hqTypeCode, startInde, count, tickList)));
             });
@@ -1040,6 +1040,7 @@ namespace QUABERIX.Component.Quote
                         quoteTickVM.Time = GetTime(tickList[i].Time.ToString(), i == tickList.Count() - 1 ? null : tickList[i + 1].Time.ToString(), startInde == 0);
                         quoteTickVM.TimeBrush = KeyBrush;
                         quoteTickVM.Price = tickList[i].Price.ToString();
+                        quoteTickVM.Count = tickList[i].Count.ToString();
                         quoteTickVM.PriceBrush = GetBrush(tickList[i].Price - tickList[i].PreClosePrice);
 
                         quoteTickVM.Amount = SharesToHand ? (tickList[i].Amount / 100).ToString("F0") : IsAmountForRounding ? tickList[i].Amount.ToString("F0") : tickList[i].Amount.ToString();
@@ -1363,7 +1364,7 @@ namespace QUABERIX.Component.Quote
                             // TRADING_TIME, the code takes the difference of
                             // BusinessAmountAfterMarket instead. Differences below 1 add no row.
                             var deviate = product.TotalAmount - LastStockData.TotalAmount;
-                            if (product.TradeStatus == TradeStatus.TRADING_TIME)
+                            if (product.TradeStatus == TradeStatus.Trade)
                             {
                                 deviate = product.BusinessAmountAfterMarket - LastStockData.BusinessAmountAfterMarket;
                             }
@@ -1474,12 +1475,12 @@ namespace QUABERIX.Component.Quote
 
         private void SubscribeL2Transcation(string prodCode, string marketCode)
         {
-            QuaberixContext.QuoteAdapter.L2TranscationSubscribe(new QuoteCode(prodCode, marketCode), this, SubscribeType.Subscribe);
+            QuaberixContext.QuoteAdapter.L2TranscationSubscribe(new QuoteCode(prodCode, marketCode), this, QUABERIX.Common.Models.SubscribeType.Add);
         }
 
         private void UnSubscribeL2Transcation(string prodCode, string marketCode)
         {
-            QuaberixContext.QuoteAdapter.L2TranscationSubscribe(new QuoteCode(prodCode, marketCode), this, SubscribeType.UnSubscribe);
+            QuaberixContext.QuoteAdapter.L2TranscationSubscribe(new QuoteCode(prodCode, marketCode), this, QUABERIX.Common.Models.SubscribeType.Cancel);
         }
 
         private void TranHisListInsert(int index, QuaberixQuoteTickVM item)

@@ -396,8 +396,8 @@ namespace QUABERIX.Component.Quote
                 {
                     // 如果是外汇即期，需要加入外汇询价的产品编码
                     var strProdCodeInquiry = value.ProdCode.Split('.')[0];
-                    if (MarketCodeConstant._FECM == value.MarketCode)
-                        _quoteCodes.Add(new QuoteCode($"FC:{strProdCodeInquiry}", MarketCodeConstant._FECM));
+                    if (MarketCodeConstant.FXCFESSpotExchange == value.MarketCode)
+                        _quoteCodes.Add(new QuoteCode($"FC:{strProdCodeInquiry}", MarketCodeConstant.FXCFESSpotExchange));
                     _quoteCodes.Add(new QuoteCode($"BP:{strProdCodeInquiry}",
                         MarketCodeConstant.GetSpotBestPriceMarketCode(value.MarketCode)));
                 }
@@ -669,8 +669,8 @@ namespace QUABERIX.Component.Quote
             }
 
             var itemsSource = new List<QuaberixQuoteSnapshotDataVM>();
-            var isBeforeTrade = product.TradeStatus == TradeStatus.PreSessionDeal ||
-                                product.TradeStatus == TradeStatus.BeforeOpen;
+            var isBeforeTrade = product.TradeStatus == TradeStatus.PreTrade ||
+                                product.TradeStatus == TradeStatus.Start;
 
             // No layout has been loaded yet, for example when the category lookup failed, so there
             // is nothing to render.
@@ -716,7 +716,7 @@ namespace QUABERIX.Component.Quote
 
                     switch (propertyType)
                     {
-                        case ReflectionPropertyType.MathValue:
+                        case ReflectionPropertyType.Numeric:
                             {
                                 #region 最优价 数值格式化
 
@@ -813,7 +813,7 @@ namespace QUABERIX.Component.Quote
                         // instead of a number.
                         if (Convert.ToDecimal(QuoteSnapshotBooster.GetValue(product, field.ID, 0m)) < 0)
                         {
-                            dataVM.Text = Resources.Prompt_IgnoreMarketValue;
+                            dataVM.Text = Properties.Resources.Prompt_IgnoreMarketValue;
                             dataVM.ValueBrush = ConvertToValueBrush(field.ValueBrushType);
                             itemsSource.Add(dataVM);
                             continue;
@@ -823,7 +823,7 @@ namespace QUABERIX.Component.Quote
                     {
                         if (Convert.ToDecimal(QuoteSnapshotBooster.GetValue(product, field.ID, 0m)) < 0)
                         {
-                            dataVM.Text = Resources.Prompt_IgnoreMarketValue;
+                            dataVM.Text = Properties.Resources.Prompt_IgnoreMarketValue;
                             dataVM.ValueBrush = ConvertToValueBrush(field.ValueBrushType);
                             itemsSource.Add(dataVM);
                             continue;
@@ -833,7 +833,7 @@ namespace QUABERIX.Component.Quote
                     {
                         if (Convert.ToDecimal(QuoteSnapshotBooster.GetValue(product, field.ID, 0m)) < 0)
                         {
-                            dataVM.Text = Resources.Prompt_IgnoreMarketValue;
+                            dataVM.Text = Properties.Resources.Prompt_IgnoreMarketValue;
                             dataVM.ValueBrush = ConvertToValueBrush(field.ValueBrushType);
                             itemsSource.Add(dataVM);
                             continue;
@@ -991,7 +991,7 @@ namespace QUABERIX.Component.Quote
 
                     switch (propertyType)
                     {
-                        case ReflectionPropertyType.MathValue:
+                        case ReflectionPropertyType.Numeric:
                             {
                                 #region 数值格式化
 
@@ -1080,7 +1080,7 @@ namespace QUABERIX.Component.Quote
                 // taking new values. Items are matched by label, so two layout fields with the
                 // same name share one update.
                 if (isBeforeTrade && !_isFXMarketCodeNew && !_isFXMarketCode && !_isOptionSwap ||
-                    product.TradeStatus == TradeStatus.Closed)
+                    product.TradeStatus == TradeStatus.EndTrade)
                 {
                     var sourceLayout = _newQuoteSnapshotLayout.Fields.FirstOrDefault(p1 => p1.Name == itemDv.Lable);
                     var sourceDics = itemsSource.Where(p => p.Lable.Equals(itemDv.Lable)).FirstOrDefault();

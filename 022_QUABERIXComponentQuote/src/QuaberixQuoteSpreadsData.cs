@@ -126,15 +126,15 @@ namespace QUABERIX.Component.Quote
                     case StockChartType.Day:
                         ctrl.dateFormat = DateWithTimeFormat;
                         break;
-                    case StockChartType.Min1:
-                    case StockChartType.Min2:
-                    case StockChartType.Min3:
-                    case StockChartType.Min4:
-                    case StockChartType.Min5:
-                    case StockChartType.Min10:
-                    case StockChartType.Min15:
-                    case StockChartType.Min30:
-                    case StockChartType.Min60:
+                    case StockChartType.Minute1:
+                    case StockChartType.Minute120:
+                    case StockChartType.Minute3:
+                    case StockChartType.Minute240:
+                    case StockChartType.Minute5:
+                    case StockChartType.Minute10:
+                    case StockChartType.Minute15:
+                    case StockChartType.Minute30:
+                    case StockChartType.Minute60:
                         ctrl.dateFormat = DateFormatXMin;
                         break;
                 }
@@ -151,6 +151,11 @@ namespace QUABERIX.Component.Quote
             get { return GetValue(() => SpreadsData); }
             set { SetValue(() => SpreadsData, value); }
         }
+
+        // 最高/最低值日期的显示格式：分时、日线、分钟线
+        private const string DateFormatX = "HH:mm";
+        private const string DateWithTimeFormat = "yyyy-MM-dd";
+        private const string DateFormatXMin = "MM-dd HH:mm";
 
         private string dateFormat;
         SpreadsDataInfo _spreadsData;

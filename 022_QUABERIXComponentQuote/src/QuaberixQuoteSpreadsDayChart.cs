@@ -19,6 +19,9 @@ using System.Windows.Input;
 
 namespace QUABERIX.Component.Quote
 {
+    // The series type, not the framework's global Standard namespace.
+    using Standard = ModulusFE.Standard;
+
     /// <summary>
     /// 价差日线图
     /// </summary>
@@ -763,7 +766,7 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
-            SpreadsCalculateManager.UpdateSpreadsDataAsync(spreadsDataInfo);
+            SpreadsCalculateManager.RaiseSpreadsDataPublished(spreadsDataInfo);
         }
 
         /// <summary>
@@ -788,7 +791,7 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
-            if (snapshot.TradeStatus == TradeStatus.Close || snapshot.TradeStatus == TradeStatus.None || snapshot.TradeStatus == TradeStatus.PreOpen)
+            if (snapshot.TradeStatus == TradeStatus.EndTrade || snapshot.TradeStatus == TradeStatus.Unknow || snapshot.TradeStatus == TradeStatus.PreTrade)
             {
                 return;
             }
@@ -1496,7 +1499,7 @@ namespace QUABERIX.Component.Quote
             {
                 var task = Task.Run(() =>
              {
-                 return QuaberixContext.QuoteAdapter.GetKLineByOffset(prodCode, marketCode, KLinePeriod.Daily, date, time, dataCount);
+                 return QuaberixContext.QuoteAdapter.GetKLineByOffset(prodCode, marketCode, KLinePeriod.Day, date, time, dataCount);
              });
                 var result = await task;
 

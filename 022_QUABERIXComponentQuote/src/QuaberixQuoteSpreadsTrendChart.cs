@@ -20,6 +20,9 @@ using System.Windows.Threading;
 
 namespace QUABERIX.Component.Quote
 {
+    // The series type, not the framework's global Standard namespace.
+    using Standard = ModulusFE.Standard;
+
     [TemplatePart(Name = "PART_SpreadsChart", Type = typeof(StockChartX))]
     [TemplatePart(Name = "PART_PriceChart", Type = typeof(StockChartX))]
     public class QuaberixQuoteSpreadsTrendChart : ComponentBase, IHandle<ThemeChangedMessage>, IDisposable
@@ -310,7 +313,7 @@ namespace QUABERIX.Component.Quote
                     }
                     UpdateFilialeChartData(SpreadsCalculateManager.SpreadsValues.ToList());
                     UpdateKlineChartData(SpreadsCalculateManager.UnCalculateDatas.ToList());
-                    SpreadsCalculateManager.UpdateMinSpreadsValues(SpreadsCalculateManager.CalculateSectionSpreadsData(SpreadsCalculateManager.SpreadsValues.ToList()));
+                    SpreadsCalculateManager.RaiseSpreadsDataPublished(SpreadsCalculateManager.CalculateSectionSpreadsData(SpreadsCalculateManager.SpreadsValues.ToList()));
                 }
             }
             catch (Exception ex)
@@ -480,7 +483,7 @@ namespace QUABERIX.Component.Quote
             Focus();
             // The behaviour record uses a fixed name for the web or local analyser, whatever range
             // was picked.
-            var type = AnalysisType == AnalysisType.Behavior_WebAssembly ? "Q018_网页版分析器_价差折线图_5日" : "Q018_本地版分析器_价差折线图_5日";
+            var type = AnalysisType == AnalysisType.SpreadsAnalysis ? "Q018_网页版分析器_价差折线图_5日" : "Q018_本地版分析器_价差折线图_5日";
             QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior(type,
                 new KeyValuePair<string, object>("选择的日期", (TypeSelectorHelper.GetNameByStockChartType(ChartType) ?? "")),
                 new KeyValuePair<string, object>("一级面板", "价差图和价格图"),
@@ -524,8 +527,8 @@ namespace QUABERIX.Component.Quote
             }
 
             //排除掉不需要的消息
-            if (snapshot.TradeStatus == TradeStatus.ASIOnly || snapshot.TradeStatus == TradeStatus.NoneTrading ||
-                snapshot.TradeStatus == TradeStatus.Unknown || snapshot.TradeStatus == TradeStatus.PreMarketSummary)
+            if (snapshot.TradeStatus == TradeStatus.Start || snapshot.TradeStatus == TradeStatus.NoTrade ||
+                snapshot.TradeStatus == TradeStatus.Unknow || snapshot.TradeStatus == TradeStatus.PreTrade)
             {
                 return;
             }
@@ -953,7 +956,7 @@ namespace QUABERIX.Component.Quote
             //刷新图表数据
             UpdateFilialeChartData(SpreadsCalculateManager.SpreadsValues.ToList());
             UpdateKlineChartData(SpreadsCalculateManager.UnCalculateDatas.ToList());
-            SpreadsCalculateManager.UpdateMinSpreadsValues(SpreadsCalculateManager.CalculateSectionSpreadsData(SpreadsCalculateManager.SpreadsValues.ToList()));
+            SpreadsCalculateManager.RaiseSpreadsDataPublished(SpreadsCalculateManager.CalculateSectionSpreadsData(SpreadsCalculateManager.SpreadsValues.ToList()));
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace QUABERIX.Component.Quote
         /// <summary>
         /// 是否打开过窗口
         /// </summary>
-        private bool IsOpened = false;
+        internal bool IsOpened = false;
 
         private ObservableCollection<BlockItem> blockInfos = new ObservableCollection<BlockItem>();
 
@@ -128,7 +128,7 @@ namespace QUABERIX.Component.Quote
             // told, so handlers can read them.
             UserContext.BlockInfo = blockInfo;
             //设置目标股票代码
-            UserContext.ScrollTarget = stockCode;
+            UserContext.ScrollTarget = stockCode.ProdCode;
 
             DoubleClickEvent?.Invoke(sender, blockInfo, stockCode);
         }

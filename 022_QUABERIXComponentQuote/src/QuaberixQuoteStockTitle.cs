@@ -521,8 +521,8 @@ namespace QUABERIX.Component.Quote
                 // the actual figures.
                 if (!isShowOnlyNoPrice && !isShowPriceAndChange && !isShowOnlyNoPriceAndRate && !isShowOnlyNoPriceAndBuyBack && !isHK && !isUSZhiShuQuanChang)
                 {
-                    if (product.TradeStatus == TradeStatus.Normal
-                         || product.TradeStatus == TradeStatus.Opening)
+                    if (product.TradeStatus == TradeStatus.Start
+                         || product.TradeStatus == TradeStatus.PreTrade)
                     {
                         TitleModel.Name = product.Name;
                         TitleModel.Code = product.DisplayProdCode;

@@ -24,7 +24,7 @@ namespace QUABERIX.Component.Quote
         {
             ProductDetailProperty = DependencyProperty.Register("ProductDetail", typeof(ObservableCollection<TQuotationModel>), typeof(QuaberixQuoteTTypeBoard), new PropertyMetadata(new ObservableCollection<TQuotationModel>()));
             ExerciseMonthProperty = DependencyProperty.Register("ExerciseMonth", typeof(List<string>), typeof(QuaberixQuoteTTypeBoard), new PropertyMetadata(new List<string>()));
-            UnderlyingStockCodeKeyProperty = DependencyProperty.Register("UnderlyingStockCodeKey", typeof(QuoteCode), typeof(QuaberixQuoteTTypeBoard), new PropertyMetadata(null, OnUnderlyingStockCodeKeyChanged));
+            UnderlyingStockCodeKeyProperty = DependencyProperty.Register("UnderlyingStockCodeKey", typeof(QuoteCode), typeof(QuaberixQuoteTTypeBoard), new PropertyMetadata(null, UnderlyingStockCodeKeyChangedCallback));
             UnderlyingStockNameProperty = DependencyProperty.Register("UnderlyingStockName", typeof(string), typeof(QuaberixQuoteTTypeBoard), new PropertyMetadata(null, null));
 
             TitleColorProperty = DependencyProperty.Register("TitleColor", typeof(SolidColorBrush), typeof(QuaberixQuoteTTypeBoard), new PropertyMetadata(Brushes.White));
@@ -59,12 +59,12 @@ namespace QUABERIX.Component.Quote
         {
             // The subscribed code list starts empty so Dispose can always unsubscribe it even if
             // nothing was loaded.
-            productCodes = new List<QuoteCode>();
+            _subscribedQuoteCodes = new List<QuoteCode>();
             isDataGridSyncUpdate = true;
             // Initial viewport row count used by KeepProductDetailViewportSizeAsync until a resize
             // sets the real value.
             hamTeamViewportSize = 8;// 初始值
-            ViewManager = new QuoteTBoardViewManager();
+            _viewMgr = new QuoteTBoardViewManager();
             DesignerProperties.GetIsInDesignMode(this);
         }
 
@@ -224,44 +224,6 @@ namespace QUABERIX.Component.Quote
             return ValueNormalBrush;
         }
 
-        /// <summary>
-        /// 更新列表数据，是的列表中的数据和viewport一致
-        /// </summary>
-        async Task UpdateRowsAsync(CancellationToken? token = null)
-        {
-            var allModels = await BuildAllModelsAsync(token);
-            if (allModels != null)
-            {
-                foreach (var model in ProductDetail)
-                {
-                    // Rows already shown are removed from the freshly built set by ProdCode, so
-                    // the loop below adds only new rows and existing rows keep their live state.
-                    // Their indicator data is cleared so stale indicator values do not persist
-                    // into the new viewport.
-                    allModels.TryRemove(model.ProdCode, out _);
-                    if(model.COptionCode is IndexOptionVM couVm)
-                    {
-                        couVm.IndicatorVm.Clear();
-                    }
-                    if (model.POptionCode is IndexOptionVM pouVm )
-                    {
-                        pouVm.IndicatorVm.Clear();
-                    }
-                }
-                //删掉集合中的已有数据后 剩下的的数据就是需要新添加的
-                foreach (var item in allModels.Values)
-                {
-                    // Each new row is initialised before it is added, so bindings never see a
-                    // half-built model. Rows are appended after the existing ones, which can push
-                    // the row count above the viewport until the next trim.
-                    await TQuotationModel.InitializeTQuotationModelAsync(item);
-                    ProductDetail.Add(item);
-                }
-
-                // 加载数据完成后
-                StockDataCompleted?.Invoke(this);
-            }
-        }
         async Task KeepProductDetailViewportSizeAsync(CancellationToken? token)
         {
             // Trims from the end and pads with blank models so the row count equals
@@ -278,7 +240,7 @@ namespace QUABERIX.Component.Quote
             }
             // 调整viewport  
             await Task.Delay(TimeSpan.FromMilliseconds(50));
-            await UpdateRowsAsync(token);
+            await RefreshTViewportSourceAsync(token);
         }
 
         void EmptyAllColumns(TQuotationModel model, string marketCode)
@@ -292,7 +254,7 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public void UpdateRows()
         {
-            if (dataGridContainer == null)
+            if (_editFlahRowsPresenter == null)
             {
                 return;
             }
@@ -300,7 +262,7 @@ namespace QUABERIX.Component.Quote
             // Row count is the whole number of standard-height rows that fit. For example 250 px
             // at 24 px per row gives 10 rows, then each row is stretched to 25 px so the rows fill
             // the height with no gap.
-            int rowCount = (int)(dataGridContainer.ActualHeight / SystemCommomStyle.QuoteBoardRowHeight);
+            int rowCount = (int)(_editFlahRowsPresenter.ActualHeight / SystemCommomStyle.QuoteBoardRowHeight);
             // A container shorter than one row, or not yet measured (ActualHeight 0), leaves rows
             // and row height unchanged.
             if (rowCount <= 0)
@@ -308,7 +270,7 @@ namespace QUABERIX.Component.Quote
                 return;
             }
 
-            ItemRowHeight = dataGridContainer.ActualHeight / rowCount;
+            ItemRowHeight = _editFlahRowsPresenter.ActualHeight / rowCount;
 
             // The row height is still updated when the count is unchanged, because a small resize
             // can change the height without changing how many rows fit.
@@ -330,104 +292,74 @@ namespace QUABERIX.Component.Quote
 
             // Fire-and-forget: the refresh is not awaited, so an exception in it is not seen by
             // the caller.
-            _ = UpdateRowsAsync();
-        }
-
-        /// <summary>
-        /// async void: callers cannot await it and exceptions raised after the first await are not
-        /// returned to them.
-        /// </summary>
-        async void UpdateSnapshotAsync(TQuotationModel model)
-        {
-            if (model is PQuotationModel pm)
-            {
-                // Each leg is unsubscribed before it is subscribed again, so a re-subscription
-                // does not leave a duplicate subscription for the same code.
-                QuoteUtil.UnSubscribeQuote(this, new List<QuoteCode>() { new QuoteCode(pm.Col1Code.ProdCode, pm.Col1Code.MarketCode), new QuoteCode(pm.Col2Code.ProdCode, pm.Col2Code.MarketCode) });
-                await QuoteUtil.SubscribeQuoteAsync(this, new List<QuoteCode>() { new QuoteCode(pm.Col1Code.ProdCode, pm.Col1Code.MarketCode), new QuoteCode(pm.Col2Code.ProdCode, pm.Col2Code.MarketCode) });
-            }
-            else if (model is OPTQuotationModel oopm)
-            {
-                QuoteUtil.UnSubscribeQuote(this, oopm.TTypeCode.ToQuoteCode());
-                await QuoteUtil.SubscribeQuoteAsync(this, oopm.TTypeCode.ToQuoteCode());
-            }
-            else
-            {
-                // Plain rows are re-subscribed only when both market and product codes are set, so
-                // blank padding rows never subscribe.
-                if (model.TTypeCode.MarketCode != null && model.TTypeCode.ProdCode != null)
-                {
-                    QuoteUtil.UnSubscribeQuote(this, model.TTypeCode.ToQuoteCode());
-                    await QuoteUtil.SubscribeQuoteAsync(this, model.TTypeCode.ToQuoteCode());
-                }
-            }
+            _ = RefreshTViewportSourceAsync(null);
         }
 
         public void Dispose()
         {
             // Quote subscriptions and the quote adapter handler are dropped first so no snapshot
             // arrives while the rows are being cleared below.
-            QuoteUtil.UnSubscribeQuote(this, productCodes);
+            QuoteUtil.UnSubscribeQuote(this, _subscribedQuoteCodes);
             UcfContext.EventAggregator.Unsubscribe(this);
-            ((QUABERIX.Adapter.Quote.IQuoteBase)QuaberixContext.QuoteAdapter).OnPublished -= OnQuotePublished;
+            ((QUABERIX.Adapter.Quote.IQuoteBase)QuaberixContext.QuoteAdapter).OnPublished -= OnUIThreadAsync;
             ContextMenuOpening -= OnContextMenuOpening;
-            if (scrollSlider != null)
+            if (_dataGridInstanceScrollBar != null)
             {
-                scrollSlider.ValueChanged -= OnScrollSliderValueChanged;
-                scrollSlider.PreviewMouseUp -= OnScrollSliderPreviewMouseUp;
+                _dataGridInstanceScrollBar.ValueChanged -= scrollBar_ValueChanged;
+                _dataGridInstanceScrollBar.PreviewMouseUp -= _scrollBar_PreviewMouseUp;
             }
-            if (dataGridContainer != null)
+            if (_editFlahRowsPresenter != null)
             {
-                dataGridContainer.SizeChanged -= OnDataGridContainerSizeChanged;
+                _editFlahRowsPresenter.SizeChanged -= OnSizeChanged;
             }
-            if (mainDataGrid != null)
+            if (_hierarchyLockDataGrid != null)
             {
-                mainDataGrid.SelectionChanged -= OnMainDataGridSelectionChanged;
-                mainDataGrid.PreviewMouseDoubleClick -= OnDataGridPreviewMouseDoubleClick;
-                mainDataGrid.PreviewKeyDown -= OnMainDataGridPreviewKeyDown;
-                mainDataGrid.PreviewKeyUp -= OnDataGridPreviewKeyUp;
-                mainDataGrid.LoadingRow -= OnDataGridLoadingRow;
-                mainDataGrid.UnloadingRow -= OnDataGridUnloadingRow;
+                _hierarchyLockDataGrid.SelectionChanged -= dgCallOrPut_SelectionChanged;
+                _hierarchyLockDataGrid.PreviewMouseDoubleClick -= _dataGrid_PreviewMouseDoubleClick;
+                _hierarchyLockDataGrid.PreviewKeyDown -= CallGrid_PreviewKeyDown;
+                _hierarchyLockDataGrid.PreviewKeyUp -= DataGrid_PreviewKeyUp;
+                _hierarchyLockDataGrid.LoadingRow -= _dataGrid_LoadingRow;
+                _hierarchyLockDataGrid.UnloadingRow -= _dataGrid_UnloadingRow;
             }
-            if (exerciseMonthList != null)
+            if (_yValueLockDataGrid != null)
             {
-                exerciseMonthList.SelectionChanged -= OnExerciseMonthSelectionChanged;
-                exerciseMonthList.PreviewKeyDown -= OnExerciseMonthPreviewKeyDown;
-                exerciseMonthList.PreviewKeyUp -= OnDataGridPreviewKeyUp;
+                _yValueLockDataGrid.SelectionChanged -= dgPut_SelectionChanged;
+                _yValueLockDataGrid.PreviewKeyDown -= ProductGrid_PreviewKeyDown;
+                _yValueLockDataGrid.PreviewKeyUp -= DataGrid_PreviewKeyUp;
             }
-            if (individualDataGrid != null)
+            if (_xValueLockDataGrid != null)
             {
-                individualDataGrid.SelectionChanged -= OnIndividualDataGridSelectionChanged;
-                individualDataGrid.PreviewMouseDoubleClick -= OnDataGridPreviewMouseDoubleClick;
-                individualDataGrid.PreviewKeyDown -= OnIndividualDataGridPreviewKeyDown;
-                individualDataGrid.PreviewKeyUp -= OnDataGridPreviewKeyUp;
-                mainDataGrid.LayoutUpdated -= OnMainDataGridLayoutUpdated;
-                individualDataGrid.LoadingRow -= OnDataGridLoadingRow;
-                individualDataGrid.UnloadingRow -= OnDataGridUnloadingRow;
+                _xValueLockDataGrid.SelectionChanged -= dgCall_SelectionChanged;
+                _xValueLockDataGrid.PreviewMouseDoubleClick -= _dataGrid_PreviewMouseDoubleClick;
+                _xValueLockDataGrid.PreviewKeyDown -= PutGrid_PreviewKeyDown;
+                _xValueLockDataGrid.PreviewKeyUp -= DataGrid_PreviewKeyUp;
+                _hierarchyLockDataGrid.LayoutUpdated -= _callGrid_LayoutUpdated;
+                _xValueLockDataGrid.LoadingRow -= _dataGrid_LoadingRow;
+                _xValueLockDataGrid.UnloadingRow -= _dataGrid_UnloadingRow;
             }
-            if (rootPanel != null)
+            if (_yValueScrollViewer != null)
             {
-                rootPanel.PreviewMouseWheel -= OnBoardPreviewMouseWheel;
+                _yValueScrollViewer.PreviewMouseWheel -= MouseWheel;
             }
-            if (mainScrollViewer != null)
+            if (_hierarchyScrollViewer != null)
             {
-                mainScrollViewer.ScrollChanged -= OnMainScrollChanged;
-                mainScrollViewer.PreviewMouseWheel -= OnBoardPreviewMouseWheel;
+                _hierarchyScrollViewer.ScrollChanged -= OnCallScrollChanged;
+                _hierarchyScrollViewer.PreviewMouseWheel -= MouseWheel;
             }
-            if (individualScrollViewer != null)
+            if (_xValueScrollViewer != null)
             {
-                individualScrollViewer.ScrollChanged -= OnIndividualScrollChanged;
-                individualScrollViewer.PreviewMouseWheel -= OnBoardPreviewMouseWheel;
+                _xValueScrollViewer.ScrollChanged -= OnPutScrollChanged;
+                _xValueScrollViewer.PreviewMouseWheel -= MouseWheel;
             }
-            if (underlyingComboBox != null)
+            if (comboBoxExerciseMonth != null)
             {
-                underlyingComboBox.SelectionChanged -= OnUnderlyingSelectionChanged;
+                comboBoxExerciseMonth.SelectionChanged -= viewManager_OptionMonthComboBox_SelectionChanged;
             }
             // Rows and cache are cleared only after every handler is detached, so no event can
             // refill them during disposal.
             ProductDetail.Clear();
-            quoteCache.ClearAll();
-            SystemCommomStyle.StaticPropertyChanged -= OnSystemStyleStaticPropertyChanged;
+            _quoteTBoardDataProvider?.ClearAll();
+            SystemCommomStyle.StaticPropertyChanged -= QUABERIX_Core_SystemCommomStyle_StaticPropertyChanged;
         }
 
         void DoubleClick(object sender, RoutedEventArgs e)
@@ -469,12 +401,12 @@ namespace QUABERIX.Component.Quote
                 {
                     if (!bi.HasMoudle)
                     {
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.AddOrRemoveIndividual, new KeyValuePair<string, object>("actionName", act ?? ""), 
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.CRUD, new KeyValuePair<string, object>("actionName", act ?? ""), 
                             new KeyValuePair<string, object>("moduleName", bi.MoudleName ?? ""), new KeyValuePair<string, object>("prodCode", sto.ProdCode + "." + sto.MarketCode));
                     }
                     else
                     {
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.AddOrRemoveIndividual, new KeyValuePair<string, object>("actionName", act ?? ""), 
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this, BehaviorOperationEnum.CRUD, new KeyValuePair<string, object>("actionName", act ?? ""), 
                              new KeyValuePair<string, object>("moduleName", bi.MoudleName ?? ""), new KeyValuePair<string, object>("childMoudleName", bi.ChildMoudleName ?? ""), new KeyValuePair<string, object>("prodCode", sto.ProdCode + "." + sto.MarketCode));
                     }
                 }

@@ -10,6 +10,7 @@ using QUABERIX.Common.Controls;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
+using QUABERIX.Component.Quote.Common.DAL.OptionCalc;
 
 namespace QUABERIX.Component.Quote
 {
@@ -21,21 +22,21 @@ namespace QUABERIX.Component.Quote
         private Dictionary<string, string> newbiefayong()
         {
             // Built lazily on first use, then cached and reused.
-            if (d27pZ3PEwJ == null)
+            if (_columnAliasNames == null)
             {
-                d27pZ3PEwJ = new Dictionary<string, string>();
+                _columnAliasNames = new Dictionary<string, string>();
 
-                d27pZ3PEwJ.Add("基础月", "合约月");
-                d27pZ3PEwJ.Add("基础月份", "合约月份");
-                d27pZ3PEwJ.Add("基础合约", "合约");
-                d27pZ3PEwJ.Add("基础合约价   -", "基础合约价   -");
-                d27pZ3PEwJ.Add("基准合约", "合约");
-                d27pZ3PEwJ.Add("基准月份", "合约月份");
-                d27pZ3PEwJ.Add("基准月", "合约月");
-                d27pZ3PEwJ.Add("持仓比例", "持仓比例");
-                d27pZ3PEwJ.Add("标记价格", "标记价格");
+                _columnAliasNames.Add("基础月", "合约月");
+                _columnAliasNames.Add("基础月份", "合约月份");
+                _columnAliasNames.Add("基础合约", "合约");
+                _columnAliasNames.Add("基础合约价   -", "基础合约价   -");
+                _columnAliasNames.Add("基准合约", "合约");
+                _columnAliasNames.Add("基准月份", "合约月份");
+                _columnAliasNames.Add("基准月", "合约月");
+                _columnAliasNames.Add("持仓比例", "持仓比例");
+                _columnAliasNames.Add("标记价格", "标记价格");
             }
-            return d27pZ3PEwJ;
+            return _columnAliasNames;
         }
 
         /// <summary>
@@ -56,15 +57,15 @@ namespace QUABERIX.Component.Quote
 
             // The parent menu is rebuilt on every opening so group checkmarks reflect the current
             // selection; the "all options" entry always comes first.
-            if (akRpko7MmU != null)
+            if (_individualMenuItem != null)
             {
-                akRpko7MmU.Items.Clear();
-                akRpko7MmU.Items.Add(ASapGT0t4V);
+                _individualMenuItem.Items.Clear();
+                _individualMenuItem.Items.Add(_allOptionMenuItem);
             }
 
-            if (IWMphsK4cv != null)
+            if (_removeOptionMenuItem != null)
             {
-                IWMphsK4cv.Items.Clear();
+                _removeOptionMenuItem.Items.Clear();
 
                 List<string> individualGroup = UserContext.IndividualManager.GetIndividualGroup();
 
@@ -87,15 +88,13 @@ namespace QUABERIX.Component.Quote
                             return;
 
                         var stockName = cbx.Header.ToString();
-                        QuoteView.Instance.LocationLegend(stockName);
-                        // Clicking a group makes it the active group; the click does not add the
-                        // contract itself.
-                        UserContext.IndividualManager.IndividualStockName = (string) cbx.Header;
+                        // Clicking a group adds the selected contract to that group.
+                        UserContext.IndividualManager.AddIndividualStock(SelectedOption.ProdCode, SelectedOption.MarketCode, stockName);
                     };
 
                     addItem.IsCheckable = true;
                     addItem.IsChecked = UserContext.IndividualManager.ExistIndividualStock(SelectedOption.ProdCode, SelectedOption.MarketCode, addItem.Header.ToString());
-                    akRpko7MmU.Items.Add(addItem);
+                    _individualMenuItem.Items.Add(addItem);
 
                     // A remove entry is only offered for groups that already hold this contract.
                     if (!UserContext.IndividualManager.ExistIndividualStock(SelectedOption.ProdCode,
@@ -115,11 +114,11 @@ namespace QUABERIX.Component.Quote
                         OnContextMenuOpening(null, null);
                     };
                        
-                    IWMphsK4cv.Items.Add(subRemoveItem);
+                    _removeOptionMenuItem.Items.Add(subRemoveItem);
                 }
 
                 // Hides the remove submenu when the contract is in no listed group.
-                IWMphsK4cv.Visibility = IWMphsK4cv.Items.Count > 0 ? Visibility.Visible : Visibility.Collapsed;
+                _removeOptionMenuItem.Visibility = _removeOptionMenuItem.Items.Count > 0 ? Visibility.Visible : Visibility.Collapsed;
             }
         }
 
@@ -136,7 +135,7 @@ namespace QUABERIX.Component.Quote
                 contextMenu = new HsContextMenu();
 
                 // The menu font size is bound two-way to the call grid's SelectedIndex.
-                contextMenu.SetBinding(FontSizeProperty, new Binding("SelectedIndex") { Source = avVQAyvZW9, Mode = BindingMode.TwoWay });
+                contextMenu.SetBinding(FontSizeProperty, new Binding("SelectedIndex") { Source = _hierarchyLockDataGrid, Mode = BindingMode.TwoWay });
 
                 var style = new ResourceDictionary { Source = new Uri("pack://application:,,,/HSUCF.WPF.Controls;component/Themes/Generic.xaml", UriKind.Absolute) }["HsContextMenuStyle"] as Style;
                 if (style != null)
@@ -149,7 +148,7 @@ namespace QUABERIX.Component.Quote
             if (IsCustomIndividual)
             {
                 var miCustom = new MenuItem();
-                miCustom.Click += MIIndivitual_Click;
+                miCustom.Click += DoubleClick;
 
                 miCustom.SetBinding(HeaderedItemsControl.HeaderProperty,
                     new Binding("SelectedOption")
@@ -159,7 +158,7 @@ namespace QUABERIX.Component.Quote
                         Converter = new QuaberixQuoteBoardIndividualConverter()
                     });
 
-                AddItemIfNotExist(contextMenu, miCustom, false);
+                AddMenuItemSigle(contextMenu, miCustom, false);
                 // Detaches before attaching so that repeated setup never registers the opening
                 // handler twice.
                 ContextMenuOpening -= OnContextMenuOpening;
@@ -171,17 +170,17 @@ namespace QUABERIX.Component.Quote
             // 自定义自选组
             if (ShowIndividualGroup)
             {
-                akRpko7MmU = new MenuItem();
-                akRpko7MmU.Header = "添加期权合约";
+                _individualMenuItem = new MenuItem();
+                _individualMenuItem.Header = "添加期权合约";
 
-                ASapGT0t4V = new MenuItem();
-                ASapGT0t4V.Header = "所有期权";
+                _allOptionMenuItem = new MenuItem();
+                _allOptionMenuItem.Header = "所有期权";
 
-                ASapGT0t4V.Click += new RoutedEventHandler((sender, e) =>
+                _allOptionMenuItem.Click += new RoutedEventHandler((sender, e) =>
                 {
                     // Only Call maps to a call option; every other board state is treated as a
                     // put.
-                    OptionType optionType = Qhap3Zb16l == TOptionType.Call ? OptionType.Call : OptionType.Put;
+                    OptionType optionType = _currentOptionType == TOptionType.Call ? OptionType.CALL : OptionType.PUT;
                     TQuotationModel optionModel = UserContext.QuotationManager.GetOptionModelFromAns(SelectedOption.ProdCode, SelectedOption.MarketCode, optionType, SelectedOption.ExercisePrice, SelectedOption.Year, SelectedOption.Month);
 
                     // When nothing is added, the menu is left as it is.
@@ -192,13 +191,13 @@ namespace QUABERIX.Component.Quote
 
                     OnContextMenuOpening(null, null);
                 });
-                akRpko7MmU.Items.Add(ASapGT0t4V);
+                _individualMenuItem.Items.Add(_allOptionMenuItem);
 
-                IWMphsK4cv = new MenuItem();
-                IWMphsK4cv.Header = "从自选组删除期权合约";
-                akRpko7MmU.SetBinding(Control.VisibilityProperty, new Binding("HasIndividual") { Source = this, Mode = BindingMode.TwoWay, Converter = new BoolToVisibilityConverter() });
-                AddItemIfNotExist(contextMenu, this.akRpko7MmU, false);
-                AddItemIfNotExist(contextMenu, this.IWMphsK4cv, false);
+                _removeOptionMenuItem = new MenuItem();
+                _removeOptionMenuItem.Header = "从自选组删除期权合约";
+                _individualMenuItem.SetBinding(Control.VisibilityProperty, new Binding("HasIndividual") { Source = this, Mode = BindingMode.TwoWay, Converter = new BoolToVisibilityConverter() });
+                AddMenuItemSigle(contextMenu, this._individualMenuItem, false);
+                AddMenuItemSigle(contextMenu, this._removeOptionMenuItem, false);
                 ContextMenuOpening -= OnContextMenuOpening;
                 ContextMenuOpening += OnContextMenuOpening;
                 ContextMenu = contextMenu;
@@ -210,7 +209,7 @@ namespace QUABERIX.Component.Quote
                 var miMulti = new MenuItem();
                 miMulti.Header = "竖状多合约";
 
-                miMulti.Click += MiMulti_Click;
+                miMulti.Click += (s, e) => MultiStockBtnClicked();
                 // Unlike the other entries, this one is added without a duplicate check.
                 contextMenu.Items.Add(miMulti);
                 ContextMenu = contextMenu;
@@ -222,16 +221,16 @@ namespace QUABERIX.Component.Quote
                 miExport.Header = "自选导出";
                 var miExportAll = new MenuItem();
                 miExportAll.Header = "导出所有合约";
-                miExportAll.Click += MiExportAll_Click;
+                miExportAll.Click += (s, e) => Download(true);
 
                 var miExportMonth = new MenuItem();
                 miExportMonth.Header = "导出当前月合约";
-                miExportMonth.Click += MiExportMonth_Click;
+                miExportMonth.Click += (s, e) => Download(false);
 
                 miExport.Items.Add(miExportAll);
                 miExport.Items.Add(miExportMonth);
 
-                AddItemIfNotExist(contextMenu, miExport, false);
+                AddMenuItemSigle(contextMenu, miExport, false);
 
                 ContextMenuOpening -= OnContextMenuOpening;
                 ContextMenuOpening += OnContextMenuOpening;
@@ -243,7 +242,7 @@ namespace QUABERIX.Component.Quote
             if (contextMenu.Items != null && contextMenu.Items.Count > 0)
             {
                 ContextMenu = contextMenu;
-                c1Sp67T1ey = ContextMenu;
+                _contextMenu = ContextMenu;
             }
         }
 
@@ -263,21 +262,21 @@ namespace QUABERIX.Component.Quote
                 return;
             }
             // With no scrollable width on the call panel there is nothing to mirror onto.
-            if (eyJpPERTt5.ScrollableWidth == 0)
+            if (_hierarchyScrollViewer.ScrollableWidth == 0)
             {
                 return;
             }
             // Unhooks the call grid's layout handler once the user has scrolled, so it no longer
             // drives the offsets after this point.
-            avVQAyvZW9.LayoutUpdated -= OnCallGridLayoutUpdated;
+            _hierarchyLockDataGrid.LayoutUpdated -= _callGrid_LayoutUpdated;
             // Maps the put panel's position onto the call panel mirrored: at put offset 0 the call
             // panel sits at its right end, and at the put right end the call panel is at 0. With
             // both widths 400, a put offset of 100 gives 400 * (1 - 100/400) = 300.
-            double offset = eyJpPERTt5.ScrollableWidth * (1 - nHKpbDFTXS.HorizontalOffset / nHKpbDFTXS.ScrollableWidth);
-            eyJpPERTt5.ScrollToHorizontalOffset(offset);
+            double offset = _hierarchyScrollViewer.ScrollableWidth * (1 - _xValueScrollViewer.HorizontalOffset / _xValueScrollViewer.ScrollableWidth);
+            _hierarchyScrollViewer.ScrollToHorizontalOffset(offset);
             // Records whether the put panel sits at its left end, so a later resize of the call
             // panel can put both panels back into that paired position.
-            lG9pUPcBIt = nHKpbDFTXS.HorizontalOffset == 0;
+            _isScrollAtStart = _xValueScrollViewer.HorizontalOffset == 0;
         }
 
         private void OnCallScrollChanged(object sender, ScrollChangedEventArgs e)
@@ -286,10 +285,10 @@ namespace QUABERIX.Component.Quote
             // at its start, snap both back to it instead of recomputing from a stale ratio.
             if (e.ViewportWidthChange != 0 || e.ExtentWidthChange != 0)
             {
-                if (lG9pUPcBIt)
+                if (_isScrollAtStart)
                 {
-                    eyJpPERTt5.ScrollToRightEnd();
-                    nHKpbDFTXS.ScrollToLeftEnd();
+                    _hierarchyScrollViewer.ScrollToRightEnd();
+                    _xValueScrollViewer.ScrollToLeftEnd();
                     return;
                 }
             }
@@ -298,16 +297,16 @@ namespace QUABERIX.Component.Quote
                 return;
             }
             // With no scrollable width on the call panel the ratio would divide by zero.
-            if (eyJpPERTt5.ScrollableWidth == 0)
+            if (_hierarchyScrollViewer.ScrollableWidth == 0)
             {
                 return;
             }
-            avVQAyvZW9.LayoutUpdated -= OnCallGridLayoutUpdated;
+            _hierarchyLockDataGrid.LayoutUpdated -= _callGrid_LayoutUpdated;
             // Mirror of the put handler: the call offset is mapped inversely onto the put panel.
             // With both widths 400, a call offset of 300 gives 400 * (1 - 300/400) = 100.
-            double offset = nHKpbDFTXS.ScrollableWidth * (1 - eyJpPERTt5.HorizontalOffset / eyJpPERTt5.ScrollableWidth);
-            nHKpbDFTXS.ScrollToHorizontalOffset(offset);
-            lG9pUPcBIt = offset == 0;
+            double offset = _xValueScrollViewer.ScrollableWidth * (1 - _hierarchyScrollViewer.HorizontalOffset / _hierarchyScrollViewer.ScrollableWidth);
+            _xValueScrollViewer.ScrollToHorizontalOffset(offset);
+            _isScrollAtStart = offset == 0;
         }
 
         private void dgCall_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -324,18 +323,18 @@ namespace QUABERIX.Component.Quote
                 return;
             }
             // Clears the other two grids so that only one row stays selected across the board.
-            if (R4AQBYIgBK != null)
+            if (_yValueLockDataGrid != null)
             {
-                R4AQBYIgBK.SelectedIndex = -1;
+                _yValueLockDataGrid.SelectedIndex = -1;
             }
-            if (avVQAyvZW9 != null)
+            if (_hierarchyLockDataGrid != null)
             {
-                avVQAyvZW9.SelectedIndex = -1;
+                _hierarchyLockDataGrid.SelectedIndex = -1;
             }
             // The enum values set by the three selection handlers do not match the handler names;
             // the context menu reads this field to choose between call and put when adding
             // contracts, so the mapping must stay as it is.
-            Qhap3Zb16l = TOptionType.Put;
+            _currentOptionType = TOptionType.Put;
 
             AddQuotationCodeHis(grid.SelectedItem as TQuotationModel);
         }
@@ -352,15 +351,15 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
-            if (avVQAyvZW9 != null)
+            if (_hierarchyLockDataGrid != null)
             {
-                avVQAyvZW9.SelectedIndex = -1;
+                _hierarchyLockDataGrid.SelectedIndex = -1;
             }
-            if (HyYQz1vJjQ != null)
+            if (_xValueLockDataGrid != null)
             {
-                HyYQz1vJjQ.SelectedIndex = -1;
+                _xValueLockDataGrid.SelectedIndex = -1;
             }
-            Qhap3Zb16l = TOptionType.ExercisePrice;
+            _currentOptionType = TOptionType.ExercisePrice;
 
             AddQuotationCodeHis(grid.SelectedItem as TQuotationModel);
         }
@@ -377,15 +376,15 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
-            if (R4AQBYIgBK != null)
+            if (_yValueLockDataGrid != null)
             {
-                R4AQBYIgBK.SelectedIndex = -1;
+                _yValueLockDataGrid.SelectedIndex = -1;
             }
-            if (HyYQz1vJjQ != null)
+            if (_xValueLockDataGrid != null)
             {
-                HyYQz1vJjQ.SelectedIndex = -1;
+                _xValueLockDataGrid.SelectedIndex = -1;
             }
-            Qhap3Zb16l = TOptionType.Call;
+            _currentOptionType = TOptionType.Call;
 
             AddQuotationCodeHis(grid.SelectedItem as TQuotationModel);
         }
@@ -393,7 +392,7 @@ namespace QUABERIX.Component.Quote
         void OnUIThreadAsync(object sender, QUABERIX.Common.Models.QuoteSnapshot snapshot)
         {
             //检查合法性
-            if (rFmpxEBGwJ)
+            if (_isScrollPaging)
             {
                 return;
             }
@@ -401,7 +400,7 @@ namespace QUABERIX.Component.Quote
             //刷新数据
             base.Dispatcher.BeginInvoke(new Action(() =>
             {
-                this.UpdateData(snapshot);
+                this.OnSnapshotPublished(snapshot, this.ProductDetail);
             }), System.Windows.Threading.DispatcherPriority.DataBind);
         }
     }

@@ -16,18 +16,18 @@ namespace QUABERIX.Component.Quote
     {
         public async void RefreshBoard()
         {
-            List<TQuotationModel> qs = await _tBoardDataProvider.GetData(0, _tBoardDataProvider.TotalRecordCount);
+            List<TQuotationModel> qs = await _quoteTBoardDataProvider.GetData(0, _quoteTBoardDataProvider.TotalRecordCount);
             // Existing quotes are cleared before the full strike list is registered with the quote
             // list provider.
             ClearAllProductQuote();
             if (this.QuoteType == QuoteTBoardType.P_Quote)
             {
-                UserContext.CurrentQuoteListProvider.Register(qs.Select(d => d.COptionCode).ToList());
+                UserContext.CurrentQuoteListProvider.Register(qs.Select(d => new QuoteCode(d.COptionCode.ProdCode, d.COptionCode.MarketCode)).ToList());
                 this.CurrentMarketName = this.UnderlyingStockName + Str_Quote_Put_QuoteBoard_Prefix;
             }
             else
             {
-                UserContext.CurrentQuoteListProvider.Register(qs.Select(d => d.POptionCode).ToList());
+                UserContext.CurrentQuoteListProvider.Register(qs.Select(d => new QuoteCode(d.POptionCode.ProdCode, d.POptionCode.MarketCode)).ToList());
                 this.CurrentMarketName = this.UnderlyingStockName + Str_Quote_Call_QuoteBoard_Prefix;
             }
         }
@@ -40,10 +40,10 @@ namespace QUABERIX.Component.Quote
             {
                 // Cancel any chain load still in flight so only the most recent InitializeData
                 // call gets past the awaits below.
-                _getchaintokenSource?.Cancel();
-                _getchaintokenSource?.Dispose();
-                _getchaintokenSource = new CancellationTokenSource();
-                var getchaintoken = _getchaintokenSource.Token;
+                _refreshSubjectCancelTokenSource?.Cancel();
+                _refreshSubjectCancelTokenSource?.Dispose();
+                _refreshSubjectCancelTokenSource = new CancellationTokenSource();
+                var getchaintoken = _refreshSubjectCancelTokenSource.Token;
 
                 var param = new List<TTypeQuotationFilterParam>();
                 param.Add(new TTypeQuotationFilterParam()
@@ -66,7 +66,7 @@ namespace QUABERIX.Component.Quote
                     QuoteLogger.Logger.LogException(ex4, "UserContext.HSProtoAdapter.GetTTypeQuotationList");
                     // On fetch failure the subscriptions held for the previous chain are released,
                     // and the board keeps its old provider.
-                    UnRegisterCurrentQuoteCode(getchaintoken);
+                    ClearAllProductQuote();
                     return;
                 }
                 // A newer InitializeData call has cancelled this one, so drop its result and leave
@@ -75,19 +75,21 @@ namespace QUABERIX.Component.Quote
                 {
                     return;
                 }
-                if (_tBoardDataProvider != null)
+                if (_quoteTBoardDataProvider != null)
                 {
-                    await _tBoardDataProvider.ClearAll();
+                    await _quoteTBoardDataProvider.ClearAll();
                 }
-                _tBoardDataProvider = await Task.Run(() =>
+                _quoteTBoardDataProvider = await Task.Run(() =>
                     new FixedQuoteTBoardDataProvider(result));
+                // 数据源在 SetData 之后才有行：先取全部到期月份
+                await _quoteTBoardDataProvider.SetData(null);
                  
-                this.ExerciseMonth = _tBoardDataProvider.GetExpireMonth();
+                this.ExerciseMonth = _quoteTBoardDataProvider.GetExpireMonth();
 
                 // Two decimals is the fallback when no snapshot or market info is available for
                 // the first row's call.
                 this._pricePrecision = 2;
-                var underlyings = await _tBoardDataProvider.GetData(0, 1);
+                var underlyings = await _quoteTBoardDataProvider.GetData(0, 1);
                 if (underlyings.Count == 1)
                 {
                     // Try the cached snapshot first and go to the adapter only on a cache miss.
@@ -113,18 +115,18 @@ namespace QUABERIX.Component.Quote
                 // Reset the viewport to the first record before filling, because the new chain may
                 // have fewer rows than the old scroll position.
                 this.ViewManager.Value = 0;
-                this.ViewManager.TotalCount = _tBoardDataProvider.TotalRecordCount;
+                this.ViewManager.TotalCount = _quoteTBoardDataProvider.TotalRecordCount;
                 await this.RefreshTViewportSourceAsync(getchaintoken);
 
                 //目前標的物
-                this.tViewTickList.SelectionChanged -= new SelectionChangedEventHandler(ChangeCurrentTViewTickListByClick);
-                if (this.tViewTickList != null && this.ProductDetail.Count > 0 && this._tBoardDataProvider.TotalRecordCount > 0)
+                this._yValueLockDataGrid.SelectionChanged -= new SelectionChangedEventHandler(dgPut_SelectionChanged);
+                if (this._yValueLockDataGrid != null && this.ProductDetail.Count > 0 && this._quoteTBoardDataProvider.TotalRecordCount > 0)
                 {
                     // Select the first strike and clear both option lists, then announce that
                     // row's call/put pair once, with Call as the type.
-                    this.tViewTickList.SelectedIndex = 0;
-                    this.CallList.SelectedIndex = -1;
-                    this.PutList.SelectedIndex = -1;
+                    this._yValueLockDataGrid.SelectedIndex = 0;
+                    this._hierarchyLockDataGrid.SelectedIndex = -1;
+                    this._xValueLockDataGrid.SelectedIndex = -1;
                     var args = new QuaberixQuoteTBoardEventArgs(
                                 new QuoteCode(this.ProductDetail[0].COptionCode.ProdCode, this.ProductDetail[0].COptionCode.MarketCode),
                                 new QuoteCode(this.ProductDetail[0].POptionCode.ProdCode, this.ProductDetail[0].POptionCode.MarketCode),
@@ -134,7 +136,7 @@ namespace QUABERIX.Component.Quote
                 }
                 // Reattached whether or not a row was selected, so user clicks keep working on an
                 // empty chain.
-                this.tViewTickList.SelectionChanged += new SelectionChangedEventHandler(ChangeCurrentTViewTickListByClick);
+                this._yValueLockDataGrid.SelectionChanged += new SelectionChangedEventHandler(dgPut_SelectionChanged);
             }
         }
 
@@ -155,7 +157,7 @@ namespace QUABERIX.Component.Quote
         {
             // Only the visible window is fetched: ViewportSize records starting at
             // ViewManager.Value.
-            var models = await _tBoardDataProvider.GetData(this.ViewManager.Value, this.ViewManager.ViewportSize);
+            var models = await _quoteTBoardDataProvider.GetData(this.ViewManager.Value, this.ViewManager.ViewportSize);
 
             // ProductDetail is a fixed set of row view models. Rows past the fetched count are
             // blanked in the second loop, not removed.
@@ -191,7 +193,7 @@ namespace QUABERIX.Component.Quote
 
                 // Filled rows show NullDisplayString until quotes arrive. Blank trailing rows use
                 // an empty string, which also keeps them out of the subscription list.
-                this.ClearQuoteValue(me, this.NullDisplayString);
+                this.EmptyAllColumns(me, this.NullDisplayString);
             }
             for (int i = _count; i < this.ProductDetail.Count; i++)
             {
@@ -217,7 +219,7 @@ namespace QUABERIX.Component.Quote
                 me.ExercisePrice = 0;
                 me.StrExercisePrice = string.Empty;
 
-                this.ClearQuoteValue(me, string.Empty);
+                this.EmptyAllColumns(me, string.Empty);
             }
 
         }
@@ -282,7 +284,7 @@ namespace QUABERIX.Component.Quote
                 {
                     continue;
                 }
-                UpdateQuoteBySnapshot(snapshot, this.ProductDetail, true);
+                OnSnapshotPublished(snapshot, this.ProductDetail, true);
             }
         }
     }

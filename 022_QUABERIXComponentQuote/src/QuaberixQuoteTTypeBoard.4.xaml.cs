@@ -47,11 +47,11 @@ namespace QUABERIX.Component.Quote
 
             // Provider, paging and month list are reset before Update, so the new load starts at
             // page 0 with no leftover rows.
-            _dataProvider = new FixedQuoteTBoardDataProvider(null);
+            _quoteTBoardDataProvider = new FixedQuoteTBoardDataProvider(null);
             ViewManager.Value = 0;
             ViewManager.Maximum = 0;
             ExerciseMonth = new List<string>();
-            await Update(token);
+            await RefreshTViewportSourceAsync(token);
 
         }
         #endregion
@@ -60,7 +60,7 @@ namespace QUABERIX.Component.Quote
         //键盘事件
         private async void KeyBoard_KeyDown(object sender, KeyEventArgs e)
         {
-            if (IsNavigationKey(e.Key))
+            if (OnKeyUpDown(e.Key))
             {
                 // The flag makes this run once per press and then clears it. While it is set,
                 // StockClick ignores clicks, so moving through rows with the keys does not fire a
@@ -72,14 +72,14 @@ namespace QUABERIX.Component.Quote
                     // Otherwise every row is already shown.
                     if (ViewManager.TotalCount > ViewManager.ViewportSize)
                     {
-                        await this.Update();
+                        await this.RefreshTViewportSourceAsync(null);
                     }
                     var dataGrid = sender as DataGrid;
                     if (dataGrid == null)
                     {
                         return;
                     }
-                    SelectOn(dataGrid.SelectedItem as TQuotationModel);
+                    StockClick(dataGrid.SelectedItem as TQuotationModel);
                 }
             }
         }
@@ -137,10 +137,10 @@ namespace QUABERIX.Component.Quote
                             ViewManager.Value = Math.Max(0, ViewManager.Value - ViewManager.ViewportSize);
                         }
                         e.Handled = true;
-                        await Update();
+                        await RefreshTViewportSourceAsync(null);
                         // After the page changes, the selection stays at the same row position
                         // instead of following the old item.
-                        SelectOn(ProductDetail.ElementAt(_selectedIndex));
+                        StockClick(ProductDetail.ElementAt(_stockSelectedIndex));
                         break;
                     case Key.PageDown:
                         // Paging down from the last page wraps to the first. For example, with
@@ -156,8 +156,8 @@ namespace QUABERIX.Component.Quote
                             ViewManager.Value = Math.Min(ViewManager.Maximum, ViewManager.Value + ViewManager.ViewportSize);
                         }
                         e.Handled = true;
-                        await Update();
-                        SelectOn(ProductDetail.ElementAt(_selectedIndex));
+                        await RefreshTViewportSourceAsync(null);
+                        StockClick(ProductDetail.ElementAt(_stockSelectedIndex));
                         break;
                     default:
                         break;
@@ -181,7 +181,7 @@ namespace QUABERIX.Component.Quote
 
             var args = new QuaberixQuoteTBoardEventArgs(new QuoteCode(vm.COptionCode.ProdCode, vm.COptionCode.MarketCode),
                 new QuoteCode(vm.POptionCode.ProdCode, vm.POptionCode.MarketCode),
-                _dateType, StockClickedEvent);
+                _currentOptionType, StockClickedEvent);
 
             OnStockClicked(args);
         }
@@ -190,7 +190,7 @@ namespace QUABERIX.Component.Quote
         /// <summary>
         /// 双击事件
         /// </summary>
-        private async void StockDoubleClicked(DataGrid dataGrid)
+        private async void OnStockDoubleClicked(DataGrid dataGrid)
         {
             if (dataGrid.SelectedItem != null)
             {
@@ -204,7 +204,7 @@ namespace QUABERIX.Component.Quote
 
                 // The grid that was double-clicked decides whether the call or the put side is
                 // opened.
-                var optionModel = (dataGrid == _callDataGrid) ? model.COptionCode : model.POptionCode;
+                var optionModel = (dataGrid == _hierarchyLockDataGrid) ? model.COptionCode : model.POptionCode;
 
                 // An empty code means this strike has no contract on that side.
                 if (string.IsNullOrEmpty(optionModel.ProdCode))
@@ -225,14 +225,14 @@ namespace QUABERIX.Component.Quote
                     if (behavior.HasMoudle == false)
                     {
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                            BehaviorOperationEnum.Switch,
+                            BehaviorOperationEnum.DoubleClick,
                             new KeyValuePair<string, object>("MoudleName", behavior.MoudleName ?? ""),
                             new KeyValuePair<string, object>("ChooseValue", optionModel.ProdCode + "." + optionModel.MarketCode));
                     }
                     else
                     {
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                            BehaviorOperationEnum.Switch,
+                            BehaviorOperationEnum.DoubleClick,
                             new KeyValuePair<string, object>("MoudleName", behavior.MoudleName ?? ""),
                             new KeyValuePair<string, object>("ChildMoudleName", behavior.ChildMoudleName ?? ""),
                             new KeyValuePair<string, object>("ChooseValue", optionModel.ProdCode + "." + optionModel.MarketCode));
@@ -263,8 +263,8 @@ namespace QUABERIX.Component.Quote
             // The key flag is cleared first, so clicks are not suppressed after the product
             // changes.
             _isKeyPressed = false;
-            await Update();
-            SelectOn(_callDataGrid.SelectedItem as TQuotationModel);
+            await RefreshTViewportSourceAsync(null);
+            StockClick(_hierarchyLockDataGrid.SelectedItem as TQuotationModel);
         }
         #endregion
 
@@ -284,9 +284,9 @@ namespace QUABERIX.Component.Quote
                 List<TQuotationModel> data = null;
                 // A full fetch is done only when the provider holds more records than one page.
                 // Otherwise the rows on screen already make up the whole set.
-                if (isAll && _dataProvider.TotalRecordCount > ViewManager.ViewportSize)
+                if (isAll && _quoteTBoardDataProvider.TotalRecordCount > ViewManager.ViewportSize)
                 {
-                    data = await this._dataProvider.GetData(0, this._dataProvider.TotalRecordCount);
+                    data = await this._quoteTBoardDataProvider.GetData(0, this._quoteTBoardDataProvider.TotalRecordCount);
 
                     // The display string is copied to a local first, so the background task reads
                     // a plain value instead of touching this control.
@@ -304,8 +304,8 @@ namespace QUABERIX.Component.Quote
 
                 // "全部" means all months, so the title lists every expiry month, joined with
                 // commas.
-                string monthTitle = this._monthComboBox.DisplayText == "全部" ? string.Join(",", this._dataProvider.GetExpireMonth()) : this._monthComboBox.DisplayText;
-                UpdateExportTitle();
+                string monthTitle = this.comboBoxExerciseMonth.DisplayText == "全部" ? string.Join(",", this._quoteTBoardDataProvider.GetExpireMonth()) : this.comboBoxExerciseMonth.DisplayText;
+                LoadUnderlyingStockName();
                 var titleText = UnderlyingStockName + " " + monthTitle + AppConstant.DialogDes.RecordText;
                 try
                 {

@@ -55,7 +55,7 @@ namespace QUABERIX.Component.Quote
                             if (behavior.HasMoudle)
                             {
                                 QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                                    BehaviorOperationEnum.SelectContextMenu, new KeyValuePair<string, object>[]
+                                    BehaviorOperationEnum.Menu, new KeyValuePair<string, object>[]
                                     {
                                         new KeyValuePair<string, object>("function", "shareStockEvent"),
                                         new KeyValuePair<string, object>("moudleName", behavior.MoudleName ?? ""),
@@ -66,7 +66,7 @@ namespace QUABERIX.Component.Quote
                             else
                             {
                                 QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                                    BehaviorOperationEnum.SelectContextMenu, new KeyValuePair<string, object>[]
+                                    BehaviorOperationEnum.Menu, new KeyValuePair<string, object>[]
                                     {
                                         new KeyValuePair<string, object>("function", "shareStockEvent"),
                                         new KeyValuePair<string, object>("moudleName", behavior.MoudleName ?? ""),
@@ -96,7 +96,7 @@ namespace QUABERIX.Component.Quote
                     if (behavior.HasMoudle)
                     {
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                            BehaviorOperationEnum.SelectContextMenu, new KeyValuePair<string, object>[]
+                            BehaviorOperationEnum.Menu, new KeyValuePair<string, object>[]
                             {
                                 new KeyValuePair<string, object>("function", "listAndNotlinkEvent"),
                                 new KeyValuePair<string, object>("moudleName", behavior.MoudleName ?? ""),
@@ -108,7 +108,7 @@ namespace QUABERIX.Component.Quote
                     else
                     {
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                            BehaviorOperationEnum.SelectContextMenu, new KeyValuePair<string, object>[]
+                            BehaviorOperationEnum.Menu, new KeyValuePair<string, object>[]
                             {
                                 new KeyValuePair<string, object>("function", "listAndNotlinkEvent"),
                                 new KeyValuePair<string, object>("moudleName", behavior.MoudleName ?? ""),
@@ -137,7 +137,7 @@ namespace QUABERIX.Component.Quote
                     if (behavior.HasMoudle)
                     {
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                            BehaviorOperationEnum.SelectContextMenu, new KeyValuePair<string, object>[]
+                            BehaviorOperationEnum.Menu, new KeyValuePair<string, object>[]
                             {
                                 new KeyValuePair<string, object>("function", "listAndNotlinkEvent"),
                                 new KeyValuePair<string, object>("moudleName", behavior.MoudleName ?? ""),
@@ -149,7 +149,7 @@ namespace QUABERIX.Component.Quote
                     else
                     {
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                            BehaviorOperationEnum.SelectContextMenu, new KeyValuePair<string, object>[]
+                            BehaviorOperationEnum.Menu, new KeyValuePair<string, object>[]
                             {
                                 new KeyValuePair<string, object>("function", "listAndNotlinkEvent"),
                                 new KeyValuePair<string, object>("moudleName", behavior.MoudleName ?? ""),
@@ -176,7 +176,7 @@ namespace QUABERIX.Component.Quote
                     if (behavior.HasMoudle)
                     {
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                            BehaviorOperationEnum.SelectContextMenu, new KeyValuePair<string, object>[]
+                            BehaviorOperationEnum.Menu, new KeyValuePair<string, object>[]
                             {
                                 new KeyValuePair<string, object>("function", "listAndNotlinkEvent"),
                                 new KeyValuePair<string, object>("moudleName", behavior.MoudleName ?? ""),
@@ -188,7 +188,7 @@ namespace QUABERIX.Component.Quote
                     else
                     {
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                            BehaviorOperationEnum.SelectContextMenu, new KeyValuePair<string, object>[]
+                            BehaviorOperationEnum.Menu, new KeyValuePair<string, object>[]
                             {
                                 new KeyValuePair<string, object>("function", "listAndNotlinkEvent"),
                                 new KeyValuePair<string, object>("moudleName", behavior.MoudleName ?? ""),
@@ -212,7 +212,7 @@ namespace QUABERIX.Component.Quote
             _cancellationTokenSource = new CancellationTokenSource();
             var token = _cancellationTokenSource.Token;
 
-            await _quoteDataSource.SetData(e.SelectedItems);
+            await _quoteTBoardDataProvider.SetData(e.SelectedItems);
             // SetData may finish after a newer selection has already started. Checking the token
             // after every await keeps a stale reload from overwriting the state set up by the
             // newer one.
@@ -220,23 +220,23 @@ namespace QUABERIX.Component.Quote
 
             //主动归零查看到第一位加载数据
             ViewManager.Value = 0;
-            ViewManager.TotalCount = _quoteDataSource.TotalRecordCount;
+            ViewManager.TotalCount = _quoteTBoardDataProvider.TotalRecordCount;
             // The maximum scroll offset is the record count minus the viewport size, and it never
             // goes below zero. For example, 120 records with a 30-row viewport give a maximum of
             // 90, while 10 records in a 30-row viewport give 0.
-            ViewManager.Maximum = Math.Max(0, _quoteDataSource.TotalRecordCount -
+            ViewManager.Maximum = Math.Max(0, _quoteTBoardDataProvider.TotalRecordCount -
                                               ViewManager.ViewportSize);
             // The token passed here is the one from this call. A newer selection cancels it and
             // stops the visible-row load early.
-            await LoadVisibleDataAsync(token);
+            await RefreshTViewportSourceAsync(token);
             if (token.IsCancellationRequested) return;
 
             {
                 // Setting the index to -1 before setting it to 0 makes SelectionChanged fire even
                 // when the month box was already at index 0. That forces the month-dependent view
                 // to refresh after the column change.
-                cbxMonth.SelectedIndex = -1;
-                cbxMonth.SelectedIndex = 0;
+                comboBoxExerciseMonth.IsSelectedAll = false;
+                comboBoxExerciseMonth.IsSelectedAll = true;
             }
             {
                 var behavior = BehaviorProperties.GetBehaviorInfo(this);
@@ -252,14 +252,14 @@ namespace QUABERIX.Component.Quote
                     {
                         var showColumns = String.Join("_", values);
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                            BehaviorOperationEnum.SwitchTime,
+                            BehaviorOperationEnum.Selection,
                             new KeyValuePair<string, object>("showColumns",
                                 showColumns ?? ""));
                     }
                     else
                     {
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(this,
-                            BehaviorOperationEnum.SwitchTime,
+                            BehaviorOperationEnum.Selection,
                             new KeyValuePair<string, object>("showColumns", "无"));
                     }
                 }
@@ -284,7 +284,7 @@ namespace QUABERIX.Component.Quote
             // Rows with an empty StrExercisePrice are skipped, so only rows that have a strike
             // price are exported. The call, strike and put tables are all built from this one
             // list, which keeps their rows aligned.
-            var data = dgVw.Items
+            var data = _yValueLockDataGrid.Items
                             .Cast<TQuotationModel>()
                             .Where(m => m.StrExercisePrice != String.Empty)
                             .ToList();
@@ -309,7 +309,7 @@ namespace QUABERIX.Component.Quote
                     { 0, "Call" },
                     { 1, monthTitle },
                     { 2, "Put" }
-                }, GetExportFormats(), new Dictionary<int, int>() { { 1, 12 } }, 0, 0);
+                }, GetHorizontalAlignmentSetting(), new Dictionary<int, int>() { { 1, 12 } }, 0, 0);
         }
 
         #endregion

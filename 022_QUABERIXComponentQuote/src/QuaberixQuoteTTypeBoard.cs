@@ -34,105 +34,105 @@ namespace QUABERIX.Component.Quote
         {
             base.OnComponentContentInitialized(e);
             UcfContext.EventAggregator.Subscribe(this);
-            QuaberixContext.QuoteAdapter.OnPublished += QuoteAdapter_OnPublished;
+            QuaberixContext.QuoteAdapter.OnPublished += OnUIThreadAsync;
 
             this.ProductDetail = new ObservableCollection<TQuotationModel>();
 
             // The empty provider stands in until real data arrives. The call-grid layout handler
             // checks for it.
-            KvQQTC9IEv = new EmptyQuoteTBoardDataProvider();
+            _quoteTBoardDataProvider = new EmptyQuoteTBoardDataProvider();
 
             // Every named template part is required. A missing part makes initialization fail at
             // once, before any handler is attached, so the handlers below can assume non-null
             // fields.
-            KinQ7X668x = VisualTreeOper.FindFirstVisualChild<DataGridRowsPresenter>(this, "ProductsPresenter");
-            if (KinQ7X668x == null)
+            _editFlahRowsPresenter = VisualTreeOper.FindFirstVisualChild<DataGridRowsPresenter>(this, "ProductsPresenter");
+            if (_editFlahRowsPresenter == null)
             {
                 throw new ArgumentNullException("ProductsPresenter", GetLocalizeString("ResKey_Error_ControlTemplateNotFoundRowsPresenter"));
             }
 
-            avVQAyvZW9 = VisualTreeOper.FindFirstVisualChild<DataGrid>(this, "dataGridCall");
-            if (avVQAyvZW9 == null)
+            _hierarchyLockDataGrid = VisualTreeOper.FindFirstVisualChild<DataGrid>(this, "dataGridCall");
+            if (_hierarchyLockDataGrid == null)
             {
                 throw new ArgumentNullException("dataGridCall", GetLocalizeString("ResKey_Error_ControlTemplateNotFoundCallGrid"));
             }
 
-            R4AQBYIgBK = VisualTreeOper.FindFirstVisualChild<DataGrid>(this, "dataGridStock");
-            if (R4AQBYIgBK == null)
+            _yValueLockDataGrid = VisualTreeOper.FindFirstVisualChild<DataGrid>(this, "dataGridStock");
+            if (_yValueLockDataGrid == null)
             {
                 throw new ArgumentNullException("dataGridStock", GetLocalizeString("ResKey_Error_ControlTemplateNotFoundProductGrid"));
             }
 
-            HyYQz1vJjQ = VisualTreeOper.FindFirstVisualChild<DataGrid>(this, "dataGridPut");
-            if (HyYQz1vJjQ == null)
+            _xValueLockDataGrid = VisualTreeOper.FindFirstVisualChild<DataGrid>(this, "dataGridPut");
+            if (_xValueLockDataGrid == null)
             {
                 throw new ArgumentNullException("dataGridPut", GetLocalizeString("ResKey_Error_ControlTemplateNotFoundPutGrid"));
             }
 
-            BG5pWWbtfU = VisualTreeOper.FindFirstVisualChild<ScrollBar>(this, "ScrollBar");
-            if (BG5pWWbtfU == null)
+            _dataGridInstanceScrollBar = VisualTreeOper.FindFirstVisualChild<ScrollBar>(this, "ScrollBar");
+            if (_dataGridInstanceScrollBar == null)
             {
                 throw new ArgumentNullException("ScrollBar", GetLocalizeString("ResKey_Error_ControlTemplateNotFoundScrollBar"));
             }
 
-            eyJpPERTt5 = VisualTreeOper.FindFirstVisualChild<ScrollViewer>(avVQAyvZW9);
-            if (eyJpPERTt5 == null)
+            _hierarchyScrollViewer = VisualTreeOper.FindFirstVisualChild<ScrollViewer>(_hierarchyLockDataGrid, null);
+            if (_hierarchyScrollViewer == null)
             {
                 throw new ArgumentNullException(GetLocalizeString("ResKey_Error_ControlTemplateNotFoundScrollViewer"), "callScrollViewer");
             }
 
-            gw9pEtx1HL = VisualTreeOper.FindFirstVisualChild<ScrollViewer>(R4AQBYIgBK);
-            if (gw9pEtx1HL == null)
+            _yValueScrollViewer = VisualTreeOper.FindFirstVisualChild<ScrollViewer>(_yValueLockDataGrid, null);
+            if (_yValueScrollViewer == null)
             {
                 throw new ArgumentNullException(GetLocalizeString("ResKey_Error_ControlTemplateNotFoundScrollViewer"), "stockScrollViewer");
             }
 
-            nHKpbDFTXS = VisualTreeOper.FindFirstVisualChild<ScrollViewer>(HyYQz1vJjQ);
-            if (nHKpbDFTXS == null)
+            _xValueScrollViewer = VisualTreeOper.FindFirstVisualChild<ScrollViewer>(_xValueLockDataGrid, null);
+            if (_xValueScrollViewer == null)
             {
                 throw new ArgumentNullException(GetLocalizeString("ResKey_Error_ControlTemplateNotFoundScrollViewer"), "putScrollViewer");
             }
 
-            owlpvUHyIZ = VisualTreeOper.FindFirstVisualChild<QuaberixMultiComboBox>(this, "cmbOptionMonth");
-            if (owlpvUHyIZ == null)
+            comboBoxExerciseMonth = VisualTreeOper.FindFirstVisualChild<QuaberixMultiComboBox>(this, "cmbOptionMonth");
+            if (comboBoxExerciseMonth == null)
             {
                 throw new ArgumentNullException("cmbOptionMonth", GetLocalizeString("ResKey_Error_ControlTemplateNotFoundOptionMonthMultiComboBox"));
             }
 
-            BG5pWWbtfU.ValueChanged += scrollBar_ValueChanged;
-            BG5pWWbtfU.PreviewMouseUp += _scrollBar_PreviewMouseUp;
-            KinQ7X668x.SizeChanged += presenter_SizeChanged;
-            avVQAyvZW9.SelectionChanged += callGrid_SelectionChanged;
-            R4AQBYIgBK.SelectionChanged += productGrid_SelectionChanged;
-            HyYQz1vJjQ.SelectionChanged += putGrid_SelectionChanged;
-            avVQAyvZW9.LoadingRow += _dataGrid_LoadingRow;
-            avVQAyvZW9.UnloadingRow += _dataGrid_UnloadingRow;
+            _dataGridInstanceScrollBar.ValueChanged += scrollBar_ValueChanged;
+            _dataGridInstanceScrollBar.PreviewMouseUp += _scrollBar_PreviewMouseUp;
+            _editFlahRowsPresenter.SizeChanged += OnSizeChanged;
+            _hierarchyLockDataGrid.SelectionChanged += dgCallOrPut_SelectionChanged;
+            _yValueLockDataGrid.SelectionChanged += dgPut_SelectionChanged;
+            _xValueLockDataGrid.SelectionChanged += dgCall_SelectionChanged;
+            _hierarchyLockDataGrid.LoadingRow += _dataGrid_LoadingRow;
+            _hierarchyLockDataGrid.UnloadingRow += _dataGrid_UnloadingRow;
 
-            HyYQz1vJjQ.LoadingRow += _dataGrid_LoadingRow;
-            HyYQz1vJjQ.UnloadingRow += _dataGrid_UnloadingRow;
+            _xValueLockDataGrid.LoadingRow += _dataGrid_LoadingRow;
+            _xValueLockDataGrid.UnloadingRow += _dataGrid_UnloadingRow;
 
-            avVQAyvZW9.PreviewMouseDoubleClick += _dataGrid_PreviewMouseDoubleClick;
-            HyYQz1vJjQ.PreviewMouseDoubleClick += _dataGrid_PreviewMouseDoubleClick;
+            _hierarchyLockDataGrid.PreviewMouseDoubleClick += _dataGrid_PreviewMouseDoubleClick;
+            _xValueLockDataGrid.PreviewMouseDoubleClick += _dataGrid_PreviewMouseDoubleClick;
 
-            avVQAyvZW9.PreviewKeyDown += CallGrid_PreviewKeyDown;
-            HyYQz1vJjQ.PreviewKeyDown += PutGrid_PreviewKeyDown;
-            R4AQBYIgBK.PreviewKeyDown += ProductGrid_PreviewKeyDown;
+            _hierarchyLockDataGrid.PreviewKeyDown += CallGrid_PreviewKeyDown;
+            _xValueLockDataGrid.PreviewKeyDown += PutGrid_PreviewKeyDown;
+            _yValueLockDataGrid.PreviewKeyDown += ProductGrid_PreviewKeyDown;
 
-            avVQAyvZW9.PreviewKeyUp += DataGrid_PreviewKeyUp;
-            HyYQz1vJjQ.PreviewKeyUp += DataGrid_PreviewKeyUp;
-            R4AQBYIgBK.PreviewKeyUp += DataGrid_PreviewKeyUp;
+            _hierarchyLockDataGrid.PreviewKeyUp += DataGrid_PreviewKeyUp;
+            _xValueLockDataGrid.PreviewKeyUp += DataGrid_PreviewKeyUp;
+            _yValueLockDataGrid.PreviewKeyUp += DataGrid_PreviewKeyUp;
 
-            eyJpPERTt5.ScrollChanged += _callScrollViewer_ScrollChanged;
-            nHKpbDFTXS.ScrollChanged += _putScrollViewer_ScrollChanged;
-            avVQAyvZW9.LayoutUpdated += _callGrid_LayoutUpdated;
-            eyJpPERTt5.PreviewMouseWheel += Control_PreviewMouseWheel;
-            gw9pEtx1HL.PreviewMouseWheel += Control_PreviewMouseWheel;
-            nHKpbDFTXS.PreviewMouseWheel += Control_PreviewMouseWheel;
-            owlpvUHyIZ.SelectionChanged += viewManager_OptionMonthComboBox_SelectionChanged;
+            _hierarchyScrollViewer.ScrollChanged += OnCallScrollChanged;
+            _xValueScrollViewer.ScrollChanged += OnPutScrollChanged;
+            _hierarchyLockDataGrid.LayoutUpdated += _callGrid_LayoutUpdated;
+            _hierarchyScrollViewer.PreviewMouseWheel += MouseWheel;
+            _yValueScrollViewer.PreviewMouseWheel += MouseWheel;
+            _xValueScrollViewer.PreviewMouseWheel += MouseWheel;
+            comboBoxExerciseMonth.SelectionChanged += viewManager_OptionMonthComboBox_SelectionChanged;
 
-            avVQAyvZW9.PreviewMouseRightButtonDown += OnPreviewMouseRightButtonDown;
-            R4AQBYIgBK.PreviewMouseRightButtonDown += _productGrid_PreviewMouseRightButtonDown;
-            HyYQz1vJjQ.PreviewMouseRightButtonDown += OnPreviewMouseRightButtonDown;
+            _hierarchyLockDataGrid.PreviewMouseRightButtonDown += OnPreviewMouseRightButtonDown;
+            _yValueLockDataGrid.PreviewMouseRightButtonDown += _productGrid_PreviewMouseRightButtonDown;
+            _xValueLockDataGrid.PreviewMouseRightButtonDown += OnPreviewMouseRightButtonDown;
 
             UserContext.IndividualManager.OnAddIndividualStock += IndividualManager_OnAddIndividualStock;
             UserContext.IndividualManager.OnRemoveIndividualStock += IndividualManager_OnRemoveIndividualStock;
@@ -147,7 +147,7 @@ namespace QUABERIX.Component.Quote
             ShowQuoteTBoardDateBar();
             if (UnderlyingStockCodeKey != null)
             {
-                Base_UnderlyingStockCodeKeyChanged(UnderlyingStockCodeKey);
+                InitializeData(UnderlyingStockCodeKey);
             }
         }
 
@@ -161,7 +161,7 @@ namespace QUABERIX.Component.Quote
                 return;
             }
 
-            QuoteUtil.SubscribeQuote(this, cyyQdQZQKc);
+            QuoteUtil.SubscribeQuote(this, _subscribedQuoteCodes);
         }
 
         protected override void OnComponentDeactived(RoutedEventArgs e)
@@ -173,7 +173,7 @@ namespace QUABERIX.Component.Quote
                 return;
             }
 
-            QuoteUtil.UnSubscribeQuote(this, cyyQdQZQKc);
+            QuoteUtil.UnSubscribeQuote(this, _subscribedQuoteCodes);
         }
 
         private void _dataGrid_LoadingRow(object sender, DataGridRowEventArgs e)
@@ -208,9 +208,9 @@ namespace QUABERIX.Component.Quote
             }
 
             OptionVM vm = null;
-            // Qhap3Zb16l is set by the right-button handlers. For the strike column it is
+            // _currentOptionType is set by the right-button handlers. For the strike column it is
             // ExercisePrice, so no option is resolved and the click is ignored.
-            switch (Qhap3Zb16l)
+            switch (_currentOptionType)
             {
                 case TOptionType.Call:
                     vm = item.COptionCode;
@@ -292,14 +292,14 @@ namespace QUABERIX.Component.Quote
             // A right click on the strike column shows no menu, and marking it handled keeps the
             // grid from changing its selection.
             this.ContextMenu = null;
-            this.Qhap3Zb16l = TOptionType.ExercisePrice;
+            this._currentOptionType = TOptionType.ExercisePrice;
             e.Handled = true;
         }
 
         private void OnPreviewMouseRightButtonDown(object sender, MouseButtonEventArgs e)
         {
             // An empty board loses its context menu and skips setting the option side. When rows
-            // exist, the stored menu c1Sp67T1ey is restored if it had been cleared, for example by
+            // exist, the stored menu _contextMenu is restored if it had been cleared, for example by
             // a right click on the strike column.
             if (this.ViewManager.TotalCount == 0 && this.ContextMenu != null)
             {
@@ -308,16 +308,16 @@ namespace QUABERIX.Component.Quote
             }
             else if (this.ViewManager.TotalCount > 0 && this.ContextMenu == null)
             {
-                this.ContextMenu = c1Sp67T1ey;
+                this.ContextMenu = _contextMenu;
             }
 
-            if (sender == avVQAyvZW9)
+            if (sender == _hierarchyLockDataGrid)
             {
-                this.Qhap3Zb16l = TOptionType.Call;
+                this._currentOptionType = TOptionType.Call;
             }
-            else if (sender == HyYQz1vJjQ)
+            else if (sender == _xValueLockDataGrid)
             {
-                this.Qhap3Zb16l = TOptionType.Put;
+                this._currentOptionType = TOptionType.Put;
             }
         }
         private void _dataGrid_PreviewMouseDoubleClick(object sender, MouseButtonEventArgs e)
@@ -360,12 +360,12 @@ namespace QUABERIX.Component.Quote
                     //修改QuoteAdpater，异步订阅数据
                     if (model.COptionCode != null)
                     {
-                        QuaberixContext.QuoteAdapter.SubscribeQuote(model.COptionCode.ProdCode, model.COptionCode.MarketCode);
+                        this.SubscribeQuote(model.COptionCode.ProdCode, model.COptionCode.MarketCode);
                     }
 
                     if (model.POptionCode != null)
                     {
-                        QuaberixContext.QuoteAdapter.SubscribeQuote(model.POptionCode.ProdCode, model.POptionCode.MarketCode);
+                        this.SubscribeQuote(model.POptionCode.ProdCode, model.POptionCode.MarketCode);
                     }
                 }
             }
@@ -379,7 +379,7 @@ namespace QUABERIX.Component.Quote
             // swallowed here, so it never reaches the caller of this async void handler.
             try
             {
-                await ViewManager.ProcessMulitYtpeData(true);
+                await ProcessMulitYtpeData(true);
                 SetButtionEnable(true);
             }
             catch (Exception er)
@@ -391,7 +391,7 @@ namespace QUABERIX.Component.Quote
 
         private void scrollBar_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            int nSelectPageIndex = (int)BG5pWWbtfU.Value;
+            int nSelectPageIndex = (int)_dataGridInstanceScrollBar.Value;
             // When the value equals the view manager's Maximum, nothing is written back, so
             // ViewManager.Value stays below that bound.
             if (nSelectPageIndex != this.ViewManager.Maximum)
@@ -401,28 +401,28 @@ namespace QUABERIX.Component.Quote
                 // Data is only paged while the user drags the thumb with the left button held.
                 // Value changes made from code, such as syncing ViewManager, don't trigger a load
                 // here.
-                if (BG5pWWbtfU.IsMouseCaptureWithin && Mouse.LeftButton == MouseButtonState.Pressed)
+                if (_dataGridInstanceScrollBar.IsMouseCaptureWithin && Mouse.LeftButton == MouseButtonState.Pressed)
                 {
-                    this.rFmpxEBGwJ = true;
+                    this._isScrollPaging = true;
 
-                    PageQuoteDataAsync();
+                    _ = RefreshTViewportSourceAsync();
                 }
             }
         }
 
         private void CallGrid_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            this.ScrollHorizontalOnKeyDown(this.avVQAyvZW9, this.eyJpPERTt5, e, true);
+            this.ScrollHorizontalOnKeyDown(this._hierarchyLockDataGrid, this._hierarchyScrollViewer, e, true);
         }
 
         private void ProductGrid_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            this.ScrollHorizontalOnKeyDown(this.R4AQBYIgBK, this.gw9pEtx1HL, e, false);
+            this.ScrollHorizontalOnKeyDown(this._yValueLockDataGrid, this._yValueScrollViewer, e, false);
         }
 
         private void PutGrid_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            this.ScrollHorizontalOnKeyDown(this.HyYQz1vJjQ, this.nHKpbDFTXS, e);
+            this.ScrollHorizontalOnKeyDown(this._xValueLockDataGrid, this._xValueScrollViewer, e);
         }
 
         private void _callGrid_LayoutUpdated(object sender, EventArgs e)
@@ -430,29 +430,29 @@ namespace QUABERIX.Component.Quote
             // While the data provider is null or still the empty placeholder set at
             // initialization, the call grid has no real columns, so scrolling now would be lost.
             // The handler stays attached and tries again on the next layout pass.
-            if (KvQQTC9IEv == null || KvQQTC9IEv is EmptyQuoteTBoardDataProvider)
+            if (_quoteTBoardDataProvider == null || _quoteTBoardDataProvider is EmptyQuoteTBoardDataProvider)
             {
                 return;
             }
 
-            if (eyJpPERTt5.HorizontalOffset != eyJpPERTt5.ScrollableWidth)
+            if (_hierarchyScrollViewer.HorizontalOffset != _hierarchyScrollViewer.ScrollableWidth)
             {
                 // Scrolling the call grid to its right end keeps its columns nearest the strike
                 // column in view. The handler then unhooks itself, so this happens once after real
                 // data arrives and later layout passes leave the user's scroll position alone.
-                eyJpPERTt5.ScrollToRightEnd();
+                _hierarchyScrollViewer.ScrollToRightEnd();
                 // 横向滚动到最右侧之后取消监听，避免影响后续正常行情数据操作
-                avVQAyvZW9.LayoutUpdated -= _callGrid_LayoutUpdated;
+                _hierarchyLockDataGrid.LayoutUpdated -= _callGrid_LayoutUpdated;
             }
         }
 
         private async void viewManager_OptionMonthComboBox_SelectionChanged(object sender, QuaberixComboBoxSelectionChangedEventArgs e)
         {
-            this.ViewManager.OptionMonth = (OptionMonth)e.Datum;
+            await _quoteTBoardDataProvider.SetData(e.SelectedItems);
             try
             {
                 this.Temp = string.Format("{0} ({1})", this.TemplateLocalizeKey, this.ProductProblemCode);
-                await this.ViewManager.ProcessMulitYtpeData();
+                await this.ProcessMulitYtpeData();
 
                 SetButtionEnable(true);
             }
@@ -509,18 +509,18 @@ namespace QUABERIX.Component.Quote
                 // offsets that change as rows are replaced don't feed back into grid syncing. They
                 // are attached again after both awaits, and the same pair is always removed and
                 // re-added, so the count of attached handlers stays balanced.
-                scrollViewer.ScrollChanged -= _callScrollViewer_ScrollChanged;
-                scrollViewer.ScrollChanged -= _putScrollViewer_ScrollChanged;
+                scrollViewer.ScrollChanged -= OnCallScrollChanged;
+                scrollViewer.ScrollChanged -= OnPutScrollChanged;
                 if (e.Key == Key.PageUp)
                 {
-                    await this.ViewManager.ProcessMulitYtpeData();
+                    await this.ProcessMulitYtpeData();
                     if (dataGrid.Items != null && dataGrid.Items.Count > 0)
                     {
                         // After PageUp the selection goes to the last row when the view manager
                         // reports the top row, otherwise to the first. PageDown below does the
                         // reverse, so the caret lands at the edge nearest where the user came
                         // from.
-                        if (this.ViewManager.IsTopRow)
+                        if ((this.ViewManager.Value == 0))
                         {
                             dataGrid.SelectedIndex = dataGrid.Items.Count - 1;
                         }
@@ -536,10 +536,10 @@ namespace QUABERIX.Component.Quote
                 }
                 else if (e.Key == Key.PageDown)
                 {
-                    await this.ViewManager.ProcessMulitYtpeData();
+                    await this.ProcessMulitYtpeData();
                     if (dataGrid.Items != null && dataGrid.Items.Count > 0)
                     {
-                        if (this.ViewManager.IsTopRow == false)
+                        if ((this.ViewManager.Value == 0) == false)
                         {
                             dataGrid.SelectedIndex = 0;
                         }
@@ -551,8 +551,8 @@ namespace QUABERIX.Component.Quote
                         dataGrid.Focus();
                     }
                 }
-                scrollViewer.ScrollChanged += _callScrollViewer_ScrollChanged;
-                scrollViewer.ScrollChanged += _putScrollViewer_ScrollChanged;
+                scrollViewer.ScrollChanged += OnCallScrollChanged;
+                scrollViewer.ScrollChanged += OnPutScrollChanged;
             }
             else if (new Key[] { Key.Left, Key.Right }.Contains(e.Key))
             {
@@ -579,7 +579,7 @@ namespace QUABERIX.Component.Quote
                 try
                 {
                     this.Temp = string.Format("{0} ({1})", this.TemplateLocalizeKey, this.ProductProblemCode);
-                    var topic = await this.ViewManager.ProcessMulitYtpeData();
+                    var topic = await this.ProcessMulitYtpeData();
                 }
                 catch (Exception ex)
                 {

@@ -226,7 +226,7 @@ namespace QUABERIX.Component.Quote
                     // not reload the board.
                     if (oldQC == null || qc.ProdCode != oldQC.ProdCode || qc.MarketCode != oldQC.MarketCode)
                     { 
-                        o.SetUnderlyingChange(qc);
+                        o.InitializeData(qc);
                     }
                 }
                 else if (qc==null)

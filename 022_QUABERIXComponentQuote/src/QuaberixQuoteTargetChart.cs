@@ -751,7 +751,7 @@ namespace QUABERIX.Component.Quote
                 // 收集用户行为信息
                 QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(
                                                 this,
-                                                BehaviorOperationEnum.Click,
+                                                BehaviorOperationEnum.QuoteChart,
                                                 new KeyValuePair<string, object>("Value", "报价牌（" + BehaviorProperties.GetBehaviorInfo(this)?.MoudleName + "）切换"),
                                                 new KeyValuePair<string, object>("Key", StockChartCom.StockMinChart));
             }
@@ -765,7 +765,7 @@ namespace QUABERIX.Component.Quote
                 // 收集用户行为信息
                 QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(
                                                 this,
-                                                BehaviorOperationEnum.Hover,
+                                                BehaviorOperationEnum.QuoteChart,
                                                 new KeyValuePair<string, object>("Value", "报价牌（" + BehaviorProperties.GetBehaviorInfo(this)?.MoudleName + "）切换"),
                                                 new KeyValuePair<string, object>("Key", StockChartCom.StockMidCycleChart));
             }

@@ -13,6 +13,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using System.Windows.Media;
 using HSUCF.WPF.Core;
+using HSUCF.WPF.Controls;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Keys;
@@ -21,7 +22,6 @@ using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Core;
 using ModulusFE;
-using ModulusFE.Controls;
 using ModulusFE.LineStudies;
 
 #endregion
@@ -31,7 +31,7 @@ namespace QUABERIX.Component.Quote
     /// <summary>
     /// 分时图组件
     /// </summary>
-    public class QuaberixQuoteTickChart : ComponentBase, IDisposable,
+    public partial class QuaberixQuoteTickChart : ComponentBase, IDisposable,
         IHandle<ThemeChangedMessage>, IHandle<MenuChangeMessage>
     {
         #region 字段属性
@@ -472,7 +472,7 @@ namespace QUABERIX.Component.Quote
                         UserContext.IndividualManager.RemoveIndividualStock(ProdCode, MarketCode,
                             subRemoveItem.Header.ToString());
                         //行为采集
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.OtherOperation,
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.QuoteChart,
                             new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONTYPE_FIELDNAME, ConstFieldValue.ADDTOADDINDIVIDUAL_FIELDNAME),
                             new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONID_FIELDNAME, $"remove:{subRemoveItem.Header?.ToString()}"),
                             new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONCODE_FIELDNAME, $"{this.ProdCode}.{this.MarketCode}"),
@@ -623,7 +623,7 @@ namespace QUABERIX.Component.Quote
                     Chart.Update();
                     // 行为采集
                     QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this,
-                    BehaviorOperationEnum.OtherOperation, 
+                    BehaviorOperationEnum.QuoteChart, 
                     new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONTYPE_FIELDNAME, ConstFieldValue.OPERATIONTYPE_FIELDNAME),
                     new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONID_FIELDNAME, "Zoom_In"), 
                     new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONCODE_FIELDNAME, $"{ProdCode}.{MarketCode}"),
@@ -641,7 +641,7 @@ namespace QUABERIX.Component.Quote
                     Chart.Update();
                     // 行为采集
                     QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, 
-                    BehaviorOperationEnum.OtherOperation, 
+                    BehaviorOperationEnum.QuoteChart, 
                     new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONTYPE_FIELDNAME, ConstFieldValue.OPERATIONTYPE_FIELDNAME),
                     new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONID_FIELDNAME, "Zoom_Out"), 
                     new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONCODE_FIELDNAME, $"{ProdCode}.{MarketCode}"),
@@ -652,10 +652,10 @@ namespace QUABERIX.Component.Quote
                 {
                     if (ComponentFieldsConfigOper.Instance.ExistsBlock(new QuoteCode(ProdCode, MarketCode)))
                     {
-                        StockBlockWindow.StockBlockWindow.Show(new QuoteCode(ProdCode, MarketCode), Window.GetWindow(this));
+                        StockBlockWindow.Show(new QuoteCode(ProdCode, MarketCode), Window.GetWindow(this));
                         // 行为采集
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, 
-                        BehaviorOperationEnum.OtherOperation, 
+                        BehaviorOperationEnum.QuoteChart, 
                         new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONTYPE_FIELDNAME, ConstFieldValue.OPERATIONTYPE_FIELDNAME),
                         new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONID_FIELDNAME, "Ctrl+R"), 
                         new KeyValuePair<string, dynamic>(ConstFieldName.OPERATIONCODE_FIELDNAME, $"{ProdCode}.{MarketCode}"),
@@ -1237,7 +1237,7 @@ namespace QUABERIX.Component.Quote
                 //均价线
                 if (this.IsShowCompare())
                 {
-                    _compareSerial = (Standard) Chart.AddSeries("TickCompare", _chartPanel.Index, false);
+                    _compareSerial = (ModulusFE.Standard) Chart.AddSeries("TickCompare", _chartPanel.Index, false);
                     _compareSerial.SmoothLineChart = true;
                     _compareSerial.StrokeColor = StockChartHelper.GetResource("FourthlyLineBrush").Color;
                     _compareSerial.UpColor = StockChartHelper.GetResource("FourthlyLineBrush").Color;
@@ -1255,7 +1255,7 @@ namespace QUABERIX.Component.Quote
                 Chart.InfoPanelCaptionWidth = 40;
                 Chart.InfoPanelValueWidth = (StockChartProperties.GetInfoPanelItemsHorizontalOrientation(this) ? 70 : 54);
                 _mainSerial =
-                    (Standard) Chart.AddSeries("TickValue", _chartPanel.Index, false);
+                    (ModulusFE.Standard) Chart.AddSeries("TickValue", _chartPanel.Index, false);
                 _mainSerial.VarietyInfo = CurrentVarietyInfo;
                 Chart.VolumeUpDownFollowSeries = _mainSerial;
 
@@ -1570,7 +1570,7 @@ namespace QUABERIX.Component.Quote
             if (Chart == null || product == null) return;
 
             //变化图表不处理任何产品状态
-            if (product.TradeStatus == TradeStatus.VariationTakeStatistics) return;
+            if (product.TradeStatus == TradeStatus.Unknow) return;
 
             //等待执行
             if (string.IsNullOrEmpty(Chart.Symbol))
@@ -1623,9 +1623,9 @@ namespace QUABERIX.Component.Quote
                 !_isBondCfesInterbank &&
                 !MarketCodeConstant.IsBONDCFES(product.Mic))
             {
-                if (product.TradeStatus == TradeStatus.PreOpen ||
-                    product.TradeStatus == TradeStatus.PauseTrade ||
-                    product.TradeStatus == TradeStatus.SuspendedTrade)
+                if (product.TradeStatus == TradeStatus.PreTrade ||
+                    product.TradeStatus == TradeStatus.Halt ||
+                    product.TradeStatus == TradeStatus.Suspend)
                 {
                     return;
                 }
@@ -1633,7 +1633,7 @@ namespace QUABERIX.Component.Quote
 
             DateTime currentTimestamp;
             //回补数据
-            if (product.TradeStatus == TradeStatus.OpenComingDown)
+            if (product.TradeStatus == TradeStatus.EndTrade)
             {
                 // For back-filled data the time comes from the last record on the chart, not the
                 // snapshot. The last record is normally the final null placeholder of the trading
@@ -1653,7 +1653,7 @@ namespace QUABERIX.Component.Quote
                     .AddMinutes(1);
             }
             //还没开始交易，取第一个交易时段
-            else if (product.TradeStatus == TradeStatus.Trading && product.TradeMinutes == 0)
+            else if (product.TradeStatus == TradeStatus.Trade && product.TradeMinutes == 0)
             {
                 // Trading with zero elapsed minutes is placed at the earliest session start;
                 // without trade periods there is nowhere to put it, so it is logged and skipped.
@@ -2035,7 +2035,7 @@ namespace QUABERIX.Component.Quote
                     !MarketCodeConstant.IsBONDCFESIndex(MarketCode))) && !_isBondCfesInterbank)
                 {
                     ticks = QuaberixContext.QuoteAdapter.GetTick(ProdCode, MarketCode,
-                        BusinessType.TradePrice).ToList();
+                        BusinessType.LastPrice).ToList();
                     ExchangeBestPriceData bestPriceData = latestQuote.BestPriceDataGroup?
                         .FirstOrDefault(p => p != null && p.BusinessType == 1);
                     if (bestPriceData != null)
@@ -2048,7 +2048,7 @@ namespace QUABERIX.Component.Quote
                 else if (MarketCodeConstant.IsMMCFESBuyBack(MarketCode))
                 {
                     ticks = QuaberixContext.QuoteAdapter.GetTick(ProdCode, MarketCode,
-                        BusinessType.TradePrice).ToList();
+                        BusinessType.LastPrice).ToList();
                     ticksEx = QuaberixContext.QuoteAdapter.GetTick(ProdCode, MarketCode,
                         BusinessType.BuyPrice).ToList();
                 }
@@ -2450,7 +2450,7 @@ namespace QUABERIX.Component.Quote
                     {
                         object menuItemValue = UserContext.MenuManager.GetMenuItemValue(
                             StockChartProperties.GetMenuGroupName(this), value.MenuItemType);
-                        if (menuItemValue != null && value.MenuItemType == MenuItemType.StockAxisLeft &&
+                        if (menuItemValue != null && value.MenuItemType == MenuItemType.Coordinate &&
                             StockChartProperties.GetShowCoordinateMenu(this))
                         {
                             Tuple<bool, bool> arg = (Tuple<bool, bool>) menuItemValue;

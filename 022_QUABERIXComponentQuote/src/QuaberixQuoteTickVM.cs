@@ -6,7 +6,7 @@ namespace QUABERIX.Component.Quote
     /// One row of the trade-by-trade list. Properties other than TimeStamp go through the base
     /// class GetValue/SetValue, keyed by the property expression, so bound views refresh on change.
     /// </summary>
-    public class QuaberixQuoteTickVM : HSUCF.WPF.Core.ViewModelBase
+    public partial class QuaberixQuoteTickVM : HSUCF.WPF.Core.ViewModelBase
     {
         string timeStamp;
         /// <summary>

@@ -229,7 +229,7 @@ namespace QUABERIX.Component.Quote
 
             if (transCacheList != null && transCacheList.Count > 0)
             {
-                TranscationInfo Last = transCacheList.LastOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS);
+                TranscationInfo Last = transCacheList.LastOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify);
 
                 if (Last != null && Last.TradeIndex >= transInfo.TradeIndex)
                 {
@@ -254,13 +254,13 @@ namespace QUABERIX.Component.Quote
                 return;
 
             QuaberixQuoteTransactionVM LstItem = null;
-            if (transInfo.TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS)
+            if (transInfo.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)
             {
-                LstItem = this.transCollection.LastOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS);
+                LstItem = this.transCollection.LastOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify);
             }
             else
             {
-                LstItem = this.transCollection.LastOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.ACTIVE_PURCHASE);
+                LstItem = this.transCollection.LastOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify);
             }
 
             // Trades of each kind are compared only with the last visible row of the same kind, so
@@ -380,7 +380,7 @@ namespace QUABERIX.Component.Quote
             var vmIconPath = getTransactionDirectionString(transInfo.BusinessDirection);
             // Trades with no direction get the smaller icon size, because their icon key is
             // "NoData".
-            var fontSize = transInfo.BusinessDirection == DealDirection.NONE ? 10 : 14;
+            var fontSize = transInfo.BusinessDirection == DealDirection.Tie ? 10 : 14;
             var vmTimeForeground = this.ValueNormalBrush;
 
 
@@ -469,11 +469,11 @@ namespace QUABERIX.Component.Quote
 
         private Brush getDirectionForeground(DealDirection direction)
         {
-            if (direction == DealDirection.DOWN)
+            if (direction == DealDirection.Sell)
             {
                 return ValueDownBrush;
             }
-            else if (direction == DealDirection.UP)
+            else if (direction == DealDirection.Buy)
             {
                 return ValueUpBrush;
             }
@@ -528,7 +528,7 @@ namespace QUABERIX.Component.Quote
                 }
             });
             //在主线程处理行情数据
-            Main.QueueExcute(action);
+            DelayTask.Main.QueueExcute(action);
         }
         /// <summary>
         /// 初始化ListBox
@@ -888,16 +888,16 @@ namespace QUABERIX.Component.Quote
                     TranscationInfo item = transInfoList[i];
                     if (this.transCacheList.Count != 0)
                     {
-                        if (item.TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS)
+                        if (item.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)
                         {
-                            if (item.TradeIndex >= this.transCacheList.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS)?.TradeIndex)
+                            if (item.TradeIndex >= this.transCacheList.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)?.TradeIndex)
                             {
                                 continue;
                             }
                         }
-                        else if (item.TransIdentifyAM == TranscationIdentifyAM.ACTIVE_PURCHASE)
+                        else if (item.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify)
                         {
-                            if (item.TradeIndex >= this.transCacheList.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.ACTIVE_PURCHASE)?.TradeIndex)
+                            if (item.TradeIndex >= this.transCacheList.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify)?.TradeIndex)
                             {
                                 continue;
                             }
@@ -931,16 +931,16 @@ namespace QUABERIX.Component.Quote
                             for (int i = task.Result.Count - 1; i >= 0; i--)
                             {
                                 TranscationInfo item = task.Result[i];
-                                if (item.TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS)
+                                if (item.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)
                                 {
-                                    if (item.TradeIndex >= this.transCacheList.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS)?.TradeIndex)
+                                    if (item.TradeIndex >= this.transCacheList.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)?.TradeIndex)
                                     {
                                         continue;
                                     }
                                 }
-                                else if (item.TransIdentifyAM == TranscationIdentifyAM.ACTIVE_PURCHASE)
+                                else if (item.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify)
                                 {
-                                    if (item.TradeIndex >= this.transCacheList.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.ACTIVE_PURCHASE)?.TradeIndex)
+                                    if (item.TradeIndex >= this.transCacheList.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify)?.TradeIndex)
                                     {
                                         continue;
                                     }
@@ -1053,13 +1053,13 @@ namespace QUABERIX.Component.Quote
                 {
                     break;
                 }
-                if (showList[i].TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS)
+                if (showList[i].TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)
                 {
-                    transCollection.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS);
+                    transCollection.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify);
                 }
                 else
                 {
-                    transCollection.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.ACTIVE_PURCHASE);
+                    transCollection.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify);
                 }
                 var vmTemp = GetNewTransactionItem(showList[i], this.PreClosePrice);
                 SumFormerTransactions(0, vmTemp);
@@ -1084,13 +1084,13 @@ namespace QUABERIX.Component.Quote
                 {
                     break;
                 }
-                if (showList[i].TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS)
+                if (showList[i].TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)
                 {
-                    transCollection.LastOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS);
+                    transCollection.LastOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify);
                 }
                 else
                 {
-                    transCollection.LastOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.ACTIVE_PURCHASE);
+                    transCollection.LastOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify);
                 }
                 var TransactionInfo = GetNewTransactionItem(showList[i], this.PreClosePrice);
                 SumFormerTransactions(transCollection.Count, TransactionInfo);
@@ -1153,13 +1153,13 @@ namespace QUABERIX.Component.Quote
                 {
                     break;
                 }
-                if (showList[i].TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS)
+                if (showList[i].TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)
                 {
-                    transCollection.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.NORMAL_BUSINESS);
+                    transCollection.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify);
                 }
                 else
                 {
-                    transCollection.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.ACTIVE_PURCHASE);
+                    transCollection.FirstOrDefault(c => c.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify);
                 }
                 var vmTemp = GetNewTransactionItem(showList[i], this.PreClosePrice);
 
@@ -1189,7 +1189,7 @@ namespace QUABERIX.Component.Quote
             // UI. Order relative to a following unsubscribe is not kept.
             Task.Factory.StartNew(() =>
             {
-                QuaberixContext.QuoteAdapter.L2TranscationSubscribe(new QuoteCode(prodCode, marketCode), this, SubscribeType.DYNAMIC);
+                QuaberixContext.QuoteAdapter.L2TranscationSubscribe(new QuoteCode(prodCode, marketCode), this, QUABERIX.Common.Models.SubscribeType.Add);
             }, CancellationToken.None,
             TaskCreationOptions.None, TaskScheduler.Default);
         }
@@ -1203,8 +1203,8 @@ namespace QUABERIX.Component.Quote
             Task.Factory.StartNew(() =>
             {
                 // Releasing a subscription is done by asking the adapter for the same code with
-                // SubscribeType.TEMP.
-                QuaberixContext.QuoteAdapter.L2TranscationSubscribe(new QuoteCode(prodCode, marketCode), this, SubscribeType.TEMP);
+                // QUABERIX.Common.Models.SubscribeType.Cancel.
+                QuaberixContext.QuoteAdapter.L2TranscationSubscribe(new QuoteCode(prodCode, marketCode), this, QUABERIX.Common.Models.SubscribeType.Cancel);
             }, CancellationToken.None,
             TaskCreationOptions.None, TaskScheduler.Default);
         }
@@ -1273,9 +1273,9 @@ namespace QUABERIX.Component.Quote
         //具体的方向箭头str
         private string getTransactionDirectionString(DealDirection direction)
         {
-            if (direction == DealDirection.UP)
+            if (direction == DealDirection.Buy)
                 return "Platte_FontIconRes_DirectionUP";
-            else if (direction == DealDirection.DOWN)
+            else if (direction == DealDirection.Sell)
                 return "Platte_FontIconRes_DirectionDown";
             else
                 return "NoData";

@@ -572,7 +572,7 @@ namespace QUABERIX.Component.Quote
             // thread. It is not awaited, so it may finish after the caller continues.
             Task.Factory.StartNew(() =>
             {
-                QUABERIX.Core.QuaberixContext.QuoteAdapter.L2TranscationSubscribe(new QuoteCode(prodcode, marketcode), this, SubscribeType.Subscribe);
+                QUABERIX.Core.QuaberixContext.QuoteAdapter.L2TranscationSubscribe(new QuoteCode(prodcode, marketcode), this, QUABERIX.Common.Models.SubscribeType.Add);
             },
             CancellationToken.None,
             TaskCreationOptions.None,
@@ -595,7 +595,7 @@ namespace QUABERIX.Component.Quote
             Task.Factory.StartNew(() =>
             {
                 QUABERIX.Core.QuaberixContext.QuoteAdapter.L2TranscationSubscribe(
-                new QuoteCode(prodcode, marketcode), this, SubscribeType.Unsubscribe);
+                new QuoteCode(prodcode, marketcode), this, QUABERIX.Common.Models.SubscribeType.Cancel);
             },
             CancellationToken.None,
             TaskCreationOptions.None,
@@ -697,7 +697,7 @@ namespace QUABERIX.Component.Quote
                 Amount = IsAmountForRounding ? transaction.BusinessAmount.ToString("0.00") : transaction.BusinessAmount.ToString(),
                 AmountBrush = DealDirectToBrush(transaction.BusinessDirection),
                 IconPath = GetIcoPath(transaction.BusinessDirection),
-                IconSize = transaction.BusinessDirection == DealDirection.中性盘 ? 10 : 14,
+                IconSize = transaction.BusinessDirection == DealDirection.Tie ? 10 : 14,
                 TradeIndex = transaction.TradeIndex,
                 TransIdentifyAM = transaction.TransIdentifyAM,
                 ShowDownArrow = Visibility.Hidden
@@ -754,8 +754,8 @@ namespace QUABERIX.Component.Quote
 
         private Brush DealDirectToBrush(DealDirection direct)
         {
-            if (direct == DealDirection.卖盘) return ValueDownBrush;
-            if (direct == DealDirection.买盘) return ValueUpBrush;
+            if (direct == DealDirection.Sell) return ValueDownBrush;
+            if (direct == DealDirection.Buy) return ValueUpBrush;
             return ValueNormalBrush;
         }
 
@@ -1294,15 +1294,15 @@ namespace QUABERIX.Component.Quote
             QuaberixQuoteTransactionVM latestVm = null;
             // Am and Pm trades are compared only within their own session, because their
             // TradeIndex sequences are separate.
-            if (transaction.TransIdentifyAM == TranscationIdentifyAM.Am)
+            if (transaction.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)
             {
                 //早盘
-                latestVm = this.vmCollection.LastOrDefault(t => t.TransIdentifyAM == TranscationIdentifyAM.Am);
+                latestVm = this.vmCollection.LastOrDefault(t => t.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify);
             }
             else
             {
                 //晚盘
-                latestVm = this.vmCollection.LastOrDefault(t => t.TransIdentifyAM == TranscationIdentifyAM.Pm);
+                latestVm = this.vmCollection.LastOrDefault(t => t.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify);
             }
 
             //新加的数据序号小于当前已有的序号，则跳出
@@ -1349,7 +1349,7 @@ namespace QUABERIX.Component.Quote
             //序号小于已添加的最后一条早盘成交记录的数据丢弃    
             if (allDatas != null && allDatas.Count > 0)
             {
-                var allTransaction = allDatas.LastOrDefault(t => t.TransIdentifyAM == TranscationIdentifyAM.Am);
+                var allTransaction = allDatas.LastOrDefault(t => t.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify);
                 if (allTransaction != null && allTransaction.TradeIndex >= transaction.TradeIndex)
                 {
                     flag = true;
@@ -1830,17 +1830,17 @@ namespace QUABERIX.Component.Quote
                     var transaction = list[i];
                     if (allDatas.Count != 0)
                     {
-                        if (transaction.TransIdentifyAM == TranscationIdentifyAM.Pm)
+                        if (transaction.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify)
                         {
-                            uint? firstIndex = allDatas.FirstOrDefault(t => t.TransIdentifyAM == TranscationIdentifyAM.Pm)?.TradeIndex;
+                            uint? firstIndex = allDatas.FirstOrDefault(t => t.TransIdentifyAM == TranscationIdentifyAM.POSMTIdentify)?.TradeIndex;
                             if (transaction.TradeIndex >= firstIndex)
                             {
                                 continue;
                             }
                         }
-                        if (transaction.TransIdentifyAM == TranscationIdentifyAM.Am)
+                        if (transaction.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)
                         {
-                            uint? firstIndex = allDatas.FirstOrDefault(t => t.TransIdentifyAM == TranscationIdentifyAM.Am)?.TradeIndex;
+                            uint? firstIndex = allDatas.FirstOrDefault(t => t.TransIdentifyAM == TranscationIdentifyAM.TradeIdentify)?.TradeIndex;
                             if (transaction.TradeIndex >= firstIndex)
                             {
                                 continue;
@@ -1987,11 +1987,11 @@ namespace QUABERIX.Component.Quote
         /// <returns></returns>
         private string GetIcoPath(DealDirection direct)
         {
-            if (direct == DealDirection.买盘)
+            if (direct == DealDirection.Buy)
             {
                 return @"/QUABERIX.Component.Quote;component/Image/ARed.png";
             }
-            if (direct == DealDirection.卖盘)
+            if (direct == DealDirection.Sell)
             {
                 return @"/QUABERIX.Component.Quote;component/Image/AGreen.png";
             }

@@ -16,6 +16,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
+using QUABERIX.Adapter.Quote;
 
 namespace QUABERIX.Component.Quote
 {

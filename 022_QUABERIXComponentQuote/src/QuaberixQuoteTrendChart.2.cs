@@ -14,14 +14,9 @@ using QUABERIX.Tool.QFormulaTool;
 using Microsoft.Win32;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using ModulusFE;
-using ModulusFE.AnimationHelper;
-using ModulusFE.Drawing;
-using ModulusFE.Drawing.DrawingObjects;
-using ModulusFE.Drawing.DrawingObjectTypes;
+using static ModulusFE.StockChartX;
 using ModulusFE.Indicators;
 using ModulusFE.LineStudies;
-using ModulusFE.Misc;
-using ModulusFE.ModulusFuntion;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using System;
@@ -220,7 +215,7 @@ namespace QUABERIX.Component.Quote
 
             // Index charts and other charts keep the weighted-average choice under separate menu
             // keys.
-            var menuItemType = CategoryEnum == MarketCategoryEnum.Index ? MenuItemType.ShowWavgIndex : MenuItemType.ShowWavg;
+            var menuItemType = CategoryEnum == MarketCategoryEnum.Index ? MenuItemType.IndexWavgSeries : MenuItemType.WavgSeries;
             UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(this), menuItemType, ShowWavgSeries);
 
             MenuChangeMessage menuChangeMsg = new MenuChangeMessage() { MenuItemType = menuItemType };
@@ -333,7 +328,7 @@ namespace QUABERIX.Component.Quote
             ModifyDisplayWindow(indicator.Name);
 
             //埋點   
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.InnerInteractive, new KeyValuePair<string, object>(BehaviorSpanKey.ClassName, BehaviorClassString.Quote_TrendChart), new KeyValuePair<string, object>(BehaviorSpanKey.MethodName, BehaviorMethodString.Indicator_SetIndicator), new KeyValuePair<string, object>(BehaviorSpanKey.Args, $"{this.Symbol}_{this.MarketCode}"), new KeyValuePair<string, object>(BehaviorSpanKey.Args2, this.ProdName ?? ""));
+            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.QuoteChart, new KeyValuePair<string, object>(BehaviorSpanKey.ClassName, BehaviorClassString.Quote_TrendChart), new KeyValuePair<string, object>(BehaviorSpanKey.MethodName, BehaviorMethodString.Indicator_SetIndicator), new KeyValuePair<string, object>(BehaviorSpanKey.Args, $"{this.Symbol}_{this.MarketCode}"), new KeyValuePair<string, object>(BehaviorSpanKey.Args2, this.ProdName ?? ""));
         }
 
         private void ModifyDisplayWindow(string indicatorName)
@@ -365,7 +360,7 @@ namespace QUABERIX.Component.Quote
                 Chart.RemoveSeries(indicator);
 
                 //埋点   
-                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.InnerInteractive, new KeyValuePair<string, object>(BehaviorSpanKey.ClassName, BehaviorClassString.Quote_TrendChart), new KeyValuePair<string, object>(BehaviorSpanKey.MethodName, BehaviorMethodString.Indicator_RemoveIndicator), new KeyValuePair<string, object>(BehaviorSpanKey.Args, $"{this.Symbol}_{this.MarketCode}"), new KeyValuePair<string, object>(BehaviorSpanKey.Args2, this.ProdName ?? ""));
+                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(this, BehaviorOperationEnum.QuoteChart, new KeyValuePair<string, object>(BehaviorSpanKey.ClassName, BehaviorClassString.Quote_TrendChart), new KeyValuePair<string, object>(BehaviorSpanKey.MethodName, BehaviorMethodString.Indicator_RemoveIndicator), new KeyValuePair<string, object>(BehaviorSpanKey.Args, $"{this.Symbol}_{this.MarketCode}"), new KeyValuePair<string, object>(BehaviorSpanKey.Args2, this.ProdName ?? ""));
             }
             // With the indicator panel closed, the non-header height is split 80/20 across panels
             // 0 and 1; e.g. a total of 500 gives 400 and 100.

@@ -7,7 +7,6 @@ using QUABERIX.Component.Quote.Common;
 using QUABERIX.Component.Quote.Common.Model;
 using QUABERIX.Core;
 using ModulusFE;
-using ModulusFE.Controls;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -181,8 +180,8 @@ namespace QUABERIX.Component.Quote
 
                 string extraSeries = GetAvgSeriesName();
 
-                _priceSeries = (Standard)Chart.AddSeries(StringProtector.Get(36900), mainPanel.Index, false);
-                _avgPriceSeries = (Standard)Chart.AddSeries(extraSeries, mainPanel.Index, false);
+                _priceSeries = (ModulusFE.Standard)Chart.AddSeries(StringProtector.Get(36900), mainPanel.Index, false);
+                _avgPriceSeries = (ModulusFE.Standard)Chart.AddSeries(extraSeries, mainPanel.Index, false);
 
                 _avgPriceSeries.SmoothLineChart = true;
                 _avgPriceSeries.StrokeColor = StockChartHelper.GetResource(StringProtector.Get(46756)).Color;
@@ -766,7 +765,7 @@ namespace QUABERIX.Component.Quote
                     }
                     catch (Exception exc)
                     {
-                        QuoteLogger.Logger.LogWarn("QuaberixQuoteTrendChart.InitChart", "发送消息失败：" + exc.GetMessageWithStackTrace());
+                        QuoteLogger.Logger.LogWarn("QuaberixQuoteTrendChart.InitChart", "发送消息失败：" + exc);
                     }
                 });
 

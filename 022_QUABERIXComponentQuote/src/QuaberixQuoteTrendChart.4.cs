@@ -25,7 +25,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using System.Data;
 using QUABERIX.Common.Keys;
-using SelectionMode = ModulusFE.SelectionMode;
 
 namespace QUABERIX.Component.Quote
 {
@@ -165,16 +164,16 @@ namespace QUABERIX.Component.Quote
             string tradeStatusText = "";
             switch (status)
             {
-                case TradeStatus.Trading:
+                case TradeStatus.Trade:
                     tradeStatusText = CSI18NKeys.QUOTE04_TRADESTATUS_TRADING;
                     break;
-                case TradeStatus.Rest:
+                case TradeStatus.Break:
                     tradeStatusText = CSI18NKeys.QUOTE04_TRADESTATUS_REST;
                     break;
-                case TradeStatus.Auc:
+                case TradeStatus.CollectBid:
                     tradeStatusText = CSI18NKeys.QUOTE04_TRADESTATUS_AUC;
                     break;
-                case TradeStatus.V4ClosedQuote:
+                case TradeStatus.PosTrade:
                     tradeStatusText = CSI18NKeys.QUOTE01_CLOSEDQUOTE;
                     break;
                 case TradeStatus.Suspend:
@@ -184,22 +183,22 @@ namespace QUABERIX.Component.Quote
                     tradeStatusText = CSI18NKeys.QUOTE04_TRADESTATUS_HALT;
                     break;
                 // NotTrade shares the halt text.
-                case TradeStatus.NotTrade:
+                case TradeStatus.NoTrade:
                     tradeStatusText = CSI18NKeys.QUOTE04_TRADESTATUS_HALT;
                     break;
-                case TradeStatus.End:
+                case TradeStatus.EndTrade:
                     tradeStatusText = CSI18NKeys.QUOTE04_TRADESTATUS_END;
                     break;
-                case TradeStatus.Startup:
+                case TradeStatus.Start:
                     tradeStatusText = CSI18NKeys.QUOTE01_MARKETCLOSED;
                     break;
-                case TradeStatus.Delisting:
+                case TradeStatus.Stop:
                     tradeStatusText = CSI18NKeys.QUOTE04_TRADESTATUS_DELISTING;
                     break;
-                case TradeStatus.AucPrice:
+                case TradeStatus.CCALL:
                     tradeStatusText = CSI18NKeys.QUOTE04_TRADESTATUS_AUCPRICE;
                     break;
-                case TradeStatus.Volatility:
+                case TradeStatus.VOLA:
                     tradeStatusText = CSI18NKeys.QUOTE04_TRADESTATUS_FLUCTUATION;
                     break;
                 default:
@@ -232,15 +231,15 @@ namespace QUABERIX.Component.Quote
         }
         private bool FilterHk(QuoteSnapshot product)
         {
-            if (product.Mic == Market.HK || product.Mic == Market.HK_T)
+            if (MarketCodeConstant.IsHKData(product.Mic))
             {
                 if (product.DataTime.TimeOfDay >= HKFilterTime &&
-                    product.TradeStatus == TradeStatus.Trading)
+                    product.TradeStatus == TradeStatus.Trade)
                 {
                     return false;
                 }
             }
-            return product.TradeStatus == TradeStatus.Rest || product.TradeStatus == TradeStatus.Trading;
+            return product.TradeStatus == TradeStatus.Break || product.TradeStatus == TradeStatus.Trade;
         }
         public void AddSnapShot(QuoteSnapshot product, decimal bussinessAmount = 0, decimal lastAmount = 0)
         {
@@ -248,7 +247,7 @@ namespace QUABERIX.Component.Quote
             {
                 if (Chart == null || product == null) return;
                 UpdateCurrentTrade(product);
-                if (string.IsNullOrEmpty(Chart.Symbol) || product.TradeStatus == TradeStatus.NotTrade) return;
+                if (string.IsNullOrEmpty(Chart.Symbol) || product.TradeStatus == TradeStatus.NoTrade) return;
                 if (StockCodeKey != null)
                 {
                     if (product.ProdCode != StockCodeKey.ProdCode ||
@@ -292,7 +291,7 @@ namespace QUABERIX.Component.Quote
                 #region 计算是否需要收盘拍卖流下面的数据
                 // A closing-auction price always requests the after-hours period. Other statuses
                 // pass the stored setting instead.
-                if (product.TradeStatus == TradeStatus.AucPrice)
+                if (product.TradeStatus == TradeStatus.CCALL)
                 {
                     UpdateChartEndData(true);
                 }
@@ -303,7 +302,7 @@ namespace QUABERIX.Component.Quote
                 #endregion
 
                 DateTime dateTime;
-                if (product.TradeStatus == TradeStatus.Auc)
+                if (product.TradeStatus == TradeStatus.CollectBid)
                 {
                     if (decimal.Zero != product.LastPrice)
                     {
@@ -358,7 +357,7 @@ namespace QUABERIX.Component.Quote
                 }
                 // During the closing auction, draw only when after-market volume has grown past
                 // the last drawn value.
-                if (product.TradeStatus == TradeStatus.AucPrice && this.lcLPb5ewTCg >= product.BusinessAmountAfterMarket)
+                if (product.TradeStatus == TradeStatus.CCALL && this.lcLPb5ewTCg >= product.BusinessAmountAfterMarket)
                 {
                     return;
                 }
@@ -366,14 +365,14 @@ namespace QUABERIX.Component.Quote
 
                 // These statuses return here after the cumulative total is stored, so nothing
                 // below is drawn for them.
-                if (product.TradeStatus == TradeStatus.Auc ||
-                    product.TradeStatus == TradeStatus.Trading ||
-                    product.TradeStatus == TradeStatus.Rest)
+                if (product.TradeStatus == TradeStatus.CollectBid ||
+                    product.TradeStatus == TradeStatus.Trade ||
+                    product.TradeStatus == TradeStatus.Break)
                 {
                     return;
                 }
 
-                if (product.TradeStatus == TradeStatus.Delisting)
+                if (product.TradeStatus == TradeStatus.Stop)
                 {
                     dateTime = Chart.GetTimestampByIndex(Chart.RecordCount - 1).GetValueOrDefault();
                     // GetValueOrDefault gives DateTime.MinValue when the chart has no record yet,
@@ -388,7 +387,7 @@ namespace QUABERIX.Component.Quote
                     dateTime = dateTime.AddMinutes(-1);
                     dateTime = dateTime.AddSeconds(-dateTime.Second).AddMilliseconds(-dateTime.Millisecond).AddMinutes(1);
                 }
-                else if (product.TradeStatus == TradeStatus.V4ClosedQuote && product.TradeMinutes == 0)
+                else if (product.TradeStatus == TradeStatus.PosTrade && product.TradeMinutes == 0)
                 {
                     if (GetChartPeriods() == null)
                     {
@@ -399,8 +398,8 @@ namespace QUABERIX.Component.Quote
                     // so it shows as a single point at the opening.
                     dateTime = GetChartPeriods().Min(c => c.StartTime);
                 }
-                else if ((product.Mic == Market.HK || product.Mic == Market.HK_T) &&
-                         product.TradeStatus == TradeStatus.Trading &&
+                else if ((MarketCodeConstant.IsHKData(product.Mic)) &&
+                         product.TradeStatus == TradeStatus.Trade &&
                          product.DataTime.TimeOfDay >= HKFilterTime)
                 {
                     if (GetChartPeriods() == null)
@@ -518,7 +517,7 @@ namespace QUABERIX.Component.Quote
 
                 try
                 {
-                    if (product.TradeStatus == TradeStatus.AucPrice)
+                    if (product.TradeStatus == TradeStatus.CCALL)
                     {
                         // After-hours bars show only the increase in after-market volume since the
                         // last drawn auction snapshot.
@@ -566,7 +565,7 @@ namespace QUABERIX.Component.Quote
 
                 if (!this.z46PEAAAOhT)
                 {
-                    if (product.TradeStatus != TradeStatus.AucPrice)
+                    if (product.TradeStatus != TradeStatus.CCALL)
                     {
                         // With no weighted average yet, fall back in order to the previous
                         // average, then the pre-settlement price for futures and options, then the

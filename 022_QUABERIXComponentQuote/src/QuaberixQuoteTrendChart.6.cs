@@ -95,7 +95,7 @@ namespace QUABERIX.Component.Quote
                     // Multi-day mode never leaves a day empty: a dummy tick built from the
                     // snapshot stands in, so the day still takes its place in the concatenated
                     // series.
-                    if (_chartType == StockChartType.TimelineMulti)
+                    if (_chartType == StockChartType.MultiDay)
                     {
                         trendInfos = await Task.Run(() => GetTrendInfoLocal(days));
                         if (trendInfos == null || trendInfos.Count == 0)
@@ -160,7 +160,7 @@ namespace QUABERIX.Component.Quote
 
                 if (IsIndex(snapshot.MarketCode))
                 {
-                    if (snapshot.TradeStatus != TradeStatus.Trade_Continution || !isAfterTradeTimeData)
+                    if (snapshot.TradeStatus != TradeStatus.Trade || !isAfterTradeTimeData)
                     {
                         double hours = 15;
                         if (showExChangeHolidayData)
@@ -186,7 +186,7 @@ namespace QUABERIX.Component.Quote
                 }
                 else
                 {
-                    PrepareTradeBreakTime(snapshot.TradeStatus == TradeStatus.Trade_Continution);
+                    PrepareTradeBreakTime(snapshot.TradeStatus == TradeStatus.Trade);
                 }
 
                 //行情服务下发的昨日收盘价为是错误值，则取第一个分时数据的昨日收盘价
@@ -292,8 +292,8 @@ namespace QUABERIX.Component.Quote
                     MarketCode = MarketCode
                 }).Select(o => new QuoteCode
                 {
-                    ProdCode = o.VarietyId,
-                    MarketCode = o.VarietyMarketType.ToString()
+                    ProdCode = o.ProdCode,
+                    MarketCode = o.MarketCode
                 }).ToList();
                 if (varietyCodes != null)
                 {
@@ -335,7 +335,7 @@ namespace QUABERIX.Component.Quote
 
                 _multipleDays = 0;
 
-                StockChartProperties.SetShowRedGreenMenu(this, _chartType == StockChartType.TimelineMulti && CategoryEnum == MarketCategoryEnum.Index);
+                StockChartProperties.SetShowRedGreenMenu(this, _chartType == StockChartType.MultiDay && CategoryEnum == MarketCategoryEnum.Index);
 
                 //必须是行情切换才需要加载目录
                 ReloadChart(false, token);

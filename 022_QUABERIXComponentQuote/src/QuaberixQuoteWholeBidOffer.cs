@@ -763,7 +763,7 @@ namespace QUABERIX.Component.Quote
                 }
 
                 // A paused or stopped security shows blanks instead of stale levels.
-                if (a.TradeStatus == TradeStatus.Pause || a.TradeStatus == TradeStatus.Stop)
+                if (a.TradeStatus == TradeStatus.Halt || a.TradeStatus == TradeStatus.Stop)
                 {
                     ClearBidOffer();
                     return;

@@ -12,6 +12,9 @@ using System.Threading;
 
 namespace QUABERIX.Component.Quote
 {
+    // The series type, not the framework's global Standard namespace.
+    using Standard = ModulusFE.Standard;
+
     /// <summary>
     /// 价差指标图
     /// </summary>

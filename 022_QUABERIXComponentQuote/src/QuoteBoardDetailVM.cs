@@ -19,6 +19,7 @@ using System.Windows.Data;
 using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
+using Type = System.Type;
 #pragma warning restore
 namespace QUABERIX.Component.Quote
 {

@@ -256,6 +256,8 @@ namespace QUABERIX.Component.Quote
         Underlying = 2,
         CustomBlock = 3,
         ComponentData = 4,
+        Root = 5,
+        Index = 6,
     }
 
     /// <summary>
@@ -428,6 +430,8 @@ namespace QUABERIX.Component.Quote
         Day8 = 22,
         Day9 = 23,
         Day10 = 24,
+        /// <summary>未设置</summary>
+        None = -1,
     }
 
     /// <summary>

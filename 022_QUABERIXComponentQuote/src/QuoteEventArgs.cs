@@ -6,7 +6,7 @@ namespace QUABERIX.Component.Quote
     /// <summary>
     /// A quote control's routed event about one product (clicked, double-clicked, selected).
     /// </summary>
-    public class QuaberixQuoteEventArgs : RoutedEventArgs
+    public partial class QuaberixQuoteEventArgs : RoutedEventArgs
     {
         public QuaberixQuoteEventArgs(QuoteCode product, RoutedEvent routedEvent)
             : base(routedEvent)

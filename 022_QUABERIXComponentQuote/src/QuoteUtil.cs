@@ -13,7 +13,7 @@ namespace QUABERIX.Component.Quote
     /// Static helpers only; every subscribe method hands the element to the quote adapter, and the
     /// formatters only read the value they are given.
     /// </summary>
-    public static class QuoteUtil
+    public static partial class QuoteUtil
     {
         public static string TRADE_SECTION_GRP = "tradeSectionGrp";
 

@@ -333,7 +333,7 @@ namespace QUABERIX.Component.Quote
             var isReqUpData = false;
             // Monthly bars with equal counts only need alignment if some year-month is missing
             // from the short series. Every other case is always aligned.
-            if (period == KLinePeriod.EveryMonth && list1.Count == list2.Count)
+            if (period == KLinePeriod.Month && list1.Count == list2.Count)
             {
                 foreach (var item in list1)
                 {
@@ -413,7 +413,7 @@ namespace QUABERIX.Component.Quote
             }
 
             var isReqUpData = false;
-            if (period == KLinePeriod.EveryMonth && list1.Count == list2.Count)
+            if (period == KLinePeriod.Month && list1.Count == list2.Count)
             {
                 foreach (var item in list1)
                 {
@@ -478,7 +478,7 @@ namespace QUABERIX.Component.Quote
         private static DateTime GetStartTime(int year, int lastYears, MonthType monthType)
         {
             DateTime time = DateTime.MinValue;
-            if (monthType == MonthType.NatureMonth)
+            if (monthType == MonthType.CalendarYear)
             {
                 DateTime.TryParse((lastYears - year + 1).ToString() + "-01-01", out time);
             }
@@ -507,7 +507,7 @@ namespace QUABERIX.Component.Quote
         private static DateTime GetEndTime(int lastYears, MonthType monthType)
         {
             DateTime time = DateTime.MinValue;
-            if (monthType == MonthType.NatureMonth)
+            if (monthType == MonthType.CalendarYear)
             {
                 DateTime.TryParse(lastYears.ToString() + "-12-31", out time);
             }
@@ -543,7 +543,7 @@ namespace QUABERIX.Component.Quote
         public static List<string> InitMonthList(MonthType monthType)
         {
             List<string> monthList = new List<string>();
-            if (monthType == MonthType.NatureMonth)
+            if (monthType == MonthType.CalendarYear)
             {
                 for (int i = 1; i <= 12; i++)
                 {
@@ -597,7 +597,7 @@ namespace QUABERIX.Component.Quote
             DateTime startTime = GetStartTime(param.Years, param.LastYears, param.MonthType);
             DateTime endTime = GetEndTime(param.LastYears, param.MonthType);
 
-            if (param.DataType == SeasonalCycleDataType.Varitety)
+            if (param.DataType == SeasonalCycleDataType.SingleVariety)
             {
                 result = GetSingalVarietyData(param.LongStock.ProdCode, param.LongStock.MarketCode, period, startTime, endTime, param);
             }
@@ -648,7 +648,7 @@ namespace QUABERIX.Component.Quote
             List<List<SeasonalCycleModel>> groupList = GetDataByYear(param, result);
             // Keys are "MM-dd" for daily bars and "MM" for every other period. They are taken
             // across all years, so every slice is filled to the same set of keys.
-            IEnumerable<string> timeRangeList = period == KLinePeriod.EveryDay ? result.Select(r => r.DateTime.ToString("MM-dd")).Distinct() : result.Select(r => r.DateTime.ToString("MM")).Distinct();
+            IEnumerable<string> timeRangeList = period == KLinePeriod.Day ? result.Select(r => r.DateTime.ToString("MM-dd")).Distinct() : result.Select(r => r.DateTime.ToString("MM")).Distinct();
             foreach (List<SeasonalCycleModel> item in groupList)
             {
                 // Empty slices are skipped, so the result can hold fewer lists than param.Years.
@@ -670,7 +670,7 @@ namespace QUABERIX.Component.Quote
                         lastYear = item.LastOrDefault()?.DateTime.Year - 1;
                     }
                 }
-                List<string> thisGrupDateList = period == KLinePeriod.EveryDay ? item.Select(r => r.DateTime.ToString("MM-dd")).ToList() : item.Select(r => r.DateTime.ToString("MM")).ToList();
+                List<string> thisGrupDateList = period == KLinePeriod.Day ? item.Select(r => r.DateTime.ToString("MM-dd")).ToList() : item.Select(r => r.DateTime.ToString("MM")).ToList();
 
                 // These are the keys that exist in some year but are missing from this slice.
                 List<string> lastYearList = timeRangeList.Except(thisGrupDateList).ToList();
@@ -691,12 +691,12 @@ namespace QUABERIX.Component.Quote
                             // For daily rolling slices, keys before the first of next month fall
                             // in the second calendar year. In May, "03-15" sorts before "06-01"
                             // and so gets base year + 1.
-                            if (period == KLinePeriod.EveryDay && lastYearList[i].CompareTo(nextMonthV + "-01") < 0)
+                            if (period == KLinePeriod.Day && lastYearList[i].CompareTo(nextMonthV + "-01") < 0)
                             {
                                 isNextYear = true;
                             }
                             //月线的情况，需要增加2021-03、2021-05、2021-08、2021-10、2021-12这几个月份仍然需要使用2021、而不是去使用2022
-                            if (KLinePeriod.EveryMonth == period)
+                            if (KLinePeriod.Month == period)
                             {
                                 // For monthly rolling slices, months up to the current month fall
                                 // in the second calendar year.

@@ -1,6 +1,5 @@
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Models;
-using ModulusFE.Indicator.Calculation;
 using System;
 using System.Collections.Generic;
 using System.Windows;

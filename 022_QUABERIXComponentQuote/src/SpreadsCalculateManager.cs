@@ -273,12 +273,12 @@ namespace QUABERIX.Component.Quote
                 {
                     // In intersection mode a delisted leg has no common time left, so its updates
                     // are ignored.
-                    if (LongStock.TradeStatus == TradeStatus.Delisting || ShortStock.TradeStatus == TradeStatus.Delisting)
+                    if (LongStock.TradeStatus == TradeStatus.STOPT || ShortStock.TradeStatus == TradeStatus.STOPT)
                         return;
                 }
                 if (ChartType != StockChartType.Day)
                 {
-                    if (LongStock.TradeStatus == TradeStatus.TradeOff || ShortStock.TradeStatus == TradeStatus.TradeOff)
+                    if (LongStock.TradeStatus == TradeStatus.Suspend || ShortStock.TradeStatus == TradeStatus.Suspend)
                         return;
                     // Outside day mode, a tick that falls outside the merged trade periods would
                     // create a point off the time axis.
@@ -336,12 +336,12 @@ namespace QUABERIX.Component.Quote
 
                 if (CalculateModel.TimeShowType == DateTimeShowType.InterSection)
                 {
-                    if (LongStock.TradeStatus == TradeStatus.Delisting || ShortStock.TradeStatus == TradeStatus.Delisting)
+                    if (LongStock.TradeStatus == TradeStatus.STOPT || ShortStock.TradeStatus == TradeStatus.STOPT)
                         return;
                 }
                 if (ChartType != StockChartType.Day)
                 {
-                    if (LongStock.TradeStatus == TradeStatus.TradeOff || ShortStock.TradeStatus == TradeStatus.TradeOff)
+                    if (LongStock.TradeStatus == TradeStatus.Suspend || ShortStock.TradeStatus == TradeStatus.Suspend)
                         return;
                     if (!this.TradePeriods.Exists(x => x.Contains(date)))
                         return;
@@ -389,7 +389,7 @@ namespace QUABERIX.Component.Quote
             TradePeriods = new TradePeriods();
             switch (CalculateModel.TimeShowType)
             {
-                case DateTimeShowType.Adjust:
+                case DateTimeShowType.Union:
                     {
                         // Sorting by start is what lets a single pass merge the periods; the input
                         // order does not matter.
@@ -443,7 +443,7 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public DateTime DateTimeConvert(DateTime dateTime, bool isLong)
         {
-            if (UserContext.TradeDateType == TradeDateType.Local)
+            if (UserContext.TradeDateType == TradeDateEnum.Local)
             {
                 if (isLong)
                 {

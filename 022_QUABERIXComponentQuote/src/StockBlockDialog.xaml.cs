@@ -2,7 +2,6 @@ using HSUCF.WPF.Controls;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
-using QUABERIX.Tool.QFormulaTool;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -159,7 +158,7 @@ namespace QUABERIX.Component.Quote
 
             if (DoubleClickEvent != null)
             {
-                DoubleClickEvent(sender, new BlockInfo() { BlockCode = srv.BlockCode, BlockName = srv.BlockName, HqTypeCode = srv.HqTypeCode });
+                DoubleClickEvent(sender, new BlockInfo() { BlockCode = srv.BlockCode, BlockName = srv.BlockName, HqTypeCode = srv.HqTypeCode }, _stock);
             }
         }
 

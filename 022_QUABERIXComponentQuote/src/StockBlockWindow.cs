@@ -42,9 +42,9 @@ namespace QUABERIX.Component.Quote
 		public static void RefreshData(QuoteCode code, Window owner)
 		{
 			// Refreshes only when the dialog is open and belongs to this owner window.
-			if (dialog != null && dialog.wGFFznVv56() && ((Window)dialog).Owner == owner)
+			if (dialog != null && dialog.IsOpened && ((Window)dialog).Owner == owner)
 			{
-				dialog.BqTePsy3wu(code);
+				_ = dialog.ShowAsync(code);
 			}
 		}
 	}

@@ -14,7 +14,6 @@ namespace QUABERIX.Component.Quote
     using QUABERIX.Tool.QFormulaTool;
     using Microsoft.WindowsAPICodePack.Dialogs;
     using ModulusFE;
-    using ModulusFE.PresentationControls;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using NPOI.HSSF.Util;
@@ -69,10 +68,10 @@ namespace QUABERIX.Component.Quote
                         // The tuple order is (enlarge, limit-up). OnEnlargeCoordinateClick writes
                         // the same order, so whoever reads the CoordinateDisplayMode value has to
                         // unpack both fields in that order.
-                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(this.trendChart), MenuItemType.CoordinateDisplayMode, new Tuple<bool, bool>(panelByIndex.EnlargeCoordinate, item.IsChecked));
+                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(this.trendChart), MenuItemType.Coordinate, new Tuple<bool, bool>(panelByIndex.EnlargeCoordinate, item.IsChecked));
                         MenuChangeMessage message = new MenuChangeMessage
                         {
-                            MenuItemType = MenuItemType.CoordinateDisplayMode,
+                            MenuItemType = MenuItemType.Coordinate,
                             GroupName = StockChartProperties.GetMenuGroupName(this.trendChart)
                         };
                         // The chart's hash code is passed as a string identifying the sender. This
@@ -123,10 +122,10 @@ namespace QUABERIX.Component.Quote
                         StockChartProperties.SetEnlargeCoordinateProperty(VisualTreeOper.FindVisualParent<QuaberixQuoteTrendChart>(tag, null), true);
                         // The tuple keeps the (enlarge, limit-up) order. After the step above,
                         // limit-up is always false at this point.
-                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(this.trendChart), MenuItemType.CoordinateDisplayMode, new Tuple<bool, bool>(item.IsChecked, panelByIndex.LimitUpCoordinate));
+                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(this.trendChart), MenuItemType.Coordinate, new Tuple<bool, bool>(item.IsChecked, panelByIndex.LimitUpCoordinate));
                         MenuChangeMessage message = new MenuChangeMessage
                         {
-                            MenuItemType = MenuItemType.CoordinateDisplayMode,
+                            MenuItemType = MenuItemType.Coordinate,
                             GroupName = StockChartProperties.GetMenuGroupName(this.trendChart)
                         };
                         UcfContext.EventAggregator.Publish<MenuChangeMessage>(message, false, this.trendChart.GetHashCode().ToString(), new string[0]);

@@ -1,18 +1,13 @@
 using System;
-using ModulusFE.Controls.Events;
 using ModulusFE;
-using ModulusFE.Data;
 using System.Windows.Media;
-using ModulusFE.InstrumentEditor.StudyPlots;
 using System.Windows.Shapes;
 using System.Windows;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using QUABERIX.Component;
 using System.IO;
 using System.Windows.Controls;
-using ModulusFE.Utilities;
 using HSUCF.WPF.Core;
-using ModulusFE.InstrumentEditor;
 using HSUCF.WPF.Controls;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
@@ -359,7 +354,7 @@ namespace QUABERIX.Component.Quote
                 // Price adjustment is hidden for indexes, US market codes and options. A saved
                 // RightRecoveryMode is copied to both the attached property and the chart
                 // property.
-                object obj = UserContext.MenuManager.GetMenuItemValue(StockChartProperties.GetMenuGroupName(klineChart), MenuItemType.WeightedType);
+                object obj = UserContext.MenuManager.GetMenuItemValue(StockChartProperties.GetMenuGroupName(klineChart), MenuItemType.RightRecoveryMode);
                 if (obj is RightRecoveryMode)
                 {
                     RightRecoveryMode rightRecovery = (RightRecoveryMode)obj;
@@ -535,7 +530,7 @@ namespace QUABERIX.Component.Quote
                 // A saved window count is applied to the layout first and then stored in
                 // AllWindowNum, which all the layout check marks are bound to. The value is used
                 // only when it is an int.
-                object obj1 = UserContext.MenuManager.GetMenuItemValue(StockChartProperties.GetMenuGroupName(klineChart), MenuItemType.MinuteCombineWindow);
+                object obj1 = UserContext.MenuManager.GetMenuItemValue(StockChartProperties.GetMenuGroupName(klineChart), MenuItemType.CombineWindowMenu);
                 if (obj1 is int)
                 {
                     int num1 = (int)obj1;

@@ -33,12 +33,12 @@ namespace QUABERIX.Component.Quote
 
             // This saves whatever ShowMainIndicator currently holds on the chart, not a value
             // taken from the menu item.
-            UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.KLineChartMainIndicatorType, chart.ShowMainIndicator);
+            UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.ShowMainIndicator, chart.ShowMainIndicator);
             // The chart's hash code string is passed as the third argument, which tags the message
             // with the chart instance it came from.
             UserContext.EventAggregator.Publish(new MenuChangeMessage
             {
-                MenuItemType = MenuItemType.KLineChartMainIndicatorType,
+                MenuItemType = MenuItemType.ShowMainIndicator,
                 GroupName = StockChartProperties.GetMenuGroupName(chart)
             }, false, chart.GetHashCode().ToString());
         }
@@ -80,7 +80,7 @@ namespace QUABERIX.Component.Quote
 
             var message = new MenuChangeMessage
             {
-                MenuItemType = MenuItemType.KLineChartMainIndicatorSelectType,
+                MenuItemType = MenuItemType.MainIndicator,
                 GroupName = StockChartProperties.GetMenuGroupName(chart)
             };
 
@@ -111,53 +111,53 @@ namespace QUABERIX.Component.Quote
                 case "1分钟":
                     kChart.WindowSecondIndex = 1;
                     kChart.IndicatorButtonsPanel?.SetSelectedWindow(1);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KLineChartSecondWindowType, 1);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.CombineWindowMenu, 1);
                     break;
                 case "2分钟":
                     kChart.WindowSecondIndex = 2;
                     kChart.IndicatorButtonsPanel?.SetSelectedWindow(2);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KLineChartSecondWindowType, 2);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.CombineWindowMenu, 2);
                     break;
                 case "3分钟":
                     kChart.WindowSecondIndex = 3;
                     kChart.IndicatorButtonsPanel?.SetSelectedWindow(3);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KLineChartSecondWindowType, 3);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.CombineWindowMenu, 3);
                     break;
                 case "4分钟":
                     kChart.WindowSecondIndex = 4;
                     kChart.IndicatorButtonsPanel?.SetSelectedWindow(4);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KLineChartSecondWindowType, 4);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.CombineWindowMenu, 4);
                     break;
                 case "5分钟":
                     kChart.WindowSecondIndex = 5;
                     kChart.IndicatorButtonsPanel?.SetSelectedWindow(5);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KLineChartSecondWindowType, 5);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.CombineWindowMenu, 5);
                     break;
                 case "6分钟":
                     kChart.WindowSecondIndex = 6;
                     kChart.IndicatorButtonsPanel?.SetSelectedWindow(6);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KLineChartSecondWindowType, 6);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.CombineWindowMenu, 6);
                     break;
                 case "7分钟":
                     kChart.WindowSecondIndex = 7;
                     kChart.IndicatorButtonsPanel?.SetSelectedWindow(7);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KLineChartSecondWindowType, 7);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.CombineWindowMenu, 7);
                     break;
                 case "8分钟":
                     kChart.WindowSecondIndex = 8;
                     kChart.IndicatorButtonsPanel?.SetSelectedWindow(8);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KLineChartSecondWindowType, 8);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.CombineWindowMenu, 8);
                     break;
                 case "9分钟":
                     kChart.WindowSecondIndex = 9;
                     kChart.IndicatorButtonsPanel?.SetSelectedWindow(9);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KLineChartSecondWindowType, 9);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.CombineWindowMenu, 9);
                     break;
             }
 
             var message = new MenuChangeMessage
             {
-                MenuItemType = MenuItemType.KLineChartSecondWindowType,
+                MenuItemType = MenuItemType.CombineWindowMenu,
                 GroupName = StockChartProperties.GetMenuGroupName(kChart)
             };
 
@@ -233,7 +233,7 @@ namespace QUABERIX.Component.Quote
                 // restores the same depth only when a numbered entry sets it.
                 case "隐藏":
                     chart.ShowGap = false;
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGap, KlineGapType.Hidden);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGapType, KlineGapType.Hidden);
                     // The gap type is also stored as a property on the k-line chart, alongside the
                     // saved menu value, so both must be updated together.
                     StockChartProperties.SetKlineGapType(kChart, KlineGapType.Hidden);
@@ -244,38 +244,38 @@ namespace QUABERIX.Component.Quote
                     // display.
                     chart.MaxGaps = 1;
                     chart.ShowGap = true;
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGap, KlineGapType.One);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGapType, KlineGapType.One);
                     StockChartProperties.SetKlineGapType(kChart, KlineGapType.One);
                     break;
                 case "2":
                     chart.MaxGaps = 2;
                     chart.ShowGap = true;
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGap, KlineGapType.Two);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGapType, KlineGapType.Two);
                     StockChartProperties.SetKlineGapType(kChart, KlineGapType.Two);
                     break;
                 case "3":
                     chart.MaxGaps = 3;
                     chart.ShowGap = true;
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGap, KlineGapType.Three);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGapType, KlineGapType.Three);
                     StockChartProperties.SetKlineGapType(kChart, KlineGapType.Three);
                     break;
                 case "4":
                     chart.MaxGaps = 4;
                     chart.ShowGap = true;
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGap, KlineGapType.Four);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGapType, KlineGapType.Four);
                     StockChartProperties.SetKlineGapType(kChart, KlineGapType.Four);
                     break;
                 case "5":
                     chart.MaxGaps = 5;
                     chart.ShowGap = true;
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGap, KlineGapType.Five);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(kChart), MenuItemType.KlineGapType, KlineGapType.Five);
                     StockChartProperties.SetKlineGapType(kChart, KlineGapType.Five);
                     break;
             }
 
             var message = new MenuChangeMessage
             {
-                MenuItemType = MenuItemType.KlineGap,
+                MenuItemType = MenuItemType.KlineGapType,
                 GroupName = StockChartProperties.GetMenuGroupName(kChart)
             };
 

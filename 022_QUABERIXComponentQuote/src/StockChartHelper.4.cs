@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using System.Windows.Input;
 using System.Windows.Media;
 using QUABERIX.Common.Models;
 using QUABERIX.Common.Controls;
@@ -54,39 +55,39 @@ namespace QUABERIX.Component.Quote
                     quaberixChart.UpdateChartType(StockChartType.Minute1);
                     // Each case saves the period under the chart's menu group name, so charts that
                     // share a group name share one stored period.
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KLineChartType, StockChartType.Minute1);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KlineChartType, StockChartType.Minute1);
                     break;
                 case "15分":
                     quaberixChart.UpdateChartType(StockChartType.Minute15);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KLineChartType, StockChartType.Minute15);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KlineChartType, StockChartType.Minute15);
                     break;
                 case "30分":
                     quaberixChart.UpdateChartType(StockChartType.Minute30);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KLineChartType, StockChartType.Minute30);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KlineChartType, StockChartType.Minute30);
                     break;
                 case "60分":
                     quaberixChart.UpdateChartType(StockChartType.Minute60);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KLineChartType, StockChartType.Minute60);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KlineChartType, StockChartType.Minute60);
                     break;
                 case "5分":
                     quaberixChart.UpdateChartType(StockChartType.Minute5);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KLineChartType, StockChartType.Minute5);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KlineChartType, StockChartType.Minute5);
                     break;
                 case "日":
                     quaberixChart.UpdateChartType(StockChartType.Day);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KLineChartType, StockChartType.Day);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KlineChartType, StockChartType.Day);
                     break;
                 case "周":
                     quaberixChart.UpdateChartType(StockChartType.Week);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KLineChartType, StockChartType.Week);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KlineChartType, StockChartType.Week);
                     break;
                 case "月":
                     quaberixChart.UpdateChartType(StockChartType.Month);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KLineChartType, StockChartType.Month);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KlineChartType, StockChartType.Month);
                     break;
                 case "年":
                     quaberixChart.UpdateChartType(StockChartType.Year);
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KLineChartType, StockChartType.Year);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(quaberixChart), MenuItemType.KlineChartType, StockChartType.Year);
                     break;
     
             }
@@ -96,7 +97,7 @@ namespace QUABERIX.Component.Quote
             //菜单变更通知
             MenuChangeMessage menuChangeMessage = new MenuChangeMessage
             {
-                MenuItemType = MenuItemType.KLineChartType
+                MenuItemType = MenuItemType.KlineChartType
             };
             // The group name lets listeners tell which chart group's setting changed.
             menuChangeMessage.GroupName = StockChartProperties.GetMenuGroupName(quaberixChart);
@@ -106,8 +107,8 @@ namespace QUABERIX.Component.Quote
             UcfContext.EventAggregator.Publish(menuChangeMessage, false, quaberixChart.GetHashCode().ToString());
             // The stock code is recorded as "code.market", for example "600000" and "SH" give
             // "600000.SH".
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(quaberixChart, BehaviorOperationEnum.Switch, new KeyValuePair<string, object>("TypeDesc", "切换类型"),
-               new KeyValuePair<string, object>("OptionValue", item.Header.ToString() ?? ""), new KeyValuePair<string, object>("Stockcode", quaberixChart.StockCode + "." + quaberixChart.MarketCode), new KeyValuePair<string, object>("Stockname", quaberixChart.StockName ?? ""));
+            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(quaberixChart, BehaviorOperationEnum.QuoteChart, new KeyValuePair<string, object>("TypeDesc", "切换类型"),
+               new KeyValuePair<string, object>("OptionValue", item.Header.ToString() ?? ""), new KeyValuePair<string, object>("Stockcode", quaberixChart.currentProdCode + "." + quaberixChart.currentMarketCode), new KeyValuePair<string, object>("Stockname", quaberixChart.currentProdName ?? ""));
         }
         /// <summary>
         /// 通K线图右键菜单
@@ -182,7 +183,7 @@ namespace QUABERIX.Component.Quote
                     // Runs the individual-trend command only when one is set, passing the chart's
                     // stored parameter.
                     if (tickChart.GetValue(StockChartProperties.SwitchToIndividualTrendCommandProperty) != null)
-                        tickChart.GetValue(StockChartProperties.SwitchToIndividualTrendCommandProperty).Execute(
+                        ((ICommand)tickChart.GetValue(StockChartProperties.SwitchToIndividualTrendCommandProperty)).Execute(
                             tickChart.GetValue(StockChartProperties.SwitchToIndividualTrendCommandParameterProperty));
                 };
                 Binding individualItemHeaderBinding = new Binding
@@ -206,7 +207,7 @@ namespace QUABERIX.Component.Quote
                 createGroupItem.Click += delegate (object sender, RoutedEventArgs e)
                 {
                     if (tickChart.GetValue(StockChartProperties.AddGroupCommandProperty) != null)
-                        tickChart.GetValue(StockChartProperties.AddGroupCommandProperty).Execute(tickChart.GetValue(StockChartProperties.AddGroupCommandParameterProperty));
+                        ((ICommand)tickChart.GetValue(StockChartProperties.AddGroupCommandProperty)).Execute(tickChart.GetValue(StockChartProperties.AddGroupCommandParameterProperty));
                 };
                 // "Create new group" is inserted at index 0 so it stays first, above the per-group
                 // items added in the loop.
@@ -250,7 +251,7 @@ namespace QUABERIX.Component.Quote
                                 // The remove command runs only once a remove parameter has been
                                 // stored, and it runs with whatever parameter was stored last.
                                 if (tickChart.GetValue(StockChartProperties.RemoveGroupCommandParameterProperty) != null)
-                                    tickChart.GetValue(StockChartProperties.RemoveGroupCommandProperty).Execute(tickChart.GetValue(StockChartProperties.RemoveGroupCommandParameterProperty));
+                                    ((ICommand)tickChart.GetValue(StockChartProperties.RemoveGroupCommandProperty)).Execute(tickChart.GetValue(StockChartProperties.RemoveGroupCommandParameterProperty));
                             };
                             tickChart.RemoveFromGroupMenuItem.Items.Add(individualRemoveItem);
                         }
@@ -277,7 +278,7 @@ namespace QUABERIX.Component.Quote
                 // The saved coordinate setting is a pair of flags, and only the first one is used
                 // here. If no setting is saved, or it is not of that type, the axis is enlarged by
                 // default.
-                var provide = UserContext.MenuManager.GetMenuItemValue(menuGroupName, MenuItemType.CoordinateSetting) as Tuple<bool, bool>;
+                var provide = UserContext.MenuManager.GetMenuItemValue(menuGroupName, MenuItemType.Coordinate) as Tuple<bool, bool>;
                 if (provide != null)
                 {
                     StockChartProperties.SetEnlargeCoordinateProperty(tickChart, provide.Item1);

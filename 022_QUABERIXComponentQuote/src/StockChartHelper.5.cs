@@ -10,8 +10,6 @@ using QUABERIX.Common.Config;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
 using ModulusFE;
-using ModulusFE.GraphEngine;
-using ModulusFE.GraphEngine.Calendar;
 using QUABERIX.Common.Controls;
 using Microsoft.Win32;
 using QUABERIX.Engine.QFormula;
@@ -19,7 +17,6 @@ using QUABERIX.Tool.QFormulaTool;
 using HSUCF.Log;
 using HSUCF.WPF.Core;
 
-using LogLevel = QUABERIX.Common.Models.LogLevel;
 using QUABERIX.Common.Keys;
 using HSUCF.WPF.WebBrowser;
 using System.Runtime.CompilerServices;
@@ -77,12 +74,7 @@ namespace QUABERIX.Component.Quote
                 menuItem = CreateMenuItem(Lang.button_add_selection, chart);
                 menuItem.Click += (sender, args) =>
                 {
-                    UserContext.IndividualManager.AddIndividualStock(new IndividualStockInfo()
-                    {
-                        ExchangeNumber = trendChart.ExchangeNumber,
-                        QuoteCode = trendChart.StockCode,
-                        IndividualGroup = UserContext.IndividualManager.IndividualStockName,
-                    });
+                    UserContext.IndividualManager.AddIndividualStock(trendChart.StockCode, trendChart.ExchangeNumber, UserContext.IndividualManager.IndividualStockName);
                 };
                 menuItem.SetBinding(MenuItem.HeaderProperty, new Binding("IndividualImageTip")
                 {
@@ -116,31 +108,26 @@ namespace QUABERIX.Component.Quote
                             // clicked group item.
                             if (trendChart.AddMenuItem.IsChecked)
                             {
-                                UserContext.IndividualManager.AddIndividualStock(new IndividualStockInfo()
-                                {
-                                    ExchangeNumber = trendChart.ExchangeNumber,
-                                    QuoteCode = trendChart.StockCode,
-                                    IndividualGroup = addItem.Header.ToString(),
-                                });
+                                UserContext.IndividualManager.AddIndividualStock(trendChart.StockCode, trendChart.ExchangeNumber, addItem.Header.ToString());
                             }
                             else
                             {
-                                UserContext.IndividualManager.RemoveIndividualStock(trendChart.ExchangeNumber, trendChart.StockCode, addItem.Header.ToString());
+                                UserContext.IndividualManager.RemoveIndividualStock(trendChart.StockCode, trendChart.ExchangeNumber, addItem.Header.ToString());
                             }
                         };
                         // The checked state is taken once, while the menu is built, so changes
                         // made elsewhere show only after the menu is rebuilt.
-                        addItem.IsChecked = UserContext.IndividualManager.ExistIndividualStock(trendChart.ExchangeNumber, trendChart.StockCode, addItem.Header.ToString());
+                        addItem.IsChecked = UserContext.IndividualManager.ExistIndividualStock(trendChart.StockCode, trendChart.ExchangeNumber, addItem.Header.ToString());
                         trendChart.AddMenuItem.Items.Add(addItem);
 
                         // The remove submenu lists only groups that hold this stock at build time.
-                        if (UserContext.IndividualManager.ExistIndividualStock(trendChart.ExchangeNumber,trendChart.StockCode, group))
+                        if (UserContext.IndividualManager.ExistIndividualStock(trendChart.StockCode, trendChart.ExchangeNumber, group))
                         {
                             var subRemoveItem = new MenuItem();
                             subRemoveItem.Header = group;
                             subRemoveItem.Click += (sender, args) =>
                             {
-                                UserContext.IndividualManager.RemoveIndividualStock(trendChart.ExchangeNumber,trendChart.StockCode, subRemoveItem.Header.ToString());
+                                UserContext.IndividualManager.RemoveIndividualStock(trendChart.StockCode, trendChart.ExchangeNumber, subRemoveItem.Header.ToString());
                             };
                             trendChart.RemoveMenuItem.Items.Add(subRemoveItem);
                         }
@@ -172,7 +159,7 @@ namespace QUABERIX.Component.Quote
 
             if (trendChart.GetShowCollectBidMenu())
             {
-                var isCollectBid = UserContext.MenuManager.GetMenuItemValue(trendChart.GetMenuGroupName(), MenuItemType.LegendCollectBid);
+                var isCollectBid = UserContext.MenuManager.GetMenuItemValue(trendChart.GetMenuGroupName(), MenuItemType.TrendCollectBid);
                 // The saved value is applied only when it is a bool; with nothing stored, the
                 // chart keeps its current setting.
                 if (isCollectBid is bool)
@@ -187,7 +174,7 @@ namespace QUABERIX.Component.Quote
                     UserContext.MenuManager.SaveMenuItemValue(new MenuItemInfo()
                     {
                         MenuGroupName = trendChart.GetMenuGroupName(),
-                        MenuItemName = MenuItemType.LegendCollectBid,
+                        MenuItemName = MenuItemType.TrendCollectBid,
                         MenuItemValue = trendChart.GetDisplayCollectBid()
                     });
                 };
@@ -206,7 +193,7 @@ namespace QUABERIX.Component.Quote
                 // Axis scaling is stored as a pair: Item1 is enlarge and Item2 is limit-up.
                 var coordinateValue =
                     UserContext.MenuManager.GetMenuItemValue(trendChart.GetMenuGroupName(),
-                        MenuItemType.EnlargeCoordinate) as Tuple<bool, bool>;
+                        MenuItemType.Coordinate) as Tuple<bool, bool>;
 
                 if (coordinateValue != null)
                 {
@@ -238,7 +225,7 @@ namespace QUABERIX.Component.Quote
                     UserContext.MenuManager.SaveMenuItemValue(new MenuItemInfo()
                     {
                         MenuGroupName = trendChart.GetMenuGroupName(),
-                        MenuItemName = MenuItemType.EnlargeCoordinate,
+                        MenuItemName = MenuItemType.Coordinate,
                         MenuItemValue = new Tuple<bool, bool>(trendChart.GetEnlargeCoordinateProperty(), trendChart.GetLimitUpCoordinateProperty())
                     });
                 };
@@ -286,7 +273,7 @@ namespace QUABERIX.Component.Quote
                         UserContext.MenuManager.SaveMenuItemValue(new MenuItemInfo()
                         {
                             MenuGroupName = trendChart.GetMenuGroupName(),
-                            MenuItemName = MenuItemType.EnlargeCoordinate,
+                            MenuItemName = MenuItemType.Coordinate,
                             MenuItemValue = new Tuple<bool, bool>(trendChart.GetEnlargeCoordinateProperty(), trendChart.GetLimitUpCoordinateProperty())
                         });
                     };
@@ -320,7 +307,7 @@ namespace QUABERIX.Component.Quote
                         UserContext.MenuManager.SaveMenuItemValue(new MenuItemInfo()
                         {
                             MenuGroupName = trendChart.GetMenuGroupName(),
-                            MenuItemName = MenuItemType.EnlargeCoordinate,
+                            MenuItemName = MenuItemType.Coordinate,
                             MenuItemValue = new Tuple<bool, bool>(trendChart.GetEnlargeCoordinateProperty(), trendChart.GetLimitUpCoordinateProperty())
                         });
                     };
@@ -385,7 +372,7 @@ namespace QUABERIX.Component.Quote
                 var subItem = CreateMenuItem(Lang.menuitem_6, null);
                 //添加
                 var addItem = CreateMenuItem(Lang.varietysuperposition_add, trendChart);
-                addItem.Click += (sender, args) => { KlineChartSuperpositionHandler(trendChart); };
+                addItem.Click += (sender, args) => { TrendChartSuperpositionHandler(trendChart); };
                 subItem.Items.Add(addItem);
                 addItem.SetGroupName(Lang.menuitem_6 + groupKey);
 
@@ -409,7 +396,7 @@ namespace QUABERIX.Component.Quote
 
                 var weightAverageValue =
                         UserContext.MenuManager.GetMenuItemValue(trendChart.GetMenuGroupName(),
-                            categoryEnum == MarketCategoryEnum.Index ? MenuItemType.ShowExponentialWeighted : MenuItemType.ShowWavgSeries);
+                            categoryEnum == MarketCategoryEnum.Index ? MenuItemType.IndexWavgSeries : MenuItemType.WavgSeries);
                 if (weightAverageValue is bool)
                 {
                     var value = (bool)weightAverageValue;
@@ -425,7 +412,7 @@ namespace QUABERIX.Component.Quote
                         UserContext.MenuManager.SaveMenuItemValue(new MenuItemInfo()
                         {
                             MenuGroupName = trendChart.GetMenuGroupName(),
-                            MenuItemName = categoryEnum == MarketCategoryEnum.Index ? MenuItemType.ShowExponentialWeighted : MenuItemType.ShowWavgSeries,
+                            MenuItemName = categoryEnum == MarketCategoryEnum.Index ? MenuItemType.IndexWavgSeries : MenuItemType.WavgSeries,
                             MenuItemValue = trendChart.ShowWavgSeries
                         });
                     };
@@ -541,7 +528,7 @@ namespace QUABERIX.Component.Quote
                 menuItem = CreateMenuItem(Lang.bankuai, trendChart);
                 menuItem.Click += (sender, args) =>
                 {
-                    trendChart.OpenBlockBrowser(QUABERIX.Quote.BlockBrowserWindow.BlockViewMode.Block);
+                    trendChart.OpenBlockBrowser();
                 };
                 chart.ContextMenu.Items.Add(menuItem);
             }
@@ -550,7 +537,7 @@ namespace QUABERIX.Component.Quote
             if (trendChart.GetShowPaintToolMenu())
             {
                 menuItem = CreateMenuItem(Lang.menuitem_7, chart);
-                menuItem.Click += TrendChart_PaintSide;
+                menuItem.Click += OnPaintToolbarMenuClick;
                 chart.ContextMenu.Items.Add(menuItem);
             }
 
@@ -558,7 +545,7 @@ namespace QUABERIX.Component.Quote
             if (trendChart.GetShowCreateOrderMenu())
             {
                 menuItem = CreateMenuItem(trendChart.GetCreateOrderMenuText(), trendChart);
-                menuItem.Click += TrendChart_CreateOrderWindow;
+                menuItem.Click += OnCrossHairPriceMenuClick;
                 chart.ContextMenu.Items.Add(menuItem);
             }
 
@@ -587,7 +574,7 @@ namespace QUABERIX.Component.Quote
                     return;
                 }
                 // The empty group name asks whether the stock is in any group.
-                trendChart.HasIndividual = UserContext.IndividualManager.ExistIndividualStock(trendChart.ExchangeNumber, trendChart.StockCode,
+                trendChart.HasIndividual = UserContext.IndividualManager.ExistIndividualStock(trendChart.StockCode, trendChart.ExchangeNumber,
                     string.Empty);
             }
         }
@@ -624,16 +611,16 @@ namespace QUABERIX.Component.Quote
             window.Closed += (sender, args) => { varietySuperpositionWindow.Close(); };
             varietySuperpositionWindow.ShowInTaskbar = false;
             //添加品种选择页
-            chart.SuperpositionViewModel.VarietySuperpositionWindow = varietySuperpositionWindow;
+            chart.currentVariety.VarietySuperpositionWindow = varietySuperpositionWindow;
             varietySuperpositionWindow.InitVarietySuperpositionList(
             //品种选择页
-            chart.SuperpositionViewModel.GetVarietyInfo(new QUABERIX.Common.Models.QuoteCode(chart.ExchangeNumber, chart.StockCode)),
+            chart.currentVariety.GetVarietyInfo(new QUABERIX.Common.Models.QuoteCode(chart.currentProdCode, chart.currentMarketCode)),
             //叠加品种内容
-            chart.GetSuperpositionItems());
+            chart.GetVarietyInfo());
             varietySuperpositionWindow.VarietySuperpositionChanged += chart.VarietySuperpositionChanged;
             varietySuperpositionWindow.Closed += (sender, args) =>
             {
-                chart.SuperpositionViewModel.VarietySuperpositionWindow = null;
+                chart.currentVariety.VarietySuperpositionWindow = null;
             };
             // Shown modally, so this call returns only after the overlay window closes.
             varietySuperpositionWindow.ShowDialog();

@@ -101,35 +101,35 @@ namespace QUABERIX.Component.Quote
                     chart.UpdateKlineStyle(SeriesTypeEnum.OHLC);
                     StockChartProperties.SetKlineSeriesType(chart, KlineSeriesType.Candle);
                     //保存K线样式到配置文件
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.KChart, KlineSeriesType.Candle);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.KlineSeriesType, KlineSeriesType.Candle);
                     break;
                 case "棒状线":
                     chart.UpdateKlineStyle(SeriesTypeEnum.Tower);
                     StockChartProperties.SetKlineSeriesType(chart, KlineSeriesType.Tower);
                     //保存K线样式到配置文件
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.KChart, KlineSeriesType.Tower);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.KlineSeriesType, KlineSeriesType.Tower);
                     break;
                 case "美国线2":
                     chart.UpdateKlineStyle(SeriesTypeEnum.StockBar);
                     StockChartProperties.SetKlineSeriesType(chart, KlineSeriesType.StockBar);
                     //保存K线样式到配置文件
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.KChart, KlineSeriesType.StockBar);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.KlineSeriesType, KlineSeriesType.StockBar);
                     break;
                 case "折线图":
                     chart.UpdateKlineStyle(SeriesTypeEnum.Line);
                     StockChartProperties.SetKlineSeriesType(chart, KlineSeriesType.Line);
                     //保存K线样式到配置文件
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.KChart, KlineSeriesType.Line);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.KlineSeriesType, KlineSeriesType.Line);
                     break;
             }
             //更新本组菜单
-            MenuChangeMessage menuChangeMessage = new MenuChangeMessage() { MenuItemType = MenuItemType.KChart };
+            MenuChangeMessage menuChangeMessage = new MenuChangeMessage() { MenuItemType = MenuItemType.KlineSeriesType };
             menuChangeMessage.GroupName = StockChartProperties.GetMenuGroupName(chart);
             // The group name lets other menus in the same group refresh. The chart's hash code is
             // passed as the unique identity of this publish.
             UcfContext.EventAggregator.Publish<MenuChangeMessage>(menuChangeMessage, uniqueIdentity: chart.GetHashCode().ToString());
 
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(chart, BehaviorOperationEnum.Other, new KeyValuePair<string, object>("operationName", "更新K线样式"), new KeyValuePair<string, object>("operationExtend", menu.Header.ToString() ?? ""), new KeyValuePair<string, object>("operationItem", chart.IYCzpMOiC4 + "@" + chart.byezJNjQes), new KeyValuePair<string, object>("extendValue", chart.qMrzQQVZcG ?? ""));
+            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(chart, BehaviorOperationEnum.QuoteChart, new KeyValuePair<string, object>("operationName", "更新K线样式"), new KeyValuePair<string, object>("operationExtend", menu.Header.ToString() ?? ""), new KeyValuePair<string, object>("operationItem", chart.currentProdCode + "@" + chart.currentMarketCode), new KeyValuePair<string, object>("extendValue", chart.qCodeText ?? ""));
         }
 
         #endregion
@@ -156,12 +156,12 @@ namespace QUABERIX.Component.Quote
             switch ((string)menu.Header)
             {
                 case "不复权":
-                    chart.RightRecoveryMode = RightRecoveryMode.None;
+                    chart.RightRecoveryMode = RightRecoveryMode.Original;
 
-                    StockChartProperties.SetRightRecoveryMode(chart, RightRecoveryMode.None);
+                    StockChartProperties.SetRightRecoveryMode(chart, RightRecoveryMode.Original);
 
                     //保存复权类型到配置文件
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.RightRecoveryMode, RightRecoveryMode.None);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.RightRecoveryMode, RightRecoveryMode.Original);
 
                     break;
                 case "前复权":
@@ -174,12 +174,12 @@ namespace QUABERIX.Component.Quote
 
                     break;
                 case "后复权":
-                    chart.RightRecoveryMode = RightRecoveryMode.Backwad;
+                    chart.RightRecoveryMode = RightRecoveryMode.Backward;
 
-                    StockChartProperties.SetRightRecoveryMode(chart, RightRecoveryMode.Backwad);
+                    StockChartProperties.SetRightRecoveryMode(chart, RightRecoveryMode.Backward);
 
                     //保存复权类型到配置文件
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.RightRecoveryMode, RightRecoveryMode.Backwad);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(chart), MenuItemType.RightRecoveryMode, RightRecoveryMode.Backward);
 
                     break;
             }
@@ -192,7 +192,7 @@ namespace QUABERIX.Component.Quote
             menuChangeMessage.GroupName = StockChartProperties.GetMenuGroupName(chart);
             UcfContext.EventAggregator.Publish<MenuChangeMessage>(menuChangeMessage, uniqueIdentity: chart.GetHashCode().ToString());
 
-            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(chart, BehaviorOperationEnum.Other, new KeyValuePair<string, object>("operationName", "更新K线样式"), new KeyValuePair<string, object>("operationExtend", menu.Header.ToString() ?? ""), new KeyValuePair<string, object>("operationItem", chart.IYCzpMOiC4 + "@" + chart.byezJNjQes), new KeyValuePair<string, object>("extendValue", chart.qMrzQQVZcG ?? ""));
+            QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(chart, BehaviorOperationEnum.QuoteChart, new KeyValuePair<string, object>("operationName", "更新K线样式"), new KeyValuePair<string, object>("operationExtend", menu.Header.ToString() ?? ""), new KeyValuePair<string, object>("operationItem", chart.currentProdCode + "@" + chart.currentMarketCode), new KeyValuePair<string, object>("extendValue", chart.qCodeText ?? ""));
         }
         #endregion
 
@@ -221,14 +221,14 @@ namespace QUABERIX.Component.Quote
             QuaberixQuoteTrendChart chart_ = sender as QuaberixQuoteTrendChart;
             if (chart_ != null)
             {
-                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(chart_, BehaviorOperationEnum.Other, new KeyValuePair<string, object>("operationName", "绘制新版面"), new KeyValuePair<string, object>("operationExtend", "趋势图"), new KeyValuePair<string, object>("operationItem", chart_.N23PbcgI6YF + "@" + chart_.WMxPb9xol2E), new KeyValuePair<string, object>("extendValue", chart_.uVePbnXnosX ?? ""));
+                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(chart_, BehaviorOperationEnum.QuoteChart, new KeyValuePair<string, object>("operationName", "绘制新版面"), new KeyValuePair<string, object>("operationExtend", "趋势图"), new KeyValuePair<string, object>("operationItem", chart_.N23PbcgI6YF + "@" + chart_.WMxPb9xol2E), new KeyValuePair<string, object>("extendValue", chart_.uVePbnXnosX ?? ""));
             }
             else
             {
                 QuaberixQuoteKLineChart chart_1 = sender as QuaberixQuoteKLineChart;
                 if (chart_1 != null)
                 {
-                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(chart_1, BehaviorOperationEnum.Other, new KeyValuePair<string, object>("operationName", "更新K线样式"), new KeyValuePair<string, object>("operationExtend", "趋势图"), new KeyValuePair<string, object>("operationItem", chart_1.IYCzpMOiC4 + "@" + chart_1.byezJNjQes), new KeyValuePair<string, object>("extendValue", chart_1.qMrzQQVZcG ?? ""));
+                    QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(chart_1, BehaviorOperationEnum.QuoteChart, new KeyValuePair<string, object>("operationName", "更新K线样式"), new KeyValuePair<string, object>("operationExtend", "趋势图"), new KeyValuePair<string, object>("operationItem", chart_1.currentProdCode + "@" + chart_1.currentMarketCode), new KeyValuePair<string, object>("extendValue", chart_1.qCodeText ?? ""));
                 }
             }
         }

@@ -320,10 +320,10 @@ namespace QUABERIX.Component.Quote
 
                     // The setting is saved under the chart's menu group name, so every chart in
                     // that group shares it.
-                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(trendChart), MenuItemType.DisplayCollectBid, showMenuItem.IsChecked);
+                    UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(trendChart), MenuItemType.TrendCollectBid, showMenuItem.IsChecked);
 
                     // This tells other charts in the same menu group to pick up the change.
-                    MenuChangeMessage msgc = new MenuChangeMessage { MenuItemType = MenuItemType.DisplayCollectBid };                
+                    MenuChangeMessage msgc = new MenuChangeMessage { MenuItemType = MenuItemType.TrendCollectBid };                
                     msgc.GroupName = StockChartProperties.GetMenuGroupName(trendChart);
                     UcfContext.EventAggregator.Publish(msgc, false, trendChart.GetHashCode().ToString());
                     QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(trendChart, BehaviorOperationEnum.AddSelfSelect, new KeyValuePair<string, object>("OperatorName", "SetSelfSelect"), new KeyValuePair<string, object>("Desc", "量比开关"), new KeyValuePair<string, object>("Operator", trendChart.TickerCode + '|' + trendChart.MarketCode), new KeyValuePair<string, object>("Scene", trendChart.QuoteExtName ?? ""));
@@ -374,9 +374,9 @@ namespace QUABERIX.Component.Quote
                         StockChartProperties.SetEnlargeCoordinateProperty(_chart, true);
                         // The Tuple is (enlarge, limit-up). Standard is (false, false), enlarge is
                         // (true, false) and limit-up is (false, true).
-                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(_chart), MenuItemType.DisplayFlexibleCoordinate, new Tuple<bool, bool>(us.IsChecked, false));
+                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(_chart), MenuItemType.Coordinate, new Tuple<bool, bool>(us.IsChecked, false));
 
-                        MenuChangeMessage msg = new MenuChangeMessage { MenuItemType = MenuItemType.DisplayFlexibleCoordinate };
+                        MenuChangeMessage msg = new MenuChangeMessage { MenuItemType = MenuItemType.Coordinate };
                         msg.GroupName = StockChartProperties.GetMenuGroupName(tickChart);
                         UcfContext.EventAggregator.Publish(msg, false, tickChart.GetHashCode().ToString());
                     }
@@ -419,9 +419,9 @@ namespace QUABERIX.Component.Quote
                         // state and the drawn axis agree.
                         StockChartProperties.SetEnlargeCoordinateProperty(tickChart, false);
                         p.EnlargeCoordinate = false;
-                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(tickChart), MenuItemType.DisplayFlexibleCoordinate, new Tuple<bool, bool>(false, false));
+                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(tickChart), MenuItemType.Coordinate, new Tuple<bool, bool>(false, false));
 
-                        MenuChangeMessage msg = new MenuChangeMessage { MenuItemType = MenuItemType.DisplayFlexibleCoordinate };
+                        MenuChangeMessage msg = new MenuChangeMessage { MenuItemType = MenuItemType.Coordinate };
                         msg.GroupName = StockChartProperties.GetMenuGroupName(tickChart);
                         UcfContext.EventAggregator.Publish(msg, false, tickChart.GetHashCode().ToString());
                     }
@@ -473,9 +473,9 @@ namespace QUABERIX.Component.Quote
 
                         // This saves (false, false), meaning standard scaling, for the whole menu
                         // group.
-                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(trendChart), MenuItemType.DisplayFlexibleCoordinate, new Tuple<bool, bool>(false, false));
+                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(trendChart), MenuItemType.Coordinate, new Tuple<bool, bool>(false, false));
 
-                        MenuChangeMessage msg = new MenuChangeMessage { MenuItemType = MenuItemType.DisplayFlexibleCoordinate };
+                        MenuChangeMessage msg = new MenuChangeMessage { MenuItemType = MenuItemType.Coordinate };
                         msg.GroupName = StockChartProperties.GetMenuGroupName(trendChart);
                         UcfContext.EventAggregator.Publish(msg, false, trendChart.GetHashCode().ToString());
                         QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(trendChart, BehaviorOperationEnum.AddSelfSelect, new KeyValuePair<string, object>("OperatorName", "SetSelfSelect"), new KeyValuePair<string, object>("Desc", "浮动坐标"), new KeyValuePair<string, object>("Operator", trendChart.TickerCode + '|' + trendChart.MarketCode), new KeyValuePair<string, object>("Scene", trendChart.QuoteExtName ?? ""));
@@ -538,8 +538,8 @@ namespace QUABERIX.Component.Quote
                             trendChart.ReloadChart();
                         }
                         // This saves (false, true), meaning limit-up on and enlarge off.
-                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(trendChart), MenuItemType.DisplayFlexibleCoordinate, new Tuple<bool, bool>(false, us.IsChecked));
-                        MenuChangeMessage msg = new MenuChangeMessage { MenuItemType = MenuItemType.DisplayFlexibleCoordinate };
+                        UserContext.MenuManager.AddOrUpdateMenuItemValue(StockChartProperties.GetMenuGroupName(trendChart), MenuItemType.Coordinate, new Tuple<bool, bool>(false, us.IsChecked));
+                        MenuChangeMessage msg = new MenuChangeMessage { MenuItemType = MenuItemType.Coordinate };
                         msg.GroupName = StockChartProperties.GetMenuGroupName(trendChart);
                         UcfContext.EventAggregator.Publish(msg, false, trendChart.GetHashCode().ToString());
 

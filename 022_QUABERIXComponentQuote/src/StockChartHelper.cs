@@ -67,7 +67,8 @@ namespace QUABERIX.Component.Quote
                 if (QFormulaEngine == null)
                 {
                     QFormulaEngine = new QFormulaEngine();
-                    Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri(@"QFormulaTool\FormulaTool.xaml", UriKind.Relative) });
+                    // FormulaTool.xaml is the formula tool's window, not a resource dictionary.
+                    //Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri(@"QFormulaTool\FormulaTool.xaml", UriKind.Relative) });
                     // Definition files are read from the Formula folder beside the StockChartX
                     // assembly, not from the application Config folder. Saves go back to that same
                     // IndexCondition.xml through defaultIndex.
@@ -115,7 +116,7 @@ namespace QUABERIX.Component.Quote
         {
             if (FormulaIndexRoot == null)
                 return null;
-            var item = FormulaIndexRoot.Index.Items.Find(s => name == s.IndexName);
+            var item = FormulaIndexRoot.Index.Items.Find(s => name == s.Name);
             if (item == null)
                 return null;
             return SplitDefaultIndicatorParams(item.Content);

@@ -5,7 +5,7 @@ using QUABERIX.Common.Models;
 
 namespace QUABERIX.Component.Quote
 {
-    public static class TradeSectionHelper
+    public static partial class TradeSectionHelper
     {
         #region Fields
 

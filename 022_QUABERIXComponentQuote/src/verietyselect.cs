@@ -182,7 +182,7 @@ namespace QUABERIX.Component.Quote
                 sortInsertIndex = -1;
                 return;
             };
-            ucControl.menuHandler(items, sortInsertIndex);
+            ucControl.MoveData(items, sortInsertIndex);
             // Reset so a later finish without a Dropped call does not reuse this index.
             sortInsertIndex = -1;
         }

@@ -49,6 +49,16 @@ namespace QUABERIX.Common.Models
         /// <summary>
         /// CRUD类型的操作
         /// </summary>
-        CRUD
+        CRUD,
+
+        /// <summary>
+        /// 点击
+        /// </summary>
+        Click,
+
+        /// <summary>
+        /// 多股同列
+        /// </summary>
+        MultiStockChart
     }
 }

@@ -53,7 +53,13 @@ namespace QUABERIX.Common.Models
 		/// 质押式匹配成交-沪市债券
 		/// </summary>
 		[Description("质押式匹配成交")]
-		BOND_ZYSPPCJ = 8
+		BOND_ZYSPPCJ = 8,
+		[Description("质押式回购实还交易")]
+		质押式回购实还交易 = 9,
+		[Description("科创板基础设施公募REIT份额实还交易")]
+		科创板基础设施公募REIT份额实还交易 = 10,
+		[Description("质押券申报")]
+		质押券申报 = 11
 
 	}
 }

@@ -59,5 +59,45 @@ namespace QUABERIX.Common.Models
 		/// 全价交易
 		/// </summary>
 		FullPrice = 10, 
+
+		/// <summary>
+		/// K线图: 普通K线
+		/// </summary>
+		K_LINE = 11,
+
+		/// <summary>
+		/// K线图: 股票式K线(成交价)
+		/// </summary>
+		StockA = 12,
+
+		/// <summary>
+		/// K线图: 外汇K线
+		/// </summary>
+		Curency = 13,
+
+		/// <summary>
+		/// K线图: 人民币债券K线
+		/// </summary>
+		CNYBond = 14,
+
+		/// <summary>
+		/// K线图: 港股K线
+		/// </summary>
+		Hkex = 15,
+
+		/// <summary>
+		/// K线图: 远期K线
+		/// </summary>
+		Forward = 16,
+
+		/// <summary>
+		/// K线图: 掉期K线
+		/// </summary>
+		Swap = 17,
+
+		/// <summary>
+		/// K线图: 现货指数普通K线
+		/// </summary>
+		NormalKLine = 18,
     }
 }

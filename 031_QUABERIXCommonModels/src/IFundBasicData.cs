@@ -21,6 +21,10 @@ namespace QUABERIX.Common.Models
         decimal? NearlyFiveYear { get; set; }
         decimal? SinceEstablish { get; set; }
         decimal? AnnualizedYield { get; set; }
+        /// <summary>
+        /// 基金简称
+        /// </summary>
+        string Name { get; set; }
         string InceptionDate { get; set; }
         string DateOfExpiry { get; set; }
         string InvestmentTypePos { get; set; }

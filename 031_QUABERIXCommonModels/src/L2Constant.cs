@@ -263,7 +263,7 @@ namespace QUABERIX.Common.Models
     {
         /// <summary>
         /// These values are explicit, so new items must take unused numbers. The next free number
-        /// after BondDataType is 16.
+        /// after 行情图滚动显示项 is 35.
         /// </summary>
         KlineGapType = 0,
         ReverseYCoordinate = 1,
@@ -298,7 +298,30 @@ namespace QUABERIX.Common.Models
         FundRightRecoveryMode = 14,
 
         //债券数据标准
-        BondDataType = 15
+        BondDataType = 15,
+
+        ShowCostPriceLine = 16,
+
+        // 图表右键菜单项 (registered with MenuManager.RegisterMenuItem)
+        StockChartAddIndividualStockMenu = 17,
+        StockChartRemoveIndividualStockMenu = 18,
+        StockChartBlockListMenu = 19,
+        StockChartVisitIndexFirstMenu = 20,
+        StockChartAddIndexMenu = 21,
+        StockChartRemoveIndexMenu = 22,
+        StockChartReverseYCoordinateMenu = 23,
+        StockChartSuperPositionMenu = 24,
+        StockChartUnSuperPositionMenu = 25,
+        TickChartResetPageSizeMenu = 26,
+        TickChartSwitchToTrendChartMenu = 27,
+
+        个股指标菜单显示项 = 28,
+        自定义指标菜单公式信息组 = 29,
+        我的自选股列表项 = 30,
+        当前分时图指标列表项 = 31,
+        历史分时图指标列表项 = 32,
+        行情报价滚动显示项 = 33,
+        行情图滚动显示项 = 34
     }
 
     /// <summary>
@@ -687,6 +710,8 @@ namespace QUABERIX.Common.Models
         AllotLow = 20,
         UnAllot = 21,
         Stop = 22,
-        Unknow = 23
+        Unknow = 23,
+        [Description("未上市")]
+        Unlisted = 24
     }
 }

@@ -17,6 +17,10 @@ namespace QUABERIX.Common.Models
         /// <summary>
         /// 解析为量价分布和分笔成交所需的未分析价量信息
         /// </summary>
-        PriceVolumeData = 3
+        PriceVolumeData = 3,
+        /// <summary>
+        /// 解析为产品信息，价格取自行情快照
+        /// </summary>
+        ParseWithPriceFromHSL = 4
     }
 }

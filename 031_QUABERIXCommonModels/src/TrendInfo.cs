@@ -8,7 +8,7 @@ namespace QUABERIX.Common.Models
     /// <summary>
     /// 分时线信息
     /// </summary>
-    public class TrendInfo
+    public partial class TrendInfo
     {
         #region Public Properties
 

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using CommonDataInterfaceCenter;
+using Quote.DataAccessCenter.CommonTypes.FutureOptionTypes;
+using Quote.DataAccessCenter.CommonTypes.GeneralOptionTypes;
 
 
 using CSRedis;

@@ -1,25 +1,18 @@
 using HelixToolkit.Wpf;
 using System;
 using System.Collections.Generic;
-using HSUCF.Common.MultiLanguageRes;
 using System.ComponentModel;
 using System.Linq;
 using System.Timers;
 using CommonDataInterfaceCenter;
 using HSUCF.WPF.Controls;
-using HSUCF.Common.Log;
 using Quote.DataAccessCenter.CommonTypes.FutureOptionTypes;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using OptionsCommonLibs;
-using Quote.DataAccessCenter.DBAccess.HistoryQuote.Vendor;
 using Quote.DataAccessCenter.CommonTypes.GeneralOptionTypes;
 using System.Windows.Input;
-using HSUCF.Common.ObjectManager;
-using HisDataCache = Quote.DataAccessCenter.DBAccess.HistoryQuote.Vendor.HisDataCache;
-using QUABERIX.Component.Quote.ServiceCore;
-using HSUCF.WPF.MVVM.ViewModel;
 
 namespace OptionsVolatilityIndex
 {

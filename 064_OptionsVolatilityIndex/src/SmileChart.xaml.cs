@@ -1,10 +1,7 @@
 using CommonDataInterfaceCenter;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
-using HSUCF.WPF.Core.Behaviors;
-using HSUCF.WPF.Core.ViewModel;
 using OptionsCommonLibs;
-using OptionsCommonLibs.BaseView;
 using OptionsCommonLibs.Model;
 using OxyPlot;
 using OxyPlot.Series;

@@ -18,7 +18,7 @@ namespace OptionsVolatilityIndex
             InitializeComponent();
             // The selector offers only these three periods: one-minute, daily and tick.
             QuoteChartTypeSelector.ChartTypeCollection = new ObservableCollection<StockChartType>();
-            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.Min1);
+            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.Minute1);
             QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.Day);
             QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.Tick);
         }

@@ -4,7 +4,7 @@ namespace ModulusFE
     public enum SeriesTypeEnum { Line, Area, Bar, BarLine, Candle, CandleBar, CandleStick, Candlestick, CandleWithSolidBody, HollowCandlestick, CloseBar, ClosingPriceHighLowBar, ClosingPriceLine, EveryTick, OHLC, OHLCBar, Open, StockBar, TimeShare, Tower }
     public enum InfoPanelPositionEnum { TopLeft, TopRight, BottomRight, FollowMouse, Hidden, None, Off, Custom, CrossHairsText, FloatingRightDown, Middle, Overlay, RightTopCorner, center, top }
     public enum InfoPanelItemsOrientation { Horizontal, Vertical }
-    public enum ScaleAlignmentTypeEnum { Right, Left, Both, LeftRight, Center, Outside, Value }
+    public enum ScaleAlignmentTypeEnum { Right, Left, Both, LeftRight, Center, Outside, Value, ZOOM_POINT }
     public enum YGridStepType { Auto, Adaptive, ChartPanelSize, EquivalentLines, FixCount, FixPixel, FixedNumberOfLines, Info, Manual, ScaleAlignmentAllTitles, Steps120, Stretch, Symmetric, TypeTwo }
     public enum YAxisDisplayMode { Always, Never, Disable, None, AllAround, CurrentPrice, DislayOnly, LastValueOnly, LowAndHigh, NormalVaue, RightOnly, ValueAsPercentage, VisibleIfMinHeightPermits }
     public enum CalendarVersionType { Default, Custom, CommodityExchFixedTimes, Decimals2, Decimals3, Four, Second, ShangHai, TradeTimeChart, UTC, YearMonthDayTime }

@@ -2,7 +2,7 @@
 // the client's classes are declared with.
 namespace System.Windows
 {
-    public class Window
+    public partial class Window
     {
     }
 }

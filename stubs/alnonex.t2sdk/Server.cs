@@ -54,6 +54,7 @@ namespace alnonex.t2sdk.Server
             public TcpClient Tcp;
             public NetworkStream Stream;
             public readonly object WriteLock = new object();
+            public string Account;
         }
 
         private class TopicSub
@@ -241,11 +242,11 @@ namespace alnonex.t2sdk.Server
             lock (state)
             {
                 Table table;
-                if (LoginFunctions.Contains(function)) answer = Login(row);
+                if (LoginFunctions.Contains(function)) answer = Login(c, row);
                 else if (PasswordFunctions.Contains(function)) answer = ChangePassword(row);
                 else if (function == McSubscribe) answer = SubscribeIssue(c, req, rows);
                 else if (function == McUnsubscribe) answer = UnsubscribeIssue(c, req, rows);
-                else if ((table = tables.FirstOrDefault(t => t.Enter.Contains(function))) != null) answer = Enter(table, row, pushed);
+                else if ((table = tables.FirstOrDefault(t => t.Enter.Contains(function))) != null) answer = Enter(c, table, row, pushed);
                 else if ((table = tables.FirstOrDefault(t => t.Update.Contains(function) || t.Cancel.Contains(function))) != null)
                     answer = Change(table, row, table.Cancel.Contains(function), pushed);
                 else if ((table = tables.FirstOrDefault(t => t.Query.Contains(function))) != null) answer = Query(table, row);
@@ -264,7 +265,7 @@ namespace alnonex.t2sdk.Server
             foreach (var rec in pushed) Publish(rec);
         }
 
-        private List<Record> Login(Record row)
+        private List<Record> Login(Client c, Record row)
         {
             var account = row.Find(AccountNames);
             string name = account == null ? "" : T2PackFormat.ToStr(account.Value);
@@ -273,6 +274,7 @@ namespace alnonex.t2sdk.Server
                 return Error(1001, "account or password is wrong");
             }
             var rec = Stored(row);
+            c.Account = name;
             rec.Set("user_token", (sbyte)'S', Guid.NewGuid().ToString("N"));
             rec.Set("init_date", (sbyte)'I', Today());
             return new List<Record> { rec };
@@ -291,9 +293,11 @@ namespace alnonex.t2sdk.Server
             return new List<Record> { Stored(row) };
         }
 
-        private List<Record> Enter(Table table, Record row, List<Record> pushed)
+        private List<Record> Enter(Client c, Table table, Record row, List<Record> pushed)
         {
             var rec = Stored(row);
+            // Entered under the session's account when the request names none.
+            if (rec.Find("fundaccount") == null && c.Account != null) rec.Set("fund_account", (sbyte)'S', c.Account);
             rec.Set(table.IdField, table.IdType, T2PackFormat.Convert(table.NextId++, table.IdType));
             rec.Set(table.StatusField, (sbyte)'C', (sbyte)table.EnteredStatus);
             rec.Set("init_date", (sbyte)'I', Today());
@@ -305,7 +309,8 @@ namespace alnonex.t2sdk.Server
 
         private List<Record> Change(Table table, Record row, bool cancel, List<Record> pushed)
         {
-            var id = row.Find(Norm(table.IdField));
+            // The UFX cancel names the id by its numbered name.
+            var id = row.Find(Norm(table.IdField)) ?? (UfxPushNames.TryGetValue(table.IdField, out string ufxId) ? row.Find(ufxId) : null);
             var rec = id == null ? null : table.Rows.FirstOrDefault(r => Same(r.Find(Norm(table.IdField)), id) && KeysMatch(row, r));
             if (rec == null)
             {
@@ -375,7 +380,7 @@ namespace alnonex.t2sdk.Server
                 topics = topicSubs.Where(s => FiltersMatch(s.Filters, rec)).ToList();
                 issues = issueSubs.Where(s => KeysMatch(s.Keys, rec)).ToList();
             }
-            byte[] body = Pack(new List<Record> { rec });
+            byte[] body = Pack(new List<Record> { WithPushNames(rec) });
             foreach (var s in topics)
             {
                 var filterRow = new Record();
@@ -398,6 +403,36 @@ namespace alnonex.t2sdk.Server
                 push.Content = body;
                 Send(s.Client, 0, push);
             }
+        }
+
+        /// <summary>
+        /// The UFX order push parser's names of the fields this server sets (its field names are numbered).
+        /// </summary>
+        private static readonly Dictionary<string, string> UfxPushNames = new Dictionary<string, string>
+        {
+            { "init_date", "884" }, { "fund_account", "928" }, { "entrust_status", "1230" }, { "entrust_no", "1262" }, { "entrust_time", "2768" },
+        };
+
+        /// <summary>
+        /// The record as pushed: the fields this server sets (entrust_no, entrust_status, init_date...) also
+        /// under the names the clients' push parsers read (a type letter and the words joined: nEntrustNo; the
+        /// UFX parser's numbered names).
+        /// </summary>
+        private static Record WithPushNames(Record rec)
+        {
+            var copy = new Record();
+            copy.AddRange(rec);
+            foreach (var f in rec.Where(f => f.Name.Contains("_")))
+            {
+                char prefix = (char)f.Type == 'I' ? 'n' : (char)f.Type == 'C' ? 'c' : (char)f.Type == 'F' ? 'f' : 's';
+                var names = new List<string> { prefix + string.Concat(f.Name.Split('_').Where(w => w.Length > 0).Select(w => char.ToUpperInvariant(w[0]) + w.Substring(1))) };
+                if (UfxPushNames.TryGetValue(f.Name, out string ufx)) names.Add(ufx);
+                foreach (var name in names.Where(n => !copy.Any(x => x.Name == n)))
+                {
+                    copy.Add(new Field { Name = name, Type = f.Type, Value = f.Value });
+                }
+            }
+            return copy;
         }
 
         private void Send(Client c, int handle, CT2BizMessage msg)

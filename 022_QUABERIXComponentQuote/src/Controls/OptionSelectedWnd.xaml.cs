@@ -117,7 +117,7 @@ namespace QUABERIX.Component.Quote.Controls
                     CallPut = QuoteConst.CALLPUT_CALL,
                     ExpireDate = null,
                     MarketCodes = new List<string>() { "SSE", "SZSE" ,"CFFEX", "SHFE" ,"DCE" },
-                    RFVValues = new List<RFVValue>() { RFVValue.Remain, RFVValue.NOT, RFVValue.DUE },
+                    RFVValues = new List<RFVValue>() { RFVValue.RealValue, RFVValue.FlatValue, RFVValue.VirtualValue },
                     UnderlyingQuoteModels = new List<QuoteCode>() { quoteCode },                  
                 };
                 // Only calls are requested in the filter. The result is sorted by strike so that

@@ -138,9 +138,4 @@ namespace QUABERIX.Component.Quote.QuoteBoard
             DeleteHeaderEvent?.Invoke(this, new DeleteHeaderArgs { HeaderItem = item });
         }
     }
-
-    public class DeleteHeaderArgs : EventArgs
-    {
-        public HeaderModel HeaderItem { get; set; }
-    }
 }

@@ -32,6 +32,11 @@ namespace Prironor.DataModel.Common
     LePort = 24,
     O32 = 25,//O32投资管理
     Trader = 26,//交易员
-    Strategy = 27//策略
+    Strategy = 27,//策略
+    Settlement = 28,//结算
+    Trade = 29,//交易
+    ZYS = 30,//自营
+    Futu_Md = 31,
+    Futu_Net = 32
   }
 }

@@ -14,6 +14,8 @@ namespace Prironor.DataModel.Common
     [Description("排队价")]
     ListPx,
     [Description("指定价")]
-    LimitPrice
+    LimitPrice,
+    [Description("市价")]
+    Market
   }
 }

@@ -7,7 +7,7 @@ namespace QUABERIX.Component.Quote.Common.Model
     /// Market category value whose Type may hold a comma-separated list, e.g. "SH,SZ" matches "SH"
     /// and "SZ" through Contains; equality compares the whole Type string.
     /// </summary>
-    public class MarketCategoryType
+    public partial class MarketCategoryType
     {
         public static MarketCategoryType Default = new MarketCategoryType()
         {

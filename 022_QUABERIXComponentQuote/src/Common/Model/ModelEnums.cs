@@ -23,6 +23,7 @@ namespace QUABERIX.Component.Quote.Common.Model
         Delete = 2,
         ModifyKlineDisplay = 3,
         ModifyTrendDisplay = 4,
+        RestoreIndicator = 5,
     }
 
     public enum SentimentInfluence
@@ -31,6 +32,7 @@ namespace QUABERIX.Component.Quote.Common.Model
         Negative = 1,
         Neutral = 2,
         All = 3,
+        None = 4,
     }
 
     public enum SentimentType
