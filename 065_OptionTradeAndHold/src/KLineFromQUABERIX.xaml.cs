@@ -22,14 +22,15 @@ namespace OptionTradeAndHold
             InitializeComponent();
             // The order of these adds is the order the chart types are offered in the selector.
             QuoteChartTypeSelector.ChartTypeCollection = new System.Collections.ObjectModel.ObservableCollection<StockChartType>();
-            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.KLine);
-            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.MinuteLine);
-            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.MultipleDayMinutes);
-            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.FiveDays);
+            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.Day);
+            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.SingleDay);
+            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.MultiDay);
+            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.Day5);
             QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.Week);
             QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.Month);
-            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.Quarter);
-            QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.HalfYear);
+            // Quarter and half-year charts: StockChartType has none.
+            //QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.Quarter);
+            //QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.HalfYear);
             QuoteChartTypeSelector.ChartTypeCollection.Add(StockChartType.Year);
         }
 

@@ -18,6 +18,7 @@ using OptionsCommonLibs;
 using System.Collections.ObjectModel;
 using System.Windows.Documents;
 using System.Threading.Tasks;
+using OptionInfo = OptionsCommonLibs.OptionInfo;
 
 namespace OptionTradeAndHold
 {
@@ -33,7 +34,7 @@ namespace OptionTradeAndHold
         /// Created here and shared with the view model through the two callbacks set in the
         /// constructor; every handler below reads the selected option model from it.
         /// </summary>
-        TPriceOptionTradeViewModel tPriceOptionTradeViewModel;
+        public TPriceOptionTradeViewModel tPriceOptionTradeViewModel;
 
         /// <summary>
         /// 用来标记选中的某行数据

@@ -9,6 +9,7 @@ using QUABERIX.Common;
 using QUABERIX.Component.Quote;
 using QUABERIX.Common.Models;
 using System.Collections.Generic;
+using OptionTradeAndHold;
 
 namespace StockAssociated
 {
@@ -87,8 +88,8 @@ namespace StockAssociated
             if (this.down_MouseLeftButtonDownNum == 0)
             {
                 HSUCF.WPF.Core.PluginOpenParam param = new HSUCF.WPF.Core.PluginOpenParam();
-                param.DllName = @"StockAssociated.dll";
-                param.ClassFullName = @"StockAssociated.KLineFromQUABERIX";
+                param.DllName = @"OptionTradeAndHold.dll";
+                param.ClassFullName = @"OptionTradeAndHold.KLineFromQUABERIX";
                 param.PluginID = "1161";
                 param.InnerParams = null;
                 param.IsFloat = true;
@@ -236,8 +237,8 @@ namespace StockAssociated
         private void OpenTPriceOptionTradeControl_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             HSUCF.WPF.Core.PluginOpenParam param = new HSUCF.WPF.Core.PluginOpenParam();
-            param.DllName = @"StockAssociated.dll";
-            param.ClassFullName = @"StockAssociated.TPriceOptionTrade";
+            param.DllName = @"OptionTradeAndHold.dll";
+            param.ClassFullName = @"OptionTradeAndHold.TPriceOptionTrade";
             param.PluginID = "1163";
             param.InnerParams = null;
             param.IsFloat = true;

@@ -1,10 +1,5 @@
 using HSUCF.WPF.Core;
 using QUABERIX.Component.Quote;
-using QUABERIX.Component.Quote.Model;
-using QUABERIX.Component.Quote.Service;
-using StockAssociated.Common;
-using StockAssociated.Common.Constant;
-using StockAssociated.Service;
 using System;
 using System.Windows.Input;
 

@@ -7,6 +7,7 @@ using System.Windows.Input;
 using CommonDataInterfaceCenter;
 using CommonDataInterfaceCenter.Utility;
 using CommonDataInterfaceCenter.Model;
+using OptionTradeAndHold;
 
 namespace StockAssociated
 {

@@ -1,12 +1,6 @@
 using CommonDataInterfaceCenter;
-using HSUC.Common;
 using HSUCF.WPF.Core;
 using QUABERIX.Component.Quote;
-using QUABERIX.Component.Quote.Model;
-using QUABERIX.Component.Quote.Service;
-using StockAssociated.Common;
-using StockAssociated.Common.Constant;
-using StockAssociated.Service;
 using System;
 using System.Collections.ObjectModel;
 using System.Data;
