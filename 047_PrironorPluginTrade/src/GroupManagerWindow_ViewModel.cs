@@ -259,12 +259,12 @@ namespace Prironor.Plugin.Trade
             if (this.SelectedGroup != null)
             {
                 // Mode switches between Full and Filter; any other value becomes Full.
-                if (this.SelectedGroup.Mode == GroupModeType.Full)
+                if (this.SelectedGroup.Mode == GroupModeType.倍率)
                 {
-                    this.SelectedGroup.Mode = GroupModeType.Filter;
+                    this.SelectedGroup.Mode = GroupModeType.权重;
                     return;
                 }
-                this.SelectedGroup.Mode = GroupModeType.Full;
+                this.SelectedGroup.Mode = GroupModeType.倍率;
             }
         }
         /// <summary>

@@ -1,7 +1,6 @@
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Request;
-using Prironor.DataModel.V5.Common;
 using System.Runtime.CompilerServices;
 
 namespace Prironor.Plugin.KLines
@@ -48,7 +47,7 @@ namespace Prironor.Plugin.KLines
         /// <summary>
         /// K线周期
         /// </summary>
-        public Prironor.DataModel.Hq.Request.KLinesType LineType = KLinesType.分时图;      //K线周期
+        public Prironor.DataModel.Hq.Request.KLinesType LineType = KLinesType.一分钟;      //K线周期
         /// <summary>
         /// 枚举 走势类型，K线也是分时线
         /// </summary>

@@ -97,7 +97,7 @@ namespace Prironor.Plugin.KLines
                   // Only GF checks CurrentAmount first: a positive current amount selects '4',
                   // else a positive EnableAmount selects '2', else '1'. Other futures skip the '4'
                   // case.
-                  if (data.ExchangType == Prironor.DataModel.Common.EntrustExchangeType.GF)
+                  if (Prironor.Common.Extend.ExchangeConvert.IsSupportCloseToday(data.ExchangType))
                   {
                       if (holdNum.CurrentAmount > 0)
                       { data.EntrustKp = '4'; }

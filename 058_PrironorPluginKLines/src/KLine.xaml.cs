@@ -16,11 +16,7 @@ using Prironor.DataModel.Request;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.KLines;
 using Prironor.DataModel.BusinessFrame;
-using HSUCF.WPF.Controls.CommonModel.Data.HsData;
-using Prironor.DataModel.Enums;
 using Prironor.Business.Core.Services;
-using QUABERIX.Component.Quote;
-using QUABERIX.Common.Models;
 using Prironor.DataModel;
 
 namespace Prironor.Plugin.KLines
@@ -67,6 +63,8 @@ namespace Prironor.Plugin.KLines
             initInstance = this;
             UcfContext.EventAggregator.Subscribe(this);
             ChartX.CrossHairsTextTimeFormat = "HH:mm";
+            // 图表加载后初始化: subscribe and query the code set by ShowLine
+            Loaded += (s, e) => model.ISCXLoaded.Execute(null);
         }
 
         /// <summary>
@@ -124,16 +122,16 @@ namespace Prironor.Plugin.KLines
         {
             // Any other value of line leaves the chart unchanged but still updates the axis
             // precision.
-            if (model.Quota.line == Misc.CURRLINE.KLine)
+            if (model.currentData.line == Misc.CURRLINE.KLine)
             {
                 ChartX.UseLineSeriesUpDownColors = false;
                 SetupBarLine(list);
             }
-            else if (model.Quota.line == Misc.CURRLINE.TLline)
+            else if (model.currentData.line == Misc.CURRLINE.TLline)
             {
                 SetupTLLine(list);
             }
-            int precision = model.GetPrecision();
+            int precision = model.GetPricePrecision();
             // The precision is read on the calling thread and only applied to the axis on the UI
             // thread. The panel may still be null if no chart build has happened yet.
             Application.Current.Dispatcher.Invoke(new Action(() => {
@@ -172,7 +170,7 @@ namespace Prironor.Plugin.KLines
             // Recording the mode stops later data batches from rebuilding the chart. Resetting the
             // flag makes the next layout pass repaint the trade lines.
             oldline = Misc.CURRLINE.KLine;
-            model.Quota.isPaintPendingLine = false;
+            model.currentData.isPaintPendingLine = false;
         }
 
         /// <summary>
@@ -238,7 +236,7 @@ namespace Prironor.Plugin.KLines
             ChartX.UseLineSeriesUpDownColors = true;
 
             oldline = Misc.CURRLINE.TLline;
-            model.Quota.isPaintPendingLine = false;
+            model.currentData.isPaintPendingLine = false;
         }
 
         /// <summary>
@@ -314,13 +312,13 @@ namespace Prironor.Plugin.KLines
         internal void jumpToMvvmDetail(string exchange, string code)
         {
             BusiType type = PublicDataService.GetInstance().GetCodeType(exchange, code);
-            if (type == BusiType.证券现货 || type == BusiType.证券回购)
+            if (type == BusiType.BusiSecu)
             {
                 SecuMarket.Visibility = Visibility.Hidden;
                 FutuMarket.Visibility = Visibility.Visible;
                 return;
             }
-            if (type == BusiType.期货期权)
+            if (type == BusiType.BusiFopt)
             {
                 SecuMarket.Visibility = Visibility.Visible;
                 FutuMarket.Visibility = Visibility.Hidden;
@@ -336,7 +334,7 @@ namespace Prironor.Plugin.KLines
         private void NewOrder_Click(object sender, MouseButtonEventArgs e)
         {
             EntrustHq eHq = new EntrustHq();
-            eHq.Type = EntrustHqType.main;
+            eHq.Type = EntrustHqType.DblClickQuote;
             eHq.ExchangeType = model.Quota.ExchangeType;
             eHq.LastPx = model.Quota.LastPx;
             eHq.Code = model.Quota.Code;
@@ -462,8 +460,8 @@ namespace Prironor.Plugin.KLines
             MsgInfo<RspKLinesField> value = new MsgInfo<RspKLinesField>(null);
             // Quote subscription is marked as not done before the model switches to the new
             // instrument.
-            model.Quota.isSubQuota = false;
-            model.SetKLine(exchange, code);
+            model.currentData.isSubQuota = false;
+            model.QueryKLines(exchange, code);
             model.Quota.Code = code;
             model.Quota.ExchangeType = exchange;
             // The message is published with an empty payload.
@@ -479,31 +477,31 @@ namespace Prironor.Plugin.KLines
             // This handler fires on every layout pass. The isPaintPendingLine flag limits the
             // repaint of orders, holdings and commands to once per chart build, because
             // SetUPBarLine and SetTLLine reset it to false.
-            if (!model.Quota.isPaintPendingLine && model.Quota.isInited)
+            if (!model.currentData.isPaintPendingLine && model.currentData.isInited)
             {
-                List<RspQryOrder> pending = model.PendingEntrust.Values.ToList();
+                List<RspQryOrder> pending = model.pendingOrders.Values.ToList();
                 for (int i = 0; i < pending.Count; i++)
                 {
-                    model.KLineEntrustLine(pending[i]);
+                    model.DrawOrderLine(pending[i]);
                 }
                 // Holdings are looked up for both directions, '2' and then '1', and each one found
                 // is drawn.
                 RspQryHold LH = KCoreModel.GetHoldNum(model.Quota.Code,'2');
                 if (LH != null)
                 {
-                    model.PatinKLine(LH);
+                    model.DrawHoldLine(LH);
                 }
                 RspQryHold SH = KCoreModel.GetHoldNum(model.Quota.Code,'1');
                 if (SH != null)
                 {
-                    model.PatinKLine(SH);
+                    model.DrawHoldLine(SH);
                 }
                 ChartX.Melt();
                 ChartX.Update();
 
                 // The flag is set before the stored commands are republished. Handling them
                 // repaints lines, which can raise LayoutUpdated again.
-                model.Quota.isPaintPendingLine = true;
+                model.currentData.isPaintPendingLine = true;
                 List<KTradeCmd> list = KTradeService.GetInstance().GetOneCodeCmd(model.Quota.Code,model.Quota.ExchangeType);
                 for (int i = 0; i < list.Count; i++)
                 {

@@ -2,21 +2,15 @@ namespace Prironor.Plugin.KLines
 {
     using HSUCF.WPF.Core;
     using ModulusFE;
-    using ModulusFE.DataSeries;
     using ModulusFE.LineStudies;
-    using ModulusFE.SeriesView;
     using Prironor.Business.Core;
     using Prironor.Business.Core.MDDataInfo.Model;
-    using Prironor.Business.Core.Model;
     using Prironor.Business.Core.Services;
     using Prironor.Common.Public;
     using Prironor.Common.Utilities;
     using Prironor.DataModel.BusinessFrame;
     using Prironor.DataModel.Common;
     using Prironor.DataModel.Hq;
-    using Prironor.DataModel.Hq.Interacter;
-    using Prironor.DataModel.Hq.Notify;
-    using Prironor.DataModel.Hq.Options.ContractManagement;
     using Prironor.DataModel.Hq.Request;
     using Prironor.DataModel.Hq.Rsponse;
     using Prironor.DataModel.KLines;
@@ -62,7 +56,12 @@ namespace Prironor.Plugin.KLines
         /// <summary>
         /// 行情处理回调
         /// </summary>
-        private SnEyvfMYi2jsZih9nM.zET5NiTO07YbU8YFyE quotaHandler;
+        private Action<RspQryHQSnapshot> quotaHandler;
+
+        /// <summary>
+        /// 行情订阅者
+        /// </summary>
+        private QuoteSubscriber quoteSubscriber;
 
         /// <summary>
         /// 内部委托字典
@@ -155,6 +154,9 @@ namespace Prironor.Plugin.KLines
             latestKLines = new List<KLineInfo>();
             Quota = new RspQryHQSnapshot();
             pendingOrders = new Dictionary<string, RspQryOrder>();
+            quoteSubscriber = new QuoteSubscriber() { Subscriber = "KLineMode" };
+            quoteSubscriber.QuotePushReceived += (hq, isFirst) => MsgHandle(hq);
+            ReqQueryKLineData.GetInstance().KLinesFieldNotic += rsp => MsgHandle(new MsgInfo<RspKLinesField>(rsp));
         }
 
         public ICommand IToggClick
@@ -390,10 +392,10 @@ namespace Prironor.Plugin.KLines
         /// <param name="param"></param>
         private void ToggleClick(string param)
         {
-            KLinesType lineType = KLinesType.K线;
+            KLinesType lineType = KLinesType.日线;
             if (param == g7h3D7sK6v8XCfAUiP.gOGu7ERv1gE7d3VE1c.LksoVGsCLj(822))
             {
-                lineType = KLinesType.K线;
+                lineType = KLinesType.日线;
             }
             else if (param == g7h3D7sK6v8XCfAUiP.gOGu7ERv1gE7d3VE1c.LksoVGsCLj(834))
             {
@@ -409,15 +411,15 @@ namespace Prironor.Plugin.KLines
             }
             else if (param == g7h3D7sK6v8XCfAUiP.gOGu7ERv1gE7d3VE1c.LksoVGsCLj(886))
             {
-                lineType = KLinesType.周K线;
+                lineType = KLinesType.周线;
             }
             else if (param == g7h3D7sK6v8XCfAUiP.gOGu7ERv1gE7d3VE1c.LksoVGsCLj(902))
             {
-                lineType = KLinesType.月K线;
+                lineType = KLinesType.月线;
             }
             else if (param == g7h3D7sK6v8XCfAUiP.gOGu7ERv1gE7d3VE1c.LksoVGsCLj(914))
             {
-                lineType = KLinesType.年K线;
+                lineType = KLinesType.年线;
             }
             else if (param == g7h3D7sK6v8XCfAUiP.gOGu7ERv1gE7d3VE1c.LksoVGsCLj(928))
             {
@@ -430,7 +432,7 @@ namespace Prironor.Plugin.KLines
             else if (param == g7h3D7sK6v8XCfAUiP.gOGu7ERv1gE7d3VE1c.LksoVGsCLj(958))
             {
                 currentData.line = Misc.CURRLINE.TLline;
-                kLine.xa44A8SWG8(kLineList);
+                kLine.SetupLine(kLineList);
                 return;
             }
             UcfContext.EventAggregator.Publish<KLinesType>(lineType, false);
@@ -496,7 +498,7 @@ namespace Prironor.Plugin.KLines
         {
             // The window stops receiving events before the live quote subscription is cancelled.
             UcfContext.EventAggregator.Unsubscribe(this);
-            ClientService.GetInstance().ReqCancelSubHq(currentData.ExchangeType, currentData.Code);
+            ClientService.GetInstance().ReqCancelSubHq(quoteSubscriber, currentData.Code, currentData.ExchangeType);
         }
 
         public ICommand IEscKeyDown
@@ -559,22 +561,22 @@ namespace Prironor.Plugin.KLines
             // The previous code is unsubscribed before the new one is subscribed. OldCode and
             // OldExchangType are only updated at the end of this method, so they still name the
             // last subscription here.
-            ClientService.GetInstance().ReqCancelSubHq(currentData.OldExchangType, currentData.OldCode);
-            ClientService.GetInstance().ReqSubHq(ExchangeType, code);
+            ClientService.GetInstance().ReqCancelSubHq(quoteSubscriber, currentData.OldCode, currentData.OldExchangType);
+            ClientService.GetInstance().ReqSubHq(quoteSubscriber, code, ExchangeType);
             BusiType ecode = PublicDataService.GetInstance().GetCodeType(code, ExchangeType);
             // The handler is chosen by instrument type. Any other type keeps whatever handler was
             // already set, or null, in which case snapshots are ignored.
-            if (ecode == BusiType.期货 || ecode == BusiType.期权)
+            if (ecode == BusiType.BusiFutu || ecode == BusiType.BusiSopt)
             {
                 currentData.isSecu = false;
                 quotaHandler = FuturesQuotaHandle;
             }
-            else if (ecode == BusiType.股票)
+            else if (ecode == BusiType.BusiSecu)
             {
                 currentData.isSecu = true;
                 quotaHandler = StockQuotaHandle;
             }
-            kLine.rBu4HipbQB(currentData.Code, currentData.ExchangeType);
+            kLine.jumpToMvvmDetail(currentData.Code, currentData.ExchangeType);
             currentData.isSubQuota = true;
             // Pending orders are loaded while OldCode still names the previous instrument, so its
             // hold lines are the ones removed.
@@ -597,7 +599,7 @@ namespace Prironor.Plugin.KLines
             // are ignored until painting is enabled again.
             if (currentData.Code != null && currentData.Code != "")
             {
-                List<RspQryOrder> lsOrder = KCoreModel.sm0UKxWbi();
+                List<RspQryOrder> lsOrder = KCoreModel.GetCurOrder();
                 if (lsOrder == null || lsOrder.Count == 0)
                 {
                     return;
@@ -778,7 +780,7 @@ namespace Prironor.Plugin.KLines
                 return;
             }
             kLineList = dataObj.BaseDataList;
-            kLine.xa44A8SWG8(dataObj.BaseDataList);
+            kLine.SetupLine(dataObj.BaseDataList);
         }
 
         public void MsgHandle(KLineInfo value, string srcHandleID = null)
@@ -804,7 +806,7 @@ namespace Prironor.Plugin.KLines
             // push.
             latestKLines.Clear();
             latestKLines.Add(value);
-            kLine.xa44A8SWG8(latestKLines);
+            kLine.SetupLine(latestKLines);
         }
 
         public void MsgHandle(SelectCode value, string srcHandleID = null)
@@ -819,7 +821,7 @@ namespace Prironor.Plugin.KLines
             }
             // The old subscription is cancelled before the current code changes, because the
             // cancel call uses the current fields.
-            ClientService.GetInstance().ReqCancelSubHq(currentData.ExchangeType, currentData.Code);
+            ClientService.GetInstance().ReqCancelSubHq(quoteSubscriber, currentData.Code, currentData.ExchangeType);
             currentData.ExchangeType = value.ExChangeType;
             currentData.Code = value.Code;
             SubscribeQuota(currentData.ExchangeType, currentData.Code);
@@ -897,7 +899,7 @@ namespace Prironor.Plugin.KLines
                     DrawOrderLine(value);
                 }
             }
-            else if (KCoreModel.XO0R7YbU8(value.EntrustStatus))
+            else if (KCoreModel.IsClose(value.EntrustStatus))
             {
                 string key = value.EntrustNo.ToString();
                 if (pendingOrders.ContainsKey(key))
@@ -908,13 +910,13 @@ namespace Prironor.Plugin.KLines
                     // line is removed.
                     if (value.EntrustStatus == '6' || value.EntrustStatus == '5')
                     {
-                        if (KCoreModel.SEeadET5N(value.EntrustReference))
+                        if (KCoreModel.IsNeedFetchOrder(value.EntrustReference))
                         {
                             NLogger.LogBusiInfo(g7h3D7sK6v8XCfAUiP.gOGu7ERv1gE7d3VE1c.LksoVGsCLj(1080) + value.EntrustNo, "");
                             LineStudy line = kLine.ChartX.GetLineStudy(key);
                             if (line != null)
                             {
-                                KCoreModel.jB3MJYhvY(pendingOrders[key], line.Y2Value);
+                                KCoreModel.CancelOrder(pendingOrders[key], line.Y2Value);
                             }
                         }
                         else
@@ -955,7 +957,7 @@ namespace Prironor.Plugin.KLines
 
             // Nothing is logged for replies whose reference fails SEeadET5N, even though the
             // command has already been looked up and given the order number.
-            if (!KCoreModel.SEeadET5N(value.EntrustReference))
+            if (!KCoreModel.IsNeedFetchOrder(value.EntrustReference))
             {
                 return;
             }
@@ -1076,11 +1078,11 @@ namespace Prironor.Plugin.KLines
                     // pendingOrders while the dialog was open.
                     if (pendingOrders.TryGetValue(args.LineStudy.Key, out order))
                     {
-                        KCoreModel.qaEq6OH50(order);
+                        KCoreModel.CancelOrderSA(order);
                         Application.Current.Dispatcher.Invoke(new Action(delegate
                         {
                             args.LineStudy.Selectable = false;
-                            kLine.LKq40VaHQo.Focus();
+                            kLine.ChartX.Focus();
                         }));
                     }
                 }

@@ -91,7 +91,7 @@ namespace Prironor.Plugin.KLines
             DateTime begin = DateTime.Now;
             switch (type)
             {
-                case KLinesType.分时图:
+                case KLinesType.一分钟:
                     // The offsets in this switch repeat the DIS constants in Misc, so keep the two
                     // in step.
                     begin = begin.AddDays(-7);
@@ -105,20 +105,20 @@ namespace Prironor.Plugin.KLines
                 case KLinesType.三十分钟:
                     begin = begin.AddMonths(-3);
                     break;
-                case KLinesType.六十分:
+                case KLinesType.六十分钟:
                     begin = begin.AddMonths(-6);
                     break;
-                case KLinesType.日K线:
+                case KLinesType.日线:
                     // Twenty-one months of daily bars, which is roughly 440 trading days.
                     begin = begin.AddMonths(-21);
                     break;
-                case KLinesType.周K线:
+                case KLinesType.周线:
                     begin = begin.AddYears(-9);
                     break;
-                case KLinesType.月K线:
+                case KLinesType.月线:
                     begin = begin.AddYears(-26);
                     break;
-                case KLinesType.年K线:
+                case KLinesType.年线:
                     // Yearly bars use the same 26-year span as monthly bars.
                     begin = begin.AddYears(-26);
                     break;

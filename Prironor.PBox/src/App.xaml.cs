@@ -50,8 +50,10 @@ namespace Prironor.PBox
             // The day's data is in: the instruction executor loads its instructions, the command lists their orders.
             UcfContext.EventAggregator.Publish(new DataInitFinish { IsLoginFinsh = true }, false);
             CMDCoreDataService.GetInstance().Init();
+            // The conditional orders are watched from the login on.
+            Prironor.Plugin.Trade.ViewModel.ConditionModel.GetInstance();
 
-            var main = new MainWindow(MenuList.Load(config.GetConfigFilePath(MenuList.FileName)));
+            var main = new MainWindow(MenuList.Load(config.GetConfigFilePath(MenuList.FileName)), login.User);
             PBoxContext.MainWindow = main;
             MainWindow = main;
             QuaberixStart.Init(main);

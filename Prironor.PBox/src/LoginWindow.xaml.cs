@@ -72,12 +72,16 @@ namespace Prironor.PBox
             }));
         }
 
+        /// <summary>The user the login published.</summary>
+        public UserBase User { get; private set; }
+
         public void MsgHandle(UserBase user, string srcHandleID = null)
         {
             Dispatcher.BeginInvoke(new Action(() =>
             {
                 if (IsVisible)
                 {
+                    User = user;
                     DialogResult = true;
                 }
             }));

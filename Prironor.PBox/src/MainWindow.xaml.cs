@@ -7,6 +7,8 @@ using HSUCF.WPF.Core;
 using Prironor.Business.Cmd.Services;
 using Prironor.Common.Config;
 using Prironor.DataModel.Combine;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Interface;
 using QUABERIX.Core;
 using QUABERIX.Core.LayoutManager;
 using Prironor.Log;
@@ -16,16 +18,25 @@ namespace Prironor.PBox
     /// <summary>
     /// 主窗口: the menu from Config\Menus.xml and the tabs that hold the docked plugins.
     /// </summary>
-    public partial class MainWindow : HsWindow
+    public partial class MainWindow : HsWindow, IHandle<OpenPlugined>, IHandle<UserBase>
     {
-        public MainWindow(List<MenuInfo> menus)
+        private readonly List<MenuInfo> menus;
+
+        /// <summary>The user the login published last; screens that follow the user are given it.</summary>
+        private UserBase currentUser;
+
+        public MainWindow(List<MenuInfo> menus, UserBase user)
         {
             InitializeComponent();
+            this.menus = menus;
+            currentUser = user;
             UcfContext.PluginOper.DockHost = dockHost;
             foreach (var menu in menus)
             {
                 mainMenu.Items.Add(CreateItem(menu));
             }
+            // Screens ask for another screen (e.g. 600, the order window) by its menu ID.
+            UcfContext.EventAggregator.Subscribe(this);
             // Plugins store their own layout when the host saves it; the settings then go to disk.
             // The exit tasks (e.g. withdrawing running commands) run first.
             Closing += (s, e) =>
@@ -34,6 +45,35 @@ namespace Prironor.PBox
                 UcfContext.PluginOper.SaveLayout();
                 ConfigManager.GetInstance().Save();
             };
+        }
+
+        public void MsgHandle(OpenPlugined value, string srcHandleID = null)
+        {
+            MenuInfo menu = Find(menus, value.Id);
+            if (menu != null)
+            {
+                Dispatcher.Invoke(() => OpenMenu(menu));
+            }
+        }
+
+        public void MsgHandle(UserBase value, string srcHandleID = null)
+        {
+            currentUser = value;
+            foreach (PluginBase plugin in UcfContext.PluginOper.GetOpenedPlugins())
+            {
+                (plugin as ZALMERELPlugin ?? plugin.Content as ZALMERELPlugin)?.UserChange(value);
+            }
+        }
+
+        private static MenuInfo Find(IEnumerable<MenuInfo> list, int id)
+        {
+            foreach (var menu in list)
+            {
+                MenuInfo found = menu.ID == id && !string.IsNullOrEmpty(menu.ClassName) ? menu : Find(menu.Children ?? new List<MenuInfo>(), id);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         private MenuItem CreateItem(MenuInfo menu)
@@ -74,13 +114,17 @@ namespace Prironor.PBox
         {
             try
             {
-                UcfContext.PluginOper.OpenPlugin(new PluginOpenParam
+                PluginBase plugin = UcfContext.PluginOper.OpenPlugin(new PluginOpenParam
                 {
                     DllName = menu.DllSource,
                     ClassFullName = menu.ClassName,
                     PluginID = menu.ID.ToString(),
                     IsFloat = menu.IsFloat != 0
                 });
+                if (currentUser != null && (plugin as ZALMERELPlugin ?? plugin?.Content as ZALMERELPlugin) is ZALMERELPlugin follower)
+                {
+                    follower.UserChange(currentUser);
+                }
             }
             catch (Exception ex)
             {

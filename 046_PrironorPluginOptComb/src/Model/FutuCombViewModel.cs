@@ -1,11 +1,10 @@
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
-using Mt.Common.Config;
-using Mt.Common.Converters;
-using Mt.Common.Utilities;
+using Prironor.Common.Config;
+using Prironor.Common.Converters;
+using Prironor.Common.Utilities;
 using Prironor.CustomControls.Dialog;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Config;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
@@ -396,8 +395,8 @@ namespace Prironor.Plugin.OptComb.Model
             BindUserBases.Clear();
             if (ClientService.GetInstance().GetOprUsers() == null)
             {
-                List<UserBase> optionUserBases = ClientService.GetInstance().GetUserBasesByBusiType(BusiType.OPTION);
-                List<UserBase> futureUserBases = ClientService.GetInstance().GetUserBasesByBusiType(BusiType.FUTURE);
+                List<UserBase> optionUserBases = ClientService.GetInstance().GetUserBasesByBusiType(BusiType.BusiSopt);
+                List<UserBase> futureUserBases = ClientService.GetInstance().GetUserBasesByBusiType(BusiType.BusiFutu);
                 foreach (UserBase userBase in optionUserBases)
                 {
                     BindUserBases.Add(userBase);
@@ -888,7 +887,7 @@ namespace Prironor.Plugin.OptComb.Model
                     flow = new CombineEntrustFlow()
                     {
                         AccountID = rsp.AccountID,
-                        EntrustTime = Mt.Common.Extend.Util.FormatTime(rsp.InsertTime),
+                        EntrustTime = Prironor.Common.Extend.Util.FormatTime(rsp.InsertTime),
                         EntrustNo = rsp.CombOrderSysID,
                         EntrustStatus = rsp.OrderStatus,
                         EntrustAmount = rsp.OrderVolume,

@@ -382,7 +382,7 @@ namespace Prironor.Plugin.OptComb.Model
             // 行情订阅实例化
             this.m_QuoteSubscriber = new QuoteSubscriber
             {
-                Priority = SubscribePriority.Level2,
+                Priority = SubscribePriority.High,
                 Subscriber = "OptCombClose",
                 QuotePushReceived = this.OnQuotePushReceived,
             };
@@ -400,7 +400,7 @@ namespace Prironor.Plugin.OptComb.Model
             // 操作员界面账户列表
             if (ClientService.GetInstance().GetOprUsers() == null)
             {
-                foreach (var key in ClientService.GetInstance().GetUserBasesByBusiType(BusiType.OptionsSpeculation))
+                foreach (var key in ClientService.GetInstance().GetUserBasesByBusiType(BusiType.BusiSopt))
                 {
                     this.BindUserBases.Add(key);
                 }
@@ -444,6 +444,22 @@ namespace Prironor.Plugin.OptComb.Model
         internal void RefreshCombPosition()
         {
             this.GetCombPosition();
+        }
+
+        /// <summary>
+        /// 首次加载: 查询组合持仓
+        /// </summary>
+        public void Loading()
+        {
+            this.GetCombPosition();
+        }
+
+        /// <summary>
+        /// 首次加载平仓合约参数: 查询组合持仓
+        /// </summary>
+        public void CloseContractParam()
+        {
+            this.Loading();
         }
 
         /// <summary>
@@ -892,7 +908,7 @@ namespace Prironor.Plugin.OptComb.Model
                 message1 += ResourceUtility.LoadString("lblMatchHedge") + PublicMessageDefine.COLON + hgString + PublicMessageDefine.SEPARATOR_COMMA;
 
                 var message2 = string.Empty;
-                if (busiType == BusiType.OptionsSpeculation)
+                if (busiType == BusiType.BusiSopt)
                 {
                     // 虚实值信息
                     var lastHq = PublicDataService.GetInstance().GetLastHQ(req.EntrustCode, req.ExchangeType);
@@ -979,7 +995,7 @@ namespace Prironor.Plugin.OptComb.Model
                 EntrustKp = '6',
                 EntrustCode = OptCode.Code,
                 ExchangeType = SelectedPositionComb.ExchangeID,
-                OrderCommand = OrderCommand.OpenOrder,
+                OrderCommand = OrderCommand.Limit,
                 RequestID = localId,
                 EntrustPrice = EntrustPrice,
             };

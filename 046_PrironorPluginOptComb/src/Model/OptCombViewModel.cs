@@ -17,8 +17,6 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.RTDB;
-using Prironor.DataModel.RTT;
 using Prironor.Log;
 using System.Text;
 using Prironor.DataModel;
@@ -648,7 +646,7 @@ namespace Prironor.Plugin.OptComb.Model
                     }
                     // The confirmation text is flattened to one line for the business log.
                     string content = sb.ToString().Replace('\n', ' ');
-                    content = content.Replace("", "");
+                    content = content.Replace("\r", "");
                     NLogger.LogBusiBasic("组合下单" + content, "");
 
                     // The lists are refreshed only when the request call returns 0. Any other

@@ -413,7 +413,7 @@ namespace Prironor.Plugin.OptComb.Model
             if (ClientService.GetInstance().GetOprUsers() == null)
             {
                 List<UserBase> list = ClientService.GetInstance().GetUserBasesByBusiType(BusiType.ZYS);
-                List<UserBase> listQH = ClientService.GetInstance().GetUserBasesByBusiType(BusiType.QH);
+                List<UserBase> listQH = ClientService.GetInstance().GetUserBasesByBusiType(BusiType.BusiFutu);
                 foreach (var item in list)
                 {
                     BindUserBases.Add(item);

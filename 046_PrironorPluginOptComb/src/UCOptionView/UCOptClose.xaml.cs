@@ -1,15 +1,12 @@
 using HSUCF.WPF.Controls;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;
-using Prironor.DataModel.Order;
 using Prironor.Log;
 using Prironor.Plugin.OptComb.Model;
 using Prironor.Plugin.Trade;
-using Prironor.Plugin.Trade.Command;
 using Prironor.Plugin.Trade.Model;
 using System.Windows;
 using System.Windows.Controls;
-using Prironor.Plugin.Trade.Struct;
 
 namespace Prironor.Plugin.OptComb.UCOptionView
 {

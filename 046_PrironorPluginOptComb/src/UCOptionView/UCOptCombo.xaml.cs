@@ -1,13 +1,10 @@
 using HSUCF.WPF.Controls;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;
-using Prironor.DataModel.Order;
 using Prironor.Log;
 using Prironor.Plugin.OptComb.Model;
 using Prironor.Plugin.Trade;
-using Prironor.Plugin.Trade.Command;
 using Prironor.Plugin.Trade.Model;
-using Prironor.Plugin.Trade.Struct;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Prironor.Plugin.OptComb.Model;
 using Prironor.Log;
 using Prironor.Common.Config;
-using Prironor.Core;
 
 namespace Prironor.Plugin.OptComb.View
 {

@@ -2,7 +2,7 @@ using Prironor.DataModel.Common;
 
 namespace Prironor.Plugin.Trade.Common
 {
-    public class ConstDef
+    public partial class ConstDef
     {
         /// <summary>
         /// Order commands whose price may not be changed after they are placed.

@@ -120,15 +120,15 @@ namespace Prironor.Plugin.Trade.Common
                         }
                         // Fields that an open order does not carry are exported with fixed
                         // defaults, to be edited in the sheet before loading back.
-                        CoditionType coditionType = CoditionType.profit;
+                        CoditionType coditionType = CoditionType.PriceEntrust;
                         string profitPrice = "";
                         double profitMarkPrice = 0;
                         int realEntrustPrice = 0;
                         string stopLossPrice = "";
                         double stopLossMarkPrice = 0;
                         DateTime InsertDate = DateTime.Now;
-                        TimeType ExpireTime = TimeType.No_expire;
-                        StopLossType StopLossOrR = StopLossType.StopLoss;
+                        TimeType ExpireTime = TimeType.Forever;
+                        StopLossType StopLossOrR = StopLossType.LimitLoss;
                         double profitTriggerMarkPriceType = 0;
                         double lossTriggerMarkPriceType = 0;
 

@@ -38,9 +38,9 @@ namespace Prironor.Plugin.Trade.Converter
             switch (parameter.ToString())
             {
                 case "0":
-                    return gmt == GroupModeType.ByEntrustCode;
+                    return gmt == GroupModeType.倍率;
                 case "1":
-                    return gmt == GroupModeType.ByContractType;
+                    return gmt == GroupModeType.权重;
                 default:
                     break;
             }

@@ -96,7 +96,7 @@ namespace Prironor.Plugin.Trade.Model
                 _watcher.Changed -= SourceFile.Content_Changed;
                 SourceFile.BaseVolumeChanged -= SourceFile_BaseVolumeChanged;
                 SourceFile.BaseVolumeRemoved -= SourceFile_BaseVolumeRemoved;
-                SourceFile.Clear();
+                SourceFile.Stop();
             }
             // sourceFile must not be null, since it is dereferenced right after the assignment.
             SourceFile = sourceFile;
@@ -109,7 +109,7 @@ namespace Prironor.Plugin.Trade.Model
             // Subscriptions are set up before the first read, so volume events raised during the
             // initial load are forwarded as well.
             SourceFile.StartReadCSV();
-            SourceFile.ListenCSVChanged();
+            SourceFile.OnFileLoaded();
 
         }
 

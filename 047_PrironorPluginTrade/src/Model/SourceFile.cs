@@ -97,13 +97,13 @@ namespace Prironor.Plugin.Trade.Model
         /// </summary>
         internal void OnFileLoaded()
         {
-            if (!FileTraceVM.Instance.Setting.IsAutoRefresh)
+            if (!FileTraceVM.GetInstance().Setting.IsAutoRefresh)
             {
                 timer.Pause();
                 return;
             }
             // RefreshTime is in seconds. For example, 5 gives a 5000 ms due time and period.
-            int time = FileTraceVM.Instance.Setting.RefreshTime * 1000;
+            int time = FileTraceVM.GetInstance().Setting.RefreshTime * 1000;
             timer.Change(time, time);
         }
         public ObservableCollection<PositionBase> PositionBases
@@ -157,13 +157,13 @@ namespace Prironor.Plugin.Trade.Model
         private void OnTimer(object c)
         {
 
-            if (!FileTraceVM.Instance.Setting.IsAutoRefresh)
+            if (!FileTraceVM.GetInstance().Setting.IsAutoRefresh)
             {
                 timer.Pause();
             }
             else
             {
-                int time = FileTraceVM.Instance.Setting.RefreshTime * 1000;
+                int time = FileTraceVM.GetInstance().Setting.RefreshTime * 1000;
                 timer.Change(time, time);
             }
             ReadCSVFile(null);

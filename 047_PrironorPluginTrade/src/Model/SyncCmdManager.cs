@@ -78,7 +78,7 @@ namespace Prironor.Plugin.Trade.Model
                 {
                     NLogger.LogSysInfo("账号" + tracer.User.AccountID + "开始仓位同步", "");
                     TradeCmdParam param = this.GetSyncParam(tracer, contract, netVol, targetVol);
-                    CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.管理命令, "", cmd.CmdId, param, 0);
+                    CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.Server, "", cmd.CmdId, param, 0);
                     return true;
                 }
                 // Status '2' drops the map entry and returns false. Sync does not recreate the
@@ -104,7 +104,7 @@ namespace Prironor.Plugin.Trade.Model
             // instead of modifying the registered one. A non-zero code from CreateTradeCmd means
             // failure.
             TradeCmdParam param = this.GetSyncParam(tracer, contract, netVol, targetVol);
-            int num = CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.管理命令, tracer.User.AccountID, param, true, 0);
+            int num = CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.Server, tracer.User.AccountID, param, true, 0);
             if (num != 0)
             {
                 NLogger.LogBusiError("CreateTradeCmd" + num.ToString(), "");
@@ -155,7 +155,7 @@ namespace Prironor.Plugin.Trade.Model
 
             Prironor.Business.Cmd.Services.Proto.TwapOrderModelProto tmpTwapModel = new Business.Cmd.Services.Proto.TwapOrderModelProto()
             {
-                 Mode = Prironor.Business.Cmd.Services.Proto.OrderMode.Null,
+                 Mode = Prironor.Business.Cmd.Services.Proto.OrderMode.Percent,
                   OrderAmount = (long)FileTraceVM.GetInstance().Setting.OrderAmount,
                    OrderInterval = (long)FileTraceVM.GetInstance().Setting.OrderInterval,
                     OrderPercent = FileTraceVM.GetInstance().Setting.OrderPercent,
@@ -171,7 +171,7 @@ namespace Prironor.Plugin.Trade.Model
             param.ExtraParam = extraParam;
             // A failed create is only logged. No map entry is added for the account, so later Sync
             // calls for it return false until it is registered again.
-            int num = CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.管理命令, tracer.User.AccountID, param, true, 0);
+            int num = CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.Server, tracer.User.AccountID, param, true, 0);
             if (num != 0)
             {
                 NLogger.LogBusiError("CreateTradeCmd" + num.ToString(), "");
@@ -220,7 +220,7 @@ namespace Prironor.Plugin.Trade.Model
 
             Prironor.Business.Cmd.Services.Proto.TwapOrderModelProto tmpTwapModel = new Business.Cmd.Services.Proto.TwapOrderModelProto()
             {
-                Mode = Prironor.Business.Cmd.Services.Proto.OrderMode.Null,
+                Mode = Prironor.Business.Cmd.Services.Proto.OrderMode.Percent,
                 OrderAmount = (long)FileTraceVM.GetInstance().Setting.OrderAmount,
                 OrderInterval = (long)FileTraceVM.GetInstance().Setting.OrderInterval,
                 OrderPercent = FileTraceVM.GetInstance().Setting.OrderPercent,
@@ -260,7 +260,7 @@ namespace Prironor.Plugin.Trade.Model
             {
                 // The stop requests go out without waiting for results, so old and new commands
                 // for the same account can briefly exist together.
-                CMDService.GetInstance().Stop(TradeCmdFrameType.管理命令, "", cmd.CmdId, 0);
+                CMDService.GetInstance().Stop(TradeCmdFrameType.Server, "", cmd.CmdId, 0);
             }
             this.mapCommand.Clear();
             foreach (var item in tracers)

@@ -204,7 +204,7 @@ namespace Prironor.Plugin.Trade.UC
         {
             // A quote message of this type moves keyboard focus to the order button so Enter can
             // submit.
-            if (value.Type == EntrustHqType.HQ_QDABORDER)
+            if (value.Type == EntrustHqType.DblClickQuote)
             {
                 Keyboard.Focus(btnOrder);
             }
@@ -214,7 +214,7 @@ namespace Prironor.Plugin.Trade.UC
         {
             // Fills the view model from the incoming batch order, then selects the quantity so
             // typing replaces it.
-            ViewModel.ObjectDeepCopy(value);
+            ViewModel.ChangeInstance(value);
             this.numudCount.Focus();
             Keyboard.Focus(numudCount);
             numudCount.SelectAll();

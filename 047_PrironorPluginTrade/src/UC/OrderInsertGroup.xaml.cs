@@ -39,7 +39,7 @@ namespace Prironor.Plugin.Trade.UC
             // then selecting all, lets typed digits replace the quantity.
             if (srcHandleID == "order47")
             {
-                VM.FullGroupEntrustVm(value);
+                VM.LoadGroupEntrust(value);
 
                 this.numudCount.Focus();
 
@@ -202,7 +202,7 @@ namespace Prironor.Plugin.Trade.UC
 
         public void MsgHandle(EntrustHq value, string srcHandleID = null)
         {
-            if (value.Type == EntrustHqType.Accept)//bug687
+            if (value.Type == EntrustHqType.DblClickQuote)//bug687
             {
                 // Once an order is accepted, focus returns to the order button, so Enter places
                 // another through the key handler.

@@ -248,7 +248,7 @@ namespace Prironor.Plugin.Trade.UC
         /// <param name="srcHandleID"></param>
         public void MsgHandle(EntrustHq value, string srcHandleID = null)
         {
-            if (value.Type == EntrustHqType.SetFocus)
+            if (value.Type == EntrustHqType.HQ_QDABORDER)
             {
                 
                 // A SetFocus message moves the keyboard to the order button so Return submits

@@ -259,7 +259,7 @@ namespace Prironor.Plugin.Trade.UC
         public void MsgHandle(DataModel.Common.EntrustHq value, string srcHandleID = null)
         {
             // Only Combo-type quote messages move focus to the order button.
-            if (value.Type == EntrustHqType.Combo)
+            if (value.Type == EntrustHqType.DblClickQuote)
             {
                 Keyboard.Focus(btnOrder);
             }
@@ -269,7 +269,7 @@ namespace Prironor.Plugin.Trade.UC
         {
             // Loads the message into the view model, then focuses and selects the quantity so the
             // user can type over it.
-            vm.LoadUserIcebergEntrust(value);
+            vm.LoadIcebergEntrust(value);
             numudCount.Focus();
             Keyboard.Focus(numudCount);
             numudCount.SelectAll();

@@ -104,7 +104,7 @@ namespace Prironor.Plugin.Trade.UC
 
         public void MsgHandle(EntrustHq value, string srcHandleID = null)
         {
-            if (value.Type == EntrustHqType.ENTRUST_HQ_SHORTCUTKEY)
+            if (value.Type == EntrustHqType.DblClickQuote)
             {
                 // The shortcut only moves keyboard focus to the order button; it does not send an
                 // order.

@@ -525,7 +525,7 @@ namespace Prironor.Plugin.Trade.UCOptionView
         public void UserChange(UserBase userBase)
         {
             // Reloads the view model for the new trader; the grids follow through binding.
-            opqVM.RefTradeUsers(userBase);
+            opqVM.SetUserBase(userBase);
         }
 
         /// <summary>

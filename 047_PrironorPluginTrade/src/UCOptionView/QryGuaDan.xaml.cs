@@ -550,7 +550,7 @@ namespace Prironor.Plugin.Trade.UCOptionView
         /// </summary>
         public void UserChange(Prironor.DataModel.Common.UserBase userBase)
         {
-            vm.UserChange(userBase);
+            vm.TraderNotify(userBase);
         }
 
         private void OrderInfo_SelectionChanged(object c, SelectionChangedEventArgs e)

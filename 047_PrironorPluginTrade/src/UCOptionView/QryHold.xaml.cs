@@ -190,7 +190,7 @@ namespace Prironor.Plugin.Trade.UCOptionView
         public void UserChange(UserBase userBase)
         {
             // Account switching is handed to the view model.
-            m_HoldVM.UserChange(userBase);
+            m_HoldVM.PublishCmd(userBase);
         }
 
         private void HoldInfo_SelectionChanged(object sender, SelectionChangedEventArgs e)

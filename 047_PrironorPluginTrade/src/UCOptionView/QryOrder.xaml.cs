@@ -521,7 +521,7 @@ namespace Prironor.Plugin.Trade.UCOptionView
         {
             // The view model handles the user switch, reloading whatever data belongs to the new
             // user.
-            orderInfoVM.UserChange(userBase);
+            orderInfoVM.ChangeConnect(userBase);
         }
         #endregion
 

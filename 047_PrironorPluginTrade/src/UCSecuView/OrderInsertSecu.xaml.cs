@@ -14,6 +14,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using EntrustType = Prironor.DataModel.Common.EntrustHqType;
 
 namespace Prironor.Plugin.Trade.UCSecuView
 {

@@ -437,7 +437,7 @@ namespace Prironor.Plugin.Trade.UCSecuView
         {
             // A user switch is passed to the view model, which owns the query data bound to all
             // four grids.
-            ViewModel.UserChangeEvent(userBase);
+            ViewModel.SetUserBase(userBase);
         }
 
         private void BusinessData_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)

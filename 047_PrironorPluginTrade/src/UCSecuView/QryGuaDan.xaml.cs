@@ -476,7 +476,7 @@ namespace Prironor.Plugin.Trade.UCSecuView
         //切换用户刷新界面
         public void UserChange(UserBase userBase)
         {
-            vm.ChangeUser(userBase);
+            vm.TraderNotify(userBase);
         }
 
         private void secuOrderInfo_SelectionChanged(object sender, SelectionChangedEventArgs e)

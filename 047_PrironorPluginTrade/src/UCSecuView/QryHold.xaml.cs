@@ -148,7 +148,7 @@ namespace Prironor.Plugin.Trade.UCSecuView
         public void UserChange(UserBase userInfo)
         {
             // The user switch is passed to the view model, which holds the holdings data.
-            QryHoldModel.UserChange(userInfo);
+            QryHoldModel.OnUserChanged(userInfo);
         }
         #endregion
 

@@ -329,7 +329,7 @@ namespace Prironor.Plugin.Trade.UCSecuView
         
         public void UserChange(UserBase userBase)
         {
-            _qryOrderViewModel.UserChangeEvent(userBase);//查询委托界面的用户改变
+            _qryOrderViewModel.ChangeConnect(userBase);//查询委托界面的用户改变
         } 
         #endregion
 

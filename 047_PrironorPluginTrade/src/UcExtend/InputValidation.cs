@@ -65,7 +65,7 @@ namespace Prironor.Plugin.Trade.UcExtend
         if (d < DownPrice || d > UpPrice)
         {
           // The message arguments are the value, the upper limit and then the lower limit.
-          return new ValidationResult(false, string.Format(Common.Utilities.ResourceUtility.LoadString("ErrorPriceBetweenTwo"), d, UpPrice, DownPrice));
+          return new ValidationResult(false, string.Format(Prironor.Common.Utilities.ResourceUtility.LoadString("ErrorPriceBetweenTwo"), d, UpPrice, DownPrice));
         }
       }
       return new ValidationResult(true, null);

@@ -53,7 +53,7 @@ namespace Prironor.Plugin.Trade.UcExtend
                 // For these three parameters the value must be a HedgeModelType, not the char flag
                 // used above.
                 HedgeModelType modeltype = (HedgeModelType)value;
-                if (modeltype == HedgeModelType.HedgeTrade || modeltype == HedgeModelType.HedgeFrozen)
+                if (modeltype == HedgeModelType.Hedge || modeltype == HedgeModelType.HedgeArbitrage)
                 {
                     return Visibility.Visible;
                 }
@@ -65,7 +65,7 @@ namespace Prironor.Plugin.Trade.UcExtend
             if (parameter.ToString() == "IsOpen")
             {
                 HedgeModelType modeltype = (HedgeModelType)value;
-                if (modeltype == HedgeModelType.HedgeFrozen)
+                if (modeltype == HedgeModelType.HedgeArbitrage)
                 {
                     return Visibility.Visible;
                 }
@@ -77,7 +77,7 @@ namespace Prironor.Plugin.Trade.UcExtend
             if (parameter.ToString() == "EsignBill")
             {
                 HedgeModelType modeltype = (HedgeModelType)value;
-                if (modeltype == HedgeModelType.HedgeBuySell)
+                if (modeltype == HedgeModelType.Covered)
                 {
                     return Visibility.Visible;
                 }

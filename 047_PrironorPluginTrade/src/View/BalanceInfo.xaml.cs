@@ -16,7 +16,7 @@ using Prironor.Plugin.Trade.Model;
 using Prironor.Plugin.Trade.ViewModel;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
-using static Prironor.Plugin.Trade.Model.VmRsQryFund;
+using HSUCF.WPF.Controls;
 
 namespace Prironor.Plugin.Trade.View
 {
@@ -37,16 +37,16 @@ namespace Prironor.Plugin.Trade.View
                 UserLoginMgr.GetInstance().SystemVersion != MtConsts.Layout_TraderHD_V3 &&
                 UserLoginMgr.GetInstance().SystemVersion != MtConsts.Layout_TraderLHGT2)
             {
-                this.DataContext = new TradeFundVm();
+                this.DataContext = new ExchangeFundVm();
             }
             else
             {
-                this.DataContext = new QryBalanceVm();
+                this.DataContext = new FundViewModel();
             }
         }
         public EnumFunctionKey GetPluginKey()
         {
-            return EnumFunctionKey.Balance;
+            return EnumFunctionKey.Funds;
         }
         /// <summary>
         /// 界面初始化 和 控制键注册

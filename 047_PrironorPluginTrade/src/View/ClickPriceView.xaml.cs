@@ -34,23 +34,23 @@ namespace Prironor.Plugin.Trade.View
 		public ClickPriceView()
 		{
 			InitializeComponent();
-			base.DataContext = ClickPriceVM.GetInstance();
+			base.DataContext = QuickOrderVM.Instance;
 			// Any change to the long price, short price or price state pushes a new CurPx and so
 			// triggers OnCurrentPriceChanged.
 			MultiBinding multiBinding = new MultiBinding();
 			PxChangedConverter converter = new PxChangedConverter();
 			multiBinding.Converter = converter;
-			multiBinding.Bindings.Add(new Binding("LongCurPx")
+			multiBinding.Bindings.Add(new Binding("AskPx")
 			{
 				Source = base.DataContext,
 				Mode = BindingMode.OneWay
 			});
-			multiBinding.Bindings.Add(new Binding("ShortCurPx")
+			multiBinding.Bindings.Add(new Binding("BidPx")
 			{
 				Source = base.DataContext,
 				Mode = BindingMode.OneWay
 			});
-			multiBinding.Bindings.Add(new Binding("PriceState")
+			multiBinding.Bindings.Add(new Binding("LastPx")
 			{
 				Source = base.DataContext,
 				Mode = BindingMode.OneWay
@@ -65,7 +65,7 @@ namespace Prironor.Plugin.Trade.View
 		private void Window_Closing(object c, CancelEventArgs e)
 		{
 			base.Owner?.Focus();
-			ClickPriceVM.GetInstance().Deactivate();
+			QuickOrderVM.Instance.Deactivate();
 			Hide();
 			e.Cancel = true;
 		}
@@ -101,7 +101,7 @@ namespace Prironor.Plugin.Trade.View
 		/// </summary>
 		private void ScrollToCurrentPrice()
 		{
-			double num = (double)(base.DataContext as ClickPriceVM).GetCurrentPriceIndex();
+			double num = (double)(base.DataContext as QuickOrderVM).GetCurrentPriceIndex();
 			ScrollViewer scrollViewer = dgPriceList.GetScrollViewer();
 			if (scrollViewer != null)
 			{
@@ -114,7 +114,7 @@ namespace Prironor.Plugin.Trade.View
 		{
 			if ((bool)e.NewValue)
 			{
-				ClickPriceVM.GetInstance().Activate();
+				QuickOrderVM.Instance.Activate();
 			}
 		}
 
@@ -130,7 +130,7 @@ namespace Prironor.Plugin.Trade.View
 
 		private void OnCurrentPriceChanged()
 		{
-			int num = (base.DataContext as ClickPriceVM).GetCurrentPriceIndex();
+			int num = (base.DataContext as QuickOrderVM).GetCurrentPriceIndex();
 			ScrollViewer scrollViewer = dgPriceList.GetScrollViewer();
 			if (scrollViewer != null)
 			{

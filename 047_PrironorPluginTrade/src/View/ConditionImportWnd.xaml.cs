@@ -8,7 +8,7 @@ namespace Prironor.Plugin.Trade.View
 {
 	public partial class ConditionImportWnd : HsWindow
 	{
-		private ConditionImportVM _viewModel;
+		private ConditionImportViewModel _viewModel;
 
 		/// <summary>
 		/// The view model receives the imported orders and a callback it can use to close this
@@ -17,7 +17,7 @@ namespace Prironor.Plugin.Trade.View
 		public ConditionImportWnd(List<ConditionImportInfo> orders)
 		{
 			InitializeComponent();
-			_viewModel = new ConditionImportVM(orders, CloseWindow);
+			_viewModel = new ConditionImportViewModel(orders, CloseWindow);
 			base.DataContext = _viewModel;
 		}
 

@@ -41,9 +41,9 @@ namespace Prironor.Plugin.Trade.View
         public ObservableCollection<RspStrategy> StrategyInfos = new ObservableCollection<RspStrategy>();            //策略集合
 
         private ObservableCollection<RspQryHQSnapshot> BindContractCodes = new ObservableCollection<RspQryHQSnapshot>();                //合约
-        private ObservableCollection<EnumItem<StopLossType>> CmbSLTypes = new ObservableCollection<EnumItem<StopLossType>>();       //下拉框止损绑定类型
+        private ObservableCollection<CommonInfo<StopLossType>> CmbSLTypes = new ObservableCollection<CommonInfo<StopLossType>>();       //下拉框止损绑定类型
 
-        private ObservableCollection<EnumItem<TimeType>> CmbTimeType = new ObservableCollection<EnumItem<TimeType>>();      //下拉框合约绑定类型
+        private ObservableCollection<CommonInfo<TimeType>> CmbTimeType = new ObservableCollection<CommonInfo<TimeType>>();      //下拉框合约绑定类型
 
         private ComboBoxItem cbi = null;  //开平标记：平今//组和平今
 
@@ -182,7 +182,7 @@ namespace Prironor.Plugin.Trade.View
                 // Only the Master business type shows the product, strategy and trader controls
                 // and loads the trader, product and strategy lists. For other types those lists
                 // stay empty.
-                if (ClientService.GetInstance().CurUserMgrBase.BusiType == BusiType.Master)
+                if (ClientService.GetInstance().CurUserMgrBase.BusiType == BusiType.FutuMaster)
                 {
                     cbProd.Visibility = Visibility.Visible;
                     cbStrategy.Visibility = Visibility.Visible;
@@ -245,16 +245,16 @@ namespace Prironor.Plugin.Trade.View
             SetProd(cbProd.CheckedItem as RspProduct);
             //止损类型绑定
 
-            CmbSLTypes.Add(new EnumItem<StopLossType>() { Key = StopLossType.First, Name = ResourceUtility.LoadString("SimpleCondition") });  //无
-            CmbSLTypes.Add(new EnumItem<StopLossType>() { Key = StopLossType.Profit, Name = ResourceUtility.LoadString("ProfitCondition") });
-            CmbSLTypes.Add(new EnumItem<StopLossType>() { Key = StopLossType.Loss, Name = ResourceUtility.LoadString("LossCondition") });
-            CmbSLTypes.Add(new EnumItem<StopLossType>() { Key = StopLossType.ProfitFS, Name = ResourceUtility.LoadString("LeastProfitCondition") });
-            CmbSLTypes.Add(new EnumItem<StopLossType>() { Key = StopLossType.TrailingStop, Name = ResourceUtility.LoadString("TrailingStopCondition") });//移动止损
-            CmbSLTypes.Add(new EnumItem<StopLossType>() { Key = StopLossType.TrailingStopFS, Name = ResourceUtility.LoadString("TrailingStopLoss") });//移动止盈止损
-            CmbSLTypes.Add(new EnumItem<StopLossType>() { Key = StopLossType.IntelligentStopFS, Name = ResourceUtility.LoadString("IntelligenceConditionLoss") });  //智能止盈止损
+            CmbSLTypes.Add(new CommonInfo<StopLossType>() { Key = StopLossType.None, Name = ResourceUtility.LoadString("SimpleCondition") });  //无
+            CmbSLTypes.Add(new CommonInfo<StopLossType>() { Key = StopLossType.LimitProfitAndLoss, Name = ResourceUtility.LoadString("ProfitCondition") });
+            CmbSLTypes.Add(new CommonInfo<StopLossType>() { Key = StopLossType.LimitLoss, Name = ResourceUtility.LoadString("LossCondition") });
+            CmbSLTypes.Add(new CommonInfo<StopLossType>() { Key = StopLossType.LimitProfit, Name = ResourceUtility.LoadString("LeastProfitCondition") });
+            CmbSLTypes.Add(new CommonInfo<StopLossType>() { Key = StopLossType.SpecifiedProfitAndLoss, Name = ResourceUtility.LoadString("TrailingStopCondition") });//移动止损
+            CmbSLTypes.Add(new CommonInfo<StopLossType>() { Key = StopLossType.SpecifiedProfit, Name = ResourceUtility.LoadString("TrailingStopLoss") });//移动止盈止损
+            CmbSLTypes.Add(new CommonInfo<StopLossType>() { Key = StopLossType.SpecifiedLoss, Name = ResourceUtility.LoadString("IntelligenceConditionLoss") });  //智能止盈止损
 
-            CmbTimeType.Add(new EnumItem<TimeType>() { Key = TimeType.Time, Name = ResourceUtility.LoadString("Timeingly") });   //有效期类型绑定
-            CmbTimeType.Add(new EnumItem<TimeType>() { Key = TimeType.ThatDayEffective, Name = ResourceUtility.LoadString("ThatDayEffective") });
+            CmbTimeType.Add(new CommonInfo<TimeType>() { Key = TimeType.Forever, Name = ResourceUtility.LoadString("Timeingly") });   //有效期类型绑定
+            CmbTimeType.Add(new CommonInfo<TimeType>() { Key = TimeType.Today, Name = ResourceUtility.LoadString("ThatDayEffective") });
             boxSLType.ItemsSource = CmbSLTypes;
             boxTimeType.ItemsSource = CmbTimeType;
             boxSLType.CheckedItem = CmbSLTypes.FirstOrDefault(x => (x.Key == info.SLType));
@@ -357,7 +357,7 @@ namespace Prironor.Plugin.Trade.View
                 if (exchange == "CZCE" || exchange == "GFEX")
                 {
                     boxSLType.IsEnabled = false;
-                    boxSLType.SelectedValue = Prironor.Plugin.Trade.ViewModel.ConditionModel.GetDescriByEnumValue(StopLossType.First);
+                    boxSLType.SelectedValue = Prironor.Plugin.Trade.ViewModel.ConditionModel.GetDescriByEnumValue(StopLossType.None);
                 }
                 else
                 {
@@ -448,7 +448,7 @@ namespace Prironor.Plugin.Trade.View
             }
             //如果辅助价格类型勾选，判断输入的追加价格是否合法（必须小于最新价一个最小跳动或者大于最新价一个最小跳动）
             #region 外盘默认下不允许登录条件单
-            if (info.IsAdditional && info.CDType == CoditionType.Price)
+            if (info.IsAdditional && info.CDType == CoditionType.PriceEntrust)
             {
                 // The probe price is one tick above the lower of the last price and the additional
                 // price. Example: last 100, additional 98, step 1 gives 99. It is joined with each
@@ -467,14 +467,14 @@ namespace Prironor.Plugin.Trade.View
             #endregion
 
             //成交时间限制 时间立即执行，时间小于当前时间提示
-            if (info.CDType == CoditionType.Time && info.timetype == TimeType.Time && info.TriggerTime < DateTime.Now)
+            if (info.CDType == CoditionType.TimeEntrust && info.timetype == TimeType.Forever && info.TriggerTime < DateTime.Now)
             {
                 HsMessageBox.Show(ResourceUtility.LoadString("ZhDSHuXiaoYZDDSJSZD"), ResourceUtility.LoadString("BSHardTips"));
                 return false;
             }
 
             #region 限判断价格是否合法，再判断现价是否合法        
-            if (info.SLType ==StopLossType.TrailingStop)
+            if (info.SLType ==StopLossType.SpecifiedProfitAndLoss)
             {
                 // The close-type values '2' and '4' are rejected for every stop-loss type except
                 // First.
@@ -514,7 +514,7 @@ namespace Prironor.Plugin.Trade.View
                     HsMessageBox.Show(string.Format(ResourceUtility.LoadString("ZQXSRZDLZDDXYJPM"), currPrice), ResourceUtility.LoadString("BSHardTips")); return false;
                 }
             }
-            else if (info.SLType == StopLossType.TrailingStopFS)
+            else if (info.SLType == StopLossType.SpecifiedProfit)
             {
 
                 if (info.EntrustKp == '2' || info.EntrustKp == '4')
@@ -542,7 +542,7 @@ namespace Prironor.Plugin.Trade.View
                     }
                 }
             }
-            else if (info.SLType == StopLossType.IntelligentStopFS)
+            else if (info.SLType == StopLossType.SpecifiedLoss)
             {
                 if (info.EntrustKp == '2' || info.EntrustKp == '4')
                 {
@@ -572,7 +572,7 @@ namespace Prironor.Plugin.Trade.View
             }
             else
             {
-                if (info.SLType != StopLossType.First)
+                if (info.SLType != StopLossType.None)
                 {
                     if (info.EntrustKp == '2' || info.EntrustKp == '4')
                     {
@@ -582,21 +582,21 @@ namespace Prironor.Plugin.Trade.View
                 //判断止盈止损类型
                 switch (info.SLType)
                 {
-                    case StopLossType.ProfitFS:
+                    case StopLossType.LimitProfit:
                         if (info.LLossPrice <= 0)
                         {
                             HsMessageBox.Show(ResourceUtility.LoadString("ZYJGBhDDYDZYB"), ResourceUtility.LoadString("BSHardTips"));
                             return false;
                         }
                         break;
-                    case StopLossType.Loss:
+                    case StopLossType.LimitLoss:
                         if (info.LProfitPrice <= 0)
                         {
                             HsMessageBox.Show(ResourceUtility.LoadString("ZSJGBhDDYDZSB"), ResourceUtility.LoadString("BSHardTips"));
                             return false;
                         }
                         break;
-                    case StopLossType.Profit:
+                    case StopLossType.LimitProfitAndLoss:
                         // A product of 0 or less means one price is 0 or the two have opposite
                         // signs, so both prices must be non-zero and of the same sign.
                         if (info.LProfitPrice * info.LLossPrice <= 0)
@@ -1047,7 +1047,7 @@ namespace Prironor.Plugin.Trade.View
             }
             else if (ci.ProductType == '7' && ci.OptionsType == 'C')
             {
-                type = HedgeModelType.Options;
+                type = HedgeModelType.Option;
             }
             else
             {
@@ -1080,7 +1080,7 @@ namespace Prironor.Plugin.Trade.View
             var dataContext= DataContext as ConditionInfo;
             if (dataContext != null)
             {
-                 var info = boxSLType.CheckedItem as EnumItem<StopLossType>;
+                 var info = boxSLType.CheckedItem as CommonInfo<StopLossType>;
                 if (info != null)
                 {
                     // Only the enum key is stored; the displayed name is not used after selection.
@@ -1094,7 +1094,7 @@ namespace Prironor.Plugin.Trade.View
             var dataContext = DataContext as ConditionInfo;
             if (dataContext != null)
             {
-                var item = boxTimeType.CheckedItem as EnumItem<TimeType>;
+                var item = boxTimeType.CheckedItem as CommonInfo<TimeType>;
                 if (item != null)
                 {
                     dataContext.timetype = item.Key;

@@ -151,7 +151,7 @@ namespace Prironor.Plugin.Trade.View
                 // hidden.
                 view.Filter = info =>
                 {
-                    if ((info as ConditionInfo).BookType == BooksType.CD)
+                    if ((info as ConditionInfo).BookType == BooksType.condition)
                     {
                         return true;
                     }
@@ -167,7 +167,7 @@ namespace Prironor.Plugin.Trade.View
             {//止损条件委托
                 view.Filter = info =>
                 {
-                    if ((info as ConditionInfo).BookType == BooksType.SL)
+                    if ((info as ConditionInfo).BookType == BooksType.lossprofit)
                     {
                         return true;
                     }
@@ -196,7 +196,7 @@ namespace Prironor.Plugin.Trade.View
         /// <returns></returns>
         public EnumFunctionKey GetPluginKey()
         {
-            return EnumFunctionKey.条件下单;
+            return EnumFunctionKey.ConditionEntrust;
         }
 
         /// <summary>
@@ -223,12 +223,12 @@ namespace Prironor.Plugin.Trade.View
 
                 switch (hotKey.FunctionKey)
                 {
-                    case EnumFunctionKey.条件单委托:
+                    case EnumFunctionKey.ConditionOrder:
                         // The hotkey text is added to the radio button caption. Unregistering
                         // removes it again through RemoveFromDisplay.
                         this.CDEntrustRad.Content = HotKey.AddToDisplay(hotKey, this.CDEntrustRad.Content.ToString());
                         break;
-                    case EnumFunctionKey.止损单委托:
+                    case EnumFunctionKey.StopLossEntrust:
                         this.SLEntrustRad.Content = HotKey.AddToDisplay(hotKey, this.SLEntrustRad.Content.ToString());
                         break;
                     default:
@@ -254,10 +254,10 @@ namespace Prironor.Plugin.Trade.View
 
                 switch (hotKey.FunctionKey)
                 {
-                    case EnumFunctionKey.条件单委托:
+                    case EnumFunctionKey.ConditionOrder:
                         this.CDEntrustRad.Content = HotKey.RemoveFromDisplay(this.CDEntrustRad.Content.ToString());
                         break;
-                    case EnumFunctionKey.止损单委托:
+                    case EnumFunctionKey.StopLossEntrust:
                         this.SLEntrustRad.Content = HotKey.RemoveFromDisplay(this.SLEntrustRad.Content.ToString());
                         break;
                     default:
@@ -291,10 +291,10 @@ namespace Prironor.Plugin.Trade.View
 
                         switch (hotKey.FunctionKey)
                         {
-                            case EnumFunctionKey.条件单委托:
+                            case EnumFunctionKey.ConditionOrder:
                                 this.CDEntrustRad.IsChecked = true;
                                 return true;
-                            case EnumFunctionKey.止损单委托:
+                            case EnumFunctionKey.StopLossEntrust:
                                 this.SLEntrustRad.IsChecked = true;
                                 return true;
                             default:
@@ -321,10 +321,10 @@ namespace Prironor.Plugin.Trade.View
                     {
                         switch ((EnumFunctionKey)index)
                         {
-                            case EnumFunctionKey.条件单委托:
+                            case EnumFunctionKey.ConditionOrder:
                                 this.CDEntrustRad.IsChecked = true;
                                 break;
-                            case EnumFunctionKey.止损单委托:
+                            case EnumFunctionKey.StopLossEntrust:
                                 this.SLEntrustRad.IsChecked = true;
                                 break;
                             default:
@@ -355,7 +355,7 @@ namespace Prironor.Plugin.Trade.View
                     // as they were the last time the menu opened.
                     switch (model.CDStatu)
                     {
-                        case ConditionStatu.等待启动://未启动
+                        case ConditionStatu.Creat://未启动
                             if (SLEntrustRad.IsChecked == true)
                             {
                                 _miSend.Visibility = System.Windows.Visibility.Collapsed;
@@ -369,7 +369,7 @@ namespace Prironor.Plugin.Trade.View
                             _miModify.Visibility = System.Windows.Visibility.Collapsed;
                             _miReStart.Visibility = System.Windows.Visibility.Collapsed;
                             break;
-                        case ConditionStatu.正在监控://正常启动
+                        case ConditionStatu.run://正常启动
                             if (SLEntrustRad.IsChecked == true)
                             {
                                 _miSend.Visibility = System.Windows.Visibility.Collapsed;
@@ -384,7 +384,7 @@ namespace Prironor.Plugin.Trade.View
                             _miStop.Visibility = System.Windows.Visibility.Collapsed;
                             _miReStart.Visibility = System.Windows.Visibility.Collapsed;
                             break;
-                        case ConditionStatu.已取消监控://已被取消监控
+                        case ConditionStatu.stop://已被取消监控
                             if (SLEntrustRad.IsChecked != true)
                             {
                                 _miReStart.Visibility = System.Windows.Visibility.Visible;
@@ -433,7 +433,7 @@ namespace Prironor.Plugin.Trade.View
                 {
                     NLogger.LogBusiBasic(String.Format("用户在条件下单界面进行一键发送操作,委托编号:{0},委托类型{1},委托组号{2}", info.ConditionID, info.CDType.ToString(), info.EntrustCode), "");
                     // Puts the selected order into the monitoring status.
-                    Prironor.Plugin.Trade.ViewModel.ConditionModel.GetInstance().OperatorCondition(info, ConditionStatu.正在监控);
+                    Prironor.Plugin.Trade.ViewModel.ConditionModel.GetInstance().OperatorCondition(info, ConditionStatu.run);
                 }
             }
         }
@@ -447,7 +447,7 @@ namespace Prironor.Plugin.Trade.View
                 {
                     NLogger.LogBusiBasic(String.Format("用户在条件下单界面进行取消监控操作,委托编号:{0},委托类型{1},委托组号{2}", info.ConditionID, info.CDType.ToString(), info.EntrustCode), "");
                     // Puts the selected order back into the waiting-to-start status.
-                    Prironor.Plugin.Trade.ViewModel.ConditionModel.GetInstance().OperatorCondition(info, ConditionStatu.等待启动);
+                    Prironor.Plugin.Trade.ViewModel.ConditionModel.GetInstance().OperatorCondition(info, ConditionStatu.Creat);
                 }
             }
         }

@@ -13,9 +13,9 @@ namespace Prironor.Plugin.Trade.View
 
             // The view shares the singleton VM, so every instance of this window shows the same
             // state.
-            DataContext = FileTraceVM.Instance;          
+            DataContext = FileTraceVM.GetInstance();          
             // Load runs on every construction, although closing only hides the window.
-            FileTraceVM.Instance.Load();
+            FileTraceVM.GetInstance().Load();
         }
 
         private void btnSetup_Click(object sender, RoutedEventArgs e)
@@ -46,9 +46,9 @@ namespace Prironor.Plugin.Trade.View
                 Owner.Focus();
             // Sync stops before Save, so the saved state does not change while it is being
             // written.
-            FileTraceVM.Instance.StopSync();
+            FileTraceVM.GetInstance().StopSync();
 
-            FileTraceVM.Instance.Save();
+            FileTraceVM.GetInstance().Save();
 
             this.Hide();
             // Cancelling the close keeps the window alive for reuse; it must be shown again rather

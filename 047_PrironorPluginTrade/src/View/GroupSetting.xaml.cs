@@ -27,7 +27,7 @@ namespace Prironor.Plugin.Trade.View
     {
       InitializeComponent();
 
-      DataContext = new GroupModel();
+      DataContext = new GroupManagerWindow_ViewModel();
     }
 
     private void btnCancel_Click(object sender, RoutedEventArgs e) => Close();
@@ -58,8 +58,8 @@ namespace Prironor.Plugin.Trade.View
     {
       if (textBox != null) return; // 如果正处于编辑状态，则不响应事件
 
-      var vm = DataContext as GroupModel;
-      vm?.DeleteGroup();
+      var vm = DataContext as GroupManagerWindow_ViewModel;
+      vm?.DelGroup();
     }
 
     // 结束编辑状态
@@ -85,7 +85,7 @@ namespace Prironor.Plugin.Trade.View
     {
       if (textBox != null) return; // 如果正处于编辑状态，则不响应事件
 
-      var vm = DataContext as GroupModel;
+      var vm = DataContext as GroupManagerWindow_ViewModel;
       vm?.AddGroup();
 
       dgGroup.IsReadOnly = false;
@@ -117,8 +117,8 @@ namespace Prironor.Plugin.Trade.View
         // current selection, not the clicked cell's row.
         if (cell.Column.DisplayIndex == 0)
         {
-          var vm = DataContext as GroupModel;
-          vm?.RemoveMember(new List<object> { dgGroupMember.SelectedItem });
+          var vm = DataContext as GroupManagerWindow_ViewModel;
+          vm?.RemoveGroupUser(new List<object> { dgGroupMember.SelectedItem });
         }
       }
 
@@ -134,8 +134,8 @@ namespace Prironor.Plugin.Trade.View
       DataGridCell cell = sender as DataGridCell;
       if (cell != null)
       {
-        var vm = DataContext as GroupModel;
-        vm?.AddMember(new List<object> { dgUserToAdd.SelectedItem });
+        var vm = DataContext as GroupManagerWindow_ViewModel;
+        vm?.AddGroupUser(new List<object> { dgUserToAdd.SelectedItem });
       }
       ckAllRest_Click(null, null);
       ckAllMember_Click(null, null);
@@ -204,8 +204,8 @@ namespace Prironor.Plugin.Trade.View
         if (VisualTreeUtility.FindVisualChild<HsCheckBox>(dgUserToAdd.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow).IsChecked == true)
           rows.Add(dgUserToAdd.Items[i]);
       }
-      var vm = DataContext as GroupModel;
-      vm?.AddMember(rows);
+      var vm = DataContext as GroupManagerWindow_ViewModel;
+      vm?.AddGroupUser(rows);
 
       ckAllRest_Click(null, null);
       ckAllMember_Click(null, null);
@@ -244,8 +244,8 @@ namespace Prironor.Plugin.Trade.View
         if (VisualTreeUtility.FindVisualChild<HsCheckBox>(dgGroupMember.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow).IsChecked == true)
           rows.Add(dgGroupMember.Items[i]);
       }
-      var vm = DataContext as GroupModel;
-      vm?.RemoveMember(rows);
+      var vm = DataContext as GroupManagerWindow_ViewModel;
+      vm?.RemoveGroupUser(rows);
 
       ckAllRest_Click(null, null);
       ckAllMember_Click(null, null);

@@ -78,7 +78,7 @@ namespace Prironor.Plugin.Trade.View
 
         public EnumFunctionKey GetPluginKey()
         {
-            return EnumFunctionKey.CommonTrade;
+            return EnumFunctionKey.Order;
         }
 
 

@@ -50,7 +50,7 @@ namespace Prironor.Plugin.Trade.View
                 //转化为字节型
                 byte[] postData = Encoding.UTF8.GetBytes(postString);
                 Encoding.UTF8.GetBytes(contentType);
-                frame1.Navigate(new Uri("http://cfmmc.superMonitor.com/index.asp?Action=MonitorCenter&OnlyLogin=True"), postUrl, postData, contentType);
+                frame1.Navigate(new Uri(System.Configuration.ConfigurationManager.AppSettings["CfmmcMonitorCenterUrl"]), postUrl, postData, contentType);
             }
             catch (Exception)
             {

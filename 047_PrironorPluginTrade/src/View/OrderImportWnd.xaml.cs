@@ -4,7 +4,6 @@ using Prironor.Common.Utilities;
 using Prironor.Plugin.Trade.Model;
 using System.Collections.Generic;
 using System.Windows;
-using BEditInfo = Prironor.Plugin.Trade.Model.BEditInfo;
 
 namespace Prironor.Plugin.Trade.View
 {

@@ -195,7 +195,7 @@ namespace Prironor.Plugin.Trade.View
             TabControl selectTabControl = sender as TabControl;
             // This runs before the null check on selectTabControl, so it relies on the sender
             // always being a TabControl, which the Source check above makes true in practice.
-            if (selectTabControl.SelectedIndex != (int)TradeIndex.UserCondition)
+            if (selectTabControl.SelectedIndex != (int)TradeIndex.CombiOrder)
             {
                 m_LastSelectIndex = selectTabControl.SelectedIndex;
             }
@@ -211,7 +211,7 @@ namespace Prironor.Plugin.Trade.View
 
                 if (fiveQuote != null)
                 {
-                    if (oldIndex == (int)TradeIndex.Standard)
+                    if (oldIndex == (int)TradeIndex.Normal)
                     {
                         fiveQuote.SetCurrentCode(OrderInsertWinVm.GetInstance().SelectedCode);
                     }
@@ -248,7 +248,7 @@ namespace Prironor.Plugin.Trade.View
         {
             // Only the UserCondition tab grows, and only by positive amounts; the window never
             // shrinks here.
-            if (tradeCtrl != null && tradeCtrl.SelectedIndex == (int)TradeIndex.UserCondition && addSize > 0)
+            if (tradeCtrl != null && tradeCtrl.SelectedIndex == (int)TradeIndex.CombiOrder && addSize > 0)
             {
                 this.Width = this.Width + addSize;
             }
@@ -281,15 +281,15 @@ namespace Prironor.Plugin.Trade.View
             // keeps the current tab.
             if (exchangeType == GlobalVariable.GetEnumDescription(ExchangeType.SB))
             {
-                selectTabIndex = (int)TradeIndex.UserCondition;
-                if(nowTabIndex!= (int)TradeIndex.UserCondition)
+                selectTabIndex = (int)TradeIndex.CombiOrder;
+                if(nowTabIndex!= (int)TradeIndex.CombiOrder)
                 {
                     m_LastSelectIndex = nowTabIndex;
                 }
             }
             else
             {
-                selectTabIndex = (nowTabIndex == (int)TradeIndex.UserCondition ? m_LastSelectIndex : nowTabIndex);
+                selectTabIndex = (nowTabIndex == (int)TradeIndex.CombiOrder ? m_LastSelectIndex : nowTabIndex);
             }
 
             // SelectedIndex is assigned only when it changes, which raises SelectionChanged and

@@ -14,8 +14,10 @@ namespace Prironor.Plugin.Trade.View
         {
             
             this.InitializeComponent();
-            var vm = new ViewModel.QueryVM.QryLoopOrderVM();     //使用 ViewModel
+            var vm = new ViewModel.LoopOrderVM();     //使用 ViewModel
             this.DataContext = vm;
+            vm.PluginOpenedCommand.Execute(null);
+            PluginClosed += (s, e) => vm.PluginClosedCommand.Execute(null);
         }
 
         /// <summary>

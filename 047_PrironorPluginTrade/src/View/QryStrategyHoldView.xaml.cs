@@ -89,10 +89,10 @@ namespace Prironor.Plugin.Trade.View
                 }
                 catch
                 {
-                    HSUCF.WPF.Controls.HsMessageBox.Show(Common.Utilities.ResourceUtility.LoadString("EXPORT_FAILED"));
+                    HSUCF.WPF.Controls.HsMessageBox.Show(Prironor.Common.Utilities.ResourceUtility.LoadString("EXPORT_FAILED"));
                     return;
                 }
-                HSUCF.WPF.Controls.HsMessageBox.Show(Common.Utilities.ResourceUtility.LoadString("EXPORT_SUCCESS"));
+                HSUCF.WPF.Controls.HsMessageBox.Show(Prironor.Common.Utilities.ResourceUtility.LoadString("EXPORT_SUCCESS"));
             }
         }
 

@@ -66,7 +66,7 @@ namespace Prironor.Plugin.Trade.View
         {
             // Only accounts of the QUOTE business type are offered.
             BindUserBases = new ObservableCollection<UserBase>();
-            foreach (var userBase in ClientService.GetInstance().GetUserBasesByBusiType(BusiType.QUOTE))
+            foreach (var userBase in ClientService.GetInstance().GetUserBasesByBusiType(BusiType.BusiVelmeNia))
             {
                 BindUserBases.Add(userBase);
             }

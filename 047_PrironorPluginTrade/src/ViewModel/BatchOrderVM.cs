@@ -62,7 +62,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         private BatchOrderVM()
         {
             CodeName = ResourceUtility.LoadString(LangKeys.SELECT_TARGET_TIPS);
-            this._busType = HedgeModelType.Simple;
+            this._busType = HedgeModelType.None;
             this._shiftVisibility = Visibility.Collapsed;
             this._isBsEnable = true;
             this.BsPrices = new List<Tuple<char, int>>();
@@ -81,13 +81,13 @@ namespace Prironor.Plugin.Trade.ViewModel
             this.FollowPriceType = '1';
             this.HedgeType = '0';
             this.Locked = false;
-            this.HEBusType = HedgeModelType.Simple;
+            this.HEBusType = HedgeModelType.None;
             BindUserBases = new ObservableCollection<UserBase>(ClientService.GetInstance().GetAllUsers());
             BindUserBase = BindUserBases.FirstOrDefault();
             // Strategies and products are loaded, and trader changes followed, only for
             // entrust-business users. Otherwise the strategy selector is hidden and the lists stay
             // empty.
-            if (ClientService.GetInstance().CurUserMgrBase.BusiType == BusiType.BizEntrust)
+            if (ClientService.GetInstance().CurUserMgrBase.BusiType == BusiType.ColTrading)
             {
                 this.StrategyVisibility = Visibility.Visible;
                 this.OStrategyInfos = new List<RspStrategy>(ClientService.GetInstance().GetStrategyList());
@@ -107,7 +107,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             this.QuoteSubscriber.QuotePushReceived += HQSnapshotRecv;
             //委托通知计算
             ClientService.GetInstance().RspEntrustNotice += RspEntrustRecv;
-            CombType = CombinationType.NONE;
+            CombType = CombinationType.None;
             // Run after BindUserBase is chosen, since SetUserBase filters products by it.
             SetUserBase(BindUserBase);
             SetProd(SelectProd);
@@ -1533,14 +1533,14 @@ namespace Prironor.Plugin.Trade.ViewModel
                     _lastPxUnderLying = value.LastPx;
                     if (SelectedCode.ExePrice != 0 && _lastPxUnderLying != 0)
                     {
-                        if (SelectedCode.GetOptionType() == OptionType.CALL)
+                        if (SelectedCode.GetOptionType() == OptionType.Call)
                         {
                             // For a call, the stored value is max((ExePrice - underlying last) /
                             // ExePrice, 0). Example: ExePrice 100 and underlying 90 give 0.1,
                             // while underlying 110 gives 0.
                             _iv = Math.Max((SelectedCode.ExePrice - _lastPxUnderLying) / SelectedCode.ExePrice, 0);
                         }
-                        else if (SelectedCode.GetOptionType() == OptionType.PUR)
+                        else if (SelectedCode.GetOptionType() == OptionType.Put)
                         {
                             // For a put, the subtraction is reversed. Example: ExePrice 100 and
                             // underlying 110 give 0.1.
@@ -1552,11 +1552,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
                     if (SelectedCode.ExePrice != 0 && _lastPxUnderLying != 0)
                     {
-                        if (SelectedCode.GetOptionType() == OptionType.CALL)
+                        if (SelectedCode.GetOptionType() == OptionType.Call)
                         {
                             _iv = Math.Max((SelectedCode.ExePrice - _lastPxUnderLying) / SelectedCode.ExePrice, 0);
                         }
-                        else if (SelectedCode.GetOptionType() == OptionType.PUR)
+                        else if (SelectedCode.GetOptionType() == OptionType.Put)
                         {
                             _iv = Math.Max((_lastPxUnderLying - SelectedCode.ExePrice) / SelectedCode.ExePrice, 0);
                         }
@@ -1874,7 +1874,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 string orderInfo = ResourceUtility.LoadString(LangKeys.BATCH_ENTRUST_CODE_PROMPT) + ":" + userBatchOrder.EntrustCode + Environment.NewLine
                                    + ResourceUtility.LoadString(LangKeys.BATCH_ENTRUST_BS_PROMPT) + ":" + bs + Environment.NewLine;
                 // The open/close line is left out of the prompt for option contracts.
-                if (curBusiType != BusiType.OPT)
+                if (curBusiType != BusiType.BusiSopt)
                 {
                     orderInfo += ResourceUtility.LoadString(LangKeys.BATCH_ENTENTRUST_KP_PROMPT) + ":" + kp + Environment.NewLine;
                 }

@@ -21,8 +21,6 @@ using System.IO;
 using Google.Protobuf.Collections;
 using Prironor.Business.Core.Services.Interface;
 using Prironor.DataModel.Rsponse;
-using Clock = Prironor.DataModel.Level1.Time.Clock;
-using MulticastClient = Prironor.Business.Core.Services.MulticastClient;
 using System.Data;
 using System.Text.RegularExpressions;
 using System.Windows.Threading;
@@ -276,7 +274,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             // Only QuoteCTP accounts get the monitoring centre button. No selected account hides
             // it.
-            if (DefaultUserBase != null && DefaultUserBase.BusiType == BusiType.QuoteCTP)
+            if (DefaultUserBase != null && DefaultUserBase.BusiType == BusiType.BusiFutu)
             {
                 MonitorVisibility = Visibility.Visible;
             }

@@ -109,7 +109,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 info.IsFalse = 1;                
             }
             m_Info.UpdateTime = DateTime.Now;
-            m_Info.CDStatu = ConditionStatu.Untrigger;
+            m_Info.CDStatu = ConditionStatu.run;
             //验证合约
             RspQryHQSnapshot hq = PublicDataService.GetInstance().GetLastHQ(info.ContractCode, string.Empty);
             if (hq != null)
@@ -234,15 +234,15 @@ namespace Prironor.Plugin.Trade.ViewModel
             //验证触发条件
             if (info.CoditionType == ResourceUtility.LoadString("ConditionOrders_conOrders_CoditionType0"))
             {
-                m_Info.CDType = CoditionType.Price;
+                m_Info.CDType = CoditionType.PriceEntrust;
             }
             else if (info.CoditionType == ResourceUtility.LoadString("ConditionOrders_conOrders_CoditionType1"))
             {
-                m_Info.CDType = CoditionType.Time;
+                m_Info.CDType = CoditionType.TimeEntrust;
             }
             else if (info.CoditionType == ResourceUtility.LoadString("ConditionOrders_conOrders_CoditionType2"))
             {
-                m_Info.CDType = CoditionType.Immediately;
+                m_Info.CDType = CoditionType.ManualEntrust;
             }
             else if (info.CoditionType == ResourceUtility.LoadString("ConditionOrders_conOrders_CoditionType3"))
             {
@@ -259,12 +259,12 @@ namespace Prironor.Plugin.Trade.ViewModel
             // when the operator text is non-empty, so an empty operator gives two errors and the
             // price message is the one that survives. Immediate and map triggers skip these
             // checks.
-            if (m_Info.CDType == CoditionType.Price)
+            if (m_Info.CDType == CoditionType.PriceEntrust)
             {
                 if (!string.IsNullOrEmpty(info.LastExpress))
                 {
-                    if (info.LastExpress == Prironor.DataModel.Common.Constant.MORETHAN || info.LastExpress == Prironor.DataModel.Common.Constant.LESSTHAN
-                        || info.LastExpress == Prironor.DataModel.Common.Constant.MORETHANOREQUAL || info.LastExpress == Prironor.DataModel.Common.Constant.LESSTHANOREQUAL)
+                    if (info.LastExpress == Prironor.DataModel.Common.ConstDefine.Greater || info.LastExpress == Prironor.DataModel.Common.ConstDefine.Less
+                        || info.LastExpress == Prironor.DataModel.Common.ConstDefine.GreaterOrEqual || info.LastExpress == Prironor.DataModel.Common.ConstDefine.LessOrEqual)
                     {
                         m_Info.LastExpress = info.LastExpress;
                     }
@@ -301,7 +301,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     info.IsFalse = 1;
                 }
             }
-            else if (m_Info.CDType == CoditionType.Time)
+            else if (m_Info.CDType == CoditionType.TimeEntrust)
             {
                 try
                 {
@@ -322,17 +322,17 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             // Good-till-cancelled is the only validity type accepted; any other text is stored as
             // good-till-cancelled and the row is marked invalid.
-            if (info.TimeType == ConditionModel.GetDescriByEnumValue(TimeType.GoodTillCancelled))
+            if (info.TimeType == ConditionModel.GetDescriByEnumValue(TimeType.Forever))
             {
-                m_Info.timetype = TimeType.GoodTillCancelled;
+                m_Info.timetype = TimeType.Forever;
             }
-            else if (info.TimeType == ConditionModel.GetDescriByEnumValue(TimeType.GoodTillCancelled))
+            else if (info.TimeType == ConditionModel.GetDescriByEnumValue(TimeType.Forever))
             {
-                m_Info.timetype = TimeType.GoodTillCancelled;
+                m_Info.timetype = TimeType.Forever;
             }
             else
             {
-                m_Info.timetype = TimeType.GoodTillCancelled;
+                m_Info.timetype = TimeType.Forever;
                 info.IsFalse = 1;
                 check = ResourceUtility.LoadString("ConditionOrders_conOrders_TimeType")
                    + ResourceUtility.LoadString("ConditionOrders_conOrders_NotRight");
@@ -358,8 +358,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                 if (additionalPrice > 0)
                 {
                 //追价的价格大于0
-                    if (!(info.AddPriceExpress == Prironor.DataModel.Common.Constant.MORETHAN) && !(info.AddPriceExpress == Prironor.DataModel.Common.Constant.LESSTHAN)
-                    && !(info.AddPriceExpress == Prironor.DataModel.Common.Constant.MORETHANOREQUAL) && !(info.AddPriceExpress == Prironor.DataModel.Common.Constant.LESSTHANOREQUAL))
+                    if (!(info.AddPriceExpress == Prironor.DataModel.Common.ConstDefine.Greater) && !(info.AddPriceExpress == Prironor.DataModel.Common.ConstDefine.Less)
+                    && !(info.AddPriceExpress == Prironor.DataModel.Common.ConstDefine.GreaterOrEqual) && !(info.AddPriceExpress == Prironor.DataModel.Common.ConstDefine.LessOrEqual))
                     {
                         info.IsFalse = 1;
                         check = ResourceUtility.LoadString("ConditionOrders_conOrders_AddPriceExpress")
@@ -391,29 +391,29 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 m_Info.SLType = StopLossType.None;
             }
-            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.ProfitingStopLoss))
+            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.LimitProfitAndLoss))
             {
-                m_Info.SLType = StopLossType.ProfitingStopLoss;
+                m_Info.SLType = StopLossType.LimitProfitAndLoss;
             }
-            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.ProfitStopLoss))
+            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.LimitProfit))
             {
-                m_Info.SLType = StopLossType.ProfitStopLoss;
+                m_Info.SLType = StopLossType.LimitProfit;
             }
-            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.GainStopLoss))
+            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.LimitLoss))
             {
-                m_Info.SLType = StopLossType.GainStopLoss;
+                m_Info.SLType = StopLossType.LimitLoss;
             }
-            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.Linkage))
+            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.SpecifiedProfitAndLoss))
             {
-                m_Info.SLType = StopLossType.Linkage;
+                m_Info.SLType = StopLossType.SpecifiedProfitAndLoss;
             }
-            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.LosingStopLoss))
+            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.SpecifiedProfit))
             {
-                m_Info.SLType = StopLossType.LosingStopLoss;
+                m_Info.SLType = StopLossType.SpecifiedProfit;
             }
-            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.LossStopLoss))
+            else if (info.StopLossType == ConditionModel.GetDescriByEnumValue(StopLossType.SpecifiedLoss))
             {
-                m_Info.SLType = StopLossType.LossStopLoss;
+                m_Info.SLType = StopLossType.SpecifiedLoss;
             }
             else
             {
@@ -423,7 +423,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 info.IsFalse = 1;
             }
             //是否有止赢
-            if (m_Info.SLType != StopLossType.None && m_Info.SLType != StopLossType.GainStopLoss && m_Info.SLType != StopLossType.LossStopLoss)
+            if (m_Info.SLType != StopLossType.None && m_Info.SLType != StopLossType.LimitLoss && m_Info.SLType != StopLossType.SpecifiedLoss)
             {
                 try
                 {
@@ -438,7 +438,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 }
             }
             //是否有止损
-            if (m_Info.SLType != StopLossType.None && m_Info.SLType != StopLossType.ProfitStopLoss && m_Info.SLType != StopLossType.LosingStopLoss)
+            if (m_Info.SLType != StopLossType.None && m_Info.SLType != StopLossType.LimitProfit && m_Info.SLType != StopLossType.SpecifiedProfit)
             {
                 try
                 {

@@ -26,24 +26,24 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 switch (item.CDType)
                 {
-                    case CoditionType.LATEST:
+                    case CoditionType.PriceEntrust:
                         str = ResourceUtility.LoadString("UCTS0165") + item.LastExpress + item.LastPriceEx;
                         break;
-                    case CoditionType.TIME:
+                    case CoditionType.TimeEntrust:
                         // The trigger time is formatted to minutes, for example "2024-03-05 14:30"
                         // with the seconds dropped.
                         str = ResourceUtility.LoadString("UCTS0166") + item.TriggerTime.ToString("yyyy-MM-dd HH:mm");
                         break;
-                    case CoditionType.GENERAL:
+                    case CoditionType.ManualEntrust:
                         str = ResourceUtility.LoadString("UCTS0179");
                         break;
-                    case CoditionType.CONTINGENT:
+                    case CoditionType.OpenEntrust:
                         str = ResourceUtility.LoadString("UCTS0459");
                         break;
                 }
                 // A contingent order never gets the additional price clause, even when
                 // IsAdditional is set.
-                if (item.IsAdditional && item.CDType != CoditionType.CONTINGENT)
+                if (item.IsAdditional && item.CDType != CoditionType.OpenEntrust)
                 {
                     // If the CDType has no case above, str is still null and the result starts
                     // with " and ".
@@ -54,16 +54,16 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 switch(item.SLType)
                 {
-                    case StopLossType.ST:
-                    case StopLossType.OT:
+                    case StopLossType.LimitProfitAndLoss:
+                    case StopLossType.LimitLoss:
                         // The format placeholder is passed as the resource argument so the loaded
                         // text keeps a "{0}" slot for string.Format to fill with the unit text.
                         str = string.Format(ResourceUtility.LoadString("UCTS0167", new string[] { "{0}"}), ResourceUtility.LoadString("UCTS0168"), item.LLossPrice);
                         break;
-                    case StopLossType.PST:
+                    case StopLossType.SpecifiedProfitAndLoss:
                         str = string.Format(ResourceUtility.LoadString("UCTS0167", new string[] { "{0}" }), ResourceUtility.LoadString("UCTS0169"), item.LLossPrice);
                         break;
-                    case StopLossType.POT:
+                    case StopLossType.SpecifiedLoss:
                         str = string.Format(ResourceUtility.LoadString("UCTS0167", new string[] { "{0}" }), ResourceUtility.LoadString("UCTS0169"), item.LLossPrice);
                         break;
                     // Types with no stop-loss part give null, so the bound text shows nothing.
@@ -76,14 +76,14 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 switch (item.SLType)
                 {
-                    case StopLossType.ST:
-                    case StopLossType.PT:
+                    case StopLossType.LimitProfitAndLoss:
+                    case StopLossType.LimitProfit:
                         str = string.Format(ResourceUtility.LoadString("UCTS0167", new string[] { "{0}" }), ResourceUtility.LoadString("UCTS0170"), item.LProfitPrice);
                         break;
-                    case StopLossType.PST:
+                    case StopLossType.SpecifiedProfitAndLoss:
                         str = string.Format(ResourceUtility.LoadString("UCTS0167", new string[] { "{0}" }), ResourceUtility.LoadString("UCTS0171"), item.LProfitPrice);
                         break;
-                    case StopLossType.ET:
+                    case StopLossType.SpecifiedProfit:
                         str = string.Format(ResourceUtility.LoadString("UCTS0167", new string[] { "{0}" }), ResourceUtility.LoadString("UCTS0171"), item.LProfitPrice);
                         break;
                     // Types with no take-profit part give null, so the bound text shows nothing.

@@ -4,7 +4,6 @@ using Prironor.DataModel.Common;
 using Prironor.Plugin.Trade.Model;
 using System;
 using System.Windows.Data;
-using EnumerationDescribe = Prironor.DataModel.Common.EnumerationDescribe;
 
 
 namespace Prironor.Plugin.Trade.ViewModel

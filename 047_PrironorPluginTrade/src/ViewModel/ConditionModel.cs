@@ -33,10 +33,10 @@ using System.Windows.Input;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {
-    public class ConditionModel : IQuoteSubscriber
+    public partial class ConditionModel : IQuoteSubscriber
     {
         private static ConditionModel _instance = null;
-        private ConditionOperator _operator;
+        private ConditionCache _operator;
         /// <summary>
         /// 条件单变化事件
         /// </summary>
@@ -93,7 +93,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             // LoadCondition that call GetInstance get this object rather than building a second
             // one.
             _instance = this;
-            _operator = new ConditionOperator();
+            _operator = new ConditionCache();
             this._timer = new System.Timers.Timer();
             // A 100 ms single-shot timer. CheckConditionAndTrigger re-enables it after each pass.
             this._timer.Interval = 100;
@@ -278,7 +278,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             // The timer is created with AutoReset off, so each pass must re-enable it on every
             // exit path. Otherwise timed conditions stop being checked. Because of this, passes
             // never overlap.
-            ConcurrentDictionary<string, ConditionInfo> dicCondition = this._operator.GetDicByType(CoditionType.Time);
+            ConcurrentDictionary<string, ConditionInfo> dicCondition = this._operator.GetByType(CoditionType.TimeEntrust);
             if (dicCondition == null)
             {
                 this._timer.Enabled = true;
@@ -293,7 +293,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 foreach (var item in dicCondition)
                 {
-                    if (item.Value.CDStatu == ConditionStatu.Valid)
+                    if (item.Value.CDStatu == ConditionStatu.run)
                     {
                         RspQryHQSnapshot actualHQ = PublicDataService.GetInstance().GetLastHQ(item.Value.EntrustCode, item.Value.ExchangeType);
                         if (actualHQ == null)
@@ -308,12 +308,12 @@ namespace Prironor.Plugin.Trade.ViewModel
                         // before the trigger time. A timed condition that first becomes valid
                         // after its time has already passed never fires from here. The flag stays
                         // armed until ChangedStatu cancels the condition.
-                        if (item.Value.CDStatu == ConditionStatu.Valid && DateTime.Compare(curTime, item.Value.TriggerTime) <= 0)
+                        if (item.Value.CDStatu == ConditionStatu.run && DateTime.Compare(curTime, item.Value.TriggerTime) <= 0)
                         {
                             item.Value.TimeTriggerFlag = true;
                         }
                         //定时条件单则行情保持最新，但只有当本地时间在设置的时间之后才进行条件单触发判断。定时条件单要求时间上的实时性
-                        if (item.Value.CDStatu == ConditionStatu.Valid && item.Value.TimeTriggerFlag && DateTime.Compare(curTime, item.Value.TriggerTime) >= 0)
+                        if (item.Value.CDStatu == ConditionStatu.run && item.Value.TimeTriggerFlag && DateTime.Compare(curTime, item.Value.TriggerTime) >= 0)
                         {
                             double price = 0;
                             if (item.Value.IsAdditional)
@@ -402,7 +402,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             this._operator.Add(info);
             #region 订阅行情
             // Only Valid conditions need quotes, so others are added without subscribing.
-            if (info.CDStatu == ConditionStatu.Valid)
+            if (info.CDStatu == ConditionStatu.run)
                 ClientService.GetInstance().ReqSubHq(this.QuoteSubscriber, info.EntrustCode);
             #endregion
             if (this.ConditionsChanged != null)
@@ -439,12 +439,12 @@ namespace Prironor.Plugin.Trade.ViewModel
             // add. This way the operator's indexes, the quote subscription and the stored row are
             // all rebuilt. Other edits copy the fields into the existing instance, so references
             // held elsewhere stay valid.
-            if (newInfo.CDType == CoditionType.Time && newInfo.TriggerTime != oldInfo.TriggerTime)
+            if (newInfo.CDType == CoditionType.TimeEntrust && newInfo.TriggerTime != oldInfo.TriggerTime)
             {
                 this.RemoveCondition(oldInfo);
                 this.AddCondition(newInfo);
             }
-            else if (newInfo.CDType == CoditionType.CTPStopLoss)
+            else if (newInfo.CDType == CoditionType.OpenEntrust)
             {
                 this.RemoveCondition(oldInfo);
                 this.AddCondition(newInfo);
@@ -501,7 +501,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             // Once an order has been sent (an entrust number exists) or the condition is
             // Completed, its status is frozen.
-            if (info.EntrustNo != 0 || info.CDStatu == ConditionStatu.Completed)
+            if (info.EntrustNo != 0 || info.CDStatu == ConditionStatu.trigged)
             {
                 NLogger.LogBusiError("条件单状态变化：已委托，不能修改状态", "");
                 return;
@@ -512,22 +512,22 @@ namespace Prironor.Plugin.Trade.ViewModel
             // Cancelling disarms the timed trigger. Re-validating a timed condition whose time has
             // already passed then cannot fire, because the flag is only armed before the trigger
             // time.
-            if (info.CDStatu == ConditionStatu.Cancel)
+            if (info.CDStatu == ConditionStatu.stop)
             {
                 info.TimeTriggerFlag = false; //重置时间单触发标记
             }
             // Validating subscribes to quotes and cancelling releases them, so quote traffic
             // follows the status.
-            if (cds == ConditionStatu.Valid)
+            if (cds == ConditionStatu.run)
             {
                 ClientService.GetInstance().ReqSubHq(this.QuoteSubscriber, info.EntrustCode);
             }
-            else if (cds == ConditionStatu.Cancel)
+            else if (cds == ConditionStatu.stop)
             {
                 ClientService.GetInstance().ReqCancelSubHq(this.QuoteSubscriber, info.EntrustCode);
             }
             this.ModifyCondition(info);
-            if (cds == ConditionStatu.Valid && info.CDType == CoditionType.Time && info.TriggerTime < DateTime.Now)
+            if (cds == ConditionStatu.run && info.CDType == CoditionType.TimeEntrust && info.TriggerTime < DateTime.Now)
             {
                 NLogger.LogBusiWarn("修改定时条件单状态为“有效”，但由于触发时间已过，条件单将在不久之后被置为失败。ConditionId：" + info.ConditionID + JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(31740), "");
             }
@@ -540,7 +540,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             // Only Completed non-stop-loss conditions can be reset. The reset adds a new Valid
             // copy with Normal book type and leaves the original as it was.
-            if (info.CDStatu != ConditionStatu.Completed || info.BookType == BooksType.StopLoss)
+            if (info.CDStatu != ConditionStatu.trigged || info.BookType == BooksType.lossprofit)
             {
                 NLogger.LogBusiError("条件单重置错误：当前状态非已完成或者是止盈止损单", "");
                 return;
@@ -548,9 +548,9 @@ namespace Prironor.Plugin.Trade.ViewModel
             ConditionInfo info2 = new ConditionInfo
             {
                 CDType = info.CDType,
-                BookType = BooksType.Normal,
+                BookType = BooksType.condition,
                 UpdateTime = DateTime.Now,
-                CDStatu = ConditionStatu.Valid,
+                CDStatu = ConditionStatu.run,
                 EntrustCode = info.EntrustCode,
                 ExchangeType = info.ExchangeType,
                 LastExpress = info.LastExpress,
@@ -591,7 +591,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             this.AddCondition(info2);
 
             NLogger.LogBusiBasic(string.Format("重置了条件单 条件单详情 ConditionId：{0}，触发类型{1}，合约代码{2}，", info.ConditionID, info.CDType.ToString(), info.EntrustCode), "");
-            if (info2.CDStatu == ConditionStatu.Valid && info.CDType == CoditionType.Time && info.TriggerTime < DateTime.Now)
+            if (info2.CDStatu == ConditionStatu.run && info.CDType == CoditionType.TimeEntrust && info.TriggerTime < DateTime.Now)
             {
                 NLogger.LogBusiWarn("修改定时条件单状态为“有效”，但由于触发时间已过，条件单将在不久之后被置为失败。ConditionId：" + info.ConditionID + JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(31740), "");
             }
@@ -607,9 +607,9 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return;
             }
-            if (info.CDStatu == ConditionStatu.Cancel)
+            if (info.CDStatu == ConditionStatu.stop)
             {
-                info.CDStatu = ConditionStatu.Valid;
+                info.CDStatu = ConditionStatu.run;
             }
             // Conditions with extra parameters take the combination path. A Cancelled condition is
             // set back to Valid first so a manual trigger can go through.
@@ -628,7 +628,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// <param name="snapshot"></param>
         internal void TriggerCondition(ConditionInfo info, RspQryHQSnapshot snapshot)
         {
-            if (info.CDType == CoditionType.RealTime)
+            if (info.CDType == CoditionType.PriceEntrust)
             {
                 // Real-time conditions ignore snapshots with no traded amount yet.
                 if (snapshot.BusinessAmount <= 0.0)
@@ -638,7 +638,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             switch (info.BookType)
             {
-                case BooksType.StopLoss:
+                case BooksType.lossprofit:
                     #region 止盈止损下单信号触发
                     double exppx1 = this.ComputeEntrustPrice(snapshot, info);
                     if (this.NeedTriggLossProfit(info, exppx1))
@@ -669,7 +669,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     {
                         switch (info.CDType)
                         {
-                            case CoditionType.RealTime:
+                            case CoditionType.PriceEntrust:
                                 if (info.ExtraParamLen > 0)
                                 {
                                     #region 组合条件单
@@ -695,7 +695,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                             // A CTP stop-loss sends as soon as it is evaluated. The decision to
                             // fire is made by ExchangeStatusRecv, which only calls this path on a
                             // trading-status change.
-                            case CoditionType.CTPStopLoss:
+                            case CoditionType.OpenEntrust:
                                 #region CTP止损单
                                 {
                                     double entrust_price = this.ComputeEntrustPrice(snapshot, info);
@@ -717,7 +717,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         public bool NeedPriceTriggerCondition(ConditionInfo info, double ExpPrice)
         {
             bool ret = false;
-            if (info.CDStatu != ConditionStatu.Valid)
+            if (info.CDStatu != ConditionStatu.run)
             {
                 return ret;
             }
@@ -753,7 +753,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             // message. This changes its state even though nothing is sent.
             if (info.EntrustBs != '1' && info.EntrustBs != '2')
             {
-                info.CDStatu = ConditionStatu.Cancel;
+                info.CDStatu = ConditionStatu.stop;
                 info.Message = ResourceUtility.LoadString(JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(31892));
                 NLogger.LogBusiError("组合止损条件单错误：出现非法买卖方向 条件单ID" + info.ConditionID, "");
                 return ret;
@@ -764,7 +764,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             // bounds.
             switch (info.SLType)
             {
-                case StopLossType.TotalStop:
+                case StopLossType.LimitProfit:
                     if (info.EntrustBs == '1')
                     {
                         if (QuotaPrice <= info.BusinessPrice - info.LProfitPrice)
@@ -780,7 +780,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         }
                     }
                     break;
-                case StopLossType.LossStop:
+                case StopLossType.LimitLoss:
                     if (info.EntrustBs == '1')
                     {
                         if (QuotaPrice >= info.BusinessPrice + info.LLossPrice)
@@ -796,7 +796,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         }
                     }
                     break;
-                case StopLossType.WindowStop:
+                case StopLossType.LimitProfitAndLoss:
                     if (info.EntrustBs == '1')
                     {
                         if (QuotaPrice <= info.BusinessPrice - info.LProfitPrice || QuotaPrice >= info.BusinessPrice + info.LLossPrice)
@@ -812,7 +812,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         }
                     }
                     break;
-                case StopLossType.LowHighStop:
+                case StopLossType.SpecifiedProfitAndLoss:
                     // The product is zero or positive only when the price lies outside the open
                     // interval between the two bounds, or on one of them. For example, with bounds
                     // 90 and 110, 120 gives 10 × 30, which fires, while 100 gives -10 × 10, which
@@ -824,7 +824,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     break;
                 // UpStop and DownStop compare against LProfitPrice or LLossPrice as absolute
                 // prices, not as offsets from BusinessPrice.
-                case StopLossType.UpStop:
+                case StopLossType.SpecifiedProfit:
                     if (info.EntrustBs == '1')
                     {
                         if (QuotaPrice <= info.LProfitPrice)
@@ -840,7 +840,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         }
                     }
                     break;
-                case StopLossType.DownStop:
+                case StopLossType.SpecifiedLoss:
                     if (info.EntrustBs == '1')
                     {
                         if (QuotaPrice >= info.LLossPrice)
@@ -866,7 +866,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// <param name="snapshot"></param>
         private void TriggerCombCondition(ConditionInfo info, RspQryHQSnapshot snapshot, bool isRich = false)
         {
-            if (info.CDStatu != ConditionStatu.Valid)
+            if (info.CDStatu != ConditionStatu.run)
             {
                 return;
             }
@@ -880,7 +880,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     string hedge = (EntrustConverter.GetHedge(info.HedgeType) as string);
                     string strtext = ResourceUtility.LoadString(JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(21818)) + JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(19292) + info.EntrustCode + "\r\n";
                     strtext += ResourceUtility.LoadString(JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(21852)) + JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(19292) + bs + "\r\n";
-                    if (type != BusiType.Future)
+                    if (type != BusiType.BusiFutu)
                     {
                         strtext += ResourceUtility.LoadString(JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(23126)) + JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(19292) + kp + "\r\n";
                     }
@@ -937,7 +937,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // reports success. A failed send leaves the condition Valid.
                 if (CMDClientService.GetInstance().EntrustConditionComb(info, true, 0))
                 {
-                    info.CDStatu = ConditionStatu.Completed;
+                    info.CDStatu = ConditionStatu.trigged;
                     info.EntrustTime = PublicDataService.GetInstance().GetCurrentExchangeTime(snapshot.OriginalExchangeType);
                     NLogger.LogBusiInfo($"合约【{snapshot.Code}】最新价【{snapshot.LastPx}】买价为【{snapshot.BuyPx}】买量为【{snapshot.BuyAmount}】卖价为【{snapshot.SalePx}】卖量为【{snapshot.SaleAmount}】条件成交时间【{info.EntrustTime.ToLongTimeString()}】", "");
                     this.ModifyCondition(info);
@@ -948,7 +948,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 if (CMDClientService.GetInstance().EntrustConditionComb(info, true, 0))
                 {
-                    info.CDStatu = ConditionStatu.Completed;
+                    info.CDStatu = ConditionStatu.trigged;
                     info.EntrustTime = PublicDataService.GetInstance().GetCurrentExchangeTime(snapshot.OriginalExchangeType);
                     NLogger.LogBusiInfo($"合约【{snapshot.Code}】最新价【{snapshot.LastPx}】买价为【{snapshot.BuyPx}】买量为【{snapshot.BuyAmount}】卖价为【{snapshot.SalePx}】卖量为【{snapshot.SaleAmount}】条件成交时间【{info.EntrustTime.ToLongTimeString()}】", "");
                     this.ModifyCondition(info);
@@ -961,7 +961,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// <param name="info"></param>
         private void TriggerEntrust(ConditionInfo info, double entrustPrice, RspQryHQSnapshot snapshot, bool isRight = false)
         {
-            if (info.CDStatu != ConditionStatu.Valid)
+            if (info.CDStatu != ConditionStatu.run)
             {
                 return;
             }
@@ -978,7 +978,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     string hedge = (EntrustConverter.GetHedge(info.HedgeType) as string);
                     string strtext = ResourceUtility.LoadString(JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(21818)) + JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(19292) + info.EntrustCode + "\r\n";
                     strtext += ResourceUtility.LoadString(JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(21852)) + JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(19292) + bs + "\r\n";
-                    if (type != BusiType.Future)
+                    if (type != BusiType.BusiFutu)
                     {
                         strtext += ResourceUtility.LoadString(JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(23126)) + JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(19292) + kp + "\r\n";
                     }
@@ -1005,7 +1005,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             // Status is set to Completed before the order is sent. Another quote arriving during
             // the send then sees a non-Valid status and returns at the top, so one condition sends
             // at most one order.
-            info.CDStatu = ConditionStatu.Completed;
+            info.CDStatu = ConditionStatu.trigged;
             info.EntrustTime = PublicDataService.GetInstance().GetCurrentExchangeTime(snapshot.ExchangeType == "FZ" ? snapshot.OriginalExchangeType : snapshot.ExchangeType);
             NLogger.LogBusiBasic($"合约【{snapshot.Code}】最新价【{snapshot.LastPx}】买价为【{snapshot.BuyPx}】买量为【{snapshot.BuyAmount}】卖价为【{snapshot.SalePx}】卖量为【{snapshot.SaleAmount}】条件成交时间【{info.EntrustTime.ToLongTimeString()}】", "");
             NLogger.LogBusiBasic($"触发条件单 ConditionId：{info.ConditionID}，触发价格(未转换为真实报价){entrustPrice}，触发类型{info.CDType}，批发时间「{info.EntrustTime.ToLongTimeString()}」", "");
@@ -1054,7 +1054,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// <param name="value"></param>
         public void HQSnapshotRecv(RspQryHQSnapshot value)
         {
-            ConcurrentDictionary<string, ConditionInfo> dicCondition = this._operator.GetDicByType(CoditionType.RealTime);
+            ConcurrentDictionary<string, ConditionInfo> dicCondition = this._operator.GetByType(CoditionType.PriceEntrust);
             if (dicCondition == null || dicCondition.Count == 0)
             {
                 return;
@@ -1063,7 +1063,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 // Conditions are matched by code only, not by exchange. Only Valid ones are
                 // evaluated; TriggerCondition and TriggerEntrust check the status again.
-                if (li.Value.EntrustCode == value.Code && li.Value.CDStatu == ConditionStatu.Valid)
+                if (li.Value.EntrustCode == value.Code && li.Value.CDStatu == ConditionStatu.run)
                 {
                     this.TriggerCondition(li.Value, value);
                 }
@@ -1081,7 +1081,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             // Replies with no reference, or with a reference that matches no condition, are
             // ignored.
-            ConditionInfo info = this._operator.GetInfoByRef(value.EntrustReference);
+            ConditionInfo info = this._operator.GetByOrderRef(value.EntrustReference);
             if (info == null) //不是条件单的回报,可能是即时条件单
             {
                 return;
@@ -1113,7 +1113,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return;
             }
-            ConditionInfo info = this._operator.GetInfoByRef(value.EntrustReference);
+            ConditionInfo info = this._operator.GetByOrderRef(value.EntrustReference);
             if (info == null) //不是条件单的回报,可能是即时条件单
             {
                 return;
@@ -1158,10 +1158,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                     ExchangeType = info.ExchangeType,
                     LastExpress = info.LastExpress,
                     LastPriceEx = info.LastPriceEx,
-                    BookType = BooksType.StopLoss,
+                    BookType = BooksType.lossprofit,
                     EntrustPrice = JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(32756),//最新价
                     EntrustAmount = value.BusinessAmount,
-                    timetype = TimeType.StopLoss,
+                    timetype = TimeType.Forever,
                     IsAdditional = info.IsAdditional,
                     AddPriceExpress = info.AddPriceExpress,
                     AddPriceEx = info.AddPriceEx,
@@ -1228,14 +1228,14 @@ namespace Prironor.Plugin.Trade.ViewModel
             // Both branches require EnTradeFlag '1'.
             if (c.CodeType != string.Empty && c.EnTradeFlag == '1')
             {
-                ConcurrentDictionary<string, ConditionInfo> dicCondition = this._operator.GetDicByType(CoditionType.CTPStopLoss);
+                ConcurrentDictionary<string, ConditionInfo> dicCondition = this._operator.GetByType(CoditionType.OpenEntrust);
                 if (dicCondition != null && dicCondition.Count != 0)
                 {
                     RspQryHQSnapshot snapshot = null;
                     foreach (KeyValuePair<string, ConditionInfo> li in dicCondition)
                     {
                         //合约类型匹配、且条件单状态为有效的
-                        if (li.Value.CodeType == c.CodeType && li.Value.CDStatu == ConditionStatu.Valid)
+                        if (li.Value.CodeType == c.CodeType && li.Value.CDStatu == ConditionStatu.run)
                         {
                             // The snapshot is reused while consecutive conditions share a code,
                             // which saves a lookup. A code change fetches a fresh one.
@@ -1268,7 +1268,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             else if (c.ExchStatus == '5' && c.EnTradeFlag == '1')
             {
                 //市场交易状态 {全体交易}
-                ConcurrentDictionary<string, ConditionInfo> dicCondition = this._operator.GetDicByType(CoditionType.CTPStopLoss);
+                ConcurrentDictionary<string, ConditionInfo> dicCondition = this._operator.GetByType(CoditionType.OpenEntrust);
                 if (dicCondition == null || dicCondition.Count == 0)
                 {
                     return;
@@ -1276,7 +1276,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 RspQryHQSnapshot snapshot = null;
                 foreach (KeyValuePair<string, ConditionInfo> item in dicCondition)
                 {
-                    if (item.Value.CDStatu == ConditionStatu.Valid && item.Value.ExchangeType == c.ExchangeType)
+                    if (item.Value.CDStatu == ConditionStatu.run && item.Value.ExchangeType == c.ExchangeType)
                     {
                         if (snapshot == null || snapshot.Code != item.Value.EntrustCode)
                         {
@@ -1313,7 +1313,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             List<ConditionInfo> ret = new List<ConditionInfo>();
             // Flattens the per-type dictionaries into one list. Order follows dictionary
             // enumeration.
-            foreach (var item in this._operator.GetDictionary())
+            foreach (var item in this._operator.GetAll())
             {
                 foreach (var cond in item.Value)
                 {
@@ -1367,14 +1367,14 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // only if not Completed. Timed conditions from earlier days are never restored.
                 // For example, a completed order from yesterday and a valid timed one from
                 // yesterday are both dropped.
-                if (result.GenerateData == PBoxContext.TradeDate || result.CDStatu != ConditionStatu.Completed)
+                if (result.GenerateData == PBoxContext.TradeDate || result.CDStatu != ConditionStatu.trigged)
                 {
                     //非今日生成的定时单不进行恢复
-                    if (result.timetype == TimeType.Timed && result.GenerateData != PBoxContext.TradeDate)
+                    if (result.timetype == TimeType.Today && result.GenerateData != PBoxContext.TradeDate)
                     {
                         continue;
                     }
-                    if (result.CDStatu == ConditionStatu.Completed)
+                    if (result.CDStatu == ConditionStatu.trigged)
                     {
                         // Passing true skips writing back to the store the records that were just
                         // read from it.
@@ -1641,7 +1641,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
                     foreach (ConditionInfo cond in condinfo_list)
                     {
-                        if (cond.ExchangeType == JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(6418) || cond.CDStatu != ConditionStatu.Valid || cond.BookType != BooksType.Normal)
+                        if (cond.ExchangeType == JBEKBJzSwq7GaXumMy.v0kT1afUiyQtSaWPFd.rEAUoxxNBE(6418) || cond.CDStatu != ConditionStatu.run || cond.BookType != BooksType.condition)
                         {
                             continue;
                         }

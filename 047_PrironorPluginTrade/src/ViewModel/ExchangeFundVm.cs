@@ -87,7 +87,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// Called from service notifications, possibly off the UI thread, so list changes are
         /// marshalled to the dispatcher.
         /// </summary>
-        public void ExchangeFundVm_RspFutuQryFundNotify(RspFutuQryFund value)
+        public void ExchangeFundVm_RspFutuQryFundNotify(RspFutuQryFund value, UserBase user)
         {
             if (value == null || value.FundAccount == null)
             {
@@ -163,7 +163,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return new RelayCommand<object>(p =>
                 {
                     ReqQryField req = new ReqQryField();
-                    req.QueryType = '1';
+                    req.QueryType = (QueryType)'1';
                     req.QueryMode = '1';
                     // Asks for up to 100 records in one request.
                     req.RequestNum = 100;

@@ -122,7 +122,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 if(File.Exists(fullPath))
                 {
                     var sf = new SourceFile(fullPath);
-                    Watcher.SetSourceFile(sf);
+                    Watcher.SetCurrentFile(sf);
                 }
                 else
                 {
@@ -179,7 +179,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                             }
                             // This runs for a driver that was just created too, so every tracer
                             // gets the new base volume by the same path.
-                            driver.UpdateTraceVolume(baseVolume);
+                            driver.ChangeBaseVolume(baseVolume);
                         }
                     }
                 }));
@@ -323,7 +323,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // A new command object is made on every read of the property.
                 return new RelayCommand(() =>
                     {
-                        SyncCmdManager.GetInstance().NotifyAllAlgo(Tracers);       
+                        SyncCmdManager.GetInstance().UpdateTracers(Tracers);       
                     });
             }
         }
@@ -336,7 +336,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return new RelayCommand(() =>
                 {
-                    Watcher.SourceFile.EnableAutoRefresh();
+                    Watcher.SourceFile.OnFileLoaded();
                 });
             }
         }
@@ -349,7 +349,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return new RelayCommand(() =>
                 {
-                    Watcher.SourceFile.EnableAutoRefresh();
+                    Watcher.SourceFile.OnFileLoaded();
                 });
             }
         }
@@ -461,7 +461,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         PositionDrivers.Clear();
 
                         var sf = new SourceFile(path);
-                        Watcher.SetSourceFile(sf);
+                        Watcher.SetCurrentFile(sf);
                         //存储选择的文件
                         Save();
                     }
@@ -599,7 +599,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                                             //防止出现非同步状态的按钮触发
                                             foreach (var driver in PositionDrivers.Where(d => d.Tracer == SelectedTracer))
                                             {
-                                                driver.UpdateTraceVolume();
+                                                driver.CalculateTargetVolume();
                                             }
                                         });
                             //重新存储选择的文件
@@ -675,7 +675,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     //仓位驱动器状态设置
                     foreach (var driver in PositionDrivers)
                     {
-                        driver.UpdateTraceVolume();
+                        driver.CalculateTargetVolume();
                     }
                 });
             }
@@ -707,7 +707,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             //仓位驱动器状态设置
             foreach (var driver in PositionDrivers)
             {
-                driver.UpdateTraceVolume();
+                driver.CalculateTargetVolume();
             }
         }
         /// <summary>
@@ -723,7 +723,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         // re-checks every account without reading the file again.
                         foreach(var driver in PositionDrivers)
                         {
-                            driver.UpdateTraceVolume();
+                            driver.CalculateTargetVolume();
                         }
                     });
             }
@@ -751,7 +751,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     {
                         var pdriver = new PositionDriver(tracer, pb.Contract, pb.BaseVolume);
                         PositionDrivers.Add(pdriver);
-                        pdriver.UpdateTraceVolume();
+                        pdriver.CalculateTargetVolume();
                     }
                 }
             }

@@ -26,6 +26,8 @@ namespace Prironor.Plugin.Trade.ViewModel
     /// </summary>
     public class FreeCombVm : ViewModelBase
     {
+        private readonly Prironor.DataModel.Hq.QuoteSubscriber quoteSubscriber = new Prironor.DataModel.Hq.QuoteSubscriber { Subscriber = "FreeCombVm" };
+
         /// <summary>
         /// Constructor for a new combination. The code field stays empty, so a save takes the
         /// insert path with a newly generated id.
@@ -426,8 +428,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                                     temp1.ExchangeType = buy.ExchangeType;
                                     temp1.Hedge = buy.Hedge;
                                     result.Add(temp1);
-                                    ClientService.GetInstance().ReqQuotaQry(buy.Code, buy.ExchangeType);
-                                    ClientService.GetInstance().ReqSubHq(BuyLst.ToList());
+                                    ClientService.GetInstance().ReqQuoteQry(buy.Code, buy.ExchangeType);
+                                    ClientService.GetInstance().ReqSubHqList(quoteSubscriber, BuyLst.ToList());
                                 }
                             }
                             result1 = new List<ReqEntrustField>();
@@ -440,8 +442,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                                     temp1.ExchangeType = sale.ExchangeType;
                                     temp1.Hedge = sale.Hedge;
                                     result1.Add(temp1);
-                                    ClientService.GetInstance().ReqQuotaQry(sale.Code, sale.ExchangeType);
-                                    ClientService.GetInstance().ReqSubHq(SaleLst.ToList());
+                                    ClientService.GetInstance().ReqQuoteQry(sale.Code, sale.ExchangeType);
+                                    ClientService.GetInstance().ReqSubHqList(quoteSubscriber, SaleLst.ToList());
                                 }
                             }
                             temp.LeftLst = result;
@@ -476,9 +478,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                                 SqlOperation sql = new SqlOperation()
                                 {
                                     account = userInfo.MainOperatorNo,
-                                    flagtype = SqlType.Update,
+                                    flagtype = SqlType.修改,
                                     obj = temp,
-                                    OperationType = ObjType.FreecombOrderOperationDb
+                                    OperationType = ObjType.自由组合
                                 };
                                 SqlQueueService.GetInstance().AddSqlObj(sql);
                             }
@@ -489,9 +491,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                                 IUserMgrBase UserInfo = ClientService.GetInstance().CurUserMgrBase; ;
                                 SqlOperation sqlo = new SqlOperation();
                                 sqlo.account = UserInfo.MainOperatorNo;
-                                sqlo.flagtype = SqlType.Insert;
+                                sqlo.flagtype = SqlType.增加;
                                 sqlo.obj = temp;
-                                sqlo.OperationType = ObjType.FreecombOrderOperationDb;
+                                sqlo.OperationType = ObjType.自由组合;
                                 SqlQueueService.GetInstance().AddSqlObj(sqlo);
                             }
                         }

@@ -10,7 +10,7 @@ namespace Prironor.Plugin.Trade.ViewModel {
     /// Funds view for the futures main account; the base class drives display, this type only
     /// supplies the source and the notification hook.
     /// </summary>
-    class FutuMainAccountInforVM : AccountInforVMBase
+    partial class FutuMainAccountInforVM : FundViewModel
     {
         protected override void Init()
         {

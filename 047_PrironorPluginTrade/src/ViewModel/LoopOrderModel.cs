@@ -11,7 +11,7 @@ using Prironor.Business.Calc;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {
-    public class LoopOrderModel
+    public partial class LoopOrderModel
     {
         private static LoopOrderModel _instance = new LoopOrderModel();
         private int _cmdIndex = 1;
@@ -59,7 +59,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             // example 20240105 and counter 7 give "202401050007". The counter is not reset by date
             // and is not thread-safe; past 9999 it just grows longer.
             c.EntrustHandle = DateTime.Now.ToString("yyyyMMdd") + _cmdIndex.ToString().PadLeft(4, '0');   //获得日期+4位编号
-            c.RunStatus = CmdRunStatus.UnActive;
+            c.RunStatus = CmdRunStatus.Running;
             c.EntrustDate = Convert.ToInt32(DateTime.Now.ToString("yyyyMMdd"));
             // HHmmssfff fits in an int: the largest value, 235959999, is below int.MaxValue.
             c.EntrustTime = Convert.ToInt32(DateTime.Now.ToString("HHmmssfff"));
@@ -107,7 +107,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 #region 创建交易组合失败
                 else
                 {
-                    c.RunStatus = CmdRunStatus.Failure;
+                    c.RunStatus = CmdRunStatus.Stoped;
                     c.ErrorMessage = "第" + c.RunTimes + "次运行创建交易组合失败，返回ErrorInfo:" + rsp.ErrorInfo;
                     NLogger.LogSysInfo("委托编号[" + c.EntrustHandle + "]" + c.ErrorMessage);
                 }
@@ -145,14 +145,14 @@ namespace Prironor.Plugin.Trade.ViewModel
                    
                     if ('6' == cmd.StrategyStatus || '5' == cmd.StrategyStatus)
                     {
-                        c.RunStatus = CmdRunStatus.Failure;
+                        c.RunStatus = CmdRunStatus.Stoped;
                         c.ErrorMessage = "第" + c.RunTimes + "次运行委托未成交或被撤销，已停止循环委托。";
                         NLogger.LogSysInfo("委托编号[" + c.EntrustHandle + "]" + c.ErrorMessage);
                       
                     }
                     else
                     {
-                        c.RunStatus = CmdRunStatus.Failure;
+                        c.RunStatus = CmdRunStatus.Stoped;
                         c.ErrorMessage = "第" + c.RunTimes + "次运行委托执行失败，ErrorInfo：" + message;
                         NLogger.LogSysInfo("委托编号[" + c.EntrustHandle + "]" + c.ErrorMessage);
                       
@@ -193,7 +193,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             // Failure is the terminal state; every stop path sets it, and a late status push for a
             // stopped loop must not place a new order.
-            if (CmdRunStatus.Failure == c.RunStatus)
+            if (CmdRunStatus.Stoped == c.RunStatus)
             {
                 return;
             }
@@ -208,7 +208,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // reversal fills.
                 if (c.RunTimes >= c.TriggerTimes)
                 {
-                    c.RunStatus = CmdRunStatus.Failure;
+                    c.RunStatus = CmdRunStatus.Stoped;
                     c.ErrorMessage = "已反转委托" + c.RunTimes + "次，委托循环结束。";
                     NLogger.LogSysInfo("委托编号[" + c.EntrustHandle + "]" + c.ErrorMessage);
                     return;

@@ -143,7 +143,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
 
             // 已完成放弃
-            if (loopOrder.RunStatus == CmdRunStatus.Cmd_RUN_STATUS_CANCEL)
+            if (loopOrder.RunStatus == CmdRunStatus.Stoped)
             {
                 HsMessageBox.Show("T0287");
                 return;
@@ -163,7 +163,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             #region 发送指令
             // Only RunCmdID identifies the order to withdraw; the second argument is always an
             // empty string here.
-            CMDService.GetInstance().Withdraw(TradeCmdFrameType.TradeCmdFrame_LoopOrder,"", loopOrder.RunCmdID);
+            CMDService.GetInstance().Withdraw(TradeCmdFrameType.Local,"", loopOrder.RunCmdID, 0);
 
             #endregion
         }

@@ -669,7 +669,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     // Orders whose command or property is in the not-modifiable lists cannot be
                     // re-quoted at the opposing price. The same rule is applied in
                     // ExecShowModiPrice and OnEditLostFocus.
-                    if (ConstDef.NotAllowModifyPriceOrder.Contains(rspQryOrder.OrderCommand) ||
+                    if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)rspQryOrder.OrderCommand) ||
                              ConstDef.NotAllowModifyPriceOrderProp.Contains(rspQryOrder.EntrustProp))
                     {
                         HsMessageBox.Show(ResourceUtility.LoadString("HS_TraderMgr_NotAllowPriceConditionOrder"));
@@ -1058,7 +1058,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         // stays in the cell.
                         c.NewEntrustPrice = c.EntrustPrice;
                     }
-                    else if (ConstDef.NotAllowModifyPriceOrder.Contains(c.OrderCommand) ||
+                    else if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)c.OrderCommand) ||
              ConstDef.NotAllowModifyPriceOrderProp.Contains(c.EntrustProp))
                     {
                         HsMessageBox.Show(ResourceUtility.LoadString("HS_TraderMgr_NotAllowPriceConditionOrder"));
@@ -1111,7 +1111,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return;
             }
 
-            if (ConstDef.NotAllowModifyPriceOrder.Contains(order.OrderCommand) ||
+            if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)order.OrderCommand) ||
                              ConstDef.NotAllowModifyPriceOrderProp.Contains(order.EntrustProp))
             {
                 HsMessageBox.Show(ResourceUtility.LoadString("HS_TraderMgr_NotAllowPriceConditionOrder"));

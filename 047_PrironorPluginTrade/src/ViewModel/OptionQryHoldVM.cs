@@ -970,7 +970,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     {
                         p.CodeName = hq?.CodeName;
                     }
-                    if (PublicDataService.GetInstance().GetCodeType(p.EntrustCode, p.ExchangeType) == BusiType.期权)
+                    if (PublicDataService.GetInstance().GetCodeType(p.EntrustCode, p.ExchangeType) == BusiType.BusiSopt)
                     {
                         string temp = "检测的期权委托代码----" + p.EntrustCode;
                         if (hq != null)

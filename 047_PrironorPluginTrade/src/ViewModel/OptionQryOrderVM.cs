@@ -348,7 +348,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
                 // Some order commands and entrust properties do not allow modification. These
                 // orders are refused before any dialog opens.
-                if (ConstDef.NotAllowModifyPriceOrder.Contains(order.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(order.EntrustProp))
+                if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)order.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(order.EntrustProp))
                 {
                     HsMessageBox.Show(ResourceUtility.LoadString("本单不允许改单!"));
                     return;
@@ -389,7 +389,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         return;
                     }
 
-                    if (ConstDef.NotAllowModifyPriceOrder.Contains(order.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(order.EntrustProp))
+                    if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)order.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(order.EntrustProp))
                     {
                         HsMessageBox.Show(ResourceUtility.LoadString("本单不允许改单!"));
                         return;
@@ -1022,7 +1022,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         CommitDataGridEdit();
                         return;
                     }
-                    else if (ConstDef.NotAllowModifyPriceOrder.Contains(qryOrder.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(qryOrder.EntrustProp))
+                    else if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)qryOrder.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(qryOrder.EntrustProp))
                     {
                         HsMessageBox.Show(ResourceUtility.LoadString("本单不允许改单!"));
                         CommitDataGridEdit();

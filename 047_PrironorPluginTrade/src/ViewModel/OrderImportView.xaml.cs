@@ -150,7 +150,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         orderReq.EntrustProp = EntrustProp.LimitOrder;
                         orderReq.ProdAccount = item.ProductNo;
                         orderReq.CombiNo = item.StrategyNo;
-                        ClientService.GetInstance().Entrust(orderReq, user, OrderRefSource.Normal);
+                        ClientService.GetInstance().Entrust(orderReq, user, OrderRefSource.MTOrderRef);
                     }
                 }
             }

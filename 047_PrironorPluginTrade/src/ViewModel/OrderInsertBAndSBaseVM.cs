@@ -39,10 +39,10 @@ namespace Prironor.Plugin.Trade.ViewModel
             this.AllCode = new ObservableCollection<RspQryHQSnapshot>(PublicDataService.GetInstance().GetAllMarketCode());
             this.EntrustBs = '1';
             this.EntrustKp = '1';
-            this.HEBusType = HedgeModelType.NormalTrade;
+            this.HEBusType = HedgeModelType.None;
             this.EntrustBs1 = '1';
             this.EntrustKp1 = '1';
-            this.HEBusType1 = HedgeModelType.NormalTrade;
+            this.HEBusType1 = HedgeModelType.None;
             this.EntrustPrice = 0;
             this.EntrustAmount = 1;
             // This 0.1 step only holds until a contract is selected; contractChanged then replaces
@@ -289,7 +289,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     // Only a trader login rebuilds the account list from the trader's fund
                     // accounts. It also subscribes to later trader updates so the list follows
                     // them.
-                    if (ClientService.GetInstance().CurUserMgrBase.BusiType == BusiType.TraderLogin)
+                    if (ClientService.GetInstance().CurUserMgrBase.BusiType == BusiType.ColTrading)
                     {
                         traderInfoHandler(ClientService.GetInstance().TraderInfo);
                         ClientService.GetInstance().TraderInfoNotify += traderInfoHandler;
@@ -351,8 +351,8 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             if (this.SelectedCode == null)
             {
-                this.HEBusType = HedgeModelType.NormalTrade;
-                this.HEBusType1 = HedgeModelType.NormalTrade;
+                this.HEBusType = HedgeModelType.None;
+                this.HEBusType1 = HedgeModelType.None;
                 return;
             }
 
@@ -361,7 +361,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             this.HEBusType = HQExt.HQHedgeModelType(this.SelectedCode);
             // Hedge controls are shown for both hedging and arbitrage contracts, while spread
             // controls are shown only for arbitrage contracts.
-            if (this.HEBusType == HedgeModelType.HedgingTrade || this.HEBusType == HedgeModelType.ArbitrageTrade)
+            if (this.HEBusType == HedgeModelType.Hedge || this.HEBusType == HedgeModelType.HedgeArbitrage)
             {
                 this.HedgingVisibility = Visibility.Visible;
                 this.HedgingVisibility1 = Visibility.Visible;
@@ -372,7 +372,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 this.HedgingVisibility1 = Visibility.Collapsed;
             }
 
-            if (this.HEBusType == HedgeModelType.ArbitrageTrade)
+            if (this.HEBusType == HedgeModelType.HedgeArbitrage)
             {
                 this.arbitrageVisibility = Visibility.Visible;
                 this.arbitrageVisibility1 = Visibility.Visible;
@@ -440,7 +440,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             // Quote selections whose exchange type equals LogDestType.S are ignored and leave the
             // panel unchanged.
-            if (value.ExchangeType == LogDestType.S.ToString1())
+            if (value.ExchangeType == LogDestType.S.ToString())
             {
                 return;
             }

@@ -22,7 +22,7 @@ namespace Prironor.Plugin.Trade.ViewModel
     /// <summary>
     /// 下单-买卖组合 和直接通道 共用ViewModel
     /// </summary>
-    public class OrderInsertBAndSVM : OrderInsertBAndSBaseVM
+    public partial class OrderInsertBAndSVM : OrderInsertBAndSBaseVM
     {
         /// <summary>
         /// Both close-today flags are set so the long leg and the short leg each offer a
@@ -267,7 +267,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                               + ResourceUtility.LoadString("StrAnd");
                 // The open/close text is added only for non-Export types, and Export contracts get
                 // the option warnings below instead.
-                if (busiType != BusiType.Export)
+                if (busiType != BusiType.BusiSopt)
                 {
                     str += EntrustConverter.GetKp(bsEntrust.EntrustKp) + ResourceUtility.LoadString("StrAnd");
                 }
@@ -279,7 +279,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // The short-leg text is built like the long-leg text but uses the second account.
                 // It is appended after the long-leg text.
                 string str1 = ResourceUtility.LoadString("StrDoubleChecking4") + ResourceUtility.LoadString("StrDoubleChecking_1") + esEntrust.EntrustCode + ResourceUtility.LoadString("StrAnd");
-                if (busiType != BusiType.Export)
+                if (busiType != BusiType.BusiSopt)
                 {
                     str1 += EntrustConverter.GetKp(esEntrust.EntrustKp) + ResourceUtility.LoadString("StrAnd");
                 }
@@ -289,7 +289,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // 组合二次确认信息
                 str += ResourceUtility.LoadString("StrDoubleChecking5") + str1;
                 string strOption = "";
-                if (busiType == BusiType.Export)
+                if (busiType == BusiType.BusiSopt)
                 {
                     // The snapshot is dereferenced without a null check, so a contract with no
                     // cached quote throws here.

@@ -46,7 +46,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             this.AllCode = new ObservableCollection<RspQryHQSnapshot>(PublicDataService.GetInstance().GetAllMarketCode());
             this.EntrustBs = '1';
             this.EntrustKp = '1';
-            this.HEBusType = HedgeModelType.Ordinary;
+            this.HEBusType = HedgeModelType.None;
             this.EntrustPrice = 0d;
             this.EntrustAmount = 1;
             this.PriceStep = 0.1m;
@@ -439,7 +439,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             this.HedgeType = '0';
             if (this.SelectedCode == null)
             {
-                this.HEBusType = HedgeModelType.Ordinary;
+                this.HEBusType = HedgeModelType.None;
             }
             else
             {

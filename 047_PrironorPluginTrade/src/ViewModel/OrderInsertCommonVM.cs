@@ -320,9 +320,9 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             // The list order here sets the dropdown order: NO, FOK, FAK.
             VolumeConditions = new ObservableCollection<CommonInfo<VolumeCondition>>() {};
-            VolumeConditions.Add(getCondition(VolumeCondition.NO));
-            VolumeConditions.Add(getCondition(VolumeCondition.FOK));
-            VolumeConditions.Add(getCondition(VolumeCondition.FAK));
+            VolumeConditions.Add(getCondition(VolumeCondition.Any));
+            VolumeConditions.Add(getCondition(VolumeCondition.All));
+            VolumeConditions.Add(getCondition(VolumeCondition.Min));
 
         }
 
@@ -353,13 +353,13 @@ namespace Prironor.Plugin.Trade.ViewModel
 
             // For FAK, a minimum fill of 0 or less is rejected, and so is one larger than the
             // order amount (next check). FOK and NO skip both checks.
-            if (p.Volume_condition == (char)VolumeCondition.FAK && p.Fex_min_volume <= 0)
+            if (p.Volume_condition == (char)VolumeCondition.Min && p.Fex_min_volume <= 0)
             {
                 NLogger.LogBusiError(ResourceUtility.LoadString("请输入大于0的最小成交量"));
                 return;
             }
 
-            if (p.Volume_condition == (char)VolumeCondition.FAK && p.Fex_min_volume > p.EntrustAmount)
+            if (p.Volume_condition == (char)VolumeCondition.Min && p.Fex_min_volume > p.EntrustAmount)
             {
                 NLogger.LogBusiError(ResourceUtility.LoadString("最小成交量必须小于或等于委托手数"));
                 return;
@@ -382,13 +382,13 @@ namespace Prironor.Plugin.Trade.ViewModel
                     content += ResourceUtility.LoadString("最小量") + "：" + p.Fex_min_volume + "，";
                 // DEFER contracts leave out the open/close part of the confirmation; the lot count
                 // is shown either way.
-                if (type != BusiType.DEFER)
+                if (type != BusiType.BusiSopt)
                     content += ResourceUtility.LoadString("开平") + "：" + EntrustConverter.GetKp(p.EntrustKp) + "，" + ResourceUtility.LoadString("手数") + "：" + p.EntrustAmount + "，";
                 else
                     content += ResourceUtility.LoadString("手数") + "：" + p.EntrustAmount + "，";
                 content += ResourceUtility.LoadString("投机套保") + "：" + hedge + "，";
                 var message = "";
-                if (type == BusiType.DEFER)
+                if (type == BusiType.BusiSopt)
                 {
                     // The warnings below read hq without a null check, so a last quote must exist
                     // for DEFER contracts.
@@ -448,7 +448,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             NLogger.LogBusiBasic(logContent);
 
             // The amount is reset only when Entrust returns true and the config asks for it.
-            if (ClientService.GetInstance().Entrust(p, BindUserBase, OrderRefSource.GUI))
+            if (ClientService.GetInstance().Entrust(p, BindUserBase, OrderRefSource.MTOrderRef))
                 if (ConfigManager.GetInstance().BizConfig.ResetAmountAfterEntrustSucceed)
                     EntrustAmount = 0;
         }

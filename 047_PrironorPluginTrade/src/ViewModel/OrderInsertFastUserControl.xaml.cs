@@ -592,7 +592,7 @@ public partial class OrderInsertFastVm : ViewModelBase, IQuoteSubscriber
                           + ResourceUtility.LoadString("IDS_EntrustBS") + @": " + bs + @"\n"
                           + ResourceUtility.LoadString("IDS_LabelOrderPrice") + @": " + field.EntrustPrice + @"\n";
             // For options the open/close line is left out of the confirmation text.
-            if (busiType != BusiType.Option)
+            if (busiType != BusiType.BusiSopt)
             {
                 message = message + ResourceUtility.LoadString("IDS_Label_OffsetFlag") + @": " + EntrustConverter.GetKp(field.EntrustKp) + @"\n";
                 message = message + ResourceUtility.LoadString("IDS_Label_Count") + @": " + field.EntrustAmount + @"\n";
@@ -605,7 +605,7 @@ public partial class OrderInsertFastVm : ViewModelBase, IQuoteSubscriber
             message = message + ResourceUtility.LoadString("IDS_Label_Hedge") + @": " + hedge + @"\n";
 
             var shangQi = "";
-            if (busiType == BusiType.Option)
+            if (busiType == BusiType.BusiSopt)
             {
                 var lastHq = PublicDataService.GetInstance().GetLastHQ(field.EntrustCode, field.ExchangeType);
                 // The trade date is a yyyyMMdd number. Option dates are compared with it as
@@ -742,20 +742,20 @@ public partial class OrderInsertFastVm : ViewModelBase, IQuoteSubscriber
             HEBusType = CurHQ.HQHedgeModelType();
             switch (HEBusType)
             {
-                case HedgeModelType.Contract:
+                case HedgeModelType.Hedge:
                     IsHedgeVisiable = Visibility.Visible;
                     IsArbVisiable = Visibility.Collapsed;
                     IsCoveredVisiable = Visibility.Collapsed;
                     IsArbitrage = false;
                     IsCovered = false;
                     break;
-                case HedgeModelType.Arbitrage:
+                case HedgeModelType.HedgeArbitrage:
                     IsHedgeVisiable = Visibility.Visible;
                     IsArbVisiable = Visibility.Visible;
                     IsCoveredVisiable = Visibility.Collapsed;
                     IsCovered = false;
                     break;
-                case HedgeModelType.Stock:
+                case HedgeModelType.Covered:
                     IsCoveredVisiable = Visibility.Visible;
                     IsArbVisiable = Visibility.Collapsed;
                     IsHedgeVisiable = Visibility.Collapsed;

@@ -21,6 +21,7 @@ using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
 using Prironor.Plugin.Trade.Model;
+using Prironor.Plugin.Trade.View;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {
@@ -86,7 +87,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         private OrderInsertGroupVm()
         {
             codeName = ResourceUtility.LoadString(StrKeys.OrderInsertFxShowName);
-            _hEBusType = HedgeModelType.Other;
+            _hEBusType = HedgeModelType.None;
             _shiftVisibility = Visibility.Collapsed;
             _isBsEnable = true;
             _isKpEnable = true;
@@ -105,7 +106,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             HedgeType = '0';
             Locked = false;
             LastExpress = "OrderInsertVm";
-            HEBusType = HedgeModelType.Other;
+            HEBusType = HedgeModelType.None;
 
             BindGroupUsers = new ObservableCollection<GroupUser>(ClientService.GetInstance().GetAllGroupUsers());
             BindGroup = BindGroupUsers.FirstOrDefault();
@@ -116,7 +117,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             ClientService.GetInstance().RspEntrustNotice += RspEntrustRecv;
             ClientService.GetInstance().RspCheckAmountNotice += RspCheckAmountRecv;
 
-            CombType = CombinationType.DownCall;
+            CombType = CombinationType.None;
             QuoteSubscriber = new QuoteSubscriber()
             {
                 Subscriber = "OrderInsertGroupVm_QuoteSubscriber"
@@ -991,7 +992,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return c;
             }
 
-            if (BindGroup.Mode == GroupModeType.Weight)
+            if (BindGroup.Mode == GroupModeType.权重)
             {
                 var totalWeight = BindGroup.GetTotalWeight();
                 // A zero total weight would divide by zero, so the amount is returned unchanged.
@@ -1126,11 +1127,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                     _changePrice = value.LastPx;
                     if (SelectedCode.ExePrice != 0 && _changePrice != 0)
                     {
-                        if (SelectedCode.GetOptionType() == OptionType.EtfPut)
+                        if (SelectedCode.GetOptionType() == OptionType.Put)
                         {
                             _addFenMu = Math.Max((SelectedCode.ExePrice - _changePrice) / SelectedCode.ExePrice, 0);
                         }
-                        else if (SelectedCode.GetOptionType() == OptionType.EtfCall)
+                        else if (SelectedCode.GetOptionType() == OptionType.Call)
                         {
                             _addFenMu = Math.Max((_changePrice - SelectedCode.ExePrice) / SelectedCode.ExePrice, 0);
                         }
@@ -1143,11 +1144,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
                     if (SelectedCode.ExePrice != 0 && _changePrice != 0)
                     {
-                        if (SelectedCode.GetOptionType() == OptionType.EtfPut)
+                        if (SelectedCode.GetOptionType() == OptionType.Put)
                         {
                             _addFenMu = Math.Max((SelectedCode.ExePrice - _changePrice) / SelectedCode.ExePrice, 0);
                         }
-                        else if (SelectedCode.GetOptionType() == OptionType.EtfCall)
+                        else if (SelectedCode.GetOptionType() == OptionType.Call)
                         {
                             _addFenMu = Math.Max((_changePrice - SelectedCode.ExePrice) / SelectedCode.ExePrice, 0);
                         }
@@ -1417,12 +1418,12 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
                     //提示，则保存状态位
                     ConfigManager.GetInstance().BizConfig.NewOrderPrompt = confirm.IsPrompt;
-                    CMDClientService.GetInstance().EntrustGroup(entrust, IsDp: true);
+                    CMDClientService.GetInstance().EntrustGroup(entrust, true, _contextId);
                 }
             }
             else
             {
-                CMDClientService.GetInstance().EntrustGroup(entrust, IsDp: true);
+                CMDClientService.GetInstance().EntrustGroup(entrust, true, _contextId);
             }
         }
         #endregion

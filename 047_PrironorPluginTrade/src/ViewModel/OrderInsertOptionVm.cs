@@ -287,7 +287,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
                     // The old underlying is subscribed again just before it is cancelled. The
                     // subscribe and cancel must stay paired in this order.
-                    if (PublicDataService.GetInstance().GetCodeType(CursorCode.Code, CursorCode.ExchangeType) == BusiType.Option)
+                    if (PublicDataService.GetInstance().GetCodeType(CursorCode.Code, CursorCode.ExchangeType) == BusiType.BusiSopt)
                     {
                         ClientService.GetInstance().ReqSubHq(QuoteSubscriber, CursorCode.UnderlyingCode, CursorCode.ExchangeType.ExchangeIdToServer());
                     }
@@ -331,7 +331,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
             // For options the underlying is subscribed with the exchange id converted to the
             // server form.
-            if (PublicDataService.GetInstance().GetCodeType(CursorCode.Code, CursorCode.ExchangeType) == BusiType.Option)
+            if (PublicDataService.GetInstance().GetCodeType(CursorCode.Code, CursorCode.ExchangeType) == BusiType.BusiSopt)
             {
                 ClientService.GetInstance().ReqSubHq(QuoteSubscriber, CursorCode.UnderlyingCode, CursorCode.ExchangeType.ExchangeIdToServer());
             }
@@ -968,7 +968,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             // Only call options allow a reserve order. Any other type clears the flag and
             // re-enables both buttons.
-            if (c == OptionType.CallOption)
+            if (c == OptionType.Call)
             {
                 IsEnableReserve = true;
             }
@@ -1036,17 +1036,17 @@ namespace Prironor.Plugin.Trade.ViewModel
             // checkbox.
             if (SelectedPriceType.CharKey == '3')
             {
-                reqField.OrderCommand = OrderCommand.MARKET_FOK;
+                reqField.OrderCommand = OrderCommand.MarketFOK;
                 prompt = ResourceUtility.LoadString("Language.Message.Order") + "：" + SelectedPriceType.StringValue;
             }
             else if (SelectedPriceType.CharKey == '4')
             {
-                reqField.OrderCommand = OrderCommand.FAK;
+                reqField.OrderCommand = OrderCommand.MarketFAK;
                 prompt = ResourceUtility.LoadString("Language.Message.Order") + "：" + SelectedPriceType.StringValue;
             }
             else if (SelectedPriceType.CharKey == '5')
             {
-                reqField.OrderCommand = OrderCommand.ONLY;
+                reqField.OrderCommand = OrderCommand.MarketToLimit;
                 // '5' is shown only for Shanghai contracts.
                 prompt = ResourceUtility.LoadString("Language.Message.Order") + "：" + SelectedPriceType.StringValue;
             }
@@ -1075,12 +1075,12 @@ namespace Prironor.Plugin.Trade.ViewModel
                 if (IsFok)
                 {
                     prompt = ResourceUtility.LoadString("Language.Message.Order") + "：" + ResourceUtility.LoadString("Language.Message.FOK");
-                    reqField.OrderCommand = OrderCommand.FOK;
+                    reqField.OrderCommand = OrderCommand.LimitFOK;
                 }
                 else
                 {
                     prompt = ResourceUtility.LoadString("Language.Message.Order") + "：" + ResourceUtility.LoadString("Language.Message.GFD");
-                    reqField.OrderCommand = OrderCommand.GFD;
+                    reqField.OrderCommand = OrderCommand.Limit;
                 }
             }
 
@@ -1109,7 +1109,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
                 // Only non-option codes list every lot in the confirmation; options show the total
                 // amount.
-                if (busiType != BusiType.Option)
+                if (busiType != BusiType.BusiSopt)
                 {
                     string entrustAmountStr = ResourceUtility.LoadString("Language.Message.Vol") + "：";
                     string kpStr = ResourceUtility.LoadString("Language.Message.Kp") + "：";
@@ -1128,7 +1128,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
 
                 string hintMsg = "";
-                if (busiType == BusiType.Option)
+                if (busiType == BusiType.BusiSopt)
                 {
                     RspQryHQSnapshot snapHq = PublicDataService.GetInstance().GetLastHQ(reqField.EntrustCode, reqField.ExchangeType);
                     // The trade date is read as yyyyMMdd, and the int comparison works because
@@ -1159,14 +1159,14 @@ namespace Prironor.Plugin.Trade.ViewModel
                     // reset to 0 only when SelectedCode changes.
                     if (underLaying != null && underLaying.LastPx != 0)
                     {
-                        if (HQExtend.GetOptionType(snapHq) == OptionType.CallOption)
+                        if (HQExtend.GetOptionType(snapHq) == OptionType.Call)
                         {
                             // A call is out of the money when the strike is above the underlying.
                             // With strike 3.0 and underlying 2.4 the rate is 0.2, which gives risk
                             // level 20. In the money clamps to 0.
                             _disLockedPriceRate = Math.Max((snapHq.ExePrice - underLaying.LastPx) / snapHq.ExePrice, 0);
                         }
-                        else if (HQExtend.GetOptionType(snapHq) == OptionType.PutOption)
+                        else if (HQExtend.GetOptionType(snapHq) == OptionType.Put)
                         {
                             _disLockedPriceRate = Math.Max((underLaying.LastPx - snapHq.ExePrice) / snapHq.ExePrice, 0);
                         }

@@ -30,7 +30,7 @@ namespace Prironor.Plugin.Trade.ViewModel
     /// <summary>
     /// OrderInsertSecuVm
     /// </summary>
-    public class OrderInsertSecuVm : INotifyPropertyChanged, HSUCF.WPF.Core.IHandle<EntrustHq>, HSUCF.WPF.Core.IHandle<BSPrice>, HSUCF.WPF.Core.IHandle<UserSwitch>, IQuoteSubscriber
+    public partial class OrderInsertSecuVm : INotifyPropertyChanged, HSUCF.WPF.Core.IHandle<EntrustHq>, HSUCF.WPF.Core.IHandle<BSPrice>, HSUCF.WPF.Core.IHandle<UserSwitch>, IQuoteSubscriber
     {
         private QuoteSubscriber _quoteSubscriber;
         public QuoteSubscriber QuoteSubscriber
@@ -96,7 +96,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             MaxAmount = 0;
 
             BindUserBases = new ObservableCollection<UserBase>(
-                       ClientService.GetInstance().GetUserBasesByBusiType(BusiType.SECU));
+                       ClientService.GetInstance().GetUserBasesByBusiType(BusiType.BusiSecu));
             BindUserBase = BindUserBases.FirstOrDefault();
 
             //注册事件
@@ -1212,7 +1212,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             bFirstSelectedCodeByMM = true;
             // The account is switched only when an account with the same user key is bound to this
             // panel; otherwise the current one stays.
-            var tmpUser = BindUserBases.FirstOrDefault(p => UserBaseEx.GetUserKey(p) == RspReqEntrustFieldEx.GetUserKey(value));
+            var tmpUser = BindUserBases.FirstOrDefault(p => UserBaseEx.GetUserKey(p) == Prironor.DataModel.Request.RspReqEntrustFieldEx.GetUserKey(value));
             if (tmpUser != null)
             {
                 BindUserBase = tmpUser;

@@ -615,7 +615,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
                 // Reads the calling method's name off the stack: only a direct set from the price
                 // editor's setter or from this setter switches follow mode to manual ('0').
-                // Assignments from RecvPrice, OnFollowPriceTypeChanged or OrderInputHqChanged
+                // Assignments from RecvPrice, OnFollowPriceTypeChanged or HandleHqSnapshot
                 // leave the mode as it is, so renaming either setter silently stops the switch.
                 string trigerProName = new StackTrace().GetFrames()[1].GetMethod().Name;
                 if (trigerProName == "set_SalePrice" || trigerProName == "set_EntrustPrice")
@@ -966,7 +966,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 PriceFormat = "F" + value.Digits;
 
                 // The code-check event is not published when the selection came from
-                // OrderInputHqChanged, so the other input panel is not re-notified about a change
+                // HandleHqSnapshot, so the other input panel is not re-notified about a change
                 // it made itself.
                 if (isInternalChange == false)
                 {
@@ -1132,9 +1132,9 @@ namespace Prironor.Plugin.Trade.ViewModel
             conditionInfo.LastExpress = LastExpress;
             conditionInfo.EntrustPrice = EntrustPrice.ToString();
             conditionInfo.BookType = BooksType.BooksTypeCombinationShare;
-            conditionInfo.CDType = CoditionType.ConditionEntrust;
+            conditionInfo.CDType = CoditionType.PriceEntrust;
             conditionInfo.UpdateTime = DateTime.Now;
-            conditionInfo.CDStatu = ConditionStatu.ConditionStatuInit;
+            conditionInfo.CDStatu = ConditionStatu.Creat;
             conditionInfo.IsCondition = true;
 
             UserCombEntrust entrust = new UserCombEntrust();
@@ -1442,7 +1442,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// Fills the panel from another input panel. isInternalChange stops OnAddSnapshot from
         /// sending the code check back. Only HK combinations are accepted.
         /// </summary>
-        internal void OrderInputHqChanged(EntrustHq value)
+        internal void HandleHqSnapshot(EntrustHq value)
         {
             if (value.ExchangeType != ExchangeTypeEnum.HK)
             {
@@ -1484,7 +1484,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// from rebuilding the legs from the snapshot while rows are filled here, synchronously on
         /// the caller's thread. Leg accounts come from the command, not from saved config.
         /// </summary>
-        internal void OrderCmdChanged(RequestCombEntrust value)
+        internal void SetExChangeCodeSelect(RequestCombEntrust value)
         {
             if (value.ExchangeType != ExchangeTypeEnum.HK)
             {

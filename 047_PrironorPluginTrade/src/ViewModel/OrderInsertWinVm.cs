@@ -41,7 +41,7 @@ namespace Prironor.Plugin.Trade.ViewModel
     /// (BSPrice) and account switches (UserSwitch), and keeps the open/close choice in step with
     /// the positions held.
     /// </summary>
-    public class OrderInsertWinVm : INotifyPropertyChanged, IHandle<EntrustHq>, IHandle<ReqEntrustField>, IHandle<BSPrice>, IHandle<UserSwitch>, IQuoteSubscriber
+    public partial class OrderInsertWinVm : INotifyPropertyChanged, IHandle<EntrustHq>, IHandle<ReqEntrustField>, IHandle<BSPrice>, IHandle<UserSwitch>, IQuoteSubscriber
     {
         #region 成员变量
 
@@ -171,7 +171,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             ClientService.GetInstance().RspCheckAmountNotice += this.ClientServiceOnRspCheckAmountNotice;
             ConfigManager.GetInstance().ConfigChangeNofity += this.ConfigManagerOnConfigChange;
             ClientService.GetInstance().RspQryHoldNotify += this.ClientServiceOnRspQryHoldNotify;
-            this.CombType = CombinationType.contract;
+            this.CombType = CombinationType.None;
             this.InitTriggerTypeList();
         }
 
@@ -194,9 +194,9 @@ namespace Prironor.Plugin.Trade.ViewModel
         private void InitTriggerTypeList()
         {
             this.TriggerTypeList = new ObservableCollection<string>();
-            this.TriggerTypeList.Add(ConstDefine.GetTriggerTypeStr(Prironor.DataModel.Common.TriggerType.ImmediatelyTrigger));
-            this.TriggerTypeList.Add(ConstDefine.GetTriggerTypeStr(Prironor.DataModel.Common.TriggerType.StopLoss));
-            this.TriggerTypeList.Add(ConstDefine.GetTriggerTypeStr(Prironor.DataModel.Common.TriggerType.StopProfit));
+            this.TriggerTypeList.Add(ConstDefine.GetTriggerTypeStr(OrderTriggerType.ImmediatelyTrigger));
+            this.TriggerTypeList.Add(ConstDefine.GetTriggerTypeStr(OrderTriggerType.StopLoss));
+            this.TriggerTypeList.Add(ConstDefine.GetTriggerTypeStr(OrderTriggerType.StopProfit));
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     this._follow2D = false;
                     if (this.FollowPriceType == LocalKey.Follow3D)
                     {
-                        this.FollowPriceTypeChangeFuc(LocalKey.Follow1D);
+                        this.ChangeFollowPriceType(LocalKey.Follow1D);
                     }
                 }
                 // These lines run even when the same code is picked again, so the combo-shift flag
@@ -969,7 +969,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 }
                 // For triggered (non-immediate) orders and for algo orders, the tip only states
                 // the amount, because the split is decided later.
-                if (this.TriggerType != null && this.TriggerType != Prironor.DataModel.Common.TriggerType.ImmediatelyTrigger)
+                if (this.TriggerType != null && this.TriggerType != ConstDefine.GetTriggerTypeStr(OrderTriggerType.ImmediatelyTrigger))
                 {
                     this.AutoKpTips = ResourceUtility.LoadString("Lan_presentType") + this.EntrustAmount +
                                       ResourceUtility.LoadString("lan_politicsshoudongkaiping");
@@ -1045,7 +1045,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// Sets the follow mode and re-prices from the latest stored snapshot. isCaller=false keeps
         /// a price set by the user from being replaced by the last price in Follow3D.
         /// </summary>
-        internal void FollowPriceTypeChangeFuc(char followType, bool isCaller = true)
+        internal void ChangeFollowPriceType(char followType, bool isCaller = true)
         {
             this.FollowPriceType = followType;
             if (null == this.SelectedCode)
@@ -1088,7 +1088,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
                     if (this.FollowPriceType != LocalKey.Follow3D)
                     {
-                        this.FollowPriceTypeChangeFuc(LocalKey.Follow3D, false);
+                        this.ChangeFollowPriceType(LocalKey.Follow3D, false);
                         this._follow2D = true;
                     }
 
@@ -2089,7 +2089,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         + ResourceUtility.LoadString("lan_direction") + ":" + entrustBs + "\n"
                         + ResourceUtility.LoadString("Lan_price") + ":" + r.EntrustPrice + "\n";
 
-                    if (codeType != BusiType.OPT)
+                    if (codeType != BusiType.BusiSopt)
                     {
                         string kpInfo = ResourceUtility.LoadString(LocalKey.Presented) + ":";
                         string kpAmountInfo = ResourceUtility.LoadString(LocalKey.Entrust) + ":";
@@ -2142,7 +2142,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
                     string noticeInfo = "";
 
-                    if(codeType == BusiType.OPT)
+                    if(codeType == BusiType.BusiSopt)
                     {
                         RspQryHQSnapshot optionHq = PublicDataService.GetInstance().GetLastHQ(r.EntrustCode, r.ExchangeType);
                         int date = PBoxContext.TradeDate;
@@ -2261,7 +2261,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
 
             //需要暂时将 PriceType 的修改放这里.
-            r.Pt = (PriceType)(PriceType.OwnPrice + (this.FollowPriceType - LocalKey.Follow3D));
+            r.Pt = (PriceType)(PriceType.LimitPrice + (this.FollowPriceType - LocalKey.Follow3D));
 
             if (false == this.AlgoEnabled || false == isAlgoPatt)
             {
@@ -2533,7 +2533,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 if (this.FollowPriceType != LocalKey.Follow3D)
                 {
-                    this.FollowPriceTypeChangeFuc(LocalKey.Follow3D, false);
+                    this.ChangeFollowPriceType(LocalKey.Follow3D, false);
                     this._follow2D = true;
                 }
                 this.EntrustPrice = t.Price;
@@ -2605,17 +2605,17 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             if (this.FollowPriceType == LocalKey.Follow3D)
             {
-                this.FollowPriceTypeChangeFuc(LocalKey.Follow1D, true);
+                this.ChangeFollowPriceType(LocalKey.Follow1D, true);
                 return;
             }
             if (this.FollowPriceType == LocalKey.Follow1D)
             {
-                this.FollowPriceTypeChangeFuc(LocalKey.Follow3D, true);
+                this.ChangeFollowPriceType(LocalKey.Follow3D, true);
             }
         }
 
         /// <summary>
-        /// The follow mode is set directly, without the re-pricing in FollowPriceTypeChangeFuc, so
+        /// The follow mode is set directly, without the re-pricing in ChangeFollowPriceType, so
         /// the clicked price stays. _follow2D is not set, so picking a code later does not undo
         /// this.
         /// </summary>

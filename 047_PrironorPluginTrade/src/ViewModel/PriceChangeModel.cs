@@ -417,7 +417,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
                     // A command-service modify returns true without queuing a record or starting
                     // the timeout timer.
-                    CMDService.GetInstance().ModifyOrderPrice(TradeCmdFrameType.ModifyCmdOrder, "", modifyCmdOrder, 0);
+                    CMDService.GetInstance().ModifyOrderPrice(TradeCmdFrameType.Local, "", modifyCmdOrder, 0);
                     return true;
                 }
             }

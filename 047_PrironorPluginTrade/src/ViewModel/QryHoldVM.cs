@@ -391,7 +391,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             foreach (ReqEntrustField req in reqEntrustFields)
             {
                 // Every order is sent at its own given price, not a market or queued price type.
-                req.Pt = PriceType.OwnPrice;
+                req.Pt = PriceType.LimitPrice;
                 NLogger.LogBusiBasic(string.Format(ResourceUtility.LoadString(Prironor.Common.StringResources.LogEntrust)
                                              , ResourceUtility.LoadString(Prironor.Common.StringResources.LogEntrustShort)
                                              , ResourceUtility.LoadString(Prironor.Common.StringResources.LogEntrustCode)
@@ -608,7 +608,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         item.CodeName = hq?.CodeName;
                     }
                     //如果是期权的话,进入交割期提示
-                    if (PublicDataService.GetInstance().GetCodeType(item.EntrustCode, item.ExchangeType) == BusiType.Option)
+                    if (PublicDataService.GetInstance().GetCodeType(item.EntrustCode, item.ExchangeType) == BusiType.BusiSopt)
                     {
                         string code = ResourceUtility.LoadString(Prironor.Common.StringResources.NoticeExpirePhysDeliv) + item.EntrustCode;
                         if (hq != null)

@@ -182,7 +182,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
         private void Refresh()
         {
-            UserBase userBase = ClientService.GetInstance().GetUserBaseByBusiType(BusiType.BusiType_Cash);
+            UserBase userBase = ClientService.GetInstance().GetUserBaseByBusiType(BusiType.BusiSecu);
 
             // No selection or the "all" entry sends the query for every strategy; otherwise only
             // the chosen CombiNo and its TraderId are queried. The cash-business user is always

@@ -19,6 +19,7 @@ using Prironor.DataModel.TradeCalc;
 using Prironor.Log;
 using Prironor.Persistence;
 using Prironor.Plugin.Trade.Model;
+using Prironor.Plugin.Trade.Widgets;
 using System.Collections.ObjectModel;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
@@ -33,7 +34,7 @@ using Prironor.DataModel.Hq.Rsponse;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {
-    class QuickOrderVM : ViewModelBase, IQuoteSubscriber, IHandle<EntrustHq>, IHandle<UserSwitch>
+    partial class QuickOrderVM : ViewModelBase, IQuoteSubscriber, IHandle<EntrustHq>, IHandle<UserSwitch>
     {
         private readonly int _requestID;
 
@@ -43,7 +44,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         private RspQryHold _sHold;
 
         private List<Tuple<char, int>> _tupAutoCloseParam;//用于缓存批量发单各种所需参数。
-        private Dictionary<string, TraderModel> _traderModels = new Dictionary<string, TraderModel>();
+        private Dictionary<string, OrderBookViewModel> _traderModels = new Dictionary<string, OrderBookViewModel>();
 
         private StringObject Kp_Open;
         private StringObject Kp_Auto;
@@ -72,7 +73,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             ClientService.GetInstance().RspWithdrawNotice += OnRspWithdrawNotice;
             ClientService.GetInstance().RspQryHoldNotify += ClientServiceOnRspQryHoldNotify;
             HedgeType = '0';
-            HEBusType = HedgeModelType.All;
+            HEBusType = HedgeModelType.None;
             this.AmountStep = 1;
             OffsetFlags = new ObservableCollection<StringObject>();
             // The selector starts on the traversal offset; close-today is added later for the
@@ -354,7 +355,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
                     return "- -";
                 }
-                return BusinessHelper.FormatPrice(LongKeepPrice, CurHQ.ExchangeType, CurHQ.Code);
+                return TradePriceUtility.FormatPriceStyle(LongKeepPrice, CurHQ.ExchangeType, CurHQ.Code);
             }
         }
         int _sHoldVolume;
@@ -400,11 +401,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
                     return "- -";
                 }
-                return BusinessHelper.FormatPrice(ShortKeepPrice, CurHQ.ExchangeType, CurHQ.Code);
+                return TradePriceUtility.FormatPriceStyle(ShortKeepPrice, CurHQ.ExchangeType, CurHQ.Code);
             }
         }
-        TraderModel _curModel;
-        public TraderModel CurModel
+        OrderBookViewModel _curModel;
+        public OrderBookViewModel CurModel
         {
             get { return _curModel; }
             set
@@ -417,7 +418,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 }
                 if (_curModel != null)
                 {
-                    _curModel.Deactivate();
+                    _curModel.Unsubscribe();
                 }
 
                 _curModel = value;
@@ -425,7 +426,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
                 if (value != null)
                 {
-                    _curModel.Activate();
+                    _curModel.Subscribe();
                 }
             }
         }
@@ -576,7 +577,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 if (CurModel != null && CurHQ != null)
                 {
-                    return CurModel.PriceMyColumn(CurHQ.LastPx);
+                    return CurModel.GetPriceIndex(CurHQ.LastPx);
                 }
                 else
                 {
@@ -888,8 +889,8 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             if (CurUser != null && CurHQ != null)
             {
-                _lHold = ClientService.GetInstance().GetHoldByUserBaseAndCodeBs(CurUser, CurHQ.Code, EntrustBsConvert.Buy, HedgeType).FirstOrDefault();
-                _sHold = ClientService.GetInstance().GetHoldByUserBaseAndCodeBs(CurUser, CurHQ.Code, EntrustBsConvert.Sell, HedgeType).FirstOrDefault();
+                _lHold = ClientService.GetInstance().GetHoldByUserBaseAndCodeBs(CurUser, CurHQ.Code, EntrustBSType.Buy, HedgeType).FirstOrDefault();
+                _sHold = ClientService.GetInstance().GetHoldByUserBaseAndCodeBs(CurUser, CurHQ.Code, EntrustBSType.Sell, HedgeType).FirstOrDefault();
                 ShowHoldNet();
                 // Models are cached by account plus code, so switching back to a pair reuses its
                 // model.
@@ -900,7 +901,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 }
                 else
                 {
-                    TraderModel temp = new TraderModel(CurUser, CurHQ);
+                    OrderBookViewModel temp = new OrderBookViewModel(CurUser, CurHQ);
                     CurModel = temp;
                     _traderModels.Add(CurModel.Key, CurModel);
                 }
@@ -1063,7 +1064,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 LastPx = CurHQ.LastPx;
                 if (CurModel != null)
                 {
-                    CurModel.UpdateHQChange(CurHQ);
+                    CurModel.UpdateDepth(CurHQ);
                 }
             }
         }
@@ -1103,7 +1104,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     "：" + req.EntrustCode + "\n" + ResourceUtility.LoadString("ss_bs") + "：" + dir + "\n" + ResourceUtility.LoadString("ss_price") +
                     "：" + req.EntrustPrice + "\n";
                 // For options the prompt shows only the amount, without an offset line.
-                if (_busyType != BusiType.BT_Option)
+                if (_busyType != BusiType.BusiSopt)
                 {
                     if (req.EntrustKp == 'A' && BusinessUtility.HQIsKpEnable(CurHQ))
                     {
@@ -1131,7 +1132,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 //期权行权标记
 
                 string strOption = "";
-                if (_busyType == BusiType.BT_Option)
+                if (_busyType == BusiType.BusiSopt)
                 {
                     RspQryHQSnapshot option = PublicDataService.GetInstance().GetLastHQ(req.EntrustCode, req.ExchangeType);
                     DateTime traderDate = DateTime.ParseExact(PBoxContext.TradeDate.ToString(), "yyyyMMdd", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None);

@@ -48,11 +48,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                     {
                         // A null first value throws here.
                         string str = values[0].ToString();
-                        if (str.Contains(Prironor.Business.Core.ResourceUtility.LoadString("SR1211")))
+                        if (str.Contains(Prironor.Common.Utilities.ResourceUtility.LoadString("SR1211")))
                         {
                             model.EntrustBs = '1';
                         }
-                        else if (str.Contains(Prironor.Business.Core.ResourceUtility.LoadString("SR1212")))
+                        else if (str.Contains(Prironor.Common.Utilities.ResourceUtility.LoadString("SR1212")))
                         {
                             model.EntrustBs = '2';
                         }

@@ -463,7 +463,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 // Every order is forced to a fixed (limit) price before sending, whatever price
                 // type it carried.
-                item.Pt = PriceType.FixPrice; //平仓时将报价方式设置为限价
+                item.Pt = PriceType.LimitPrice; //平仓时将报价方式设置为限价
                 NLogger.LogBusiBasic(string.Format("{0}=>{1}:{2}[{3}:{4},{5}:{6},{7}:{8},{9}:{10},{11}:{12}]",
                     @ResourceUtility.LoadString("LS_STR_OVERCLOSE"), @ResourceUtility.LoadString("LS_STR_CONTRACT"), item.EntrustCode
                     , @ResourceUtility.LoadString("LS_TIP_PRICE"), item.EntrustPrice, @ResourceUtility.LoadString("LS_STR_AMOUNT"), item.EntrustAmount
@@ -471,7 +471,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     , @ResourceUtility.LoadString("LS_TXT_KP"), EntrustConverter.GetKp(item.EntrustKp)
                     , @ResourceUtility.LoadString("LS_STR_HEDGEFLAGTYPE"), EntrustConverter.GetHedge(item.Hedge)
                     ), "");
-                ClientService.GetInstance().Entrust(item, userBase, OrderRefSource.OrderPadClose);
+                ClientService.GetInstance().Entrust(item, userBase, OrderRefSource.MTOrderRef);
             }
 
         }

@@ -27,7 +27,6 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using System.Windows.Input;
-using CodeTable = Prironor.Common.Converters.CodeTable;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {
@@ -68,7 +67,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         StrategyOrderIcebergViewModel()
         {
             CodeName = ResourceUtility.LoadString("IDUiFldIoData_Seg_CodeName");
-            HEBusType = HedgeModelType.Speculation;
+            HEBusType = HedgeModelType.None;
 
             AllCode = PublicDataService.GetInstance().GetAllMarketCode();
 
@@ -79,12 +78,12 @@ namespace Prironor.Plugin.Trade.ViewModel
             FollowPriceType = '1';
             HedgeType = '0';
             Locked = false;
-            HEBusType = HedgeModelType.Speculation;
+            HEBusType = HedgeModelType.None;
 
             BindUserBases = new ObservableCollection<UserBase>(Prironor.Business.Core.Services.ClientService.GetInstance().GetAllUsers());
             BindUserBase = BindUserBases.FirstOrDefault();
 
-            if (Prironor.Business.Core.Services.ClientService.GetInstance().CurUserMgrBase.BusiType == BusiType.AssetMgr)
+            if (Prironor.Business.Core.Services.ClientService.GetInstance().CurUserMgrBase.BusiType == BusiType.ColTrading)
             {
                 StrategyVisibility = Visibility.Visible;
                 allStrategys = new List<RspStrategy>(Prironor.Business.Core.Services.ClientService.GetInstance().GetStrategyList());
@@ -107,7 +106,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             QuoteSubscriber.QuotePushReceived += HQSnapshotRecv;
             //监控委托通知
             Prironor.Business.Core.Services.ClientService.GetInstance().RspEntrustNotice += RspEntrustRecv;
-            CombType = CombinationType.NONE;
+            CombType = CombinationType.None;
 
             LoadProds(BindUserBase);
             SetProd(SelectProd);
@@ -1234,7 +1233,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 var msg = new StringBuilder();
                 msg.Append(ResourceUtility.LoadString("IDUiFldIoData_Seg_ConfirmCode")).Append("：").Append(entrust.EntrustCode).Append("\n");
                 msg.Append(ResourceUtility.LoadString("IDUiFldIoData_Seg_ConfirmBs")).Append("：").Append(bs).Append("\n");
-                if (codeType != BusiType.Stock)
+                if (codeType != BusiType.BusiSecu)
                 {
                     msg.Append(ResourceUtility.LoadString("IDUiFldIoData_Seg_ConfirmKp")).Append("：").Append(kp).Append("\n");
                 }

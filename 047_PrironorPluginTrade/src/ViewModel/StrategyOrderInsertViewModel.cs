@@ -44,6 +44,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// pick out responses to these orders, so every send path must set it.
         /// </summary>
         private int _requestID = -100011;
+        private readonly Prironor.DataModel.Hq.QuoteSubscriber quoteSubscriber = new Prironor.DataModel.Hq.QuoteSubscriber { Subscriber = "StrategyOrderInsertViewModel" };
         private bool _locked;
         private ObservableCollection<RspQryHQSnapshot> _allCode;
         private RspQryHQSnapshot _selectedCode;
@@ -52,7 +53,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         private CombinationType combType;
         private char _hedgeType;
         private bool _isHedgeEnable = true;
-        private BusiType _heBusType = BusiType.FUTURES;
+        private BusiType _heBusType = BusiType.BusiFutu;
         private char _entrustBs;
         private char _entrustKp;
         private bool isLockPrice = true;
@@ -85,7 +86,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             SaleBtnContent = "page_entrust_order_button_sale_short";
             DropBtnContent = "page_entrust_order_button_close_short";
             Locked = false;
-            HEBusType = BusiType.FUTURES;
+            HEBusType = BusiType.BusiFutu;
             StrategyInfos = ClientService.GetInstance().GetStrategyList();
             CombEntrustLegsList = new ObservableCollection<CombEntrustLeg>();
             InitAccountName();
@@ -238,7 +239,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 // 取消订阅行情
                 if(_subscribedCode != null)
-                    ClientService.GetInstance().ReqCancelSubHq(_subscribedCode.ExchangeType, _subscribedCode.Code);
+                    ClientService.GetInstance().ReqCancelSubHq(quoteSubscriber, _subscribedCode);
                 // 重新赋值
                 OnSubHq(SelectedCode);
             }
@@ -259,7 +260,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             HEBusType = PublicDataService.GetInstance().GetCodeType(e.Code, e.ExchangeType);
             // Stock orders are always opens with hedge flag '0', and the user cannot change
             // either.
-            if(HEBusType == BusiType.STOCK)
+            if(HEBusType == BusiType.BusiSecu)
             {
                 EntrustKp = '1';
                 HedgeType = '0';
@@ -273,11 +274,11 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
 
             // 请求行情
-            ClientService.GetInstance().ReqQuotaQry(_subscribedCode.Code, _subscribedCode.ExchangeType);
+            ClientService.GetInstance().ReqQuoteQry(_subscribedCode.Code, _subscribedCode.ExchangeType);
             // 订阅行情
-            ClientService.GetInstance().ReqSubHq(_subscribedCode.ExchangeType, _subscribedCode.Code);
+            ClientService.GetInstance().ReqSubHq(quoteSubscriber, _subscribedCode);
 
-            TradeHQCode hq = new Model.TradeHQCode { HQ = e };
+            TradeHQCode hq = new TradeHQCode { HQ = e };
             // Tells other views which contract the order screen now trades.
             UcfContext.EventAggregator.Publish(hq);
         }
@@ -405,7 +406,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             switch (tp)
             {
-                case BusiType.STOCK:
+                case BusiType.BusiSecu:
                     IsKpEnable = false;
                     break;
                 default:
@@ -449,7 +450,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             else if(FollowPriceType == '1')
             {
-                if (SelectedCode != null && SelectedCode.ExchangeType == ConstDefine.ExchangeType_ZJ)
+                if (SelectedCode != null && SelectedCode.ExchangeType == GlobalConstants.USERCOMBTYPE)
                 {
                     UpdatePriceType('0', true);
                 }
@@ -892,7 +893,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             var userbase = ClientService.GetInstance().CurUserBase;
             // An account with no business type and the simulation marker in its name is refused
             // before any prompt.
-            if (userbase.BusiType == BusiType.NONE && userbase.AccountName.Contains("模拟"))
+            if (userbase.BusiType == BusiType.BusiUnknow && userbase.AccountName.Contains("模拟"))
             {
                 HsMessageBox.Show(ResourceUtility.LoadString("page_entrust_order_simulate_account_illegal"), ResourceUtility.LoadString("public_msg_warn"));
                 return;
@@ -911,7 +912,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     ResourceUtility.LoadString("page_entrust_order_confirm_window_busi")
                     + "[" + bs + "] ";
                 // Options have no open/close flag in the confirmation text.
-                if(busitype != BusiType.OPT)
+                if(busitype != BusiType.BusiSopt)
                 {
                     showContent += ResourceUtility.LoadString("page_entrust_order_confirm_window_kp")
                         + "[" + kpFlag + "] ";
@@ -925,7 +926,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
 
                 string extendContent = "";
-                if(busitype == BusiType.OPT)
+                if(busitype == BusiType.BusiSopt)
                 {
                     RspQryHQSnapshot hq = PublicDataService.GetInstance().GetLastHQ(e.EntrustCode,e.ExchangeType);
                     // For options, the warning horizon is the trade date plus 7 days, compared as
@@ -993,9 +994,9 @@ namespace Prironor.Plugin.Trade.ViewModel
             RspQryHQSnapshot hq = SelectedCode;
             PriceStep = (decimal)PublicDataService.GetInstance().GetStepPrice(e.EntrustCode, e.ExchangeType);
             BusiType tp = PublicDataService.GetInstance().GetCodeType(e.EntrustCode, e.ExchangeType);
-            if (tp == BusiType.FUTURES)
+            if (tp == BusiType.BusiFutu)
                 AmountStep = hq.SharesPerHand == 0 ? 1 : hq.SharesPerHand;
-            else if (tp == BusiType.STOCK)
+            else if (tp == BusiType.BusiSecu)
                 AmountStep = hq.SharesPerHand == 0 ? 100 : hq.SharesPerHand;
             else
                 AmountStep = hq.SharesPerHand == 0 ? 1 : hq.SharesPerHand;
@@ -1043,7 +1044,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 // User arbitrage combinations keep their own direction. Only the price follow is
                 // switched.
-                if(CombType != CombinationType.Arbit_User)
+                if(CombType != CombinationType.CustomComb)
                 {
                     EntrustBs = value.TradeDirection;
                 }
@@ -1052,13 +1053,13 @@ namespace Prironor.Plugin.Trade.ViewModel
             // Default amount is one lot, or 100 for stocks.
             switch(SelectedCode.BusiType)
             {
-                case BusiType.FUTURES:
+                case BusiType.BusiFutu:
                     EntrustAmount = 1;
                     break;
-                case BusiType.STOCK:
+                case BusiType.BusiSecu:
                     EntrustAmount = 100;
                     break;
-                case BusiType.OPT:
+                case BusiType.BusiSopt:
                     EntrustAmount = 1;
                     break;
                     default:
@@ -1119,9 +1120,9 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             HedgeNameList = new ObservableCollection<string>();
             // The order is '0', '2', '1' and must match the view's index-to-hedge-flag mapping.
-            HedgeNameList.Add(ConstDefine.GetSpecFlagStr('0'));
-            HedgeNameList.Add(ConstDefine.GetSpecFlagStr('2'));
-            HedgeNameList.Add(ConstDefine.GetSpecFlagStr('1'));
+            HedgeNameList.Add(EntrustConverter.GetSpecFlagStr('0'));
+            HedgeNameList.Add(EntrustConverter.GetSpecFlagStr('2'));
+            HedgeNameList.Add(EntrustConverter.GetSpecFlagStr('1'));
         }
 
         /// <summary>
@@ -1132,10 +1133,10 @@ namespace Prironor.Plugin.Trade.ViewModel
         private void InitKpFlagName()
         {
             KpFlagNameList = new ObservableCollection<string>();
-            KpFlagNameList.Add(ConstDefine.GetKpFlagStr('1'));
-            KpFlagNameList.Add(ConstDefine.GetKpFlagStr('2'));
-            KpFlagNameList.Add(ConstDefine.GetKpFlagStr('4'));
-            KpFlagNameList.Add(ConstDefine.GetKpFlagStr('5'));
+            KpFlagNameList.Add(EntrustConverter.GetKp('1'));
+            KpFlagNameList.Add(EntrustConverter.GetKp('2'));
+            KpFlagNameList.Add(EntrustConverter.GetKp('4'));
+            KpFlagNameList.Add(EntrustConverter.GetKp('5'));
         }
 
         /// <summary>
@@ -1176,7 +1177,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             if (!OrderConfirmDlgForUserCombPrompt(order))
                 return;
 
-            CMDClientService.GetInstance().EntrustUserComb(order);
+            CMDClientService.GetInstance().EntrustUserComb(order, _requestID);
         }
 
         private bool OrderConfirmDlgForUserCombPrompt(UserCombEntrust order)
@@ -1218,14 +1219,14 @@ namespace Prironor.Plugin.Trade.ViewModel
             // with one leg per combination leg. Each leg gets the first account, hedge '0' and
             // open flag '1', so AccountNameList must not be empty. The SCJ follow type is cleared
             // because it is not offered for them.
-            if (e.ExchangeType == ConstDefine.ExchangeType_ZJ)
+            if (e.ExchangeType == GlobalConstants.USERCOMBTYPE)
             {
                 if (FollowPriceType == FollowType_SCJ)
                 {
                     FollowPriceType = '0';
                 }
 
-                CombType = CombinationType.Arbit_Flat;
+                CombType = CombinationType.CustomComb;
                 ShiftVisibility = Visibility.Collapsed;
                 CombEntrustLegsList.Clear();
                 foreach (UserCombLegModel leg in (e as IUserCombContractMarketData).GetUserCombContract().GetUserCombLegList())
@@ -1247,13 +1248,13 @@ namespace Prironor.Plugin.Trade.ViewModel
             // A code containing '&' is a spread, and only then is the position-shift option shown.
             if (e.Code.Contains('&'))
             {
-                CombType = CombinationType.Arbit_Remove;
+                CombType = CombinationType.Swap;
                 ShiftVisibility = Visibility.Visible;
                 // 移仓：(卖平买建)
             }
             else
             {
-                CombType = CombinationType.Arbit_Remove;
+                CombType = CombinationType.Swap;
                 ShiftVisibility = Visibility.Collapsed;
             }
         }
@@ -1267,7 +1268,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             // Flat arbitrage ignores the single-order fields and sends the combination order
             // instead.
-            if(this.CombType == CombinationType.Arbit_Flat)
+            if(this.CombType == CombinationType.CustomComb)
             {
                 EntrustUserCombOrder();
                 return;
@@ -1298,7 +1299,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
         private void EntrustBuyCommandExect()
         {
-            if (this.CombType == CombinationType.Arbit_Flat)
+            if (this.CombType == CombinationType.CustomComb)
             {
                 EntrustUserCombOrder();
                 return;
@@ -1321,7 +1322,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
         private void EntrustSaleCommandExect()
         {
-            if (this.CombType == CombinationType.Arbit_Flat)
+            if (this.CombType == CombinationType.CustomComb)
             {
                 EntrustUserCombOrder();
                 return;
@@ -1391,7 +1392,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 EntrustProp = MTTxtType.LimitOrder
             };
             // For exchange SQ the close button sends close flag '4' instead of '2'.
-            if (re.ExchangeType == ConstDefine.ExchangeType_SQ)
+            if (re.ExchangeType == ExchangeType.SHFE)
             {
                 re.EntrustKp = '4';
             }

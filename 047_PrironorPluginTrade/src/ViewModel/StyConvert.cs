@@ -30,7 +30,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             switch (parameter.ToString())
             {
                 case "SLVisiable":
-                    if (typeSL == StopLossType.PT || typeSL == StopLossType.ET || typeSL == StopLossType.NONE)
+                    if (typeSL == StopLossType.LimitProfit || typeSL == StopLossType.SpecifiedProfit || typeSL == StopLossType.None)
                     {
                         return Visibility.Collapsed;
                     }
@@ -39,7 +39,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         return Visibility.Visible;
                     }
                 case "SLUnit":
-                    if (typeSL == StopLossType.PST || typeSL == StopLossType.POT)
+                    if (typeSL == StopLossType.SpecifiedProfitAndLoss || typeSL == StopLossType.SpecifiedLoss)
                     {
                         return ResourceUtility.LoadString("UCTS0169");
                     }
@@ -49,7 +49,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
                     }
                 case "SLPriceValue":
-                    if (typeSL == StopLossType.NONE || typeSL == StopLossType.OT || typeSL == StopLossType.POT )
+                    if (typeSL == StopLossType.None || typeSL == StopLossType.LimitLoss || typeSL == StopLossType.SpecifiedLoss )
                     {
                         return Visibility.Collapsed;
                     }
@@ -58,7 +58,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         return Visibility.Visible;
                     }
                 case "SPUnit":
-                    if (typeSL == StopLossType.PST || typeSL == StopLossType.ET)
+                    if (typeSL == StopLossType.SpecifiedProfitAndLoss || typeSL == StopLossType.SpecifiedProfit)
                     {
                         return ResourceUtility.LoadString("UCTS0171");
                     }
@@ -87,7 +87,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     if (value is StopLossType)
                     {
                         StopLossType sl = (StopLossType)value;
-                        if (sl == StopLossType.PST || sl == StopLossType.ET ||sl == StopLossType.POT)
+                        if (sl == StopLossType.SpecifiedProfitAndLoss || sl == StopLossType.SpecifiedProfit ||sl == StopLossType.SpecifiedLoss)
                         {
                             return double.MinValue;
                         }

@@ -20,7 +20,7 @@ namespace Prironor.Plugin.Trade.Widgets
     {
         UserBase _user;
         RspQryHQSnapshot _hq;
-        ObservableCollection<paoRlgoZ3DN3bSg46E> _priceList;
+        ObservableCollection<PriceUnit> _priceList;
 
         public OrderBookViewModel(UserBase user, RspQryHQSnapshot hq)
         {
@@ -30,7 +30,7 @@ namespace Prironor.Plugin.Trade.Widgets
             User = user;
             HQ = hq;
 
-            PriceList = new ObservableCollection<paoRlgoZ3DN3bSg46E>();
+            PriceList = new ObservableCollection<PriceUnit>();
 
             BuildPriceList(hq);
         }
@@ -66,7 +66,7 @@ namespace Prironor.Plugin.Trade.Widgets
             }
         }
 
-        public ObservableCollection<paoRlgoZ3DN3bSg46E> PriceList
+        public ObservableCollection<PriceUnit> PriceList
         {
             get { return _priceList; }
             set { _priceList = value; }
@@ -144,7 +144,7 @@ namespace Prironor.Plugin.Trade.Widgets
             if (IsZero(snapshot.LastPx) && IsZero((snapshot.UpPx - snapshot.DownPx)))
                 return;
 
-            var list = new ObservableCollection<paoRlgoZ3DN3bSg46E>();
+            var list = new ObservableCollection<PriceUnit>();
 
             decimal upper, lower;
             if (IsZero((snapshot.UpPx - snapshot.DownPx)))
@@ -162,7 +162,7 @@ namespace Prironor.Plugin.Trade.Widgets
             decimal price = upper; ;
             while (price >= lower)
             {
-                paoRlgoZ3DN3bSg46E item = new paoRlgoZ3DN3bSg46E
+                PriceUnit item = new PriceUnit
                 {
                     Price = price,
                 };
@@ -192,7 +192,7 @@ namespace Prironor.Plugin.Trade.Widgets
             try
             {
                 var item = PriceList.Single(p => IsZero((double)p.Price - order.EntrustPrice));
-                item.Jyh9p5GBx2(order);
+                item.UpdateEntrust(order);
                 var totalBuy = 0;
                 var totalSale = 0;
                 // After one row changes, both totals are recounted over every row, so they always
@@ -258,8 +258,8 @@ namespace Prironor.Plugin.Trade.Widgets
                     }
                     PriceList[i].OrderBuyVolume = buyVolume;
                     PriceList[i].OrderSaleVolume = saleVolume;
-                    PriceList[i].oK69ALeWAT(buyOrders);
-                    PriceList[i].PG79Zen2Lj(saleOrders);
+                    PriceList[i].SetBuyEntrust(buyOrders);
+                    PriceList[i].SetSaleEntrust(saleOrders);
                     totalBuy += PriceList[i].OrderBuyVolume;
                     totalSale += PriceList[i].OrderSaleVolume;
                 }

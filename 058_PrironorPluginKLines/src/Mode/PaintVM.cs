@@ -1,6 +1,6 @@
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
-using Mt.Common.Extend;
+using Prironor.Common.Extend;
 using Prironor.DataModel.KLines;
 using System.Windows.Input;
 

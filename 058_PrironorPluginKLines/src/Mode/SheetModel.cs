@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using Mt.Common.Extend;
+using Prironor.Common.Extend;
 
 namespace Prironor.Plugin.KLines.Mode
 {
@@ -77,11 +77,11 @@ namespace Prironor.Plugin.KLines.Mode
                 Type = '1';
             }
             BusiType type = PublicDataService.GetInstance().GetCodeType(code.Code, code.ExchangeType);
-            if (parm == "0" && type != BusiType.EquityOption)
+            if (parm == "0" && type != BusiType.BusiSopt)
             {
                 IsBuy = true; ;
             }
-            else if (parm == "1" && type != BusiType.EquityOption)
+            else if (parm == "1" && type != BusiType.BusiSopt)
             {
                 IsSale = true;
             }
@@ -157,10 +157,10 @@ namespace Prironor.Plugin.KLines.Mode
                 TradeCmd.Refex = Util.GenerateUniqueText();
                 TradeCmd.ExeCondition = this.DefaultCondition.Cond;
 
-                TradeCmd.State = CmdState.Init;
+                TradeCmd.State = CmdState.Wait;
                 TradeCmd.KCmd = TradeCmd.Refex;
                 TradeCmd.Type = Type;
-                Business.Core.Services.KTradeService.GetInstance().SetBravevanKTrade(TradeCmd);
+                Business.Core.Services.KTradeService.GetInstance().SetDcicKTrade(TradeCmd);
                 HSUCF.WPF.Core.UcfContext.EventAggregator.Publish<KTradeCmd>(TradeCmd, false, null);
             }
 

@@ -35,7 +35,7 @@ namespace Prironor.Plugin.KLines.View
                 StopSheet.Visibility = Visibility.Visible;
             }
            
-            if (PublicDataService.GetInstance().GetCodeType(Quota.Code, Quota.ExchangeType) == BusiType.EquityOption)
+            if (PublicDataService.GetInstance().GetCodeType(Quota.Code, Quota.ExchangeType) == BusiType.BusiSopt)
             {
                 CondBs.IsEnabled = true;
                 StopBs.IsEnabled = true;

@@ -48,7 +48,27 @@ namespace Prironor.DataModel.Hq.Request
     /// <summary>
     /// 日内周期之后的首个值: every intraday period is below it
     /// </summary>
-    KLINES_TYPE_BEG
+    KLINES_TYPE_BEG,
+    /// <summary>
+    /// 周K分时图
+    /// </summary>
+    周K分时图,
+    /// <summary>
+    /// 月K分时图
+    /// </summary>
+    月K分时图,
+    /// <summary>
+    /// 年K分时图
+    /// </summary>
+    年K分时图,
+    /// <summary>
+    /// 盘前盘后图
+    /// </summary>
+    盘前盘后图,
+    /// <summary>
+    /// 季K线
+    /// </summary>
+    季K线
 
   }
 }

@@ -7,6 +7,7 @@ using Prironor.Common.Config;
 using Prironor.Common.Extend;
 using Prironor.Common.Public;
 using Prironor.Common.Utilities;
+using Utilities = Prironor.Common.Utilities;
 using Prironor.CustomControls;
 using Prironor.CustomControls.Dialog;
 using Prironor.DataModel.Common;

@@ -893,7 +893,7 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
         private void UserControl_Loaded()
         {
             // The "only my orders" box is shown only for the PBU business type.
-            if (ClientService.GetInstance().CurUserMgrBase.BusiType == BusiType.PBU)
+            if (ClientService.GetInstance().CurUserMgrBase.BusiType == BusiType.TradingUnit)
             {
                 ShowSelfOrderCheckBox = System.Windows.Visibility.Visible;
             }

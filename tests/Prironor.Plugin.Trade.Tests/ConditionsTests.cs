@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using alnonex.t2sdk.Server;
+using HSUCF.WPF.Core;
+using Prironor.Business.Core.Services;
+using Prironor.Common.Config;
+using Prironor.Common.Extend;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Hq.Rsponse;
+using Prironor.DataModel.Request;
+using Prironor.DataModel.Rsponse;
+using Prironor.Plugin.Trade.ViewModel;
+using Xunit;
+
+namespace Prironor.Plugin.Trade.Tests
+{
+    /// <summary>
+    /// The conditional-order engine (ConditionModel): quotes reach it through ClientService's
+    /// subscription, and the order it sends goes through ClientService to the T2 stand-in.
+    /// </summary>
+    [Collection("ClientService")]
+    public class ConditionsTests : IHandle<UserBase>
+    {
+        private const string Account = "cond01";
+        private const string Password = "pw1";
+
+        private static readonly object LoginLock = new object();
+        private static UserBase user;
+
+        private readonly BlockingCollection<UserBase> published = new BlockingCollection<UserBase>();
+
+        public ConditionsTests()
+        {
+            ConditionsWpfTypes.Install();
+        }
+
+        public void MsgHandle(UserBase value, string srcHandleID)
+        {
+            published.Add(value);
+        }
+
+        /// <summary>
+        /// The stand-in counter, listed as a trade server with a quote server, and the account
+        /// logged in through ClientService (once for the test run).
+        /// </summary>
+        private UserBase Login()
+        {
+            lock (LoginLock)
+            {
+                if (user != null)
+                {
+                    return user;
+                }
+                var server = new T2Server(new[] { Account }.ToDictionary(a => a, a => Password.Encrypt()));
+                server.Start();
+                var quote = new ServerConfig();
+                quote.AddParams("ServerKey", Guid.NewGuid().ToString("N"));
+                quote.AddParams("SysType", ((char)SystemType.TDF).ToString());
+                ConfigManager.GetInstance().ServerXmlConfig.QuoteServer.Add(quote);
+                var trade = new ServerConfig();
+                trade.AddParams("ServerKey", Guid.NewGuid().ToString("N"));
+                trade.AddParams("Name", "UFX");
+                trade.AddParams("IP", server.Address);
+                trade.AddParams("SysType", ((char)SystemType.SysVelmeNia).ToString());
+                trade.AddParams("Version", "1");
+                trade.AddParams("QuoteKey", quote.ServerKey);
+                ConfigManager.GetInstance().ServerXmlConfig.TradeServer.Add(trade);
+
+                UcfContext.EventAggregator.Subscribe(this);
+                var replies = new BlockingCollection<RspLogin>();
+                Action<RspLogin> onLogin = rsp => replies.Add(rsp);
+                ClientService.GetInstance().RspLoginNotify += onLogin;
+                try
+                {
+                    ClientService.GetInstance().Login(new ReqLoginField { AccountContent = Account, Password = Password, ServerKey = trade.ServerKey });
+                    Assert.True(replies.TryTake(out RspLogin reply, 30000));
+                    Assert.Equal(0, reply.ErrorNo);
+                }
+                finally
+                {
+                    ClientService.GetInstance().RspLoginNotify -= onLogin;
+                }
+                UserBase logged;
+                while (published.TryTake(out logged, 60000))
+                {
+                    if (logged.AccountID == Account)
+                    {
+                        user = logged;
+                        break;
+                    }
+                }
+                UcfContext.EventAggregator.Unsubscribe(this);
+                Assert.NotNull(user);
+                return user;
+            }
+        }
+
+        private static void Quote(string code, double lastPx)
+        {
+            PublicDataService.GetInstance().SetLastHQ(new RspQryHQSnapshot { Code = code, ExchangeType = "SHF", LastPx = lastPx, BusinessAmount = 10, BuyPx = lastPx - 1, SalePx = lastPx + 1, BuyAmount = 5, SaleAmount = 5 }, true);
+        }
+
+        [Fact]
+        public void A_price_condition_sends_its_order_when_the_quote_crosses_its_price_and_not_before()
+        {
+            UserBase account = Login();
+            PublicDataService.GetInstance().SetMarket("SHF", new RspQryHQSnapshot { Code = "rb2510", ExchangeType = "SHF", ProductType = '1', ContractUnit = 10, LastPx = 3500 });
+            var orders = new BlockingCollection<RspQryOrder>();
+            Action<RspQryOrder> onOrder = o => orders.Add(o);
+            ClientService.GetInstance().RspOrderNotify += onOrder;
+            try
+            {
+                var info = new ConditionInfo
+                {
+                    EntrustCode = "rb2510",
+                    ExchangeType = "SHF",
+                    LastExpress = ">=",
+                    LastPriceEx = 3600,
+                    EntrustBs = '1',
+                    EntrustKp = '1',
+                    EntrustPrice = "3601",
+                    EntrustAmount = 2,
+                    FundAccount = account.AccountID,
+                    BrokerID = account.BrokerID,
+                    AccessPlatType = account.AccessPlatType,
+                };
+                ConditionModel.GetInstance().AddConditionRequest(info, false);
+                Assert.Contains(info, ConditionModel.GetInstance().GetAllConditionEntrust());
+
+                Quote("rb2510", 3599);
+                Assert.Equal(ConditionStatu.run, info.CDStatu);
+                Assert.Null(info.ConditionOrderRef);
+                Assert.DoesNotContain(ClientService.GetInstance().GetAllOrders(), o => o.EntrustCode == "rb2510");
+
+                Quote("rb2510", 3600);
+                Assert.Equal(ConditionStatu.trigged, info.CDStatu);
+                Assert.False(string.IsNullOrEmpty(info.ConditionOrderRef));
+                RspQryOrder order;
+                do
+                {
+                    Assert.True(orders.TryTake(out order, 15000));
+                }
+                while (order.EntrustReference != info.ConditionOrderRef);
+                Assert.Equal("rb2510", order.EntrustCode);
+                Assert.Equal('1', order.EntrustBs);
+                Assert.Equal(2, order.EntrustAmount);
+                Assert.Equal(3601, order.EntrustPrice);
+
+                // Sent once: a later quote past the price sends nothing more.
+                Quote("rb2510", 3650);
+                Assert.Single(ClientService.GetInstance().GetAllOrders(), o => o.EntrustCode == "rb2510");
+            }
+            finally
+            {
+                ClientService.GetInstance().RspOrderNotify -= onOrder;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Mono has no WPF: a ConditionInfo keeps Visibility fields (PresentationCore), so its class
+    /// only loads when a type of that name can be found. This hands Mono the Visibility values;
+    /// the PresentationFramework types come from the test stand-in beside the tests.
+    /// </summary>
+    internal static class ConditionsWpfTypes
+    {
+        private static Assembly _core;
+
+        public static void Install()
+        {
+            lock (typeof(ConditionsWpfTypes))
+            {
+                if (_core != null)
+                {
+                    return;
+                }
+                AssemblyBuilder core = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationCore"), AssemblyBuilderAccess.Run);
+                EnumBuilder visibility = core.DefineDynamicModule("PresentationCore").DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(int));
+                visibility.DefineLiteral("Visible", 0);
+                visibility.DefineLiteral("Hidden", 1);
+                visibility.DefineLiteral("Collapsed", 2);
+                visibility.CreateType();
+                _core = core;
+                AppDomain.CurrentDomain.AssemblyResolve += (s, e) => new AssemblyName(e.Name).Name == "PresentationCore" ? _core : null;
+                // The engine and the conditions read their texts from the application's resources.
+                if (System.Windows.Application.Current == null)
+                {
+                    new System.Windows.Application();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using alnonex.t2sdk.Server;
+using HSUCF.WPF.Core;
+using NLog;
+using NLog.Targets;
+using Prironor.Business.Core.Services;
+using Prironor.Common.Config;
+using Prironor.Common.Extend;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Hq.Rsponse;
+using Prironor.DataModel.Request;
+using Prironor.DataModel.Rsponse;
+using Prironor.Log;
+using Prironor.Plugin.Trade.Model;
+using Prironor.Plugin.Trade.ViewModel;
+using Xunit;
+
+namespace Prironor.Plugin.Trade.Tests
+{
+    /// <summary>
+    /// The order pad view model (OrderInsertCommonVM): an order entered in it goes through ClientService
+    /// to the T2 stand-in, and its volume rules refuse an order before it is sent. These tests run
+    /// alone, since they log an account in and the pads share ClientService.
+    /// </summary>
+    [Collection("OrderEntry")]
+    public class OrderEntryTests : IHandle<UserBase>
+    {
+        private const string Account = "entry01";
+        private const string Password = "pw1";
+
+        private static readonly object LoginLock = new object();
+        private static UserBase user;
+
+        private readonly BlockingCollection<UserBase> published = new BlockingCollection<UserBase>();
+
+        public OrderEntryTests()
+        {
+            OrderEntryWpfTypes.Install();
+            ConfigManager.GetInstance().BizConfig.NewOrderPrompt = false;
+        }
+
+        public void MsgHandle(UserBase value, string srcHandleID)
+        {
+            published.Add(value);
+        }
+
+        private UserBase Login()
+        {
+            lock (LoginLock)
+            {
+                if (user != null)
+                {
+                    return user;
+                }
+                var server = new T2Server(new[] { Account }.ToDictionary(a => a, a => Password.Encrypt()));
+                server.Start();
+                var quote = new ServerConfig();
+                quote.AddParams("ServerKey", Guid.NewGuid().ToString("N"));
+                quote.AddParams("SysType", ((char)SystemType.TDF).ToString());
+                ConfigManager.GetInstance().ServerXmlConfig.QuoteServer.Add(quote);
+                var trade = new ServerConfig();
+                trade.AddParams("ServerKey", Guid.NewGuid().ToString("N"));
+                trade.AddParams("Name", "UFX");
+                trade.AddParams("IP", server.Address);
+                trade.AddParams("SysType", ((char)SystemType.SysVelmeNia).ToString());
+                trade.AddParams("Version", "1");
+                trade.AddParams("QuoteKey", quote.ServerKey);
+                ConfigManager.GetInstance().ServerXmlConfig.TradeServer.Add(trade);
+
+                UcfContext.EventAggregator.Subscribe(this);
+                var replies = new BlockingCollection<RspLogin>();
+                Action<RspLogin> onLogin = rsp => replies.Add(rsp);
+                ClientService.GetInstance().RspLoginNotify += onLogin;
+                try
+                {
+                    ClientService.GetInstance().Login(new ReqLoginField { AccountContent = Account, Password = Password, ServerKey = trade.ServerKey });
+                    Assert.True(replies.TryTake(out RspLogin reply, 30000));
+                    Assert.Equal(0, reply.ErrorNo);
+                    UserBase logged;
+                    while (user == null && published.TryTake(out logged, 60000))
+                    {
+                        if (logged.AccountID == Account)
+                        {
+                            user = logged;
+                        }
+                    }
+                }
+                finally
+                {
+                    ClientService.GetInstance().RspLoginNotify -= onLogin;
+                    UcfContext.EventAggregator.Unsubscribe(this);
+                }
+                Assert.NotNull(user);
+                return user;
+            }
+        }
+
+        [Fact]
+        public void An_order_entered_in_the_order_pad_reaches_the_counter_and_shows_in_the_order_query()
+        {
+            UserBase account = Login();
+            var hq = new RspQryHQSnapshot { Code = "ag2512", ExchangeType = "SHF", ProductType = '1', ContractUnit = 15, LastPx = 7800 };
+            PublicDataService.GetInstance().SetMarket("SHF", hq);
+            var orders = new BlockingCollection<RspQryOrder>();
+            Action<RspQryOrder> onOrder = o => orders.Add(o);
+            ClientService.GetInstance().OrderNotify += onOrder;
+            try
+            {
+                var pad = new OrderInsertCommonVM();
+                pad.BindUserBase = account;
+                pad.SelectedCode = hq;
+                pad.EntrustBs = '2';
+                pad.EntrustKp = '1';
+                pad.EntrustPrice = 7805;
+                pad.EntrustAmount = 4;
+                pad.EntrustCommand.Execute(null);
+
+                RspQryOrder order;
+                do
+                {
+                    Assert.True(orders.TryTake(out order, 15000));
+                }
+                while (order.EntrustCode != "ag2512");
+                Assert.Equal('2', order.EntrustBs);
+                Assert.Equal('1', order.EntrustKp);
+                Assert.Equal(4, order.EntrustAmount);
+                Assert.Equal(7805, order.EntrustPrice);
+                Assert.Contains(ClientService.GetInstance().GetOrderByUserBase(account), o => o.EntrustReference == order.EntrustReference && o.EntrustCode == "ag2512");
+            }
+            finally
+            {
+                ClientService.GetInstance().OrderNotify -= onOrder;
+            }
+        }
+
+        [Theory]
+        [InlineData(0, "请输入大于0的最小成交量")]
+        [InlineData(6, "最小成交量必须小于或等于委托手数")]
+        public void A_minimum_volume_order_with_a_minimum_of_zero_or_above_its_amount_is_refused(int minVolume, string message)
+        {
+            var hq = new RspQryHQSnapshot { Code = "au2512", ExchangeType = "SHF", ProductType = '1', ContractUnit = 1000, LastPx = 560 };
+            PublicDataService.GetInstance().SetMarket("SHF", hq);
+            var pad = new OrderInsertCommonVM();
+            pad.BindUserBase = new UserBase { AccountID = "8801" };
+            pad.SelectedCode = hq;
+            // 限价FAKV: fills at least the minimum volume, else nothing.
+            var fakv = OrderCommandExtTable.ParseOrderCommandExt(OrderCommandExt.LimitFAKV);
+            pad.SelectedOrderCommand = new OrderCommandInfo(OrderCommandExt.LimitFAKV, fakv.Item3, fakv.Item2, fakv.Item4, fakv.Item5);
+            pad.EntrustPrice = 560;
+            pad.EntrustAmount = 5;
+            pad.MinBusinessAmount = minVolume;
+
+            // The business log, where the pad reports a refused order (NLogger sets NLog up on first use).
+            NLogger.LogSysDebug("order entry test");
+            var log = new MemoryTarget("orderentry" + minVolume) { Layout = "${message}" };
+            LogManager.Configuration.AddRule(NLog.LogLevel.Error, NLog.LogLevel.Fatal, log, LogType.LOGBUSINESS.ToString());
+            LogManager.ReconfigExistingLoggers();
+            pad.EntrustCommand.Execute(null);
+
+            Assert.Contains(log.Logs, l => l.Contains(message));
+            Assert.DoesNotContain(ClientService.GetInstance().GetAllOrders(), o => o.EntrustCode == "au2512");
+        }
+    }
+
+    [CollectionDefinition("OrderEntry", DisableParallelization = true)]
+    public class OrderEntryCollection
+    {
+    }
+
+    /// <summary>
+    /// Mono has no WPF: the order pads keep Visibility fields (PresentationCore), so their classes only
+    /// load when a type of that name can be found. This hands Mono the Visibility values; the
+    /// PresentationFramework types (the application) come from the test stand-in beside the tests.
+    /// </summary>
+    internal static class OrderEntryWpfTypes
+    {
+        private static Assembly _core;
+
+        public static void Install()
+        {
+            lock (typeof(OrderEntryWpfTypes))
+            {
+                if (_core != null)
+                {
+                    return;
+                }
+                AssemblyBuilder core = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationCore"), AssemblyBuilderAccess.Run);
+                EnumBuilder visibility = core.DefineDynamicModule("PresentationCore").DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(int));
+                visibility.DefineLiteral("Visible", 0);
+                visibility.DefineLiteral("Hidden", 1);
+                visibility.DefineLiteral("Collapsed", 2);
+                visibility.CreateType();
+                _core = core;
+                AppDomain.CurrentDomain.AssemblyResolve += (s, e) => new AssemblyName(e.Name).Name == "PresentationCore" ? _core : null;
+                // The pads' dictionaries read their texts from the application's resources.
+                Type application = Type.GetType("System.Windows.Application, PresentationFramework", true);
+                if (application.GetProperty("Current").GetValue(null) == null)
+                {
+                    Activator.CreateInstance(application);
+                }
+            }
+        }
+    }
+}
