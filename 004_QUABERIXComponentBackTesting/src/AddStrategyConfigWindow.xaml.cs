@@ -1,8 +1,6 @@
 using HSUCF.WPF.Controls;
 using QUABERIX.Common.Controls;
-using QUABERIX.Common.ThemesManager;
 using QUABERIX.Engine.BackTesting;
-using QUABERIX.Core.Protocol;
 using System;
 using System.Collections.Generic;
 using System.Data;

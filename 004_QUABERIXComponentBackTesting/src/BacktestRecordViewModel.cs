@@ -1,5 +1,5 @@
 using System;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Windows.Input;
 
 namespace QUABERIX.Component.BackTesting

@@ -1,5 +1,4 @@
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.Core.Converter;
+using HSUCF.WPF.Core;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

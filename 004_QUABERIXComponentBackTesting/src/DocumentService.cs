@@ -19,14 +19,14 @@ namespace QUABERIX.Component.BackTesting
         private StrategyDocument _currentDocument;
         public StrategyDocument CurrentDocument { get => _currentDocument; private set => _currentDocument = value; }
 
-        public event EventHandler<DebugMessage> DebugEvent;
+        public event System.EventHandler<DebugMessage> DebugEvent;
 
-        public event EventHandler<StringBuilder> LogEvent;
+        public event System.EventHandler<StringBuilder> LogEvent;
 
-        public event EventHandler<DetailMessage> DetailEvent;
+        public event System.EventHandler<DetailMessage> DetailEvent;
 
 
-        public event EventHandler<ResultMessage> ResultEvent;
+        public event System.EventHandler<ResultMessage> ResultEvent;
 
         public void BindCodeEditor(CodeEditor codeEditor)
         {

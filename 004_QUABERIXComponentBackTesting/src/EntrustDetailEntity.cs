@@ -1,5 +1,5 @@
 using System.Linq.Expressions;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Runtime.CompilerServices;
 
 namespace QUABERIX.Component.BackTesting

@@ -1,7 +1,6 @@
 using System;
 using QUABERIX.Engine.BackTesting;
 using System.Runtime.CompilerServices;
-using QUABERIX.Component.BackTesting.Resources.Localization;
 
 namespace QUABERIX.Component.BackTesting {
     /// <summary>

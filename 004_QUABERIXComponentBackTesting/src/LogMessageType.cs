@@ -1,4 +1,3 @@
-using QUABERIX.Core.Interop;
 
 namespace QUABERIX.Component.BackTesting
 {

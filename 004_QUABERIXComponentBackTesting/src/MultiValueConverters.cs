@@ -8,9 +8,6 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using QUABERIX.Common.Models;
 using QUABERIX.Common.Controls;
-using QUABERIX.Common.Models.BackTesting;
-using QUABERIX.Common.Models.CommonEnum;
-using QUABERIX.Engine.QFormula;
 
 namespace QUABERIX.Component.BackTesting
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Data;
 using System.Windows.Markup;
-using QUABERIX.Component.BackTesting.Resources.Localization;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 

@@ -1,4 +1,3 @@
-using QUABERIX.Core.Interface;
 
 namespace QUABERIX.Component.BackTesting
 {

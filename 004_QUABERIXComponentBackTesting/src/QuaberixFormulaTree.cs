@@ -13,6 +13,8 @@ using System.Windows.Input;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using QUABERIX.Core;
+using QUABERIX.Component.Quote;
+using QUABERIX.Adapter.Quote;
 using QUABERIX.Engine.BackTesting;
 using QUABERIX.Engine.QFormula;
 using QUABERIX.Tool.QFormulaTool;

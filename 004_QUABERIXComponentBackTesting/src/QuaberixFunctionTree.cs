@@ -14,6 +14,8 @@ using HSUCF.WPF.Core;
 using System.Text;
 using System.Windows.Documents;
 using QUABERIX.Core;
+using QUABERIX.Component.Quote;
+using QUABERIX.Adapter.Quote;
 
 namespace QUABERIX.Component.BackTesting
 {

@@ -1,10 +1,8 @@
 #region using
 
-using TORREBEX.WPF.Controls;
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.Core.Config;
-using TORREBEX.WPF.Core.Packaging;
-using TORREBEX.WPF.WebBrowser;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
+using HSUCF.WPF.WebBrowser;
 using QUABERIX.Common.Config;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
@@ -790,7 +788,7 @@ namespace QUABERIX.Component.BackTesting
             {
                 debugService.Detach();
             }
-            QUABERIX.Engine.BackTesting.StrategyEngineManager.OnStrategyOperationEvent(QUABERIX.Engine.BackTesting.StrategyOperation.BackTestResult);
+            QUABERIX.Engine.BackTesting.StrategyEngineManager.OnStrategyOperationEvent(QUABERIX.Engine.BackTesting.StrategyOperation.Backtest);
         }
 
 
@@ -924,13 +922,13 @@ namespace QUABERIX.Component.BackTesting
             // in a fixed order, with returns and drawdown as percentages and the ratios to four
             // decimals.
             results.Clear();
-            results.Add(new ResultModel("策略收益", RepairEnumerableExtensions.NanInfinityWrap(detail.AlgorithmPeriodReturn).ToString("p"), true));
-            results.Add(new ResultModel("基准收益", RepairEnumerableExtensions.NanInfinityWrap(detail.BenchmarkPeriodReturn).ToString("p"), true));
-            results.Add(new ResultModel("阿尔法", RepairEnumerableExtensions.NanInfinityWrap(detail.Alpha).ToString("0.0000"), true));
-            results.Add(new ResultModel("贝塔", RepairEnumerableExtensions.NanInfinityWrap(detail.Beta).ToString("0.0000"), true));
-            results.Add(new ResultModel("夏普比", RepairEnumerableExtensions.NanInfinityWrap(detail.Sharpe).ToString("0.0000"), true));
-            results.Add(new ResultModel("Sortino值", RepairEnumerableExtensions.NanInfinityWrap(detail.Sortino).ToString("0.0000"), true));
-            results.Add(new ResultModel("最大回撤", RepairEnumerableExtensions.NanInfinityWrap(detail.MaxDrawdown).ToString("p"), true));
+            results.Add(new ResultModel("策略收益", FiniteNumbers.DoubleExtensions.ToFiniteOrZero(detail.AlgorithmPeriodReturn).ToString("p"), true));
+            results.Add(new ResultModel("基准收益", FiniteNumbers.DoubleExtensions.ToFiniteOrZero(detail.BenchmarkPeriodReturn).ToString("p"), true));
+            results.Add(new ResultModel("阿尔法", FiniteNumbers.DoubleExtensions.ToFiniteOrZero(detail.Alpha).ToString("0.0000"), true));
+            results.Add(new ResultModel("贝塔", FiniteNumbers.DoubleExtensions.ToFiniteOrZero(detail.Beta).ToString("0.0000"), true));
+            results.Add(new ResultModel("夏普比", FiniteNumbers.DoubleExtensions.ToFiniteOrZero(detail.Sharpe).ToString("0.0000"), true));
+            results.Add(new ResultModel("Sortino值", FiniteNumbers.DoubleExtensions.ToFiniteOrZero(detail.Sortino).ToString("0.0000"), true));
+            results.Add(new ResultModel("最大回撤", FiniteNumbers.DoubleExtensions.ToFiniteOrZero(detail.MaxDrawdown).ToString("p"), true));
         }
 
         private void UpdateConsoleOutput(string msg)

@@ -5,9 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using QUABERIX.Core;
-using QUABERIX.Common.ThemesManager;
 
 
 namespace QUABERIX.Component.BackTesting

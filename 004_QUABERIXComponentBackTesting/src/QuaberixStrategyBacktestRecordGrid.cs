@@ -1,12 +1,11 @@
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 
 namespace QUABERIX.Component.BackTesting
 {
     using global::QUABERIX.Component.BackTesting;
     using global::QUABERIX.Core;
     using global::QUABERIX.Engine.BackTesting;
-    using global::QUABERIX.Engine.BackTesting.Extintf;
-    using TORREBEX.WPF.Core;
+    using HSUCF.WPF.Core;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -502,7 +501,7 @@ namespace QUABERIX.Component.BackTesting
                 if (result == null)
                 {
                     // 插入回测结果
-                    var resultRevison = new StrategyResultRevison(value.Message);
+                    var resultRevison = new StrategyResultRevison(value.Message.Time) { Result = value.Message };
                     // The full result is stored first so its RevisonId can be linked from the
                     // simple record.
                     this.GetBacktestPersistService().AddHistoricBacktest(resultRevison);
@@ -601,7 +600,7 @@ namespace QUABERIX.Component.BackTesting
                 try
                 {
                     // 插入回测结果
-                    var resultRevison = new StrategyResultRevison(value);
+                    var resultRevison = new StrategyResultRevison(value.Time) { Result = value };
                     this.GetBacktestPersistService().AddHistoricBacktest(resultRevison);
 
                     var result = ConvertToSimple(value);
@@ -693,7 +692,7 @@ namespace QUABERIX.Component.BackTesting
 
             // If conversion fails, an empty record is returned instead of null, so callers can
             // still set ResultRevisonId and store it.
-            return new StrategySimpleResultRevison();
+            return new StrategySimpleResultRevison(DateTime.Now);
         }
 
         #region Compare MessageHandle

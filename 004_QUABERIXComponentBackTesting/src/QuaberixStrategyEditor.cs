@@ -182,10 +182,10 @@ namespace QUABERIX.Component.BackTesting
             m_LogBuilder = new StringBuilder();
 
             m_DocumentService = new DocumentService();
-            m_DocumentService.LogEvent += new EventHandler<StringBuilder>(DocumentService_LogEvent);
-            m_DocumentService.ResultEvent += new EventHandler<ResultMessage>(DocumentService_ResultEvent);
-            m_DocumentService.DebugEvent += new EventHandler<DebugMessage>(DocumentService_DebugEvent);
-            m_DocumentService.DetailEvent += new EventHandler<DetailMessage>(DocumentService_DetailEvent);
+            m_DocumentService.LogEvent += new System.EventHandler<StringBuilder>(DocumentService_LogEvent);
+            m_DocumentService.ResultEvent += new System.EventHandler<ResultMessage>(DocumentService_ResultEvent);
+            m_DocumentService.DebugEvent += new System.EventHandler<DebugMessage>(DocumentService_DebugEvent);
+            m_DocumentService.DetailEvent += new System.EventHandler<DetailMessage>(DocumentService_DetailEvent);
 
             // Both dates start at today's midnight, a valid one-day range. These setters run
             // before any document exists, so no document is updated.
@@ -349,7 +349,7 @@ namespace QUABERIX.Component.BackTesting
                 //设置初始化主题
                 if (editor != null)
                 {
-                    editor.SetThemes(QUABERIX.Common.ThemesManager.Common.ThemeManager.Instance.CurrentSkin);
+                    editor.SetThemes(QuaberixContext.ThemeManager.CurSkin);
 
                     // EditorIsLock follows the text editor's property two-way, so the lock-change
                     // callback also fires from edits on the editor side.
@@ -1644,10 +1644,10 @@ namespace QUABERIX.Component.BackTesting
             UcfContext.EventAggregator.Unsubscribe(this);
             if (m_DocumentService != null)
             {
-                m_DocumentService.LogEvent -= new EventHandler<StringBuilder>(DocumentService_LogEvent);
-                m_DocumentService.ResultEvent -= new EventHandler<ResultMessage>(DocumentService_ResultEvent);
-                m_DocumentService.DebugEvent -= new EventHandler<DebugMessage>(DocumentService_DebugEvent);
-                m_DocumentService.DetailEvent -= new EventHandler<DetailMessage>(DocumentService_DetailEvent);
+                m_DocumentService.LogEvent -= new System.EventHandler<StringBuilder>(DocumentService_LogEvent);
+                m_DocumentService.ResultEvent -= new System.EventHandler<ResultMessage>(DocumentService_ResultEvent);
+                m_DocumentService.DebugEvent -= new System.EventHandler<DebugMessage>(DocumentService_DebugEvent);
+                m_DocumentService.DetailEvent -= new System.EventHandler<DetailMessage>(DocumentService_DetailEvent);
             }
             m_DispatcherTimer?.Stop();
         }

@@ -7,7 +7,7 @@ using System.Windows.Input;
 
 namespace QUABERIX.Component.BackTesting
 {
-    public class QuaberixStrategyOutput : ComponentBase, TORREBEX.WPF.Core.IHandle<StrategyLogMessage>
+    public class QuaberixStrategyOutput : ComponentBase, HSUCF.WPF.Core.IHandle<StrategyLogMessage>
     {
         public static readonly DependencyProperty IsDebugProperty = DependencyProperty.Register(nameof(IsDebug), typeof(bool), typeof(QuaberixStrategyOutput), new PropertyMetadata(default(bool)));
         public bool IsDebug
@@ -46,7 +46,7 @@ namespace QUABERIX.Component.BackTesting
 
         public QuaberixStrategyOutput()
         {
-            TORREBEX.WPF.Core.UcfContext.EventAggregator.Subscribe(this);
+            HSUCF.WPF.Core.UcfContext.EventAggregator.Subscribe(this);
             this.ComponentContentInitialized += QuaberixStrategyOutput_ComponentContentInitialized;
         }
 

@@ -7,11 +7,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Threading;
-using QUABERIX.Converter;
 using QUABERIX.Core;
 using QUABERIX.Common.Models;
 using QUABERIX.Engine.BackTesting;
-using QUABERIX.Extension;
 
 namespace QUABERIX.Component.BackTesting
 {

@@ -1,8 +1,6 @@
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Config;
-using QUABERIX.Common.Intereface.Adapter.Quote;
 using QUABERIX.Common.Models;
-using QUABERIX.Common.ThemesManager.Common;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -3,7 +3,7 @@ using System.Windows.Media;
 
 namespace QUABERIX.Component.BackTesting
 {
-    public class ResultModel : Common.ModelBase
+    public class ResultModel : ModelBase
     {
         private string _key;
         public string Key

@@ -21,7 +21,7 @@ namespace QUABERIX.Component.BackTesting
             if (state == StateEnum.Pause)
                 return "暂停";
 
-            if (state == StateEnum.NotStart)
+            if (state == StateEnum.Start)
                 return "未开启";
 
             if (state == StateEnum.Stop)

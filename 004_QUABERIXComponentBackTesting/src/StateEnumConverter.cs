@@ -22,7 +22,7 @@ namespace QUABERIX.Component.BackTesting
             if (state == StateEnum.Pause)
                 return "回到起点";
 
-            if (state == StateEnum.NotStart)
+            if (state == StateEnum.Start)
                 return "开始";
 
             if (state == StateEnum.Running)

@@ -77,19 +77,19 @@ namespace QUABERIX.Component.BackTesting
         /// <summary>
         /// 调试执行完成
         /// </summary>
-        public event EventHandler<DebugMessage> DebugEvent;
+        public event System.EventHandler<DebugMessage> DebugEvent;
 
         /// <summary>
         /// 日志输出
         /// </summary>
-        public event EventHandler<StringBuilder> LogEvent;
+        public event System.EventHandler<StringBuilder> LogEvent;
 
         /// <summary>
         /// 完成返回
         /// </summary>
-        public event EventHandler<ResultMessage> ResultEvent;
+        public event System.EventHandler<ResultMessage> ResultEvent;
 
-        public event EventHandler<DetailMessage> DetailEvent;
+        public event System.EventHandler<DetailMessage> DetailEvent;
 
         private string GetRunType(string type)
         {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace QUABERIX.Component.BackTesting
 {
-    public class StrategyEntity : TORREBEX.WPF.Core.ViewModelBase
+    public class StrategyEntity : HSUCF.WPF.Core.ViewModelBase
     {
         /// <summary>
         /// 策略ID

@@ -1,6 +1,5 @@
 using System;
 using QUABERIX.Common;
-using QUABERIX.Core.Extensions;
 
 
 namespace QUABERIX.Component.BackTesting

@@ -157,7 +157,7 @@ namespace QUABERIX.Component.BackTesting {
         static NumberForegroundConverter()
         {
             nfc = new NumberForegroundConverter();
-            nfc.skinName = QUABERIX.Common.ThemesManager.Common.ThemeManager.Instance.CurrentSkin;
+            nfc.skinName = QUABERIX.Core.QuaberixContext.ThemeManager.CurSkin;
             UcfContext.EventAggregator.Subscribe(nfc);
             nfc.MsgHandle(null);
         }
@@ -166,12 +166,12 @@ namespace QUABERIX.Component.BackTesting {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             //换皮肤之后需要更新颜色
-            if (nfc.skinName != QUABERIX.Common.ThemesManager.Common.ThemeManager.Instance.CurrentSkin)
+            if (nfc.skinName != QUABERIX.Core.QuaberixContext.ThemeManager.CurSkin)
             {
                 nfc.color = Application.Current.TryFindResource("Red_FontBrush") as SolidColorBrush;
                 nfc.reverseColor = Application.Current.TryFindResource("Green_FontBrush") as SolidColorBrush;
                 nfc.normalColor = Application.Current.TryFindResource("GridTexBrush") as SolidColorBrush;
-                nfc.skinName = QUABERIX.Common.ThemesManager.Common.ThemeManager.Instance.CurrentSkin;
+                nfc.skinName = QUABERIX.Core.QuaberixContext.ThemeManager.CurSkin;
             }
             try
             {

@@ -117,5 +117,10 @@ namespace QUABERIX.Engine.BackTesting
         public virtual double Commission { get; set; }
 
         public virtual double TaxCost { get; set; }
+
+        /// <summary>
+        /// Side of the position the trade belongs to, as PositionInfo.Side ("1" long, "-1" short).
+        /// </summary>
+        public virtual string Side { get; set; }
     }
 }

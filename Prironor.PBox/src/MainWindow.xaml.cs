@@ -98,13 +98,20 @@ namespace Prironor.PBox
         }
 
         /// <summary>
-        /// QUABERIX菜单: the layout file its menu group names, its components created into a layout panel tab.
+        /// QUABERIX菜单: the layout file its menu group names, its components created into a layout panel tab
+        /// and given the group's strategy engine.
         /// </summary>
         private void OpenLayout(MenuInfo menu)
         {
             string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, MenuContext.GetMenuSetting(menu.ID.ToString(), "Layout"));
             var panel = new LayoutPanel();
             panel.LayoutService.LoadLayout.Execute(file);
+            string engine = MenuContext.GetMenuSetting(menu.ID.ToString(), "StrategyEngine");
+            foreach (var element in panel.Children)
+            {
+                if (!string.IsNullOrEmpty(engine))
+                    element.GetType().GetProperty("StrategyEngine")?.SetValue(element, engine);
+            }
             var tab = new TabItem { Header = menu.Header ?? menu.Name, Content = panel };
             dockHost.Items.Add(tab);
             dockHost.SelectedItem = tab;

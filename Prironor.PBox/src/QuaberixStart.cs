@@ -24,6 +24,9 @@ namespace Prironor.PBox
             configuration.RegisterConfigurationProvider<PluginConfigurationType>(new PluginConfigurationProvider());
 
             AppSet.Init();
+            // QuaberixContext.GetConfig reads the application's settings (e.g. AvailableStrategyEngines).
+            foreach (string key in ConfigurationManager.AppSettings)
+                QuaberixContext.SetConfig(key, ConfigurationManager.AppSettings[key]);
             QuaberixContext.SetMainWindow(main);
             QuaberixContext.SetMessageBox(new QuaberixMessageBox());
             string pythonHome = ConfigurationManager.AppSettings["PythonHome"];

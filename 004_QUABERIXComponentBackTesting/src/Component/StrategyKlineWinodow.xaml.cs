@@ -1,7 +1,6 @@
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
 using QUABERIX.Common.Models;
-using QUABERIX.Component.BackTesting.ViewModels;
 using QUABERIX.Component.Quote;
 using QUABERIX.Core;
 using ModulusFE;
@@ -271,7 +270,7 @@ namespace QUABERIX.Component.BackTesting.Component
                 // An empty or null trend result leaves the chart as it was instead of clearing it.
                 if (data != null && data.Count > 0)
                 {
-                    trendChart.InitChart(quoteCode.ProdCode, data, StockChartType.Line);
+                    trendChart.InitChart(quoteCode.ProdCode, data, StockChartType.SingleDay);
                 }
             }
             catch (Exception ex)
@@ -304,10 +303,10 @@ namespace QUABERIX.Component.BackTesting.Component
         {
             // Snapshots arriving after the close, during a halt, before the open or in historical
             // after-close status are dropped so no point is added outside trading.
-            if (quote.TradeStatus == TradeStatus.收盘后
-                || quote.TradeStatus == TradeStatus.停牌
-                || quote.TradeStatus == TradeStatus.收盘前
-                || quote.TradeStatus == TradeStatus.历史收盘后)
+            if (quote.TradeStatus == TradeStatus.PosTrade
+                || quote.TradeStatus == TradeStatus.Suspend
+                || quote.TradeStatus == TradeStatus.PreTrade
+                || quote.TradeStatus == TradeStatus.EndTrade)
             {
                 return;
             }

@@ -15,6 +15,14 @@ namespace QUABERIX.Common.Models.Strategy
         /// <summary>
         /// 取消
         /// </summary>
-        Cancel
+        Cancel,
+        /// <summary>
+        /// 已保存
+        /// </summary>
+        Saved,
+        /// <summary>
+        /// 重置
+        /// </summary>
+        Reset
     }
 }

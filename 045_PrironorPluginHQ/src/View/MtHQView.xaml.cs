@@ -1,6 +1,5 @@
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Core.Dock.Layout;
-using HSUCF.WPF.Core.Utilities;
 using QUABERIX.Common.Models;
 using Prironor.Business.Core.Services;
 using Prironor.Common;
@@ -9,7 +8,6 @@ using Prironor.Common.Utilities;
 using Prironor.CustomControls;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Helper;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
 using Prironor.Persistence;
@@ -59,7 +57,7 @@ namespace Prironor.Plugin.HQ.View
             if (hq != null)
             {
                 EntrustHq entrustHq = new EntrustHq();
-                entrustHq.Type = EntrustHqType.ENTRUST_Normal;
+                entrustHq.Type = EntrustHqType.DblClickQuote;
                 entrustHq.ExchangeType = hq.ExchangeType;
                 entrustHq.LastPx = hq.LastPx;
                 entrustHq.Code = hq.Code;
@@ -113,7 +111,7 @@ namespace Prironor.Plugin.HQ.View
                 }
 
             }
-            DisplayHqCode item = instrument.GetDisplayHQCode?.Invoke();
+            DisplayHqCode item = instrument.GetDisplayHQCode?.Invoke() as DisplayHqCode;
             if (item != null)
             {
                 MtHQDataGrid.SelectedItem = item;
@@ -152,7 +150,7 @@ namespace Prironor.Plugin.HQ.View
                             codeSearch.Visibility = Visibility.Collapsed;
 
                             EntrustHq entrustHq = new EntrustHq();
-                            entrustHq.Type = EntrustHqType.ENTRUST_Normal;
+                            entrustHq.Type = EntrustHqType.DblClickQuote;
                             entrustHq.ExchangeType = hq.ExchangeType;
                             entrustHq.LastPx = hq.LastPx;
                             entrustHq.Code = hq.Code;
@@ -370,7 +368,7 @@ namespace Prironor.Plugin.HQ.View
         {
             // The ScrollViewer exists only once the template is applied, so it is looked up on
             // Loaded. If it is not found, the paging buttons stay hidden and do nothing.
-            _unaleftscrollViewer = VisualTreeUtility.FindVisualChild<ScrollViewer>(hqtypes);
+            _unaleftscrollViewer = VisualSearch.GetVisualChild<ScrollViewer>(hqtypes);
             if (_unaleftscrollViewer != null)
             {
                 //第一次默认分两种情况，如果横向滚动条不能滚动---向左右两个方向的按钮不能显示

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using Prironor.Plugin.HQ.ViewModel;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.DataModel.Helper;
 using System.Collections.ObjectModel;
 using Prironor.DataModel.Combine;
 
@@ -38,7 +37,7 @@ namespace Prironor.Plugin.HQ.View
                 {
                     // A GCLX snapshot seeds the last price from the buy price and uses its own
                     // price text; every other type uses the last price.
-                    ConditionInfo conditionInfo = new ConditionInfo(BooksType.BOOK_Monitor) { EntrustCode = shot.Code, LastPriceEx = shot.ExchangeType == "GCLX" ? shot.BuyPx : shot.LastPx, EntrustPrice = shot.ExchangeType == "GCLX" ? ResourceUtility.LoadString("PriceMonitorText24") : ResourceUtility.LoadString("PriceMonitorText20"), LastExpress = "PriceMonitorText0" };
+                    ConditionInfo conditionInfo = new ConditionInfo(BooksType.PriceMonitor) { EntrustCode = shot.Code, LastPriceEx = shot.ExchangeType == "GCLX" ? shot.BuyPx : shot.LastPx, EntrustPrice = shot.ExchangeType == "GCLX" ? ResourceUtility.LoadString("PriceMonitorText24") : ResourceUtility.LoadString("PriceMonitorText20"), LastExpress = "PriceMonitorText0" };
                     priceMonitoringInfos.Add(conditionInfo);
                     _priceMonitoringSettingViewModel.SelectedPriceMonitoring = conditionInfo;
                 }
@@ -79,7 +78,7 @@ namespace Prironor.Plugin.HQ.View
                 // it from the shared list.
                 if (_priceMonitoringSettingViewModel.SelectedPriceMonitoring is ConditionInfo priceMonitor)
                 {
-                    if (priceMonitor.CDStatu == ConditionStatu.CD_SET)
+                    if (priceMonitor.CDStatu == ConditionStatu.Creat)
                     {
                         if (System.Windows.MessageBoxResult.Yes.Equals(HsMessageBox.Show(ResourceUtility.LoadString("PriceMonitorText9"), ResourceUtility.LoadString("InfoCaption"), System.Windows.MessageBoxButton.YesNo)))
                         {

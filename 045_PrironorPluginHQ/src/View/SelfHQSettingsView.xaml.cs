@@ -136,6 +136,11 @@ namespace Prironor.Plugin.HQ.View
         {
             _isSearchWordFiled = false;
         }
+
+        private void SearchWord_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            this._vm?.SearchWordChangedCommand.Execute(sender);
+        }
         #endregion
 
     }

@@ -10,8 +10,6 @@ using System.Windows.Threading;
 using Prironor.DataModel;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Business.Core.Services;
-using Prironor.Plugin.KLines.ViewModel;
-using Prironor.CommMessage;
 using Prironor.DataModel.Common;
 using HSUCF.WPF.Core;
 using Prironor.Plugin.HQ.CodeRouted;
@@ -58,13 +56,13 @@ namespace Prironor.Plugin.HQ.View
             {
                 foreach (Prironor.DataModel.Common.UserBase user in ClientService.GetInstance().GetAllUsers())
                 {
-                    if (user.BusiType == BusiType.E_OPTION)
+                    if (user.BusiType == BusiType.BusiSopt)
                     {
                         this.OptionPanel.Visibility = System.Windows.Visibility.Visible;
                         TQuotation.Visibility = System.Windows.Visibility.Visible;
                         this.CombCodePanel.Visibility = System.Windows.Visibility.Hidden;
                     }
-                    if (user.BusiType == BusiType.E_FUTU)
+                    if (user.BusiType == BusiType.BusiFutu)
                     {
                         this.ZZFutuMarktPanel.Visibility = System.Windows.Visibility.Visible;
                         this.DLFutuMarktPanel.Visibility = System.Windows.Visibility.Visible;
@@ -73,7 +71,7 @@ namespace Prironor.Plugin.HQ.View
                         SNYFutuMarktPanel.Visibility = System.Windows.Visibility.Visible;
                         this.CombCodePanel.Visibility = System.Windows.Visibility.Visible;
                     }
-                    if (user.BusiType == BusiType.E_STOCK)
+                    if (user.BusiType == BusiType.BusiSecu)
                     {
                         this.SZMarktPanel.Visibility = System.Windows.Visibility.Visible;
                         this.SHMarktPanel.Visibility = System.Windows.Visibility.Visible;
@@ -403,7 +401,7 @@ namespace Prironor.Plugin.HQ.View
             base.Dispatcher.BeginInvoke(new Action(delegate
             {
                 string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"quaberixQuote\Layout.xml");
-                LoadData(path, (sender as QuaberixQuoteBoardView).QuaberixQuoteBoard);
+                LoadData(path, sender as QuaberixQuoteBoard);
             }));
         }
 

@@ -15,7 +15,7 @@ namespace Prironor.Plugin.HQ.View
             TQuotesVm vm = new TQuotesVm();
             // The grids exist only after InitializeComponent and are handed to the view model
             // before DataContext is set.
-            vm.AttachDataGrid(upOptionQuoteGrid,midQuoteGrid,downOptionQuoteGrid);
+            vm.AllUpDownGridInit(upOptionQuoteGrid,midQuoteGrid,downOptionQuoteGrid);
             this.DataContext = vm;
         }
     }

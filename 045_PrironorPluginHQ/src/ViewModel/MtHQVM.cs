@@ -677,25 +677,25 @@ namespace Prironor.Plugin.HQ.ViewModel
                 // DownPx.
                 entrust.TradeDirection = '1';
                 entrust.EntrustPx = curr.SalePx;
-                entrust.Type = EntrustHqType.SinglePrice;
+                entrust.Type = EntrustHqType.GridQuote;
             }
             else if (name == ResourceUtility.LoadString("HZWJ") || name == ResourceUtility.LoadString("Hq_Col_SealBuyNum"))
             {
                 entrust.TradeDirection = '2';
                 entrust.EntrustPx = curr.BuyPx;
-                entrust.Type = EntrustHqType.SinglePrice;
+                entrust.Type = EntrustHqType.GridQuote;
             }
             else if (name == ResourceUtility.LoadString("Hq_Col_LimitedUpPrice"))
             {
                 entrust.TradeDirection = '1';
                 entrust.EntrustPx = curr.UpPx; // 涨停
-                entrust.Type = EntrustHqType.Pause;
+                entrust.Type = EntrustHqType.DataLimit;
             }
             else if (name == ResourceUtility.LoadString("Hq_Col_LimitedDownPrice"))
             {
                 entrust.TradeDirection = '2';
                 entrust.EntrustPx = curr.DownPx;// 跌停
-                entrust.Type = EntrustHqType.Pause;
+                entrust.Type = EntrustHqType.DataLimit;
             }
 
 
@@ -777,14 +777,14 @@ namespace Prironor.Plugin.HQ.ViewModel
                 return;
             }
 
-            entrust.Type = EntrustHqType.DoubleClick;
+            entrust.Type = EntrustHqType.DblClickQuote;
             entrust.ExchangeType = Code.ExchangeType;
             entrust.LastPx = Code.LastPx;
             entrust.Code = Code.Code;
             entrust.SalePx = Code.SalePx;
             entrust.BuyPx = Code.BuyPx;
             // Futures always get an amount of 100. Other types use MinLimitedAmount.
-            if (PublicDataService.GetInstance().GetCodeType(entrust.Code, entrust.ExchangeType) == BusiType.Future)
+            if (PublicDataService.GetInstance().GetCodeType(entrust.Code, entrust.ExchangeType) == BusiType.BusiFutu)
             {
                 entrust.EntrustAmount = 100;
 
@@ -810,7 +810,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                 return;
             }
             PluginBase pluginBase = null;
-            pluginBase = UcfContext.PluginOper.GetOpenedPlugins().FirstOrDefault(p => p.PluginID == "Prironor.Plugin.HQ.Plugin.HqPlugin");
+            pluginBase = UcfContext.PluginOper.GetOpenedPlugins().FirstOrDefault(p => p.PluginID == PluginManager.TradePluginID);
             // A double-click opens the chart plugin when it is not open. When it is open as a
             // docked anchorable that is not selected, the plugin is activated instead.
             if (IsOpenKLine)
@@ -818,7 +818,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                 if (pluginBase == null)
                 {
                     object[] Parameter = null;
-                    var pluginOpenParam = new PluginOpenParam("KLineFromQUABERIX", "Default", "Prironor.Plugin.HQ.Plugin.HqPlugin", Parameter);
+                    var pluginOpenParam = new PluginOpenParam(PluginManager.TradePluginPath, PluginManager.TradePluginName, PluginManager.TradePluginID, Parameter);
                     pluginOpenParam.IsFloat = Convert.ToBoolean(false);
                     pluginBase = UcfContext.PluginOper.OpenPlugin(pluginOpenParam);
                 }

@@ -14,9 +14,9 @@ using HSUCF.WPF.Core;
 using HSUCF.WPF.Core.Dock.Layout;
 using QUABERIX.Common.Models;
 using Prironor.Business.Core.Services;
-using Mt.Common.Config;
-using Mt.Common.Extend;
-using Mt.Common.Utilities;
+using Prironor.Common.Config;
+using Prironor.Common.Extend;
+using Prironor.Common.Utilities;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq;
@@ -313,7 +313,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             if (ci.Column == null) { return; }
             string headKey = ci.Column?.Header as string;
 
-            eh.Type = EntrustHqType.SHX_XQ;
+            eh.Type = EntrustHqType.DblClickQuote;
             eh.ExchangeType = info.ExchangeType;
             // The grid is split in half by display index: columns up to Count / 2 belong to the
             // call side and the rest to the put side. For example, with 11 columns, indices 0 to 5
@@ -382,7 +382,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             EntrustHq eh = new EntrustHq();
             // SHX_HQ marks this as a quote-only selection, as opposed to the SHX_XQ order request
             // from a double click.
-            eh.Type = EntrustHqType.SHX_HQ;
+            eh.Type = EntrustHqType.ClickQuote;
             eh.ExchangeType = info.ExchangeType;
 
             if (dataGrid.CurrentColumn == null)
@@ -471,13 +471,13 @@ namespace Prironor.Plugin.HQ.ViewModel
 
             // All option rows for the listed product keys are built once into TQuotesConInfos.
             // Later month changes only filter this list and never rebuild it.
-            this.RefreshHqByKey("IO", ProductType.OPTION);
-            this.RefreshHqByKey("MO", ProductType.OPTION);
-            this.RefreshHqByKey(QYFuTeServer.GetInstance().GetIHQKey(), ProductType.FUTURE_OPTION);
-            this.RefreshHqByKey(QYFuTeServer.GetInstance().GetMHQKey(), ProductType.FUTURE_OPTION);
-            this.RefreshHqByKey(QYFuTeServer.GetInstance().GetHHQKey(), ProductType.FUTURE_OPTION);
+            this.RefreshHqByKey("IO", ProductType.PtSopt);
+            this.RefreshHqByKey("MO", ProductType.PtSopt);
+            this.RefreshHqByKey(QYFuTeServer.GetInstance().GetIHQKey(), ProductType.PtFopt);
+            this.RefreshHqByKey(QYFuTeServer.GetInstance().GetMHQKey(), ProductType.PtFopt);
+            this.RefreshHqByKey(QYFuTeServer.GetInstance().GetHHQKey(), ProductType.PtFopt);
 
-            this.RefreshHqByKey("10", ProductType.FUTURE_OPTION);
+            this.RefreshHqByKey("10", ProductType.PtFopt);
 
             ClientService.GetInstance().UserChangeNotify -= UserChanged;
             ClientService.GetInstance().UserChangeNotify += UserChanged;
@@ -516,7 +516,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             this.UnderlyingCodeChanged(this.SelectedCode);
             this.OptionUnderlyingChonged(this.DefaultMonth);
         }
-        private void RefreshHqByKey(string productNameKey, ProductType productType = ProductType.OPTION)
+        private void RefreshHqByKey(string productNameKey, ProductType productType = ProductType.PtSopt)
         {
             var datas = PublicDataService.GetInstance().Market;
             ObservableCollection<RspQryHQSnapshot> opts;
@@ -925,13 +925,13 @@ namespace Prironor.Plugin.HQ.ViewModel
             // Margins use the underlying's previous close from the cache. With no cached snapshot
             // the price passed is 0, and CalcMargin returns 0.
             RspQryHQSnapshot t = PublicDataService.GetInstance().GetLastHQ(DefaultMonth.InstrumentID, DefaultMonth.ExchangeType);
-            if (value.GetOptionType() == OptionType.CALL)
+            if (value.GetOptionType() == OptionType.Call)
             {
                 // The source row is updated directly, so a later redraw from TQuotesListMain keeps
                 // the latest leg prices and margin.
                 TQuoteDisplayInfo info = this.TQuotesListMain.FirstOrDefault(x => x.CallCode == value.Code);
                 info?.SetCall(value);
-                var margin = CalcMargin(value.PrevSettlement, value.ContractUnit, value.ExePrice, t?.PreClosePx ?? 0, OptionType.CALL);
+                var margin = CalcMargin(value.PrevSettlement, value.ContractUnit, value.ExePrice, t?.PreClosePx ?? 0, OptionType.Call);
                 if (info != null)
                 {
                     info.CallMargin = margin;
@@ -956,7 +956,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             {
                 TQuoteDisplayInfo info = this.TQuotesListMain.FirstOrDefault(x => x.PutCode == value.Code);
                 info?.SetPut(value);
-                var margin = CalcMargin(value.PrevSettlement, value.ContractUnit, value.ExePrice, t?.PreClosePx ?? 0, OptionType.PUT);
+                var margin = CalcMargin(value.PrevSettlement, value.ContractUnit, value.ExePrice, t?.PreClosePx ?? 0, OptionType.Put);
                 if (info != null)
                 {
                     info.PutMargin = margin;
@@ -995,7 +995,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             }
             double m = 0;
             double OutVal = 0;
-            if (OptionType.CALL == optionType)
+            if (OptionType.Call == optionType)
             {
                 if (ExePrice - StandardPrice > 0)
                 {
@@ -1011,7 +1011,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                 // 10 = 75.
                 m = 1 * (PreSettle + Math.Max(0.12 * StandardPrice - OutVal, 0.07 * StandardPrice)) * ContractUnit;
             }
-            else if (OptionType.PUT == optionType)
+            else if (OptionType.Put == optionType)
             {
                 if (StandardPrice - ExePrice > 0)
                 {
@@ -1185,14 +1185,14 @@ namespace Prironor.Plugin.HQ.ViewModel
         {
             // The chart is found by its fixed plugin ID, so only one option chart panel is driven
             // from here.
-            PluginBase p = UcfContext.PluginOper.GetOpenedPlugins().FirstOrDefault(x => { return x.PluginID == "UserDefinePlugin.UDItemsExpand.Plugin.KLines." + ProductType.OPTION.ToString(); });
+            PluginBase p = UcfContext.PluginOper.GetOpenedPlugins().FirstOrDefault(x => { return x.PluginID == PluginManager.TradePluginID; });
             if (isOpen)
             {
                 if (p == null)
                 {
                     // With isOpen set, the chart is created docked if it is missing, or brought
                     // forward if it is docked but not selected, and is then pointed at the code.
-                    p = UcfContext.PluginOper.OpenPlugin(new PluginOpenParam(MtCaption.CaptionKLine, CaptionUtility.GetTixing(ProductType.OPTION), "UserDefinePlugin.UDItemsExpand.Plugin.KLines." + ProductType.OPTION.ToString()) { IsFloat = Convert.ToBoolean(false) });
+                    p = UcfContext.PluginOper.OpenPlugin(new PluginOpenParam(PluginManager.TradePluginPath, PluginManager.TradePluginName, PluginManager.TradePluginID) { IsFloat = Convert.ToBoolean(false) });
                 }
                 else
                 {

@@ -4,11 +4,9 @@ using System.Windows.Input;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
-using Prironor.Business.Core.Utilities;
-using Prironor.Business.Core.ViewModel;
-using Prironor.Common.Controllers;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Interface;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Log;
 using Prironor.Persistence.Database.SqlLite;
@@ -17,7 +15,6 @@ using Prironor.CustomControls;
 using System;
 using System.Windows.Controls;
 using System.Collections.Generic;
-using Prironor.Business.Core.Utilities;
 
 namespace Prironor.Plugin.HQ.ViewModel
 {
@@ -100,7 +97,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                 // Leaving a row that is still UnActive runs the full check on it first; if that
                 // fails the setter returns and the selection stays on the unfinished row. Rows
                 // already Prepare or later, or a change to or from null, skip the check.
-                if (_selectedPriceMonitoring != null && value != null && _selectedPriceMonitoring.CDStatu == ConditionStatu.UnActive && _selectedPriceMonitoring != value)
+                if (_selectedPriceMonitoring != null && value != null && _selectedPriceMonitoring.CDStatu == ConditionStatu.Creat && _selectedPriceMonitoring != value)
                 {
                     if (!CheckDataInfo(this._selectedPriceMonitoring))
                         return;
@@ -163,7 +160,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             if (!CheckDataInfo(this.SelectedPriceMonitoring))
                 return;
 
-            var info = new ConditionInfo(BooksType.HQ);
+            var info = new ConditionInfo(BooksType.PriceMonitor);
             this.PriceMonitoringInfos.Add(info);
             SelectedPriceMonitoring = info;
             return;
@@ -240,15 +237,15 @@ namespace Prironor.Plugin.HQ.ViewModel
             }
             //数据库保存
             //如果CDStatu==UnActive  改为准备监控          （本地）
-            if (info.CDStatu == ConditionStatu.UnActive)
+            if (info.CDStatu == ConditionStatu.Creat)
             {
-                info.CDStatu = ConditionStatu.Prepare;
-                SqlQueueService.GetInstance().Add(info, ClientService.GetInstance().CurOperatorNo, (int)TradeType.PriceMonitoring);
+                info.CDStatu = ConditionStatu.run;
+                SqlQueueService.GetInstance().Add(info, ClientService.GetInstance().CurOperatorNo, (int)ObjType.条件单);
             }
             //如果CDStatu == Prepare 更新准备监控 （本地）
-            else if (info.CDStatu == ConditionStatu.Prepare)
+            else if (info.CDStatu == ConditionStatu.run)
             {
-                SqlQueueService.GetInstance().Update(info, ClientService.GetInstance().CurOperatorNo, (int)TradeType.PriceMonitoring);
+                SqlQueueService.GetInstance().Update(info, ClientService.GetInstance().CurOperatorNo, (int)ObjType.条件单);
             }
            
 
@@ -265,7 +262,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                 var info = SelectedPriceMonitoring;
                 RspQryHQSnapshot eto = PublicDataService.GetInstance().GetLastHQ(info.EntrustCode, "");
                //更新数据库
-                SqlQueueService.GetInstance().Delete(SelectedPriceMonitoring, ClientService.GetInstance().CurOperatorNo, (int)TradeType.PriceMonitoring);
+                SqlQueueService.GetInstance().Delete(SelectedPriceMonitoring, ClientService.GetInstance().CurOperatorNo, (int)ObjType.条件单);
                 this.PriceMonitoringInfos.Remove(SelectedPriceMonitoring);
             }
             else

@@ -11,9 +11,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Threading;
 using HSUCF.WPF.Controls;
-using HSUCF.WPF.Controls.Extend;
 using HSUCF.WPF.Core;
-using QUABERIX.Common.Enums;
 using QUABERIX.Common.Models;
 using Prironor.Business.Core.Services;
 using Prironor.Common;
@@ -168,7 +166,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             // attached, so entries added after this read arrive through SelfHQMgrAddNotify.
             SelfHQList =
                 new ObservableCollection<RspQryHQSnapshot>(ClientService.GetInstance().GetSelfHQ(false, false));
-            ClientService.GetInstance().SelfHqChanged += SelfHQMgrAddNotify;
+            QryHQServiceEx.SelfHQAdded += SelfHQMgrAddNotify;
             // The worker thread is created per instance, but StartHQDeal starts it only while the
             // static flag is unset.
             mHQSubCancelThread = new Thread(RecvData);
@@ -176,7 +174,7 @@ namespace Prironor.Plugin.HQ.ViewModel
 
             // Snapshots for the option underlying arrive here and are copied into SubjectInfoLists
             // by HQSnapshotRecv.
-            ClientService.GetInstance().RspQryHQSnapshotNotify += HQSnapshotRecv;
+            ClientService.GetInstance().RspQryHQSnapshotNotify += (hq, isPush) => HQSnapshotRecv(hq);
 
             ClientService.GetInstance().CodeInfoInitNotify += ClientService_CodeInfoInitNotify;
         }
@@ -192,7 +190,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             // Runs on the finalizer thread, so these calls run with no guaranteed order against
             // the worker thread or the UI.
             UcfContext.EventAggregator.Unsubscribe(this); //取消订阅消息
-            ClientService.GetInstance().SelfHqChanged -= SelfHQMgrAddNotify;
+            QryHQServiceEx.SelfHQAdded -= SelfHQMgrAddNotify;
             // Clearing the static flag lets a later instance start a new worker thread.
             threadFlag = false; //关闭线程
         }
@@ -735,9 +733,9 @@ namespace Prironor.Plugin.HQ.ViewModel
                         // number, so it is written asynchronously and not before the list is
                         // updated.
                         combHq.account = ua.MainOperatorNo;
-                        combHq.flagtype = SqlType.Del;
+                        combHq.flagtype = SqlType.删除;
                         combHq.obj = ch;
-                        combHq.OperationType = ObjType.SyntCombHq;
+                        combHq.OperationType = ObjType.自由组合;
 
                         SqlQueueService.GetInstance().AddSqlObj(combHq);
                         // The combination leaves the visible list, then the user's contract store,
@@ -1071,7 +1069,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                 }
 
                 EntrustHq ce = new EntrustHq();
-                ce.Type = EntrustHqType.Delegate;
+                ce.Type = EntrustHqType.ClickQuote;
                 ce.ExchangeType = Code.ExchangeType;
                 ce.LastPx = Code.LastPx;
                 ce.Code = Code.Code;
@@ -1081,7 +1079,7 @@ namespace Prironor.Plugin.HQ.ViewModel
 
                 // Instruments of type Filution use a minimum order quantity of 100. Every other
                 // type uses 1.
-                if (PublicDataService.GetInstance().GetCodeType(ce.Code, ce.ExchangeType) == BusiType.Filution)
+                if (PublicDataService.GetInstance().GetCodeType(ce.Code, ce.ExchangeType) == BusiType.BusiFutu)
                 {
                     ce.MinAmount = 100;
                 }
@@ -1092,7 +1090,7 @@ namespace Prironor.Plugin.HQ.ViewModel
 
                 // Only stocks push their code to the K-line view. Other types open order entry
                 // without a chart update.
-                if(PublicDataService.GetInstance().GetCodeType(ce.Code, ce.ExchangeType) == BusiType.Stock)
+                if(PublicDataService.GetInstance().GetCodeType(ce.Code, ce.ExchangeType) == BusiType.BusiSecu)
                 {
                     //订阅K线
                     KLineFromQUABERIX klinefromiuv = new KLineFromQUABERIX();
@@ -1120,7 +1118,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             ClientService.GetInstance().ReqQuotaQry(subjects.Item2.Code, subjects.Item2.ExchangeType);
 
             EntrustHq ch = new EntrustHq();
-            ch.Type = EntrustHqType.Option;
+            ch.Type = EntrustHqType.GridQuote;
             if(dataGrid.CurrentColumn == null)
             {
                 return;
@@ -1202,7 +1200,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                     code1 = codes.Item1;
                     e.TradeDirection = '1';
                 }
-                e.Type = EntrustHqType.Option;
+                e.Type = EntrustHqType.GridQuote;
                 e.HQ = code1;
                 e.ExchangeType = code1.ExchangeType;
                 e.LastPx = code1.LastPx;
@@ -1250,7 +1248,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             var name = (string)tableCell.Column?.Header;
             tableCell.Column.Header.ToString();
             EntrustHq ce = new EntrustHq();
-            ce.Type = EntrustHqType.Option;
+            ce.Type = EntrustHqType.GridQuote;
             ce.ExchangeType = code.ExchangeType;
             ce.LastPx = code.LastPx;
             ce.Code = code.Code;
@@ -1293,12 +1291,12 @@ namespace Prironor.Plugin.HQ.ViewModel
             }
 
             object[] obj = null;
-            PluginOpenParam op = new PluginOpenParam("KLineFromQUABERIX.dll", "Prironor.Plugin.KLines.KLineFromQUABERIX", "BundleViewController", obj);
+            PluginOpenParam op = new PluginOpenParam(PluginManager.TradePluginPath, PluginManager.TradePluginName, PluginManager.TradePluginID, obj);
             op.IsFloat = Convert.ToBoolean(false);
 
             // The K-line plugin opens only for stocks. Other instrument types do nothing on a
             // non-price column.
-            if (PublicDataService.GetInstance().GetCodeType(code.Code, code.ExchangeType) == BusiType.Stock)
+            if (PublicDataService.GetInstance().GetCodeType(code.Code, code.ExchangeType) == BusiType.BusiSecu)
             {
                 hQFromQUABERIXPlugin = UcfContext.PluginOper.OpenPlugin(op); //打开iuv插件
                 var klinefromiuv = hQFromQUABERIXPlugin as KLineFromQUABERIX;
@@ -1670,7 +1668,7 @@ namespace Prironor.Plugin.HQ.ViewModel
         /// </summary>
         private void TQuoteLoaded()
         {
-            TargetCodes = PublicDataService.GetInstance().GetUnderlyingCodes();
+            TargetCodes = new ObservableCollection<string>(PublicDataService.GetInstance().GetUnderlyingCodes().Select(u => u.SubjectCode));
             // With no underlyings nothing is selected and the chain stays empty.
             if (TargetCodes.Count > 0) //此时可以订阅信息并查询
             {
@@ -2056,7 +2054,7 @@ namespace Prironor.Plugin.HQ.ViewModel
         {
             // Only deletions are handled. Removal still stops if the instrument has an open
             // holding.
-            if (value != null && value.OpType == CombOpType.Delete)
+            if (value != null && value.OpType == CombOpType.Del)
             {
                 IEnumerable<RspQryHQSnapshot> matches = SelfHQList.Where(hq => hq.Code == value.CusArbData.Code);
                 if (matches != null && matches.Any())

@@ -12,7 +12,7 @@ namespace Prironor.Plugin.HQ.ViewModel
     using HSUCF.WPF.Controls;
     using HSUCF.WPF.Core;
     using Prironor.Business.Core.Services;
-    using Mt.Common.Utilities;
+    using Prironor.Common.Utilities;
     using Prironor.DataModel.Common;
     using Prironor.DataModel.Hq.Rsponse;
     using Constants = Prironor.Plugin.HQ.Utilities.Constants;

@@ -12,21 +12,20 @@ using HSUCF.WPF.Core;
 using HSUCF.WPF.Core.Dock.Layout;
 using Prironor.Business.Core.Services;
 using Prironor.CustomControls;
+using Prironor.Plugin.HQ.View;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
-using Mt.Common.Public;
-using Mt.Common.Utilities;
-using Mt.Common.Config;
-using Mt.Common.Extend;
+using Prironor.Common.Public;
+using Prironor.Common.Utilities;
+using Prironor.Common.Config;
+using Prironor.Common.Extend;
 using System.Threading.Tasks;
 using System.Windows.Media;
 using Prironor.Business.Core;
-using Prironor.DataModel.Quote;
 using QUABERIX.Common.Models;
 using System.Windows;
-using Prironor.DataModel.SettingUp.ThemeManager;
 using Prironor.Plugin.KLines;
 
 namespace Prironor.Plugin.HQ.ViewModel
@@ -77,9 +76,9 @@ namespace Prironor.Plugin.HQ.ViewModel
         private const string NoKLineExchangeType2 = "NOKLINE_TYPE_2";
 
         // 分时图插件
-        private const string KLinePluginAssembly = "Mt.Plugin.KLines";
-        private const string KLinePluginType = "Mt.Plugin.KLines.KLineFromQUABERIX";
-        private const string KLinePluginId = "KLineFromQUABERIX";
+        private const string KLinePluginAssembly = PluginManager.TradePluginPath;
+        private const string KLinePluginType = PluginManager.TradePluginName;
+        private const string KLinePluginId = PluginManager.TradePluginID;
 
         #endregion 【字段】
 
@@ -358,11 +357,11 @@ namespace Prironor.Plugin.HQ.ViewModel
 
             ResourceUtility.LoadResource<SolidColorBrush>(eResource.IconCommon3);
 
-            TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_SalePx5), Field = nameof(RspQryHQSnapshot.SalePx5), Value = "-" });
-            TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_BuyPx2), Field = nameof(RspQryHQSnapshot.BuyPx2), Value = "-" });
-            TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_BuyAmount2), Field = nameof(RspQryHQSnapshot.SaleAmount5), Value = "-" });
-            TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_SalePx2), Field = nameof(RspQryHQSnapshot.SalePx2), Value = "-" });
-            TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_SaleAmount2), Field = nameof(RspQryHQSnapshot.SaleAmount2), Value = "-" });
+            TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_SalePx5), Field = nameof(RspQryHQSnapshot.LastPx), Value = "-" });
+            TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_BuyPx2), Field = nameof(RspQryHQSnapshot.BuyPx), Value = "-" });
+            TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_BuyAmount2), Field = nameof(RspQryHQSnapshot.BuyAmount), Value = "-" });
+            TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_SalePx2), Field = nameof(RspQryHQSnapshot.SalePx), Value = "-" });
+            TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_SaleAmount2), Field = nameof(RspQryHQSnapshot.SaleAmount), Value = "-" });
             TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_PxChange), Field = nameof(RspQryHQSnapshot.PxChange), Value = "-" });
             TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_PxChangeRate), Field = nameof(RspQryHQSnapshot.PxChangeRate), Value = "-" });
             TargetHQInfoLst.Add(new Funds() { Name = ResourceUtility.LoadString(eString.Str_Runhandle), Field = nameof(RspQryHQSnapshot.BusinessAmount), Value = "-" });
@@ -622,7 +621,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                     {
                         switch (item.Field)
                         {
-                            case nameof(RspQryHQSnapshot.SalePx5):
+                            case nameof(RspQryHQSnapshot.LastPx):
                                 // The SalePx5 row shows the last price, rounded to the contract's
                                 // Digits and then printed with 4 decimals. Digits 2 and a last
                                 // price of 3.456 give "3.4600".
@@ -642,7 +641,7 @@ namespace Prironor.Plugin.HQ.ViewModel
 
                                 break;
 
-                            case nameof(RspQryHQSnapshot.SaleAmount5)://买量
+                            case nameof(RspQryHQSnapshot.BuyAmount)://买量
                                 // The underlying's volumes are divided by 100 and rounded to a
                                 // whole number. A buy amount of 12345 shows as "123", and 12350
                                 // shows as "124".
@@ -660,7 +659,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                                     item.ForegroundColor = new SolidColorBrush(ResourceUtility.LoadResource<System.Windows.Media.Color>(eResource.DownColor));
                                 }
                                 break;
-                            case nameof(RspQryHQSnapshot.SalePx2):
+                            case nameof(RspQryHQSnapshot.SalePx):
                                 item.Value = Math.Round(value.SalePx, value.Digits).ToString("F4");
 
                                 if (value.SalePx < PreClosePx)
@@ -672,7 +671,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                                     item.ForegroundColor = new SolidColorBrush(ResourceUtility.LoadResource<System.Windows.Media.Color>(eResource.DownColor));
                                 }
                                 break;
-                            case nameof(RspQryHQSnapshot.BuyPx2):
+                            case nameof(RspQryHQSnapshot.BuyPx):
                                 item.Value = Math.Round(value.BuyPx, value.Digits).ToString("F4");
 
                                 if (value.BuyPx < PreClosePx)
@@ -684,7 +683,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                                     item.ForegroundColor = new SolidColorBrush(ResourceUtility.LoadResource<System.Windows.Media.Color>(eResource.DownColor));
                                 }
                                 break;
-                            case nameof(RspQryHQSnapshot.SaleAmount2)://卖量
+                            case nameof(RspQryHQSnapshot.SaleAmount)://卖量
                                 var buyAmount = Math.Round(value.SaleAmount / 100d, 0).ToString();
                                 item.Value = buyAmount.ToString();
                                 if (value.SalePx < PreClosePx)
@@ -753,7 +752,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                     {
                         switch (item.Field)
                         {
-                            case nameof(RspQryHQSnapshot.SalePx5):
+                            case nameof(RspQryHQSnapshot.LastPx):
                                 item.Value = Math.Round(value.LastPx, value.Digits).ToString("F4");
 
                                 if (value.LastPx < PreClosePx)
@@ -767,7 +766,7 @@ namespace Prironor.Plugin.HQ.ViewModel
 
                                 break;
 
-                            case nameof(RspQryHQSnapshot.SaleAmount5)://买量
+                            case nameof(RspQryHQSnapshot.BuyAmount)://买量
                                 // Month volumes are printed raw: 12345 shows as "12345".
                                 item.Value = value.BuyAmount.ToString();
                                 if (value.BuyPx < PreClosePx)
@@ -779,7 +778,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                                     item.ForegroundColor = new SolidColorBrush(ResourceUtility.LoadResource<System.Windows.Media.Color>(eResource.DownColor));
                                 }
                                 break;
-                            case nameof(RspQryHQSnapshot.SalePx2):
+                            case nameof(RspQryHQSnapshot.SalePx):
                                 item.Value = Math.Round(value.SalePx, value.Digits).ToString("F4");
 
                                 if (value.SalePx < PreClosePx)
@@ -791,7 +790,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                                     item.ForegroundColor = new SolidColorBrush(ResourceUtility.LoadResource<System.Windows.Media.Color>(eResource.DownColor));
                                 }
                                 break;
-                            case nameof(RspQryHQSnapshot.BuyPx2):
+                            case nameof(RspQryHQSnapshot.BuyPx):
                                 item.Value = Math.Round(value.BuyPx, value.Digits).ToString("F4");
 
                                 if (value.BuyPx < PreClosePx)
@@ -803,7 +802,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                                     item.ForegroundColor = new SolidColorBrush(ResourceUtility.LoadResource<System.Windows.Media.Color>(eResource.DownColor));
                                 }
                                 break;
-                            case nameof(RspQryHQSnapshot.SaleAmount2)://卖量
+                            case nameof(RspQryHQSnapshot.SaleAmount)://卖量
                                 item.Value = value.SaleAmount.ToString();
                                 if (value.SalePx < PreClosePx)
                                 {
@@ -888,7 +887,7 @@ namespace Prironor.Plugin.HQ.ViewModel
 
             string columnHeader = (string)currentCell.Column?.Header;
 
-            eh.Type = EntrustHqType.F9;
+            eh.Type = EntrustHqType.DblClickQuote;
 
             eh.ExchangeType = data.ExchangeType;
             eh.LastPx = data.LastPx;
@@ -951,7 +950,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             // A single click publishes a Kill-type quote. Direction and entrust price are set only
             // for the sell or buy price and amount columns, and are left at their defaults
             // otherwise.
-            eh.Type = EntrustHqType.Kill;
+            eh.Type = EntrustHqType.ClickQuote;
             //点击了列头
             if (dataGrid.CurrentColumn == null)
             {

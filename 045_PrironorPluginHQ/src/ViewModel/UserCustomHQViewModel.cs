@@ -1,16 +1,16 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using QUABERIX.Common.Models;
-using Prironor.Business.Core.Commands;
 using Prironor.Business.Core.Services;
-using Mt.Common;
-using Mt.Common.Config;
-using Mt.Common.Extend;
-using Mt.Common.Public;
-using Mt.Common.Utilities;
+using Prironor.Common;
+using Prironor.Common.Config;
+using Prironor.Common.Extend;
+using Prironor.Common.Public;
+using Prironor.Common.Utilities;
 using Prironor.CustomControls;
 using Prironor.CustomControls.Dialog;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Interface;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
@@ -197,7 +197,7 @@ namespace Prironor.Plugin.HQ.ViewModel
 
             if (newCode.Code != oldCode.Code || newCode.ExchangeType != oldCode.ExchangeType)
             {
-                List<UserCombPageModel> combPageList = ClientService.GetInstance().GetSelfHQPageList();
+                var combPageList = ClientService.GetInstance().GetSelfHQPageList();
                 foreach (UserCombPageModel pageModel in combPageList)
                 {
                     // Matching is on Code only, so the first entry with the old code on each page
@@ -242,7 +242,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                         // Only unmet conditions are evaluated, so each condition fires once; it is
                         // marked Met before the UI work is queued, so a second push on this thread
                         // cannot trigger it again.
-                        if (info.CDStatu == ConditionStatu.UnMet)
+                        if (info.CDStatu == ConditionStatu.run)
                         {
                             // The price field is chosen by comparing the stored text with
                             // localized labels: last price, then buy price, and anything else
@@ -258,7 +258,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                             if (result is bool && (bool)result)
                             {
                                 // 监听到点价单满足条件
-                                info.CDStatu = ConditionStatu.Met;
+                                info.CDStatu = ConditionStatu.trigged;
                                 // Pushes arrive off the UI thread, so the flag, sound, log and
                                 // alert publishing are marshalled to the dispatcher; the
                                 // persistence update below runs immediately on the push thread.
@@ -275,7 +275,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                                         UcfContext.EventAggregator.Publish(info);
                                     }
                                 }));
-                                SqlQueueService.GetInstance().Update(info, ClientService.GetInstance().CurOperatorNo, (int)REQTYPE.PRICEMONITOR);
+                                SqlQueueService.GetInstance().Update(info, ClientService.GetInstance().CurOperatorNo, (int)ObjType.条件单);
                             }
                         }
                     }
@@ -813,7 +813,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                     {
                         return;
                     }
-                    IUserCombContract unserCombContract = PublicDataService.GetInstance().GetUserCombContract(snap.Code);
+                    UserCombContractModel unserCombContract = PublicDataService.GetInstance().GetUserCombContract(snap.Code);
                     CombWndManager.ShowCombWindow(unserCombContract, true);
                     hq.Focus();
                 });
@@ -995,26 +995,26 @@ namespace Prironor.Plugin.HQ.ViewModel
             {
                 entrustHq.TradeDirection = HQConstant.CHAR_TDIRECTION_BUY;
                 entrustHq.EntrustPx = hq.SalePx;
-                entrustHq.Type = EntrustHqType.Quick;
+                entrustHq.Type = EntrustHqType.QuickHq;
             }
             else if (nameHeard == ResourceUtility.LoadString("lblHqGridBuyHead") || nameHeard == ResourceUtility.LoadString("lblHqGridBuyVolHead"))
             {
                 entrustHq.TradeDirection = HQConstant.CHAR_TDIRECTION_SALE;
                 entrustHq.EntrustPx = hq.BuyPx;
-                entrustHq.Type = EntrustHqType.Quick;
+                entrustHq.Type = EntrustHqType.QuickHq;
             }
             else if (nameHeard == ResourceUtility.LoadString("lblHQGridUpPriceHeader"))
             {
                 entrustHq.TradeDirection = HQConstant.CHAR_TDIRECTION_BUY;
                 entrustHq.EntrustPx = hq.UpPx;
-                entrustHq.Type = EntrustHqType.LimitUp;
+                entrustHq.Type = EntrustHqType.DataLimit;
             }
             else if (nameHeard == ResourceUtility.LoadString("lblHQGridDownPriceHeader"))
             {
                 entrustHq.TradeDirection = HQConstant.CHAR_TDIRECTION_SALE;
                 entrustHq.EntrustPx = hq.DownPx;
                 // Both limit-price columns use the LimitUp type; only direction and price differ.
-                entrustHq.Type = EntrustHqType.LimitUp;
+                entrustHq.Type = EntrustHqType.DataLimit;
             }
 
             // A direction is set only when one of the price columns matched, which separates the
@@ -1137,14 +1137,14 @@ namespace Prironor.Plugin.HQ.ViewModel
 
                 __hqPush = hq;
 
-                entrustHq.Type = EntrustHqType.Select;
+                entrustHq.Type = EntrustHqType.ClickQuote;
 
                 entrustHq.ExchangeType = hq.ExchangeType;
                 entrustHq.LastPx = hq.LastPx;
                 entrustHq.Code = hq.Code;
                 entrustHq.BuyPx = hq.BuyPx;
                 entrustHq.SalePx = hq.SalePx;
-                if (PublicDataService.GetInstance().GetCodeType(entrustHq.Code, entrustHq.ExchangeType) == BusiType.Future)
+                if (PublicDataService.GetInstance().GetCodeType(entrustHq.Code, entrustHq.ExchangeType) == BusiType.BusiFutu)
                 {
                     //因为后面价格计算会乘以数量 所以先让最小限价为100
                     entrustHq.EntrustAmount = 100;

@@ -1,8 +1,5 @@
 using System.Collections.ObjectModel;
 using Prironor.Common;
-using Prironor.Common.Events;
-using Prironor.Common.Model;
-using Prironor.Common.Session;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
@@ -11,13 +8,8 @@ using Prironor.Plugin.HQ.View;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using Prironor.DataModel;
-using Prironor.Plugin.HQ.Business;
-using Prironor.Plugin.HQ.Common;
-using Prironor.Business.Core.IO;
 using Prironor.Business.Core.Services;
-using Prironor.Persistence.Common;
 using System.Windows;
-using System.Windows.Helper;
 
 namespace Prironor.Plugin.HQ.ViewModel
 {

@@ -1,0 +1,11 @@
+namespace Prironor.Common.Config
+{
+    /// <summary>
+    /// 界面主题
+    /// </summary>
+    public enum MtTheme
+    {
+        Light,
+        Dark
+    }
+}
