@@ -107,9 +107,9 @@ namespace Prironor.PBox
             var panel = new LayoutPanel();
             panel.LayoutService.LoadLayout.Execute(file);
             string engine = MenuContext.GetMenuSetting(menu.ID.ToString(), "StrategyEngine");
-            foreach (var element in panel.Children)
+            if (!string.IsNullOrEmpty(engine))
             {
-                if (!string.IsNullOrEmpty(engine))
+                foreach (object element in panel.Children)
                     element.GetType().GetProperty("StrategyEngine")?.SetValue(element, engine);
             }
             var tab = new TabItem { Header = menu.Header ?? menu.Name, Content = panel };

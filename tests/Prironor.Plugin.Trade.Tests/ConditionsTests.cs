@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using alnonex.t2sdk.Server;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
@@ -31,11 +29,6 @@ namespace Prironor.Plugin.Trade.Tests
         private static UserBase user;
 
         private readonly BlockingCollection<UserBase> published = new BlockingCollection<UserBase>();
-
-        public ConditionsTests()
-        {
-            ConditionsWpfTypes.Install();
-        }
 
         public void MsgHandle(UserBase value, string srcHandleID)
         {
@@ -156,40 +149,6 @@ namespace Prironor.Plugin.Trade.Tests
             finally
             {
                 ClientService.GetInstance().RspOrderNotify -= onOrder;
-            }
-        }
-    }
-
-    /// <summary>
-    /// Mono has no WPF: a ConditionInfo keeps Visibility fields (PresentationCore), so its class
-    /// only loads when a type of that name can be found. This hands Mono the Visibility values;
-    /// the PresentationFramework types come from the test stand-in beside the tests.
-    /// </summary>
-    internal static class ConditionsWpfTypes
-    {
-        private static Assembly _core;
-
-        public static void Install()
-        {
-            lock (typeof(ConditionsWpfTypes))
-            {
-                if (_core != null)
-                {
-                    return;
-                }
-                AssemblyBuilder core = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationCore"), AssemblyBuilderAccess.Run);
-                EnumBuilder visibility = core.DefineDynamicModule("PresentationCore").DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(int));
-                visibility.DefineLiteral("Visible", 0);
-                visibility.DefineLiteral("Hidden", 1);
-                visibility.DefineLiteral("Collapsed", 2);
-                visibility.CreateType();
-                _core = core;
-                AppDomain.CurrentDomain.AssemblyResolve += (s, e) => new AssemblyName(e.Name).Name == "PresentationCore" ? _core : null;
-                // The engine and the conditions read their texts from the application's resources.
-                if (System.Windows.Application.Current == null)
-                {
-                    new System.Windows.Application();
-                }
             }
         }
     }

@@ -23,7 +23,6 @@ namespace Prironor.Plugin.Trade.Tests
     {
         public FastOrdersTests()
         {
-            ConditionsWpfTypes.Install();
             ConfigManager.GetInstance().BizConfig.NewOrderPrompt = false;
         }
 

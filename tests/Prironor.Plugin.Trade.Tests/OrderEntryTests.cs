@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using alnonex.t2sdk.Server;
 using HSUCF.WPF.Core;
 using NLog;
@@ -39,7 +37,6 @@ namespace Prironor.Plugin.Trade.Tests
 
         public OrderEntryTests()
         {
-            OrderEntryWpfTypes.Install();
             ConfigManager.GetInstance().BizConfig.NewOrderPrompt = false;
         }
 
@@ -169,40 +166,5 @@ namespace Prironor.Plugin.Trade.Tests
     [CollectionDefinition("OrderEntry", DisableParallelization = true)]
     public class OrderEntryCollection
     {
-    }
-
-    /// <summary>
-    /// Mono has no WPF: the order pads keep Visibility fields (PresentationCore), so their classes only
-    /// load when a type of that name can be found. This hands Mono the Visibility values; the
-    /// PresentationFramework types (the application) come from the test stand-in beside the tests.
-    /// </summary>
-    internal static class OrderEntryWpfTypes
-    {
-        private static Assembly _core;
-
-        public static void Install()
-        {
-            lock (typeof(OrderEntryWpfTypes))
-            {
-                if (_core != null)
-                {
-                    return;
-                }
-                AssemblyBuilder core = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationCore"), AssemblyBuilderAccess.Run);
-                EnumBuilder visibility = core.DefineDynamicModule("PresentationCore").DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(int));
-                visibility.DefineLiteral("Visible", 0);
-                visibility.DefineLiteral("Hidden", 1);
-                visibility.DefineLiteral("Collapsed", 2);
-                visibility.CreateType();
-                _core = core;
-                AppDomain.CurrentDomain.AssemblyResolve += (s, e) => new AssemblyName(e.Name).Name == "PresentationCore" ? _core : null;
-                // The pads' dictionaries read their texts from the application's resources.
-                Type application = Type.GetType("System.Windows.Application, PresentationFramework", true);
-                if (application.GetProperty("Current").GetValue(null) == null)
-                {
-                    Activator.CreateInstance(application);
-                }
-            }
-        }
     }
 }
