@@ -82,6 +82,29 @@ namespace Prironor.PBox.Tests
         }
 
         [Fact]
+        public void EachMenuGroupsStrategyEngineIsAvailableAndInTheStartFolder()
+        {
+            string folder = StartFolder();
+            var menus = System.Xml.Linq.XDocument.Load(Path.Combine(folder, ConfigManager.ConfigFolder, MenuList.FileName));
+            string available = System.Xml.Linq.XDocument.Load(Path.Combine(folder, "Prironor.PBox.exe.config")).Descendants("add")
+                .Single(a => (string)a.Attribute("key") == "AvailableStrategyEngines").Attribute("value").Value;
+            var engines = System.Xml.Linq.XDocument.Load(Path.Combine(folder, "StrategyEngine.xml")).Descendants("StrategyEngineInfo").ToList();
+
+            var named = menus.Descendants("Group").Select(g => (string)g.Element("StrategyEngine")).Where(e => e != null).ToList();
+            Assert.NotEmpty(named);
+            foreach (string name in named)
+            {
+                Assert.Contains(name, available.Split(','));
+                foreach (var module in engines.Single(e => (string)e.Element("Name") == name).Elements().Where(e => e.Element("DllName") != null))
+                {
+                    string path = Path.Combine(folder, (string)module.Element("DllName"));
+                    Assert.True(File.Exists(path), path);
+                    Assert.True(HasType(path, (string)module.Element("ClassName")), path);
+                }
+            }
+        }
+
+        [Fact]
         public void EntriesAreReadWithTheirChildren()
         {
             string file = Path.GetTempFileName();
