@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using alnonex.t2sdk.Server;
-using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Config;
-using Prironor.Common.Extend;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Plugin.Trade.ViewModel;
 using Xunit;
@@ -20,76 +16,10 @@ namespace Prironor.Plugin.Trade.Tests
     /// subscription, and the order it sends goes through ClientService to the T2 stand-in.
     /// </summary>
     [Collection("ClientService")]
-    public class ConditionsTests : IHandle<UserBase>
+    public class ConditionsTests
     {
         private const string Account = "cond01";
         private const string Password = "pw1";
-
-        private static readonly object LoginLock = new object();
-        private static UserBase user;
-
-        private readonly BlockingCollection<UserBase> published = new BlockingCollection<UserBase>();
-
-        public void MsgHandle(UserBase value, string srcHandleID)
-        {
-            published.Add(value);
-        }
-
-        /// <summary>
-        /// The stand-in counter, listed as a trade server with a quote server, and the account
-        /// logged in through ClientService (once for the test run).
-        /// </summary>
-        private UserBase Login()
-        {
-            lock (LoginLock)
-            {
-                if (user != null)
-                {
-                    return user;
-                }
-                var server = new T2Server(new[] { Account }.ToDictionary(a => a, a => Password.Encrypt()));
-                server.Start();
-                var quote = new ServerConfig();
-                quote.AddParams("ServerKey", Guid.NewGuid().ToString("N"));
-                quote.AddParams("SysType", ((char)SystemType.TDF).ToString());
-                ConfigManager.GetInstance().ServerXmlConfig.QuoteServer.Add(quote);
-                var trade = new ServerConfig();
-                trade.AddParams("ServerKey", Guid.NewGuid().ToString("N"));
-                trade.AddParams("Name", "UFX");
-                trade.AddParams("IP", server.Address);
-                trade.AddParams("SysType", ((char)SystemType.SysVelmeNia).ToString());
-                trade.AddParams("Version", "1");
-                trade.AddParams("QuoteKey", quote.ServerKey);
-                ConfigManager.GetInstance().ServerXmlConfig.TradeServer.Add(trade);
-
-                UcfContext.EventAggregator.Subscribe(this);
-                var replies = new BlockingCollection<RspLogin>();
-                Action<RspLogin> onLogin = rsp => replies.Add(rsp);
-                ClientService.GetInstance().RspLoginNotify += onLogin;
-                try
-                {
-                    ClientService.GetInstance().Login(new ReqLoginField { AccountContent = Account, Password = Password, ServerKey = trade.ServerKey });
-                    Assert.True(replies.TryTake(out RspLogin reply, 30000));
-                    Assert.Equal(0, reply.ErrorNo);
-                }
-                finally
-                {
-                    ClientService.GetInstance().RspLoginNotify -= onLogin;
-                }
-                UserBase logged;
-                while (published.TryTake(out logged, 60000))
-                {
-                    if (logged.AccountID == Account)
-                    {
-                        user = logged;
-                        break;
-                    }
-                }
-                UcfContext.EventAggregator.Unsubscribe(this);
-                Assert.NotNull(user);
-                return user;
-            }
-        }
 
         private static void Quote(string code, double lastPx)
         {
@@ -99,7 +29,7 @@ namespace Prironor.Plugin.Trade.Tests
         [Fact]
         public void A_price_condition_sends_its_order_when_the_quote_crosses_its_price_and_not_before()
         {
-            UserBase account = Login();
+            UserBase account = TradeLogin.Login(Account, Password);
             PublicDataService.GetInstance().SetMarket("SHF", new RspQryHQSnapshot { Code = "rb2510", ExchangeType = "SHF", ProductType = '1', ContractUnit = 10, LastPx = 3500 });
             var orders = new BlockingCollection<RspQryOrder>();
             Action<RspQryOrder> onOrder = o => orders.Add(o);

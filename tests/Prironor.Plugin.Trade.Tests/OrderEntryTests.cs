@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using alnonex.t2sdk.Server;
-using HSUCF.WPF.Core;
 using NLog;
 using NLog.Targets;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Config;
-using Prironor.Common.Extend;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
 using Prironor.Plugin.Trade.Model;
@@ -25,81 +21,20 @@ namespace Prironor.Plugin.Trade.Tests
     /// alone, since they log an account in and the pads share ClientService.
     /// </summary>
     [Collection("OrderEntry")]
-    public class OrderEntryTests : IHandle<UserBase>
+    public class OrderEntryTests
     {
         private const string Account = "entry01";
         private const string Password = "pw1";
-
-        private static readonly object LoginLock = new object();
-        private static UserBase user;
-
-        private readonly BlockingCollection<UserBase> published = new BlockingCollection<UserBase>();
 
         public OrderEntryTests()
         {
             ConfigManager.GetInstance().BizConfig.NewOrderPrompt = false;
         }
 
-        public void MsgHandle(UserBase value, string srcHandleID)
-        {
-            published.Add(value);
-        }
-
-        private UserBase Login()
-        {
-            lock (LoginLock)
-            {
-                if (user != null)
-                {
-                    return user;
-                }
-                var server = new T2Server(new[] { Account }.ToDictionary(a => a, a => Password.Encrypt()));
-                server.Start();
-                var quote = new ServerConfig();
-                quote.AddParams("ServerKey", Guid.NewGuid().ToString("N"));
-                quote.AddParams("SysType", ((char)SystemType.TDF).ToString());
-                ConfigManager.GetInstance().ServerXmlConfig.QuoteServer.Add(quote);
-                var trade = new ServerConfig();
-                trade.AddParams("ServerKey", Guid.NewGuid().ToString("N"));
-                trade.AddParams("Name", "UFX");
-                trade.AddParams("IP", server.Address);
-                trade.AddParams("SysType", ((char)SystemType.SysVelmeNia).ToString());
-                trade.AddParams("Version", "1");
-                trade.AddParams("QuoteKey", quote.ServerKey);
-                ConfigManager.GetInstance().ServerXmlConfig.TradeServer.Add(trade);
-
-                UcfContext.EventAggregator.Subscribe(this);
-                var replies = new BlockingCollection<RspLogin>();
-                Action<RspLogin> onLogin = rsp => replies.Add(rsp);
-                ClientService.GetInstance().RspLoginNotify += onLogin;
-                try
-                {
-                    ClientService.GetInstance().Login(new ReqLoginField { AccountContent = Account, Password = Password, ServerKey = trade.ServerKey });
-                    Assert.True(replies.TryTake(out RspLogin reply, 30000));
-                    Assert.Equal(0, reply.ErrorNo);
-                    UserBase logged;
-                    while (user == null && published.TryTake(out logged, 60000))
-                    {
-                        if (logged.AccountID == Account)
-                        {
-                            user = logged;
-                        }
-                    }
-                }
-                finally
-                {
-                    ClientService.GetInstance().RspLoginNotify -= onLogin;
-                    UcfContext.EventAggregator.Unsubscribe(this);
-                }
-                Assert.NotNull(user);
-                return user;
-            }
-        }
-
         [Fact]
         public void An_order_entered_in_the_order_pad_reaches_the_counter_and_shows_in_the_order_query()
         {
-            UserBase account = Login();
+            UserBase account = TradeLogin.Login(Account, Password);
             var hq = new RspQryHQSnapshot { Code = "ag2512", ExchangeType = "SHF", ProductType = '1', ContractUnit = 15, LastPx = 7800 };
             PublicDataService.GetInstance().SetMarket("SHF", hq);
             var orders = new BlockingCollection<RspQryOrder>();
