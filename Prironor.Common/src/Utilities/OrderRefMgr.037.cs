@@ -14,8 +14,6 @@ namespace Prironor.Common.Utilities
 
         private readonly ConcurrentDictionary<string, int> _nextOrderRef = new ConcurrentDictionary<string, int>();
 
-        private readonly ConcurrentDictionary<string, int> _sessions = new ConcurrentDictionary<string, int>();
-
         public static OrderRefMgr GetInstance()
         {
             return _instance;
@@ -35,7 +33,6 @@ namespace Prironor.Common.Utilities
             int.TryParse(user.MaxOrderRef, out maxOrderRef);
             string key = AccountKey(user);
             _nextOrderRef[key] = maxOrderRef + 1;
-            _sessions[key] = user.SessionID;
         }
     }
 }

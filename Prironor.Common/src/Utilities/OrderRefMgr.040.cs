@@ -13,8 +13,6 @@ namespace Prironor.Common.Utilities
 
         private readonly ConcurrentDictionary<string, string> _stpOrderRefs = new ConcurrentDictionary<string, string>();
 
-        private readonly ConcurrentDictionary<string, OrderRefSource> _sources = new ConcurrentDictionary<string, OrderRefSource>();
-
         private static string RefKey(string account, int sessionNo, string orderRef)
         {
             return account + "|" + sessionNo + "|" + orderRef;
@@ -37,11 +35,9 @@ namespace Prironor.Common.Utilities
                 _nextOrderRef[key] = next + 1;
             }
             orderRef = next.ToString();
-            string refKey = RefKey(key, user.SessionID, orderRef);
-            _sources[refKey] = refSource;
             if (!string.IsNullOrEmpty(stpOrderRef))
             {
-                _stpOrderRefs[refKey] = stpOrderRef;
+                _stpOrderRefs[RefKey(key, user.SessionID, orderRef)] = stpOrderRef;
             }
             return 0;
         }
