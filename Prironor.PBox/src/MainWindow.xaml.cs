@@ -90,9 +90,11 @@ namespace Prironor.PBox
             {
                 item.Click += (s, e) => OpenMenu(menu);
             }
-            else if (!string.IsNullOrEmpty(MenuContext.GetMenuSetting(menu.ID.ToString(), "Layout")))
+            else
             {
-                item.Click += (s, e) => OpenLayout(menu);
+                string layout = MenuContext.GetMenuSetting(menu.ID.ToString(), "Layout");
+                if (!string.IsNullOrEmpty(layout))
+                    item.Click += (s, e) => OpenLayout(menu, layout);
             }
             return item;
         }
@@ -101,9 +103,9 @@ namespace Prironor.PBox
         /// QUABERIX菜单: the layout file its menu group names, its components created into a layout panel tab
         /// and given the group's strategy engine.
         /// </summary>
-        private void OpenLayout(MenuInfo menu)
+        private void OpenLayout(MenuInfo menu, string layout)
         {
-            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, MenuContext.GetMenuSetting(menu.ID.ToString(), "Layout"));
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, layout);
             var panel = new LayoutPanel();
             panel.LayoutService.LoadLayout.Execute(file);
             string engine = MenuContext.GetMenuSetting(menu.ID.ToString(), "StrategyEngine");
