@@ -156,12 +156,11 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                         ? hsMarketInfo.Mic
                         : hsMarketInfo.Mic + "." + session.GetSessionType();
 
-                    marketInfo.PricePrecision = session.GetStartTime();
+                    marketInfo.PricePrecision = hsMarketInfo.GetPrecision();
                     // This is a direct cast. It throws if the session's trade sections are not a
                     // list of this model type.
                     marketInfo.TradeSections =
                         (IList<QUABERIX.Common.Models.TradeSection>)session.GetTradeSections();
-                    marketInfo.PriceScale = session.GetEndTime();
                     marketInfos.Add(marketInfo);
                 }
             }
