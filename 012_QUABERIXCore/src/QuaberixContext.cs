@@ -179,8 +179,8 @@ namespace QUABERIX.Core
             using (Py.GIL())
             {
                 dynamic sys = Py.Import("sys");
-                // sys.path is replaced, not extended, so only the libs folder and site-packages
-                // stay importable; the default search entries are dropped.
+                // sys.path is replaced, not extended, so only the libs folder, site-packages and
+                // the SDK folder added below stay importable; the default search entries are dropped.
                 sys.path = new PyList(new PyObject[] { new PyString(pythonHome + @"\libs") });
             }
             using (Py.GIL())
@@ -188,6 +188,8 @@ namespace QUABERIX.Core
                 dynamic sys = Py.Import("sys");
                 // This append must follow the reset above, otherwise the reset would discard it.
                 sys.path.append(pythonHome + @"\libs\site-packages");
+                // The back-test engines' own Python SDKs ship beside the program, in PythonSdk.
+                sys.path.append(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PythonSdk"));
             }
         }
         #endregion

@@ -84,6 +84,8 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 
             _IQERunner = new IQERunner(this);
             _IQERunner.StartBacktest(strategyInfo);
+            // Batching starts with the run: the engine's records reach MessageEvent a tick later.
+            _Timer.Change(1000, Timeout.Infinite);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

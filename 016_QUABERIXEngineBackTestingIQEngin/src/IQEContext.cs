@@ -95,7 +95,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
 
             // The timer is created with both due time and period set to Timeout.Infinite, so it
             // never fires until something calls Change on it. Queued messages are therefore not
-            // delivered to MessageEvent subscribers until batching is started elsewhere.
+            // delivered to MessageEvent subscribers until StartBacktest starts the batching.
             _Timer = new System.Threading.Timer(this.TimeCallback, null, Timeout.Infinite, Timeout.Infinite);
         }
         #endregion

@@ -122,6 +122,8 @@ namespace QUABERIX.Engine.BackTesting
                                          .FirstOrDefault(e => e.FullName == engineInfo.StrategyManagerModule.ClassName)
                                          ?.GetConstructor(Type.EmptyTypes)
                                          ?.Invoke(null) as BaseStrategyManager;
+                    // The manager keeps the strategies of the engine name it is loaded for.
+                    engine.StrategyEngine = engineInfo.Name;
                     engine.Initialize();
                     CachedStrategyManagers.Add(engineInfo.Name, engine);
                 }

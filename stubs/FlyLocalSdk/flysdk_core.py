@@ -1,9 +1,11 @@
 # Stand-in for the Fly local back-test SDK (the Python package the client's FlyLocalApi calls).
-# Shared part: settings, strategy store, a small back-test runner over daily price files, and
-# the paged results the client polls. Its modules, functions and reply keys carry the protected
-# names the client asks for (the text of each protected string's number).
+# Shared part: settings, strategy store, a small back-test runner over daily price files (with its
+# risk figures against a benchmark code), and the paged results the client polls. Its modules,
+# functions and reply keys carry the protected names the client asks for (the text of each
+# protected string's number).
 import datetime
 import json
+import math
 import os
 import threading
 import uuid
@@ -164,12 +166,44 @@ class Log(object):
 COMMISSION_RATE = 0.0003
 
 
+class Risk(object):
+    """Risk figures of a run so far: drawdown from the running peak of the portfolio value, Sharpe
+    and Sortino from the daily returns (no risk-free rate, 252 days a year), and alpha and beta
+    against the benchmark's daily returns."""
+
+    def __init__(self):
+        self.peak = self.max_drawdown = 0.0
+        self.n = self.s = self.ss = self.sd = self.sb = self.sbb = self.srb = 0.0
+
+    def add(self, value, r, rb):
+        self.peak = max(self.peak, value)
+        self.max_drawdown = max(self.max_drawdown, (self.peak - value) / self.peak if self.peak else 0.0)
+        self.n += 1
+        self.s += r
+        self.ss += r * r
+        self.sd += min(r, 0.0) ** 2
+        self.sb += rb
+        self.sbb += rb * rb
+        self.srb += r * rb
+
+    def figures(self):
+        n, mean, mean_b = self.n, self.s / self.n, self.sb / self.n
+        var = (self.ss - n * mean * mean) / (n - 1) if n > 1 else 0.0
+        var_b = (self.sbb - n * mean_b * mean_b) / (n - 1) if n > 1 else 0.0
+        beta = (self.srb - n * mean * mean_b) / (n - 1) / var_b if var_b > 0 else 0.0
+        return {"max_drawdown": self.max_drawdown,
+                "sharpe": mean / math.sqrt(var) * math.sqrt(252) if var > 0 else 0.0,
+                "sortino": mean / math.sqrt(self.sd / n) * math.sqrt(252) if self.sd > 0 else 0.0,
+                "alpha": (mean - beta * mean_b) * 252, "beta": beta}
+
+
 class Backtest(object):
     """Runs a strategy's initialize/handle_data over the daily bars of its universe. Orders fill
     at the bar's close, whole lots only, commission 0.03% of the traded value."""
 
-    def __init__(self, backtest_id, strategy_content, start_date, end_date, start_balance):
+    def __init__(self, backtest_id, strategy_content, start_date, end_date, start_balance, benchmark=None):
         self.backtest_id = backtest_id
+        self.benchmark = benchmark
         self.content = strategy_content
         self.start = datetime.datetime.strptime(start_date, "%Y%m%d")
         self.end = datetime.datetime.strptime(end_date, "%Y%m%d")
@@ -223,15 +257,23 @@ class Backtest(object):
             codes = [codes]
         self.context.universe = list(codes)
 
+    def _set_benchmark(self, code):
+        self.benchmark = code
+
     def run(self):
         log = Log(self.log_lines)
-        scope = {"order": self._order, "set_universe": self._set_universe, "log": log}
+        scope = {"order": self._order, "set_universe": self._set_universe, "set_benchmark": self._set_benchmark, "log": log}
         try:
             exec(compile(self.content, "strategy.py", "exec"), scope)
             scope["initialize"](self.context)
             for code in self.context.universe:
                 self._bars[code] = dict((b["date"], b) for b in load_bars(code))
             days = sorted(set(d for bars in self._bars.values() for d in bars if self.start <= d <= self.end))
+            # The benchmark is bought at its open on the first day and valued at each day's close.
+            bench = dict((b["date"], b) for b in load_bars(self.benchmark)) if self.benchmark else {}
+            bench_base = bench[days[0]]["open"] if days and days[0] in bench else None
+            bench_last = bench_base
+            risk = Risk()
             self.trade_days = [int(d.strftime("%Y%m%d")) for d in days]
             first_value = self.context.portfolio.portfolio_value
             last_value = first_value
@@ -248,8 +290,12 @@ class Backtest(object):
                         pos.last_sale_price = data[code]["close"]
                     pos.enable_amount = pos.amount
                 value = self.context.portfolio.portfolio_value
+                returns = (value - last_value) / last_value if last_value else 0.0
+                bench_close = bench[day]["close"] if day in bench else bench_last
+                risk.add(value, returns, bench_close / bench_last - 1 if bench_last else 0.0)
+                bench_last = bench_close
                 self.index.append(clr_date(day))
-                self.rows.append({
+                self.rows.append(dict({
                     "orders": self._orders_today,
                     "transactions": self._trades_today,
                     "positions": [{"stock_code": p.sid, "enable_amount": int(p.enable_amount), "hold_amount": int(p.amount),
@@ -257,20 +303,21 @@ class Backtest(object):
                                   for p in self.context.portfolio.positions.values() if p.amount != 0],
                     "pnl": value - last_value,
                     "portfolio_value": value,
-                    "returns": (value - last_value) / last_value if last_value else 0.0,
+                    "returns": returns,
                     "algorithm_period_return": (value - first_value) / first_value if first_value else 0.0,
+                    "benchmark_period_return": bench_close / bench_base - 1 if bench_base else 0.0,
                     "starting_cash": self.context.portfolio.starting_cash,
                     "ending_cash": self.context.portfolio.cash,
-                })
+                }, **risk.figures()))
                 last_value = value
             self.log_lines.append("--end--")
         except Exception as e:
             self.error = "%s: %s" % (type(e).__name__, e)
 
 
-def start_backtest(strategy_content, start_date, end_date, start_balance):
+def start_backtest(strategy_content, start_date, end_date, start_balance, benchmark=None):
     backtest_id = "bt_" + uuid.uuid4().hex[:12]
-    bt = Backtest(backtest_id, strategy_content, start_date, end_date, start_balance)
+    bt = Backtest(backtest_id, strategy_content, start_date, end_date, start_balance, benchmark)
     with _lock:
         _backtests[backtest_id] = bt
     bt.run()

@@ -119,11 +119,13 @@ namespace QUABERIX.Component.Community
 
         /// <summary>
         /// The auth route starts empty rather than null. A maintainer setting AuthUri to null gets
-        /// no such default.
+        /// no such default. The start page comes from the application setting
+        /// QuaberixCommunityAddress, as the layout that creates the component carries none.
         /// </summary>
         public QuaberixCommunityBrowser()
         {
             _authRoute = "";
+            _startUrl = System.Configuration.ConfigurationManager.AppSettings["QuaberixCommunityAddress"];
         }
         static QuaberixCommunityBrowser()
         {
