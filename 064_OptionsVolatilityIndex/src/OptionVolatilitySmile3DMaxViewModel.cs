@@ -659,7 +659,8 @@ namespace OptionsVolatilityIndex
                     {
                         //获取数据
                         string json = RedisTool.Instance.Get<string>(option_history_quotation_ + SelectedOptionModel.StockCode + "_" + currentDate.ToString("yyyy-MM-dd") + ":" + item.Replace(":", "/"));
-                        if (!minuteKeyDateKeyValueModelsDic.ContainsKey(item.Replace(":", "/")))
+                        // A listed minute with no stored quotation is skipped: it draws no surface.
+                        if (json != null && !minuteKeyDateKeyValueModelsDic.ContainsKey(item.Replace(":", "/")))
                         {
                             minuteKeyDateKeyValueModelsDic.Add(item.Replace(":", "/"), json.DeserializeStringToDictionary<string, List<RedisDataModel>>());
                             // A second, separate deserialization is stored, so the cache is not

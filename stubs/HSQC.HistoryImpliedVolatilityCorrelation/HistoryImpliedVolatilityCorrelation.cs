@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace HSQC.HistoryImpliedVolatilityCorrelation
 {
-    public class HistoryImpliedVolatilityCorrelation : UserControl
+    public class HistoryImpliedVolatilityCorrelation : OptionComponent
     {
     }
 }

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace HSQC.MultipleCombRiskManager
 {
-    public class MultipleCombRiskManager : UserControl
+    public class MultipleCombRiskManager : OptionComponent
     {
     }
 }

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace HSQC.OptionAnalysisControl
 {
-    public class OptionStatisticsDataRegion : UserControl
+    public class OptionStatisticsDataRegion : OptionComponent
     {
     }
 }

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace HSQC.OptionArbitrage
 {
-    public class OptionArbitrage : UserControl
+    public class OptionArbitrage : OptionComponent
     {
         /// <summary>Message box the control shows its messages through.</summary>
         public HSQC.IMessageBox MessageBox { get; set; }

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace HSQC.OptionCombTrade
 {
-    public class OptionGroupTrade : UserControl
+    public class OptionGroupTrade : OptionComponent
     {
         /// <summary>Message box the control shows its messages through.</summary>
         public HSQC.IMessageBox MessageBox { get; set; }

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace HSQC.OptionCompositeBuildMonitor
 {
-    public class OptionCompositeBuildMonitor : UserControl
+    public class OptionCompositeBuildMonitor : OptionComponent
     {
     }
 }

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace HSQC.OptionRiskManager
 {
-    public class OptionRiskManager : UserControl
+    public class OptionRiskManager : OptionComponent
     {
         /// <summary>Message box the control shows its messages through.</summary>
         public HSQC.IMessageBox MessageBox { get; set; }

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace HSQC.OptionTOfferManger
 {
-    public class OptionTOfferManger : UserControl
+    public class OptionTOfferManger : OptionComponent
     {
     }
 }

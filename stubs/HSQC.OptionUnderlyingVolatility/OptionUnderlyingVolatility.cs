@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace HSQC.OptionUnderlyingVolatility
 {
-    public class OptionUnderlyingVolatility : UserControl
+    public class OptionUnderlyingVolatility : OptionComponent
     {
     }
 }

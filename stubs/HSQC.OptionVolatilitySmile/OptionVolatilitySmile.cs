@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace HSQC.OptionVolatilitySmile
 {
-    public class OptionVolatilitySmile : UserControl
+    public class OptionVolatilitySmile : OptionComponent
     {
     }
 }

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace HSQC.OptionVolatilitySmile
 {
-    public class OptionVolatilitySmile3D : UserControl
+    public class OptionVolatilitySmile3D : OptionComponent
     {
     }
 }

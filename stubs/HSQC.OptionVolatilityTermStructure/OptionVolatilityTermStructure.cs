@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace HSQC.OptionVolatilityTermStructure
 {
-    public class OptionVolatilityTermStructure : UserControl
+    public class OptionVolatilityTermStructure : OptionComponent
     {
     }
 }

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace HSQC.OptionVolatilityVertebral
 {
-    public class OptionVolatilityVertebral : UserControl
+    public class OptionVolatilityVertebral : OptionComponent
     {
     }
 }

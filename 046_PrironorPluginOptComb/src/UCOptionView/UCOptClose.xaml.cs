@@ -84,6 +84,14 @@ namespace Prironor.Plugin.OptComb.UCOptionView
             }
         }
 
+        // The picked combination gives the contracts to close, the picked contract its quote;
+        // a grid row picks the same combination in the list.
+        private void comboboxPosition_SelectionChanged(object sender, SelectionChangedEventArgs e) => CloseVM.ComboBoxPositionComboChangeCmd.Execute(comboboxPosition.SelectedItem);
+
+        private void FirstContract_SelectionChanged(object sender, SelectionChangedEventArgs e) => CloseVM.ComboBoxCodeSelectedCommand.Execute(null);
+
+        private void CombClosePosiTable_SelectionChanged(object sender, SelectionChangedEventArgs e) => CloseVM.GridPositionComboChangeCmd.Execute(CombClosePosiTable.SelectedItem);
+
         private void bp_Click(object sender, RoutedEventArgs e)
         {
             // The button label decides which grid shows; text1 and text2 swap each click, and the

@@ -94,5 +94,15 @@ namespace Prironor.Plugin.OptComb.UCOptionView
         {
             CombVM.BindUserBase = userBase;
         }
+
+        // A pick in a list runs the view model's command for it: the exchange and the strategy
+        // rebuild the leg lists, the legs ask for the maximum quantity.
+        private void Exchange_SelectionChanged(object sender, SelectionChangedEventArgs e) => CombVM.ExchangeChanged.Execute(null);
+
+        private void CombStrategy_SelectionChanged(object sender, SelectionChangedEventArgs e) => CombVM.CombStrategyChanged.Execute(null);
+
+        private void FirstContract_SelectionChanged(object sender, SelectionChangedEventArgs e) => CombVM.FirstCodeCommand.Execute(null);
+
+        private void SecondContract_SelectionChanged(object sender, SelectionChangedEventArgs e) => CombVM.SecondCodeCommand.Execute(null);
     }
 }

@@ -69,5 +69,8 @@ namespace Prironor.Plugin.OptComb.UCOptionView
         {
             SplitVM.BindUserBase = userBase;
         }
+
+        // A picked strategy filters the combined positions.
+        private void combstrategy_SelectionChanged(object sender, SelectionChangedEventArgs e) => SplitVM.SplitStrategyChangedCommand.Execute(null);
     }
 }

@@ -108,6 +108,16 @@ namespace Prironor.Plugin.OptComb.View
             FundAccounts.NotifyRefreshItemSource();
         }
 
+        // A pick in a list runs the view model's command for it: the exchange and the strategy
+        // rebuild the leg lists, the legs ask for the maximum quantity.
+        private void Exchange_SelectionChanged(object sender, SelectionChangedEventArgs e) => comboView.ExchangeChanged.Execute(null);
+
+        private void CombStrategy_SelectionChanged(object sender, SelectionChangedEventArgs e) => comboView.CombStrategyChanged.Execute(null);
+
+        private void FirstContract_SelectionChanged(object sender, SelectionChangedEventArgs e) => comboView.FirstCodeCommand.Execute(null);
+
+        private void SecondContract_SelectionChanged(object sender, SelectionChangedEventArgs e) => comboView.SecondCodeCommand.Execute(null);
+
 
     }
 }

@@ -49,5 +49,10 @@ namespace Prironor.Plugin.OptComb.View
             CombView.Comb.Execute(null);
         }
 
+        // A picked account loads its positions; a picked combination gives its maximum quantity.
+        private void FundAccounts_SelectionChanged(object sender, SelectionChangedEventArgs e) => CombView.ChangeFundAccountCommand.Execute(null);
+
+        private void combinePreivews_SelectionChanged(object sender, SelectionChangedEventArgs e) => CombView.GridCombinePreviewSelectedChangeCmd.Execute(null);
+
     }
 }

@@ -53,5 +53,10 @@ namespace Prironor.Plugin.OptComb.View
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
         }
+
+        // A picked account loads its combinations; a picked combination gives its maximum quantity.
+        private void FundAccounts_SelectionChanged(object sender, SelectionChangedEventArgs e) => SplitView.ChangeFundAccountCommand.Execute(null);
+
+        private void combineHolds_SelectionChanged(object sender, SelectionChangedEventArgs e) => SplitView.GridCombineHoldSelectedChangeCmd.Execute(null);
     }
 }

@@ -5,9 +5,9 @@ namespace Prironor.Plugin.HistoryImpliedVolatilityCorrelation.ViewModel
 using HSQC.HistoryImpliedVolatilityCorrelation;
 
     /// <summary>
-    /// Declares no members, so all its behaviour comes from ViewModelBase.
+    /// Declares no members: OptionAnalysisViewModel hands the components the logged-in user's data.
     /// </summary>
-    public class HistoryImpliedVolatilityCorrelationViewModel : ViewModelBase
+    public class HistoryImpliedVolatilityCorrelationViewModel : Prironor.Plugin.OptionAnalysis.ViewModel.OptionAnalysisViewModel
     {
     }
 }

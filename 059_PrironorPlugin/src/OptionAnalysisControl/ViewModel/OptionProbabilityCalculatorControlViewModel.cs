@@ -5,9 +5,9 @@ namespace Prironor.Plugin.OptionAnalysisControl.ViewModel
     using HSQC.OptionAnalysisControl;
 
     /// <summary>
-    /// Declares no members, so all its behaviour comes from ViewModelBase.
+    /// Declares no members: OptionAnalysisViewModel hands the components the logged-in user's data.
     /// </summary>
-    public class OptionProbabilityCalculatorControlViewModel : ViewModelBase
+    public class OptionProbabilityCalculatorControlViewModel : Prironor.Plugin.OptionAnalysis.ViewModel.OptionAnalysisViewModel
     {
     }
 

@@ -4,9 +4,9 @@ namespace Prironor.Plugin.OptionAnalysisControl.ViewModel
     using System.Windows;
 
     /// <summary>
-    /// Declares no members, so all its behaviour comes from ViewModelBase.
+    /// Declares no members: OptionAnalysisViewModel hands the components the logged-in user's data.
     /// </summary>
-    public class OptionStatisticsDataRegionViewModel : ViewModelBase
+    public class OptionStatisticsDataRegionViewModel : Prironor.Plugin.OptionAnalysis.ViewModel.OptionAnalysisViewModel
     {
     }
 

@@ -4,9 +4,9 @@ namespace Prironor.Plugin.OptionCompositeBuildMonitor.ViewModel
 using HSQC.OptionCompositeBuildMonitor;
 
     /// <summary>
-    /// Declares no members, so all its behaviour comes from ViewModelBase.
+    /// Declares no members: OptionAnalysisViewModel hands the components the logged-in user's data.
     /// </summary>
-    public class OptionCompositeBuildMonitorViewModel : ViewModelBase
+    public class OptionCompositeBuildMonitorViewModel : Prironor.Plugin.OptionAnalysis.ViewModel.OptionAnalysisViewModel
     {
     }
 }

@@ -5,9 +5,9 @@ namespace Prironor.Plugin.OptionUnderlyingVolatility.ViewModel
     using System.Windows;
 
     /// <summary>
-    /// Declares no members, so all its behaviour comes from ViewModelBase.
+    /// Declares no members: OptionAnalysisViewModel hands the components the logged-in user's data.
     /// </summary>
-    public class OptionUnderlyingVolatilityViewModel : ViewModelBase
+    public class OptionUnderlyingVolatilityViewModel : Prironor.Plugin.OptionAnalysis.ViewModel.OptionAnalysisViewModel
     {
     }
 

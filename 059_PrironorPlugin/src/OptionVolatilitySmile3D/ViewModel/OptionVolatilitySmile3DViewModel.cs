@@ -4,9 +4,9 @@ using HSQC.OptionVolatilitySmile;
     using HSUCF.WPF.Core;
 
     /// <summary>
-    /// Declares no members, so all its behaviour comes from ViewModelBase.
+    /// Declares no members: OptionAnalysisViewModel hands the components the logged-in user's data.
     /// </summary>
-    public class OptionVolatilitySmile3DViewModel : ViewModelBase
+    public class OptionVolatilitySmile3DViewModel : Prironor.Plugin.OptionAnalysis.ViewModel.OptionAnalysisViewModel
     {
     }
 }

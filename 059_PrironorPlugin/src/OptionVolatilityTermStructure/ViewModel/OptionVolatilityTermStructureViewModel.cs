@@ -4,9 +4,9 @@ namespace Prironor.Plugin.OptionVolatilityTermStructure.ViewModel
     using HSUCF.WPF.Core;
 
     /// <summary>
-    /// Declares no members, so all its behaviour comes from ViewModelBase.
+    /// Declares no members: OptionAnalysisViewModel hands the components the logged-in user's data.
     /// </summary>
-    public class OptionVolatilityTermStructureViewModel : ViewModelBase
+    public class OptionVolatilityTermStructureViewModel : Prironor.Plugin.OptionAnalysis.ViewModel.OptionAnalysisViewModel
     {
     }
 
