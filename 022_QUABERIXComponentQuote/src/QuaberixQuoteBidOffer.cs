@@ -400,6 +400,16 @@ namespace QUABERIX.Component.Quote
             set { SetValue(StockCodeKeyProperty, value); }
         }
 
+        /// <summary>A product (QuoteCode) passed on the layout's link group is shown.</summary>
+        public override void Receive<T>(T message)
+        {
+            var code = message as QuoteCode;
+            if (code == null)
+                return;
+
+            StockCodeKey = code;
+        }
+
         private static void OnStockCodeKeyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             if (d is QuaberixQuoteBidOffer ctrl)

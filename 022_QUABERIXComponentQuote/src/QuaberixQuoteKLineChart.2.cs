@@ -32,8 +32,9 @@ namespace QUABERIX.Component.Quote
 		public QuaberixQuoteKLineChart()
 		{
 			// Set before anything else, so the chart is already using the QFormula engine when
-			// indicators arrive from messages.
+			// indicators arrive from messages; the engine is created with the first chart.
 			StockChartProperties.UseQFormulaEngine = true;
+			StockChartHelper.InitQFormulaEngine(true);
 
 			QuaberixContext.QuoteAdapter.OnPublished += App_QuoteDataReceived;
 			QuaberixContext.QuoteAdapter.OnMarketInitialized += App_MarketInfoReceived;

@@ -253,11 +253,11 @@ namespace  QUABERIX.Component.Quote
                     IList<KLineInfo> klineInfos = null;
                     if (isSpotIndex)
                     {
-                        klineInfos = ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffsetWithType(varietyInfo.ProdCode, varietyInfo.MarketCode, BusinessType.NormalKLine, kLinePeriod, offsetForBase, currOffsetTime, dataCount, SearchDirection.Backward, RightRecoveryMode, null);
+                        klineInfos = ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffsetWithType(varietyInfo.ProdCode, varietyInfo.MarketCode, BusinessType.NormalKLine, kLinePeriod, offsetForBase, currOffsetTime, dataCount, SearchDirection.Forward, RightRecoveryMode, null);
                     }
                     else
                     {
-                        klineInfos = ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffset(varietyInfo.ProdCode, varietyInfo.MarketCode, kLinePeriod, offsetForBase, currOffsetTime, dataCount, SearchDirection.Backward, RightRecoveryMode, null);
+                        klineInfos = ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffset(varietyInfo.ProdCode, varietyInfo.MarketCode, kLinePeriod, offsetForBase, currOffsetTime, dataCount, SearchDirection.Forward, RightRecoveryMode, null);
                     }
                     // Each batch is appended after the earlier ones, so the returned list is made
                     // of batches running back in time and is not sorted from oldest to newest.
@@ -318,7 +318,7 @@ namespace  QUABERIX.Component.Quote
                 {
                     foreach (VarietyInfo item in vList)
                     {
-                        ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffset(item.ProdCode, item.MarketCode, kLinePeriod, dateTime.ToDate(), dateTime.ToKLineTime(), StockChartProperties.GetKLineDataCount(this), SearchDirection.Backward, RightRecoveryMode, (s, d, l) => ReceiveSultiCompareData(item, l));
+                        ((IQuoteBase)QuaberixContext.QuoteAdapter).GetKLineByOffset(item.ProdCode, item.MarketCode, kLinePeriod, dateTime.ToDate(), dateTime.ToKLineTime(), StockChartProperties.GetKLineDataCount(this), SearchDirection.Forward, RightRecoveryMode, (s, d, l) => ReceiveSultiCompareData(item, l));
                     }
                 }
                 catch (Exception ex)

@@ -109,6 +109,16 @@ namespace QUABERIX.Component.Quote
             set { SetValue(StockCodeKeyProperty, value); }
         }
 
+        /// <summary>A product (QuoteCode) passed on the layout's link group is shown.</summary>
+        public override void Receive<T>(T message)
+        {
+            var code = message as QuoteCode;
+            if (code == null)
+                return;
+
+            StockCodeKey = code;
+        }
+
         private static void OnStockCodeKeyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var chart = d as QuaberixQuoteKLineChart;
@@ -684,9 +694,9 @@ namespace QUABERIX.Component.Quote
             var mode = StockChartProperties.GetRightRecoveryMode(this);
             if (businessType > BusinessType.None && businessType <= BusinessType.FullPrice)
             {
-                return QuaberixContext.QuoteAdapter.GetKLineByOffsetWithType(prodCode, marketCode, businessType, period, 0, -1, count, SearchDirection.Backward, mode);
+                return QuaberixContext.QuoteAdapter.GetKLineByOffsetWithType(prodCode, marketCode, businessType, period, 0, -1, count, SearchDirection.Forward, mode);
             }
-            return QuaberixContext.QuoteAdapter.GetKLineByOffset(prodCode, marketCode, period, 0, -1, count, SearchDirection.Backward, mode);
+            return QuaberixContext.QuoteAdapter.GetKLineByOffset(prodCode, marketCode, period, 0, -1, count, SearchDirection.Forward, mode);
         }
 
         /// <summary>K-lines of the product for SetChart (a reconnect asks extraCount bars more).</summary>

@@ -161,6 +161,16 @@ namespace QUABERIX.Component.Quote
             set { base.SetValue(StockCodeKeyProperty, value); }
         }
 
+        /// <summary>A product (QuoteCode) passed on the layout's link group is shown.</summary>
+        public override void Receive<T>(T message)
+        {
+            var code = message as QuoteCode;
+            if (code == null)
+                return;
+
+            StockCodeKey = code;
+        }
+
         public static readonly DependencyProperty TitleModelProperty =
          DependencyProperty.Register("TitleModel", typeof(StockTitleModel), typeof(QuaberixQuoteStockTitle), new PropertyMetadata(null));
 

@@ -254,6 +254,16 @@ namespace QUABERIX.Component.Quote
             ReloadCurrentInstrumentAsync(prodCode, marketCode, isReConnect, prodName, chartType);
         }
 
+        /// <summary>A product (QuoteCode) passed on the layout's link group is shown.</summary>
+        public override void Receive<T>(T message)
+        {
+            var code = message as QuoteCode;
+            if (code == null)
+                return;
+
+            SetChart(code.ProdCode, code.Name, code.MarketCode, _chartType);
+        }
+
         /// <summary>Loads the trend of the product shown again.</summary>
         public void ReloadChart(bool isRelocateCrossHairs = false, CancellationToken? token = null)
         {

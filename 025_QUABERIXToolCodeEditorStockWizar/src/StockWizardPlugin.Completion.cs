@@ -1,4 +1,6 @@
 using ICSharpCode.AvalonEdit.CodeCompletion;
+using QUABERIX.Common.Models;
+using QUABERIX.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +11,8 @@ namespace QUABERIX.Tool.CodeEditor.StockWizard
     /// <summary>
     /// 股票代码补全：typing the digits of a stock code offers the codes that start with them, shown with the
     /// stock name. The code → name table comes from the plugin's configuration items (key: code, value:
-    /// name), as shipped in its plugin list or set with CodeEditor.SetPluginConfig.
+    /// name), as shipped in its plugin list or set with CodeEditor.SetPluginConfig; once the quote source has
+    /// loaded its code table, the codes it finds for the typed digits join the table.
     /// </summary>
     public partial class StockWizardPlugin
     {
@@ -72,10 +75,31 @@ namespace QUABERIX.Tool.CodeEditor.StockWizard
             }
             lock (tokenPattern)
             {
+                AddQuoteCodes(word);
                 return completionItems.Where(code => code.StartsWith(word, StringComparison.Ordinal))
                     .Select(code => (ICompletionData)new StockCompletionData(code, lookupTable[code]))
                     .ToList();
             }
+        }
+
+        /// <summary>
+        /// The codes (all digits) that the quote source's keyboard wizard finds for word go into the table.
+        /// </summary>
+        private void AddQuoteCodes(string word)
+        {
+            var quote = QuaberixContext.QuoteAdapter;
+            if (quote.Status != QuoteAdapterStatus.DataInitialized)
+            {
+                return;
+            }
+            foreach (var snapshot in quote.GetKeyboradWizard(word) ?? new List<QuoteSnapshot>())
+            {
+                if (!string.IsNullOrEmpty(snapshot.ProdCode) && tokenPattern.IsMatch(snapshot.ProdCode))
+                {
+                    lookupTable[snapshot.ProdCode] = snapshot.Name;
+                }
+            }
+            completionItems = lookupTable.Keys.OrderBy(k => k, StringComparer.Ordinal).ToList();
         }
     }
 }

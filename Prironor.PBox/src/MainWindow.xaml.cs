@@ -9,6 +9,7 @@ using Prironor.Common.Config;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;
+using QUABERIX.Component.Quote;
 using QUABERIX.Core;
 using QUABERIX.Core.LayoutManager;
 using Prironor.Log;
@@ -101,13 +102,15 @@ namespace Prironor.PBox
 
         /// <summary>
         /// QUABERIX菜单: the layout file its menu group names, its components created into a layout panel tab
-        /// and given the group's strategy engine.
+        /// and given the group's strategy engine; a product double-clicked on a board of the layout goes to the
+        /// other components of the board's link group.
         /// </summary>
         private void OpenLayout(MenuInfo menu, string layout)
         {
             string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, layout);
             var panel = new LayoutPanel();
             panel.LayoutService.LoadLayout.Execute(file);
+            panel.AddHandler(QuaberixQuoteHSBoard.StockDoubleClickedEvent, new QuaberixQuoteEventHandler((s, e) => (e.Source as LayoutElement)?.Publish(e.Product)));
             string engine = MenuContext.GetMenuSetting(menu.ID.ToString(), "StrategyEngine");
             if (!string.IsNullOrEmpty(engine))
             {
