@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Concurrent;
 using System.Data.SQLite;
 using System.Threading;
@@ -9,9 +10,9 @@ namespace Prironor.Persistence.Database.SqlLite
     /// 本地数据库连接管理：每个线程一个连接
     /// </summary>
     /// <remarks>
-    /// A thread opens its connection with OpenConn before it calls any service; the services then
-    /// find it through GetConnByThreadId with the thread's managed id. A thread that never opened
-    /// one gets null, and the services skip their work.
+    /// The services find the calling thread's connection through GetConnByThreadId with the
+    /// thread's managed id; a thread gets its connection when it first asks (or calls OpenConn).
+    /// Only when the database cannot be opened do they get null and skip their work.
     /// </remarks>
     public class SqlService
     {
@@ -34,16 +35,23 @@ namespace Prironor.Persistence.Database.SqlLite
         }
 
         /// <summary>
-        /// 获取线程的连接；未打开时返回null
+        /// 获取线程的连接，首次获取时打开；打开失败时返回null
         /// </summary>
         public SQLiteConnection GetConnByThreadId(string threadId)
         {
-            SQLiteConnection conn = null;
-            if (!string.IsNullOrEmpty(threadId))
+            if (string.IsNullOrEmpty(threadId))
             {
-                _conns.TryGetValue(threadId, out conn);
+                return null;
             }
-            return conn;
+            try
+            {
+                return _conns.GetOrAdd(threadId, Open);
+            }
+            catch (Exception ex)
+            {
+                NLogger.LogSysError(ex, "线程" + threadId + "打开本地数据库失败");
+                return null;
+            }
         }
 
         /// <summary>
@@ -51,14 +59,15 @@ namespace Prironor.Persistence.Database.SqlLite
         /// </summary>
         public SQLiteConnection OpenConn()
         {
-            string threadId = Thread.CurrentThread.ManagedThreadId.ToString();
-            return _conns.GetOrAdd(threadId, id =>
-            {
-                SQLiteConnection conn = new SQLiteConnection("Data Source=" + DBFile);
-                conn.Open();
-                NLogger.LogSysInfo("线程" + id + "打开本地数据库", "");
-                return conn;
-            });
+            return _conns.GetOrAdd(Thread.CurrentThread.ManagedThreadId.ToString(), Open);
+        }
+
+        private static SQLiteConnection Open(string threadId)
+        {
+            SQLiteConnection conn = new SQLiteConnection("Data Source=" + DBFile);
+            conn.Open();
+            NLogger.LogSysInfo("线程" + threadId + "打开本地数据库", "");
+            return conn;
         }
 
         /// <summary>

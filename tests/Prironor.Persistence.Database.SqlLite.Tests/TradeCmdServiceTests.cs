@@ -90,15 +90,15 @@ namespace Prironor.Persistence.Database.SqlLite.Tests
         }
 
         [Fact]
-        public void AThreadWithoutAConnectionStoresNothing()
+        public void AThreadGetsItsConnectionWhenItFirstAsks()
         {
-            int result = 0;
+            int result = -1;
             Thread thread = new Thread(() => result = TradeCmdService.GetInstance().Add(account, NewInstruction("r2")));
             thread.Start();
             thread.Join();
 
-            Assert.Equal(-1, result);
-            Assert.Empty(TradeCmdService.GetInstance().Select(account));
+            Assert.Equal(0, result);
+            Assert.Single(TradeCmdService.GetInstance().Select(account));
         }
     }
 }

@@ -71,7 +71,7 @@ namespace Prironor.Persistence.Tests
         public void AWriteThatNoServiceStoresFails()
         {
             Assert.Equal(-1, queue.AddSync(new CustomArbitrage(), account, 16));
-            Assert.Null(queue.Select(account, (int)ObjType.条件单));
+            Assert.Null(queue.Select(account, (int)ObjType.自选));
         }
 
         [Fact]

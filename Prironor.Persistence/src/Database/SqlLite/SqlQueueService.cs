@@ -7,6 +7,7 @@ using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Interface;
 using Prironor.DataModel.Request;
+using Prironor.DataModel.TradeCmd;
 using Prironor.Log;
 
 namespace Prironor.Persistence.Database.SqlLite
@@ -53,6 +54,7 @@ namespace Prironor.Persistence.Database.SqlLite
             CombService.GetLinqToSqlInstance().InitComb(service);
             CombinationCmdService.GetCombinationCmdServiceInstance().InitCombCmd(service);
             CombCodeService.GetInstance().InitCombCode(sqlCb);
+            ConditionService.GetInstance().InitCondition(service);
             lock (_queue)
             {
                 if (_worker == null)
@@ -224,6 +226,21 @@ namespace Prironor.Persistence.Database.SqlLite
 
                 case List<UserCombSortItem> codeSort:
                     return UserCombHQSelectionSqlLiteService.GetInstance().UpdateCodeSort(codeSort) ? 0 : -1;
+
+                case ConditionInfo condition:
+                    return type == SqlType.删除 ? ConditionService.GetInstance().Delete(account, condition) : ConditionService.GetInstance().Save(account, condition);
+
+                case UserCombContractModel userComb:
+                    return type == SqlType.删除 ? UserCombContractService.GetInstance().Delete(userComb) : UserCombContractService.GetInstance().Save(userComb);
+
+                case TradeCmd tradeCmd:
+                    return LocalTradeCmdService.GetInstance().AddTradeCmd(account, tradeCmd);
+
+                case CmdUpdateParam update:
+                    return LocalTradeCmdService.GetInstance().UpdateTradeCmd(account, update);
+
+                case CmdLegEntrustInfo leg:
+                    return LocalTradeCmdService.GetInstance().AddLegEntrust(account, leg);
             }
             NLogger.LogSysWarn("本地数据库无此数据的服务: " + type + " " + op.OperationType + " " + op.obj?.GetType().Name, "");
             return -1;
@@ -283,6 +300,19 @@ namespace Prironor.Persistence.Database.SqlLite
                     return UserCombHQSelectionSqlLiteService.GetInstance().SelectProductSort();
                 case ObjType.UserCombCodeSort:
                     return UserCombHQSelectionSqlLiteService.GetInstance().SelectCodeSort();
+                case ObjType.条件单:
+                    return ConditionService.GetInstance().Select(account);
+                case ObjType.自由组合:
+                    // The combination codes go to the market through the callback; the user's
+                    // combination contracts are returned.
+                    CombCodeService.GetInstance().Select(account);
+                    return UserCombContractService.GetInstance().Select();
+                case ObjType.TradeCmd:
+                    return LocalTradeCmdService.GetInstance().SelectTradeCmd(account, (QryCmdAddition)op.obj);
+                case ObjType.TradeCmdLastSequence:
+                    return LocalTradeCmdService.GetInstance().GetLastCmdSequence((int)op.obj);
+                case ObjType.TradeCmdLegEntrust:
+                    return LocalTradeCmdService.GetInstance().SelectLegEntrust(account, (QryCmdAddition)op.obj);
             }
             NLogger.LogSysWarn("本地数据库无此查询的服务: " + op.OperationType, "");
             return null;
