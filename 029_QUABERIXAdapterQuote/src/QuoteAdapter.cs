@@ -159,6 +159,8 @@ namespace QUABERIX.Adapter.Quote
             // Starting the source comes after wiring so that initialisation and connection events
             // raised during Init reach the adapter.
             ConfigManager.GetQuoteBase(BasicPartitionType.DEPTHS_QUOTE).Init(ConfigManager.Config);
+            // The coexisting sources (routed apart from the default) are started and wired the same way.
+            RegisterAllEvents();
             // Status becomes InitFinish only after the source's Init returns; if it throws, Status
             // is left as it was.
             Status = QuoteAdapterStatus.Initialized;

@@ -34,7 +34,8 @@ namespace H5QuoteServer
         }
 
         /// <summary>Columns: date,time,exchange,board,code,name,preclose,last,volume,turnover,bids,asks
-        /// (bids/asks: price:volume levels split by ';'). Lines starting with # are comments.</summary>
+        /// (bids/asks: price:volume levels split by ';'), then optionally underlying (code.exchange), call/put (C or P),
+        /// strike and expiry (yyyyMMdd). Lines starting with # are comments.</summary>
         public static MarketData Load(TextReader reader)
         {
             var data = new MarketData();
@@ -56,6 +57,13 @@ namespace H5QuoteServer
                     Volume = long.Parse(f[8], CultureInfo.InvariantCulture),
                     Turnover = Num(f[9])
                 };
+                if (f.Length > 15)
+                {
+                    s.Underlying = f[12];
+                    s.CallPut = f[13];
+                    s.Strike = Num(f[14]);
+                    s.Expiry = string.IsNullOrEmpty(f[15]) ? 0 : int.Parse(f[15], CultureInfo.InvariantCulture);
+                }
                 ParseLevels(f.Length > 10 ? f[10] : "", out s.BidPrices, out s.BidVolumes);
                 ParseLevels(f.Length > 11 ? f[11] : "", out s.AskPrices, out s.AskVolumes);
                 data.Rows.Add(s);
@@ -93,7 +101,8 @@ namespace H5QuoteServer
             return Rows.GroupBy(r => Key(r.Code, r.Exchange)).Select(g =>
             {
                 var s = g.Last();
-                return new Instrument { Code = s.Code, Exchange = s.Exchange, Board = s.Board, Name = s.Name, PreClose = s.PreClose };
+                return new Instrument { Code = s.Code, Exchange = s.Exchange, Board = s.Board, Name = s.Name, PreClose = s.PreClose,
+                    Underlying = s.Underlying, CallPut = s.CallPut, Strike = s.Strike, Expiry = s.Expiry };
             }).ToList();
         }
 

@@ -15,6 +15,13 @@ namespace H5QuoteServer
         public string Board;
         public string Name;
         public double PreClose;
+        /// <summary>Key (code.exchange) of the instrument this one derives from, e.g. an option's or a B share's; "" for none.</summary>
+        public string Underlying = "";
+        /// <summary>C or P for an option, "" otherwise.</summary>
+        public string CallPut = "";
+        public double Strike;
+        /// <summary>Last trading day of an option, yyyyMMdd; 0 otherwise.</summary>
+        public int Expiry;
 
         /// <summary>Exchange and board, e.g. XSHG.ESA.M.</summary>
         public string TypeCode { get { return Exchange + "." + Board; } }
@@ -84,6 +91,9 @@ namespace H5QuoteServer
         /// <summary>Bars of the period between from and to (either may be null), the last count of them when count &gt; 0.
         /// Null for an unknown code.</summary>
         IList<Bar> GetKLines(string code, string exchange, KLinePeriod period, DateTime? from, DateTime? to, int count);
+
+        /// <summary>The instrument's snapshots of one day, in time order (its ticks). Null for an unknown code.</summary>
+        IList<Snapshot> GetTicks(string code, string exchange, DateTime date);
 
         /// <summary>Pushes the later snapshots of the instruments to onPush; returns the subscription id.
         /// Unknown codes are skipped.</summary>

@@ -65,6 +65,12 @@ namespace H5QuoteServer
             return p.IsNull ? null : p.Rows.Select(f => Wire.DecodeBar(f, 2)).ToList();
         }
 
+        public IList<Snapshot> GetTicks(string code, string exchange, DateTime date)
+        {
+            var p = Call("TICKS", code, exchange ?? "", Wire.Time(date));
+            return p.IsNull ? null : p.Rows.Select(f => Wire.DecodeSnapshot(f, 2)).ToList();
+        }
+
         public int Subscribe(IEnumerable<KeyValuePair<string, string>> codeAndExchange, Action<Snapshot> onPush)
         {
             int local = Interlocked.Increment(ref lastId);

@@ -1,6 +1,7 @@
 // Stand-in for the H5 quote server that the h5sdkCSharp and h5apiCharp libraries talk to. It answers from its
 // market data file: the code table, each instrument's current snapshot (the first row of the file's last day,
-// then whatever was pushed since), K-lines aggregated from the rows, and subscriptions that push the later rows.
+// then whatever was pushed since), K-lines aggregated from the rows, a day's rows as its ticks, and subscriptions that
+// push the later rows.
 // Listen() serves the same over TCP on an address the caller takes from its settings (QuoteClient connects).
 using System;
 using System.Collections.Generic;
@@ -64,6 +65,12 @@ namespace H5QuoteServer
         public IList<Bar> GetKLines(string code, string exchange, KLinePeriod period, DateTime? from, DateTime? to, int count)
         {
             return Data.KLines(code, exchange, period, from, to, count);
+        }
+
+        public IList<Snapshot> GetTicks(string code, string exchange, DateTime date)
+        {
+            var rows = Data.RowsOf(code, exchange).ToList();
+            return rows.Count == 0 ? null : rows.Where(r => r.Time.Date == date.Date).Select(r => r.Copy()).ToList();
         }
 
         public int Subscribe(IEnumerable<KeyValuePair<string, string>> codeAndExchange, Action<Snapshot> onPush)
@@ -217,6 +224,17 @@ namespace H5QuoteServer
                     }
                     foreach (var b in bars)
                         send(id + "\tROW\t" + Wire.Encode(b));
+                    send(id + "\tEND");
+                    break;
+                case "TICKS":
+                    var ticks = GetTicks(f[2], f[3], Wire.Time(f[4]).Value);
+                    if (ticks == null)
+                    {
+                        send(id + "\tNULL");
+                        break;
+                    }
+                    foreach (var t in ticks)
+                        send(id + "\tROW\t" + Wire.Encode(t));
                     send(id + "\tEND");
                     break;
                 case "SUB":

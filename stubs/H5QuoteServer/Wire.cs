@@ -13,7 +13,8 @@ namespace H5QuoteServer
         public static string Encode(Instrument i)
         {
             var s = i as Snapshot;
-            string head = string.Join("\t", i.Code, i.Exchange, i.Board, i.Name, Num(i.PreClose));
+            string head = string.Join("\t", i.Code, i.Exchange, i.Board, i.Name, Num(i.PreClose), i.Underlying, i.CallPut, Num(i.Strike),
+                i.Expiry.ToString(CultureInfo.InvariantCulture));
             if (s == null)
                 return head;
             return string.Join("\t", head, Time(s.Time), Num(s.Open), Num(s.High), Num(s.Low), Num(s.Last),
@@ -30,19 +31,36 @@ namespace H5QuoteServer
         /// <summary>Fields from index start on.</summary>
         public static Instrument DecodeInstrument(string[] f, int start)
         {
-            return new Instrument { Code = f[start], Exchange = f[start + 1], Board = f[start + 2], Name = f[start + 3], PreClose = Num(f[start + 4]) };
+            return Decode(new Instrument(), f, start);
+        }
+
+        private static T Decode<T>(T i, string[] f, int start) where T : Instrument
+        {
+            i.Code = f[start];
+            i.Exchange = f[start + 1];
+            i.Board = f[start + 2];
+            i.Name = f[start + 3];
+            i.PreClose = Num(f[start + 4]);
+            i.Underlying = f[start + 5];
+            i.CallPut = f[start + 6];
+            i.Strike = Num(f[start + 7]);
+            i.Expiry = int.Parse(f[start + 8], CultureInfo.InvariantCulture);
+            return i;
         }
 
         public static Snapshot DecodeSnapshot(string[] f, int start)
         {
-            var s = new Snapshot
-            {
-                Code = f[start], Exchange = f[start + 1], Board = f[start + 2], Name = f[start + 3], PreClose = Num(f[start + 4]),
-                Time = Time(f[start + 5]).Value, Open = Num(f[start + 6]), High = Num(f[start + 7]), Low = Num(f[start + 8]),
-                Last = Num(f[start + 9]), Volume = long.Parse(f[start + 10], CultureInfo.InvariantCulture), Turnover = Num(f[start + 11])
-            };
-            Levels(f[start + 12], out s.BidPrices, out s.BidVolumes);
-            Levels(f[start + 13], out s.AskPrices, out s.AskVolumes);
+            var s = Decode(new Snapshot(), f, start);
+            int at = start + 9;
+            s.Time = Time(f[at]).Value;
+            s.Open = Num(f[at + 1]);
+            s.High = Num(f[at + 2]);
+            s.Low = Num(f[at + 3]);
+            s.Last = Num(f[at + 4]);
+            s.Volume = long.Parse(f[at + 5], CultureInfo.InvariantCulture);
+            s.Turnover = Num(f[at + 6]);
+            Levels(f[at + 7], out s.BidPrices, out s.BidVolumes);
+            Levels(f[at + 8], out s.AskPrices, out s.AskVolumes);
             return s;
         }
 

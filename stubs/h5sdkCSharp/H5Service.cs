@@ -1,6 +1,8 @@
 // Stand-in for the H5 SDK's .NET wrapper (h5sdkCSharp): the H5 functions that the quote server stand-in serves,
 // turned from request messages into H5QuoteServer calls and back into answer messages (tags as the H5 protocol
-// numbers them; prices are integers scaled by PriceScale). Other functions are answered "not supported".
+// numbers them; prices are integers scaled by PriceScale): code tables, snapshots, subscriptions, K-lines, sorting,
+// intraday trends, ticks, and the underlyings, options and T-quotes of the file's options. Other functions are answered
+// "not supported".
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,12 +29,34 @@ namespace h5sdkCSharp
             TradeStatus = 10135, PxChange = 20037, PxChangeRate = 20038, BidGroup = 10068, OfferGroup = 10069,
             EntrustPx = 20067, TotalEntrust = 39, SubType = 13, ErrorNo = 20016, Date = 20041, MinTime = 10014,
             Period = 20044, Direction = 20046, DataCount = 20047, StartDate = 20048, EndDate = 20049, CandleGroup = 20050,
-            HeadErrorNo = 19, HeadErrorInfo = 20;
+            HeadErrorNo = 19, HeadErrorInfo = 20, UnderlyingTypeTag = 20116, UnderlyingGroup = 20117, UnderlyingCode = 20101,
+            UnderlyingTypeCode = 22033, OptionTypeCode = 22032, OptionBookGroup = 22031, StrikeGroup = 22040, ExerciseDate = 20102,
+            ExercisePrice = 20103, CallPutTag = 20107, EndTradeDate = 20109, ExpireDate = 20110, IsExrights = 21006,
+            RemainDays = 22036, CallCode = 22034, PutCode = 22035, SortProdGroup = 20070, SortTypeGroup = 20071,
+            SortField = 20066, SortOrder = 102, StartPos = 50002, Scope = 504, TotalCount = 501, TrendGroup = 20043,
+            TrendEndDate = 20042, DayTag = 230, HqPrice = 44, WavgPx = 50, Position = 95, TickGroup = 106, TickTime = 20014,
+            TickNo = 107, TickCount = 8503, TickDirection = 109;
+
+        /// <summary>Strikes travel in ten-thousandths.</summary>
+        private const int StrikeScale = 10000;
+
+        /// <summary>The fields a sort may name, as H5 names them and as the quote boards name their columns.</summary>
+        private static readonly Dictionary<string, Func<Snapshot, IComparable>> SortKeys = new Dictionary<string, Func<Snapshot, IComparable>>
+        {
+            { "prod_code", s => s.Code }, { "ProdCode", s => s.Code }, { "prod_name", s => s.Name }, { "Name", s => s.Name },
+            { "last_px", s => s.Last }, { "LastPrice", s => s.Last }, { "preclose_px", s => s.PreClose }, { "PreClose", s => s.PreClose },
+            { "open_px", s => s.Open }, { "OpenPrice", s => s.Open }, { "high_px", s => s.High }, { "HighPrice", s => s.High },
+            { "low_px", s => s.Low }, { "LowPrice", s => s.Low }, { "px_change", s => s.Last - s.PreClose }, { "Change", s => s.Last - s.PreClose },
+            { "px_change_rate", ChangeRate }, { "ChangePct", ChangeRate }, { "business_amount", s => s.Volume },
+            { "TotalAmount", s => s.Volume }, { "business_balance", s => s.Turnover }, { "TotalBalance", s => s.Turnover }
+        };
 
         private static readonly Dictionary<int, string> Functions = new Dictionary<int, string>
         {
             { 1003, "heartbeat" }, { 2002, "market_types" }, { 2003, "market_reference" }, { 3001, "snapshot" },
-            { 4001, "subscribe" }, { 6002, "candle_by_offset" }, { 6003, "candle_by_range" }, { 7001, "maintain_return" }
+            { 4001, "subscribe" }, { 6002, "candle_by_offset" }, { 6003, "candle_by_range" }, { 7001, "maintain_return" },
+            { 2004, "underlying_code" }, { 2015, "underlying_query" }, { 2016, "options_quote" }, { 2026, "underlying_code_by_market" },
+            { 5001, "sort" }, { 6001, "trend" }, { 6005, "tick_direction" }, { 6016, "realtime_trend" }
         };
 
         private static readonly Dictionary<int, string> Fields = new Dictionary<int, string>
@@ -123,6 +147,26 @@ namespace h5sdkCSharp
                 case 6002:
                 case 6003:
                     return Candles(request, answer);
+                case 2004:
+                    UnderlyingCodes(request, answer);
+                    return 0;
+                case 2015:
+                    UnderlyingInfo(request, answer);
+                    return 0;
+                case 2016:
+                    OptionsQuote(request, answer);
+                    return 0;
+                case 2026:
+                    UnderlyingCodesByMarket(request, answer);
+                    return 0;
+                case 5001:
+                    Sort(request, answer);
+                    return 0;
+                case 6001:
+                case 6016:
+                    return Trend(request, answer);
+                case 6005:
+                    return Ticks(request, answer);
                 default:
                     return NotSupported;
             }
@@ -206,11 +250,17 @@ namespace h5sdkCSharp
                     b.GetItem(TypeCode).SetString(board);
                     b.GetItem(BoardName).SetString(board);
                     b.GetItem(ScaleTag).SetInt32(PriceScale);
-                    b.GetItem(PrecisionTag).SetInt32(PricePrecision);
+                    b.GetItem(PrecisionTag).SetInt32(Precision(table.Where(i => i.Exchange == exchange && i.Board == board)));
                     b.GetItem(InitDate).SetInt32(date);
                     AddSections(b);
                 }
             }
+        }
+
+        /// <summary>The decimals a board's prices need: PricePrecision, or 3 when a previous close has a third one.</summary>
+        private static uint Precision(IEnumerable<Instrument> board)
+        {
+            return board.Any(i => Scaled(i.PreClose) % 10 != 0) ? 3u : (uint)PricePrecision;
         }
 
         /// <summary>2003: the code table of one board (hq_type_code "XSHG.ESA.M") or of one exchange.</summary>
@@ -397,6 +447,256 @@ namespace h5sdkCSharp
                 SetLong(r, ClosePx, Scaled(b.Close));
                 SetLong(r, Volume, b.Volume);
                 SetLong(r, Balance, (long)Math.Round(b.Turnover));
+            }
+            return 0;
+        }
+
+        private static IComparable ChangeRate(Snapshot s)
+        {
+            return s.PreClose == 0 ? 0 : (s.Last - s.PreClose) / s.PreClose;
+        }
+
+        private static string Key(Instrument i)
+        {
+            return MarketData.Key(i.Code, i.Exchange);
+        }
+
+        /// <summary>The UnderlyingType number of an instrument: 4 an option, 1 a B share, 0 any other (A).</summary>
+        private static uint Kind(Instrument i)
+        {
+            return i.CallPut != "" ? 4u : i.Board.StartsWith("ESB", StringComparison.Ordinal) ? 1u : 0u;
+        }
+
+        private static void Related(CH5IGroup group, Instrument i)
+        {
+            var r = group.AddRecord();
+            r.GetItem(UnderlyingTypeTag).SetInt32(Kind(i));
+            r.GetItem(UnderlyingCode).SetString(i.Code);
+            r.GetItem(TypeCode).SetString(i.TypeCode);
+            r.GetItem(ProdName).SetString(i.Name);
+            if (i.CallPut == "") return;
+            r.GetItem(CallPutTag).SetString(i.CallPut);
+            SetLong(r, ExercisePrice, (long)Math.Round(i.Strike * StrikeScale));
+            foreach (int tag in new[] { ExerciseDate, EndTradeDate, ExpireDate })
+                r.GetItem(tag).SetInt32((uint)i.Expiry);
+        }
+
+        /// <summary>2004: for each requested product, the instruments that derive from it (its options, its B share) and
+        /// the one it derives from; unknown products are left out.</summary>
+        private void UnderlyingCodes(CH5IHsCommMessage request, CH5IHsCommMessage answer)
+        {
+            var table = quotes.GetCodeTable("");
+            var group = answer.SetGroup(ProdGroup);
+            foreach (var q in Records(request.Body, ProdGroup))
+            {
+                var p = table.FirstOrDefault(i => i.Code == q.GetItem(ProdCode).GetString() && i.Exchange == ExchangeOf(q.GetItem(TypeCode).GetString()));
+                if (p == null) continue;
+                var r = group.AddRecord();
+                r.GetItem(ProdCode).SetString(p.Code);
+                r.GetItem(TypeCode).SetString(p.TypeCode);
+                var related = r.SetGroup(UnderlyingGroup);
+                foreach (var i in table.Where(i => i.Underlying == Key(p) || Key(i) == p.Underlying))
+                    Related(related, i);
+            }
+        }
+
+        /// <summary>2026: the instruments of an exchange (mic) of one UnderlyingType that derive from another, each with
+        /// that one; an empty group when there are none.</summary>
+        private void UnderlyingCodesByMarket(CH5IHsCommMessage request, CH5IHsCommMessage answer)
+        {
+            var table = quotes.GetCodeTable("");
+            string mic = request.Body.GetItem(Mic).GetString();
+            uint type = request.Body.GetItem(UnderlyingTypeTag).GetInt32();
+            var group = answer.SetGroup(ProdGroup);
+            foreach (var i in table.Where(i => i.Exchange == mic && i.Underlying != "" && Kind(i) == type))
+            {
+                var r = group.AddRecord();
+                r.GetItem(TypeCode).SetString(i.TypeCode);
+                r.GetItem(ProdCode).SetString(i.Code);
+                var u = table.FirstOrDefault(x => Key(x) == i.Underlying);
+                var ur = r.SetGroup(UnderlyingGroup).AddRecord();
+                ur.GetItem(UnderlyingCode).SetString(u == null ? i.Underlying.Split('.')[0] : u.Code);
+                ur.GetItem(TypeCode).SetString(u == null ? "" : u.TypeCode);
+                ur.GetItem(ProdName).SetString(u == null ? "" : u.Name);
+            }
+        }
+
+        private static IEnumerable<IGrouping<string, Instrument>> ByUnderlying(IEnumerable<Instrument> options)
+        {
+            return options.Where(i => i.CallPut != "").GroupBy(i => i.Underlying);
+        }
+
+        private void OptionBooks(CH5IRecord r, IEnumerable<Instrument> options, string callPut)
+        {
+            var books = r.SetGroup(OptionBookGroup);
+            foreach (var book in options.GroupBy(o => new { o.Expiry, o.TypeCode }))
+            {
+                var b = books.AddRecord();
+                b.GetItem(ExerciseDate).SetInt32((uint)book.Key.Expiry);
+                b.GetItem(IsExrights).SetInt32(0);
+                b.GetItem(OptionTypeCode).SetString(book.Key.TypeCode);
+                if (callPut == null)
+                {
+                    DateTime? expiry = DateOf((uint)book.Key.Expiry), today = DateOf(TradeDate());
+                    b.GetItem(RemainDays).SetInt32(expiry == null || today == null ? 0u : (uint)(expiry.Value - today.Value).Days);
+                    continue;
+                }
+                b.GetItem(CallPutTag).SetString(callPut);
+                var strikes = b.SetGroup(StrikeGroup);
+                foreach (var strike in book.GroupBy(o => o.Strike).OrderBy(g => g.Key))
+                {
+                    var s = strikes.AddRecord();
+                    SetLong(s, ExercisePrice, (long)Math.Round(strike.Key * StrikeScale));
+                    s.GetItem(CallCode).SetString(strike.Where(o => o.CallPut == "C").Select(o => o.Code).FirstOrDefault() ?? "");
+                    s.GetItem(PutCode).SetString(strike.Where(o => o.CallPut == "P").Select(o => o.Code).FirstOrDefault() ?? "");
+                }
+            }
+        }
+
+        /// <summary>2015: per requested exchange (or hq_type_code) of options, the underlyings with their expiries.</summary>
+        private void UnderlyingInfo(CH5IHsCommMessage request, CH5IHsCommMessage answer)
+        {
+            var table = quotes.GetCodeTable("");
+            var group = answer.SetGroup(MicGroup);
+            foreach (string mic in Records(request.Body, MicGroup).Select(q => q.GetItem(Mic).GetString()).Distinct())
+            {
+                var r = group.AddRecord();
+                r.GetItem(Mic).SetString(mic);
+                var underlyings = r.SetGroup(ProdGroup);
+                foreach (var options in ByUnderlying(table.Where(i => i.Exchange == mic || i.TypeCode == mic)))
+                {
+                    var u = table.FirstOrDefault(x => Key(x) == options.Key);
+                    var ur = underlyings.AddRecord();
+                    ur.GetItem(UnderlyingCode).SetString(u == null ? options.Key.Split('.')[0] : u.Code);
+                    ur.GetItem(UnderlyingTypeCode).SetString(u == null ? "" : u.TypeCode);
+                    OptionBooks(ur, options, null);
+                }
+            }
+        }
+
+        /// <summary>2016: per requested underlying, its options by expiry and strike (call and put code), narrowed by the
+        /// option hq_type_code, expiry and call/put when given.</summary>
+        private void OptionsQuote(CH5IHsCommMessage request, CH5IHsCommMessage answer)
+        {
+            var table = quotes.GetCodeTable("");
+            var group = answer.SetGroup(ProdGroup);
+            foreach (var q in Records(request.Body, ProdGroup))
+            {
+                string code = q.GetItem(UnderlyingCode).GetString(), typeCode = q.GetItem(UnderlyingTypeCode).GetString();
+                string optionType = q.GetItem(OptionTypeCode).GetString(), callPut = q.GetItem(CallPutTag).GetString();
+                uint expiry = q.GetItem(ExerciseDate).GetInt32();
+                var options = table.Where(i => i.CallPut != "" && i.Underlying == MarketData.Key(code, ExchangeOf(typeCode))
+                    && (optionType == "" || i.TypeCode == optionType) && (expiry == 0 || i.Expiry == expiry) && (callPut == "" || i.CallPut == callPut));
+                var r = group.AddRecord();
+                r.GetItem(UnderlyingCode).SetString(code);
+                r.GetItem(UnderlyingTypeCode).SetString(typeCode);
+                OptionBooks(r, options, callPut);
+            }
+        }
+
+        /// <summary>5001: the current snapshots of the requested products and of every product of the requested
+        /// hq_type_codes, ordered by the sort field (sort_type 0 ascending, 1 descending; an unknown field keeps code
+        /// order), the page from start_pos of data_count; scope 1 answers only the total count.</summary>
+        private void Sort(CH5IHsCommMessage request, CH5IHsCommMessage answer)
+        {
+            var body = request.Body;
+            var codes = Records(body, SortProdGroup).Select(q => new KeyValuePair<string, string>(q.GetItem(ProdCode).GetString(), ExchangeOf(q.GetItem(TypeCode).GetString())))
+                .Concat(Records(body, SortTypeGroup).SelectMany(q => quotes.GetCodeTable(q.GetItem(TypeCode).GetString()))
+                    .Select(i => new KeyValuePair<string, string>(i.Code, i.Exchange)));
+            var snapshots = codes.Distinct().Select(c => quotes.GetSnapshot(c.Key, c.Value)).Where(s => s != null).OrderBy(s => s.Code).ToList();
+            Func<Snapshot, IComparable> key;
+            if (SortKeys.TryGetValue(body.GetItem(SortField).GetString(), out key))
+                snapshots = (body.GetItem(SortOrder).GetInt8() == 1 ? snapshots.OrderByDescending(key) : snapshots.OrderBy(key)).ToList();
+            answer.GetItem(TotalCount).SetInt32((uint)snapshots.Count);
+            if (body.GetItem(Scope).GetInt8() == 1) return;
+            int count = (int)body.GetItem(DataCount).GetInt32();
+            var group = answer.SetGroup(SortProdGroup);
+            foreach (var s in snapshots.Skip((int)body.GetItem(StartPos).GetInt32()).Take(count > 0 ? count : snapshots.Count))
+                Snapshot(group.AddRecord(), s);
+        }
+
+        /// <summary>The instrument's ticks of a day: the given date, else the trading day that many days before the latest;
+        /// null for an unknown code.</summary>
+        private IList<Snapshot> DayTicks(string code, string typeCode, uint date, int daysBack)
+        {
+            string exchange = ExchangeOf(typeCode);
+            DateTime? day = DateOf(date);
+            if (day == null)
+            {
+                var days = quotes.GetKLines(code, exchange, KLinePeriod.Day, null, null, 0);
+                if (days == null) return null;
+                if (days.Count <= daysBack) return new List<Snapshot>();
+                day = days[days.Count - 1 - daysBack].Time;
+            }
+            return quotes.GetTicks(code, exchange, day.Value);
+        }
+
+        private static int NoSuchProduct(CH5IHsCommMessage answer)
+        {
+            answer.GetItem(HeadErrorNo).SetInt32(NotFound);
+            answer.GetItem(HeadErrorInfo).SetString("no such product");
+            return 0;
+        }
+
+        /// <summary>6001 (day from start_pos, days back from data_count) and 6016 (day from date, days back from the end
+        /// date): one point a minute of the trading sessions up to the day's last tick, with the price, the average price
+        /// and the day's volume and turnover so far.</summary>
+        private int Trend(CH5IHsCommMessage request, CH5IHsCommMessage answer)
+        {
+            var body = request.Body;
+            bool realTime = request.Function == 6016;
+            var ticks = DayTicks(body.GetItem(ProdCode).GetString(), body.GetItem(TypeCode).GetString(),
+                body.GetItem(realTime ? Date : StartPos).GetInt32(), (int)body.GetItem(realTime ? TrendEndDate : DataCount).GetInt32());
+            if (ticks == null) return NoSuchProduct(answer);
+            var group = answer.SetGroup(TrendGroup);
+            if (ticks.Count == 0) return 0;
+            SetLong(answer.Body, PreClose, Scaled(ticks[0].PreClose));
+            DateTime day = ticks[0].Time.Date, end = ticks[ticks.Count - 1].Time;
+            var minutes = Enumerable.Range(570, 121).Concat(Enumerable.Range(781, 120)).Select(m => day.AddMinutes(m)).Where(m => m <= end);
+            foreach (var m in minutes)
+            {
+                var t = ticks.LastOrDefault(x => x.Time < m.AddMinutes(1));
+                if (t == null) continue;
+                var r = group.AddRecord();
+                r.GetItem(Date).SetInt32(Day(m));
+                r.GetItem(DayTag).SetInt32(Day(m));
+                r.GetItem(MinTime).SetInt32((uint)(m.Hour * 100 + m.Minute));
+                SetLong(r, HqPrice, Scaled(t.Last));
+                SetLong(r, WavgPx, t.Volume == 0 ? Scaled(t.Last) : Scaled(t.Turnover / t.Volume));
+                SetLong(r, Volume, t.Volume);
+                SetLong(r, Balance, (long)Math.Round(t.Turnover));
+                SetLong(r, Position, 0);
+            }
+            return 0;
+        }
+
+        /// <summary>6005: the latest day's ticks, newest first: toward older ones from start_pos ticks before the last for
+        /// search_direct 1, toward newer ones from the start_pos-th for 2; data_count of them, all for 0. Each carries its
+        /// volume and turnover, and its direction by the price move (1 up, 0 down, 2 unchanged).</summary>
+        private int Ticks(CH5IHsCommMessage request, CH5IHsCommMessage answer)
+        {
+            var body = request.Body;
+            var ticks = DayTicks(body.GetItem(ProdCode).GetString(), body.GetItem(TypeCode).GetString(), 0, 0);
+            if (ticks == null) return NoSuchProduct(answer);
+            int start = (int)body.GetItem(StartPos).GetInt32(), count = (int)body.GetItem(DataCount).GetInt32();
+            if (count <= 0) count = ticks.Count;
+            var page = body.GetItem(Direction).GetInt32() == 2
+                ? Enumerable.Range(start, Math.Max(0, Math.Min(count, ticks.Count - start)))
+                : Enumerable.Range(0, Math.Max(0, ticks.Count - start)).Reverse().Take(count).Reverse();
+            var group = answer.SetGroup(TickGroup);
+            foreach (int i in page.Reverse())
+            {
+                Snapshot t = ticks[i], prev = i > 0 ? ticks[i - 1] : null;
+                var r = group.AddRecord();
+                r.GetItem(Date).SetInt32(Day(t.Time));
+                r.GetItem(TickTime).SetInt32(uint.Parse(t.Time.ToString("HHmmss", CultureInfo.InvariantCulture) + "000", CultureInfo.InvariantCulture));
+                r.GetItem(TickNo).SetInt32((uint)(i + 1));
+                SetLong(r, HqPrice, Scaled(t.Last));
+                SetLong(r, Volume, t.Volume - (prev == null ? 0 : prev.Volume));
+                SetLong(r, Balance, (long)Math.Round(t.Turnover - (prev == null ? 0 : prev.Turnover)));
+                r.GetItem(TickCount).SetInt32(1);
+                r.GetItem(TickDirection).SetInt32(prev == null || t.Last == prev.Last ? 2u : t.Last > prev.Last ? 1u : 0u);
+                SetLong(r, Position, 0);
             }
             return 0;
         }

@@ -44,6 +44,7 @@ namespace h5sdkCSharp
             return 0;
         }
 
+        /// <summary>Ends every session without calling back: the SDK is stopping, so nothing reconnects.</summary>
         public static int H5StopAllSessions()
         {
             List<CH5Session> all;
@@ -53,7 +54,7 @@ namespace h5sdkCSharp
                 sessions.Clear();
             }
             foreach (var s in all)
-                s.Disconnect();
+                s.Close();
             return 0;
         }
 
@@ -377,7 +378,7 @@ namespace h5sdkCSharp
             return 0;
         }
 
-        private bool Close()
+        internal bool Close()
         {
             QuoteClient c;
             lock (connectLock)

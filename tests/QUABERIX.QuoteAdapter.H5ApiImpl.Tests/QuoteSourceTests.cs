@@ -59,7 +59,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Tests
         public void TheCodeTableOfAMarketComesFromTheServer()
         {
             var codes = source.Quotes.GetProductList(new QuoteCode { MarketCode = "XSHG" }).Select(x => x.ProdCode).OrderBy(x => x).ToList();
-            Assert.Equal(new[] { "000300", "600010" }, codes);
+            Assert.Equal(new[] { "000300", "113050", "510050", "600010" }, codes);
         }
 
         private IQuoteBase H5Api

@@ -288,9 +288,12 @@ namespace Prironor.Common.Extend
             return Map(m_selfToH5, exchangeType, false);
         }
 
+        /// <summary>
+        /// Only the market before the first '.' is mapped, e.g. XSHG.ESA.M gives SH.
+        /// </summary>
         public static string H5TypeToSelf(this string h5Type)
         {
-            return Map(m_selfToH5, h5Type, true);
+            return Map(m_selfToH5, h5Type?.Split('.')[0], true);
         }
 
         private static string Map(Dictionary<string, string> table, string code, bool reverse)
