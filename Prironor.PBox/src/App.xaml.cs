@@ -7,6 +7,7 @@ using HSUCF.WPF.Core;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Command;
 using Prironor.Business.Core;
+using Prironor.Business.Core.Services;
 using Prironor.Common.Config;
 using Prironor.Common.Public;
 using Prironor.DataModel.Common;
@@ -47,6 +48,8 @@ namespace Prironor.PBox
                 Shutdown();
                 return;
             }
+            // The panels (holds, orders, funds...) and instructions work on the current user.
+            ClientService.GetInstance().SetCurUserBase(login.User);
             // The day's data is in: the instruction executor loads its instructions, the command lists their orders.
             UcfContext.EventAggregator.Publish(new DataInitFinish { IsLoginFinsh = true }, false);
             CMDCoreDataService.GetInstance().Init();

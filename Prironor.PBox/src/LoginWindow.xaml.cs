@@ -39,8 +39,8 @@ namespace Prironor.PBox
 
         /// <summary>
         /// The one place that logs in: ClientService.GetInstance().Login with what was typed. A refused
-        /// login is shown and may be tried again; a login ends when its start-up data is loaded and
-        /// UserLoginMgr publishes the user.
+        /// login (or a connector that cannot start) is shown and may be tried again; a login ends when
+        /// its start-up data is loaded and UserLoginMgr publishes the user.
         /// </summary>
         private void Login(string account, string password, string serverKey)
         {
@@ -50,15 +50,26 @@ namespace Prironor.PBox
                 return;
             }
             IsEnabled = false;
-            ClientService.GetInstance().Login(new ReqLoginField
+            try
             {
-                AccountContent = account,
-                Password = password,
-                ServerKey = serverKey,
-                AppVersion = PBoxContext.AppVersion,
-            });
+                ClientService.GetInstance().Login(new ReqLoginField
+                {
+                    AccountContent = account,
+                    Password = password,
+                    ServerKey = serverKey,
+                    AppVersion = PBoxContext.AppVersion,
+                });
+            }
+            catch (Exception ex)
+            {
+                OnRspLogin(new RspLogin { ErrorNo = -1, ErrorInfo = ex.Message });
+            }
         }
 
+        /// <summary>
+        /// A refused login takes back what it added (its account, connectors and start-up queries), so that
+        /// the next login starts afresh.
+        /// </summary>
         private void OnRspLogin(RspLogin rsp)
         {
             if (rsp.ErrorNo == 0)
@@ -67,6 +78,7 @@ namespace Prironor.PBox
             }
             Dispatcher.BeginInvoke(new Action(() =>
             {
+                ClientService.GetInstance().RemoveLoginInfo();
                 IsEnabled = true;
                 HsMessageBox.Show(this, rsp.ErrorInfo, ResourceUtility.LoadString("提示"));
             }));

@@ -60,6 +60,7 @@ namespace Prironor.PBox
         public void MsgHandle(UserBase value, string srcHandleID = null)
         {
             currentUser = value;
+            Prironor.Business.Core.Services.ClientService.GetInstance().SetCurUserBase(value);
             foreach (PluginBase plugin in UcfContext.PluginOper.GetOpenedPlugins())
             {
                 (plugin as ZALMERELPlugin ?? plugin.Content as ZALMERELPlugin)?.UserChange(value);

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Globalization;
 using System.Linq;
 using System.Net.Sockets;
 using alnonex.t2sdk.Server;
@@ -16,7 +17,8 @@ namespace LocalServers
     /// <summary>
     /// 本机服务: the trade and command servers that Server.xml places on this machine (127.0.0.1)
     /// are run by the T2 server when nothing listens at their address yet, the quote server at
-    /// QuotePort. The trade accounts are the appSettings key LocalServerAccounts ("account=password;...").
+    /// QuotePort. The trade accounts are the appSettings key LocalServerAccounts ("account=password;..."), the cash
+    /// each starts with StartBalance; orders fill at the quote server's last prices.
     /// </summary>
     internal static class LocalServers
     {
@@ -24,15 +26,15 @@ namespace LocalServers
 
         private static void Main()
         {
-            Start(ConfigManager.GetInstance().ServerXmlConfig);
             var quotes = new QuoteServer();
+            Start(ConfigManager.GetInstance().ServerXmlConfig, code => quotes.GetSnapshot(code, null)?.Last ?? double.NaN);
             quotes.Listen("127.0.0.1", int.Parse(ConfigurationManager.AppSettings["QuotePort"]));
             Console.WriteLine("Press Enter to stop.");
             Console.ReadLine();
             Stop();
         }
 
-        public static void Start(ServerXmlConfig config)
+        public static void Start(ServerXmlConfig config, Func<string, double> lastPrice)
         {
             // The server is given each password the way the login sends it.
             var accounts = (ConfigurationManager.AppSettings["LocalServerAccounts"] ?? "")
@@ -46,7 +48,7 @@ namespace LocalServers
                 .Distinct();
             foreach (int port in ports)
             {
-                var server = new T2Server(accounts);
+                var server = new T2Server(accounts) { LastPrice = lastPrice, StartBalance = double.Parse(ConfigurationManager.AppSettings["StartBalance"], CultureInfo.InvariantCulture) };
                 try
                 {
                     server.Start(port);

@@ -1,6 +1,8 @@
 // Stand-in for the T2 server that the alnonex.t2sdk library talks to. It listens on 127.0.0.1 and answers
 // each request from the request's own content and from what earlier requests left: logins are checked against
-// its accounts, entered records are stored and found again by queries, changes are pushed to subscribers.
+// its accounts, entered records are stored and found again by queries, changes are pushed to subscribers. As an
+// exchange it fills an order whose limit crosses its code's last price and keeps each account's positions, funds
+// and trades from its fills.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -77,10 +79,20 @@ namespace alnonex.t2sdk.Server
         private const int McUnsubscribe = 620002;
         private const int McPush = 620003;
 
-        private static readonly int[] LoginFunctions = { 330000, 338510, 8020000 };
+        private static readonly int[] LoginFunctions = { 330000, 331100, 338510, 8020000 };
         private static readonly int[] PasswordFunctions = { 331101 };
-        private static readonly string[] AccountNames = { "fundaccount", "userid", "content", "clientid", "operatorno" };
-        private static readonly string[] PasswordNames = { "password", "pwd" };
+        private static readonly int[] FundQueries = { 332254, 8106000 };
+        private static readonly int[] HoldQueries = { 333104, 8106003 };
+        private static readonly int[] TradeQueries = { 333102, 8106002 };
+        private static readonly int[] HoldDetailQueries = { 8106004 };
+        /// <summary>Queries of what this server keeps no record of (the exchanges' status): answered with no rows.</summary>
+        private static readonly int[] EmptyQueries = { 8020026 };
+        // The securities login (331100) names its account and password fields by number.
+        private static readonly string[] AccountNames = { "fundaccount", "userid", "content", "clientid", "operatorno", "8260" };
+        private static readonly string[] PasswordNames = { "password", "pwd", "25012" };
+        /// <summary>Topics and issue types of the trade (fill) pushes: only fills are sent there.</summary>
+        private static readonly string[] TradeTopics = { "FundAccountTopic", "SuspFundTopic" };
+        private static readonly int[] TradeIssueTypes = { 10001, 12 };
         private static readonly HashSet<string> NotStored = new HashSet<string> { "password", "pwd", "newpassword", "positionstr", "requestnum", "reqnum" };
         private static readonly HashSet<string> KeyNames = new HashSet<string>
         {
@@ -96,7 +108,7 @@ namespace alnonex.t2sdk.Server
                 Enter = new[] { 333002, 338201, 338204, 338224, 6111001, 6500000, 8105002, 8106006 },
                 Update = new int[0],
                 Cancel = new[] { 333017, 338203, 6500001, 8105003, 8105008, 8106007 },
-                Query = new[] { 333104, 338301, 6111504, 8106001 },
+                Query = new[] { 333101, 338301, 338515, 6111504, 8106001 },
             },
             new Table
             {
@@ -112,6 +124,10 @@ namespace alnonex.t2sdk.Server
         private readonly List<Client> clients = new List<Client>();
         private readonly List<TopicSub> topicSubs = new List<TopicSub>();
         private readonly List<IssueSub> issueSubs = new List<IssueSub>();
+        private readonly List<Record> trades = new List<Record>();
+        /// <summary>Positions: one record per account, code and side (entrust_bs).</summary>
+        private readonly List<Record> holds = new List<Record>();
+        private readonly Dictionary<string, double> cash = new Dictionary<string, double>();
         private readonly object state = new object();
         private TcpListener listener;
 
@@ -122,6 +138,12 @@ namespace alnonex.t2sdk.Server
         }
 
         public int Port { get; private set; }
+
+        /// <summary>The last price of a code (NaN when it has none): an order whose limit crosses it fills there.</summary>
+        public Func<string, double> LastPrice { get; set; } = code => double.NaN;
+
+        /// <summary>The cash each account starts with.</summary>
+        public double StartBalance { get; set; }
 
         /// <summary>The address to put in the connection's "servers" setting.</summary>
         public string Address => "127.0.0.1:" + Port;
@@ -250,7 +272,12 @@ namespace alnonex.t2sdk.Server
                 else if ((table = tables.FirstOrDefault(t => t.Update.Contains(function) || t.Cancel.Contains(function))) != null)
                     answer = Change(table, row, table.Cancel.Contains(function), pushed);
                 else if ((table = tables.FirstOrDefault(t => t.Query.Contains(function))) != null) answer = Query(table, row);
-                else answer = rows.Select(Stored).ToList();
+                else if (FundQueries.Contains(function)) answer = new List<Record> { Fund(c.Account) };
+                else if (HoldQueries.Contains(function)) answer = holds.Where(h => Value(h, "fund_account") == c.Account && Number(h, "current_amount") > 0).Select(Held).ToList();
+                else if (TradeQueries.Contains(function)) answer = trades.Where(t => Value(t, "fund_account") == c.Account && KeysMatch(row, t)).ToList();
+                else if (HoldDetailQueries.Contains(function)) answer = holds.Where(h => Value(h, "fund_account") == c.Account && Number(h, "current_amount") > 0).Select(Detail).ToList();
+                else if (EmptyQueries.Contains(function)) answer = new List<Record>();
+                else answer = Error(1003, "function " + function + " is not served");
             }
             var ans = new CT2BizMessage();
             ans.FromBytes(req.ToBytes());
@@ -259,10 +286,11 @@ namespace alnonex.t2sdk.Server
             ans.Content = null;
             var error = answer.Count == 1 ? answer[0].Find("errorno") : null;
             ans.SetReturnCode(error != null && T2PackFormat.ToInt(error.Value) != 0 ? 1 : 0);
+            answer = answer.Select(WithPushNames).ToList();
             if (inKey) ans.KeyInfo = Pack(answer);
             else ans.Content = Pack(answer);
             Send(c, handle, ans);
-            foreach (var rec in pushed) Publish(rec);
+            foreach (var rec in pushed) Publish(rec, rec.Find("businessid") != null);
         }
 
         private List<Record> Login(Client c, Record row)
@@ -275,6 +303,7 @@ namespace alnonex.t2sdk.Server
             }
             var rec = Stored(row);
             c.Account = name;
+            rec.Set("assetno", (sbyte)'S', name);
             rec.Set("user_token", (sbyte)'S', Guid.NewGuid().ToString("N"));
             rec.Set("init_date", (sbyte)'I', Today());
             return new List<Record> { rec };
@@ -304,21 +333,127 @@ namespace alnonex.t2sdk.Server
             rec.Set("entrust_time", (sbyte)'I', int.Parse(DateTime.Now.ToString("HHmmss")));
             table.Rows.Add(rec);
             pushed.Add(rec);
+            if (table == tables[0]) Fill(rec, pushed);
             return new List<Record> { rec };
+        }
+
+        /// <summary>
+        /// Fills an order at its code's last price when its limit crosses it (a buy at or above, a sell at or below):
+        /// the order is done, the trade is kept and pushed, and the account's position and cash move with it.
+        /// </summary>
+        private void Fill(Record order, List<Record> pushed)
+        {
+            string code = Value(order, "futu_code") ?? Value(order, "stock_code");
+            double last = code == null ? double.NaN : LastPrice(code);
+            double limit = Get(order, "futu_entrust_price") != null ? Number(order, "futu_entrust_price") : Number(order, "entrust_price");
+            char bs = Value(order, "entrust_bs") == "2" ? '2' : '1';
+            if (double.IsNaN(last) || (bs == '1' ? limit < last : limit > last)) return;
+            int amount = (int)Number(order, "entrust_amount");
+            order.Set("business_amount", (sbyte)'I', amount);
+            order.Set("business_price", (sbyte)'F', last);
+            order.Set(tables[0].StatusField, (sbyte)'C', (sbyte)'8');
+            var trade = new Record();
+            foreach (string name in new[] { "fund_account", "exchange_type", "futu_code", "stock_code", "entrust_bs", "futures_direction", "hedge_type", "entrust_no", "entrust_amount", "init_date" })
+            {
+                var f = Get(order, name);
+                if (f != null) trade.Set(name, f.Type, f.Value);
+            }
+            trade.Set("business_id", (sbyte)'S', (trades.Count + 1).ToString(CultureInfo.InvariantCulture));
+            trade.Set("business_amount", (sbyte)'I', amount);
+            trade.Set("business_price", (sbyte)'F', last);
+            trade.Set("futu_business_price", (sbyte)'F', last);
+            trade.Set("business_time", (sbyte)'I', int.Parse(DateTime.Now.ToString("HHmmss")));
+            trade.Set(tables[0].StatusField, (sbyte)'C', (sbyte)'8');
+            trades.Add(trade);
+            pushed.Add(trade);
+
+            // Opening (or a securities buy) adds to the side bought or sold; closing takes from the other side.
+            string account = Value(order, "fund_account");
+            string kp = Value(order, "futures_direction") ?? (bs == '1' ? "1" : "2");
+            char side = kp == "1" ? bs : bs == '1' ? '2' : '1';
+            int signed = kp == "1" ? amount : -amount;
+            var hold = holds.FirstOrDefault(h => Value(h, "fund_account") == account && Value(h, "futu_code") == code && Value(h, "entrust_bs") == side.ToString());
+            if (hold == null)
+            {
+                hold = new Record();
+                hold.Set("fund_account", (sbyte)'S', account ?? "");
+                hold.Set("exchange_type", (sbyte)'S', Value(order, "exchange_type") ?? "");
+                hold.Set("futu_code", (sbyte)'S', code);
+                hold.Set("stock_code", (sbyte)'S', code);
+                hold.Set("entrust_bs", (sbyte)'C', (sbyte)side);
+                holds.Add(hold);
+            }
+            double held = Number(hold, "current_amount");
+            if (signed > 0) hold.Set("average_price", (sbyte)'F', (Number(hold, "average_price") * held + last * amount) / (held + amount));
+            foreach (string name in new[] { "current_amount", "hold_amount", "enable_amount", "real_current_amount", "real_enable_amount" }) hold.Set(name, (sbyte)'I', (int)held + signed);
+            cash[account] = Cash(account) + (bs == '1' ? -1 : 1) * last * amount;
+        }
+
+        private double Cash(string account)
+        {
+            return cash.TryGetValue(account ?? "", out double c) ? c : StartBalance;
+        }
+
+        /// <summary>The account's funds: its cash, and with its positions at their last prices, its equity.</summary>
+        private Record Fund(string account)
+        {
+            double value = holds.Where(h => Value(h, "fund_account") == account).Sum(h => Number(h, "current_amount") * Number(Held(h), "last_price"));
+            var rec = new Record();
+            rec.Set("fund_account", (sbyte)'S', account ?? "");
+            rec.Set("trader_account", (sbyte)'S', account ?? "");
+            rec.Set("money_type", (sbyte)'S', "0");
+            rec.Set("init_equity", (sbyte)'F', StartBalance);
+            foreach (string name in new[] { "balance", "current_balance", "enable_balance", "fetch_balance", "fund_balance" }) rec.Set(name, (sbyte)'F', Cash(account));
+            rec.Set("market_value", (sbyte)'F', value);
+            rec.Set("asset_balance", (sbyte)'F', Cash(account) + value);
+            rec.Set("equity", (sbyte)'F', Cash(account) + value);
+            return rec;
+        }
+
+        /// <summary>A position as the position detail query reads it (code hyh, exchange sysd, amount dq_cl, price cj_price).</summary>
+        private static Record Detail(Record hold)
+        {
+            var rec = new Record();
+            rec.Set("fund_account", (sbyte)'S', Value(hold, "fund_account"));
+            rec.Set("hyh", (sbyte)'S', Value(hold, "futu_code"));
+            rec.Set("sysd", (sbyte)'S', Value(hold, "exchange_type"));
+            rec.Set("entrust_bs", (sbyte)'C', (sbyte)Value(hold, "entrust_bs")[0]);
+            rec.Set("dq_cl", (sbyte)'I', (int)Number(hold, "current_amount"));
+            rec.Set("cj_price", (sbyte)'F', Number(hold, "average_price"));
+            return rec;
+        }
+
+        /// <summary>A position as queried: with its code's last price and its value there.</summary>
+        private Record Held(Record hold)
+        {
+            var copy = new Record();
+            copy.AddRange(hold);
+            double last = LastPrice(Value(hold, "futu_code"));
+            if (double.IsNaN(last)) last = Number(hold, "average_price");
+            copy.Set("last_price", (sbyte)'F', last);
+            copy.Set("futu_last_price", (sbyte)'F', last);
+            copy.Set("cost_price", (sbyte)'F', Number(hold, "average_price"));
+            copy.Set("market_value", (sbyte)'F', last * Number(hold, "current_amount"));
+            return copy;
         }
 
         private List<Record> Change(Table table, Record row, bool cancel, List<Record> pushed)
         {
             // The UFX cancel names the id by its numbered name.
-            var id = row.Find(Norm(table.IdField)) ?? (UfxPushNames.TryGetValue(table.IdField, out string ufxId) ? row.Find(ufxId) : null);
+            var id = Get(row, table.IdField);
             var rec = id == null ? null : table.Rows.FirstOrDefault(r => Same(r.Find(Norm(table.IdField)), id) && KeysMatch(row, r));
             if (rec == null)
             {
                 return Error(1002, "no such record");
             }
+            if (cancel && table == tables[0] && Value(rec, table.StatusField) == "8")
+            {
+                return Error(1004, "the order is filled");
+            }
             if (cancel)
             {
                 rec.Set(table.StatusField, (sbyte)'C', (sbyte)table.CancelledStatus);
+                if (table == tables[0]) rec.Set("withdraw_amount", (sbyte)'I', (int)(Number(rec, "entrust_amount") - Number(rec, "business_amount")));
             }
             else
             {
@@ -370,15 +505,18 @@ namespace alnonex.t2sdk.Server
             return rows.Select(Stored).ToList();
         }
 
-        /// <summary>Sends a changed record to every topic and issue-type subscriber whose filters it meets.</summary>
-        private void Publish(Record rec)
+        /// <summary>
+        /// Sends a changed record to every topic and issue-type subscriber whose filters it meets: a trade to the
+        /// trade pushes only, any other record to the others.
+        /// </summary>
+        private void Publish(Record rec, bool trade)
         {
             List<TopicSub> topics;
             List<IssueSub> issues;
             lock (state)
             {
-                topics = topicSubs.Where(s => FiltersMatch(s.Filters, rec)).ToList();
-                issues = issueSubs.Where(s => KeysMatch(s.Keys, rec)).ToList();
+                topics = topicSubs.Where(s => TradeTopics.Contains(s.Topic) == trade && FiltersMatch(s.Filters, rec)).ToList();
+                issues = issueSubs.Where(s => TradeIssueTypes.Contains(s.IssueType) == trade && KeysMatch(s.Keys, rec)).ToList();
             }
             byte[] body = Pack(new List<Record> { WithPushNames(rec) });
             foreach (var s in topics)
@@ -406,27 +544,50 @@ namespace alnonex.t2sdk.Server
         }
 
         /// <summary>
-        /// The UFX order push parser's names of the fields this server sets (its field names are numbered).
+        /// The numbered names under which the UFX (VELMENIA) connectors and the command server's clients send and read
+        /// the order and instruction fields this server reads or sets.
         /// </summary>
         private static readonly Dictionary<string, string> UfxPushNames = new Dictionary<string, string>
         {
-            { "init_date", "884" }, { "fund_account", "928" }, { "entrust_status", "1230" }, { "entrust_no", "1262" }, { "entrust_time", "2768" },
+            { "init_date", "884" }, { "fund_account", "928" }, { "exchange_type", "1004" }, { "entrust_bs", "1206" }, { "entrust_status", "1230" },
+            { "entrust_no", "1262" }, { "business_amount", "1312" }, { "entrust_amount", "1460" }, { "futures_direction", "2568" },
+            { "entrust_time", "2768" }, { "futu_entrust_price", "3060" }, { "withdraw_amount", "3132" }, { "futu_code", "3234" },
+            { "cmd_id", "22380" }, { "cmd_run_status", "22606" },
         };
 
+        /// <summary>A field by its name, its name without underscores or its numbered name.</summary>
+        private static Field Get(Record rec, string name)
+        {
+            return rec.Find(Norm(name)) ?? (UfxPushNames.TryGetValue(name, out string number) ? rec.Find(number) : null);
+        }
+
+        private static string Value(Record rec, string name)
+        {
+            var f = Get(rec, name);
+            return f == null ? null : T2PackFormat.ToStr(f.Value);
+        }
+
+        private static double Number(Record rec, string name)
+        {
+            var f = Get(rec, name);
+            return f == null ? 0 : T2PackFormat.ToDouble(f.Value);
+        }
+
         /// <summary>
-        /// The record as pushed: the fields this server sets (entrust_no, entrust_status, init_date...) also
-        /// under the names the clients' push parsers read (a type letter and the words joined: nEntrustNo; the
-        /// UFX parser's numbered names).
+        /// The record as answered or pushed: each field also under the other names the clients' parsers read it by
+        /// (its words joined, with or without a type letter: entrustno, nEntrustNo; the UFX parsers' numbered names).
         /// </summary>
         private static Record WithPushNames(Record rec)
         {
             var copy = new Record();
             copy.AddRange(rec);
-            foreach (var f in rec.Where(f => f.Name.Contains("_")))
+            foreach (var f in rec)
             {
+                string plain = UfxPushNames.FirstOrDefault(n => n.Value == f.Name).Key ?? f.Name;
+                if (!plain.Contains("_")) continue;
                 char prefix = (char)f.Type == 'I' ? 'n' : (char)f.Type == 'C' ? 'c' : (char)f.Type == 'F' ? 'f' : 's';
-                var names = new List<string> { prefix + string.Concat(f.Name.Split('_').Where(w => w.Length > 0).Select(w => char.ToUpperInvariant(w[0]) + w.Substring(1))) };
-                if (UfxPushNames.TryGetValue(f.Name, out string ufx)) names.Add(ufx);
+                var names = new List<string> { plain, plain.Replace("_", ""), prefix + string.Concat(plain.Split('_').Where(w => w.Length > 0).Select(w => char.ToUpperInvariant(w[0]) + w.Substring(1))) };
+                if (UfxPushNames.TryGetValue(plain, out string ufx)) names.Add(ufx);
                 foreach (var name in names.Where(n => !copy.Any(x => x.Name == n)))
                 {
                     copy.Add(new Field { Name = name, Type = f.Type, Value = f.Value });

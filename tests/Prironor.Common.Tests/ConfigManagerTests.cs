@@ -16,7 +16,7 @@ namespace Prironor.Common.Tests
 
             ServerConfig futu = cfg.ServerXmlConfig.TradeServer.First(s => s.ServerKey == "futu");
             Assert.Equal("127.0.0.1:9003", futu.IP);
-            Assert.Equal(SystemType.SysUfxFutu, futu.GetSystemType());
+            Assert.Equal(SystemType.SysVelmeNia, futu.GetSystemType());
             Assert.Contains(cfg.ServerXmlConfig.QuoteServer, s => s.ServerKey == futu.QuoteKey);
             Assert.Contains(cfg.ServerXmlConfig.CmdServer, s => s.ServerKey == ReqLoginField.DEF_USER);
             Assert.Equal("all", cfg.ServerXmlConfig.LocalCmd.Version);

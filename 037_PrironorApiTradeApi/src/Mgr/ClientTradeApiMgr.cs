@@ -47,7 +47,8 @@ namespace Prironor.Api.TradeApi.Mgr
                 _apiMap[user.ApiMapKey] = api;
 
             }
-            else if (server.SysType == SystemType.SysVelmeNia)
+            // The UFX option counter (SysUfxOpt) is reached through the same UFX connectors.
+            else if (server.SysType == SystemType.SysVelmeNia || server.SysType == SystemType.SysUfxOpt)
             {
                 // Heli adapters are chosen by version string: "0" or "6", "12", and anything else
                 // falls back to the default implementation.

@@ -233,61 +233,78 @@ namespace Prironor.Api.CmdApi.Api
         }
 
         /// <summary>
-        /// 查询指令
+        /// 查询指令: a reply without an instruction (the empty record that ends a reply) is no instruction.
         /// </summary>
         public int ReqQryTradeCmd(ReqQryTradeCmdFeild req, Action<TradeCmd, bool> callback)
         {
-            return Send<Req338514, Rsp338514>(QueryRequest(req.UserID, req.StrategyID, req.CmdID, req.ReqNum, req.PositionStr), (rsp, isEnd) => callback?.Invoke(new TradeCmd
+            return Send<Req338514, Rsp338514>(QueryRequest(req.UserID, req.StrategyID, req.CmdID, req.ReqNum, req.PositionStr), (rsp, isEnd) =>
             {
-                ErrorNo = rsp.ErrorNo,
-                ErrorInfo = rsp.ErrorInfo,
-                CmdId = rsp.CmdID,
-                UserID = rsp.UserID,
-                StrategyKey = rsp.StrategyID,
-                ProdAccount = rsp.ProdAccount,
-                CombiNo = rsp.CombiNo,
-                TraderId = rsp.TraderId,
-                ExchangeType = rsp.ExchangeID,
-                EntrustCode = rsp.InstrumentID,
-                EntrustBs = rsp.Direction,
-                EntrustAmount = rsp.OrderVolume,
-                EntrustPrice = rsp.OrderPrice,
-                ExtraParamLen = rsp.ExtraParamLen,
-                ExtraParam = rsp.ExtraParam,
-                PositionStr = rsp.PositionStr,
-                RunStatus = rsp.CmdRunStatus,
-                OrderDate = rsp.OrderDate,
-                OrderTime = rsp.OrderTime,
-                TradeAmount = rsp.TradeAmount,
-                TradePrice = rsp.TradePrice,
-                CancelAmount = rsp.CancelAmount,
-                IsServer = true,
-            }, isEnd));
+                if (rsp.ErrorNo == 0 && string.IsNullOrEmpty(rsp.CmdID))
+                {
+                    return;
+                }
+                callback?.Invoke(new TradeCmd
+                {
+                    ErrorNo = rsp.ErrorNo,
+                    ErrorInfo = rsp.ErrorInfo,
+                    CmdId = rsp.CmdID,
+                    UserID = rsp.UserID,
+                    StrategyKey = rsp.StrategyID,
+                    ProdAccount = rsp.ProdAccount,
+                    CombiNo = rsp.CombiNo,
+                    TraderId = rsp.TraderId,
+                    ExchangeType = rsp.ExchangeID,
+                    EntrustCode = rsp.InstrumentID,
+                    EntrustBs = rsp.Direction,
+                    EntrustAmount = rsp.OrderVolume,
+                    EntrustPrice = rsp.OrderPrice,
+                    ExtraParamLen = rsp.ExtraParamLen,
+                    ExtraParam = rsp.ExtraParam,
+                    PositionStr = rsp.PositionStr,
+                    RunStatus = rsp.CmdRunStatus,
+                    OrderDate = rsp.OrderDate,
+                    OrderTime = rsp.OrderTime,
+                    TradeAmount = rsp.TradeAmount,
+                    TradePrice = rsp.TradePrice,
+                    CancelAmount = rsp.CancelAmount,
+                    IsServer = true,
+                }, isEnd);
+            });
         }
 
         /// <summary>
-        /// 查询指令委托: the order the command server placed for each instruction found.
+        /// 查询指令委托: the orders the command server placed for the instruction (the empty record that ends a
+        /// reply is no order).
         /// </summary>
         public int ReqQryTradeCmdOrder(ReqQryTradeCmdOrderFeild req, Action<TradeCmdOrder, bool> callback)
         {
-            return Send<Req338514, Rsp338514>(QueryRequest(req.UserID, req.StrategyID, req.CmdID, req.ReqNum, req.PositionStr), (rsp, isEnd) => callback?.Invoke(new TradeCmdOrder
+            var treq = new Req338515 { UserID = req.UserID ?? User?.OperatorNo, CmdID = req.CmdID, ReqNum = req.ReqNum, PositionStr = req.PositionStr };
+            return Send<Req338515, Rsp338515>(treq, (rsp, isEnd) =>
             {
-                ErrorNo = rsp.ErrorNo,
-                ErrorInfo = rsp.ErrorInfo,
-                CmdID = rsp.CmdID,
-                AccountID = req.FundAccount,
-                ExchangeID = rsp.ExchangeID,
-                InstrumentID = rsp.InstrumentID,
-                Direction = rsp.Direction,
-                OrderPrice = rsp.OrderPrice,
-                OrderVolume = rsp.OrderVolume,
-                OrderStatus = rsp.CmdRunStatus,
-                TradeVolume = rsp.TradeAmount,
-                TradePrice = rsp.TradePrice,
-                CancelVolume = rsp.CancelAmount,
-                InsertDate = rsp.OrderDate,
-                InsertTime = rsp.OrderTime,
-            }, isEnd));
+                if (rsp.ErrorNo == 0 && rsp.EntrustNo == 0)
+                {
+                    return;
+                }
+                callback?.Invoke(new TradeCmdOrder
+                {
+                    ErrorNo = rsp.ErrorNo,
+                    ErrorInfo = rsp.ErrorInfo,
+                    CmdID = rsp.CmdID,
+                    AccountID = string.IsNullOrEmpty(rsp.FundAccount) ? req.FundAccount : rsp.FundAccount,
+                    OrderSysID = rsp.EntrustNo.ToString(),
+                    ExchangeID = rsp.ExchangeType,
+                    InstrumentID = rsp.Code,
+                    Direction = rsp.EntrustBs,
+                    OrderPrice = rsp.EntrustPrice,
+                    OrderVolume = rsp.EntrustAmount,
+                    OrderStatus = rsp.EntrustStatus,
+                    TradeVolume = rsp.BusinessAmount,
+                    TradePrice = rsp.BusinessPrice,
+                    CancelVolume = rsp.WithdrawAmount,
+                    InsertDate = rsp.InitDate,
+                    InsertTime = rsp.EntrustTime,
+                }, isEnd);
+            });
         }
 
         /// <summary>

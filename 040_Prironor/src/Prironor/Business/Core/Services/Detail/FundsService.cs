@@ -996,6 +996,8 @@ namespace Prironor.Business.Core.Services.Detail
                 case BusiType.FutuMaster:
                 case BusiType.FutuSimulator:
                 case BusiType.BusiVelmeNia:
+                // The option accounts' UFX connector answers with the futures fund record.
+                case BusiType.BusiSopt:
                     reqNo = clientTradeApi.QryFund(reqField, (obj, isEnd) =>
                     {
                         UserLoginMgr.GetInstance().DispatchResponse(RefConstant.tradeQueryType.QryAccount, userBase, new ResponseInfo
