@@ -16,7 +16,8 @@ namespace CMDBridge
     }
 
     /// <summary>
-    /// Market data callbacks; like those of CCLRTradeAdapterSpi they are empty and do nothing.
+    /// Market data callbacks; like those of CCLRTradeAdapterSpi they are empty, and a managed
+    /// command frame overrides the market data one.
     /// </summary>
     public void OnCmdMdConnected()
     {
@@ -26,7 +27,7 @@ namespace CMDBridge
     {
     }
 
-    public void OnRtnMarketData(TALBERIAMarketSnapshot pMarketSnapshot)
+    public virtual void OnRtnMarketData(TALBERIAMarketSnapshot pMarketSnapshot)
     {
     }
 

@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 namespace CMDBridge
 {
   /// <summary>
-  /// Managed wrapper over a native trade callback object; the callback methods are empty and do
-  /// nothing.
+  /// Managed wrapper over a native trade callback object; the callback methods are empty here and
+  /// a command frame that runs in managed code overrides them.
   /// </summary>
   public class CCLRTradeAdapterSpi : IDisposable
   {
@@ -32,7 +32,7 @@ namespace CMDBridge
     {
     }
 
-    public void OnRspOrderInsert(TALBERIAEntrustAns pEntrustAns, TALBERIAAnsInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    public virtual void OnRspOrderInsert(TALBERIAEntrustAns pEntrustAns, TALBERIAAnsInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
     }
 
@@ -40,11 +40,11 @@ namespace CMDBridge
     {
     }
 
-    public void OnRtnOrder(TALBERIAEntrustRsp pEntrustRsp)
+    public virtual void OnRtnOrder(TALBERIAEntrustRsp pEntrustRsp)
     {
     }
 
-    public void OnRtnTrade(TALBERIAFillRsp pFillRsp)
+    public virtual void OnRtnTrade(TALBERIAFillRsp pFillRsp)
     {
     }
 

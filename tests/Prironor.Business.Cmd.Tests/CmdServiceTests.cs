@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using Prironor.Business.Cmd.Services;
 using Prironor.DataModel.TradeCmd;
 using Prironor.DataModel.UserBatchOrder;
@@ -20,7 +21,7 @@ namespace Prironor.Business.Cmd.Tests
         }
 
         [Fact]
-        public void ALocalCommandIsCreatedPausedResumedAndStoppedWithItsNotifications()
+        public void APausedLocalCommandSendsOnlyWhenRunAndStopsWithTheReasonWhenItsOrderIsRefused()
         {
             CMDService service = CMDService.GetInstance();
             var created = new List<TradeCmd>();
@@ -31,22 +32,24 @@ namespace Prironor.Business.Cmd.Tests
             service.RspCmdRunStautsNotify += onStatus;
             try
             {
-                Assert.Equal(0, service.CreateTradeCmd(TradeCmdFrameType.Local, "op1", NewParam(10), true, 7));
+                Assert.Equal(0, service.CreateTradeCmd(TradeCmdFrameType.Local, "op1", NewParam(10), false, 7));
                 TradeCmd cmd = Assert.Single(created);
-                Assert.Equal((char)CmdRunStatus.Running, cmd.RunStatus);
+                Assert.Equal((char)CmdRunStatus.Pause, cmd.RunStatus);
                 Assert.False(cmd.IsServer);
+                Assert.Empty(statuses);
 
-                Assert.Equal(0, service.Pause(TradeCmdFrameType.Local, "op1", cmd.CmdId, 8));
+                // Run, the command sends its order; no account is logged in, so it is refused and the command stops.
                 Assert.Equal(0, service.Run(TradeCmdFrameType.Local, "op1", cmd.CmdId, 9));
-                Assert.Equal(0, service.Stop(TradeCmdFrameType.Local, "op1", cmd.CmdId, 10));
-                Assert.Equal(new[] { '1', '0', '2' }, statuses.ToArray());
+                Assert.True(SpinWait.SpinUntil(() => statuses.Count == 2, 5000));
+                Assert.Equal(new[] { '0', '2' }, statuses.ToArray());
                 Assert.Equal((char)StrategyStatus.Canceled, cmd.StrategyStatus);
                 Assert.Equal(10, cmd.CancelAmount);
+                Assert.StartsWith("报单失败", cmd.Message);
 
                 // A stopped command can no longer be run, and an unknown one is refused.
                 Assert.True(service.Run(TradeCmdFrameType.Local, "op1", cmd.CmdId, 11) < 0);
                 Assert.True(service.Pause(TradeCmdFrameType.Local, "op1", "nosuch", 12) < 0);
-                Assert.Equal(3, statuses.Count);
+                Assert.Equal(2, statuses.Count);
             }
             finally
             {

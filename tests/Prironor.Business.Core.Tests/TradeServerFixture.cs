@@ -33,6 +33,7 @@ namespace Prironor.Business.Core.Tests
         public TradeServerFixture()
         {
             WpfTypes.Install();
+            LocalStore.Open();
             server = new T2Server(new[] { "op1", "op2", "op3", "op4" }.ToDictionary(a => a, a => Password.Encrypt()));
             server.Start();
             // A QUABERIX quote server (its quote adapter not configured, so requests wait for it).

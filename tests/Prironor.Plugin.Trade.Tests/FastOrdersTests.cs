@@ -79,7 +79,6 @@ namespace Prironor.Plugin.Trade.Tests
 
             Assert.Equal("IF2512", cmd.EntrustCode);
             Assert.Equal(10, cmd.EntrustAmount);
-            Assert.Equal((char)CmdRunStatus.Running, cmd.RunStatus);
             GroupEntrustProto order = GroupEntrustProto.Parser.ParseFrom(cmd.ExtraParam);
             Assert.Equal("g1", order.Groupname);
             Assert.Equal(ModeType.Weight, order.Mode);

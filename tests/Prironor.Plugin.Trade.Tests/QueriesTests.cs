@@ -108,6 +108,7 @@ namespace Prironor.Plugin.Trade.Tests
         [Fact]
         public void A_cancelled_order_leaves_the_pending_orders()
         {
+            Prironor.Business.Core.Tests.LocalStore.Open();
             var server = new T2Server(new Dictionary<string, string> { { "qry1", "pw1".Encrypt() } });
             server.Start();
             Action<RspQryOrder> onOrder = null;

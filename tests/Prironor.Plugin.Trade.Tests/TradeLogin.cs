@@ -37,6 +37,7 @@ namespace Prironor.Plugin.Trade.Tests
                 {
                     return user;
                 }
+                Prironor.Business.Core.Tests.LocalStore.Open();
                 var server = new T2Server(new[] { account }.ToDictionary(a => a, a => password.Encrypt()));
                 server.Start();
                 var quote = new ServerConfig();

@@ -29,6 +29,7 @@ namespace Prironor.Plugin.Trade.Tests
 
         public TradeServersTests()
         {
+            Prironor.Business.Core.Tests.LocalStore.Open();
             UcfContext.EventAggregator.Subscribe(this);
         }
 
@@ -188,6 +189,8 @@ namespace Prironor.Plugin.Trade.Tests
                 Assert.Equal(100, hold.HoldAmount);
                 var trades = new QryTradeVM2();
                 trades.LoadCommand.Execute(null);
+                // The panel loads the trades on a task of its own.
+                Until(() => trades.BusinessDetailsList.Count > 0);
                 RspQryBusiness trade = Assert.Single(trades.BusinessDetailsList);
                 Assert.Equal(filled.EntrustNo, trade.EntrustNo);
                 Assert.Equal(12.35, trade.BusinessPrice, 6);

@@ -47,9 +47,10 @@ namespace Prironor.Plugin.TradeCmd.Tests
             // The command data service, started once the login is done, keeps the commands' leg orders.
             CMDCoreDataService.GetInstance().Init();
             var param = new TradeCmdParam { EntrustCode = "rb2505", ExchangeType = "SHF", EntrustBs = '1', EntrustKp = '1', EntrustAmount = 5, EntrustPrice = 3500, TriggerID = "Entrust" };
-            Assert.Equal(0, CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.Local, "op1", param, true, 1));
+            // Created paused: running, the command would send its order, and no account is logged in here.
+            Assert.Equal(0, CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.Local, "op1", param, false, 1));
             CmdInfo cmd = Assert.Single(new QryCmdViewModel().CmdColl, c => c.Code == "rb2505");
-            Assert.Equal(CmdRunStatus.Running, cmd.RunStatus);
+            Assert.Equal(CmdRunStatus.Pause, cmd.RunStatus);
 
             // Order 501 is the command's leg, 502 an order of its own; each has fills.
             Push("OnOrderPush", Order(501));
@@ -72,7 +73,7 @@ namespace Prironor.Plugin.TradeCmd.Tests
         public void WithdrawingAllEndsTheRunningCommandsOfTheList()
         {
             var param = new TradeCmdParam { EntrustCode = "ag2506", ExchangeType = "SHF", EntrustBs = '2', EntrustKp = '1', EntrustAmount = 4, EntrustPrice = 7800, TriggerID = "Entrust" };
-            Assert.Equal(0, CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.Local, "op1", param, true, 2));
+            Assert.Equal(0, CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.Local, "op1", param, false, 2));
             var list = new QryCmdViewModel();
             list.SetFilter("Running");
             CmdInfo cmd = Assert.Single(list.CmdColl, c => c.Code == "ag2506");

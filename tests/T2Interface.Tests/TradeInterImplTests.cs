@@ -1,10 +1,15 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using CommonDataInterfaceCenter;
 using GALRONOR.DBAccess;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Tests;
+using Prironor.Business.Cmd.Services;
+using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Hq.Rsponse;
 using StrategicPortfolioManagement.Tests;
 using Xunit;
 
@@ -39,6 +44,8 @@ namespace T2Interface.Tests
             Assert.Equal(0, trade.Login("op1", TradeServerFixture.Password).ErrorNo);
             // The account of the T2 stand-in is the option account the screens trade with.
             trade.WaitLoginFinished("op1").BusiType = BusiType.BusiSopt;
+            // As the start does once logged in: the commands' leg orders are matched to the counter's orders.
+            CMDCoreDataService.GetInstance().Init();
             int id = StrategyDb.SaveStrategy("op1");
             ClientStrategyCRUD.saveStrategyRecord(new StrategyRecord { strategy_id = id, option_code = "10000001", entrust_bs = 1, theory_hold_amount = 3, entrust_token = "fill" + id });
             ITradeInterface t2 = TradeUtility.getInstance();
@@ -48,6 +55,7 @@ namespace T2Interface.Tests
             UcfContext.EventAggregator.Subscribe(other, "StrategiesPut");
             t2.GetEvent("StrategiesFill");
             string pageId = "StrategiesFill_" + id;
+            PublicDataService.GetInstance().SetMarket("SHO", new RspQryHQSnapshot { Code = "10000001", ExchangeType = "SHO", LastPx = 0.2 });
 
             Dictionary<string, CommonEntrustReturn> sent = t2.sendEntrust(new List<CommonEntrustInfo>
             {
@@ -58,6 +66,8 @@ namespace T2Interface.Tests
             CmdEntrustRel order = Assert.Single(CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId(pageId, 0, "op1"));
             Assert.Equal("op1", order.client_id);
             Assert.False(string.IsNullOrEmpty(order.cmd_id));
+            // The local command frame sends the command's order to the counter.
+            Assert.True(SpinWait.SpinUntil(() => ClientService.GetInstance().GetAllOrders("").Any(o => o.CmdId == order.cmd_id && o.EntrustCode == "10000001" && o.EntrustAmount == 3), 10000));
 
             // Closing the page's unfilled commands cancels the 3 lots; the page learns of it.
             t2.CloseUnDealCmdByPageId(pageId);

@@ -156,6 +156,8 @@ namespace Prironor.Business.Cmd
             // The amount is cast to int, so any fractional part is dropped. For example, 100.7 is
             // stored as 100.
             tradeCmdOrder.EntrustAmount = (int)csEntrust.EntrustAmount;
+            tradeCmdOrder.BusinessAmount = (int)csEntrust.BusinessAmount;
+            tradeCmdOrder.WithdrawAmount = (int)csEntrust.WithdrawAmount;
 
             // The enum-like fields are stored as single chars, so each underlying value must fit
             // in a char.

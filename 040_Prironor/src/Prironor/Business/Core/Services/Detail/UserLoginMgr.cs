@@ -778,6 +778,10 @@ namespace Prironor.Business.Core.Services.Detail
                         if(PBoxContext.MainWindow == null) {
                             CoreDataService.GetCoreDataInstance().ThreadStart();
                             NLogger.LogSysDebug("PersistenceBootStrap", "WaitForAllCompleted_Pass");
+                            // The local store's instructions, which the instruction executor takes on DataInitFinish, and the
+                            // user's combinations and watchlist pages, before the code list is rebuilt.
+                            Prironor.Persistence.Database.SqlLite.SqlQueueService.GetInstance().Select(this.MainOperatorNo, (int)Prironor.DataModel.Interface.ObjType.交易指令);
+                            PublicDataService.GetInstance().LoadUserCustomHQInfos();
                             PublicDataService.GetInstance().RefreshAllCodes();
                             NLogger.LogSysInfo("PersistenceBootStrap", "CateCode_Init");
                             CoreCalcService.GetInstance().InitCalc(PBoxContext.TradeDate);
