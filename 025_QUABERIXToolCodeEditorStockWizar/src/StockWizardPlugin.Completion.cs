@@ -92,6 +92,7 @@ namespace QUABERIX.Tool.CodeEditor.StockWizard
             {
                 return;
             }
+            int count = lookupTable.Count;
             foreach (var snapshot in quote.GetKeyboradWizard(word) ?? new List<QuoteSnapshot>())
             {
                 if (!string.IsNullOrEmpty(snapshot.ProdCode) && tokenPattern.IsMatch(snapshot.ProdCode))
@@ -99,7 +100,11 @@ namespace QUABERIX.Tool.CodeEditor.StockWizard
                     lookupTable[snapshot.ProdCode] = snapshot.Name;
                 }
             }
-            completionItems = lookupTable.Keys.OrderBy(k => k, StringComparer.Ordinal).ToList();
+            // The sorted code list is rebuilt only when the table gained a code.
+            if (lookupTable.Count != count)
+            {
+                completionItems = lookupTable.Keys.OrderBy(k => k, StringComparer.Ordinal).ToList();
+            }
         }
     }
 }

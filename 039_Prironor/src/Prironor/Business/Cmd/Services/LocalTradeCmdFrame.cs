@@ -176,7 +176,7 @@ namespace Prironor.Business.Cmd.Services
             cmd.Message = "";
             DateTime now = DateTime.Now;
             cmd.OrderDate = now.Year * 10000 + now.Month * 100 + now.Day;
-            cmd.OrderTime = now.Hour * 10000 + now.Minute * 100 + now.Second;
+            cmd.OrderTime = Util.TimeToInt(now);
             cmd.UpdateTime = cmd.OrderTime;
             Job job;
             lock (cmds)
@@ -229,7 +229,7 @@ namespace Prironor.Business.Cmd.Services
                 {
                     cmd.Remark = param.Remark;
                 }
-                cmd.UpdateTime = DateTime.Now.Hour * 10000 + DateTime.Now.Minute * 100 + DateTime.Now.Second;
+                cmd.UpdateTime = Util.TimeToInt(DateTime.Now);
                 // 未报出的部分按新的数量、价格和参数报
                 Job job = jobs[cmdId], plan = Plan(cmd);
                 for (int i = 0; i < Math.Min(job.Children.Count, plan.Children.Count); i++)
@@ -388,7 +388,7 @@ namespace Prironor.Business.Cmd.Services
                 }
                 cmd.RunStatus = (char)status;
                 Settle(cmd);
-                cmd.UpdateTime = DateTime.Now.Hour * 10000 + DateTime.Now.Minute * 100 + DateTime.Now.Second;
+                cmd.UpdateTime = Util.TimeToInt(DateTime.Now);
                 open = status == CmdRunStatus.Stoped ? jobs[cmdId].Legs.Where(l => IsOpen(l) && l.EntrustNo > 0).ToList() : new List<CSSTCmdOrderField>();
             }
 
