@@ -73,6 +73,7 @@ namespace QFormula
             { "ABS", F(1, a => Map(a, i => Math.Abs(a[0][i]))) },
             { "MAX", F(2, a => Map(a, i => Math.Max(a[0][i], a[1][i]))) },
             { "MIN", F(2, a => Map(a, i => Math.Min(a[0][i], a[1][i]))) },
+            { "SAR", F(2, a => Sar(a[2], a[3], a[0], a[1])) },
         };
 
         public List<FormulaStatement> Statements = new List<FormulaStatement>();
@@ -138,6 +139,37 @@ namespace QFormula
             if (n < 2) return double.NaN;
             double avg = w.Average();
             return Math.Sqrt(w.Sum(v => (v - avg) * (v - avg)) / (n - 1));
+        }
+
+        /// <summary>Wilder's parabolic SAR over highs h and lows l, step and limit in percent: it starts rising from the
+        /// first bar's low, moves af of the way to the extreme point each bar (af starts at step and grows by step at each
+        /// new extreme, up to the limit), stays out of the last two bars' range, and turns to the extreme point when a
+        /// bar crosses it. The first bar has no value.</summary>
+        private static double[] Sar(double[] h, double[] l, double[] step, double[] limit)
+        {
+            var r = Fill(h.Length, double.NaN);
+            if (h.Length == 0) return r;
+            bool up = true;
+            double sar = l[0], ep = h[0], af = step[0] / 100;
+            for (int i = 1; i < h.Length; i++)
+            {
+                sar += af * (ep - sar);
+                sar = up ? Math.Min(sar, Math.Min(l[i - 1], l[Math.Max(i - 2, 0)])) : Math.Max(sar, Math.Max(h[i - 1], h[Math.Max(i - 2, 0)]));
+                if (up ? l[i] < sar : h[i] > sar)
+                {
+                    up = !up;
+                    sar = ep;
+                    ep = up ? h[i] : l[i];
+                    af = step[i] / 100;
+                }
+                else if (up ? h[i] > ep : l[i] < ep)
+                {
+                    ep = up ? h[i] : l[i];
+                    af = Math.Min(af + step[i] / 100, limit[i] / 100);
+                }
+                r[i] = sar;
+            }
+            return r;
         }
 
         /// <summary>Y = k*X + (1-k)*Y', starting from the first X; bars without X keep the last Y.</summary>
@@ -272,6 +304,13 @@ namespace QFormula
                     if (!Eat(")")) throw Error(ERR_SYNTAX, "缺少 )");
                 }
                 if (args.Count != fn.Key) throw Error(ERR_ARGS, string.Format("函数 {0} 需要 {1} 个参数", name, fn.Key));
+                if (string.Equals(name, "SAR", StringComparison.OrdinalIgnoreCase))
+                {
+                    // SAR(STEP,MAXP) also reads the bars' highs and lows.
+                    NeedDataType |= 1 << Array.IndexOf(DataKeys, "HIGH") | 1 << Array.IndexOf(DataKeys, "LOW");
+                    args.Add(c => c.Lookup("HIGH"));
+                    args.Add(c => c.Lookup("LOW"));
+                }
                 return c => fn.Value(args.Select(a => a(c)).ToArray());
             }
             if (DataKey(name) != null) NeedDataType |= 1 << Array.IndexOf(DataKeys, DataKey(name));

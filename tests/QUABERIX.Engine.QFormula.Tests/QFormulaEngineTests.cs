@@ -32,7 +32,7 @@ namespace QUABERIX.Engine.QFormula.Tests
         {
             var engine = new QFormulaEngine();
 
-            Assert.Equal(new[] { "MA", "BOLL", "VOL", "MACD", "KDJ" }, engine.GetAllFormulaIndex().Select(i => i.Name));
+            Assert.Equal(new[] { "MA", "BOLL", "VOL", "MACD", "KDJ", "SAR" }, engine.GetAllFormulaIndex().Select(i => i.Name));
             Assert.True(engine.GetAllFormulaIndex().Single(i => i.Name == "BOLL").IsMainChart);
             Assert.Equal(new[] { "MA1", "MA2", "MA3" }, engine.GetIndicatorItemByName("MA").Params.Select(p => p.Name));
             Assert.Null(engine.GetIndicatorItemByName("KDJ"));
@@ -44,7 +44,7 @@ namespace QUABERIX.Engine.QFormula.Tests
             var engine = new QFormulaEngine();
             engine.InitFormulaIndexFromXml(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "index.xml")));
 
-            Assert.Equal(5, engine.GetFormulaCount());
+            Assert.Equal(6, engine.GetFormulaCount());
             Assert.Equal(3, engine.GetParamLengthByName("MACD"));
             Assert.Equal(new Dictionary<string, double> { { "SHORT", 12 }, { "LONG", 26 }, { "MID", 9 } }, engine.GetParamByName("MACD"));
             Assert.Equal(QuoteDataType.DATATYPE_HIGH | QuoteDataType.DATATYPE_LOW | QuoteDataType.DATATYPE_CLOSE, engine.GetDataTypeByName("KDJ"));
@@ -79,6 +79,23 @@ namespace QUABERIX.Engine.QFormula.Tests
             // RSV is 50 then 100; K = SMA(RSV,3,1) starts at 50 and moves a third of the way.
             Assert.Equal(50, result["K"][0]);
             Assert.Equal(200.0 / 3, result["K"][1], 10);
+        }
+
+        [Fact]
+        public void SarRisesFromTheFirstLowAcceleratesAndTurnsAtTheHighestHigh()
+        {
+            var engine = new QFormulaEngine();
+            var data = new Dictionary<string, double[]>
+            {
+                { QFormulaEngine.DATAKEY_HIGH, new double[] { 10, 11, 12, 12.5, 11 } },
+                { QFormulaEngine.DATAKEY_LOW, new double[] { 9, 9.5, 10.5, 11, 9 } },
+            };
+
+            var result = engine.CalcFormula("SAR", engine.GetParamByName("SAR"), data);
+
+            // Rising from low 9: 9+0.02*(10-9) and 9+0.04*(11-9) stay at the low 9 of the last two bars; then
+            // 9+0.06*(12-9) = 9.18; on the last bar 9.18+0.08*(12.5-9.18) = 9.4456 is crossed by low 9, so it turns to 12.5.
+            Assert.Equal(new[] { N, 9, 9, 9.18, 12.5 }, result["SAR"].Select(v => Math.Round(v, 10)));
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace QUABERIX.Tool.QFormulaTool.Tests
             var reader = new QFormulaEngine();
             reader.InitFormulaIndexFromXml(args.GetFormulaIndexRootXml());
 
-            Assert.Equal(new[] { "MA", "BOLL", "VOL", "MACD" }, reader.GetAllFormulaIndex().Select(i => i.Name));
+            Assert.Equal(new[] { "MA", "BOLL", "VOL", "MACD", "SAR" }, reader.GetAllFormulaIndex().Select(i => i.Name));
             Assert.Equal(new Dictionary<string, double> { { "M", 20 } }, reader.GetParamByName("BOLL"));
         }
 
