@@ -1,7 +1,7 @@
 // Stand-in for the H5 quote server that the h5sdkCSharp and h5apiCharp libraries talk to. It answers from its
 // market data file: the code table, each instrument's current snapshot (the first row of the file's last day,
 // then whatever was pushed since), K-lines aggregated from the rows, a day's rows as its ticks, and subscriptions that
-// push the later rows.
+// each push the last day's later rows.
 // Listen() serves the same over TCP on an address the caller takes from its settings (QuoteClient connects).
 using System;
 using System.Collections.Generic;
@@ -23,6 +23,8 @@ namespace H5QuoteServer
         }
 
         private readonly Dictionary<string, Snapshot> current = new Dictionary<string, Snapshot>();
+        /// <summary>Each instrument's first row of the trade date: where every subscription starts playing the day.</summary>
+        private readonly Dictionary<string, Snapshot> start = new Dictionary<string, Snapshot>();
         private readonly Dictionary<int, Subscription> subscriptions = new Dictionary<int, Subscription>();
         private readonly object sync = new object();
         private int lastSubscriptionId;
@@ -45,7 +47,7 @@ namespace H5QuoteServer
             Data = data;
             PushInterval = 50;
             foreach (var g in data.Rows.GroupBy(r => MarketData.Key(r.Code, r.Exchange)))
-                current[g.Key] = g.FirstOrDefault(r => r.Time.Date == data.TradeDate) ?? g.Last();
+                current[g.Key] = start[g.Key] = g.FirstOrDefault(r => r.Time.Date == data.TradeDate) ?? g.Last();
         }
 
         public IList<Instrument> GetCodeTable(string market)
@@ -57,7 +59,7 @@ namespace H5QuoteServer
         {
             lock (sync)
             {
-                var s = Find(code, exchange);
+                var s = Find(current, code, exchange);
                 return s == null ? null : s.Copy();
             }
         }
@@ -82,7 +84,7 @@ namespace H5QuoteServer
             {
                 id = ++lastSubscriptionId;
                 subscriptions[id] = sub;
-                var from = codeAndExchange.Select(k => Find(k.Key, k.Value)).Where(s => s != null).Distinct().ToList();
+                var from = codeAndExchange.Select(k => Find(start, k.Key, k.Value)).Where(s => s != null).Distinct().ToList();
                 later = Data.Rows.Where(r => r.Time.Date == Data.TradeDate
                     && from.Any(s => s.Code == r.Code && s.Exchange == r.Exchange && r.Time > s.Time)).ToList();
             }
@@ -127,12 +129,12 @@ namespace H5QuoteServer
             }
         }
 
-        private Snapshot Find(string code, string exchange)
+        private Snapshot Find(Dictionary<string, Snapshot> rows, string code, string exchange)
         {
             Snapshot s;
             if (!string.IsNullOrEmpty(exchange))
-                return current.TryGetValue(MarketData.Key(code, exchange), out s) ? s : null;
-            return current.Values.FirstOrDefault(x => x.Code == code);
+                return rows.TryGetValue(MarketData.Key(code, exchange), out s) ? s : null;
+            return rows.Values.FirstOrDefault(x => x.Code == code);
         }
 
         /// <summary>Serves this server over TCP; port 0 takes a free port (see Port).</summary>

@@ -21,19 +21,26 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Tests
         public QuoteSourceFixture()
         {
             Server.Listen("127.0.0.1", 0);
+            Adapter = Connect(Server.Port);
+        }
+
+        /// <summary>A client's SdkQuoteAdapter on the quote server at the port.</summary>
+        public static IQuoteBase Connect(int port)
+        {
             string file = Path.Combine(Path.GetTempPath(), "quaberix-h5sdk-" + Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(file,
                 "<AdapterConfig><QuoteAdapters>" +
                 "<Adapter id=\"h5sdk\" name=\"SdkQuoteAdapter\" assembly=\"QUABERIX.QuoteAdapter.H5SdkImpl.dll\" className=\"QUABERIX.QuoteAdapter.H5SdkImpl.SdkQuoteAdapter\">" +
-                "<Servers><Server id=\"h5\" ip=\"127.0.0.1\" port=\"" + Server.Port + "\" serverName=\"H5\" clientKey=\"test-app\" clientSecret=\"test-secret\">" +
+                "<Servers><Server id=\"h5\" ip=\"127.0.0.1\" port=\"" + port + "\" serverName=\"H5\" clientKey=\"test-app\" clientSecret=\"test-secret\">" +
                 "<Markets><Market mic=\"XSHG\" describe=\"SH\" /><Market mic=\"XSHE\" describe=\"SZ\" /></Markets></Server></Servers></Adapter>" +
                 "</QuoteAdapters><GlobalSettings><Routers><Router func=\"*\" adapterId=\"h5sdk\" /></Routers></GlobalSettings></AdapterConfig>");
             var config = new ConfigManager(AdapterConfig.Load(file));
             File.Delete(file);
-            Adapter = config.GetQuoteBase("*");
-            Adapter.CachedData = new QuoteData();
-            Adapter.Init(config.Config);
-            Adapter.Connect();
+            IQuoteBase adapter = config.GetQuoteBase("*");
+            adapter.CachedData = new QuoteData();
+            adapter.Init(config.Config);
+            adapter.Connect();
+            return adapter;
         }
 
         public void Dispose()
@@ -95,6 +102,35 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Tests
             QuoteSnapshot cached = adapter.CachedData.GetQuoteSnapshot("XSHE.ESA.M", "000020");
             Assert.Equal(8.82m, cached.LastPrice);
             Assert.Equal(8.72m, cached.LowPrice);
+        }
+
+        [Fact]
+        public void Subscribe_of_a_second_client_publishes_the_day_a_first_client_already_played()
+        {
+            using (var server = new QuoteServer { PushInterval = 20 })
+            {
+                server.Listen("127.0.0.1", 0);
+                IQuoteBase first = QuoteSourceFixture.Connect(server.Port);
+                var played = new ManualResetEventSlim();
+                first.OnPublished += (sender, snap) =>
+                {
+                    if (snap.ProdCode == "600010" && snap.TimeStamp == 20240109150000000)
+                        played.Set();
+                };
+                first.Subscribe("600010", "XSHG.ESA.M", this);
+                Assert.True(played.Wait(10000), "the first client was not given the day");
+
+                IQuoteBase second = QuoteSourceFixture.Connect(server.Port);
+                var pushed = new ManualResetEventSlim();
+                second.OnPublished += (sender, snap) =>
+                {
+                    if (snap.ProdCode == "600010" && snap.TimeStamp < 20240109150000000)
+                        pushed.Set();
+                };
+                second.Subscribe("600010", "XSHG.ESA.M", this);
+
+                Assert.True(pushed.Wait(10000), "the second client was given none of the day's quotes");
+            }
         }
 
         [Fact]
