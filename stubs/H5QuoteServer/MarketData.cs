@@ -35,7 +35,7 @@ namespace H5QuoteServer
 
         /// <summary>Columns: date,time,exchange,board,code,name,preclose,last,volume,turnover,bids,asks
         /// (bids/asks: price:volume levels split by ';'), then optionally underlying (code.exchange), call/put (C or P),
-        /// strike and expiry (yyyyMMdd). Lines starting with # are comments.</summary>
+        /// strike, expiry (yyyyMMdd) and multiplier. Lines starting with # are comments.</summary>
         public static MarketData Load(TextReader reader)
         {
             var data = new MarketData();
@@ -63,6 +63,8 @@ namespace H5QuoteServer
                     s.CallPut = f[13];
                     s.Strike = Num(f[14]);
                     s.Expiry = string.IsNullOrEmpty(f[15]) ? 0 : int.Parse(f[15], CultureInfo.InvariantCulture);
+                    if (f.Length > 16 && f[16].Length > 0)
+                        s.Multiplier = Num(f[16]);
                 }
                 ParseLevels(f.Length > 10 ? f[10] : "", out s.BidPrices, out s.BidVolumes);
                 ParseLevels(f.Length > 11 ? f[11] : "", out s.AskPrices, out s.AskVolumes);
@@ -102,7 +104,7 @@ namespace H5QuoteServer
             {
                 var s = g.Last();
                 return new Instrument { Code = s.Code, Exchange = s.Exchange, Board = s.Board, Name = s.Name, PreClose = s.PreClose,
-                    Underlying = s.Underlying, CallPut = s.CallPut, Strike = s.Strike, Expiry = s.Expiry };
+                    Underlying = s.Underlying, CallPut = s.CallPut, Strike = s.Strike, Expiry = s.Expiry, Multiplier = s.Multiplier };
             }).ToList();
         }
 

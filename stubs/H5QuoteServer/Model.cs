@@ -22,6 +22,8 @@ namespace H5QuoteServer
         public double Strike;
         /// <summary>Last trading day of an option, yyyyMMdd; 0 otherwise.</summary>
         public int Expiry;
+        /// <summary>Units of the underlying one contract (one lot) stands for, e.g. 10000 for an option; 1 unless the file gives one.</summary>
+        public double Multiplier = 1;
 
         /// <summary>Exchange and board, e.g. XSHG.ESA.M.</summary>
         public string TypeCode { get { return Exchange + "." + Board; } }

@@ -18,7 +18,8 @@ namespace LocalServers
     /// 本机服务: the trade and command servers that Server.xml places on this machine (127.0.0.1)
     /// are run by the T2 server when nothing listens at their address yet, the quote server at
     /// QuotePort. The trade accounts are the appSettings key LocalServerAccounts ("account=password;..."), the cash
-    /// each starts with StartBalance; orders fill at the quote server's last prices.
+    /// each starts with StartBalance; orders fill at the quote server's last prices, and the quote server's instruments are
+    /// the contracts the trade servers list, with its quotes.
     /// </summary>
     internal static class LocalServers
     {
@@ -27,15 +28,17 @@ namespace LocalServers
         private static void Main()
         {
             var quotes = new QuoteServer();
-            Start(ConfigManager.GetInstance().ServerXmlConfig, code => quotes.GetSnapshot(code, null)?.Last ?? double.NaN);
+            Start(ConfigManager.GetInstance().ServerXmlConfig, code => quotes.GetSnapshot(code, null)?.Last ?? double.NaN, quotes.Data, code => Quote(quotes.GetSnapshot(code, null)));
             quotes.Listen("127.0.0.1", int.Parse(ConfigurationManager.AppSettings["QuotePort"]));
             Console.WriteLine("Press Enter to stop.");
             Console.ReadLine();
             Stop();
         }
 
-        public static void Start(ServerXmlConfig config, Func<string, double> lastPrice)
+        public static void Start(ServerXmlConfig config, Func<string, double> lastPrice, MarketData data, Func<string, T2Quote> quote)
         {
+            var contracts = data.Instruments().Select(i => new T2Contract { Code = i.Code, Name = i.Name, Exchange = i.Exchange, Board = i.Board,
+                Underlying = i.Underlying, CallPut = i.CallPut, Strike = i.Strike, Expiry = i.Expiry, Multiplier = i.Multiplier }).ToList();
             // The server is given each password the way the login sends it.
             var accounts = (ConfigurationManager.AppSettings["LocalServerAccounts"] ?? "")
                 .Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)
@@ -48,7 +51,8 @@ namespace LocalServers
                 .Distinct();
             foreach (int port in ports)
             {
-                var server = new T2Server(accounts) { LastPrice = lastPrice, StartBalance = double.Parse(ConfigurationManager.AppSettings["StartBalance"], CultureInfo.InvariantCulture) };
+                var server = new T2Server(accounts) { LastPrice = lastPrice, StartBalance = double.Parse(ConfigurationManager.AppSettings["StartBalance"], CultureInfo.InvariantCulture),
+                    Contracts = contracts, ContractsDate = data.TradeDate, Quote = quote };
                 try
                 {
                     server.Start(port);
@@ -60,6 +64,16 @@ namespace LocalServers
                     Console.WriteLine("127.0.0.1:" + port + " " + ex.Message);
                 }
             }
+        }
+
+        /// <summary>
+        /// A quote server snapshot as the trade servers answer it; null for none.
+        /// </summary>
+        private static T2Quote Quote(Snapshot s)
+        {
+            return s == null ? null : new T2Quote { PreClose = s.PreClose, Open = s.Open, High = s.High, Low = s.Low, Last = s.Last,
+                Bid = s.BidPrices.FirstOrDefault(), BidVolume = s.BidVolumes.FirstOrDefault(), Ask = s.AskPrices.FirstOrDefault(),
+                AskVolume = s.AskVolumes.FirstOrDefault(), Volume = s.Volume, Turnover = s.Turnover };
         }
 
         /// <summary>

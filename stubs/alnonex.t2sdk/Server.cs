@@ -15,7 +15,7 @@ using System.Threading;
 
 namespace alnonex.t2sdk.Server
 {
-    public class T2Server : IDisposable
+    public partial class T2Server : IDisposable
     {
         /// <summary>One field of a record: name, type letter and value.</summary>
         private class Field
@@ -276,6 +276,8 @@ namespace alnonex.t2sdk.Server
                 else if (HoldQueries.Contains(function)) answer = holds.Where(h => Value(h, "fund_account") == c.Account && Number(h, "current_amount") > 0).Select(Held).ToList();
                 else if (TradeQueries.Contains(function)) answer = trades.Where(t => Value(t, "fund_account") == c.Account && KeysMatch(row, t)).ToList();
                 else if (HoldDetailQueries.Contains(function)) answer = holds.Where(h => Value(h, "fund_account") == c.Account && Number(h, "current_amount") > 0).Select(Detail).ToList();
+                else if (CodeQueries.Contains(function)) answer = CodeTable(row);
+                else if (CodeQuoteQueries.Contains(function)) answer = CodeQuotes(row);
                 else if (EmptyQueries.Contains(function)) answer = new List<Record>();
                 else answer = Error(1003, "function " + function + " is not served");
             }
@@ -324,6 +326,8 @@ namespace alnonex.t2sdk.Server
 
         private List<Record> Enter(Client c, Table table, Record row, List<Record> pushed)
         {
+            // An exchange refuses an order whose amount is not positive.
+            if (table == tables[0] && Get(row, "entrust_amount") != null && Number(row, "entrust_amount") <= 0) return Error(1005, "the entrust amount must be positive");
             var rec = Stored(row);
             // Entered under the session's account when the request names none.
             if (rec.Find("fundaccount") == null && c.Account != null) rec.Set("fund_account", (sbyte)'S', c.Account);
@@ -544,21 +548,27 @@ namespace alnonex.t2sdk.Server
         }
 
         /// <summary>
-        /// The numbered names under which the UFX (VELMENIA) connectors and the command server's clients send and read
-        /// the order and instruction fields this server reads or sets.
+        /// The numbered names (several split by commas) under which the UFX (VELMENIA) connectors and the command server's
+        /// clients send and read the order and instruction fields this server reads or sets; the command server's change and
+        /// status replies read theirs with the prefix ua_, its pushes under names of their own.
         /// </summary>
         private static readonly Dictionary<string, string> UfxPushNames = new Dictionary<string, string>
         {
-            { "init_date", "884" }, { "fund_account", "928" }, { "exchange_type", "1004" }, { "entrust_bs", "1206" }, { "entrust_status", "1230" },
-            { "entrust_no", "1262" }, { "business_amount", "1312" }, { "entrust_amount", "1460" }, { "futures_direction", "2568" },
-            { "entrust_time", "2768" }, { "futu_entrust_price", "3060" }, { "withdraw_amount", "3132" }, { "futu_code", "3234" },
-            { "cmd_id", "22380" }, { "cmd_run_status", "22606" },
+            { "init_date", "884,22846,22634,order_date" }, { "fund_account", "928" }, { "exchange_type", "1004,22482,exchange_id" }, { "entrust_bs", "1206" }, { "entrust_status", "1230" },
+            { "entrust_no", "1262" }, { "business_amount", "1312,22678,trade_amount" }, { "entrust_amount", "1460" }, { "futures_direction", "2568" },
+            { "entrust_time", "2768,22656,order_time" }, { "futu_entrust_price", "3060" }, { "withdraw_amount", "3132,22728,cancel_amount" }, { "futu_code", "3234" },
+            { "cmd_id", "22380,ua_cmd_id" }, { "cmd_run_status", "22606,ua_cmd_run_status" },
+            { "error_no", "832,ua_error_no" }, { "error_info", "852,ua_error_info" }, { "strtegy_type", "22394,ua_strategy_type,strategy_id" },
+            { "prod_account", "22418" }, { "combi_no", "22444" }, { "trader_id", "22462,ua_trader_id" }, { "order_code", "22506,instrument_id" },
+            { "order_bs", "22534,direction" }, { "order_amount", "22556,ua_order_volume,order_volume" }, { "order_price", "22582,ua_order_price" },
+            { "business_price", "22704,trade_price" }, { "position_str", "22944" }, { "chEntrustProp", "22822" }, { "extra_param_len", "22792" },
+            { "user_id", "ua_user_id" }, { "account_id", "ua_account_id" }, { "tradeaddress", "ua_trade_address" },
         };
 
         /// <summary>A field by its name, its name without underscores or its numbered name.</summary>
         private static Field Get(Record rec, string name)
         {
-            return rec.Find(Norm(name)) ?? (UfxPushNames.TryGetValue(name, out string number) ? rec.Find(number) : null);
+            return rec.Find(Norm(name)) ?? (UfxPushNames.TryGetValue(name, out string number) ? rec.Find(number.Split(',')) : null);
         }
 
         private static string Value(Record rec, string name)
@@ -581,13 +591,14 @@ namespace alnonex.t2sdk.Server
         {
             var copy = new Record();
             copy.AddRange(rec);
-            foreach (var f in rec)
+            // An instruction's extra parameters (raw bytes) are read with their length.
+            if (rec.Find("entrustprop")?.Value is byte[] extra) copy.Set("extra_param_len", (sbyte)'I', extra.Length);
+            foreach (var f in copy.ToList())
             {
-                string plain = UfxPushNames.FirstOrDefault(n => n.Value == f.Name).Key ?? f.Name;
-                if (!plain.Contains("_")) continue;
+                string plain = UfxPushNames.FirstOrDefault(n => n.Value.Split(',').Contains(f.Name)).Key ?? f.Name;
                 char prefix = (char)f.Type == 'I' ? 'n' : (char)f.Type == 'C' ? 'c' : (char)f.Type == 'F' ? 'f' : 's';
-                var names = new List<string> { plain, plain.Replace("_", ""), prefix + string.Concat(plain.Split('_').Where(w => w.Length > 0).Select(w => char.ToUpperInvariant(w[0]) + w.Substring(1))) };
-                if (UfxPushNames.TryGetValue(plain, out string ufx)) names.Add(ufx);
+                var names = !plain.Contains("_") ? new List<string>() : new List<string> { plain, plain.Replace("_", ""), prefix + string.Concat(plain.Split('_').Where(w => w.Length > 0).Select(w => char.ToUpperInvariant(w[0]) + w.Substring(1))) };
+                if (UfxPushNames.TryGetValue(plain, out string ufx)) names.AddRange(ufx.Split(','));
                 foreach (var name in names.Where(n => !copy.Any(x => x.Name == n)))
                 {
                     copy.Add(new Field { Name = name, Type = f.Type, Value = f.Value });

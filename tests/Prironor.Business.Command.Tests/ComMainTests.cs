@@ -1,13 +1,20 @@
+using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
+using Prironor.Business.Core.Services.Detail;
+using Prironor.Business.Core.Tests;
 using Prironor.Common.Config;
+using Prironor.Common.Public;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Interface;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
+using Prironor.Persistence.Database.SqlLite;
 using Xunit;
 
 namespace Prironor.Business.Command.Tests
@@ -72,6 +79,29 @@ namespace Prironor.Business.Command.Tests
             // Withdrawing at once; with every order final and nothing filled, withdrawn.
             Assert.True(SpinWait.SpinUntil(() => ins.Status == InsStatus.已撤, 10000));
             Assert.Equal(100, ins.Percent);
+        }
+
+        [Fact]
+        public void AnInstructionIsStoredUnderTheOperatorAndRestoredAtTheNextLogin()
+        {
+            LocalStore.Open();
+            // The operator the login names, and its trade day.
+            UserLoginMgr.GetInstance().MainOperatorNo = "op35";
+            PBoxContext.TradeDate = int.Parse(DateTime.Now.ToString("yyyyMMdd"));
+            var ins = new Instruction { Count = 1 };
+            ins.ReqList.Add(new ReqEntrustField { EntrustCode = "ni2501", ExchangeType = "SHF", EntrustBs = '1', EntrustKp = '1', EntrustAmount = 2, EntrustPrice = 120000 });
+            UcfContext.EventAggregator.Publish(ins, false);
+
+            // Started again: the login reads the operator's instructions, the executor restores them.
+            Assert.True(SpinWait.SpinUntil(() => (SqlQueueService.GetInstance().Select("op35", (int)ObjType.交易指令) as List<Instruction>).Any(i => i.CmdId == ins.CmdId), 10000));
+            PubData.LoadData(ClientService.GetInstance().CurOperatorNo);
+            Instruction restored = PubData.GetInsByCmdId(ins.CmdId);
+            Assert.NotSame(ins, restored);
+            Assert.Equal("op35", restored.UserId);
+            ReqEntrustField req = restored.ReqList.Single();
+            Assert.Equal("ni2501", req.EntrustCode);
+            Assert.Equal(2, req.EntrustAmount);
+            Assert.Single(restored.SubInsDict);
         }
 
         private static RspQryOrder Report(string reference, int entrustNo, char status, double price, string code = "cu2501", char bs = '1')

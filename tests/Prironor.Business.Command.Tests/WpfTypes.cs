@@ -7,8 +7,10 @@ namespace Prironor.Business.Command.Tests
     /// <summary>
     /// Mono has no WPF: PBoxContext (the trade date) holds Window-typed settings, and
     /// SubInstruction's constructor names Application for its error text, so their classes only
-    /// load when PresentationFramework offers those types. This hands Mono an empty Window and an
-    /// Application with no current instance; no WPF code runs on the tested paths.
+    /// load when PresentationFramework offers those types; the local store's queue names a
+    /// condition, which keeps a Visibility field (PresentationCore). This hands Mono an empty
+    /// Window, an Application with no current instance and the Visibility values; no WPF code runs
+    /// on the tested paths.
     /// </summary>
     internal static class WpfTypes
     {
@@ -36,7 +38,12 @@ namespace Prironor.Business.Command.Tests
                 il.Emit(OpCodes.Ret);
                 app.CreateType();
                 _framework = asm;
-                AppDomain.CurrentDomain.AssemblyResolve += (s, e) => new AssemblyName(e.Name).Name == "PresentationFramework" ? _framework : null;
+                AssemblyBuilder core = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationCore"), AssemblyBuilderAccess.Run);
+                EnumBuilder visibility = core.DefineDynamicModule("PresentationCore").DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(int));
+                visibility.DefineLiteral("Visible", 0);
+                visibility.DefineLiteral("Collapsed", 2);
+                visibility.CreateType();
+                AppDomain.CurrentDomain.AssemblyResolve += (s, e) => new AssemblyName(e.Name).Name == "PresentationFramework" ? _framework : new AssemblyName(e.Name).Name == "PresentationCore" ? core : null;
             }
         }
     }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using alnonex.t2sdk.Server;
+using H5QuoteServer;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Config;
@@ -132,6 +133,37 @@ namespace Prironor.Plugin.Trade.Tests
                 UserBase user = Finished("opt1");
                 Assert.Equal(BusiType.BusiSopt, user.BusiType);
                 Assert.Contains(user, ClientService.GetInstance().GetUserBasesByBusiType(BusiType.BusiSopt));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        /// <summary>
+        /// The option server lists the quote stand-in's contracts, as LocalServers hands them over: logged in there, the
+        /// code table holds the ETF's calls and puts on the option exchange with their strikes and multiplier.
+        /// </summary>
+        [Fact]
+        public void A_login_on_the_shipped_option_server_fills_the_code_table_with_its_options()
+        {
+            MarketData data = MarketData.LoadDefault();
+            var server = new T2Server(new Dictionary<string, string> { { "opt2", "pw".Encrypt() } })
+            {
+                Contracts = data.Instruments().Select(i => new T2Contract { Code = i.Code, Name = i.Name, Exchange = i.Exchange, Board = i.Board,
+                    Underlying = i.Underlying, CallPut = i.CallPut, Strike = i.Strike, Expiry = i.Expiry, Multiplier = i.Multiplier }).ToList(),
+                ContractsDate = data.TradeDate
+            };
+            server.Start();
+            try
+            {
+                Assert.Equal(0, Login("opt2", "pw", Shipped("sopt", server)));
+                Finished("opt2");
+
+                List<RspQryHQSnapshot> options = PublicDataService.GetInstance().GetMarket("SHO").Where(o => o.UnderlyingCode == "510050").ToList();
+                Assert.Equal(new[] { "10006001 C 2.7", "10006002 C 2.8", "10006003 P 2.7", "10006004 P 2.8" }, options.Select(o => o.Code + " " + o.OptionsType + " " + o.ExePrice).OrderBy(c => c));
+                Assert.All(options, o => Assert.Equal(10000, o.ContractUnit));
+                Assert.Contains(PublicDataService.GetInstance().GetUnderlyingCodes(), u => u.SubjectCode == "510050");
             }
             finally
             {

@@ -366,8 +366,9 @@ namespace Prironor.Api.TradeApi.Extend
 
             rtn.ProductType = ptr.ProductType;
             rtn.BusiType = Prironor.DataModel.Common.BusiType.BusiFutu;
-            // Option fields, including option type, are filled only for product type '2'.
-            if (rtn.ProductType == '2') // 股票期权
+            // Option fields, including option type, are filled for the options: futures options
+            // ('2') and stock options ('7', typed C or P).
+            if (rtn.ProductType == '2' || rtn.ProductType == '7') // 股票期权
             {
                 rtn.UnderlyingCode = ptr.UnderlyingCode;
                 rtn.UnderlyingCodeName = ptr.UnderlyingCode;

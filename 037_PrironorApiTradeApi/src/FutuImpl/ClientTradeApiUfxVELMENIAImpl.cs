@@ -1596,9 +1596,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     LastPx = rsp.FutuLastPrice,
                     BuyPx = rsp.HighBuyPrice,
                     SalePx = rsp.LowSellPrice,
+                    // The reply's best bid and ask are the first level of the five.
                     BidGrd = new List<FiveRangeHQ>
                     {
-                        new FiveRangeHQ{},
+                        new FiveRangeHQ{ EntrustPx = rsp.HighBuyPrice, TotalEntrustAmount = (ulong)rsp.HighBuyAmount },
                         new FiveRangeHQ{},
                         new FiveRangeHQ{},
                         new FiveRangeHQ{},
@@ -1606,7 +1607,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     },
                     OfferGrp = new List<FiveRangeHQ>
                     {
-                        new FiveRangeHQ{},
+                        new FiveRangeHQ{ EntrustPx = rsp.LowSellPrice, TotalEntrustAmount = (ulong)rsp.LowSellAmount },
                         new FiveRangeHQ{},
                         new FiveRangeHQ{},
                         new FiveRangeHQ{},

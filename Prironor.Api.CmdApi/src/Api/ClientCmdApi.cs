@@ -292,6 +292,7 @@ namespace Prironor.Api.CmdApi.Api
                     CmdID = rsp.CmdID,
                     AccountID = string.IsNullOrEmpty(rsp.FundAccount) ? req.FundAccount : rsp.FundAccount,
                     OrderSysID = rsp.EntrustNo.ToString(),
+                    BrokerOrderID = rsp.EntrustNo.ToString(),
                     ExchangeID = rsp.ExchangeType,
                     InstrumentID = rsp.Code,
                     Direction = rsp.EntrustBs,

@@ -122,6 +122,7 @@ namespace Prironor.Business.Command
             {
                 value.CmdId = Comfunction.GetCmdId(); // 指令生成ID
             }
+            value.UserId = ClientService.GetInstance().CurOperatorNo; // 指令归属当前操作员，登录时按其读回
             EnqueueInstruction(value);
         }
 

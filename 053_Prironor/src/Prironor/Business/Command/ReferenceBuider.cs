@@ -58,9 +58,9 @@ namespace Prironor.Business.Command
         {
             string fKey;
             DateTime now = DateTime.Now;
-            // The month-day pattern goes in front of the timestamp, with the counter appended
+            // The month and day (MMdd) go in front of the timestamp, with the counter appended
             // after it, as in GetReference.
-            string iniRef = now.ToString("M") + "-" + now.ToString("yyyyMMddHHmmssff");
+            string iniRef = now.ToString("MMdd") + "-" + now.ToString("yyyyMMddHHmmssff");
             fKey = iniRef + step.ToString();
             // The same collision loop as GetReference, but with its own counter and key set.
             while (dicKey.ContainsKey(fKey))

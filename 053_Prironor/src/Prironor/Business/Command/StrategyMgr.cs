@@ -205,6 +205,7 @@ namespace Prironor.Business.Command
             ReferenceBuider reference = new ReferenceBuider();
 
             instru.CmdId = Comfunction.GetCmdId();
+            instru.Count = 1; // 一份：请求数量即一份的数量
 
             ReqEntrustField field = new ReqEntrustField();
             field.EntrustCode = o.code;

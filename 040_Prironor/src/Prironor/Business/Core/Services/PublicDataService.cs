@@ -2257,7 +2257,9 @@ namespace Prironor.Business.Core.Services
                 e.PriceStep = 0.001;
                 if (!UnderlyingCodeHQDict.ContainsKey(e.Code))
                 {
-                    RspQryHQSnapshot hq = GetLastHQ(e.Code, e.ExchangeType);
+                    // The underlying is listed under its own exchange (a stock option's under SH or
+                    // SZ), not the option's.
+                    RspQryHQSnapshot hq = GetLastHQ(e.Code);
                     if (hq != null)
                     {
                         UnderlyingCodeHQDict[e.Code] = hq;
