@@ -5,13 +5,17 @@ namespace HSQC
 {
     /// <summary>
     /// Lists the entrust data centre's lines (the underlyings' quotes, the user's holds) each time
-    /// the component is shown.
+    /// the component is shown, and again on each push of those quotes.
     /// </summary>
     public class OptionComponent : UserControl
     {
         public OptionComponent()
         {
             Loaded += (s, e) => Content = new ListBox { ItemsSource = HSQCContext.EntrustData.Lines() };
+            HSQCContext.EntrustData.Changed += () => Dispatcher.BeginInvoke(new System.Action(() =>
+            {
+                if (Content is ListBox list) list.ItemsSource = HSQCContext.EntrustData.Lines();
+            }));
         }
     }
 }

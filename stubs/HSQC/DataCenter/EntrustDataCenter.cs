@@ -12,6 +12,7 @@ namespace HSQC.DataCenter
     public class EntrustDataCenter
     {
         private readonly List<Account> _accounts = new List<Account>();
+        private readonly HashSet<string> _subscribed = new HashSet<string>();
 
         /// <summary>The host's data interface the entrust data is read through.</summary>
         public object DataApi { get; private set; }
@@ -21,6 +22,9 @@ namespace HSQC.DataCenter
             get { lock (_accounts) { return _accounts.ToList(); } }
         }
 
+        /// <summary>Raised on each push of a quote the lines show.</summary>
+        public event System.Action Changed;
+
         public void SetDataApi(object dataApi)
         {
             DataApi = dataApi;
@@ -28,7 +32,7 @@ namespace HSQC.DataCenter
 
         /// <summary>
         /// What the components show, read through the data interface: the last quote of each
-        /// underlying that its user holds contracts on, then each of the user's holds. Empty while
+        /// underlying that its user holds contracts on (subscribed), then each of the user's holds. Empty while
         /// the data interface serves no quotes and holds.
         /// </summary>
         public List<string> Lines()
@@ -44,6 +48,8 @@ namespace HSQC.DataCenter
             List<RspQryHold> holds = trade.GetHolds(user);
             foreach (string underlying in holds.Select(h => quotes.GetLatestQuote(h.EntrustCode, h.ExchangeType)?.UnderlyingCode).Where(c => !string.IsNullOrEmpty(c)).Distinct())
             {
+                // Its quote is subscribed once, so that each push shows the components again (Changed).
+                if (!_subscribed.Contains(underlying) && quotes.Subscribe(nameof(EntrustDataCenter), underlying, "", q => Changed?.Invoke()) == 0) _subscribed.Add(underlying);
                 RspQryHQSnapshot quote = quotes.GetLatestQuote(underlying);
                 lines.Add(underlying + " " + quote?.CodeName + " " + (quote == null ? "--" : quote.LastPx.ToString()));
             }
