@@ -348,10 +348,11 @@ namespace Prironor.Business.Core.Services
         /// <returns></returns>
         public int ReqCreateTradeCmd(TradeCmdParam req, int nRequestID)
         {
-            // Returns -1 when the command API is not available. The response callback is empty, so
-            // replies to creation are ignored here. nRequestID is not passed on.
+            // Returns -1 when the command API is not available. Replies to creation go to the
+            // RspTradeCmdInsertNotify handlers with the request's nRequestID.
             return ClientCmdApiMgr.GetIntance().GetCmdApi()?.ReqCreateTradeCmd(req, (rspSubscribeField, bIsLast) =>
             {
+                Fu8mXRdepX?.Invoke(rspSubscribeField, nRequestID, bIsLast);
             }) ?? -1;
         }
 
