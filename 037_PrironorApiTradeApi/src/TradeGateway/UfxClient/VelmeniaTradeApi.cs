@@ -2083,64 +2083,6 @@ namespace TradeGateway.UfxClient
         }
 
         /// <summary>
-        /// 查询期货代码
-        /// </summary>
-        /// <param name="o">期货代码请求</param>
-        /// <param name="as">期货信息返回函数</param>
-        /// <returns>提交成功返回0，否则返回-1</returns>
-        public override int QryCodeInfo(ReqCodeInfoField o, Action<HQRP.RspQryHQSnapshot, bool> @as)
-        {
-            var Method = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod();
-            //处理返回结果
-            Action<object, bool> callback = (obj, isEnd) =>
-            {
-                ST.Rsp8106011 rsp = obj as ST.Rsp8106011;
-                // CodeCount adds one per record and is never reset here, so across several code
-                // queries the logged total is cumulative.
-                CodeCount++;
-
-                //处理结束标记
-                bool endpage = isEnd;
-
-                if (isEnd)
-                {
-                    if (!string.IsNullOrEmpty(rsp.PositionStr))
-                    {
-                        endpage = false;
-                        //PositionStr 有值则需要发出后续包
-                        o.PositionStr = rsp.PositionStr;
-                        PagingData.GetInstance().EnterQueue(this, Method, o, @as);
-                    }
-                    else
-                    {
-                        endpage = true;
-                        NLogger.LogSysInfo("分页查询逻辑处理完毕" + Method.ToString() + "期货代码总量" + CodeCount, "");
-                    }
-                }
-
-                var r = TransformData.FutuCodeInfoToHQCode(rsp);
-
-                @as?.Invoke(r, endpage);
-            };
-
-            Req8106011 treq = new Req8106011();
-            treq.RequestID = o.RequestID;
-            treq.OpBranchNo = User.OpBranchNo;
-            treq.OpEntrustWay = User.OpEntrustWay;
-            treq.OperatorNo = User.OperatorNo;
-            treq.Password = User.Password;
-            treq.UserToken = User.UserToken;
-            treq.ExchangeType = o.ExchangeType;
-            treq.FutuCode = o.Code;
-            // The row count is passed through as given, with no default page size.
-            treq.RequestNum = o.RequestNum;
-            treq.PositionStr = o.PositionStr;
-
-
-            return new RequestHelper<Req8106011, ST.Rsp8106011>(treq, callback, -1, -1).Execute(T2Comm);
-        }
-
-        /// <summary>
         /// 查询组合代码
         /// </summary>
         /// <param name="o">组合代码请求</param>
