@@ -134,7 +134,7 @@ namespace OptionTradeAndHold
 
         /// <summary>
         /// Fills the board with the underlying's contracts of the expiry (yyyyMMdd) and subscribes
-        /// their quotes.
+        /// their quotes and the underlying's.
         /// </summary>
         public void TimeInitDataGridT(string underlying, string expiry)
         {
@@ -157,6 +157,29 @@ namespace OptionTradeAndHold
                 Optionlist = contracts.Select(item => item.option_code).ToList(),
                 EventName = UpdateOptionTick
             });
+            TradeUtility.getInstance().GetAllSecMarket(new CommonSecOptionMarketFilter
+            {
+                Id = currentHandleId + "_Sec",
+                EventName = UpdateSecTick
+            });
+        }
+
+        /// <summary>
+        /// A pushed quote of the board's underlying values every row again at its price.
+        /// </summary>
+        private void UpdateSecTick(CommonSecMarketInfo info)
+        {
+            var rows = dataGridDataColletcion;
+            if (info.stock_code != rows.FirstOrDefault()?.StockCode)
+            {
+                return;
+            }
+            underlyingPrice = HSWinnerUtils.StringToDouble(info.last_price);
+            foreach (var row in rows)
+            {
+                ApplyQuote(row, TradeUtility.getInstance().GetSingleMarketInfo(row.CallOptionCode), true, underlyingPrice);
+                ApplyQuote(row, TradeUtility.getInstance().GetSingleMarketInfo(row.PutOptionCode), false, underlyingPrice);
+            }
         }
 
         /// <summary>

@@ -12,8 +12,9 @@ namespace StrategicPortfolioManagement
 {
     /// <summary>
     /// The strategies of the option account logged in, each built from its saved records and the
-    /// current quotes; opens the one-click buy and close windows and the delta hedge of the one
-    /// selected. Reloads whenever an order window or the trade interface reports a change.
+    /// current quotes, whose pushes its legs then follow; opens the one-click buy and close
+    /// windows and the delta hedge of the one selected. Reloads whenever an order window or the
+    /// trade interface reports a change.
     /// </summary>
     public class StrategicManagementViewModel : ViewModelBase, IHandle<string>
     {
@@ -40,6 +41,9 @@ namespace StrategicPortfolioManagement
                     UcfContext.EventAggregator.Subscribe(this, currentHandleId);
                     TradeUtility.getInstance().GetEvent(currentHandleId);
                     Load();
+                    CommonSecOptionMarketFilter secFilter = new CommonSecOptionMarketFilter { Id = currentHandleId + "_Sec" };
+                    secFilter.EventName += UpdateSecTickData;
+                    TradeUtility.getInstance().GetAllSecMarket(secFilter);
                 });
             }
         }
@@ -93,6 +97,35 @@ namespace StrategicPortfolioManagement
             List<Strategy> strategies = login == null ? new List<Strategy>() : ClientStrategyCRUD.LoadStrategyList(login.OperatorNo);
             StrategicModels = new ObservableCollection<StrategicModel>(strategies.Select(BuildStrategicModel));
             SelectedStrategicModel = StrategicModels.FirstOrDefault(m => m.StrategicNo == selected) ?? StrategicModels.FirstOrDefault();
+            CommonOptionMarketFilter optionFilter = new CommonOptionMarketFilter
+            {
+                Id = currentHandleId,
+                Optionlist = StrategicModels.SelectMany(m => m.OpenInterests).Where(l => !l.CollapsedTextBlock).Select(l => l.FuturesContractCode).Distinct().ToList()
+            };
+            optionFilter.EventName += refreashMarketInfo;
+            TradeUtility.getInstance().GetAllOptionMarketByFilter(optionFilter);
+        }
+
+        private void refreashMarketInfo(CommonMarketInfo value)
+        {
+            foreach (OpenInterestModel leg in StrategicModels.SelectMany(m => m.OpenInterests).Where(l => !l.CollapsedTextBlock && l.FuturesContractCode == value.OptionCode))
+            {
+                leg.NewPrice = value.LastPrice.ToString("0.0000");
+                leg.BuyOnePrice = value.BuyPrice1.ToString("0.0000");
+                leg.SellOnePrice = value.SalePrice1.ToString("0.0000");
+                leg.PreSquarePrice = value.PreSquarePrice.ToString("0.0000");
+            }
+        }
+
+        private void UpdateSecTickData(CommonSecMarketInfo secMarketInfo)
+        {
+            foreach (OpenInterestModel leg in StrategicModels.SelectMany(m => m.OpenInterests).Where(l => l.CollapsedTextBlock && l.FuturesContractCode == secMarketInfo.stock_code))
+            {
+                leg.NewPrice = secMarketInfo.last_price;
+                leg.BuyOnePrice = secMarketInfo.buy_price1;
+                leg.SellOnePrice = secMarketInfo.sale_price1;
+                leg.PreSquarePrice = secMarketInfo.close_price;
+            }
         }
 
         public void MsgHandle(string value, string srcHandleID = null)

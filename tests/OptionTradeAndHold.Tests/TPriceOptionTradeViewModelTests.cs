@@ -1,4 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Runtime.Serialization;
 using CommonDataInterfaceCenter;
 using Xunit;
 
@@ -96,6 +102,54 @@ namespace OptionTradeAndHold.Tests
             Assert.True(row.CallNowPriceFlag);
             Assert.False(row.CallBuyOneFlag);
             Assert.True(row.CallSellOneFlag);
+        }
+
+        /// <summary>
+        /// The host's trade interface right after login: 510050 with the June 2.500 call at 0.15 and put,
+        /// the underlying's price not yet known; it keeps the underlying's subscription.
+        /// </summary>
+        private class Host : RealProxy
+        {
+            public CommonSecOptionMarketFilter Underlying;
+
+            public Host() : base(typeof(ITradeInterface)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                object result = null;
+                switch (call.MethodName)
+                {
+                    case "GetOptionType": result = new List<string> { "510050" }; break;
+                    case "GetMarketSecData": result = new Dictionary<string, CommonSecMarketInfo>(); break;
+                    case "GetOption": result = new Dictionary<string, List<CommonOptionInfo>> { ["20240626"] = new List<CommonOptionInfo> { Contract("10000003", "C", "2.5"), Contract("10000004", "P", "2.5") } }; break;
+                    case "GetSingleMarketInfo": result = new CommonMarketInfo { OptionCode = (string)call.Args[0], LastPrice = (string)call.Args[0] == "10000003" ? 0.15 : 0 }; break;
+                    case "GetAllSecMarket": Underlying = (CommonSecOptionMarketFilter)call.Args[0]; break;
+                }
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void APushedUnderlyingPriceValuesTheRowsAgain()
+        {
+            var host = new Host();
+            typeof(TradeUtility).GetField("tradeInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, host.GetTransparentProxy());
+            // The constructor ends by posting the view's callbacks, which Mono's dispatcher does not
+            // implement (BeginInvoke(Delegate, object[])): the board is kept from before that post.
+            var board = (TPriceOptionTradeViewModel)FormatterServices.GetUninitializedObject(typeof(TPriceOptionTradeViewModel));
+            try { typeof(TPriceOptionTradeViewModel).GetConstructor(Type.EmptyTypes).Invoke(board, null); }
+            catch (TargetInvocationException e) when (e.InnerException is NotImplementedException) { }
+            TModel row = board.dataGridDataColletcion.Single();
+            Assert.Equal("-", row.CallInwardValue);
+
+            host.Underlying.EventName(new CommonSecMarketInfo { stock_code = "510050", last_price = "2.6" });
+
+            Assert.Equal("0.1000", row.CallInwardValue);
+            Assert.Equal("0.0500", row.CallTimeValue);
+            Assert.Equal("17.33", row.CallLever);
+            Assert.Equal("1.92", row.CallOverflowPrice);
+            Assert.Equal("0.0000", row.PutInwardValue);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Prironor.Common.Utilities
     /// <summary>
     /// Order references per trading account (the operator when there is one, else the fund
     /// account): a logged-in account numbers its orders on from the highest reference and the
-    /// session its login reported.
+    /// session its login reported, and past every reference its orders report.
     /// </summary>
     public partial class OrderRefMgr
     {
@@ -32,7 +32,8 @@ namespace Prironor.Common.Utilities
             int maxOrderRef;
             int.TryParse(user.MaxOrderRef, out maxOrderRef);
             string key = AccountKey(user);
-            _nextOrderRef[key] = maxOrderRef + 1;
+            // A login again in the same run keeps the numbering it has reached.
+            _nextOrderRef.AddOrUpdate(key, maxOrderRef + 1, (k, next) => System.Math.Max(next, maxOrderRef + 1));
         }
     }
 }

@@ -44,10 +44,23 @@ namespace Prironor.Common.Utilities
 
         /// <summary>
         /// The StpOrderRef given with the order of that account, session and reference; null when
-        /// the order was not sent with one from here.
+        /// the order was not sent with one from here. Every order the counter reports passes here,
+        /// so the account's next reference goes on after each numeric one reported (the login's
+        /// order query holds those of earlier runs of the trade day).
         /// </summary>
         public string MatchStpOrderRef(string account, int sessionNo, string entrustReference)
         {
+            int reported;
+            if (account != null && int.TryParse(entrustReference, out reported))
+            {
+                lock (_refLock)
+                {
+                    if (_nextOrderRef.GetOrAdd(account, 1) <= reported)
+                    {
+                        _nextOrderRef[account] = reported + 1;
+                    }
+                }
+            }
             string stpOrderRef;
             return _stpOrderRefs.TryGetValue(RefKey(account, sessionNo, entrustReference), out stpOrderRef) ? stpOrderRef : null;
         }
