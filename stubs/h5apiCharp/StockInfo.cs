@@ -157,6 +157,8 @@ namespace h5apiCharp
                 Low = s.Low,
                 Last = s.Last,
                 Prev = s.PreClose,
+                // The data file has no settlement price: the previous close stands for it.
+                PreSettle = s.PreClose,
                 Avg = s.Volume > 0 ? s.Turnover / s.Volume : s.Last,
                 Volume = s.Volume,
                 Amount = (long)Math.Round(s.Turnover),

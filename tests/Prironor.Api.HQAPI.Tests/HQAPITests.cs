@@ -1,6 +1,13 @@
+using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
 using Prironor.Api.HQAPI.Extend;
+using Prironor.Api.HQAPI.Impl;
 using Prironor.Api.HQAPI.Services;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
@@ -83,6 +90,58 @@ namespace Prironor.Api.HQAPI.Tests
             Assert.Empty(mgr.GetSubscribedContracted(api));
 
             Assert.Equal(-1, mgr.QryCodeQuote(BusiType.BusiUnknow, "SH", "", s => { }));
+        }
+
+        [Fact]
+        public void QuoteServicesStartTheSharedAdapterOneAfterAnother()
+        {
+            // The start's quote services (quote, history, external) share QuaberixContext's adapter.
+            var adapter = new SharedAdapter();
+            typeof(QUABERIX.Core.QuaberixContext).GetField("QuoteAdapterInstance", BindingFlags.Static | BindingFlags.NonPublic)
+                .SetValue(null, (QUABERIX.Adapter.Quote.IQuoteAdapter)adapter.GetTransparentProxy());
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "<AdapterConfig><QuoteAdapters /></AdapterConfig>");
+            var cfg = new ServerConfig();
+            cfg.AddParams("QUABERIXPath", path);
+
+            new QuoteApiQUABERIXImpl(cfg);
+            new QuoteApiQUABERIXImpl(cfg);
+
+            Assert.True(adapter.Connected.Wait(10000));
+            File.Delete(path);
+            Assert.Equal(1, adapter.MostAtOnce);
+        }
+
+        /// <summary>QuaberixContext's adapter: counts the services between their Init and their Connect at once.</summary>
+        private class SharedAdapter : RealProxy
+        {
+            private int starting;
+            public int MostAtOnce;
+            public readonly CountdownEvent Connected = new CountdownEvent(2);
+
+            public SharedAdapter() : base(typeof(QUABERIX.Adapter.Quote.IQuoteAdapter)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                if (call.MethodName == "Init")
+                {
+                    lock (Connected)
+                    {
+                        MostAtOnce = Math.Max(MostAtOnce, ++starting);
+                    }
+                    Thread.Sleep(300);
+                }
+                else if (call.MethodName == "Connect")
+                {
+                    lock (Connected)
+                    {
+                        starting--;
+                    }
+                    Connected.Signal();
+                }
+                return new ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+            }
         }
     }
 }

@@ -22,6 +22,7 @@ namespace Prironor.Api.HQAPI.Impl
 
     public class QuoteApiQUABERIXImpl : QuoteApi
     {
+        private static readonly object adapterLocker = new object();
         private ServerConfig m_mthq;
         private IQuoteBase quoteAdapter;
         private ConcurrentDictionary<string, int> m_subscribedCode;
@@ -246,9 +247,13 @@ namespace Prironor.Api.HQAPI.Impl
                     AdapterConfig config = AdapterConfig.Load(path);
                     // Credentials must be written into the config before Init, which reads it.
                     this.InitQUABERIXAdapterConfig(config, appKey, appSecret);
-                    QuaberixContext.QuoteAdapter.Init(config);
-                    // Connect is called with the argument 10.
-                    QuaberixContext.QuoteAdapter.Connect(10);
+                    // Every quote service starts the one shared adapter, so they take turns.
+                    lock (adapterLocker)
+                    {
+                        QuaberixContext.QuoteAdapter.Init(config);
+                        // Connect is called with the argument 10.
+                        QuaberixContext.QuoteAdapter.Connect(10);
+                    }
                 }
                 catch (Exception exception)
                 {
