@@ -110,10 +110,7 @@ namespace StrategicPortfolioManagement
         {
             foreach (OpenInterestModel leg in StrategicModels.SelectMany(m => m.OpenInterests).Where(l => !l.CollapsedTextBlock && l.FuturesContractCode == value.OptionCode))
             {
-                leg.NewPrice = value.LastPrice.ToString("0.0000");
-                leg.BuyOnePrice = value.BuyPrice1.ToString("0.0000");
-                leg.SellOnePrice = value.SalePrice1.ToString("0.0000");
-                leg.PreSquarePrice = value.PreSquarePrice.ToString("0.0000");
+                ShowQuote(leg, value);
             }
         }
 
@@ -121,11 +118,24 @@ namespace StrategicPortfolioManagement
         {
             foreach (OpenInterestModel leg in StrategicModels.SelectMany(m => m.OpenInterests).Where(l => l.CollapsedTextBlock && l.FuturesContractCode == secMarketInfo.stock_code))
             {
-                leg.NewPrice = secMarketInfo.last_price;
-                leg.BuyOnePrice = secMarketInfo.buy_price1;
-                leg.SellOnePrice = secMarketInfo.sale_price1;
-                leg.PreSquarePrice = secMarketInfo.close_price;
+                ShowQuote(leg, secMarketInfo);
             }
+        }
+
+        private static void ShowQuote(OpenInterestModel leg, CommonMarketInfo market)
+        {
+            leg.NewPrice = market.LastPrice.ToString("0.0000");
+            leg.BuyOnePrice = market.BuyPrice1.ToString("0.0000");
+            leg.SellOnePrice = market.SalePrice1.ToString("0.0000");
+            leg.PreSquarePrice = market.PreSquarePrice.ToString("0.0000");
+        }
+
+        private static void ShowQuote(OpenInterestModel leg, CommonSecMarketInfo sec)
+        {
+            leg.NewPrice = sec.last_price;
+            leg.BuyOnePrice = sec.buy_price1;
+            leg.SellOnePrice = sec.sale_price1;
+            leg.PreSquarePrice = sec.close_price;
         }
 
         public void MsgHandle(string value, string srcHandleID = null)
@@ -169,10 +179,7 @@ namespace StrategicPortfolioManagement
                     CommonSecMarketInfo sec = TradeUtility.getInstance().GetSingleSecMarketInfo(record.option_code);
                     if (sec != null)
                     {
-                        leg.NewPrice = sec.last_price;
-                        leg.BuyOnePrice = sec.buy_price1;
-                        leg.SellOnePrice = sec.sale_price1;
-                        leg.PreSquarePrice = sec.close_price;
+                        ShowQuote(leg, sec);
                     }
                 }
                 else
@@ -180,10 +187,7 @@ namespace StrategicPortfolioManagement
                     CommonMarketInfo market = TradeUtility.getInstance().GetSingleMarketInfo(record.option_code);
                     CommonOptionInfo option = TradeUtility.getInstance().GetSingleOptionInfo(record.option_code);
                     leg.OptionType = market.OptionType.ToString();
-                    leg.NewPrice = market.LastPrice.ToString("0.0000");
-                    leg.BuyOnePrice = market.BuyPrice1.ToString("0.0000");
-                    leg.SellOnePrice = market.SalePrice1.ToString("0.0000");
-                    leg.PreSquarePrice = market.PreSquarePrice.ToString("0.0000");
+                    ShowQuote(leg, market);
                     leg.StrikePrice = market.ExercisePrice.ToString("0.000");
                     leg.AmountPerHand = (int)market.AmountPerHand;
                     leg.OptPriceStep = HSWinnerUtils.StringToDouble(option.opt_price_step);

@@ -175,7 +175,7 @@ namespace Prironor.Business.Cmd.Services
             cmd.StrategyStatus = (char)(triggered ? StrategyStatus.Reported : StrategyStatus.ST_SS_UnTrigger);
             cmd.Message = "";
             DateTime now = DateTime.Now;
-            cmd.OrderDate = now.Year * 10000 + now.Month * 100 + now.Day;
+            cmd.OrderDate = Util.DateToInt(now);
             cmd.OrderTime = Util.TimeToInt(now);
             cmd.UpdateTime = cmd.OrderTime;
             Job job;
