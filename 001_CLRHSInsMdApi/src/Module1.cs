@@ -2197,7 +2197,7 @@ internal partial class Module1 {
                         }
                         catch (OutOfMemoryException)
                         {
-                            IntPtr other3 = new IntPtr(*__pexit_list_size * 4 + 8);
+                            IntPtr other3 = new IntPtr(*__pexit_list_size * 4 + 16);
                             IntPtr other4 = new IntPtr(ptr2);
                             void* pv = ((IntPtr)Marshal.ReAllocHGlobal(other4, other3)).ToPointer();
                             ptr = (delegate*<void>*)((byte*)pv - (nint)ptr2 + (nint)ptr);
