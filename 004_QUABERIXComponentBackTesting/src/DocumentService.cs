@@ -47,10 +47,11 @@ namespace QUABERIX.Component.BackTesting
                     return;
                 }
 
-                // Only log and debug are detached here, so result and detail handlers stay on the
-                // previous document.
+                // Log, debug and detail are detached here. The result handler stays on the
+                // previous document, so a run it finishes in the background is still recorded.
                 CurrentDocument.LogEvent -= this.OnLog;
                 CurrentDocument.DebugEvent -= this.OnDebug;
+                CurrentDocument.DetailEvent -= this.OnDetail;
             }
 
             if (strategyId == null)
