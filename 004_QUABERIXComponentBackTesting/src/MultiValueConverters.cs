@@ -21,35 +21,32 @@ namespace QUABERIX.Component.BackTesting
         {
             int decimalPlaces = 0;
 
-            // Falls back to 3 places when fewer than two values arrive or the second value is not
-            // an integer. With a null array the left side is false, so values[1] is still read and
-            // throws.
-            if ((values != null) && (values.Length < 2) || !int.TryParse(values[1].ToString(), out decimalPlaces))
+            // Falls back to 3 places when the array is null, fewer than two values arrive, or the
+            // second value is null or not an integer.
+            if ((values == null) || (values.Length < 2) || (values[1] == null) || !int.TryParse(values[1].ToString(), out decimalPlaces))
             {
                 decimalPlaces = 3;
             }
 
-            object value = values[0];
+            object value = (values != null) ? values[0] : null;
 
             if (value is decimal)
             {
-                // A custom format of "N" plus zeros, e.g. 2 places gives "N00", which .NET reads
-                // as standard N with precision 0 ("N" followed by a number), so 1234.5 formats as
-                // "1,235" whatever decimalPlaces holds.
-                return ((decimal)value).ToString("N" + new string('0', decimalPlaces));
+                // Standard N format with decimalPlaces as the precision, e.g. 2 places gives "N2",
+                // so 1234.5 formats as "1,234.50".
+                return ((decimal)value).ToString("N" + decimalPlaces);
             }
             else if (value is double)
             {
                 double doubleValue = (double)value;
                 if (Double.IsNaN(doubleValue) || Double.IsInfinity(doubleValue))
                 {
-                    // For NaN or infinity with 0 places this shows "--". With any other count it
-                    // returns the format string itself, e.g. "N000" for 3 places, not a number.
-                    return (decimalPlaces == 0) ? "--" : ("N" + new string('0', decimalPlaces));
+                    // For NaN or infinity this shows "--" whatever the place count.
+                    return "--";
                 }
                 else
                 {
-                    return doubleValue.ToString("N" + new string('0', decimalPlaces));
+                    return doubleValue.ToString("N" + decimalPlaces);
                 }
             }
             else
@@ -94,10 +91,9 @@ namespace QUABERIX.Component.BackTesting
                 {
                     // Once the result is true, short-circuiting skips the rest of the conversions.
                     // Otherwise a value that is neither boolean-convertible nor a Visibility
-                    // throws, and the catch returns Collapsed. A Visibility goes through
-                    // Convert.ToBoolean first, so Collapsed or Hidden (non-zero) already counts as
-                    // true.
-                    IsVisibiltyResult = IsVisibiltyResult || System.Convert.ToBoolean(obj) || ((Visibility)obj == Visibility.Visible);
+                    // throws, and the catch returns Collapsed. A Visibility counts as true only
+                    // when it is Visible.
+                    IsVisibiltyResult = IsVisibiltyResult || ((obj is Visibility) ? ((Visibility)obj == Visibility.Visible) : System.Convert.ToBoolean(obj));
                 }
 
                 if (IsVisibiltyResult) visibilityResult = Visibility.Visible;
