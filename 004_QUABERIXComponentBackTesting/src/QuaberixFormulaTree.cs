@@ -262,7 +262,9 @@ namespace QUABERIX.Component.BackTesting
         private void OnEdit()
         {
             // With no formula selected the editor opens with a null name. qf is null if no
-            // QFormula engine has been loaded yet.
+            // QFormula engine has been loaded yet, and then there is nothing to edit.
+            if (qf == null)
+                return;
             var formulaTool = new FormulaTool(qf, _currentQFormula?.Name) { Owner = Window.GetWindow(this) };
             formulaTool.ShowDialog();
 
