@@ -402,8 +402,8 @@ namespace QUABERIX.Component.BackTesting
                         StrategyInfo s = message as StrategyInfo;
                         // Before the template is applied the editor parts do not exist yet, so the
                         // strategy is only stored. OnApplyTemplate then skips creating a default
-                        // strategy, because _strategyInfo is non-null. The stored strategy is not
-                        // loaded into the editor at that point.
+                        // strategy, because _strategyInfo is non-null, and loads the stored
+                        // strategy into the editor instead.
                         if (!_isLoaded)
                         {
                             _strategyInfo = s;
@@ -428,14 +428,14 @@ namespace QUABERIX.Component.BackTesting
 
         private bool DocumentCanClose()
         {
-            // Yes saves and then allows the switch whatever the save returned. No discards the
+            // Yes saves and allows the switch only if the save succeeded. No discards the
             // edits. Cancel or closing the dialog keeps the current strategy.
             if (IsStrategyChanged())
             {
                 MessageBoxResult r = ShowMessage();
                 if (r == MessageBoxResult.Yes)
                 {
-                    UpdateStrategy();
+                    return UpdateStrategy().Item1;
                 }
                 else if (r == MessageBoxResult.No)
                 {
@@ -617,6 +617,10 @@ namespace QUABERIX.Component.BackTesting
                     UpdateInfo(info);
                 }
             }
+            else
+            {
+                UpdateInfo(_strategyInfo);
+            }
             // Set last, so strategy notifications received while parts were still being resolved
             // only store the strategy.
             _isLoaded = true;
@@ -665,7 +669,7 @@ namespace QUABERIX.Component.BackTesting
                 return new Tuple<bool, string>(false, "");
             }
             // Fields are copied into _strategyInfo before saving. If the save throws, the
-            // in-memory strategy still holds the edits and the result reports success, with the
+            // in-memory strategy still holds the edits and the result reports failure, with the
             // name as the message.
             _strategyInfo.StrategyName = StrategyName;
             _strategyInfo.StrategyContent = StrategyContent;
@@ -689,7 +693,7 @@ namespace QUABERIX.Component.BackTesting
             }
             catch
             {
-                return new Tuple<bool, string>(true, "" + _strategyInfo.StrategyName + "");
+                return new Tuple<bool, string>(false, "" + _strategyInfo.StrategyName + "");
             }
             return new Tuple<bool, string>(true, string.Empty);
         }
