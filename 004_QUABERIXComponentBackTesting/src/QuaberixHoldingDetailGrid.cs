@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -67,7 +68,8 @@ namespace QUABERIX.Component.BackTesting
                 // Rows are grouped by each item's OrderCode property, read by name through the
                 // default view of the bound collection.
                 var groupDescription = new PropertyGroupDescription("OrderCode");
-                view.GroupDescriptions.Add(groupDescription);
+                if (!view.GroupDescriptions.OfType<PropertyGroupDescription>().Any(g => g.PropertyName == "OrderCode"))
+                    view.GroupDescriptions.Add(groupDescription);
             }
         }
 
@@ -120,7 +122,8 @@ namespace QUABERIX.Component.BackTesting
                 dataGridOrderDetail.ItemsSource = HoldingDetails;
                 var view = (CollectionView)CollectionViewSource.GetDefaultView(dataGridOrderDetail.ItemsSource);
                 var groupDescription = new PropertyGroupDescription("OrderCode");
-                view.GroupDescriptions.Add(groupDescription);
+                if (!view.GroupDescriptions.OfType<PropertyGroupDescription>().Any(g => g.PropertyName == "OrderCode"))
+                    view.GroupDescriptions.Add(groupDescription);
             }
             // These commands exist only after the template is applied. Before that,
             // ExpandAllCommand and CollapseAllCommand stay null.
