@@ -24,7 +24,8 @@ namespace QUABERIX.Component.BackTesting
             set => SetValue<ResearchTreeNode>(() => this.Root, value);
         }
         /// <summary>
-        /// async void: a failure while listing the folder is not caught here.
+        /// async void: a missing folder gives an empty tree; any other failure while listing the
+        /// folder is not caught here.
         /// </summary>
         protected override async void OnComponentContentInitialized(RoutedEventArgs e)
         {
@@ -44,8 +45,10 @@ namespace QUABERIX.Component.BackTesting
             {
                 var list = new List<ResearchTreeNode>();
                 // Reads only *.research files from DataFiles\BackTesting\Researchs under the
-                // program folder; a missing folder throws.
-                string[] files = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"DataFiles\BackTesting\Researchs"), "*.research");
+                // program folder; a missing folder yields an empty list.
+                string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"DataFiles\BackTesting\Researchs");
+                if (!Directory.Exists(folder)) return list;
+                string[] files = Directory.GetFiles(folder, "*.research");
                 foreach (var path in files)
                 {
                     try
