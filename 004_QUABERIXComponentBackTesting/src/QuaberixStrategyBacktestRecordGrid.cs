@@ -99,7 +99,7 @@ namespace QUABERIX.Component.BackTesting
 
             foreach (var revison in CompareMessage.ResultRevisons)
             {
-                var record = this.ItemsSource.FirstOrDefault(x => x.RevisonId == revison);
+                var record = this.ItemsSource.FirstOrDefault(x => x.ResultRevisonId == revison);
 
                 if (record != null)
                 {
@@ -511,6 +511,9 @@ namespace QUABERIX.Component.BackTesting
                     this.GetBacktestPersistService().AddSimpleHistoricBacktest(result);
                 }
 
+                if (this.ItemsSource.Any(x => x.RevisonId == result.RevisonId))
+                    return;
+
                 var record = ConvertToBacktestRecordViewModel(result);
                 // Inserting at index 0 adds the row to the collection; display order comes from
                 // the live sort on the view.
@@ -551,7 +554,12 @@ namespace QUABERIX.Component.BackTesting
             var service = GetBacktestPersistService();
 
             if (service == null)
+            {
+                this.DownBackTextBtnText = "下载历史回测";
+                this.DownProgressText = string.Empty;
+                this.DownBackTestEnable = true;
                 return;
+            }
 
             try
             {
