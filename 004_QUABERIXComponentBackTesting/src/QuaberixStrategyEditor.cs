@@ -889,16 +889,19 @@ namespace QUABERIX.Component.BackTesting
                             m_DocumentService.ActiveDocument(null);
                             if (m_DocumentService.ContainsDocument(value.StrategyInfo.StrategyId))
                             {
-                                editor.ClearFolding();
                                 var document = m_DocumentService.GetDocument(value.StrategyInfo.StrategyId);
-                                editor.TextEditor.Document = document.TextDocument;
-                                if (SupportUserLock)
+                                if (editor != null && editor.TextEditor != null)
                                 {
-                                    SetStrategyLock(value.StrategyInfo);
-                                }
-                                else
-                                {
-                                    editor.TextEditor.IsReadOnly = value.StrategyInfo.ReadOnly;
+                                    editor.ClearFolding();
+                                    editor.TextEditor.Document = document.TextDocument;
+                                    if (SupportUserLock)
+                                    {
+                                        SetStrategyLock(value.StrategyInfo);
+                                    }
+                                    else
+                                    {
+                                        editor.TextEditor.IsReadOnly = value.StrategyInfo.ReadOnly;
+                                    }
                                 }
                                 RestoreBookmarks(document.Bookmarks);
                                 RestoreTextAreStatus(document.TextAreStatus);
@@ -948,7 +951,7 @@ namespace QUABERIX.Component.BackTesting
 
                             // The editor's debug key handler follows the same rule as the debug
                             // button.
-                            var handle = editor.TextEditor.TextArea.DefaultInputHandler.NestedInputHandlers.FirstOrDefault(a => a is DebugInputHandler) as DebugInputHandler;
+                            var handle = editor?.TextEditor?.TextArea.DefaultInputHandler.NestedInputHandlers.FirstOrDefault(a => a is DebugInputHandler) as DebugInputHandler;
                             if (handle != null)
                             {
                                 handle.CanExecute = CanDebug;
