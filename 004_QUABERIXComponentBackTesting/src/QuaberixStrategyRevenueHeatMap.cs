@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -67,17 +68,39 @@ namespace QUABERIX.Component.BackTesting
         /// Runs whenever MonthReturnDetails is replaced, including the assignment in the
         /// constructor. Before the template is applied the parts are not found yet, so the rebuild
         /// is left to OnApplyTemplate. Changes inside the same collection do not raise this
-        /// callback.
+        /// callback; they rebuild through MonthReturnDetails_CollectionChanged.
         /// </summary>
         private static void Calculate(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var aList = d as QuaberixStrategyRevenueHeatMap;
+
+            if (aList != null)
+            {
+                var oldItems = e.OldValue as ObservableCollection<MonthReturnModel>;
+                if (oldItems != null)
+                {
+                    oldItems.CollectionChanged -= aList.MonthReturnDetails_CollectionChanged;
+                }
+                var newItems = e.NewValue as ObservableCollection<MonthReturnModel>;
+                if (newItems != null)
+                {
+                    newItems.CollectionChanged += aList.MonthReturnDetails_CollectionChanged;
+                }
+            }
 
             if (aList == null || !aList._isTemplateApplied)
             {
                 return;
             }
             aList.UpdateData();
+        }
+
+        private void MonthReturnDetails_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (_isTemplateApplied)
+            {
+                UpdateData();
+            }
         }
         /// <summary>
         /// 月度收益明细属性
