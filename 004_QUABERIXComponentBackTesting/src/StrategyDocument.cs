@@ -442,23 +442,30 @@ namespace QUABERIX.Component.BackTesting
                 StringBuilders.Clear();
             }
             LastLogMessage = null;
-            // Unlike StartBacktest, this version waits for the engine's answer and sets the run
-            // flags only when it returns true.
+            // Unlike StartBacktest, this version waits for the engine's answer and clears the run
+            // flags again when it returns false.
+            IsRunning = true;
+            IsDebugging = StrategyInfo.EnableDebug;
+            BacktestTime = DateTime.Now;
             var task = Task.Run(() =>
             {
                 return Engine.StartBacktest(this.StrategyInfo);
             });
-            // If the engine raises ResultEvent before this await resumes, IsRunning can be set
-            // back to true after the result has already cleared it.
-            if (await task)
+            // The flags are set before the engine starts, so a ResultEvent raised before this
+            // await resumes is not overwritten. A refused or failed start clears them again.
+            bool started = false;
+            try
             {
-                IsRunning = true;
-                IsDebugging = StrategyInfo.EnableDebug;
-                BacktestTime = DateTime.Now;
+                started = await task;
             }
-            else
+            finally
             {
-                IsRunning = false;
+                if (!started)
+                {
+                    IsRunning = false;
+                    IsDebugging = false;
+                    BacktestTime = DateTime.MinValue;
+                }
             }
             return IsRunning;
         }
@@ -488,7 +495,7 @@ namespace QUABERIX.Component.BackTesting
 
         /// <summary>
         /// Awaits the engine's start result and returns IsRunning, which is true only when the
-        /// engine accepted the run.
+        /// engine accepted the run and its result has not arrived yet.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<bool> StartBacktestWithResultAsync(StrategyInfo strategyInfo)
@@ -498,20 +505,26 @@ namespace QUABERIX.Component.BackTesting
                 StringBuilders.Clear();
             }
             LastLogMessage = null;
+            IsRunning = true;
+            IsDebugging = strategyInfo != null && strategyInfo.EnableDebug;
+            BacktestTime = DateTime.Now;
             var task = Task.Run(() =>
             {
                 return Engine.StartBacktest(strategyInfo);
             });
-            var document = await task;
-            if (document)
+            bool document = false;
+            try
             {
-                IsRunning = true;
-                IsDebugging = strategyInfo != null && strategyInfo.EnableDebug;
-                BacktestTime = DateTime.Now;
+                document = await task;
             }
-            else
+            finally
             {
-                IsRunning = false;
+                if (!document)
+                {
+                    IsRunning = false;
+                    IsDebugging = false;
+                    BacktestTime = DateTime.MinValue;
+                }
             }
             return IsRunning;
         }
