@@ -186,6 +186,16 @@ namespace QUABERIX.Tool.SimulateTradeTool
                 }
             }
 
+            if(string.Empty != tbNewPrice.Text)
+            {
+                mct = decRegex.Match(tbNewPrice.Text);
+                if(!mct.Success)
+                {
+                    HsMessageBox.Show("最新价格必须为数字","提示",MessageBoxButton.OK);
+                    return false;
+                }
+            }
+
             if (string.Empty != tbVolumn.Text)
             {
                 mct = decRegex.Match(tbVolumn.Text);
