@@ -21,7 +21,7 @@ namespace QUABERIX.Tool.CodeEditor
             // Tags compare case-insensitively.
             if("cursor".Equals(snippetInfo.Tag, StringComparison.OrdinalIgnoreCase))
             {
-                if(snippetInfo.SnippetText.IndexOf("$cursor$", StringComparison.OrdinalIgnoreCase)>=0)
+                if(snippetInfo.SnippetText.IndexOf("${selection}", StringComparison.OrdinalIgnoreCase)>=0)
                 {
                     return new ICSharpCode.AvalonEdit.Snippets.SnippetCaretElement(true);
                 }
