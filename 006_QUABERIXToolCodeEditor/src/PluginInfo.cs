@@ -96,20 +96,8 @@ namespace QUABERIX.Tool.CodeEditor
 			ns.Add("", "");
 			using (var writer = new StringWriter())
 			{
-				// Writes a fixed sample of three plugins rather than this instance, the first
-				// listing three languages and the others empty.
-				serializer.Serialize(writer, new PluginInfoCollection
-				{
-					Plugins = new List<PluginInfo>
-					{
-						new PluginInfo
-						{
-							SupportLanguage = new SupportLanguage(new [] { "Csharp", "Objective-C", "JavaScript" })
-						},
-						new PluginInfo(),
-						new PluginInfo()
-					}
-				}, ns);
+				// Writes this instance and its plugins.
+				serializer.Serialize(writer, this, ns);
 				return writer.GetStringBuilder().ToString();
 			}
 		}
