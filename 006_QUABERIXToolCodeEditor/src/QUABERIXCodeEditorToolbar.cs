@@ -140,6 +140,10 @@ namespace QUABERIX.Tool.CodeEditor
 
             // This handler is attached to the new owner only after it has been detached from the
             // old one. That keeps a single subscription when Owner is reassigned.
+            if (toolbar.Owner == null)
+            {
+                return;
+            }
             toolbar.Owner.LanuageInitialized += toolbar.CodeFileLoaded;
             // The font size is stored as one of the words "small", "middle" or "large", compared
             // without case. Any other value matches no case, so the editor keeps whatever font
