@@ -18,7 +18,7 @@ namespace QUABERIX.Tool.CodeEditor
         {
             if (_imageResources == null)
             {
-                _imageResources = new ResourceDictionary() { Source = new Uri("/QUABERIX.Tool.CodeEditor;component/Icon.xaml", UriKind.Absolute) };
+                _imageResources = new ResourceDictionary() { Source = new Uri("/QUABERIX.Tool.CodeEditor;component/Icon.xaml", UriKind.Relative) };
             }
             return (ImageSource)_imageResources[resourceKey];
         }
@@ -31,7 +31,7 @@ namespace QUABERIX.Tool.CodeEditor
         {
             if (_resourceManager == null)
             {
-                _resourceManager = new ResourceDictionary() { Source = new Uri("/QUABERIX.Tool.CodeEditor;component/Themes/Generic.xaml", UriKind.Absolute) };
+                _resourceManager = new ResourceDictionary() { Source = new Uri("/QUABERIX.Tool.CodeEditor;component/Themes/Generic.xaml", UriKind.Relative) };
             }
             return _resourceManager[resourceKey];
         }
