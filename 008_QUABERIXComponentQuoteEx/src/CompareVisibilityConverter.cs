@@ -20,7 +20,7 @@ namespace QUABERIX.Component.QuoteEx
             {
                 double num;
                 double num1;
-                if (double.TryParse(pams[0], out num1) && double.TryParse(value.ToString(), out num))
+                if (value != null && double.TryParse(pams[0], out num1) && double.TryParse(value.ToString(), out num))
                 {
                     string opation = pams[1];
                     // Any operator other than >, = or < leaves the result Collapsed.
