@@ -20,9 +20,9 @@ namespace QUABERIX.Component.QuoteEx
         }
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // Only an exact boxed int is mapped; a null value throws here, and other types fall
+            // Only an exact boxed int is mapped; a null value yields null, and other types fall
             // through to ToString.
-            if (typeof(int) == value.GetType())
+            if (value is int)
             {
                 var index = (int)value;
                 if (index >= 0 && index < 10)
@@ -30,7 +30,7 @@ namespace QUABERIX.Component.QuoteEx
                     return col[index];
                 }
             }
-            return value.ToString();
+            return value == null ? null : value.ToString();
         }
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
