@@ -548,7 +548,7 @@ namespace QUABERIX.Component.QuoteEx
             {
                 // A code without product or market code is not queried, but polling keeps going so
                 // a later valid code is picked up by the next tick.
-                if (string.IsNullOrEmpty(StockCodeKey.ProdCode) || string.IsNullOrEmpty(StockCodeKey.MarketCode))
+                if (StockCodeKey == null || string.IsNullOrEmpty(StockCodeKey.ProdCode) || string.IsNullOrEmpty(StockCodeKey.MarketCode))
                 {
                     _timer2.Change(Interval, -1);
                 }
@@ -618,6 +618,11 @@ namespace QUABERIX.Component.QuoteEx
                                                    // though the request can carry several comma-joined
                                                    // codes; the inflow total is large + medium + little
                                                    // turnover_in.
+                                                   if (model.data?.fundflow_order_snapshot_grp == null || !model.data.fundflow_order_snapshot_grp.Any())
+                                                   {
+                                                       ClearData();
+                                                       return;
+                                                   }
                                                    long intotal = (model.data.fundflow_order_snapshot_grp[0].large_grp.turnover_in
                                                    + model.data.fundflow_order_snapshot_grp[0].medium_grp.turnover_in
                                                    + model.data.fundflow_order_snapshot_grp[0].little_grp.turnover_in);
@@ -777,7 +782,7 @@ namespace QUABERIX.Component.QuoteEx
                                                        this._mediumOutAngle = mediumOutAngle;
                                                        this._largeOutAngle = largeOutAngle;
                                                        //重新绘制扇形图，以此保证每个角度为大中小、小中大，方便直观观察
-                                                       this.InitFundflowChartInfo(largeInAngle, mediumInAngle, littleInAngle, littleOutAngle, mediumOutAngle, largeOutAngle);
+                                                       this.InitFundflowChartInfo(largeInAngle, largeOutAngle, mediumInAngle, mediumOutAngle, littleInAngle, littleOutAngle);
                                                    }
 
                                                    // The timer is created only once, after the first
