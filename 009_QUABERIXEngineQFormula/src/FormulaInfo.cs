@@ -71,14 +71,24 @@ namespace QUABERIX.Engine.QFormula
             }
             // Params must be added before SetFormulaContent, which compiles the content against
             // them.
-            foreach (var p in indexItem.Params)
+            try
             {
-                Compiler.AddFormulaParam(p.Name, p.Default);
+                foreach (var p in indexItem.Params)
+                {
+                    Compiler.AddFormulaParam(p.Name, p.Default);
+                }
+            }
+            catch
+            {
+                _Index = null;
+                throw;
             }
             int rcGF = Compiler.SetFormulaContent(indexItem.Content);
             if (0 != rcGF)
             {
                 _Index = null;
+                _Compiler?.Release();
+                _Compiler = null;
                 throw new ApplicationException($"SetFormulaContent error : {rcGF}, {_core.GetErrorInfo(rcGF)}");
             }
 
@@ -104,10 +114,11 @@ namespace QUABERIX.Engine.QFormula
             {
                 if (null != _Calc)
                     return _Calc;
-                _Calc = new FormulaCalc();
                 // Reading Compiler here also builds the index, so a missing formula surfaces as
                 // the index error.
-                int rc = _core.CreateFormulaCalc(Compiler, null, _Calc);
+                var compiler = Compiler;
+                _Calc = new FormulaCalc();
+                int rc = _core.CreateFormulaCalc(compiler, null, _Calc);
                 if (0 != rc)
                 {
                     _Calc = null;
