@@ -425,7 +425,11 @@ namespace QUABERIX.Engine.QFormula
                 compile.AddFormulaParam(p.Name, p.Default);
             }
             result = compile.SetFormulaContent(a.Content);
-            if (result != 0) throw new ApplicationException(string.Format("设置公式内容失败{0}:{1}", result, this.m_core.GetErrorInfo(result)));
+            if (result != 0)
+            {
+                compile.Release();
+                throw new ApplicationException(string.Format("设置公式内容失败{0}:{1}", result, this.m_core.GetErrorInfo(result)));
+            }
             return compile;
         }
         /// <summary>
@@ -446,12 +450,12 @@ namespace QUABERIX.Engine.QFormula
                 // being thrown.
                 return new Tuple<int,string>(-1,ex.Message);
             }
-            // On a nonzero test result the compiler is returned to the caller's error path without
-            // Release.
+            // On a nonzero test result the error text is read, then the compiler is released.
             var result = compile.TestFormula();
             if(result!=0)
             {
                 string error =compile.GetErrorInfo();
+                compile.Release();
                 return new Tuple<int,string>(result,error);
             }
             compile.Release();
