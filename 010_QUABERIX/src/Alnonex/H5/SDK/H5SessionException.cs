@@ -34,7 +34,7 @@ namespace Alnonex.H5.SDK
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string ToShortString()
 		{
-			return string.Format("{0} ErrorNo:{1} ErrorInfo:{2}", this.ErrorNo, this.ErrorInfo);
+			return string.Format("{0} ErrorNo:{1} ErrorInfo:{2}", this.FunctionId, this.ErrorNo, this.ErrorInfo);
 		}
 
 		private int functionId;
