@@ -132,19 +132,19 @@ namespace Alnonex.H5.SDK
         }
 
         /// <summary>
-        /// Passes the value to the native SetIPV4, the same call SetIPV4 makes.
+        /// Passes the value to the native SetIPV6.
         /// </summary>
         public void SetIPV6(string value)
         {
-            _mgrHsCommTagItem.SetIPV4(value);
+            _mgrHsCommTagItem.SetIPV6(value);
         }
 
         /// <summary>
-        /// Passes the value to the native SetIPV4 as well.
+        /// Passes the value to the native SetMac.
         /// </summary>
         public void SetMac(string value)
         {
-            _mgrHsCommTagItem.SetIPV4(value);
+            _mgrHsCommTagItem.SetMac(value);
         }
 
         public string GetIPV4()
