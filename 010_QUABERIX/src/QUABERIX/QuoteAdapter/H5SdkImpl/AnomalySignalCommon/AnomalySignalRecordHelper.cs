@@ -62,11 +62,11 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.AnomalySignalCommon
             // 行情快照
             QUABERIX.Common.Models.QuoteSnapshot quote = QUABERIX.QuoteAdapter.H5SdkImpl.Common.IRecordParseHelper.QuoteDataStore.GetQuoteSnapshot(anomalySignal.MarketCode, anomalySignal.ProdCode);
             // 小数点的位数转倍数
-            int scale = 3;
+            int scale = 1000;
             // 小数的保留位数
             int precision = 2;
 
-            // Without a cached snapshot or market info, the defaults of scale 3 and precision 2
+            // Without a cached snapshot or market info, the defaults of scale 1000 and precision 2
             // are used.
             if (quote != null && quote.MarketInfo != null) {
                 scale = quote.MarketInfo.PriceScale;
