@@ -282,7 +282,19 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         {
             if (callback != null)
             {
-                Task.Factory.StartNew(() => callback(GetSignalByTimeNow(startDateTime, endDateTime, AnomalySignals, productKeys, blockProductKeys, marketCodes)), CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
+                Task.Factory.StartNew(() =>
+                {
+                    List<AnomalySignal> signals = null;
+                    try
+                    {
+                        signals = GetSignalByTimeNow(startDateTime, endDateTime, AnomalySignals, productKeys, blockProductKeys, marketCodes);
+                    }
+                    catch (Exception ex)
+                    {
+                        QuoteAdapterLogger.Logger.LogError(ex.Message, "网络请求");
+                    }
+                    callback(signals);
+                }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
                 return null;
             }
             else
@@ -306,7 +318,19 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         {
             if (callback != null)
             {
-                Task.Factory.StartNew(() => callback(GetSignalByOffsetNow(dataCount, AnomalySignals, productKeys, blockProductKeys, marketCodes)), CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
+                Task.Factory.StartNew(() =>
+                {
+                    List<AnomalySignal> signals = null;
+                    try
+                    {
+                        signals = GetSignalByOffsetNow(dataCount, AnomalySignals, productKeys, blockProductKeys, marketCodes);
+                    }
+                    catch (Exception ex)
+                    {
+                        QuoteAdapterLogger.Logger.LogError(ex.Message, "网络请求");
+                    }
+                    callback(signals);
+                }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
                 return null;
             }
             else
