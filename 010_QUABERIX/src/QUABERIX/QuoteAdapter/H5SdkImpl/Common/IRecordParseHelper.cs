@@ -248,7 +248,8 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Common
             // Prices arrive as integers multiplied by priceScale. For example, 12345 with a scale
             // of 1000 and a precision of 2 gives 12.35, because midpoint values round away from
             // zero.
-            snapshot.BusinessFinalPrice = Math.Round(Convert.ToDecimal((long)record.GetItem(149).GetInt64(0)) / priceScale, precision, MidpointRounding.AwayFromZero); // 产品昨收
+            long businessFinalPriceValue = (long)record.GetItem(149).GetInt64(0);
+            snapshot.BusinessFinalPrice = businessFinalPriceValue == Int32.MaxValue - 4369 ? businessFinalPriceValue : Math.Round(Convert.ToDecimal(businessFinalPriceValue) / priceScale, precision, MidpointRounding.AwayFromZero); // 产品昨收
             snapshot.SpecialClosePrice = Convert.ToDecimal((long)record.GetItem(171).GetInt64(0));
             // The value Int32.MaxValue - 4369 (2147479278) is the feed's marker for a missing
             // value. It is kept unscaled so later checks against the same constant still match it.
