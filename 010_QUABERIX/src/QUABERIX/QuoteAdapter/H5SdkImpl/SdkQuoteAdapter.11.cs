@@ -73,21 +73,25 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             AdapterId = AdapterId ?? config.QuoteAdapters.FirstOrDefault(x => x.ClassName == GetType().FullName)?.Id;
 
             isInitializing = true;
-            if (isInitialized)
+            try
             {
-                // After the first successful init, later calls only rebind sessions; they do not
-                // recreate the SDK adapter.
-                Reconfigure(config);
+                if (isInitialized)
+                {
+                    // After the first successful init, later calls only rebind sessions; they do not
+                    // recreate the SDK adapter.
+                    Reconfigure(config);
+                }
+                else
+                {
+                    InternalInit(config);
+                    isInitialized = true;
+                }
             }
-            else
+            finally
             {
-                InternalInit(config);
-                isInitialized = true;
+                // The flag is reset even if InternalInit or Reconfigure throws.
+                isInitializing = false;
             }
-
-            // If InternalInit or Reconfigure throws, this reset is skipped and every later Init
-            // call returns early.
-            isInitializing = false;
         }
 
         /// <summary>
