@@ -71,11 +71,12 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 foreach (var sessionObj in sessionsByMarket.Values.Distinct())
                 {
                     if (sessionObj.QuoteLevelTag != 2) continue;
-                    // Connecting is asynchronous, so the login below may run before the connection
-                    // is up.
+                    // Connecting is asynchronous, so the login below waits up to timeout seconds
+                    // for the connection to come up.
                     if (!sessionObj.Connected)
                     {
                         sessionObj.AsyncConnect();
+                        SpinWait.SpinUntil(() => sessionObj.Connected, TimeSpan.FromSeconds(timeout));
                     }
                     var loginResult = sessionObj.LoginByUser(sessionObj.Options.UserName, sessionObj.Options.Password, null);
                     // The "用户不可用" error takes the same path as a successful login, so no fallback
