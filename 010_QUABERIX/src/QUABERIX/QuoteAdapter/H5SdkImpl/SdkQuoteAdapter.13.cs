@@ -591,7 +591,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     item.Status = serverInfo.Status;
                     if (sessionsByMarket.ContainsKey(item.Mic))
                     {
-                        bool tag = sessionsByMarket[item.Mic].Equals(c);
+                        bool tag = sessionsByMarket[item.Mic]?.Equals(c) ?? false;
                         item.IsInUse = tag;
                         if (tag)
                             this.RaiseOnSessionStatusChanged(this, serverInfo, item, serverInfo.Status);
@@ -697,7 +697,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     item.Status = serverInfo.Status;
                     if (sessionsByMarket.ContainsKey(item.Mic))
                     {
-                        bool tag = sessionsByMarket[item.Mic].Equals(c);
+                        bool tag = sessionsByMarket[item.Mic]?.Equals(c) ?? false;
                         item.IsInUse = tag;
                         if (tag)
                             this.RaiseOnSessionStatusChanged(this, serverInfo, item, serverInfo.Status);
@@ -732,7 +732,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     item.Status = serverInfo.Status;
                     if (sessionsByMarket.ContainsKey(item.Mic))
                     {
-                        bool tag = sessionsByMarket[item.Mic].Equals(c);
+                        bool tag = sessionsByMarket[item.Mic]?.Equals(c) ?? false;
                         item.IsInUse = tag;
                         if (tag)
                         {
