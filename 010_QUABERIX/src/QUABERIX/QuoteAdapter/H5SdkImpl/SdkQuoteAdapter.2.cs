@@ -184,7 +184,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     trend.AmountAfterMarket = trend.BusinessAmountAfterMarket - prevPriceAfterMarketAmount;
                     prevPriceAfterMarketAmount = trend.BusinessAmountAfterMarket;
 
-                    trend.BusinessBalanceAfterMarket = isFutureOrOption ? Convert.ToDecimal(record.GetItem(55264).GetInt64(0)) : (Convert.ToDecimal(record.GetItem(55264).GetInt64(0)) / validSharesPerHand);
+                    trend.BusinessBalanceAfterMarket = Convert.ToDecimal(record.GetItem(55264).GetInt64(0));
                     trend.BalanceAfterMarket = trend.BusinessBalanceAfterMarket - prevPriceAfterMarketBalance; ;
                     prevPriceAfterMarketBalance = trend.BusinessBalanceAfterMarket;
 
