@@ -67,8 +67,8 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             IRecord record = input.SetGroup(20030).AddRecord();
             record.GetItem(167).SetString(productKey.MarketCode);
             record.GetItem(48).SetString(productKey.ProdCode);
-            // The trade date is sent as a fixed number on every call; startPos is unaffected.
-            record.GetItem(20041).SetInt32(Convert.ToUInt32(20180206));
+            // No trade date is sent, so the server answers with the current trading day, as in
+            // GetL1Transcation; startPos is unaffected.
             record.GetItem(50002).SetInt32(Convert.ToUInt32(startPos));
             // Field 20046 is set to 1 in both the trade and order queue queries.
             record.GetItem(20046).SetInt32(Convert.ToUInt32(1));
@@ -417,9 +417,12 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 else
                 {
                     priceScale = snap.MarketInfo.PriceScale;
-                    // The lot size is taken as given, with no check for zero. It is used below as
+                    // A zero lot size is ignored, so the default stays in place. It is used below as
                     // an unsigned integer divisor.
-                    pecsPerHand = snap.SharesPerHand;
+                    if (snap.SharesPerHand != 0)
+                    {
+                        pecsPerHand = snap.SharesPerHand;
+                    }
                 }
 
                 // Groups 10068 and 10069 hold the bid side and the offer side. A missing group
@@ -486,8 +489,8 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             //判断对应行情链接是否存在 
             ISession curSession = FindSession(marketCode, FuncStr);
 
-            // These defaults stay in force only when no market information is found. Unlike the
-            // list queries, the lot size here is replaced even when SharesPerHand is zero.
+            // These defaults stay in force only when no market information is found. As in the
+            // list queries, a zero SharesPerHand leaves the default lot size in place.
             decimal priceScale = new decimal(1000);//价格小数位
             decimal pecsPerHand = new decimal(100);  //100份为一手
 
@@ -505,7 +508,8 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             else
             {
                 priceScale = snap.MarketInfo.PriceScale;
-                pecsPerHand = snap.SharesPerHand;
+                if (snap.SharesPerHand != 0)
+                    pecsPerHand = snap.SharesPerHand;
             }
 
             IHsCommMessage input = curSession.CreateMessage(3, 3010, 0);
@@ -591,7 +595,8 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             else
             {
                 priceScale = snap.MarketInfo.PriceScale;
-                pecsPerHand = snap.SharesPerHand;
+                if (snap.SharesPerHand != 0)
+                    pecsPerHand = snap.SharesPerHand;
             }
 
             IHsCommMessage input = curSession.CreateMessage(3, 3011, 0);
@@ -623,8 +628,8 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                         entrustInfo.TotalEntrustAmount = Convert.ToDecimal(record.GetItem(39).GetInt64()) / pecsPerHand;
 
                         var ccmpGroup = record.GetGroup(73);
-                        // Unlike the outer group, this nested group is read without a null check.
-                        for (int j = 0; j < ccmpGroup.RecordCount; j++)
+                        // A missing nested group leaves the detail list of this entry empty.
+                        for (int j = 0; ccmpGroup != null && j < ccmpGroup.RecordCount; j++)
                         {
                             EntrustDetailInfo info = new EntrustDetailInfo();
 
