@@ -394,12 +394,20 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 
             // With a callback, the fetch runs on a background task, the result goes only to the
             // callback, and this call returns null at once. Exceptions thrown inside the task
-            // never reach the caller.
+            // are logged, and the callback then receives null.
             if (callback != null)
             {
                 Task.Factory.StartNew(() =>
                 {
-                    QuoteSnapshot snapshot = FetchSnapshot(taskParam.prodCode, taskParam.typeCode, taskParam.returnFieldNames);
+                    QuoteSnapshot snapshot = null;
+                    try
+                    {
+                        snapshot = FetchSnapshot(taskParam.prodCode, taskParam.typeCode, taskParam.returnFieldNames);
+                    }
+                    catch (Exception ex)
+                    {
+                        QuoteAdapterLogger.Logger.LogError(ex.ToString(), "GetSnapshot()");
+                    }
                     taskParam.callback(snapshot);
                 });
                 return null;
