@@ -78,6 +78,16 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 		/// <param name="callback">异步回调函数</param> 
 		public override IList<QuotePrePostSnapshot> GetPrePostSnapshot(IList<QuoteCode> productKeys, IList<string> returnFieldNames = null, Action<IList<QuotePrePostSnapshot>> callback = null)
 		{
+			if (callback != null)
+			{
+				// 异步执行
+				Task.Factory.StartNew(() =>
+				{
+					callback(GetPrePostSnapshot(productKeys, returnFieldNames));
+				}, System.Threading.CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
+				return null;
+			}
+
 			List<QuotePrePostSnapshot> result = new List<QuotePrePostSnapshot>();
 
 			// 根据session进行分组
@@ -432,6 +442,16 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 		/// <param name="callback">异步回调函数</param>
 		public override IList<HkvcmSnap> GetHKVCMSnapshot(IList<QuoteCode> productKeys, Action<IList<HkvcmSnap>> callback = null)
 		{
+			if (callback != null)
+			{
+				// 异步执行
+				Task.Factory.StartNew(() =>
+				{
+					callback(GetHKVCMSnapshot(productKeys));
+				}, System.Threading.CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
+				return null;
+			}
+
 			List<HkvcmSnap> result = new List<HkvcmSnap>();
 
 			// 根据session进行分组
@@ -657,6 +677,16 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 		/// <returns></returns>
 		public override IList<HkcasSnap> GetHKCASSnapshot(IList<QuoteCode> productKeys, Action<IList<HkcasSnap>> callback = null)
 		{
+			if (callback != null)
+			{
+				// 异步执行
+				Task.Factory.StartNew(() =>
+				{
+					callback(GetHKCASSnapshot(productKeys));
+				}, System.Threading.CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
+				return null;
+			}
+
 			List<HkcasSnap> result = new List<HkcasSnap>();
 
 			// 根据session进行分组
