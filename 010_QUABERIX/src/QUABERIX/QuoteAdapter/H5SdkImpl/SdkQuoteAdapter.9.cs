@@ -41,11 +41,20 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
 			if (null != callback)
 			{
 				// When a callback is given, the query runs on a thread-pool task, the method
-				// returns null at once, and the result is delivered only through the callback. An
-				// exception thrown inside the task does not reach the caller.
+				// returns null at once, and the result is delivered only through the callback. If
+				// the query fails inside the task, the error is logged and the callback receives null.
 				Task.Factory.StartNew(() =>
 				{
-					callback(QuerySortedSnapshots(sortParam, mode));
+					IList<QuoteSnapshot> result = null;
+					try
+					{
+						result = QuerySortedSnapshots(sortParam, mode);
+					}
+					catch (Exception e)
+					{
+						QuoteAdapterLogger.Logger.LogError(e.Message, "H5.SDK");
+					}
+					callback(result);
 				}, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
 				return null;
 			}
