@@ -147,17 +147,16 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 // Rank each item by the earliest position of searchCode in its code, name or
                 // pinyin. If none of them contains it, the rank is maxValue. Example: query "60",
                 // code "600000" gives 0; if only the name holds it at index 3, the rank is 3. A
-                // null Name or PinYinSpelling throws here, which skips ranking for all later
-                // items.
+                // null Name or PinYinSpelling counts as containing no match.
                 foreach (var item in pageProducts)
                 {
                     int prodCode_index = item.ProdCode.IndexOf(searchCode);
                     if (prodCode_index == -1) prodCode_index = maxValue;
 
-                    int pro_name_index = item.Name.IndexOf(searchCode);
+                    int pro_name_index = item.Name?.IndexOf(searchCode) ?? -1;
                     if (pro_name_index == -1) pro_name_index = maxValue;
 
-                    int pro_pro_pinyin = item.PinYinSpelling.IndexOf(searchCode);
+                    int pro_pro_pinyin = item.PinYinSpelling?.IndexOf(searchCode) ?? -1;
                     if (pro_pro_pinyin == -1) pro_pro_pinyin = maxValue;
                     int index = maxValue;
 
@@ -627,7 +626,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 return string.Empty;
             }
 
-            if (!responseMessage.IsExist(20030))
+            if (!responseMessage.IsExist(20030) || responseMessage.GetGroup(20030).RecordCount == 0)
             {
                 uint errorNo = responseMessage.ErrorNo;
                 string errorInfo = responseMessage.ErrorInfo;
@@ -640,8 +639,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 return string.Empty;
             }
 
-            // An existing but empty result group makes GetRecord(0) fail here. This case is not
-            // caught, unlike the missing-group case.
+            // The result group is known to hold at least one record here.
             string result = responseMessage.GetGroup(20030).GetRecord(0).GetItem(167).GetString(0);
 
             requestMessage.Dispose();
