@@ -636,7 +636,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             message.GetItem(QUABERIXQuoteBaseInfo.ID_ITEM_CODE).SetString(prodCode, 0);
             message.GetItem(QUABERIXQuoteBaseInfo.ID_ITEM_MARKET_CODE).SetString(mic, 0);
             message.GetItem(QUABERIXQuoteBaseInfo.ID_ITEM_RECENT_K_LINE_POSITION).SetInt32(Convert.ToUInt32(period), 0);
-            message.GetItem(QUABERIXQuoteBaseInfo.ID_ITEM_REC_COUNT_UINT16).SetDouble(count, 0);
+            message.GetItem(QUABERIXQuoteBaseInfo.ID_ITEM_REC_COUNT_UINT16).SetInt32((uint)count, 0);
             // -1 means the node token is left out.
             if (token != -1)
             {
