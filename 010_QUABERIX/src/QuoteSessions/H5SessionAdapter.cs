@@ -185,10 +185,10 @@ namespace QuoteSessions
                 {
                     // Set before the event fires so that handlers already see a count of 0.
                     consecutiveFailures = c;
-                    // OnStartEvent is not null-checked here, so a successful call after failures
-                    // needs a subscriber or it throws NullReferenceException. In the constructor
+                    // OnStartEvent is raised only when a handler is subscribed. In the constructor
                     // the count is still 0, so this branch cannot run there.
-                    OnStartEvent(this, new SessionExtra()
+                    if (OnStartEvent != null)
+                        OnStartEvent(this, new SessionExtra()
                     {
                         TimeOutReset = true
                     });
