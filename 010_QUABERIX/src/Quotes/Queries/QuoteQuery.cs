@@ -111,6 +111,12 @@ namespace Quotes.Queries
             maxCount = value;
         }
 
+        private static bool SeqEqual<T>(IEnumerable<T> a, IEnumerable<T> b)
+        {
+            if (a == null || b == null) return a == b;
+            return a.SequenceEqual(b);
+        }
+
         public override bool Equals(object obj)
         {
             if (!(obj is QuoteQuery)) return false;
@@ -121,9 +127,9 @@ namespace Quotes.Queries
                 this.GetOffset() == other.GetOffset() &&
                 this.GetPageSize() == other.GetPageSize() &&
                 this.GetPageIndex() == other.GetPageIndex() &&
-                this.ProdCode.SequenceEqual(other.ProdCode) &&
-                this.GetExchanges().SequenceEqual(other.GetExchanges()) &&
-                this.GetMarkets().SequenceEqual(other.GetMarkets()) &&
+                SeqEqual(this.ProdCode, other.ProdCode) &&
+                SeqEqual(this.GetExchanges(), other.GetExchanges()) &&
+                SeqEqual(this.GetMarkets(), other.GetMarkets()) &&
                 this.GetMaxCount() == other.GetMaxCount();           
         }
     }
