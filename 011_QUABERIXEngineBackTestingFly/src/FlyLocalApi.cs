@@ -304,14 +304,18 @@ namespace QUABERIX.Engine.BackTesting.Fly
                 // as null.
                 if (!string.IsNullOrEmpty(strategyId))
                 {
-                    PyObject strategyResult = pyDict[btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(1068)];
-                    PyDict p_strategy = strategyResult.ToDict();
+                    FlyStrategyInfo r = null;
                     // The single strategy is read from a nested entry of the reply and
                     // deserialized separately, because with a strategy ID the reply carries one
-                    // strategy object rather than a collection. If that entry is absent or not a
-                    // dict, the indexer or the conversion throws out of this method; it is not
-                    // turned into a parse error result.
-                    FlyStrategyInfo r = p_strategy.Deserialize(typeof(FlyStrategyInfo)) as FlyStrategyInfo;
+                    // strategy object rather than a collection. If that entry is absent, r stays
+                    // null; if it is not a dict, the conversion throws out of this method; it is
+                    // not turned into a parse error result.
+                    if (pyDict.HasKey(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(1068)))
+                    {
+                        PyObject strategyResult = pyDict[btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(1068)];
+                        PyDict p_strategy = strategyResult.ToDict();
+                        r = p_strategy.Deserialize(typeof(FlyStrategyInfo)) as FlyStrategyInfo;
+                    }
                     // ParseResult still runs on the whole reply so that ErrorNo and ErrorInfo come
                     // from the engine. It may also have filled Result, but that value is replaced
                     // on the next line.
@@ -782,19 +786,17 @@ namespace QUABERIX.Engine.BackTesting.Fly
             // The engine call runs on a thread-pool thread so that a long download does not block
             // the caller. The GIL is taken on that worker thread, because the caller's thread does
             // not hold it.
-            PyObject pyResult = await Task.Run(() =>
+            int _int_error = await Task.Run(() =>
             {
                 using (Py.GIL())
                 {
                     return pythonSdkApiObj.InvokeMethod(
                     btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(3838),
-                    new PyObject[] { market.ToPython(), frequency.ToPython(), startDate.ToPython(), endDate.ToPython() });
+                    new PyObject[] { market.ToPython(), frequency.ToPython(), startDate.ToPython(), endDate.ToPython() }).ToInt();
                 }
             });
 
-            // The result is converted after the GIL block has ended. This is the same object the
-            // engine returned, and a zero code means success.
-            int _int_error = pyResult.ToInt();
+            // The result is converted inside the GIL block, and a zero code means success.
             return _int_error == 0;
         }
         /// <summary>
@@ -808,16 +810,15 @@ namespace QUABERIX.Engine.BackTesting.Fly
         {
             // Deletion may take a while, so it runs off the caller's thread in the same way as the
             // download.
-            PyObject pyResult = await Task.Run(() =>
+            int _int_error = await Task.Run(() =>
             {
                 using (Py.GIL())
                 {
                     return pythonSdkApiObj.InvokeMethod(
-                    btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(3880), new PyObject[] { market.ToPython(), frequency.ToPython() });
+                    btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(3880), new PyObject[] { market.ToPython(), frequency.ToPython() }).ToInt();
                 }
             });
 
-            int _int_error = pyResult.ToInt();
             return _int_error == 0;
         }
 
