@@ -155,7 +155,7 @@ namespace QUABERIX.Engine.BackTesting.Fly
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Dispose()
 		{
-			this.pollTimer.Dispose();
+			this.pollTimer?.Dispose();
 		}
 		#endregion
 
