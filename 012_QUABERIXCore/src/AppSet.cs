@@ -56,9 +56,9 @@ namespace QUABERIX.Core
                 root.XmlResolver = null;
                 // Reads the running application's own config file again on every call.
                 root.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile); //xml的路径
-                // Every direct child of the root must be an element. A comment there throws
-                // InvalidCastException.
-                foreach (XmlElement xmlElemMenus in root.DocumentElement)
+                // Direct children of the root that are not elements, such as comments, are
+                // skipped by the name check.
+                foreach (XmlNode xmlElemMenus in root.DocumentElement)
                 {
                     if (xmlElemMenus.Name.Equals("appSettings"))//我们需要的是appSettings 主干
                     {
@@ -111,7 +111,7 @@ namespace QUABERIX.Core
                 var root = new XmlDocument();
                 root.XmlResolver = null;
                 root.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile); //xml的路径
-                foreach (XmlElement xmlElemMenus in root.DocumentElement)
+                foreach (XmlNode xmlElemMenus in root.DocumentElement)
                 {
                     if (xmlElemMenus.Name.Equals("appSettings"))//我们需要的是appSettings 主干
                     {
