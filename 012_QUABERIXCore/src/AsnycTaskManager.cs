@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace QUABERIX.Core
@@ -12,7 +13,9 @@ namespace QUABERIX.Core
         public static Task<T> Run(Func<T> before, Action<Task<T>> uiContinue)
         {
             Task<T> task = new Task<T>(before);
-            task.ContinueWith(uiContinue);
+            task.ContinueWith(uiContinue, SynchronizationContext.Current != null
+                ? TaskScheduler.FromCurrentSynchronizationContext()
+                : TaskScheduler.Current);
             task.Start();
             return task;
         }
