@@ -109,9 +109,12 @@ namespace QUABERIX.Core
         {
             string cached;
             // A cached null falls through to the file check instead of counting as present.
-            if (_configView.TryGetValue(key, out cached) && cached != null)
+            lock (_beaconLock)
             {
-                return true;
+                if (_configView.TryGetValue(key, out cached) && cached != null)
+                {
+                    return true;
+                }
             }
             return File.Exists(Path.Combine(_baseDirectionary, key + ".xml"));
         }
@@ -127,9 +130,12 @@ namespace QUABERIX.Core
             {
                 info = XmlFileSerializerHelper.Serialize<T>(value);
             }
-            // The cache is updated outside the lock that GetConfig holds.
-            _configView[key] = info;
-            SafeWrite(Path.Combine(_baseDirectionary, key + ".xml"), info);
+            // The cache is updated under the lock that GetConfig holds.
+            lock (_beaconLock)
+            {
+                _configView[key] = info;
+                SafeWrite(Path.Combine(_baseDirectionary, key + ".xml"), info);
+            }
         }
     }
 }
