@@ -44,7 +44,7 @@ namespace QUABERIX.Core
                     }
                     // A null scheduler makes StartNew fall back to the current scheduler of the
                     // sleeping pool task, which is normally the default pool.
-                    Task.Factory.StartNew(act, token, TaskCreationOptions.PreferFairness, scheduler);
+                    Task.Factory.StartNew(act, token, TaskCreationOptions.PreferFairness, scheduler ?? TaskScheduler.Current);
 
                 }
                 catch(TaskCanceledException)
@@ -84,7 +84,7 @@ namespace QUABERIX.Core
                                     queued.Invoke();
                                 }
                             };                          
-                            Task.Factory.StartNew(excuteChangeMarket, CancellationToken.None, TaskCreationOptions.PreferFairness, scheduler);  
+                            Task.Factory.StartNew(excuteChangeMarket, CancellationToken.None, TaskCreationOptions.PreferFairness, scheduler ?? TaskScheduler.Current);  
 
                         }
                     }
