@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Media;
 
 namespace QUABERIX.Core.LayoutManager
 {
@@ -18,7 +19,7 @@ namespace QUABERIX.Core.LayoutManager
         private bool isDown = false;
         private HitType _hit;
         /// <summary>
-        /// Classifies a canvas point against an element's Canvas.Left/Top box using a 5-pixel band
+        /// Classifies a canvas point against an element's box on the canvas using a 5-pixel band
         /// inside each edge. Non-UIElements and points outside the box give None.
         /// </summary>
         internal static HitType HitTest(ILayoutElement element, Point point)
@@ -28,6 +29,13 @@ namespace QUABERIX.Core.LayoutManager
                 return HitType.None;
             double left = Canvas.GetLeft(layoutElement);
             double top = Canvas.GetTop(layoutElement);
+            UIElement parent = VisualTreeHelper.GetParent(layoutElement) as UIElement;
+            if (parent != null && (double.IsNaN(left) || double.IsNaN(top)))
+            {
+                Point origin = layoutElement.TranslatePoint(new Point(0, 0), parent);
+                if (double.IsNaN(left)) left = origin.X;
+                if (double.IsNaN(top)) top = origin.Y;
+            }
             double right = left + layoutElement.RenderSize.Width;
             double bottom = top + layoutElement.RenderSize.Height;
             if (point.X < left) return HitType.None;
@@ -211,9 +219,10 @@ namespace QUABERIX.Core.LayoutManager
             // Clips the cursor to the canvas's screen rectangle inset by 2 pixels, so a dragged
             // title bar cannot be pulled outside the canvas.
             var p1 = LayoutPanel.PointToScreen(new Point(0, 0));
+            var p2 = LayoutPanel.PointToScreen(new Point(LayoutPanel.ActualWidth, LayoutPanel.ActualHeight));
             Win32Helper.LimitMouse((int)p1.X + 2, (int)p1.Y + 2,
-                   (int)LayoutPanel.ActualWidth + (int)p1.X - 2,
-                   (int)LayoutPanel.ActualHeight + (int)p1.Y - 2);
+                   (int)p2.X - 2,
+                   (int)p2.Y - 2);
         }
 
         /// <summary>
