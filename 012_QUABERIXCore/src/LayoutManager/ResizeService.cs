@@ -251,7 +251,11 @@ namespace QUABERIX.Core.LayoutManager
                 if (!obj.Equals(element))
                 {
                     Rect out1 = WPFHelper.GetRect(obj as UIElement);
-                    offset = Collision(ref runrect, rect, out1, true, hit);
+                    Point snap = Collision(ref runrect, rect, out1, true, hit);
+                    if (snap.X != 0 && (offset.X == 0 || Math.Abs(snap.X) < Math.Abs(offset.X)))
+                        offset.X = snap.X;
+                    if (snap.Y != 0 && (offset.Y == 0 || Math.Abs(snap.Y) < Math.Abs(offset.Y)))
+                        offset.Y = snap.Y;
                 }
 
             }
