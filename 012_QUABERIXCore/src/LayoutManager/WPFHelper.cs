@@ -204,8 +204,8 @@ namespace QUABERIX.Core.LayoutManager
       info.DirPath = element.DirPath;
       info.TypeFullName = element.TypeFullName;
       info.Title = element.Title;
-      info.TitleBarBackground = element.TitleBarBackground.ToString();
-      info.BorderBrush = element.BorderBrush.ToString();
+      info.TitleBarBackground = element.TitleBarBackground is SolidColorBrush ? element.TitleBarBackground.ToString() : null;
+      info.BorderBrush = element.BorderBrush is SolidColorBrush ? element.BorderBrush.ToString() : null;
 
       // Inside a LayoutPanel positions and sizes are stored as fractions, e.g. Left 300 on an
       // 1200-wide panel saves 0.25.
@@ -261,11 +261,11 @@ namespace QUABERIX.Core.LayoutManager
           Canvas.SetTop(element, item.Top * panel.ActualHeight);
         else
           Canvas.SetTop(element, item.Top);
-        if (item.Width > 0 && item.Width < 1)
+        if (item.Width > 0 && item.Width <= 1)
           element.Width = item.Width * panel.ActualWidth;
         else
           element.Width = item.Width;
-        if (item.Height > 0 && item.Height < 1)
+        if (item.Height > 0 && item.Height <= 1)
           element.Height = item.Height * panel.ActualHeight;
         else
           element.Height = item.Height;
