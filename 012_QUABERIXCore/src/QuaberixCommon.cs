@@ -183,7 +183,9 @@ namespace QUABERIX.Core
 
                 stream.Position = 0;
 
-                return formatter.Deserialize(stream) as System.Collections.Generic.List<T>;
+                var copy = formatter.Deserialize(stream);
+
+                return copy as System.Collections.Generic.List<T> ?? new System.Collections.Generic.List<T> { (T)copy };
             }
         }
 
