@@ -39,9 +39,9 @@ namespace QUABERIX.Core
                 doc.XmlResolver = null;
                 doc.Load(path);
                 var p = new XmlSerializer(typeof(QuaberixConfig));
-                // The document is re-encoded as UTF-8 from InnerXml before deserializing, so the
-                // file's own encoding declaration does not drive the serializer.
-                using (var m = new MemoryStream(Encoding.UTF8.GetBytes(doc.InnerXml)))
+                // The root element is re-encoded as UTF-8 from its OuterXml before deserializing, so
+                // the file's own encoding declaration does not drive the serializer.
+                using (var m = new MemoryStream(Encoding.UTF8.GetBytes(doc.DocumentElement.OuterXml)))
                 {
                     return p.Deserialize(m) as QuaberixConfig;
                 }
