@@ -207,9 +207,9 @@ namespace QUABERIX.Core
             {
                 try
                 {
-                    // A file path is loaded directly only when it both ends with \*.* and exists;
-                    // any other path is treated as a directory whose files are all loaded.
-                    if (path.EndsWith(@"\*.*") && File.Exists(path))
+                    // An existing file path is loaded directly; any other path is treated as a
+                    // directory whose files are all loaded.
+                    if (File.Exists(path))
                     {
                         Assembly.LoadFile(path);
                     }
@@ -400,8 +400,7 @@ namespace QUABERIX.Core
     }
 
     /// <summary>
-    /// OR logic: the first true bool gives Visible, and a Visibility value ends the scan with a
-    /// bool instead of a Visibility.
+    /// OR logic: the first true bool or Visible value gives Visible.
     /// </summary>
     public class MutilOrBoolToVisibilityConverter : MarkupExtension, IMultiValueConverter
     {
@@ -421,10 +420,11 @@ namespace QUABERIX.Core
                 }
                 else if (item.GetType() == typeof(Visibility))
                 {
-                    return (Visibility)item == System.Windows.Visibility.Visible;
+                    if ((Visibility)item == System.Windows.Visibility.Visible)
+                        return System.Windows.Visibility.Visible;
                 }
             }
-            // Collapsed when no bool was true and no Visibility was seen.
+            // Collapsed when no bool was true and no Visibility was Visible.
             return Visibility.Collapsed;
         }
 
