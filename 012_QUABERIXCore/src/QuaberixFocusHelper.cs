@@ -11,8 +11,8 @@ namespace QUABERIX.Core
     public static class QuaberixFocusHelper
     {
         /// <summary>
-        /// Elements are kept here strongly and their handlers are never removed, so each element is
-        /// hooked at most once.
+        /// Elements are kept here while loaded; their handlers are removed on Unloaded and restored on
+        /// Loaded, so each element is hooked at most once.
         /// </summary>
         private static Dictionary<UIElement, RoutedEventHandler> m_dic = new Dictionary<UIElement, RoutedEventHandler>();
 
@@ -53,7 +53,7 @@ namespace QUABERIX.Core
             RoutedEventHandler handler = (s, e) =>
             {
                 UIElement sz = s as UIElement;
-                if (e.RoutedEvent == UIElement.GotFocusEvent)
+                if (e.RoutedEvent == UIElement.GotFocusEvent && e.OriginalSource == sz)
                 {
                     // SetValue inside the handler re-enters the change callback; since the element
                     // is already registered, it only calls Focus again.
@@ -67,6 +67,36 @@ namespace QUABERIX.Core
             element.GotFocus += handler;
             element.LostFocus += handler;
             m_dic.Add(element, handler);
+            FrameworkElement fe = element as FrameworkElement;
+            if (fe != null)
+            {
+                fe.Unloaded += OnElementUnloaded;
+            }
+        }
+
+        private static void OnElementUnloaded(object sender, RoutedEventArgs e)
+        {
+            FrameworkElement fe = (FrameworkElement)sender;
+            RoutedEventHandler handler;
+            if (m_dic.TryGetValue(fe, out handler))
+            {
+                fe.GotFocus -= handler;
+                fe.LostFocus -= handler;
+                m_dic.Remove(fe);
+            }
+            fe.Unloaded -= OnElementUnloaded;
+            fe.Loaded -= OnElementLoaded;
+            fe.Loaded += OnElementLoaded;
+        }
+
+        private static void OnElementLoaded(object sender, RoutedEventArgs e)
+        {
+            FrameworkElement fe = (FrameworkElement)sender;
+            fe.Loaded -= OnElementLoaded;
+            if (!m_dic.ContainsKey(fe))
+            {
+                RegisterUiElement(fe);
+            }
         }
     }
 }
