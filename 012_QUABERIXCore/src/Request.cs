@@ -126,7 +126,7 @@ namespace QUABERIX.Core
 
             for (int i = 0; i < Parameters.Count; i++)
             {
-                parameters.Append(string.Format("{0}={1}&", Parameters.GetKey(i), Parameters.Get(i)));
+                parameters.Append(string.Format("{0}={1}&", Parameters.GetKey(i), WebUtility.UrlEncode(Parameters.Get(i))));
             }
 
             if (parameters.Length > 0)
