@@ -104,10 +104,11 @@ namespace QUABERIX.Core
             // offset, so a global font change keeps the quote board's relative offset.
             QuoteBoardFontSize = TextFontSize + quoteBoardOffset;
             QuoteBoardHeadFontSize = HeadFontSize + quoteBoardOffset;
-            // QuoteBoardRowHeight is not written here; it stays in the resources only after
-            // ChangeQuoteBoardFontSize adds it again.
+            // QuoteBoardRowHeight is recomputed from the stored offset and written with them.
+            QuoteBoardRowHeight = 24.0 + 24.0 * quoteBoardOffset / 12.0;
             fontSizeResources.Add("QuoteBoardFontSize", QuoteBoardFontSize);
             fontSizeResources.Add("QuoteBoardHeadFontSize", QuoteBoardHeadFontSize);
+            fontSizeResources.Add("QuoteBoardRowHeight", QuoteBoardRowHeight);
 
             // Adding the dictionary last in MergedDictionaries lets these values take precedence
             // over earlier merged dictionaries with the same keys.
