@@ -129,7 +129,7 @@ namespace QUABERIX.Core
 
                     using (var stream = httpWebRequest.GetRequestStream())
                     {
-                        stream.Write(bytes, 0, postData.Length);
+                        stream.Write(bytes, 0, bytes.Length);
                         stream.Flush();
                     }
                 }
