@@ -190,7 +190,7 @@ namespace QUABERIX.Engine.SpreadsFormula
 
         /// <summary>
         /// Loads both groups, their divisors and the stock list from the formula's settings. The
-        /// groups receive the settings' own unit instances, not copies.
+        /// groups receive copies of the settings' units, not the settings' own instances.
         /// </summary>
         public EngineSettingVM(SpreadsEngineSetting formula)
         {
@@ -200,11 +200,11 @@ namespace QUABERIX.Engine.SpreadsFormula
             //A组
             formula.FormulaArgs.GroupA.Units.ForEach(c =>
             {
-                GroupA.Add(c);
+                GroupA.Add(c.Clone());
             });
             formula.FormulaArgs.GroupB.Units.ForEach(c =>
             {
-                GroupB.Add(c);
+                GroupB.Add(c.Clone());
             });
 
             StockList.AddRange(formula.FormulaArgs.StockList.ToArray());
