@@ -71,10 +71,10 @@ namespace SpreadsSettingViewModels
         {
             StockList = new List<string>();
             parameterSetting = c;
-            // The collections hold the engine's own unit objects, so edits made through bindings
-            // change the engine's units directly even if the dialog is cancelled.
-            c.GetFormulaEngine().GroupA.Units.ForEach(s => AddNewGroupAUnit(s));
-            c.GetFormulaEngine().GroupB.Units.ForEach(s => AddNewGroupBUnit(s));
+            // The collections hold clones of the engine's units, so edits made through bindings
+            // reach the engine only when the settings are saved.
+            c.GetFormulaEngine().GroupA.Units.ForEach(s => AddNewGroupAUnit(s.Clone()));
+            c.GetFormulaEngine().GroupB.Units.ForEach(s => AddNewGroupBUnit(s.Clone()));
 
             // A snapshot of the engine's stock codes; later changes to the engine's list are not
             // reflected here.
