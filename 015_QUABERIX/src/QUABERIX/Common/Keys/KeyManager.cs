@@ -51,9 +51,8 @@ namespace QUABERIX.Common.Keys
             {
                 GlobalKey globalKey = _dicGlobalKey[element];
                 globalKey.UnRegisterKey(key, modifierKeys);
-                // Removing the element drops its whole GlobalKey along with any other bindings; a
-                // later registration builds a new one and subscribes to the key events again.
-                _dicGlobalKey.Remove(element);
+                // The element keeps its GlobalKey, so its other bindings stay in place and a later
+                // registration reuses the existing key event subscriptions.
             }
         }
         #endregion
@@ -72,14 +71,13 @@ namespace QUABERIX.Common.Keys
             if (_dicSystemHotKey.ContainsKey(mainWindow))
             {
                 SystemHotKey systemHotKey = _dicSystemHotKey[mainWindow];
-                // The commandParameter argument is not forwarded, so hotkey commands always
-                // receive null.
-                systemHotKey.RegisterHotKey(command, modifierKeys, key, null);
+                // The commandParameter argument is forwarded to the hotkey command.
+                systemHotKey.RegisterHotKey(command, modifierKeys, key, commandParameter);
             }
             else
             {
                 SystemHotKey systemHotKey = new SystemHotKey(mainWindow);
-                systemHotKey.RegisterHotKey(command, modifierKeys, key, null);
+                systemHotKey.RegisterHotKey(command, modifierKeys, key, commandParameter);
                 _dicSystemHotKey.Add(mainWindow, systemHotKey);
             }
         }
@@ -92,9 +90,8 @@ namespace QUABERIX.Common.Keys
             {
                 SystemHotKey systemHotKey = _dicSystemHotKey[mainWindow];
                 systemHotKey.UnRegisterHotKey(modifierKeys, key);
-                // Drops the window's SystemHotKey even if other hotkeys are still registered with
-                // Windows; a later registration then adds a second hook to the same window.
-                _dicSystemHotKey.Remove(mainWindow);
+                // The window keeps its SystemHotKey, so its remaining hotkeys and its single hook
+                // are reused by later registrations.
             }
         }
         #endregion
