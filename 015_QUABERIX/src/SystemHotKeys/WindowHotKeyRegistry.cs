@@ -151,6 +151,8 @@ namespace SystemHotKeys
         /// <param name="commandParameter">参数</param>
         internal void Register(RegisterKeyCommand command, ModifierKeys modifierKeys, System.Windows.Forms.Keys key, object commandParameter = null)
         {
+            // Earlier registrations of the same combination are released first so Windows accepts it again.
+            Unregister(modifierKeys,key);
             // The id is used up even if registration fails.
             int id = NextId();
             var result = RegisterHotKey(new WindowInteropHelper(_window).Handle, id, modifierKeys, (int)key);
