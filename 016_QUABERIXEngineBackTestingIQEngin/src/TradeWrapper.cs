@@ -116,6 +116,7 @@ namespace QUABERIX.Engine.BackTesting.IQEngine
                     }
                 }
             }
+            @event.Data = dict;
         }
 
         /// <summary>
