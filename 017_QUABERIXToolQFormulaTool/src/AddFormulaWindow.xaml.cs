@@ -304,6 +304,8 @@ namespace QUABERIX.Tool.QFormulaTool
             }
             // Matching is by name, so the first index item with CurrentFormula's name receives the
             // parameters.
+            if (null == CurrentFormula)
+                return;
             var currentFormula = _localIndex.Index.Items.Find(e => e.Name == CurrentFormula.Name);
             if (null == currentFormula)
                 return;
