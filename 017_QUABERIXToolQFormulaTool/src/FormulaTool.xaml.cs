@@ -125,7 +125,10 @@ namespace QUABERIX.Tool.QFormulaTool
                 // With no tab left the editor has no CurrentFormula, so the first system indicator
                 // is selected to open one.
                 if (this.TabControl.Items.Count == 0)
+                {
+                    this.FormulaIndexList.SelectedIndex = -1;
                     this.FormulaIndexList.SelectedIndex = 0;
+                }
 
                 var msg = new DeleteQFormulaMessage(indicatorName);
                 UcfContext.EventAggregator.Publish(msg);
@@ -556,9 +559,8 @@ namespace QUABERIX.Tool.QFormulaTool
             Param row = e.Row.DataContext as Param;
             if (null == row)
                 return;
-            // Runs before the binding commits, so the lookup uses the old name and the value is
-            // written to the model here.
-            Param p = CurrentFormula.Params.Where(q => q.Name == row.Name).FirstOrDefault();
+            // Runs before the binding commits, so the value is written to the model here.
+            Param p = CurrentFormula.Params.Where(q => q == row).FirstOrDefault();
             if (null == p)
                 return;
             if (e.Column.Header == null)
@@ -604,6 +606,8 @@ namespace QUABERIX.Tool.QFormulaTool
         private void FunctionItem_Selected(object e, SelectionChangedEventArgs o)
         {
             var selectedFunction = (e as HsListBox)?.SelectedItem as FormulaFunction;
+            if (selectedFunction == null)
+                return;
             SetDescribe(string.Format("函数描述：{0}\n用法：{1}\n举例：{2}\n", selectedFunction.Item.Description, selectedFunction.Item.Usage, selectedFunction.Item.Suchas));
         }
 
@@ -720,6 +724,7 @@ namespace QUABERIX.Tool.QFormulaTool
             // The last tab cannot be closed with its button.
             if (TabControl.Items.Count == 1)
                 return;
+            TabControl.SelectedItem = tabItem;
             CloseTab(tabItem, false);
         }
 
@@ -758,9 +763,9 @@ namespace QUABERIX.Tool.QFormulaTool
                     HsMessageBox.Show(this, "公式编译错误。对于本次改动\n请执行\"测试编译\"获取详细内容", "提示", MessageBoxButton.OK);
                     return false;
                 }
-                // After a successful save the tab stays open. The close loop in OnClosing depends
-                // on this: the tracked clone is no longer the same object as the reloaded index
-                // entry, so the next pass prompts again for the same tab.
+                // After a successful save the tracked edit is dropped and the tab closes.
+                CustomIndexRoot.Index.Items.Remove(updateItem);
+                TabControl.Items.Remove(tabItem);
                 return true;
             }
             if (res == MessageBoxResult.No)
@@ -921,10 +926,8 @@ namespace QUABERIX.Tool.QFormulaTool
                         return;
                     if (selectItem.Type == 0)
                     {
-                        // This index is taken over every Type 0 item, while the list may be bound
-                        // with the IsShow filter, so the position can differ when hidden items
-                        // exist.
-                        FormulaIndexList.SelectedIndex = curFromulaIndexRoot.Index.Items.Where(t => t.Type == 0).ToList().IndexOf(selectItem);
+                        // This index is taken over the items the list is actually bound to.
+                        FormulaIndexList.SelectedIndex = FormulaIndexList.Items.IndexOf(selectItem);
                         FormulaIndexList.ScrollIntoView(FormulaIndexList.SelectedItem);
                     }
                     else
