@@ -405,8 +405,10 @@ namespace QUABERIX.Tool.QFormulaTool
         private void FormulaDataChanged(bool clear = false)
         {
             // With clear set, the styles as first loaded are written. Otherwise the current grid
-            // rows are written.
+            // rows are written, followed by any stored "指标颜色" entry.
             var arm = clear ? this.curIndParams : this.GetIndParms();
+            if (!clear && this.curIndParams != null)
+                arm.AddRange(this.curIndParams.Where(x => x.Name == "指标颜色"));
             var configName = this.isKline ? this.formulaName : this.formulaName + "副图";
 
             var indicatorItem = new IndicatorItem()
