@@ -649,6 +649,11 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
                         System.Threading.Thread.Sleep(3000);
 
                     }
+                    catch (WebException ex)
+                    {
+                        err = -99;
+                        err_info = ex.ToString();
+                    }
                     catch
                     {
                        err = 0;
@@ -1153,7 +1158,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             for (int index = 0; index < InBytes.Length; ++index)
             {
                 byte inByte = InBytes[index];
-                str += $"{inByte:x}";
+                str += $"{inByte:x2}";
             }
             return str.Replace("-", "").ToLower();
         }
