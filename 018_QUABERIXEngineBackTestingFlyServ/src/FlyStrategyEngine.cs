@@ -199,7 +199,14 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
             {
                 if (!string.IsNullOrEmpty(backTestId))
                 {
-                    FlyStatic.Api.StopBacktest(backTestId);
+                    try
+                    {
+                        FlyStatic.Api.StopBacktest(backTestId);
+                    }
+                    catch
+                    {
+
+                    }
                 }
                 OnMessageEvent(new[] { new LogMessage(DateTime.Now, Constants.CMrSlSsrjHByr) });
                 StopTimer();
@@ -285,8 +292,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
                             isLogComplete = true;
                         }
                         // Details and logs are paged alternately until both report completion. A
-                        // log code other than 0 or 1, including a null response, leaves
-                        // isLogComplete false, and the loop retries the same offset.
+                        // log code other than 1, including a null response, ends the log paging.
                         while (!isDetailComplete || !isLogComplete)
                         {
                             if (!isDetailComplete)
@@ -334,7 +340,7 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
                                     // IsEnd cannot loop forever.
                                     isLogComplete = logResp.IsEnd || String.IsNullOrEmpty(logResp.Data);
                                 }
-                                else if (logResp?.Code == 0)
+                                else
                                 {
                                     isLogComplete = true;
                                 }
