@@ -28,7 +28,8 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
                 // caches nothing.
                 var strategyId = FlyStatic.Api.CreateStrategy(businessType);
                 stra = GetStrategy(strategyId);
-                _caches.Add(stra);
+                if (stra != null)
+                    _caches.Add(stra);
             }
             catch { }
 
