@@ -105,9 +105,9 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server
                 int indexHoldDays = Array.IndexOf(details.Columns, "hold_days");
                 int indexMonthReturn = Array.IndexOf(details.Columns, "月度对比");
                 int indexCodeReturn = Array.IndexOf(details.Columns, "个股对比");
-                // Every column prefixed "封装_" is a custom recorded value; Substring(2) strips the
-                // two-character prefix, so "封装_ma" becomes key "ma".
-                var records = details.Columns.Where(a => a.StartsWith("封装_")).Select(a=>a.Substring(2)).ToArray();
+                // Every column prefixed "封装_" is a custom recorded value; Substring(3) strips the
+                // three-character prefix, so "封装_ma" becomes key "ma".
+                var records = details.Columns.Where(a => a.StartsWith("封装_")).Select(a=>a.Substring(3)).ToArray();
                 var recordIndexes = records.Select(a => Array.IndexOf(details.Columns, "封装_" + a)).ToArray();
 
                 // One report per entry in Index; Data is assumed to have a matching row at each
