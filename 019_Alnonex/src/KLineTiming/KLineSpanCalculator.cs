@@ -20,7 +20,7 @@ namespace KLineTiming
             // instant.
             DateTime now = DateTime.Now;
 
-            string[] format = { "yyyyMMdd" };
+            string[] format = { "yyyyMMddHHmm" };
 
             if (!DateTime.TryParseExact(begTime.ToString().PadRight(12, '0'), format, CultureInfo.InvariantCulture, DateTimeStyles.None, out begDate))
             {
@@ -88,13 +88,13 @@ namespace KLineTiming
                         // Weeks are taken as 5 trading days and months as 20, so n1=12 gives
                         // ceil(2.4)=3 weekly bars.
                         count = (int)Math.Ceiling(n1 / 5.0);
-                        // The subtraction happens before dividing, so n2=30 and count=3 give
-                        // floor(27/5)=5.
-                        start = (int)Math.Floor((n2 - count) / 5.0);
+                        // The subtraction happens before dividing, so n2=30 and n1=12 give
+                        // floor(18/5)=3.
+                        start = (int)Math.Floor((n2 - n1) / 5.0);
                         break;
                     case KType.KTYPE_MONTH:
                         count = (int)Math.Ceiling(n1 / 20.0);
-                        start = (int)Math.Floor((n2 - count) / 20.0);
+                        start = (int)Math.Floor((n2 - n1) / 20.0);
                         break;
                     case KType.KTYPE_MAX:
                         count = n1;
@@ -133,14 +133,14 @@ namespace KLineTiming
             {
                 if (tradeSections != null)
                 {
-                    ts1 = WorkingDateHelper.GetDateTimeSpan(begDate, now, tradeSections, workingdate);
+                    ts1 = WorkingDateHelper.GetDateTimeSpan(begDate, endDate.AddDays(1), tradeSections, workingdate);
                     // ts2 is the trading time from the day after the end date up to now, which
                     // means the whole end day counts toward ts1.
                     ts2 = WorkingDateHelper.GetDateTimeSpan(endDate.AddDays(1), now, tradeSections, workingdate);
                 }
                 else
                 {
-                    ts1 = WorkingDateHelper.GetDateTimeSpan(begDate, now, amStart, amEnd, pmStart, pmEnd, workingdate);
+                    ts1 = WorkingDateHelper.GetDateTimeSpan(begDate, endDate.AddDays(1), amStart, amEnd, pmStart, pmEnd, workingdate);
                     ts2 = WorkingDateHelper.GetDateTimeSpan(endDate.AddDays(1), now, amStart, amEnd, pmStart, pmEnd, workingdate);
                 }
             }
@@ -208,7 +208,7 @@ namespace KLineTiming
         {
             DateTime now = DateTime.Now;
 
-            string[] format = { "yyyyMMdd" };
+            string[] format = { "yyyyMMddHHmm" };
 
             // This method counts only from the start date to now. There is no end date, so no
             // offset is produced.
