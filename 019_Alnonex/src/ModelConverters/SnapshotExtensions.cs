@@ -231,6 +231,7 @@ namespace ModelConverters
                 for (int i = 0; i < h3.Levels; i++)
                 {
                     bid = h3.GetBidInfoInt64(i);
+                    if (bid == null) continue;
                     bidOfferInfos.Add(new BidOfferInfo()
                     {
                         No = i,
@@ -249,6 +250,7 @@ namespace ModelConverters
                 for (int i = 0; i < h3.Levels; i++)
                 {
                     offer = h3.GetOfferInfoInt64(i);
+                    if (offer == null) continue;
                     offerInfos.Add(new BidOfferInfo()
                     {
                         No = i,
@@ -586,6 +588,7 @@ namespace ModelConverters
                 for (int i = 0; i < h3.Levels; i++)
                 {
                     bid = h3.GetBidInfoInt64(i);
+                    if (bid == null) continue;
                     bidOfferInfos.Add(new BidOfferInfo()
                     {
                         No = i,
@@ -604,6 +607,7 @@ namespace ModelConverters
                 for (int i = 0; i < h3.Levels; i++)
                 {
                     offer = h3.GetOfferInfoInt64(i);
+                    if (offer == null) continue;
                     offerInfos.Add(new BidOfferInfo()
                     {
                         No = i,
@@ -732,6 +736,7 @@ namespace ModelConverters
                 for (int i = 0; i < h3.Levels; i++)
                 {
                     bid = h3.GetBidInfoInt64(i);
+                    if (bid == null) continue;
                     bidOfferInfos.Add(new BidOfferInfo()
                     {
                         No = i,
@@ -750,6 +755,7 @@ namespace ModelConverters
                 for (int i = 0; i < h3.Levels; i++)
                 {
                     offer = h3.GetOfferInfoInt64(i);
+                    if (offer == null) continue;
                     offerInfos.Add(new BidOfferInfo()
                     {
                         No = i,
@@ -1052,6 +1058,7 @@ namespace ModelConverters
                 for (int i = 0; i < bidOffer.Levels; i++)
                 {
                     q = bidOffer.GetBidInfoInt64(i);
+                    if (q == null) continue;
                     // Depth entries convert shares to lots with the lot size, with no Hong Kong
                     // exception. BuySize and SellSize below stay in shares.
                     bidOfferInfos.Add(new BidOfferInfo()
@@ -1072,6 +1079,7 @@ namespace ModelConverters
                 for (int i = 0; i < bidOffer.Levels; i++)
                 {
                     levelInfo2 = bidOffer.GetOfferInfoInt64(i);
+                    if (levelInfo2 == null) continue;
                     offerInfos.Add(new BidOfferInfo()
                     {
                         No = i,
@@ -1180,6 +1188,7 @@ namespace ModelConverters
                     for (int i = 0; i < bidOffer.Levels; i++)
                     {
                         bidLevelInfo = bidOffer.GetBidInfoInt64(i);
+                        if (bidLevelInfo == null) continue;
                         // No level number is set here, unlike the other builders.
                         bidOfferInfos.Add(new BidOfferInfo()
                         {
@@ -1192,6 +1201,7 @@ namespace ModelConverters
                     for (int i = 0; i < bidOffer.Levels; i++)
                     {
                         offerLevelInfo = bidOffer.GetOfferInfoInt64(i);
+                        if (offerLevelInfo == null) continue;
                         offerInfos.Add(new BidOfferInfo()
                         {
                             Price = offerLevelInfo.Price,
