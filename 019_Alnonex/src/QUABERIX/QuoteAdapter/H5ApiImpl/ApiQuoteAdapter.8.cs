@@ -509,13 +509,12 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 foreach (var item in groups)
                 {
                     var marketId = item.Key;
-                    // The first group whose market is not initialised ends the whole method with
-                    // return, so any groups after it are not subscribed in this call. Groups
-                    // before it have already been sent.
+                    // A group whose market is not initialised is logged and skipped, and the
+                    // remaining groups are still subscribed in this call.
                     if (!MarketCatalog.MarketRegistry.IsCodeInStatus(marketId, MarketStatus.MKT_INITIALIZED))
                     {
                         QuoteAdapterLogger.Logger.LogInfo(FormatStrings.StringTable.GetString(5934) + marketId + FormatStrings.StringTable.GetString(5972), null);
-                        return;
+                        continue;
                     }
 
                     int htMarketId = MarketCatalog.MarketRegistry.GetInstrumentId(marketId);
