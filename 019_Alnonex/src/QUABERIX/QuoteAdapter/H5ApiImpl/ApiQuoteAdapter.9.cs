@@ -39,9 +39,8 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                     if (!MarketRegistry.IsCodeInStatus(marketCode, Alnonex.Framework.Communication.MarketStatus.MKT_INITIALIZED))
                     {
                         QuoteAdapterLogger.Logger.LogInfo(LngId.A008 + marketCode + LngId.A009);
-                        // This return leaves the whole task, not only this market, so every group
-                        // after the first uninitialized market is also left unsubscribed.
-                        return;
+                        // Only this market is skipped; the groups after it are still subscribed.
+                        continue;
                     }
                     int micIndex = MarketRegistry.GetMarketIndex(marketCode);
                     // A new array is built for each group because it is passed by ref, so the
