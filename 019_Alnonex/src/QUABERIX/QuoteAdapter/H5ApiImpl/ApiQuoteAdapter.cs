@@ -343,8 +343,16 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         /// <returns>标准国债静态数据快照。</returns>
         public override IList<BondQDBJSnapshot> GetBondQDBJSnapshots(IList<QuoteCode> productKeys, Action<IList<BondQDBJSnapshot>> callback = null)
         {
-            // A null productKeys throws at GroupBy. The callback argument is never invoked, and
-            // results are always returned synchronously.
+            // A null productKeys throws at GroupBy. With a callback, the query runs on a task and
+            // null is returned at once.
+            if (callback != null)
+            {
+                System.Threading.Tasks.Task.Factory.StartNew(() =>
+                {
+                    callback(GetBondQDBJSnapshots(productKeys, null));
+                });
+                return null;// 如果传入回调函数则不立刻返回数据
+            }
             var datas = new List<BondQDBJSnapshot>();
             // Codes are grouped by market so that each market takes one batch request. Markets
             // that are not initialized are skipped silently.
