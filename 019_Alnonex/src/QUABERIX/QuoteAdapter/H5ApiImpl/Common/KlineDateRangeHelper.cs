@@ -68,14 +68,14 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Common
 					return;
 				case KType.KTYPE_WEEK:
 					// Weeks and months are estimated as 5 and 20 trading days. For example, num=12
-					// and num2=30 give dataCount 3 and offset floor(27/5)=5. Rounding the count up
+					// and num2=30 give dataCount 3 and offset floor(18/5)=3. Rounding the count up
 					// and the offset down keeps the edge bars inside the request.
 					dataCount = (int)Math.Ceiling((double)num / 5.0);
-					offset = (int)Math.Floor((double)(num2 - dataCount) / 5.0);
+					offset = (int)Math.Floor((double)(num2 - num) / 5.0);
 					return;
 				case KType.KTYPE_MONTH:
 					dataCount = (int)Math.Ceiling((double)num / 20.0);
-					offset = (int)Math.Floor((double)(num2 - dataCount) / 20.0);
+					offset = (int)Math.Floor((double)(num2 - num) / 20.0);
 					return;
 				case KType.KTYPE_MAX:
 					dataCount = num;
@@ -112,16 +112,16 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Common
 				{
 					if (tradeSections != null)
 					{
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, now, tradeSections, nonTradingDays);
+						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), tradeSections, nonTradingDays);
 						// The offset is measured from the day after endDt, so a one-day range
 						// skips only the sessions after that day. Bars inside it count toward
-						// dataCount through the start-to-now span.
-						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.AddDays(1.0), now, tradeSections, nonTradingDays);
+						// dataCount through the span to the start of the next day.
+						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, tradeSections, nonTradingDays);
 					}
 					else
 					{
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
-						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.AddDays(1.0), now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
+						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
+						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
 					}
 				}
 				else if (startDt.Date < now.Date && endDt.Date == now.Date)
@@ -143,13 +143,13 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Common
 						// For a past multi-day range the count runs to the start of the day after
 						// endDt, so endDt's whole trading day is included whatever time of day it
 						// carries.
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.AddDays(1.0), tradeSections, nonTradingDays);
-						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.AddDays(1.0), now, tradeSections, nonTradingDays);
+						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), tradeSections, nonTradingDays);
+						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, tradeSections, nonTradingDays);
 					}
 					else
 					{
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.AddDays(1.0), amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
-						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.AddDays(1.0), now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
+						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
+						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
 					}
 				}
 				switch (period)
