@@ -308,8 +308,8 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Common
                         snapProd.TradeStatus = TradeStatus.Suspended;
                         break;
                     case 1://正常
-                        // For spot quotes, status 1 maps to OpenCallAuction, not Trading.
-                        snapProd.TradeStatus = TradeStatus.OpenCallAuction;
+                        // For spot quotes, status 1 maps to Trading.
+                        snapProd.TradeStatus = TradeStatus.Trading;
                         break;
                     case 3://闭市
                         snapProd.TradeStatus = TradeStatus.Closed;
