@@ -386,7 +386,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Common
             //获取起行起始日
             while(!IsWorkDay(startDate, nonTradingDays))
             {
-                startDate = startDate.AddDays(1);
+                startDate = startDate.AddDays(1).Date + time_start;
             }
 
             //当起始日时间小于上午交易开始时间
@@ -523,7 +523,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Common
                         extra = 2;
                     }
 
-                    if (dayOfWeek == 6 && left < 1 || dayOfWeek == 7 && left < 5 || dayOfWeek == 5 && left < 2 || dayOfWeek == 4 && left < 3 || dayOfWeek == 3 && left < 4 || dayOfWeek == 2 && left < 5 || dayOfWeek == 1 && left < 6)
+                    if (dayOfWeek == 6 && left == 1 || dayOfWeek == 7 && left >= 1 || dayOfWeek == 5 && left == 2 || dayOfWeek == 4 && left == 3 || dayOfWeek == 3 && left == 4 || dayOfWeek == 2 && left == 5 || dayOfWeek == 1 && left == 6)
                     {
                         extra = 1;
                     }
