@@ -51,6 +51,9 @@ namespace App.PythonHost {
             startInfo.CreateNoWindow = true;
             startInfo.WindowStyle = ProcessWindowStyle.Hidden;
             m_Process = Process.Start(startInfo);
+            // Standard error is drained in the background so the helper never blocks on it.
+            m_Process.ErrorDataReceived += (sender, e) => { };
+            m_Process.BeginErrorReadLine();
         }
 
         public ServiceResponse SendRequest(ServiceRequest input, CancellationToken token) {
