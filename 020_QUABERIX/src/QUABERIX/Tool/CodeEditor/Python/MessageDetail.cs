@@ -46,8 +46,8 @@ namespace QUABERIX.Tool.CodeEditor.Python
         /// </summary>
         private static void LoadDetails()
         {
-            // Only reached when FromDump has left the field null. On the first call the field is
-            // already set by the constructor.
+            // Never true: the constructor sets the field, and FromDump keeps the old table when the
+            // stream holds none.
             if (_details == null)
             {
                 _details = new Dictionary<string, string>();
@@ -343,7 +343,7 @@ namespace QUABERIX.Tool.CodeEditor.Python
                 // The field is replaced in one assignment only after parsing succeeds. Malformed
                 // JSON throws from the deserializer before the assignment, which leaves the old
                 // table in place.
-                _details = JsonConvert.DeserializeObject<Dictionary<string, string>>(reader.ReadToEnd());
+                _details = JsonConvert.DeserializeObject<Dictionary<string, string>>(reader.ReadToEnd()) ?? _details;
             }
         }
 
