@@ -47,9 +47,8 @@ namespace QUABERIX.Tool.CodeEditor.Python
                     if (item.Type == JTokenType.String)
                     {
                         // Lint messages arrive as Python-style dict text with single quotes;
-                        // swapping them for double quotes lets Json.NET parse them, so a message
-                        // containing an apostrophe fails to parse and is dropped.
-                        var json = item.Value<string>().Replace("'", "\"");
+                        // Json.NET accepts single- and double-quoted strings, so the text is parsed as is.
+                        var json = item.Value<string>();
                         DiagnoseResult error = null;
                         try
                         {
