@@ -78,6 +78,7 @@ namespace QUABERIX.Tool.CodeEditor.Python
         }
         public override void UnInitialize()
         {
+            cts?.Cancel();
             if (this.IsEnabled)
             {
                 // Highlighting is cleared before the owner reference is dropped, because
