@@ -60,9 +60,9 @@ namespace QUABERIX.Engine.BackTesting
         {
             using (var db = new LiteDatabase(ConnectionString))
             {
-                // Query.All with order 1 is ascending, so this returns the first document in index
+                // Query.All with order -1 is descending, so this returns the last document in index
                 // order; null or default when the collection is empty.
-                return db.GetCollection<T>().Find(Query.All(1), 0, 1).SingleOrDefault();
+                return db.GetCollection<T>().Find(Query.All(-1), 0, 1).SingleOrDefault();
             }
         }
 
@@ -70,8 +70,8 @@ namespace QUABERIX.Engine.BackTesting
         {
             using (var db = new LiteDatabase(ConnectionString))
             {
-                // Takes at most one match in stored order; default when nothing matches.
-                return db.GetCollection<T>().Find(predicate, 0, 1).SingleOrDefault();
+                // Takes the last match in stored order; default when nothing matches.
+                return db.GetCollection<T>().Find(predicate, 0, int.MaxValue).LastOrDefault();
             }
         }
 
