@@ -212,7 +212,7 @@ namespace QUABERIX.Engine.BackTesting.Lean
             {
                 // IsRunning follows the result handler, so a run whose results are still active
                 // stays marked as running.
-                IsRunning = _engine.AlgorithmHandlers.Results.IsActive;
+                IsRunning = algorithmHandlers.Results.IsActive;
 
                 //Delete the message from the job queue:
                 systemHandlers.JobQueue.AcknowledgeJob(job);
