@@ -135,24 +135,26 @@ namespace QUABERIX.Engine.BackTesting.Lean
         {
             // Reports tagged with another algorithm's ID are rejected.
             if (fill.AlgorithmID != _algorithm.AlgorithmId) return false;
-            // The entry is removed on the first report. Any later report for the same order,
-            // including further partial fills, returns false.
-            if (!_orderQueue.TryRemove(fill.orderID, out var order))
+            // The entry is removed once the order is filled, canceled or invalid. Any later report
+            // for the same order returns false.
+            if (!_orderQueue.TryGetValue(fill.orderID, out var queuedOrder))
             {
                 return false;
             }
+            var order = queuedOrder.Clone();
             switch (fill.Status)
             {
                 case global::QUABERIX.Common.Compute.OrderStatus.Canceled:
                 case global::QUABERIX.Common.Compute.OrderStatus.Invalid:
-                    // The event is built from the queued copy with a zero fee. Its stored status
-                    // is left unchanged.
+                    // The event is built from the queued copy with a zero fee. Its status is taken
+                    // from the report.
+                    _orderQueue.TryRemove(fill.orderID, out _);
+                    order.Status = fill.Status == global::QUABERIX.Common.Compute.OrderStatus.Canceled ? OrderStatus.Canceled : OrderStatus.Invalid;
                     OnOrderEvent(new OrderEvent(order, DateTime.Now, 0, ""));
                     break;
                 case global::QUABERIX.Common.Compute.OrderStatus.Filled:
                 case global::QUABERIX.Common.Compute.OrderStatus.PartiallyFilled:
-                    // A zero price or quantity is rejected, but the entry has already been removed
-                    // from the queue.
+                    // A zero price or quantity is rejected.
                     if (fill.FillPrice == 0 || fill.FillQuantity == 0) return false;
                     order.Price = fill.FillPrice;
                     // Replaced by the reported fill quantity, not added to it.
@@ -161,6 +163,7 @@ namespace QUABERIX.Engine.BackTesting.Lean
                     order.Status = (OrderStatus)fill.Status;
                     // The broker's message replaces the algorithm ID in Tag.
                     order.Tag = fill.message;
+                    if (fill.Status == global::QUABERIX.Common.Compute.OrderStatus.Filled) _orderQueue.TryRemove(fill.orderID, out _);
                     OnOrderEvent(new OrderEvent(order, fill.time, fill.fee, ""));
                     break;
                 default:
