@@ -108,9 +108,12 @@ namespace QUABERIX.Engine.BackTesting.Lean
                 switch (resolution)
                 {
                     case Resolution.Tick:
+                        isFinished = false;
                         break;
                     case Resolution.Second:
+                        isFinished = false;
                         resultList = Second10List(symbol, market, start, end);
+                        if (resultList != null) addToQueue(resultList, ref start);
                         break;
                     case Resolution.Minute:
                         resultList = MinuteList(symbol, market, start, end);
@@ -122,14 +125,16 @@ namespace QUABERIX.Engine.BackTesting.Lean
                         resultList = DailyList(symbol, market, start, end);
                         break;
                     default:
+                        isFinished = false;
                         break;
                 }
             }
             catch (Exception ex)
             {
-                // Errors are only written to the console, and Read still goes on polling the
-                // queue.
+                // Errors are written to the console and clear the flag, so Read ends once the
+                // queue is empty.
                 Console.WriteLine(ex.ToString());
+                isFinished = false;
             }
         }
 
@@ -180,13 +185,13 @@ namespace QUABERIX.Engine.BackTesting.Lean
             var strs = source.Split('.');
             if (strs.Length != 2) return null;
 
-            return QuaberixContext.QuoteAdapter.GetKLineByRange(strs[0], strs[1], start.ToLongDateTime() / 100, start.ToLongDateTime() / 100, KLinePeriod._10S);
+            return QuaberixContext.QuoteAdapter.GetKLineByRange(strs[0], strs[1], start.ToLongDateTime() / 100, end.ToLongDateTime() / 100, KLinePeriod._10S);
         }
 
         private IList<KLineInfo> MinuteList(string source, string market, DateTime start, DateTime end)
         {
             var strs = source.Split('.');
-            if (strs.Length != 2) return null;
+            if (strs.Length != 2) { isFinished = false; return null; }
             // Begins 7 days before start. Each pass moves to the next calendar day after the last
             // bar received and fetches one day of 1-minute bars. The loop stops once nextStart
             // reaches one day before end.
@@ -214,7 +219,7 @@ namespace QUABERIX.Engine.BackTesting.Lean
         private IList<KLineInfo> DailyList(string source, string market, DateTime start, DateTime end)
         {
             var strs = source.Split('.');
-            if (strs.Length != 2) return null;
+            if (strs.Length != 2) { isFinished = false; return null; }
             // Begins 100 days before start and fetches up to 2000 bars per call. An empty reply
             // steps forward one day so the loop can still reach end.
             var nextStart = start.AddDays(-100);
@@ -242,7 +247,7 @@ namespace QUABERIX.Engine.BackTesting.Lean
             // Anything after the first space in the source is dropped before the symbol is split.
             source = source.Split(' ')[0];
             var strs = source.Split('.');
-            if (strs.Length != 2) return null;
+            if (strs.Length != 2) { isFinished = false; return null; }
             var nextStart = start.AddDays(-100);
             var task = new System.Threading.Tasks.Task(() =>
             {
