@@ -73,7 +73,7 @@ namespace QUABERIX.Engine.BackTesting
                 {
                     // Numbers follow file order from 0. A repeated date makes Add throw
                     // ArgumentException.
-                    tradingDays.Add(System.Convert.ToDateTime(jv.ToString() + " 19:00:00"), index);
+                    tradingDays.Add(System.Convert.ToDateTime(jv.ToString()), index);
                     index++;
                 }
             }
@@ -159,6 +159,7 @@ namespace QUABERIX.Engine.BackTesting
                 // Sections are cached per market suffix, the part after the dot, so all symbols of
                 // one market share them. A null result is not cached and is asked for again next
                 // time.
+                lock (tradeSectionCache)
                 if (!tradeSectionCache.ContainsKey(capitalType))
                 {
                     System.Collections.Generic.IList<QUABERIX.Common.Models.TradeSection> lsTradeSections = quoteAdapter.GetSnapshot(symbol.Split('.')[0], capitalType).MarketInfo.TradeSections;
@@ -260,6 +261,7 @@ namespace QUABERIX.Engine.BackTesting
                 if (dayBars[symbol].Count > 0)
                 {
                     lastDate = dayBars[symbol].Last().Key;
+                    minDate = lastDate;
                 }
 
                 var sortedList = dayBars[symbol];
@@ -341,7 +343,7 @@ namespace QUABERIX.Engine.BackTesting
                                 }
                             }
 
-                            if (todayPos - firstPos + 1 < dayBars[symbol].Count)
+                            if (todayPos - firstPos > dayBars[symbol].Count)
                             {
                                 lsNotDownloadData = tradingDays.Keys.Skip(firstPos).Take(todayPos - firstPos).ToList();
                                 foreach (var key in dayBars[symbol].Keys)
@@ -367,8 +369,8 @@ namespace QUABERIX.Engine.BackTesting
 
                 if (minDate != DateTime.MaxValue)
                 {
-                    // minDate is the last day read from the file. Only bars after it are passed
-                    // on, because the day file is opened for append.
+                    // minDate is the last day already cached before this download. Only bars after
+                    // it are passed on, because the day file is opened for append.
                     int count = dayBars[symbol].IndexOfKey(minDate) + 1;
                     if (count < dayBars[symbol].Count)
                     {
@@ -435,9 +437,9 @@ namespace QUABERIX.Engine.BackTesting
                     }
                     else
                     {
-                        // The batch starts after the month's last day at midnight, e.g. 31 March
-                        // 00:00, so nothing more for this month can follow.
-                        if (ilLKLineInfo.First().DateTime > new DateTime(myDate.Year, myDate.Month, 1).AddMonths(1).AddDays(-1))
+                        // The batch starts after the next month's first day at midnight, e.g.
+                        // 1 April 00:00, so nothing more for this month can follow.
+                        if (ilLKLineInfo.First().DateTime > new DateTime(myDate.Year, myDate.Month, 1).AddMonths(1))
                         {
                             break;
                         }
@@ -449,6 +451,7 @@ namespace QUABERIX.Engine.BackTesting
                         // The batch is walked newest first. Adding stops at the first bar already
                         // cached, so only bars newer than the cache are added.
                         ilLKLineInfo = Enumerable.Reverse(ilLKLineInfo.ToList()).ToList();
+                        int countBefore = sortedList.Count;
 
                         foreach (var value4 in ilLKLineInfo)
                         {
@@ -468,6 +471,10 @@ namespace QUABERIX.Engine.BackTesting
                                     sortedList.Add(value4.DateTime, new Bar(value4));
                                 }
                             }
+                        }
+                        if (sortedList.Count == countBefore)
+                        {
+                            break;
                         }
                         lastDate = sortedList.Last().Key;
                     }
@@ -614,6 +621,7 @@ namespace QUABERIX.Engine.BackTesting
                 s = s.Substring(0, symbol.Length - 6);
             }
             GetTradeMinute(s);
+            lock (firstTradeDates)
             if (!firstTradeDates.ContainsKey(s))
             {
                 string[] ss = s.Split('.');
@@ -632,15 +640,18 @@ namespace QUABERIX.Engine.BackTesting
                 }
             }
 
-            if (lastCodes.Contains(symbol))
+            lock (lastCodes)
             {
-                lastCodes.Remove(symbol);
-            }
-            lastCodes.Insert(0, symbol);
-            // Keeps at most lastCodesMaxCount entries, newest first, dropping the oldest.
-            while (lastCodes.Count > lastCodesMaxCount)
-            {
-                lastCodes.RemoveAt(lastCodes.Count - 1);
+                if (lastCodes.Contains(symbol))
+                {
+                    lastCodes.Remove(symbol);
+                }
+                lastCodes.Insert(0, symbol);
+                // Keeps at most lastCodesMaxCount entries, newest first, dropping the oldest.
+                while (lastCodes.Count > lastCodesMaxCount)
+                {
+                    lastCodes.RemoveAt(lastCodes.Count - 1);
+                }
             }
         }
 
@@ -692,33 +703,37 @@ namespace QUABERIX.Engine.BackTesting
                         }
                     }
                 }
-                if (minuteBars.Keys.Contains(code))
+                var minuteKey = code + (nowTime.Year * 100 + nowTime.Month);
+                if (minuteBars.Keys.Contains(minuteKey))
                 {
-                    Bar currentBar;
-                    if (minuteBars[code].ContainsKey(nowTime))
+                    lock (minuteBars[minuteKey])
                     {
-                        currentBar = minuteBars[code][nowTime];
+                        Bar currentBar;
+                        if (minuteBars[minuteKey].ContainsKey(nowTime))
+                        {
+                            currentBar = minuteBars[minuteKey][nowTime];
+                        }
+                        else
+                        {
+                            currentBar = new Bar();
+                            minuteBars[minuteKey].Add(nowTime, currentBar);
+                        }
+                        if (price > currentBar.high)
+                        {
+                            currentBar.high = Convert.ToDouble(price);
+                        }
+                        // A low or open of 0 is treated as not yet set, so the first price fills it.
+                        if (price < currentBar.low || currentBar.low == 0)
+                        {
+                            currentBar.low = Convert.ToDouble(price);
+                        }
+                        if (currentBar.open == 0)
+                        {
+                            currentBar.open = Convert.ToDouble(price);
+                        }
+                        currentBar.close = Convert.ToDouble(price);
+                        currentBar.volume = currentBar.volume + Convert.ToDouble(volume * 100);
                     }
-                    else
-                    {
-                        currentBar = new Bar();
-                        minuteBars[code].Add(nowTime, currentBar);
-                    }
-                    if (price > currentBar.high)
-                    {
-                        currentBar.high = Convert.ToDouble(price);
-                    }
-                    // A low or open of 0 is treated as not yet set, so the first price fills it.
-                    if (price < currentBar.low || currentBar.low == 0)
-                    {
-                        currentBar.low = Convert.ToDouble(price);
-                    }
-                    if (currentBar.open == 0)
-                    {
-                        currentBar.open = Convert.ToDouble(price);
-                    }
-                    currentBar.close = Convert.ToDouble(price);
-                    currentBar.volume = currentBar.volume + Convert.ToDouble(volume * 100);
                 }
             }
         }
