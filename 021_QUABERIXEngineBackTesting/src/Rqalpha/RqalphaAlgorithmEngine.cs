@@ -70,7 +70,11 @@ namespace QUABERIX.Engine.BackTesting.Rqalpha
                 {
                     Context.Run(_algorithm);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    Log.Error(ex);
+                    Context.MessageWrapper.SendMessage(new ErrorMessage(DateTime.Now, $"策略执行异常 : {ex.Message}", ex.StackTrace));
+                }
                 var endTime = DateTime.Now;
                 Context.MessageWrapper.SendMessage(new ProgressMessage(DateTime.Now, 100));
                 Context.MessageWrapper.SendMessage(new LogMessage(DateTime.Now, $"策略执行结束, 结束时间 : {endTime.ToString("yyyy-MM-dd HH:mm:ss")}, 耗时 : {(endTime - _startTime).TotalSeconds}秒"));
