@@ -99,10 +99,13 @@ namespace QUABERIX.Engine.BackTesting
                 }
                 else
                 {
-                    // An earlier entry may have matched while its engine failed to load. Then this
-                    // indexer throws, and the exception is not caught.
-                    var engine = CachedStrategyEngines[cachedEngineInfo];
-                    CachedStrategyEngines.Add(engineInfo.Name, engine);
+                    // An earlier entry may have matched while its engine failed to load. Then no
+                    // engine is cached for this name either.
+                    BaseStrategyEngine engine;
+                    if (CachedStrategyEngines.TryGetValue(cachedEngineInfo, out engine))
+                    {
+                        CachedStrategyEngines.Add(engineInfo.Name, engine);
+                    }
                 }
             }
 
