@@ -87,8 +87,7 @@ namespace QUABERIX.Component.Quote
 		}
 
 		/// <summary>
-		/// Opens in URL mode. The mode flag and the open-page list are static, so constructing any
-		/// window resets them for every open AnnouncementWnd.
+		/// Opens in URL mode. The mode flag and the open-page list belong to this window only.
 		/// </summary>
 		public AnnouncementWnd(string url)
 		{
@@ -131,32 +130,32 @@ namespace QUABERIX.Component.Quote
 			}
 			var content = item.Content as HSUCF.WPF.WebBrowser.HsWebBrowser;
 
-            if (isUrl)
+            if (wnd.isUrl)
             {
-                var removeItem = istUrl.Find(u => u.Equals(content.StartUrl));
+                var removeItem = wnd.istUrl.Find(u => u.Equals(content.StartUrl));
                 if (removeItem != null)
                 {
-                    istUrl.Remove(removeItem);
+                    wnd.istUrl.Remove(removeItem);
                 }
             }
             else
             {
-                var removeItem = istUrl.Find(u => u.Equals((item.Header)));
+                var removeItem = wnd.istUrl.Find(u => u.Equals((item.Header)));
                 if (removeItem != null)
                 {
-                    istUrl.Remove(removeItem);
+                    wnd.istUrl.Remove(removeItem);
                 }
             }
             
 		}
 
         //读取已经打开的页面Url
-        private static bool isUrl = true;
+        private bool isUrl = true;
         /// <summary>
         /// Keys of the open tabs, kept in the order the tabs were added, so an index found here is
         /// used as the tab index.
         /// </summary>
-        private static List<string> istUrl;
+        private List<string> istUrl = new List<string>();
 		/// <summary>
 		/// Opening runs on a worker thread; OpenPage and OpenContent marshal the UI work back onto
 		/// the dispatcher.
