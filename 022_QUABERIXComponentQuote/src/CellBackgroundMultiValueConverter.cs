@@ -1,4 +1,5 @@
 using System;
+using System.Windows;
 using System.Windows.Data;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -24,10 +25,10 @@ namespace QUABERIX.Component.Quote
                 return new SolidColorBrush(Colors.Transparent);
 
             double d;
-            // DisplayIndex indexes the row's ItemArray, so this holds only while column display
-            // order matches the DataTable column order; reordering columns reads another cell's
-            // value. A null item throws on ToString.
-            if (double.TryParse(rowView.Row.ItemArray[cell.Column.DisplayIndex].ToString(), out d))
+            // The column's position in the grid's Columns collection indexes the row's ItemArray, so
+            // this holds only while that order matches the DataTable column order. A null item throws
+            // on ToString.
+            if (double.TryParse(rowView.Row.ItemArray[GetColumnIndex(cell)].ToString(), out d))
             {
                 SolidColorBrush scb;
                 var absd = Math.Abs(d);
@@ -65,6 +66,15 @@ namespace QUABERIX.Component.Quote
         public object[] ConvertBack(object value, System.Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
         {
             return null;
+        }
+
+        internal static int GetColumnIndex(DataGridCell cell)
+        {
+            DependencyObject parent = cell;
+            while (parent != null && !(parent is DataGrid))
+                parent = VisualTreeHelper.GetParent(parent);
+            var grid = parent as DataGrid;
+            return grid != null ? grid.Columns.IndexOf(cell.Column) : cell.Column.DisplayIndex;
         }
     }
 }
