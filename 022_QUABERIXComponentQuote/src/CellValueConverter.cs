@@ -1,5 +1,7 @@
 using System;
+using System.Windows;
 using System.Windows.Data;
+using System.Windows.Media;
 using System.Windows.Controls;
 using QUABERIX.Core;
 using QUABERIX.Common.Controls;
@@ -21,9 +23,18 @@ namespace QUABERIX.Component.Quote
             if (rowView == null)
                 return null;
 
-            // Same DisplayIndex-to-ItemArray mapping as the background converter; a null item
+            // Maps the column's position in the grid's Columns collection to ItemArray; a null item
             // throws.
-            return rowView.Row.ItemArray[cell.Column.DisplayIndex].ToString();
+            DataGrid grid = FindOwnerGrid(cell);
+            int index = grid != null ? grid.Columns.IndexOf(cell.Column) : cell.Column.DisplayIndex;
+            return rowView.Row.ItemArray[index].ToString();
+        }
+
+        private static DataGrid FindOwnerGrid(DependencyObject element)
+        {
+            while (element != null && !(element is DataGrid))
+                element = VisualTreeHelper.GetParent(element);
+            return element as DataGrid;
         }
 
         public object[] ConvertBack(object value, System.Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
