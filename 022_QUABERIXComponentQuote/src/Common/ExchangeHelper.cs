@@ -213,8 +213,9 @@ namespace QUABERIX.Component.Quote.Common
                 foreach (var e in kLines)
                 {
                     e.PreClosePrice = e.PreClosePrice != 0 ? 1 / e.PreClosePrice : e.PreClosePrice;
-                    e.HighPrice = e.HighPrice != 0 ? 1 / e.HighPrice : e.HighPrice;
-                    e.LowPrice = e.LowPrice != 0 ? 1 / e.LowPrice : e.LowPrice;
+                    var high = e.HighPrice;
+                    e.HighPrice = e.LowPrice != 0 ? 1 / e.LowPrice : e.LowPrice;
+                    e.LowPrice = high != 0 ? 1 / high : high;
                     e.OpenPrice = e.OpenPrice != 0 ? 1 / e.OpenPrice : e.OpenPrice;
                     e.ClosePrice = e.ClosePrice != 0 ? 1 / e.ClosePrice : e.ClosePrice;
                     e.SettlePrice = e.SettlePrice != 0 ? 1 / e.SettlePrice : e.SettlePrice;
