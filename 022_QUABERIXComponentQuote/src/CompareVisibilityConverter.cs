@@ -25,13 +25,13 @@ namespace QUABERIX.Component.Quote
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             Visibility visibility = Visibility.Collapsed;
-            // The parameter must be "threshold:Greater|Equal|Lesser"; a null parameter or null
-            // value throws.
+            // The parameter must be "threshold:Greater|Equal|Lesser"; a null parameter throws,
+            // a null value leaves the target Collapsed.
             string[] param = parameter.ToString().Split(':');
             double otherValue, currValue;
             // A parameter without a colon, or a non-numeric threshold or value, leaves the target
             // Collapsed.
-            if (param.Length > 1 && double.TryParse(param[0], out otherValue) && double.TryParse(value.ToString(), out currValue))
+            if (param.Length > 1 && value != null && double.TryParse(param[0], out otherValue) && double.TryParse(value.ToString(), out currValue))
             {
                 string compareType = param[1];
                 // Compare names are case-sensitive; an unknown name stays Collapsed.
