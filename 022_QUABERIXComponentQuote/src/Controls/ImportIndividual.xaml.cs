@@ -66,8 +66,8 @@ namespace QUABERIX.Component.Quote.Controls
                 }
                 foreach (DataRow dr in dt.Rows)
                 {
-                    // Column 0 and column 1 are read on every row, so the sheet's header must
-                    // produce at least two columns.
+                    // Column 0 is read on every row, and column 1 only when the sheet's header
+                    // produces a second column.
                     var code = dr[0].ToString();
                     if (!string.IsNullOrWhiteSpace(code))
                     {
@@ -104,7 +104,7 @@ namespace QUABERIX.Component.Quote.Controls
                             failCodes.Add(code);
                         }
                     }
-                    var code1 = dr[1].ToString();
+                    var code1 = dt.Columns.Count > 1 ? dr[1].ToString() : string.Empty;
                     if (!string.IsNullOrWhiteSpace(code1))
                     {
                         // Column 1 takes only the SH6 and SZ3 prefixes, so a code that passes in
@@ -253,8 +253,8 @@ namespace QUABERIX.Component.Quote.Controls
             int startRow = 0;
             try
             {
-                // The stream is held in a field and is only closed by Dispose. Each read or write
-                // replaces the previous stream.
+                // The stream is held in a field and is closed once the read finishes. Each read or
+                // write replaces the previous stream.
                 fs = new FileStream(strExcelPath, FileMode.Open, FileAccess.Read);
                 // A workbook is built only for names containing ".xls". HSSF reads the binary
                 // Excel format.
@@ -333,6 +333,11 @@ namespace QUABERIX.Component.Quote.Controls
             {
 
                 return null;
+            }
+            finally
+            {
+                if (fs != null)
+                    fs.Close();
             }
         }
 
