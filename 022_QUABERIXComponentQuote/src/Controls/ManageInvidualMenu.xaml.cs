@@ -74,7 +74,7 @@ namespace QUABERIX.Component.Quote.Controls
             }
             // FindResource throws when neither key resolves, unlike the TryFindResource lookups
             // above, so the fallback key must exist in scope.
-            Style buttonStyle_ = FindResource("NormalIIHsButtonStyle") as System.Windows.Style;
+            Style buttonStyle_ = TryFindResource("NormalIIHsButtonStyle") as System.Windows.Style;
             if (buttonStyle_ != null)
             {
                 this.ButtonStyle = buttonStyle_;
