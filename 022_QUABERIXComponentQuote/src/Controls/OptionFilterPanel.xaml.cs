@@ -118,9 +118,10 @@ namespace QUABERIX.Component.Quote.Controls
                 {
                     // When SP is checked, every passed market except "GG" is added, not only
                     // SP/SW/SU. This compare is case-sensitive while the constructor's checks use
-                    // ToUpper, so a lowercase "gg" lands here too. A null MarketCodes list throws
-                    // here, because the constructor enables SP when the list is null.
-                    filter.MarketCodes.AddRange(this.MarketCodes.Where(m => m != "GG"));
+                    // ToUpper, so a lowercase "gg" lands here too. A null MarketCodes list adds
+                    // nothing here, though the constructor enables SP when the list is null.
+                    if (this.MarketCodes != null)
+                        filter.MarketCodes.AddRange(this.MarketCodes.Where(m => m != "GG"));
                 }
             }
 
