@@ -120,9 +120,11 @@ namespace QUABERIX.Component.Quote.Controls
                     RFVValues = new List<RFVValue>() { RFVValue.RealValue, RFVValue.FlatValue, RFVValue.VirtualValue },
                     UnderlyingQuoteModels = new List<QuoteCode>() { quoteCode },                  
                 };
-                // Only calls are requested in the filter. The result is sorted by strike so that
+                // Calls are requested first, then puts with the same filter. The result is sorted by strike so that
                 // rows and the distinct strike list stay ascending.
                 OptionSnapshots = QuaberixContext.QuoteAdapter.GetProductList(optionFilterParam).ToList();
+                optionFilterParam.CallPut = QuoteConst.CALLPUT_PUT;
+                OptionSnapshots.AddRange(QuaberixContext.QuoteAdapter.GetProductList(optionFilterParam));
                 OptionSnapshots = OptionSnapshots.OrderBy(a => a.ExercisePrice).ToList();
 
                 // The expiry list is filled on the UI thread, because the grid headers read it.
@@ -698,9 +700,8 @@ namespace QUABERIX.Component.Quote.Controls
             // The header text has the ExpireDateItem.Text form ("yyyy-M"), so matching it finds
             // the expiry date of the clicked column.
             var e1 = ExpireDateSource.Where(a => a.Text == header).ToList();
-            // A click in the left half of the window counts as a call and the right half as a put.
-            // The 20 is taken off the window width before halving.
-            if (point.X < (this.Width - 20) / 2)
+            // A click in a column before the strike column counts as a call, after it as a put.
+            if (dataGrid.Columns.IndexOf(cell.Column) < ExpireDateSource.Count)
             {
                 var quotes = OptionSnapshots.Where(a => a.CallPut == QuoteConst.CALLPUT_CALL && a.ExpireDate == e1[0].ExpireDate && a.ExercisePrice == decimal.Parse(p));
                 if (0 < quotes.Count())
@@ -738,6 +739,8 @@ namespace QUABERIX.Component.Quote.Controls
             if (!isClosed)
             {
                 isClosed = true;
+                QuaberixContext.QuoteAdapter.OnPublished -= OptionDataSnapshotUpdated;
+                QuaberixContext.QuoteAdapter.OnOptionIndexPublished -= UpdateOptionModelAllField;
                 QuoteTimer?.Dispose();
                 QuoteTimer = null;
             }
@@ -748,6 +751,8 @@ namespace QUABERIX.Component.Quote.Controls
             if (!isClosed)
             {
                 isClosed = true;
+                QuaberixContext.QuoteAdapter.OnPublished -= OptionDataSnapshotUpdated;
+                QuaberixContext.QuoteAdapter.OnOptionIndexPublished -= UpdateOptionModelAllField;
                 QuoteTimer?.Dispose();
                 QuoteTimer = null;
             }
