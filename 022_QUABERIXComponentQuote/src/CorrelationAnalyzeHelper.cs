@@ -73,13 +73,19 @@ namespace QUABERIX.Component.Quote
                     //防止获取kline只有singlecode的时候得到的第一条数据日期与原有日期重复导致死循环
                     if (kLineDatas.Count == 1 && kLineInfos.Count() > 0 && kLineDatas[0].Date == kLineInfos.FirstOrDefault().Date)
                         break;
-                    kLineInfos = kLineDatas.Concat(kLineInfos);
+                    // 请求止于已持有最早K线的当日，需剔除与已持有数据重叠的K线
+                    var newDatas = kLineInfos.Any()
+                        ? kLineDatas.Where(k => k.DateTime < kLineInfos.First().DateTime).ToList()
+                        : kLineDatas.ToList();
+                    if (newDatas.Count == 0)
+                        break;
+                    kLineInfos = newDatas.Concat(kLineInfos);
                     //返回数量不足单次上限说明已取完
                     if ((AnalyzeHelper.MaxKlineCountFromSDK - kLineDatas.Count) > 1)
                         break;
-                    // Next request ends the day before the earliest bar held, so batches do not
-                    // overlap.
-                    endDt = kLineInfos.FirstOrDefault().DateTime.AddDays(-1).ToDate();
+                    // Next request ends on the day of the earliest bar held, so earlier bars of that
+                    // day are fetched too; overlapping bars are dropped above.
+                    endDt = kLineInfos.FirstOrDefault().DateTime.ToDate();
                 }
                 catch (Exception e)
                 {
