@@ -333,7 +333,7 @@ namespace QUABERIX.Component.Quote
                 p = _currentIndex;
 
             // Wraps before the start, so previous from the first item returns the last.
-            if (p == 0)
+            if (p <= 0)
                 p = _current.Count;
 
             _currentIndex = p == 0 ? 0 : p - 1;
