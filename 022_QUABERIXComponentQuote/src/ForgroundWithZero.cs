@@ -117,8 +117,8 @@ namespace QUABERIX.Component.Quote
             }
             else
             {
-                // param is null on this branch, so reading Foreground here throws.
-                return param.Foreground;
+                // param is null on this branch, so the theme's neutral brush is used.
+                return instance.PriceNormalBrush;
             }
 
         }
