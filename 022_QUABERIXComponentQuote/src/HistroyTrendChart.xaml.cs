@@ -419,6 +419,7 @@ namespace QUABERIX.Component.Quote
             // text changes only when that range is broken.
             if (snapshotOnOff.LastPrice > m_PriceH)
             {
+                m_PriceH = snapshotOnOff.LastPrice;
                 priceClose = StaticInfoSet.FirstOrDefault(x => x.Name == "最高价");
                 if (priceClose != null)
                 {
@@ -428,6 +429,7 @@ namespace QUABERIX.Component.Quote
             }
             if (snapshotOnOff.LastPrice < m_PriceL)
             {
+                m_PriceL = snapshotOnOff.LastPrice;
                 priceClose = StaticInfoSet.FirstOrDefault(x => x.Name == "最低价");
                 if (priceClose != null)
                 {
@@ -570,9 +572,9 @@ namespace QUABERIX.Component.Quote
                 amount = amount + item.Amount;
             }
             Change = priceClose - priceOpenReset;
-            // The zero checks keep a missing open or previous close from dividing by zero; the
+            // The zero checks keep a missing previous close from dividing by zero; the
             // result is then 0.
-            ChangePct = decimal.Zero == priceOpen ? decimal.Zero : Change * 100 / priceOpen;
+            ChangePct = decimal.Zero == priceOpenReset ? decimal.Zero : Change * 100 / priceOpenReset;
             Amplitude = decimal.Zero == priceOpenReset ? decimal.Zero : (m_PriceH - m_PriceL) * 100 / priceOpenReset;
 
             var priceOpenReset2 = new StaticInfo()
@@ -825,7 +827,7 @@ namespace QUABERIX.Component.Quote
                         string[] s = { "星期日", "星期一", "星期二", "星期三", "星期四", "星期五", "星期六" };
                         string strTime = " 分时";
                         Title = string.Format("{0} {1} {2} {3} {4}", snapshot?.Name, this.m_QuoteCode.ProdCode, firstTime.ToString("yyyy年MM月dd日"), s[(int)firstTime.DayOfWeek], strTime);// 设置弹窗的头部日期
-                    }), token);
+                    }));
                 });
             }
             catch (Exception ex)
@@ -904,7 +906,7 @@ namespace QUABERIX.Component.Quote
         private void HistroyTrendReplayWindow_Closed(object sender, EventArgs e)
         {
             // Returns focus to the owner when the replay window closes.
-            this.Owner.Activate();
+            this.Owner?.Activate();
         }
 
         private void HistroyTrendReplayWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -928,7 +930,8 @@ namespace QUABERIX.Component.Quote
         protected override void OnClosed(EventArgs e)
         {
             base.OnClosed(e);
-            _ = QuoteUtil.UnSubscribeQuote(this, this.m_QuoteCode.ProdCode, this.m_QuoteCode.MarketCode);
+            if (this.m_QuoteCode != null)
+                _ = QuoteUtil.UnSubscribeQuote(this, this.m_QuoteCode.ProdCode, this.m_QuoteCode.MarketCode);
             QuaberixContext.QuoteAdapter.OnPublished -= this.QuoteAdapter_OnPublished;
         }
         #endregion
