@@ -51,7 +51,7 @@ namespace QUABERIX.Component.Quote
             {
                 Title = "导入个股",
                 Filter = "可用的文件集合|*.xlsx;*.xls;*.csv|Excel 2003文件|*.xls|Excel 2007文件|*.xlsx;*.csv",
-                FilterIndex = 2,
+                FilterIndex = 3,
             };
             dlg.FileOk += SelectFile_Ok_Click;
             dlg.AddExtension = false;
@@ -107,7 +107,17 @@ namespace QUABERIX.Component.Quote
 
             if (importData != null && importData.Count > 0)
             {
-                await ImportIndividualStockData(importData);
+                try
+                {
+                    await ImportIndividualStockData(importData);
+                }
+                catch (Exception ex)
+                {
+                    QuoteLogger.Logger.LogException(ex);
+                    ShowMessage(this, $"导入个股错误:{ex.Message}");
+                    _isClosing = false;
+                    this.SelectFile.IsEnabled = true;
+                }
             }
             else
             {
