@@ -55,6 +55,11 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private string filePath;
 
+        /// <summary>
+        /// 配置文件存在但未能读取，此时不写回，以免覆盖已保存的分组
+        /// </summary>
+        private bool loadFailed;
+
         #endregion 子股票时 值定义
 
         /// <summary>
@@ -125,8 +130,10 @@ namespace QUABERIX.Component.Quote
                     this.individualRoot.Data = data;
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                QuoteLogger.Logger.LogException(e, "IndividualConfigurationProvider", HSLogLevel.Fatal);
+                this.loadFailed = File.Exists(this.filePath) && new FileInfo(this.filePath).Length > 0;
                 var data = new List<IndividualItemGroup>();
                 var defaultGroup = new IndividualItemGroup();
                 defaultGroup.Name = this.IndividualStockName;
@@ -175,6 +182,12 @@ namespace QUABERIX.Component.Quote
         {
             // Returns false on any failure. The in-memory change that came before the call is kept
             // either way, so memory and file may differ after a false result.
+            if (this.loadFailed)
+            {
+                QuoteLogger.Logger.LogWarn("个股配置文件读取失败，本次修改未保存！", null);
+                return false;
+            }
+
             try
             {
                 var xml = XmlFileSerializerHelper.Serialize<IndividualRoot>(this.individualRoot);
