@@ -167,8 +167,11 @@ namespace QUABERIX.Component.Quote
                 this._ImportIndividualTemplatePath = importTemplatePath;
             }
 
-            // The default group key is always overwritten, even when no name is passed.
-            IndividualStockName = individualStockName;
+            // The default group key is overwritten only when a name is passed.
+            if (!string.IsNullOrEmpty(individualStockName))
+            {
+                IndividualStockName = individualStockName;
+            }
         }
         /// <summary>
         /// 初始化加载数据
