@@ -210,16 +210,17 @@ namespace QUABERIX.Component.Quote
 
         public static Point[] Converter(this string str)
         {
-            // Comma-separated items are read in pairs as X then Y, e.g. "1,2,3,4" gives
-            // (1,2),(3,4). An odd item count throws on the last pair, and non-numeric items make
+            // Comma-separated items are read as "X|Y" points, e.g. "1|2,3|4" gives
+            // (1,2),(3,4). An item without a bar throws, and non-numeric values make
             // double.Parse throw.
             var vs = str.Split(',');
             List<Point> points = new List<Point>();
-            for (int i = 0; i < vs.Length; i += 2)
+            for (int i = 0; i < vs.Length; i++)
             {
                 Point point = new Point();
-                point.X = double.Parse(vs[i]);
-                point.Y = double.Parse(vs[i + 1]);
+                var xy = vs[i].Split('|');
+                point.X = double.Parse(xy[0]);
+                point.Y = double.Parse(xy[1]);
                 points.Add(point);
             }
             return points.ToArray();
