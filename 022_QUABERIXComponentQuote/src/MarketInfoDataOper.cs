@@ -68,15 +68,15 @@ namespace QUABERIX.Component.Quote
 
             // Five indexes in this order; callers that read by position depend on it.
             _hSHotspotMarketInfoDataList.Add(new MarketInfoKey { BlockCode = "0068", HqTypeCode = "0306", BlockName = "上证指数" });
-            _hSHotspotMarketInfoDataList.Add(new MarketInfoKey { BlockCode = "0076", HqTypeCode = "0131", BlockName = "恒生指数" });
+            _hSHotspotMarketInfoDataList.Add(new MarketInfoKey { BlockCode = "0079", HqTypeCode = "0131", BlockName = "恒生指数" });
             _hSHotspotMarketInfoDataList.Add(new MarketInfoKey { BlockCode = "0077", HqTypeCode = "0307", BlockName = "沪深300" });
             _hSHotspotMarketInfoDataList.Add(new MarketInfoKey { BlockCode = "0081", HqTypeCode = "0131", BlockName = "恒生国企" });
             _hSHotspotMarketInfoDataList.Add(new MarketInfoKey { BlockCode = "0087", HqTypeCode = "0131", BlockName = "中小板指" });
 
-            // Only two entries are added here, and the US list is left empty, so its getter
+            // Only two entries are added here, and the HK list is left empty, so its getter
             // returns an empty list, never null.
-            _hKHotspotMarketInfoDataList.Add(new MarketInfoKey { BlockCode = "0540", HqTypeCode = "0126", BlockName = "道指" });
-            _hKHotspotMarketInfoDataList.Add(new MarketInfoKey { BlockCode = "0814", HqTypeCode = "0126", BlockName = "标普500" });
+            _uSHotspotMarketInfoDataList.Add(new MarketInfoKey { BlockCode = "0540", HqTypeCode = "0126", BlockName = "道指" });
+            _uSHotspotMarketInfoDataList.Add(new MarketInfoKey { BlockCode = "0814", HqTypeCode = "0126", BlockName = "标普500" });
         }
 
         /// <summary>
