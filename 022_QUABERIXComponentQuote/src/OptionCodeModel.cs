@@ -156,17 +156,15 @@ namespace QUABERIX.Component.Quote
         {
             get { return _theoretical_Price; }
             // The display string is rebuilt on every set, with PricePrecision digits after the
-            // point: precision 4 gives the format "0.4", which .NET reads as a literal "4" after
-            // the point rather than four decimal places. This also reads Snapshot through
-            // PricePrecision, so setting it before UpdateSnapshot throws.
-            set { _theoretical_Price = value; StrTheoreticPrice = value.ToString("0." + PricePrecision); }
+            // point: precision 4 gives the format "F4", four fixed decimal places. This also reads
+            // Snapshot through PricePrecision, so setting it before UpdateSnapshot throws.
+            set { _theoretical_Price = value; StrTheoreticPrice = value.ToString("F" + PricePrecision); }
         }
         public double TimePrice
         {
             get { return _TimePrice; }
-            // Same formatting as TheoreticPrice. Here NaN is not checked, so NaN is formatted
-            // directly instead of being shown as NullDisplayString.
-            set { _TimePrice = value; StrTimePrice = value.ToString("0." + PricePrecision); }
+            // Same formatting as TheoreticPrice. NaN is shown as NullDisplayString.
+            set { _TimePrice = value; StrTimePrice = double.IsNaN(value) ? NullDisplayString : value.ToString("F" + PricePrecision); }
 
         }
         /// <summary>
@@ -210,7 +208,7 @@ namespace QUABERIX.Component.Quote
                 {
                     // The value is formatted through PricePrecision, which reads Snapshot. Only
                     // the NaN branch works before a snapshot exists.
-                    StrInnerPrice = value.ToString("0." + PricePrecision);
+                    StrInnerPrice = value.ToString("F" + PricePrecision);
                 }
                 else
                 {
@@ -291,7 +289,7 @@ namespace QUABERIX.Component.Quote
                     // Theta, Rho, Gamma and Delta format through PricePrecision, so a non-NaN
                     // value set before Snapshot is assigned throws a NullReferenceException. The
                     // constructor only sets NaN, which avoids that path.
-                    StrTheta = value.ToString("0." + PricePrecision);
+                    StrTheta = value.ToString("F" + PricePrecision);
                 }
                 else
                 {
@@ -320,7 +318,7 @@ namespace QUABERIX.Component.Quote
                 _rho = value;
                 if (!Double.IsNaN(value))
                 {
-                    StrRho = value.ToString("0." + PricePrecision);
+                    StrRho = value.ToString("F" + PricePrecision);
                 }
                 else
                 {
@@ -357,7 +355,7 @@ namespace QUABERIX.Component.Quote
                 _gamma = value;
                 if (!Double.IsNaN(value))
                 {
-                    StrGamma = value.ToString("0." + PricePrecision);
+                    StrGamma = value.ToString("F" + PricePrecision);
                 }
                 else
                 {
@@ -374,7 +372,7 @@ namespace QUABERIX.Component.Quote
                 _delta = value;
                 if (!Double.IsNaN(value))
                 {
-                    StrDelta = value.ToString("0." + PricePrecision);
+                    StrDelta = value.ToString("F" + PricePrecision);
                 }
                 else
                 {
