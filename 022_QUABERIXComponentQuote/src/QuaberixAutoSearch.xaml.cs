@@ -257,13 +257,13 @@ namespace QUABERIX.Component.Quote
                         if (mMarketPriority.ContainsKey(searchData.MarketCode))
                         {
                             // Market weight is multiplied by 1000 and added to the match score;
-                            // e.g. S3 adds 101000. Unknown markets add only 9999, so their order
-                            // among prioritised markets follows the sum, not a fixed rank.
+                            // e.g. S3 adds 101000. Unknown markets use weight 9999, so they follow
+                            // all prioritised markets within the same match tier.
                             searchData.PriorityIndex += mMarketPriority[searchData.MarketCode] * 1000;
                         }
                         else
                         {
-                            searchData.PriorityIndex += 9999;
+                            searchData.PriorityIndex += 9999 * 1000;
                         }
                     }
 
