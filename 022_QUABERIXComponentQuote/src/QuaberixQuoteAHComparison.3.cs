@@ -659,9 +659,9 @@ namespace QUABERIX.Component.Quote
             else
             {
                 // Amounts of 10000 or less, including zero and negatives, are printed as
-                // fixed-point with the price precision. For example, 1234.5 at precision 2 gives
-                // "1234.50".
-                return _totalNumber.ToString("F" + _pricePrecision);
+                // fixed-point with the price precision, or as-is when the precision is negative.
+                // For example, 1234.5 at precision 2 gives "1234.50".
+                return _totalNumber.ToString(_pricePrecision < 0 ? "" : "F" + _pricePrecision);
             }
         }
 
