@@ -28,8 +28,8 @@ namespace QUABERIX.Component.Quote
         private async void ScrollBar_ValueChanged_MT(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             int val = (int) verticalScrollBar.Value;
-            // At the maximum the view value is not moved.
-            if (val == ViewManager.Maximum)
+            // Beyond the maximum the view value is not moved.
+            if (val > ViewManager.Maximum)
             {
                 return;
             }
