@@ -89,7 +89,7 @@ namespace QUABERIX.Component.Quote
                     // type, so every item is assumed to share that type. If DisplayValue names no
                     // such property, the method stops here with the lists cleared and the button
                     // state untouched.
-                    var propertyInfo = source.First().GetType().GetProperty(@this.DisplayValue);
+                    var propertyInfo = @this.DisplayValue == null ? null : source.First().GetType().GetProperty(@this.DisplayValue);
                     if (propertyInfo == null) return;
                     foreach (var item in source)
                     {
@@ -421,9 +421,9 @@ namespace QUABERIX.Component.Quote
 
         private void Grid_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            // The first layout pass, where the previous width is 0, is skipped.
-            // ArrangementElements has already placed the items from the source change.
-            if (!e.WidthChanged || e.PreviousSize.Width == 0) return;
+            // The first layout pass, where the previous width is 0, also reflows, so items placed
+            // before the control had a width are brought back into the strip.
+            if (!e.WidthChanged) return;
             // Free space after the shown items and the button. A negative value makes
             // FilletElementDisplayArea move items into the popup.
             var actualWidth = PART_Grid.ActualWidth - hideElementUsedWidth - displayElementUsedWidth;
@@ -472,6 +472,11 @@ namespace QUABERIX.Component.Quote
                     }
                     if (_widthDict.ContainsKey(key))
                     {
+                        // Hidden items are always kept in source order, so the item at the head of
+                        // HidedSource is the key at index i. It is moved first, so that the strip
+                        // can select it at index i below.
+                        DisplayItemSource.Add(HidedSource[0]);
+                        HidedSource.RemoveAt(0);
                         // The item coming back is the one whose name the button was showing. The
                         // button returns to the "more" caption and width, and the strip selection
                         // moves onto the item.
@@ -485,10 +490,6 @@ namespace QUABERIX.Component.Quote
                                 PART_ListBox.SelectedIndex = i;
                             }
                         }
-                        // Hidden items are always kept in source order, so the item at the head of
-                        // HidedSource is the key at index i.
-                        DisplayItemSource.Add(HidedSource[0]);
-                        HidedSource.RemoveAt(0);
                         displayElementUsedWidth += _widthDict[key];
                     }
                 }
@@ -735,6 +736,7 @@ namespace QUABERIX.Component.Quote
             PART_MoreRadioButton.Content = model.DisplayName;
             PART_MoreRadioButton.IsChecked = true;
             PART_ListBox.SelectedIndex = -1;
+            SelectedIndex = model.Index;
             // This reflow can hide more items, or bring the chosen item back into the strip and
             // reset the caption to "more".
             FilletElementDisplayArea(PART_Grid.ActualWidth - hideElementUsedWidth - displayElementUsedWidth);
