@@ -1359,7 +1359,7 @@ namespace QUABERIX.Component.Quote
                 }
                 // A removal for an unknown trade id, or for a key with no list, leaves the
                 // container unchanged.
-                if (item != null)
+                if (!isadd && item != null)
                 {
                     list.Remove(item);
                     return;
