@@ -270,7 +270,7 @@ namespace QUABERIX.Component.Quote
 		private async void QuoteGrid_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
 		{
 			// Either Alt key turns the wheel into sideways column scrolling.
-			bool flag = Keyboard.GetKeyStates(Key.LeftAlt) == KeyStates.Down || Keyboard.GetKeyStates(Key.RightAlt) == KeyStates.Down;
+			bool flag = Keyboard.IsKeyDown(Key.LeftAlt) || Keyboard.IsKeyDown(Key.RightAlt);
 
 			if (this.GridScrollViewer == null)
 			{
