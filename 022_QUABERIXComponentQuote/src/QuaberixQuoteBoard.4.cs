@@ -119,10 +119,9 @@ namespace QUABERIX.Component.Quote
 
         private void LoadStockInformations(IList<IStockBasicData> basicDatas)
         {
-            // The async lambda is wrapped as an Action, so it runs as async void: Task.Run returns
-            // once the first await is reached, and an exception thrown after that point is not
-            // observed by any caller.
-            Task.Run(new Action(async () =>
+            // The async lambda runs as a Task: an exception thrown inside it is stored in that
+            // Task, which no caller awaits.
+            Task.Run(async () =>
             {
                 foreach (var basicData in basicDatas)
                 {
@@ -130,12 +129,12 @@ namespace QUABERIX.Component.Quote
                     if (uiTarget == null) continue;
                     await LoadOwnInformation(basicData, uiTarget);
                 }
-            }));
+            });
         }
 
         private void LoadFundInformations(IList<IFundBasicData> basicDatas)
         {
-            Task.Run(new Action(async () =>
+            Task.Run(async () =>
             {
                 foreach (var basicData in basicDatas)
                 {
@@ -143,12 +142,12 @@ namespace QUABERIX.Component.Quote
                     if (uiTarget == null) continue;
                     await LoadFundInformation(basicData, uiTarget);
                 }
-            }));
+            });
         }
 
         private void LoadBankBondInformations(IList<IBankBondBasicData> basicDatas)
         {
-            Task.Run(new Action(async () =>
+            Task.Run(async () =>
             {
                 foreach (var basicData in basicDatas)
                 {
@@ -156,7 +155,7 @@ namespace QUABERIX.Component.Quote
                     if (uiTarget == null) continue;
                     await LoadBankBondInformation(basicData, uiTarget);
                 }
-            }));
+            });
         }
 
         #region 过滤
