@@ -559,8 +559,8 @@ namespace QUABERIX.Component.Quote
                         if (product.BidInfos != null && product.BidInfos.Count > 0)
                         {
                             // Bids are sorted high to low so level 1 is the best bid. The lists
-                            // are not truncated, so with more than 5 entries level 5 is blanked by
-                            // the == 5 test below, not filled.
+                            // are not truncated; with more than 5 entries only the first five
+                            // levels are shown.
                             var bidList = product.BidInfos.OrderByDescending(p => p.Price).ToList();
                             if (bidList.Count >= 1)
                             {
@@ -602,7 +602,7 @@ namespace QUABERIX.Component.Quote
                                 vm.Buy4Price = NullDisplayString;
                                 vm.Buy4Amount = NullDisplayString;
                             }
-                            if (bidList.Count == 5)
+                            if (bidList.Count >= 5)
                             {
                                 vm.Buy5Price = NullAndBlankDispose(StringTokens.BUY5_PRICE, product, (object)bidList[4].Price, priceDecimal);
                                 vm.Buy5Amount = NullAndBlankDispose(StringTokens.BUY5_AMOUNT, product, (object)bidList[4].Amount, priceDecimal);
@@ -659,7 +659,7 @@ namespace QUABERIX.Component.Quote
                                 vm.Sell4Price = NullDisplayString;
                                 vm.Sell4Amount = NullDisplayString;
                             }
-                            if (bidList.Count == 5)
+                            if (bidList.Count >= 5)
                             {
                                 vm.Sell5Price = NullAndBlankDispose(StringTokens.SELL5_PRICE, product, (object)bidList[4].Price, priceDecimal);
                                 vm.Sell5Amount = NullAndBlankDispose(StringTokens.SELL5_AMOUNT, product, (object)bidList[4].Amount, priceDecimal);
