@@ -41,6 +41,7 @@ namespace QUABERIX.Component.Quote
             // except ComponentData, clears the board and returns.
             if (value == null || string.IsNullOrEmpty(value.MenuItemMarketCode) && value.Type != MenuType.ComponentData)
             {
+                _cts?.Cancel();
                 MarketMenuItem = null;
                 MarketNameOnlyMouse = null;
                 MarketCodes = new List<QuoteCode>();
