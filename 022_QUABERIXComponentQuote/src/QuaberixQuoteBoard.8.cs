@@ -35,7 +35,7 @@ namespace QUABERIX.Component.Quote
             // Switching only happens when no menu key is set yet or the block name differs from
             // the current block, so choosing the block already shown does nothing and keeps the
             // current selection.
-            if (this.MarketMenuItemKey == null || blockInfo.BlockName != this.currentBlockMenuItemKey.MenuItemName)
+            if (this.MarketMenuItemKey == null || blockInfo.BlockName != this.currentBlockMenuItemKey?.MenuItemName)
             {
                 if (this.currentBlockMenuItemKey != menuItemKey)
                 {
