@@ -246,7 +246,14 @@ namespace QUABERIX.Component.Quote
             // once the animation has played.
             fef.SetBinding(QuoteBoardGridCell.StartAnimationProperty, new Binding("PlayAnimation") { Mode = BindingMode.TwoWay });
             fef.SetValue(QuoteBoardGridCell.ColumnAlignmentProperty, fieldModel.HorizontalAlignment);
-            ProcessForgroundBind(QuoteBoardGridCell.ForegroundProperty, fef, fieldModel);
+            if (valueBrushType == ValueBrushType.ShowUpAndDownColor)
+            {
+                ProcessForgroundBind(QuoteBoardGridCell.ForegroundProperty, fef, fieldModel);
+            }
+            else
+            {
+                fef.SetValue(QuoteBoardGridCell.ForegroundProperty, BackgroundBindBulid(fieldModel.ValueBrushType));
+            }
             return fef;
         }
         /// <summary>
