@@ -318,9 +318,9 @@ namespace QUABERIX.Component.Quote
             // it is.
             if (Int32.TryParse(txt.HasValue ? txt.Value.ToString() : null, out frozen))
             {
-                // Assumes _mPriceLayout is non-null; it is null when neither Category nor
-                // DefaultCategory has a layout.
-                _mIsFieldChanged = _mIsFieldChanged || (frozen != _mPriceLayout.FrozenColumnCount);
+                // _mPriceLayout is null when neither Category nor DefaultCategory has a layout;
+                // then the frozen value alone does not count as a change.
+                _mIsFieldChanged = _mIsFieldChanged || (_mPriceLayout != null && frozen != _mPriceLayout.FrozenColumnCount);
             }
             if (_mIsFieldChanged)
             {
@@ -352,7 +352,7 @@ namespace QUABERIX.Component.Quote
             // Cleared before Close so OnClosing does not prompt, and the frozen value is reset so
             // it does not count as a change.
             _mIsFieldChanged = false;
-            numFrozen.Value = _mPriceLayout.FrozenColumnCount;
+            if (_mPriceLayout != null) numFrozen.Value = _mPriceLayout.FrozenColumnCount;
             Close();
         }
 
