@@ -23,6 +23,7 @@ namespace QUABERIX.Component.Quote
         #region 变量
         private string _ProdCode;
         private string _MarketId;
+        private int _updateVersion;
 
         public static readonly DependencyProperty StockCodeKeyProperty = DependencyProperty.Register(
          "StockCodeKey",
@@ -318,10 +319,10 @@ namespace QUABERIX.Component.Quote
             Items = new List<BaseInfoItem>()
             {
                 new BaseInfoItem(){Title="最新价",Value=NullDisplayString,ValueBrush=this.ContentForeground},
-                new BaseInfoItem(){Title="涨跌幅",Value=NullDisplayString,ValueBrush=this.ContentForeground},
-                new BaseInfoItem(){Title="成交额",Value=NullDisplayString,ValueBrush=this.ContentForeground},
-                new BaseInfoItem(){Title="成交量",Value=NullDisplayString,ValueBrush=this.ContentForeground},
+                new BaseInfoItem(){Title="涨跌",Value=NullDisplayString,ValueBrush=this.ContentForeground},
+                new BaseInfoItem(){Title="开盘价",Value=NullDisplayString,ValueBrush=this.ContentForeground},
                 new BaseInfoItem(){Title="最高价",Value=NullDisplayString,ValueBrush=this.ContentForeground},
+                new BaseInfoItem(){Title="涨跌幅",Value=NullDisplayString,ValueBrush=this.ContentForeground},
                 new BaseInfoItem(){Title="成交金额",Value=NullDisplayString,ValueBrush=this.ContentForeground},
                 new BaseInfoItem(){Title="前收盘",Value=NullDisplayString,ValueBrush=this.ContentForeground},
                 new BaseInfoItem(){Title="最低价",Value=NullDisplayString,ValueBrush=this.ContentForeground}
@@ -462,16 +463,24 @@ namespace QUABERIX.Component.Quote
             }
             try
             {
-                // Unsubscribe the previous bond before _ProdCode and _MarketId are overwritten.
-                // After they change, the old pair can no longer be released.
-                if (!string.IsNullOrEmpty(_ProdCode) && !string.IsNullOrEmpty(_MarketId))
+                int version = ++_updateVersion;
+                // Unsubscribe the previous bond and clear _ProdCode and _MarketId before waiting,
+                // so a later call does not release the same pair again.
+                var oldProdCode = _ProdCode;
+                var oldMarketId = _MarketId;
+                _ProdCode = null;
+                _MarketId = null;
+                if (!string.IsNullOrEmpty(oldProdCode) && !string.IsNullOrEmpty(oldMarketId))
                 {
-                    await QuoteUtil.UnSubscribeQuote(this, _ProdCode, _MarketId);
+                    await QuoteUtil.UnSubscribeQuote(this, oldProdCode, oldMarketId);
+                }
+                // A newer call has taken over while waiting.
+                if (version != _updateVersion)
+                {
+                    return;
                 }
                 // The check tests MarketCode, but the stored market id is taken from Mic. An empty
-                // key clears the panel and leaves the old fields in place. Those fields are
-                // already unsubscribed, but OnQuotePublished and OnConnected still compare against
-                // them.
+                // key clears the panel; the fields were already cleared above.
                 if (value == null || string.IsNullOrEmpty(value.ProdCode) || string.IsNullOrEmpty(value.MarketCode))
                 {
                     ProdCode = NullDisplayString;
@@ -480,17 +489,23 @@ namespace QUABERIX.Component.Quote
                     return;
                 }
 
-                _ProdCode = value.ProdCode;
-                _MarketId = value.Mic;
+                var prodCode = value.ProdCode;
+                var marketId = value.Mic;
                 // Try the adapter cache first. Only on a miss is the blocking GetSnapshot moved
                 // off the UI thread. The continuation after await resumes on the UI thread, so the
                 // property sets below are safe to make there.
-                var detail = QuaberixContext.QuoteAdapter.GetSnapshotByCache(_ProdCode, _MarketId);
+                var detail = QuaberixContext.QuoteAdapter.GetSnapshotByCache(prodCode, marketId);
                 if (detail == null)
                 {
-                    detail = await Task.Run(() => QuaberixContext.QuoteAdapter.GetSnapshot(_ProdCode, _MarketId));
+                    detail = await Task.Run(() => QuaberixContext.QuoteAdapter.GetSnapshot(prodCode, marketId));
 
                 }
+                if (version != _updateVersion)
+                {
+                    return;
+                }
+                _ProdCode = prodCode;
+                _MarketId = marketId;
                 ProdName = detail?.Name ?? NullDisplayString;
                 ProdCode = this._ProdCode;
              
@@ -634,10 +649,18 @@ namespace QUABERIX.Component.Quote
 
         #region IHandle实现
         /// <summary>
-        /// Mirrors every subscription made in the constructor.
+        /// Mirrors every subscription made in the constructor and releases the current quote
+        /// subscription.
         /// </summary>
         public void Dispose()
         {
+            _updateVersion++;
+            if (!string.IsNullOrEmpty(_ProdCode) && !string.IsNullOrEmpty(_MarketId))
+            {
+                QuoteUtil.UnSubscribeQuote(this, _ProdCode, _MarketId);
+                _ProdCode = null;
+                _MarketId = null;
+            }
             UcfContext.EventAggregator.Unsubscribe(this);
             UserContext.IndividualManager.OnAddIndividualStock -= OnIndividualChanged;
             UserContext.IndividualManager.OnRemoveIndividualStock -= OnIndividualChanged;
