@@ -21,6 +21,7 @@ namespace QUABERIX.Component.Quote
     {
         private string stockCode;
         private string mic;
+        private int bindVersion;
 
         public static readonly DependencyProperty StockCodeKeyProperty = DependencyProperty.Register(
             nameof(StockCodeKey),
@@ -332,11 +333,17 @@ namespace QUABERIX.Component.Quote
             {
                 try
                 {
+                    var version = ++this.bindVersion;
                     // The previous subscription is dropped only when a complete pair was bound
                     // before, so the first bind does not unsubscribe.
                     if (!string.IsNullOrEmpty(this.mic) && !string.IsNullOrEmpty(this.stockCode))
                     {
                         await QuoteUtil.UnSubscribeQuote(this, this.stockCode, this.mic);
+                    }
+                    // A later bind made during the await takes over; this one stops here.
+                    if (version != this.bindVersion)
+                    {
+                        return;
                     }
                     // The new pair is stored only after the unsubscribe has been awaited, so the
                     // unsubscribe is made for the old code and not the new one. If the unsubscribe
@@ -455,11 +462,22 @@ namespace QUABERIX.Component.Quote
         }
 
         /// <summary>
-        /// Dispose detaches the event handlers but does not unsubscribe the quote feed for the
+        /// Dispose detaches the event handlers and unsubscribes the quote feed for the
         /// bound pair.
         /// </summary>
         public void Dispose()
         {
+            if (!string.IsNullOrEmpty(this.mic) && !string.IsNullOrEmpty(this.stockCode))
+            {
+                try
+                {
+                    QuoteUtil.UnSubscribeQuote(this, this.stockCode, this.mic);
+                }
+                catch (Exception ex)
+                {
+                    QuoteLogger.Logger.LogException(ex, "Dispose");
+                }
+            }
             UserContext.IndividualManager.OnAddIndividualStock -= OnAddIndividualStock;
             UserContext.IndividualManager.OnRemoveIndividualStock -= OnRemoveIndividualStock;
             QuaberixContext.QuoteAdapter.OnPublished -= OnQuotePublished;
