@@ -477,7 +477,7 @@ namespace QUABERIX.Component.Quote
                 HasIndividual = UserContext.IndividualManager.ExistIndividualStock(this.onlyProdCode, this.onlyMarketCode, "");
 
                 //刷新K线图
-                this.RefreshKChartData();
+                this.RefreshKChartData(token);
 
                 // Subscribing comes after the history request has started, and it is not awaited,
                 // so live quotes for the new security can arrive while the history is still
@@ -1276,6 +1276,9 @@ namespace QUABERIX.Component.Quote
 
             this.lastSaveDate = startDate;
 
+            string prodCode = this.onlyProdCode;
+            string marketCode = this.onlyMarketCode;
+            StockChartType chartType = this.ChartType;
             IList<KLineInfo> kLineItems = null;
             try
             {
@@ -1298,6 +1301,9 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
+
+            if (prodCode != this.onlyProdCode || marketCode != this.onlyMarketCode || chartType != this.ChartType)
+                return;
 
             this.AppendKLineItems(kLineItems);
         }
@@ -1587,7 +1593,7 @@ namespace QUABERIX.Component.Quote
             {
                 InfoPanelItem changePctInfoPanelItem = e.Items.FirstOrDefault(p => p.Caption == "ChangePct");
                 if (changePctInfoPanelItem != null)
-                    changePctInfoPanelItem.Value += this.volumeSeries.ParentChart.VolumePostfixLetter;
+                    changePctInfoPanelItem.Value += "%";
             }
 
 
