@@ -127,6 +127,7 @@ namespace QUABERIX.Component.Quote {
 
 
         private QUABERIX.Common.Models.QuoteCode _key;
+        private int _keyVersion;
         private QUABERIX.Common.Controls.EvnoRioGrid _grid;
         private ScrollBar _datagridScroll;
         private DataGridRowsPresenter _datagridRowsPresenter;
@@ -136,6 +137,7 @@ namespace QUABERIX.Component.Quote {
             // subscription untouched, so setting the same code twice does not resubscribe.
             if(key == null || string.IsNullOrEmpty(key.ProdCode) || string.IsNullOrEmpty(key.MarketCode) || key.Equals(_key))
                 return;
+            var version = ++_keyVersion;
             try
             {
                 if(_key != null) {
@@ -144,6 +146,9 @@ namespace QUABERIX.Component.Quote {
                     // filter in OnPublished until then.
                     await QuoteUtil.UnSubscribeQuote(this, _key.ProdCode, _key.MarketCode);
                 }
+                // A later key change made during the await takes over; this one stops here.
+                if(version != _keyVersion)
+                    return;
                 // The list is cleared before the new code is stored, so rows from the previous
                 // bond never appear under the new one.
                 EntrustSource.Clear();
