@@ -33,6 +33,7 @@ namespace QUABERIX.Component.Quote
         List<TickInfo> tickList;
 
         QuoteCode currentStockCodeKey;
+        int reloadVersion;
         /// <summary>
         /// Offset to pass to the next history request. It grows by the number of ticks each request
         /// returns, so the following request continues further back.
@@ -346,15 +347,13 @@ namespace QUABERIX.Component.Quote
 
         private void QuoteAdapter_OnPublished(object sender, QuoteSnapshot product)
         {
-            // The price precision comes from the market of the latest published snapshot and falls
-            // back to 3.
-            pricePrecision = product?.MarketInfo?.PricePrecision ?? 3;
-
-
             // Feed events arrive off the UI thread, so the work below is marshalled to the
             // Dispatcher before it touches the collections or the ListBox.
             if (product.Equals(currentStockCodeKey))
             {
+                // The price precision comes from the market of the shown code's snapshot and falls
+                // back to 3.
+                pricePrecision = product?.MarketInfo?.PricePrecision ?? 3;
                 Dispatcher.BeginInvoke((System.Action)delegate
                 {
                     // The first snapshot only sets the baseline. During call auction or after
@@ -491,11 +490,17 @@ namespace QUABERIX.Component.Quote
             {
                 try
                 {
+                    int version = ++reloadVersion;
                     // The old code is unsubscribed before the state is reset and the new code is
                     // subscribed.
                     if (currentStockCodeKey != null)
                     {
                         await QuoteUtil.UnSubscribeQuote(this, currentStockCodeKey.ProdCode, currentStockCodeKey.MarketCode);
+                    }
+                    // A later code change made during the await takes over; this one stops here.
+                    if (version != reloadVersion)
+                    {
+                        return;
                     }
                     //初始化变量
                     tickList = new List<TickInfo>();
@@ -508,10 +513,16 @@ namespace QUABERIX.Component.Quote
 
                     // The history request runs off the UI thread. The code of the continuation
                     // runs back on the UI thread, where the collections are touched.
+                    QuoteCode requestKey = currentStockCodeKey;
+                    int requestOffset = lastEndIndex;
                     List<TickInfo> tickInfoList = await Task.Run(() =>
                     {
-                        return GetTickInfo(currentStockCodeKey, lastEndIndex, m_dataCountPerQuote);
+                        return GetTickInfo(requestKey, requestOffset, m_dataCountPerQuote);
                     });
+                    if (!ReferenceEquals(requestKey, currentStockCodeKey))
+                    {
+                        return;
+                    }
                     lastEndIndex += tickInfoList.Count;
 
                     #region 排序
@@ -639,6 +650,10 @@ namespace QUABERIX.Component.Quote
 
         public void Dispose()
         {
+            if (currentStockCodeKey != null)
+            {
+                QuoteUtil.UnSubscribeQuote(this, currentStockCodeKey.ProdCode, currentStockCodeKey.MarketCode);
+            }
             QuaberixContext.QuoteAdapter.OnPublished -= QuoteAdapter_OnPublished;
             QuaberixContext.QuoteAdapter.OnMarketInitialized -= QuoteAdapter_OnMarketInitialized;
             QuaberixContext.QuoteAdapter.OnConnected -= QuoteAdapter_OnConnected;
