@@ -2172,7 +2172,7 @@ internal unsafe partial class Module1
                         {
                             // If the larger reallocation fails, a smaller growth is tried so that
                             // registration can still succeed.
-                            IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr(*(int*)__pexit_list_size * 4 + 8));
+                            IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr(*(int*)__pexit_list_size * 4 + 16));
                             // end is rebased against the new block, because ReAllocHGlobal may
                             // move it.
                             end = (delegate*<void>*)((nint)block.ToPointer() - (nint)begin + (nint)end);

@@ -675,7 +675,7 @@ internal partial class Module1 {
 							*__pexit_list_size = num4 + num5;
 						} catch (OutOfMemoryException) {
 							// On failure, a much smaller growth is tried before giving up.
-							IntPtr intPtr2 = new IntPtr((int)(*__pexit_list_size * 4U + 8U));
+							IntPtr intPtr2 = new IntPtr((int)(*__pexit_list_size * 4U + 16U));
 							IntPtr hglobal = new IntPtr((void*)ptr);
 							IntPtr value = Marshal.ReAllocHGlobal(hglobal, intPtr2);
 							IntPtr intPtr3 = value;
