@@ -109,9 +109,10 @@ namespace QUABERIX.Component.BackTesting
             // the same collection sees the date groups.
             CollectionView view = (CollectionView)CollectionViewSource.GetDefaultView(grid._grid.ItemsSource);
             PropertyGroupDescription description = new PropertyGroupDescription(QUABERIX.Common.Models.TrendStrategyConst.DATE);
-            // A new date group description is added on every assignment, and earlier ones are
-            // never removed here, so reassigning adds another grouping level.
-            view.GroupDescriptions.Add(description);
+            // The date group description is added only when the view has none yet, so
+            // reassigning adds no further grouping level.
+            if (!view.GroupDescriptions.OfType<PropertyGroupDescription>().Any(g => g.PropertyName == description.PropertyName))
+                view.GroupDescriptions.Add(description);
         }
 
         /// <summary>
@@ -210,7 +211,8 @@ namespace QUABERIX.Component.BackTesting
                 this._grid.ItemsSource = TradeDetails;
                 CollectionView view = (CollectionView)CollectionViewSource.GetDefaultView(this._grid.ItemsSource);
                 PropertyGroupDescription description = new PropertyGroupDescription(QUABERIX.Common.Models.TrendStrategyConst.DATE);
-                view.GroupDescriptions.Add(description);
+                if (!view.GroupDescriptions.OfType<PropertyGroupDescription>().Any(g => g.PropertyName == description.PropertyName))
+                    view.GroupDescriptions.Add(description);
             }
             // Handlers are attached on every template application, so a control whose template is
             // applied twice gets duplicate handlers.
