@@ -25,7 +25,7 @@ namespace QUABERIX.Component.QuoteEx
             {
                 double num;
 
-                if (double.TryParse(value.ToString(), out num))
+                if (value != null && double.TryParse(value.ToString(), out num))
                 {
                     double sliceNum;
                     if (double.TryParse(pams[0], out sliceNum))

@@ -19,7 +19,7 @@ namespace QUABERIX.Component.Quote
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
 
-            if (typeof(int) == value.GetType())
+            if (value is int)
             {
                 int index = (int)value;
                 if (index >= 0 && index < 10)
@@ -28,8 +28,8 @@ namespace QUABERIX.Component.Quote
                 }
             }
 
-            // An index outside 0 to 9 or a non-int value shows as plain text; a null value throws.
-            return value.ToString();
+            // An index outside 0 to 9 or a non-int value shows as plain text; a null value yields null.
+            return value == null ? null : value.ToString();
 
         }
 

@@ -28,11 +28,11 @@ namespace QUABERIX.Component.Quote
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             string result = string.Empty;
-            // The parameter must be "divisor:suffix" or "prefix:divisor"; a null parameter or null
-            // value throws, since nothing here catches.
+            // The parameter must be "divisor:suffix" or "prefix:divisor"; a null parameter throws,
+            // since nothing here catches; a null value gives an empty result.
             string[] param = parameter.ToString().Split(':');
             double valueData;
-            if (param.Length > 1 && double.TryParse(value.ToString(), out valueData))
+            if (param.Length > 1 && value != null && double.TryParse(value.ToString(), out valueData))
             {
                 double unit10000, unit100000000;
                 // When the first part is numeric, e.g. "10000:万", 123456 becomes "12.35万" (12.3456
