@@ -13,6 +13,7 @@ namespace QUABERIX.Core
     /// </summary>
     public sealed class PluginConfigurationProvider : IConfigurationProvider
     {
+        private readonly object _lock = new object();
         private readonly Dictionary<string, IConfigurationProvider> configurationMap;
         public string ConfigurationSection { get; set; }
         public string EncryptionKey { get; set; }
@@ -53,38 +54,43 @@ namespace QUABERIX.Core
         /// </summary>
         private IConfigurationProvider GetConfigurationProvider(string pluginName)
         {
-            // 如果当前字典已包含该配置名
-            if (configurationMap.ContainsKey(pluginName))
+            // The map is read and filled under one lock, so threads setting and reading settings
+            // at once do not corrupt it.
+            lock (_lock)
             {
-                return configurationMap[pluginName];
-            }
-            try
-            {
-                // 初始化配置
-                string filePath = Path.Combine(ConfigPath, pluginName + ".xml");
-                // Directory and an empty file are created before the provider initializes, so
-                // asking whether a value exists also creates the plugin's file.
-                if (!Directory.Exists(ConfigPath))
+                // 如果当前字典已包含该配置名
+                if (configurationMap.ContainsKey(pluginName))
                 {
-                    Directory.CreateDirectory(ConfigPath);
+                    return configurationMap[pluginName];
                 }
-                if (!File.Exists(filePath))
+                try
                 {
-                    using (File.Create(filePath))
+                    // 初始化配置
+                    string filePath = Path.Combine(ConfigPath, pluginName + ".xml");
+                    // Directory and an empty file are created before the provider initializes, so
+                    // asking whether a value exists also creates the plugin's file.
+                    if (!Directory.Exists(ConfigPath))
                     {
+                        Directory.CreateDirectory(ConfigPath);
                     }
+                    if (!File.Exists(filePath))
+                    {
+                        using (File.Create(filePath))
+                        {
+                        }
+                    }
+                    configurationMap[pluginName] = new XmlFileConfigurationProvider()
+                    {
+                        FilePath = filePath
+                    };
+                    configurationMap[pluginName].Initialize();
+                    return configurationMap[pluginName];
                 }
-                configurationMap[pluginName] = new XmlFileConfigurationProvider()
+                catch (Exception ex)
                 {
-                    FilePath = filePath
-                };
-                configurationMap[pluginName].Initialize();
-                return configurationMap[pluginName];
-            }
-            catch (Exception ex)
-            {
-                HsLogger.Instance.LogException(ex);
-                return null;
+                    HsLogger.Instance.LogException(ex);
+                    return null;
+                }
             }
         }
         /// <summary>
