@@ -164,10 +164,8 @@ namespace QUABERIX.Common.Keys
             if (_dicWindowHotKeys.ContainsKey(mainWindow))
             {
                 _dicWindowHotKeys[mainWindow].Unregister(modifierKeys,key);
-                // The whole registry is dropped after removing just one combination; its hook
-                // stays attached and any other hotkeys registered on this window are no longer
-                // tracked by the manager.
-                _dicWindowHotKeys.Remove(mainWindow);
+                // The window keeps its registry, so its remaining hotkeys and its single hook are
+                // reused by later registrations.
             }
         }
 

@@ -76,6 +76,9 @@ namespace QUABERIX.Common.Keys
 
         internal void RegisterHotKey(RegisterKeyCommand command, ModifierKeys modifierKeys, global::System.Windows.Forms.Keys key, object commandParameter = null)
         {
+            // Removes any earlier id for the same combination before registering, so Windows
+            // accepts it again and only the newest id stays in the dictionary.
+            UnRegisterHotKey(modifierKeys, key);
             int id = GetIdKey();
             IntPtr handle = new WindowInteropHelper(_mainWindow).Handle;
             // ModifierKeys values Alt=1, Control=2, Shift=4, Windows=8 match the MOD_ flags, so
@@ -89,9 +92,6 @@ namespace QUABERIX.Common.Keys
 
             WindowKey windowKey = new WindowKey { Command = command, Key = key, ModifierKeys = modifierKeys, CommandParameter = commandParameter };
 
-            // Removes any earlier id for the same combination before the new one is stored, so
-            // only the newest id stays in the dictionary.
-            UnRegisterHotKey(modifierKeys, key);
             _dic.Add(id, windowKey);
         }
     }
