@@ -34,7 +34,7 @@ namespace QUABERIX.Component.Quote
             double d;
             // The null-conditional turns a null item into a null string, which fails to parse and
             // so also gets the tooltip.
-            if (!double.TryParse(rowView.Row.ItemArray[cell.Column.DisplayIndex]?.ToString(), out d))
+            if (!double.TryParse(rowView.Row.ItemArray[CellBackgroundMultiValueConverter.GetColumnIndex(cell)]?.ToString(), out d))
             {
                 return new ToolTip() { Content = "置信度太低" };
             }

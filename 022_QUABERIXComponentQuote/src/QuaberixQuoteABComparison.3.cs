@@ -43,7 +43,7 @@ namespace QUABERIX.Component.Quote
                 ContextMenu = new HsContextMenu();
                 // The menu's font size is bound to the grid's, so it follows the grid's zoom.
                 ContextMenu.SetBinding(Control.FontSizeProperty, new Binding("FontSize") { Mode = BindingMode.TwoWay, Source = dg });
-                var resourceDict = new ResourceDictionary { Source = new Uri("/QUABERIX.HqTM;component/Resources/Themes/ContextMenu_Blue.xaml", UriKind.Absolute) };
+                var resourceDict = new ResourceDictionary { Source = new Uri("/QUABERIX.HqTM;component/Resources/Themes/ContextMenu_Blue.xaml", UriKind.Relative) };
                 var style = resourceDict["HsContextMenu"] as Style;
                 if (style != null)
                 {

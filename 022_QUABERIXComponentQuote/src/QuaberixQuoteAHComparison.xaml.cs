@@ -31,7 +31,7 @@ namespace QUABERIX.Component.Quote
 
                 Style cms = new ResourceDictionary
                 {
-                    Source = new Uri("/Theme/StyleContextMenu.xaml", UriKind.Absolute)
+                    Source = new Uri("/Theme/StyleContextMenu.xaml", UriKind.Relative)
                 }["QuoteBoardContextMenu"] as Style;
                 if (cms != null) contextMenu.Style = cms;
             }

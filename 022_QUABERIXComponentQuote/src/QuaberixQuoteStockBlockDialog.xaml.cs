@@ -358,7 +358,7 @@ namespace QUABERIX.Component.Quote
 
                 // Focus goes back to the owner so showing this window does not take it from the
                 // main view.
-                Owner.Activate();
+                Owner?.Activate();
 
             }
         }
@@ -376,7 +376,7 @@ namespace QUABERIX.Component.Quote
             IsOpened = false;
 
             //回到父窗口
-            Owner.Activate();
+            Owner?.Activate();
         }
 
 

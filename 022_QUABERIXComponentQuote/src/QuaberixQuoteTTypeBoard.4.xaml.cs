@@ -93,7 +93,7 @@ namespace QUABERIX.Component.Quote
                 return;
             }
             //水平滚动
-            if ((Keyboard.GetKeyStates(Key.LeftAlt) == KeyStates.Down || Keyboard.GetKeyStates(Key.RightAlt) == KeyStates.Down) && scrollViewer.ScrollableWidth != 0)
+            if ((Keyboard.IsKeyDown(Key.LeftAlt) || Keyboard.IsKeyDown(Key.RightAlt)) && scrollViewer.ScrollableWidth != 0)
             {
                 // Wheel down moves right by 10. At the far edge it wraps to 0; for example, a
                 // ScrollableWidth of 300 with an offset of 300 jumps back to 0.

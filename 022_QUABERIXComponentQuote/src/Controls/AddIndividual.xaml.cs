@@ -83,9 +83,9 @@ namespace QUABERIX.Component.Quote.Controls
                 this.DialogBackground = Application.Current.TryFindResource("DialogTitleBackground") as SolidColorBrush;
             }
             //按钮样式
-            System.Windows.Style style = this.FindResource("CancelButtonStyle") as System.Windows.Style;
-            // FindResource throws on a missing key. The fallback is reached only when the resource
-            // found is not a Style.
+            System.Windows.Style style = this.TryFindResource("CancelButtonStyle") as System.Windows.Style;
+            // TryFindResource gives null on a missing key, so the fallback is reached then or when
+            // the resource found is not a Style.
             if (style != null)
             {
                 this.ButtonStyle = style;
