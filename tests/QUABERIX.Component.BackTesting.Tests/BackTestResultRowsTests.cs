@@ -140,12 +140,26 @@ namespace QUABERIX.Component.BackTesting.Tests
     /// </summary>
     internal static class Engines
     {
+        private static readonly object Sync = new object();
+
         public static void Ensure()
         {
             PythonSetup.Ensure();
             // Read once, when the engine registry is first used.
             QuaberixContext.SetConfig("AvailableStrategyEngines", "Default,Fly");
             Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Strategies"));
+            // The engine of the document tests, registered before any test of either class runs.
+            lock (Sync)
+            {
+                if (StrategyEngineManager.GetEngine(InstantEngine.Key) == null)
+                {
+                    StrategyEngineManager.RegisterEngine(new StrategyEngineInfo
+                    {
+                        Name = InstantEngine.Key,
+                        StrategyEngineModule = new ModuleInfo { DllName = typeof(InstantEngine).Assembly.Location, ClassName = typeof(InstantEngine).FullName }
+                    });
+                }
+            }
         }
     }
 }

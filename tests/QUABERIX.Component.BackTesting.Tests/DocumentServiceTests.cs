@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Newtonsoft.Json;
 using QUABERIX.Engine.BackTesting;
 using Xunit;
@@ -79,6 +80,49 @@ namespace QUABERIX.Component.BackTesting.Tests
 
             Assert.Null(service.GetDocument("none"));
             Assert.Throws<KeyNotFoundException>(() => service.ActiveDocument("none"));
+        }
+
+        [Fact]
+        public async Task OnlyTheActiveDocumentReportsProgress()
+        {
+            var service = new DocumentService();
+            var first = new StrategyDocument(new StrategyInfo { StrategyId = "a", StrategyEngine = InstantEngine.Key, StrategyName = "a", StartBalance = "1000" });
+            service.AddDocument("a", first);
+            service.ActiveDocument("a");
+            service.AddDocument("b", new StrategyDocument(new StrategyInfo { StrategyId = "b", StrategyEngine = InstantEngine.Key, StrategyName = "b", StartBalance = "1000" }));
+            service.ActiveDocument("b");
+            int details = 0;
+            service.DetailEvent += (s, e) => details++;
+
+            await first.StartBacktestAsync();
+            Assert.Equal(0, details);
+
+            service.ActiveDocument("a");
+            await first.StartBacktestAsync();
+            Assert.Equal(1, details);
+        }
+    }
+
+    /// <summary>
+    /// An engine whose run reports one detail before StartBacktest returns.
+    /// </summary>
+    public class InstantEngine : BaseStrategyEngine
+    {
+        public const string Key = "Instant";
+
+        public override void Initialize()
+        {
+        }
+
+        public override BaseStrategyEngine CreateInstance()
+        {
+            return new InstantEngine();
+        }
+
+        public override bool StartBacktest(StrategyInfo strategy)
+        {
+            OnDetailEvent(new DetailMessage(new StrategyDetailInfo()));
+            return true;
         }
     }
 }

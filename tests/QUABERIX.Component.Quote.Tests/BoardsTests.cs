@@ -103,5 +103,16 @@ namespace QUABERIX.Component.Quote.Tests
             // Each column shows the row property its field names.
             Assert.All(layout.Element("Fields").Elements("Field"), f => Assert.NotNull(typeof(QuoteBoardDetailVM).GetProperty((string)f.Attribute("ID"))));
         }
+
+        [Fact]
+        public void PreviousFromACodeNoLongerListedWithNoCursorGoesToTheLastItem()
+        {
+            var provider = CurrentQuoteListProvider.Instance;
+            provider.Register(new List<QuoteCode> { new QuoteCode("600000", "XSHG.ESA"), new QuoteCode("600036", "XSHG.ESA") });
+            var removed = new QuoteCode("000001", "XSHE.ESA");
+            provider.SetCurrentIndex(removed);
+
+            Assert.Equal("600036", provider.Previous(removed).ProdCode);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using QUABERIX.Common.Models;
 using QUABERIX.Component.Quote.Common.DAL.OptionCalc;
 using Xunit;
 
@@ -50,6 +51,35 @@ namespace QUABERIX.Component.Quote.Tests
 
             Assert.True(double.IsNaN(iv));
             Assert.Equal(ErrorType.INVALID_OPTION_PRICE, calc.Error);
+        }
+
+        private static OptionCodeModel Option(int precision)
+        {
+            return new OptionCodeModel { Snapshot = new QuoteSnapshot { MarketInfo = new MarketInfo { PricePrecision = precision } } };
+        }
+
+        [Fact]
+        public void TheGreeksAndPricesOfAnOptionShowThePrecisionsDecimals()
+        {
+            var option = Option(4);
+
+            option.Delta = 0.52345;
+            option.Theta = -0.01234;
+            option.TheoreticPrice = 0.1;
+
+            Assert.Equal("0.5235", option.StrDelta);
+            Assert.Equal("-0.0123", option.StrTheta);
+            Assert.Equal("0.1000", option.StrTheoreticPrice);
+        }
+
+        [Fact]
+        public void AMissingTimeValueShowsThePlaceholder()
+        {
+            var option = Option(2);
+
+            option.TimePrice = double.NaN;
+
+            Assert.Equal("--", option.StrTimePrice);
         }
     }
 }

@@ -147,5 +147,29 @@ namespace QUABERIX.Component.Quote.Tests
             Assert.Equal(0, removed);
             Assert.Equal(new[] { manager.IndividualStockName }, manager.GetIndividualGroup());
         }
+
+        [Fact]
+        public void AWatchlistFileThatCannotBeReadIsNotOverwrittenByTheNextChange()
+        {
+            Directory.CreateDirectory(folder);
+            const string stored = "<IndividualData><IndividualMenu Name=\"科技\"><QuoteCode ProdCode=\"600000\" MarketCode=\"XSHG.ESA\" /></IndividualMenu";
+            File.WriteAllText(file, stored);
+
+            var provider = new IndividualConfigurationProvider(file, DefaultGroup, IndividualAddMode.Tail);
+            provider.AddIndividualGroup("A");
+
+            Assert.Equal(stored, File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void AManagerGivenItsOwnProviderKeepsTheDefaultGroupForStocksAddedWithoutAGroup()
+        {
+            var manager = new IndividualManager();
+            manager.Initialize(new IndividualConfigurationProvider(file, manager.IndividualStockName, IndividualAddMode.Tail));
+
+            manager.AddIndividualStock("600000", "XSHG.ESA");
+
+            Assert.Equal(new[] { "600000" }, manager.GetIndividualStock().Select(c => c.ProdCode));
+        }
     }
 }

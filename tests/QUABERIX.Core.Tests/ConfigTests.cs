@@ -67,5 +67,36 @@ namespace QUABERIX.Core.Tests
             Assert.False(new QUABERIXConfigManager().SupportFutures);
             Assert.False(new QUABERIXConfigManager().SupportBonds);
         }
+
+        [Fact]
+        public void AppSettingsAreReadWhenACommentSitsUnderTheRoot()
+        {
+            string file = Path.Combine(NewDir(), "app.config");
+            File.WriteAllText(file, "<configuration><!-- settings --><appSettings><add key=\"MarketAdapterUrl\" value=\"http://127.0.0.1:9090/\" /></appSettings></configuration>");
+            var domain = AppDomain.CreateDomain("AppSet", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = file });
+            try
+            {
+                domain.DoCallBack(() =>
+                {
+                    AppSet.Init();
+                    AppDomain.CurrentDomain.SetData("url", AppSet.MarketAdapterUrl + "|" + AppSet.GetConfig("MarketAdapterUrl"));
+                });
+
+                Assert.Equal("http://127.0.0.1:9090/|http://127.0.0.1:9090/", domain.GetData("url"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        [Fact]
+        public void ConfigFileDeclaringAnotherEncodingKeepsItsValues()
+        {
+            string file = Path.Combine(NewDir(), "quaberix.xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"iso-8859-1\"?><config><module key=\"quote\" value=\"caf\u00e9\" /></config>", System.Text.Encoding.GetEncoding("iso-8859-1"));
+
+            Assert.Equal("caf\u00e9", QuaberixConfig.Open(file).GetItem("quote").Value);
+        }
     }
 }

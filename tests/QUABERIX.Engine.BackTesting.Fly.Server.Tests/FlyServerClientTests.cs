@@ -63,5 +63,41 @@ namespace QUABERIX.Engine.BackTesting.Fly.Server.Tests
         {
             _server.Dispose();
         }
+
+        private sealed class Api : BaseApi
+        {
+            public static string Hex(byte[] bytes)
+            {
+                return ByteToString(bytes);
+            }
+        }
+
+        [Fact]
+        public void EncryptedBytesAreSentAsTwoHexDigitsEach()
+        {
+            Assert.Equal("0a1bff00", Api.Hex(new byte[] { 0x0a, 0x1b, 0xff, 0x00 }));
+        }
+
+        [Fact]
+        public void ACustomRecordedColumnIsReadUnderItsOwnName()
+        {
+            var reply = new StrategyDetailResponse
+            {
+                Code = 1,
+                Data = "{\"columns\":[\"算法总收益\",\"基准总收益\",\"raw_alpha\",\"beta\",\"sharpe\",\"sortino\",\"策略收益\",\"max_drawdown\"," +
+                       "\"当日总收益\",\"portfolio_value\",\"交易统计\",\"持仓组\",\"订单\",\"封装_ma\",\"月度对比\",\"个股对比\"]," +
+                       "\"index\":[\"2020-01-03T00:00:00\"]," +
+                       "\"data\":[[0.01,0.02,0.1,1.0,1.5,2.0,0.01,0.05,100.0,100100.0,[],[],[],12.5,[],[]]]}"
+            };
+
+            var detail = Assert.Single(reply.GetDetails());
+
+            var record = Assert.Single(detail.Records);
+            Assert.Equal("ma", record.Key);
+            Assert.Equal(12.5, record.Value);
+            Assert.NotNull(detail.MonthReturns);
+            Assert.NotNull(detail.CodeReturns);
+        }
+    
     }
 }

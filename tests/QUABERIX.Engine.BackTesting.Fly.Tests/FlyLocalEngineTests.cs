@@ -103,6 +103,12 @@ namespace QUABERIX.Engine.BackTesting.Fly.Tests
         }
 
         [Fact]
+        public void AnEngineThatNeverRanCanBeDisposed()
+        {
+            new FlyStrategyEngine().Dispose();
+        }
+
+        [Fact]
         public void ManagerSavesReadsAndDeletesStrategies()
         {
             var manager = new FlyStrategyManager();

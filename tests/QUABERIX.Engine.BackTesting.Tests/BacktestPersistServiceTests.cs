@@ -64,5 +64,15 @@ namespace QUABERIX.Engine.BackTesting.Tests
             Assert.Null(service.GetStrategy("s1"));
             Assert.Equal("other", Assert.Single(service.GetStrategies()).StrategyInfo.StrategyName);
         }
+
+        [Fact]
+        public void StrategyAddedTwiceIsReadAsItsLaterRevision()
+        {
+            var service = NewService();
+            service.AddStrategy(new StrategyInfo { StrategyId = "s1", StrategyName = "first" });
+            service.AddStrategy(new StrategyInfo { StrategyId = "s1", StrategyName = "second" });
+
+            Assert.Equal("second", service.GetStrategy("s1").StrategyInfo.StrategyName);
+        }
     }
 }

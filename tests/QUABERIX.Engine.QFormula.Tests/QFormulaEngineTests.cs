@@ -126,6 +126,17 @@ namespace QUABERIX.Engine.QFormula.Tests
         }
 
         [Fact]
+        public void AFormulaThatDoesNotCompileFailsAgainOnTheNextRead()
+        {
+            var engine = new QFormulaEngine();
+            var item = new IndexItem { Name = "BROKEN", Content = "BROKEN:MA(CLOSE,5", Params = new List<Param>() };
+            engine.InitFormulaIndexFromObject(new FormulaIndexRoot { Index = new Index { Items = new List<IndexItem> { item } } });
+
+            Assert.Throws<ApplicationException>(() => engine.GetDataTypeByName("BROKEN"));
+            Assert.Throws<ApplicationException>(() => engine.GetDataTypeByName("BROKEN"));
+        }
+
+        [Fact]
         public void TestFormulaAcceptsAValidFormula()
         {
             var engine = new QFormulaEngine();

@@ -19,6 +19,16 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Tests
         }
 
         [Fact]
+        public void TradingDaysOfARangeStartingMidweekLeaveOutOnlyItsWeekendDays()
+        {
+            // Friday 2024-01-05 alone is one trading day; Wednesday 2024-01-03 to Friday is three;
+            // Wednesday to Monday 2024-01-08 is four.
+            Assert.Equal(1, WorkingDateHelper.GetDateSpan(new DateTime(2024, 1, 5), new DateTime(2024, 1, 5), new List<int>()));
+            Assert.Equal(3, WorkingDateHelper.GetDateSpan(new DateTime(2024, 1, 3), new DateTime(2024, 1, 5), new List<int>()));
+            Assert.Equal(4, WorkingDateHelper.GetDateSpan(new DateTime(2024, 1, 3), new DateTime(2024, 1, 8), new List<int>()));
+        }
+
+        [Fact]
         public void TradingTimeBetweenTwoMomentsSkipsTheLunchBreak()
         {
             var sections = new List<TradeSection>

@@ -27,6 +27,17 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Tests
         /// <summary>A client's SdkQuoteAdapter on the quote server at the port.</summary>
         public static IQuoteBase Connect(int port)
         {
+            var config = Config(port);
+            IQuoteBase adapter = config.GetQuoteBase("*");
+            adapter.CachedData = new QuoteData();
+            adapter.Init(config.Config);
+            adapter.Connect();
+            return adapter;
+        }
+
+        /// <summary>The quote sources of a quaberix.xml naming the quote server at the port.</summary>
+        public static ConfigManager Config(int port)
+        {
             string file = Path.Combine(Path.GetTempPath(), "quaberix-h5sdk-" + Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(file,
                 "<AdapterConfig><QuoteAdapters>" +
@@ -36,11 +47,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Tests
                 "</QuoteAdapters><GlobalSettings><Routers><Router func=\"*\" adapterId=\"h5sdk\" /></Routers></GlobalSettings></AdapterConfig>");
             var config = new ConfigManager(AdapterConfig.Load(file));
             File.Delete(file);
-            IQuoteBase adapter = config.GetQuoteBase("*");
-            adapter.CachedData = new QuoteData();
-            adapter.Init(config.Config);
-            adapter.Connect();
-            return adapter;
+            return config;
         }
 
         public void Dispose()
@@ -53,10 +60,12 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Tests
     public class SdkQuoteAdapterTests : IClassFixture<QuoteSourceFixture>
     {
         private readonly IQuoteBase adapter;
+        private readonly QuoteSourceFixture fixture;
 
         public SdkQuoteAdapterTests(QuoteSourceFixture fixture)
         {
             adapter = fixture.Adapter;
+            this.fixture = fixture;
         }
 
         [Fact]
@@ -84,6 +93,30 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Tests
             var error = Assert.Throws<QuoteAdapterException>(() => adapter.GetSnapshot("999999", "XSHG.ESA.M"));
 
             Assert.Equal(2, error.ErrorNo);
+        }
+
+        [Fact]
+        public void GetSnapshot_with_a_callback_answers_an_unknown_code_too()
+        {
+            var answered = new ManualResetEventSlim();
+
+            adapter.GetSnapshot("999999", "XSHG.ESA.M", null, snapshot => answered.Set());
+
+            Assert.True(answered.Wait(10000), "the callback was not called");
+        }
+
+        [Fact]
+        public void Init_after_an_init_that_failed_sets_the_adapter_up()
+        {
+            ConfigManager config = QuoteSourceFixture.Config(fixture.Server.Port);
+            IQuoteBase second = config.GetQuoteBase("*");
+            second.CachedData = new QuoteData();
+            Assert.ThrowsAny<Exception>(() => second.Init(new AdapterConfig { QuoteAdapters = config.Config.QuoteAdapters }));
+
+            second.Init(config.Config);
+            second.Connect();
+
+            Assert.Equal(12.35m, second.GetSnapshot("600010", "XSHG.ESA.M").LastPrice);
         }
 
         [Fact]

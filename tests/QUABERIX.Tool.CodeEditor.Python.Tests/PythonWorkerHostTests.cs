@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using App.Messages;
 using App.PythonHost;
 using Newtonsoft.Json;
@@ -46,6 +47,31 @@ namespace QUABERIX.Tool.CodeEditor.Python.Tests
             Assert.Equal(0, response.ResponseCode);
             var root = JsonConvert.DeserializeObject<CompletionResultRoot>(response.ResponsePayload);
             Assert.Contains(root.results, r => r.text == "path");
+        }
+
+        [Fact]
+        public void Completion_FromAWorkerWritingMuchToStandardError_StillComes()
+        {
+            // A worker that first writes more to standard error than a pipe holds.
+            var home = Path.Combine(Path.GetTempPath(), "quaberix-python-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(home);
+            var worker = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Python", "editor_worker.py");
+            var program = Path.Combine(home, "XDeDdNCUj1yBQoXlwK");
+            File.WriteAllText(program, "#!/bin/sh\npython3 -c \"import sys; sys.stderr.write('x' * 1000000)\"\nexec python3 \"" + worker + "\"\n");
+            Process.Start("chmod", "+x \"" + program + "\"").WaitForExit();
+            var shared = PythonEngine.PythonHome;
+            PythonEngine.PythonHome = home;
+            try
+            {
+                var request = Task.Run(() => PythonWorkerHost.GetOrCreate("stderr").SendRequest(CompletionRequest("import os\nos.pa", 1, 5), CancellationToken.None));
+
+                Assert.True(request.Wait(30000));
+                Assert.Equal(0, request.Result.ResponseCode);
+            }
+            finally
+            {
+                PythonEngine.PythonHome = shared;
+            }
         }
 
         [Fact]
