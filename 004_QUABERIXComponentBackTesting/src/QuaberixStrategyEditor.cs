@@ -890,19 +890,7 @@ namespace QUABERIX.Component.BackTesting
                             if (m_DocumentService.ContainsDocument(value.StrategyInfo.StrategyId))
                             {
                                 var document = m_DocumentService.GetDocument(value.StrategyInfo.StrategyId);
-                                if (editor != null && editor.TextEditor != null)
-                                {
-                                    editor.ClearFolding();
-                                    editor.TextEditor.Document = document.TextDocument;
-                                    if (SupportUserLock)
-                                    {
-                                        SetStrategyLock(value.StrategyInfo);
-                                    }
-                                    else
-                                    {
-                                        editor.TextEditor.IsReadOnly = value.StrategyInfo.ReadOnly;
-                                    }
-                                }
+                                ShowInEditor(document, value.StrategyInfo);
                                 RestoreBookmarks(document.Bookmarks);
                                 RestoreTextAreStatus(document.TextAreStatus);
                             }
@@ -910,19 +898,7 @@ namespace QUABERIX.Component.BackTesting
                             {
                                 var document = new StrategyDocument(value.StrategyInfo);
                                 document.TextDocument.Text = value.StrategyInfo.StrategyContent;
-                                if (editor != null && editor.TextEditor != null)
-                                {
-                                    editor.ClearFolding();
-                                    editor.TextEditor.Document = document.TextDocument;
-                                    if (SupportUserLock)
-                                    {
-                                        SetStrategyLock(value.StrategyInfo);
-                                    }
-                                    else
-                                    {
-                                        editor.TextEditor.IsReadOnly = value.StrategyInfo.ReadOnly;
-                                    }
-                                }
+                                ShowInEditor(document, value.StrategyInfo);
                                 m_DocumentService.AddDocument(value.StrategyInfo.StrategyId, document);
                                 // Saved cursor, scroll and fold state is restored from CodeExtend.
                                 // Bad JSON is ignored and the document keeps its defaults.
@@ -1035,6 +1011,28 @@ namespace QUABERIX.Component.BackTesting
             catch (Exception ex)
             {
                 UcfContext.LogException(ex, GetStringValue(9582));
+            }
+        }
+
+        /// <summary>
+        /// Shows the document in the editor, locked or read-only as the strategy says; before the
+        /// template is applied there is no editor yet and nothing is shown.
+        /// </summary>
+        private void ShowInEditor(StrategyDocument document, QUABERIX.Engine.BackTesting.StrategyInfo strategyInfo)
+        {
+            if (editor == null || editor.TextEditor == null)
+            {
+                return;
+            }
+            editor.ClearFolding();
+            editor.TextEditor.Document = document.TextDocument;
+            if (SupportUserLock)
+            {
+                SetStrategyLock(strategyInfo);
+            }
+            else
+            {
+                editor.TextEditor.IsReadOnly = strategyInfo.ReadOnly;
             }
         }
 

@@ -435,39 +435,11 @@ namespace QUABERIX.Component.BackTesting
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public async Task<bool> StartBacktestAsync()
+        public Task<bool> StartBacktestAsync()
         {
-            lock (logLocker)
-            {
-                StringBuilders.Clear();
-            }
-            LastLogMessage = null;
             // Unlike StartBacktest, this version waits for the engine's answer and clears the run
             // flags again when it returns false.
-            IsRunning = true;
-            IsDebugging = StrategyInfo.EnableDebug;
-            BacktestTime = DateTime.Now;
-            var task = Task.Run(() =>
-            {
-                return Engine.StartBacktest(this.StrategyInfo);
-            });
-            // The flags are set before the engine starts, so a ResultEvent raised before this
-            // await resumes is not overwritten. A refused or failed start clears them again.
-            bool started = false;
-            try
-            {
-                started = await task;
-            }
-            finally
-            {
-                if (!started)
-                {
-                    IsRunning = false;
-                    IsDebugging = false;
-                    BacktestTime = DateTime.MinValue;
-                }
-            }
-            return IsRunning;
+            return StartAndAwaitBacktest(this.StrategyInfo, StrategyInfo.EnableDebug);
         }
 
         /// <summary>
@@ -498,28 +470,36 @@ namespace QUABERIX.Component.BackTesting
         /// engine accepted the run and its result has not arrived yet.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public async Task<bool> StartBacktestWithResultAsync(StrategyInfo strategyInfo)
+        public Task<bool> StartBacktestWithResultAsync(StrategyInfo strategyInfo)
+        {
+            return StartAndAwaitBacktest(strategyInfo, strategyInfo != null && strategyInfo.EnableDebug);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private async Task<bool> StartAndAwaitBacktest(StrategyInfo strategyInfo, bool debug)
         {
             lock (logLocker)
             {
                 StringBuilders.Clear();
             }
             LastLogMessage = null;
+            // The flags are set before the engine starts, so a ResultEvent raised before the
+            // await resumes is not overwritten. A refused or failed start clears them again.
             IsRunning = true;
-            IsDebugging = strategyInfo != null && strategyInfo.EnableDebug;
+            IsDebugging = debug;
             BacktestTime = DateTime.Now;
             var task = Task.Run(() =>
             {
                 return Engine.StartBacktest(strategyInfo);
             });
-            bool document = false;
+            bool started = false;
             try
             {
-                document = await task;
+                started = await task;
             }
             finally
             {
-                if (!document)
+                if (!started)
                 {
                     IsRunning = false;
                     IsDebugging = false;
