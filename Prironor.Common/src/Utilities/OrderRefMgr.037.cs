@@ -33,7 +33,7 @@ namespace Prironor.Common.Utilities
             int.TryParse(user.MaxOrderRef, out maxOrderRef);
             string key = AccountKey(user);
             // A login again in the same run keeps the numbering it has reached.
-            _nextOrderRef.AddOrUpdate(key, maxOrderRef + 1, (k, next) => System.Math.Max(next, maxOrderRef + 1));
+            RaiseNextOrderRef(key, maxOrderRef + 1);
         }
     }
 }

@@ -53,16 +53,25 @@ namespace Prironor.Common.Utilities
             int reported;
             if (account != null && int.TryParse(entrustReference, out reported))
             {
-                lock (_refLock)
-                {
-                    if (_nextOrderRef.GetOrAdd(account, 1) <= reported)
-                    {
-                        _nextOrderRef[account] = reported + 1;
-                    }
-                }
+                RaiseNextOrderRef(account, reported + 1);
             }
             string stpOrderRef;
             return _stpOrderRefs.TryGetValue(RefKey(account, sessionNo, entrustReference), out stpOrderRef) ? stpOrderRef : null;
+        }
+
+        /// <summary>
+        /// Moves the account's next reference up to next, under the lock that numbering holds;
+        /// it is never lowered.
+        /// </summary>
+        private void RaiseNextOrderRef(string key, int next)
+        {
+            lock (_refLock)
+            {
+                if (_nextOrderRef.GetOrAdd(key, next) < next)
+                {
+                    _nextOrderRef[key] = next;
+                }
+            }
         }
     }
 }
