@@ -38,6 +38,11 @@ namespace QUABERIX.Component.Quote
         CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
 
         /// <summary>
+        /// 更换证券请求序号
+        /// </summary>
+        int updateVersion = 0;
+
+        /// <summary>
         /// 成交价值
         /// </summary>
         decimal dAmountValue = 0;
@@ -174,6 +179,7 @@ namespace QUABERIX.Component.Quote
             {
                 // Cancels any draw still in flight for the previous security before a new one
                 // starts.
+                int version = ++this.updateVersion;
                 cancellationTokenSource?.Cancel();
                 cancellationTokenSource?.Dispose();
                 cancellationTokenSource = new CancellationTokenSource();
@@ -184,23 +190,27 @@ namespace QUABERIX.Component.Quote
                     return QuaberixContext.QuoteAdapter.GetTypeCode(prodCode, marketCode);
                 });
 
-                if (token.IsCancellationRequested)
+                if (version != this.updateVersion)
                 {
-                    ClearChart();
                     return;
                 }
 
                 // The old security is unsubscribed before the fields change so that its snapshots
                 // stop being drawn on the new chart.
                 await QuoteUtil.UnSubscribeQuote(this, this.prodCode, this.marketCode);
-                if (token.IsCancellationRequested)
+                if (version != this.updateVersion)
                 {
-                    ClearChart();
                     return;
                 }
                 this.prodCode = prodCode;
                 this.marketCode = marketCode;
                 this.mic = string.IsNullOrEmpty(marketCode) ? string.Empty : marketCode.Split('.')[0];
+                this.dAmountValue = 0;
+
+                cancellationTokenSource?.Cancel();
+                cancellationTokenSource?.Dispose();
+                cancellationTokenSource = new CancellationTokenSource();
+                token = cancellationTokenSource.Token;
 
                 await Draw(token);
 
