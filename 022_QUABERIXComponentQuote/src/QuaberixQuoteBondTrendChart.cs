@@ -678,9 +678,9 @@ namespace QUABERIX.Component.Quote
             LastStockData.ProdCode = snapshot.ProdCode;
             LastStockData.MarketCode = snapshot.MarketCode;
             LastStockData.TotalAmount = snapshot.TotalAmount;
-            // BusinessCount is stored ten times larger than the incoming value; every code path
+            // BusinessCount is stored as received; every code path
             // that updates LastStockData goes through this method.
-            LastStockData.BusinessCount = snapshot.BusinessCount * 10u;
+            LastStockData.BusinessCount = snapshot.BusinessCount;
             LastStockData.LastPrice = snapshot.LastPrice;
             LastStockData.BuyPrice = snapshot.BuyPrice;
             LastStockData.SellPrice = snapshot.SellPrice;
