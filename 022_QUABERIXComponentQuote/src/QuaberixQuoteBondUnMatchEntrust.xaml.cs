@@ -595,6 +595,9 @@ namespace QUABERIX.Component.Quote
 				await QuoteUtil.UnSubscribeQuote(this, this.stockCodeKey.ProdCode, this.stockCodeKey.MarketCode);
 
 				var key = new QuoteCode(this.stockCodeKey.ProdCode, this.stockCodeKey.MarketCode);
+
+				// 重置，下次可重新连接
+				this.stockCodeKey = new QuoteCode();
 				this.StockCodeKeyChanged(key);
 			}
 		}
