@@ -13,7 +13,7 @@ namespace QUABERIX.Component.Quote
     {
         public static readonly DependencyProperty ItemsSourceProptery = DependencyProperty.Register( "ItemsSource", typeof( ObservableCollection<StockChartType> ), typeof( QuaberixQuoteChartTypeList ), new PropertyMetadata( null ) );
         public static readonly DependencyProperty MultiItemsSourceProptery = DependencyProperty.Register( "MultiItemsSource", typeof( ObservableCollection<StockChartType> ), typeof( QuaberixQuoteChartTypeList ), new PropertyMetadata( null ) );
-        public static readonly DependencyProperty MultiSelectItemProptery = DependencyProperty.Register( "MultiSelectItem", typeof( StockChartType ), typeof( QuaberixQuoteChartTypeList ), new PropertyMetadata( null ) );
+        public static readonly DependencyProperty MultiSelectItemProptery = DependencyProperty.Register( "MultiSelectItem", typeof( StockChartType ), typeof( QuaberixQuoteChartTypeList ), new PropertyMetadata( default( StockChartType ) ) );
         /// <summary>
         /// A chart type found in ItemsSource is selected directly. Any other type is treated as a
         /// multi-day variant: it is stored in MultiSelectItem and the MultiItem slot is selected in
