@@ -90,7 +90,7 @@ namespace QUABERIX.Component.Quote
             // selection back on the last single-day item.
             if(item == StockChartType.MultiDay)
             {
-                crl.lstMenu.SelectedValue = crl._lastSelectValue;
+                if (null != crl.lstMenu) crl.lstMenu.SelectedValue = crl._lastSelectValue;
             }
             else
             {
