@@ -81,6 +81,7 @@ namespace QUABERIX.Component.Quote
                     // MultiDay label is replaced until hsButton_Unchecked restores it.
                     this.hsButton.Content = StockChartTypeModel.GetHeaderText((StockChartType)b.AddedItems[0]);
                     this.PopUp.IsOpen = false;
+                    VisualTreeOper.FindVisualParent<QuaberixQuoteChartTypeSelector>(this, null).ChartType = (StockChartType)b.AddedItems[0];
                     SetSelected();
                 }
             }
