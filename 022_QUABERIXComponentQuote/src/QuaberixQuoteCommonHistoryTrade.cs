@@ -522,6 +522,10 @@ namespace QUABERIX.Component.Quote
                     // visible while the new request is pending.
                     HistoryTradeSource.Clear();
                     await LoadChartData();
+                    if (token.IsCancellationRequested)
+                    {
+                        return;
+                    }
                     // This pairs the last (newest) group with the trading day from the market
                     // info. Live pushes update this group, and a later trading day adds a new one.
                     this.curItems = new KeyValuePair<DateTime, ObservableCollection<CommonHistoryTradeVM>>(this.StartTime, this.HistoryTradeSource.LastOrDefault());
@@ -597,6 +601,7 @@ namespace QUABERIX.Component.Quote
             // With isFirtPage the request starts from offset 0 and -1, that is from the latest
             // bar. Otherwise it starts from ReqLastestKlineTime and asks for the page before it.
             IList<KLineInfo> klineList;
+            var token = this.cancelTokenSource.Token;
             try
             {
                 klineList = await Task.Run(() =>
@@ -605,6 +610,12 @@ namespace QUABERIX.Component.Quote
                         isFirtPage ? 0 : ReqLastestKlineTime.ToDate(), isFirtPage ? -1 : ReqLastestKlineTime.ToKLineTime(),
                         klineLoadCount, SearchDirection.Forward, TradeRightRecoveryMode);
                 });
+                // A page requested for a security that has since been replaced is dropped.
+                if (token.IsCancellationRequested)
+                {
+                    isLoading = false;
+                    return;
+                }
                 // A full page means older bars may still exist. A short page (for example 137 of
                 // 200) marks the start of history and stops further scroll loading.
                 isLoadMore = klineList.Count == klineLoadCount;
