@@ -18,14 +18,14 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // A value that is null, not an integer string (for example "1.5") or exactly 1 stays
+            // A value that is null, not a number or exactly 1 stays
             // Normal.
             RiseDirection result = RiseDirection.Normal;
             try
             {
-                int vol = 0;
+                double vol = 0;
                 // A null value throws in ToString, and the catch keeps Normal.
-                if (int.TryParse(value.ToString(), out vol))
+                if (double.TryParse(value.ToString(), out vol))
                 {
                     // A ratio of 1 is neutral: above 1 is Up, below 1 is Down.
                     if (vol > 1) result = RiseDirection.Up;
