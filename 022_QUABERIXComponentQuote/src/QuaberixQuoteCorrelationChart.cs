@@ -275,8 +275,8 @@ namespace QUABERIX.Component.Quote
                         ChartTitle.CustomTitleLables.Add(superpositionVarietyTitleLable);
                     }
                     // Reached whenever isSelected is false, and that includes a null
-                    // varietySnapshot. In that case Name is read from a null reference.
-                    superpositionVarietyTitleLable.ChartTitles[0].Title = varietySnapshot.Name + " ";
+                    // varietySnapshot. In that case the overlay title shows no name.
+                    superpositionVarietyTitleLable.ChartTitles[0].Title = varietySnapshot?.Name + " ";
                     superpositionVarietyTitleLable.Value = ChartTitle.NullDisplayString;
                 }
 
@@ -464,10 +464,9 @@ namespace QUABERIX.Component.Quote
                 #endregion
 
                 #region 叠加品种
-                if (!selected)
+                if (!selected && varietySnapshot != null)
                 {
-                    // Reached only when not selected, so varietySnapshot is dereferenced here and
-                    // must be non-null.
+                    // Reached only when not selected and an overlay snapshot was obtained.
                     AddSuperpositionVarity(varietySnapshot.ProdCode, varietySnapshot.Name, varietySnapshot.MarketCode, varietyProducts);
                 }
                 #endregion
