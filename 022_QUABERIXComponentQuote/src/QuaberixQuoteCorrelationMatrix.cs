@@ -47,6 +47,8 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 
 	private CancellationTokenSource tokenSource;
 
+	private Task updateTask;
+
 	private DispatcherTimer refreshTimer;
 
 	private double[,] correlationData;
@@ -507,9 +509,14 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		{
 			throw new ArgumentNullException("请先初始化行列查询商品");
 		}
-		// Cancels any load still running before the lists are swapped, so an older fetch cannot
-		// write its results into the new lists.
+		// Cancels any load still running and waits for it to end before the lists are swapped, so
+		// an older fetch cannot write its results into the new lists.
 		tokenSource?.Cancel();
+		while (updateTask != null && !updateTask.IsCompleted)
+		{
+			tokenSource?.Cancel();
+			await Task.WhenAny(updateTask);
+		}
 		tokenSource?.Dispose();
 		lock (sync)
 		{
@@ -546,10 +553,11 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		}
 		else
 		{
-			await Task.Run(delegate
+			updateTask = Task.Run(delegate
 			{
 				UpdateCorrelation(startDate, endDate, period, token);
 			});
+			await updateTask;
 		}
 		if (CurrentTemplate != null)
 		{
@@ -713,31 +721,17 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		bDataSourceInitEnable = true;
 		HandleDateType();
 		bDataSourceInitEnable = false;
-		refreshTimer.Stop();
-		tokenSource?.Cancel();
-		tokenSource?.Dispose();
-		tokenSource = new CancellationTokenSource();
-		CancellationToken token = tokenSource.Token;
-		DateTime startDate = StartDate;
-		DateTime endDate = EndDate;
-		KLinePeriod period = Period;
-		await Task.Run(delegate
+		// A newer date change or timer tick cancels this refresh. In that case only the latest
+		// caller records the behavior.
+		if (await RefreshCorrelation())
 		{
-			UpdateCorrelation(startDate, endDate, period, token);
-		});
-		// A newer date change or timer tick cancels this token. In that case only the latest
-		// caller restarts the timer and records the behavior.
-		if (!token.IsCancellationRequested)
-		{
-			refreshTimer.Interval = TimeSpan.FromMilliseconds(AnalyzeHelper.RefreshInterval);
-			refreshTimer.Start();
 			Behavior_InitTemplate();
 		}
 	}
 
 	/// <summary>
-	/// Runs off the UI thread from InitData and HandleDateChanged, and on the UI thread from the
-	/// timer tick. correlationData is reallocated on every call and sized from the current variety
+	/// Runs off the UI thread from InitData, HandleDateChanged and the timer tick.
+	/// correlationData is reallocated on every call and sized from the current variety
 	/// lists, so both lists must stay unchanged while the call runs.
 	/// </summary>
 	private void UpdateCorrelation(DateTime startDate, DateTime endDate, KLinePeriod period, CancellationToken token)
@@ -874,23 +868,44 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		{
 			return false;
 		}
+		if (!Compare(tuple.Item2, _rowVarieties) || !Compare(tuple.Item3, _columnVarieties))
+		{
+			return false;
+		}
 		return true;
 	}
 
+	private async void refreshTimer_Tick(object sender, EventArgs e)
+	{
+		await RefreshCorrelation();
+	}
+
 	/// <summary>
-	/// The timer is stopped during the refresh, and the refresh runs synchronously on the UI
-	/// thread, so ticks never overlap.
+	/// The timer is stopped during the refresh and restarted only after it completes, so ticks
+	/// never overlap. Returns false when a newer refresh cancelled this one.
 	/// </summary>
-	private void refreshTimer_Tick(object sender, EventArgs e)
+	private async Task<bool> RefreshCorrelation()
 	{
 		refreshTimer.Stop();
 		tokenSource?.Cancel();
 		tokenSource?.Dispose();
 		tokenSource = new CancellationTokenSource();
 		CancellationToken token = tokenSource.Token;
-		UpdateCorrelation(StartDate, EndDate, Period, token);
+		DateTime startDate = StartDate;
+		DateTime endDate = EndDate;
+		KLinePeriod period = Period;
+		updateTask = Task.Run(delegate
+		{
+			UpdateCorrelation(startDate, endDate, period, token);
+		});
+		await updateTask;
+		if (token.IsCancellationRequested)
+		{
+			return false;
+		}
 		refreshTimer.Interval = TimeSpan.FromMilliseconds(AnalyzeHelper.RefreshInterval);
 		refreshTimer.Start();
+		return true;
 	}
 
 	private void RealTimeUpdateMatrixData(int rowIndex, int columnIndex)
@@ -1199,7 +1214,12 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 				dataTable.Columns.Add("");
 				for (int i = 0; i < _columnVarieties.Count; i++)
 				{
-					dataTable.Columns.Add(_columnVarieties[i].ProdName);
+					string text = _columnVarieties[i].ProdName;
+					if (dataTable.Columns.Contains(text))
+					{
+						text = text + "@" + _columnVarieties[i].ProdCode + "@";
+					}
+					dataTable.Columns.Add(text);
 				}
 				for (int j = 0; j < _rowVarieties.Count; j++)
 				{
