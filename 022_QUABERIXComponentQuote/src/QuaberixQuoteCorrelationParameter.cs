@@ -296,7 +296,10 @@ namespace QUABERIX.Component.Quote
                     if (template == this.SelectedTemplate)
                     {
                         int index = this.Templates.IndexOf(template);
-                        this.SelectedTemplate = this.Templates[index - 1];
+                        if (index > 0)
+                            this.SelectedTemplate = this.Templates[index - 1];
+                        else if (index == 0 && this.Templates.Count > 1)
+                            this.SelectedTemplate = this.Templates[1];
                     }
                     CorrelationTemplateManager.Instance.RemoveTemplate(template.Name);
                 }
