@@ -16,6 +16,7 @@ namespace QUABERIX.Component.Quote
     {
         bool isFocusDisabled;
         string strSymbol;
+        StockChartX infoPanelChart;
         public StockChartX Chart { get; private set; }
         public static readonly DependencyProperty ShowCrossHairsProperty;
         public bool ShowCrossHairs
@@ -169,7 +170,7 @@ namespace QUABERIX.Component.Quote
                 // These lambdas run together with the named handlers added below. The named
                 // MouseEnter handler then applies the ShowCrossHairs and ShowCrossHairsText
                 // settings.
-                Chart.MouseEnter += (a, b) => { Chart.CrossHairs = true; };
+                Chart.MouseEnter += (a, b) => { Chart.CrossHairs = ShowCrossHairs; };
                 Chart.MouseLeave += (a, b) => { Chart.CrossHairs = false; };
                 Chart.MouseDown += (a, b) => Chart.Focus();
             }
@@ -257,26 +258,30 @@ namespace QUABERIX.Component.Quote
                 Chart.Symbol = strSymbol;//设定symbol，使日期和表上的日期一样
                 StockChartHelper.SetStyle(Chart, null);//设置样式
                 Chart.CalendarBackground = Chart.Background;
-                // The handler is attached on every call, including each retry.
-                Chart.InfoPanelUpdated += (a, b) =>
+                // The handler is attached once per chart instance, not on each call or retry.
+                if (infoPanelChart != Chart)
                 {
-                    // A host handler takes over the info panel completely, and the default
-                    // date/time rewrite below is skipped.
-                    if (InfoPanelUpdated != null)
+                    infoPanelChart = Chart;
+                    Chart.InfoPanelUpdated += (a, b) =>
                     {
-                        InfoPanelUpdated(a, b);
-                        return;
-                    }
-                    // Splits the single calendar entry into a time entry and a date entry placed
-                    // first, e.g. "10:15" and "2024-01-02".
-                    var calendarItem = b.Items.FirstOrDefault(i => i is CalendarInfoPanelItem) as CalendarInfoPanelItem;
-                    if (calendarItem != null)
-                    {
-                        b.Items.Insert(0, new DateTimeUserInfoPanelItem { Value = calendarItem.DateTime.ToString("HH:mm"), Caption = "时间" });
-                        b.Items.Insert(1, new DateTimeUserInfoPanelItem { Value = calendarItem.DateTime.ToString("yyyy-MM-dd"), Caption = "日期" });
-                        b.Items.Remove(calendarItem);
-                    }
-                };
+                        // A host handler takes over the info panel completely, and the default
+                        // date/time rewrite below is skipped.
+                        if (InfoPanelUpdated != null)
+                        {
+                            InfoPanelUpdated(a, b);
+                            return;
+                        }
+                        // Splits the single calendar entry into a time entry and a date entry placed
+                        // first, e.g. "10:15" and "2024-01-02".
+                        var calendarItem = b.Items.FirstOrDefault(i => i is CalendarInfoPanelItem) as CalendarInfoPanelItem;
+                        if (calendarItem != null)
+                        {
+                            b.Items.Insert(0, new DateTimeUserInfoPanelItem { Value = calendarItem.DateTime.ToString("HH:mm"), Caption = "时间" });
+                            b.Items.Insert(1, new DateTimeUserInfoPanelItem { Value = calendarItem.DateTime.ToString("yyyy-MM-dd"), Caption = "日期" });
+                            b.Items.Remove(calendarItem);
+                        }
+                    };
+                }
                 Chart.ShowInfoPanelAndCrossHairs = true;
                 Chart.InfoPanelCaptionWidth = InfoPanelCaptionWidth;
                 Chart.InfoPanelValueWidth = InfoPanelValueWidth;
