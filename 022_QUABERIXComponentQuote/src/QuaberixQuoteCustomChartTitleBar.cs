@@ -33,8 +33,7 @@ namespace QUABERIX.Component.Quote
             {
                 if (a is QuaberixQuoteCustomChartTitleBar c)
                 {
-                    // Assumes the new value is non-null; clearing Chart to null would throw inside
-                    // SubscribeChartEvents.
+                    // Clearing Chart to null subscribes nothing.
                     c.SubscribeChartEvents();
                 }
             }));
@@ -119,6 +118,8 @@ namespace QUABERIX.Component.Quote
 
         private void SubscribeChartEvents()
         {
+            if (Chart == null)
+                return;
             Chart.ChartUpdated += Chart_ChartUpdated;
             Chart.CrossHairPositionChanged += Chart_CrossHairPositionChanged;
             Chart.InfoPanelUpdated += Chart_InfoPanelUpdated;
@@ -218,13 +219,13 @@ namespace QUABERIX.Component.Quote
                                                 {
                                                     if (previousValue != null)
                                                     {
-                                                        // double.Parse is applied to the display text. If
-                                                        // that text came from a Chinese-unit or grouped
-                                                        // format, it may throw; the outer catch then logs
-                                                        // the error and skips the rest of the update.
-                                                        if (double.Parse(customChartTitleLable.Value) > previousValue)
+                                                        // The raw series value is compared, so labels shown
+                                                        // in Chinese units or grouped formats still colour.
+                                                        if (!double.TryParse(result.Value, out double current))
+                                                            customChartTitleLable.Foreground = ValueNormalBrush;
+                                                        else if (current > previousValue)
                                                             customChartTitleLable.Foreground = ValueUpBrush;
-                                                        else if (double.Parse(customChartTitleLable.Value) < previousValue)
+                                                        else if (current < previousValue)
                                                             customChartTitleLable.Foreground = ValueDownBrush;
                                                         else customChartTitleLable.Foreground = ValueNormalBrush;
                                                     }
@@ -236,7 +237,7 @@ namespace QUABERIX.Component.Quote
                                                 // Other series types are coloured against the
                                                 // panel's base value, for example above or below a
                                                 // zero line.
-                                                customChartTitleLable.Foreground = GetColorByValue(double.Parse(customChartTitleLable.Value), result.Series.Panel.YAxisColorsBaseOnValue);
+                                                customChartTitleLable.Foreground = GetColorByValue(double.TryParse(result.Value, out double raw) ? raw : (double?)null, result.Series.Panel.YAxisColorsBaseOnValue);
                                             }
                                         }
                                     }
@@ -401,9 +402,9 @@ namespace QUABERIX.Component.Quote
                             {
                                 if (previousValue != null)
                                 {
-                                    if (double.Parse(customChartTitleLable.Value) > previousValue)
+                                    if (val > previousValue)
                                         customChartTitleLable.Foreground = ValueUpBrush;
-                                    else if (double.Parse(customChartTitleLable.Value) < previousValue)
+                                    else if (val < previousValue)
                                         customChartTitleLable.Foreground = ValueDownBrush;
                                     else customChartTitleLable.Foreground = ValueNormalBrush;
                                 }
@@ -478,10 +479,10 @@ namespace QUABERIX.Component.Quote
 
             foreach (CustomChartTitleLable customChartTitleLable in customChartTitleLables)
             {
-                if (Chart.ExtraData.ContainsKey(customChartTitleLable.ExtraName) && timeStamp.HasValue)
+                if (Chart.ExtraData.ContainsKey(customChartTitleLable.ExtraName) && timeStamp.HasValue && Chart.ExtraData[customChartTitleLable.ExtraName].DataCollection.ContainsKey(timeStamp.Value))
                 {
-                    // The dictionary indexer requires an entry for this exact time stamp; a
-                    // missing key throws.
+                    // Only an entry for this exact time stamp is used; without one the label
+                    // shows NullDisplayString.
                     double? data = Chart.ExtraData[customChartTitleLable.ExtraName].DataCollection[timeStamp.Value].Value;
                     // Formart receives the chart's scale precision. data.Value throws if the
                     // stored value is null while Formart is set.
