@@ -244,8 +244,8 @@ namespace QUABERIX.Component.Quote
         }
 
         /// <summary>
-        /// Subscribes to the shared quote adapter on every content initialisation; a second call
-        /// adds each handler again, and nothing here removes them.
+        /// Subscribes to the shared quote adapter on every content initialisation; any earlier
+        /// subscription is removed first so each handler is attached once.
         /// </summary>
         protected override void OnComponentContentInitialized(RoutedEventArgs e)
         {
@@ -253,6 +253,9 @@ namespace QUABERIX.Component.Quote
 
             // The adapter is static context, so these handlers keep this control reachable for as
             // long as they stay attached.
+            QuaberixContext.QuoteAdapter.OnPublished -= Quote_OnPublished;
+            QuaberixContext.QuoteAdapter.OnConnected -= Quote_OnConnected;
+            QuaberixContext.QuoteAdapter.OnMarketInitialized -= Quote_OnMarketInitialized;
             QuaberixContext.QuoteAdapter.OnPublished += Quote_OnPublished;
             QuaberixContext.QuoteAdapter.OnConnected += Quote_OnConnected;
             QuaberixContext.QuoteAdapter.OnMarketInitialized += Quote_OnMarketInitialized;
@@ -296,10 +299,13 @@ namespace QUABERIX.Component.Quote
         #region IDisposable 成员
 
         /// <summary>
-        /// Does not detach the quote adapter handlers or release the browser.
+        /// Detaches the quote adapter handlers; does not release the browser.
         /// </summary>
         public void Dispose()
         {
+            QuaberixContext.QuoteAdapter.OnPublished -= Quote_OnPublished;
+            QuaberixContext.QuoteAdapter.OnConnected -= Quote_OnConnected;
+            QuaberixContext.QuoteAdapter.OnMarketInitialized -= Quote_OnMarketInitialized;
         }
 
         #endregion IDisposable 成员
