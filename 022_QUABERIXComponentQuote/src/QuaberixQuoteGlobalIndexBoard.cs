@@ -562,6 +562,11 @@ namespace QUABERIX.Component.Quote
 
         private void OnQuoteBoardDoubleClicked(object sender, QuaberixQuoteEventArgs e)
         {
+            if (e == null || e.Product == null)
+            {
+                return;
+            }
+
             // Stored before the event is raised so the host opening the detail view already sees
             // which market block the row came from.
             UserContext.CurrentQuoteListProvider.CurrentMarketBlockName = this.name;
