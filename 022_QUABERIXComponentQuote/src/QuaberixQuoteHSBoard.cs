@@ -327,11 +327,12 @@ namespace QUABERIX.Component.Quote
         /// <param name="e">菜单项选择改变事件参数</param>
         private void QuoteBoardDoubleClickedChanged(object sender, QuaberixQuoteEventArgs e)
         {
+            if (e == null || e.Product == null) { return; }
             //更新列表当前的信息,如果是当前跟踪项
             UserContext.CurrentQuoteListProvider.CurrentMarketBlockName = _currentMarketName;
             //激发双击事件
             QuoteCode products = new QuoteCode();
-            // Unlike the click handlers, e and e.Product are not checked here.
+            // Like the click handlers, e and e.Product are checked above.
             products.ProdCode = e.Product.ProdCode;
             products.MarketCode = e.Product.MarketCode;
             QuaberixQuoteEventArgs args = new QuaberixQuoteEventArgs(products, StockDoubleClickedEvent);
