@@ -672,7 +672,10 @@ namespace QUABERIX.Component.Quote
                 if (isFirstPageData)
                 {
                     QUABERIX.Common.Models.QuoteSnapshot quoteSnapshot = await GetSnapshot(this.prodCode, this.marketCode);
-                    GetMarketInfoWhenInit(quoteSnapshot);
+                    if (quoteSnapshot != null)
+                    {
+                        GetMarketInfoWhenInit(quoteSnapshot);
+                    }
                     try
                     {
                         klines = await Task.Run<IList<QUABERIX.Common.Models.KLineInfo>>(() => QuaberixContext.QuoteAdapter.GetKLineByOffset(
@@ -735,6 +738,10 @@ namespace QUABERIX.Component.Quote
                     {
                         QuoteLogger.Logger.LogException(ex, "QUABERIX.Component.Quote.QuaberixQuoteHistoryTrade", HSLogLevel.Error);
                         klines = new List<QUABERIX.Common.Models.KLineInfo>();
+                    }
+                    if (cancellationToken.IsCancellationRequested)
+                    {
+                        return;
                     }
                     // Reversed inserts at index 0 keep the list oldest first above the rows
                     // already shown.
@@ -808,7 +815,7 @@ namespace QUABERIX.Component.Quote
 
                 // A wheel turn upward at the very top loads older bars. The event is left
                 // unhandled so the list still gets the wheel.
-                if (searchingScrollViewer.VerticalOffset == 0 && isDataEnd)
+                if (searchingScrollViewer.VerticalOffset == 0 && isDataEnd && isListboxInitialized)
                 {
                     isSearching = true;
                     SearchMoreData(false);
