@@ -222,6 +222,7 @@ namespace QUABERIX.Component.Quote
 
         private void OnSearchToolClosed(object sender, EventArgs e)
         {
+            this.searchTool = null;
             // Closing the replay tool jumps to the end so the whole day is drawn.
             this.StepToTail();
         }
@@ -402,6 +403,7 @@ namespace QUABERIX.Component.Quote
             }
             catch (Exception ex)
             {
+                stockRecords = null;
                 QuoteLogger.Logger.LogException(ex, "加载历史分时回放数据异常", HSLogLevel.Error);
             }
 
@@ -439,8 +441,8 @@ namespace QUABERIX.Component.Quote
             // Only the first record is charted at start. Later points are revealed by
             // ChangeTimeIndex as the replay advances.
             List<TrendInfo> infos_first_row = stockRecords.Take(1).ToList();
-            Time = infos_first_row.First().DateTime;
             LoadDataIntoStockX(snapshot.ProdCode, infos_first_row);
+            Time = infos_first_row.First().DateTime;
         }
 
         /// <summary>
@@ -725,6 +727,8 @@ namespace QUABERIX.Component.Quote
             }
             stockChartX.Freeze();
             stockChartX.ClearAll();
+            // ClearAll drops the panels, so the next load adds a new volume panel.
+            this.volumeChartPanel = null;
             stockChartX.Melt();
             stockChartX.Update();
         }
@@ -843,12 +847,16 @@ namespace QUABERIX.Component.Quote
         }
 
         /// <summary>
-        /// Adds a volume panel at the bottom each time it is called. Heights are split as 75/25 for
+        /// Adds a volume panel at the bottom on the first call and a volume series each time it is
+        /// called. Heights are split as 75/25 for
         /// two panels, or 60/20/20 for three.
         /// </summary>
         private void AddVolumePanel()
         {
-            this.volumeChartPanel = stockChartX.AddChartPanel(ChartPanel.PositionType.bottom);
+            if (this.volumeChartPanel == null)
+            {
+                this.volumeChartPanel = stockChartX.AddChartPanel(ChartPanel.PositionType.bottom);
+            }
             StockChartHelper.SetStyle(volumeChartPanel, this);
             StockChartHelper.SetBackground(volumeChartPanel, this.Background);
             this.volumeSeries = this.stockChartX.AddVolumeSeries(this.stockChartX.Symbol, this.volumeChartPanel.Index, StandSeriesBarType.Solid);
