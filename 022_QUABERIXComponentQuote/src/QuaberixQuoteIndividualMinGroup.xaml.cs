@@ -170,6 +170,7 @@ namespace QUABERIX.Component.Quote
             if (groups == null || groups.Count <= 0)
                 return;
 
+            this.Loaded -= QuaberixQuoteIndividualMinGroup_Loaded;
             groups.ForEach(c => ItemsSource.Add(c));
             // Selects the first group so a selection is reported as soon as groups are loaded.
             Part_ListBox.SelectedIndex = 0;
