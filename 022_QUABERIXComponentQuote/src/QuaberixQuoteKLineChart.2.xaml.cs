@@ -828,11 +828,13 @@ namespace QUABERIX.Component.Quote
             ChartKLine.UpdateIndicatorWithoutData(ChartContext.Formulars[message.FormulaName].FormulaName,
                 IndicatorValueOption.BindZeroShow);
 
-            // This assumes an entry with the message's formula id exists; if none does, the next
-            // line throws.
+            // The entry with the message's formula id is updated only if it still exists.
             IndicatorModel indicatorInfomation = chartContext.Indicators.FirstOrDefault(a => a.QFormularId == message.FormulaId);
-            indicatorInfomation.IndicatorName = message.FormulaName;
-            indicatorInfomation.IsIndependent = message.IsMultiFormulaCalculation;
+            if (indicatorInfomation != null)
+            {
+                indicatorInfomation.IndicatorName = message.FormulaName;
+                indicatorInfomation.IsIndependent = message.IsMultiFormulaCalculation;
+            }
 
             // The reloaded formula is always built as an independent panel.
             BuildMutiFormular(message.FormulaName, true);
