@@ -180,7 +180,7 @@ namespace QUABERIX.Component.Quote
                     // chart already holds at least one record.
                     var item4 = this.totalSeries[3][this.Chart.RecordCount - 1].Value;
                     var val = item4.Value;
-                    this.Chart.AppendOHLCValues(this.Chart.Symbol, kLineInfo.DateTime, val, val, val, val);
+                    this.Chart.AppendOHLCValues(this.Chart.Symbol, lastuistimestamp.Date.Add(sessions.Item1[i]), val, val, val, val);
                 }
 
                 // If the chart's last bar is on a later date, the snapshot's time of day is moved
@@ -188,6 +188,7 @@ namespace QUABERIX.Component.Quote
                 if (lastuistimestamp.Date > kLineInfo.DateTime.Date)
                 {
                     kLineInfo.DateTime = lastuistimestamp.Date.Add(kLineInfo.DateTime - kLineInfo.DateTime.Date);
+                    timeIndex = Chart.GetTimeStampIndex(kLineInfo.DateTime);
                 }
 
 
