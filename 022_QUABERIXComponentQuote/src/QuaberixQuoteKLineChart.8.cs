@@ -246,10 +246,11 @@ namespace  QUABERIX.Component.Quote
             {
                 // Keeps paging backwards until the fetched data reaches the chart's first bar or a
                 // batch comes back with other than 500 bars, which ends the history. An empty or
-                // null batch leaves the counters unchanged and ends the loop only through the same
+                // null batch leaves the count at zero, which ends the loop through the same
                 // test.
                 do
                 {
+                    currListCount = 0;
                     IList<KLineInfo> klineInfos = null;
                     if (isSpotIndex)
                     {
