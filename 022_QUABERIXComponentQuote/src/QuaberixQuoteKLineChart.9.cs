@@ -155,6 +155,11 @@ namespace QUABERIX.Component.Quote
                         QuoteLogger.Logger.LogException(ex, HTXaUWJ1MlLXw93WhWes.RcMOUiuq8p, HSLogLevel.Error);
                     }
 
+                    if (quoteSnapshot.ProdCode != this.currentProdCode || (quoteSnapshot.MarketCode != this.currentMarketCode && quoteSnapshot.Mic != this.currentMarketCode))
+                    {
+                        return;
+                    }
+
                     if (kLineInfos != null && kLineInfos.Count > 0)
                     {
                         priceChangeRol = kLineInfos.Last().ClosePrice - kLineInfos.Last().PreClosePrice;
