@@ -301,6 +301,7 @@ namespace QUABERIX.Component.Quote
             // A rebuild drops all old items and their visuals before new ones are made from the
             // current MarketInfoList.
             this._indexBarItems.Clear();
+            this._index = 0;
             this._animationGrid?.Children?.Clear();
             // With no groups, hide the pause button and stop the timer so Tick has no items to
             // rotate.
@@ -434,8 +435,7 @@ namespace QUABERIX.Component.Quote
         {
             if (this._indexBarItems.Count == 0) return;
 
-            // _index can be past the end when Init rebuilt the list with fewer groups than before,
-            // since Init never resets it; wrap to 0 first.
+            // _index should always be within the list; if it is past the end, wrap to 0 first.
             if (_index >= this._indexBarItems.Count)
             {
                 _index = 0;
