@@ -367,11 +367,15 @@ namespace QUABERIX.Component.Quote
         {
             // The call is a no-op when both the market and product codes and the chart type match
             // what is already shown. A product code alone is not unique across markets.
-            if (quoteCode.ProdCode == this.StockCodeKey.ProdCode && quoteCode.MarketCode == this.StockCodeKey.MarketCode
+            if (this.StockCodeKey != null && quoteCode.ProdCode == this.StockCodeKey.ProdCode && quoteCode.MarketCode == this.StockCodeKey.MarketCode
                 && ChartType == chartType)
                 return;
 
             _isKlineOrAnyUpdate = false;
+            if (StockCodeKey != quoteCode)
+                StockCodeKey = quoteCode;
+            if (ChartType != chartType)
+                ChartType = chartType;
             SetChart();
         }
         /// <summary>
