@@ -545,6 +545,11 @@ namespace QUABERIX.Component.Quote
 
         private MultiPeriodItemViewModel singleDayItem;
 
+        /// <summary>
+        /// 停用前的证券代码,激活时恢复
+        /// </summary>
+        private QuoteCode deactivatedCode;
+
         private ObservableCollection<StockChartType> chartTypes = new ObservableCollection<StockChartType>();
 
         /// <summary>
@@ -774,6 +779,9 @@ namespace QUABERIX.Component.Quote
             if (!this.IsComponentContentInitialized)
                 return;
 
+            string oldProductCode = this.productCode;
+            string oldMarketCode = this.marketCode;
+
             //设置为未知状态
             ClearToUnknownStatus();
 
@@ -783,7 +791,7 @@ namespace QUABERIX.Component.Quote
             try
             {
                 //解除
-                QuoteUtil.UnSubscribeQuote(this, this.productCode, this.marketCode);
+                QuoteUtil.UnSubscribeQuote(this, oldProductCode, oldMarketCode);
 
                 //设置最新的证券信息
                 this.productCode = code.ProdCode;
@@ -1139,6 +1147,14 @@ namespace QUABERIX.Component.Quote
             if (EnableActiveAndDeactive == false)
             { return; }
 
+            if (this.StockCodeKey == null && this.deactivatedCode != null)
+            {
+                QuoteCode restored = this.deactivatedCode;
+                this.deactivatedCode = null;
+                this.StockCodeKey = restored;
+                return;
+            }
+
             //StockCodeKey属性绑定已完成
             if (this.StockCodeKey != null && !String.IsNullOrEmpty(this.StockCodeKey.ProdCode) && !String.IsNullOrEmpty(this.StockCodeKey.MarketCode))
             {
@@ -1183,6 +1199,7 @@ namespace QUABERIX.Component.Quote
             // singleDayItem is reset together with the list so AddItem recreates it at index 0.
             this.MultiPeriod.MultiPeriodItems.Clear();
             this.singleDayItem = null;
+            this.deactivatedCode = this.StockCodeKey;
             this.StockCodeKey = null;
         }
 
