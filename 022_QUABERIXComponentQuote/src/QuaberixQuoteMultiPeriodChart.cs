@@ -198,6 +198,10 @@ namespace QUABERIX.Component.Quote
                 ctrl.myQuoteMultiGrid.ItemsSource.Add(new QuoteGridItemModel(ctrl.QuoteCode, StockChartType.Day, ctrl.ShowTrendIndicator, t, 0, 0));
                 ctrl.myQuoteMultiGrid.ItemsSource.Add(new QuoteGridItemModel(ctrl.QuoteCode, StockChartType.Minute5, ctrl.ShowTrendIndicator, t, 0, 0));
                 ctrl.myQuoteMultiGrid.ItemsSource.Add(new QuoteGridItemModel(ctrl.QuoteCode, StockChartType.Minute60, ctrl.ShowTrendIndicator, t, 0, 0));
+                if (ctrl.Mode == QuoteGridMode.Nine)
+                {
+                    ModeProperty_PropertyChanged(ctrl, new DependencyPropertyChangedEventArgs(ModeProperty, ctrl.Mode, ctrl.Mode));
+                }
             }
         }
 
@@ -229,6 +233,7 @@ namespace QUABERIX.Component.Quote
                 myQuoteMultiGrid.ItemsSource.Add(new QuoteGridItemModel(QuoteCode, StockChartType.Minute5, ShowTrendIndicator, t, 0, 0));
                 myQuoteMultiGrid.ItemsSource.Add(new QuoteGridItemModel(QuoteCode, StockChartType.Minute60, ShowTrendIndicator, t, 0, 0));
             }
+            ModeProperty_PropertyChanged(this, new DependencyPropertyChangedEventArgs(ModeProperty, Mode, Mode));
         }
         private void myQuoteMultiGrid_RequireQuoteCodeEvent(object sender, RequireQuoteCodeEventArgs e)
         {
