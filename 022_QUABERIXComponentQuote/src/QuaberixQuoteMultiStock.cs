@@ -711,9 +711,13 @@ namespace QUABERIX.Component.Quote
             }
 
             // Math.Max keeps the index at 0 or above when nothing is selected. The upper bound is
-            // not checked here, unlike the page-key path. If MultiStockItems is empty, for example
-            // after deactivation clears it, this indexing throws.
-            StockBlockWindow.RefreshData(this.MultiStockItems[Math.Max(0, MultiStockSelectedIndex)].StockCodeKey, Window.GetWindow(this));
+            // checked against MultiStockItems, which is empty, for example, after deactivation
+            // clears it.
+            var wheelIndex = Math.Max(0, MultiStockSelectedIndex);
+            if (wheelIndex < this.MultiStockItems.Count)
+            {
+                StockBlockWindow.RefreshData(this.MultiStockItems[wheelIndex].StockCodeKey, Window.GetWindow(this));
+            }
         }
 
         void QuaberixQuoteMultiStock_PreviewKeyUp(object sender, KeyEventArgs e)
