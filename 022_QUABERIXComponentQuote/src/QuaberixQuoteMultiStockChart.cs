@@ -363,10 +363,11 @@ namespace QUABERIX.Component.Quote
                 SortColumn = "currentvolume";
                 SortType = SortType.DESC;
             }
-            // A new sort order restarts the grid at page 0 with start index 0. StartIndex itself
-            // keeps its old value.
+            // A new sort order restarts the grid at page 0 with start index 0. StartIndex is
+            // reset to match.
             PageIndex = 0;
-            this.multiGrid.InitGrid(PageIndex, 0);
+            StartIndex = 0;
+            this.multiGrid.InitGrid(PageIndex, StartIndex);
 
         }
         private void MultiGrid_RequireQuoteCodeEvent(object sender, RequireQuoteCodeEventArgs e)
@@ -406,9 +407,9 @@ namespace QUABERIX.Component.Quote
         {
             if (e.Key == Key.F5)
             {
-                // F5 switches between the single-day view and the day view. From None or MultiDay
-                // it goes to Day, and from any other type it goes to SingleDay.
-                if (StockChartType.None == ChartType || StockChartType.MultiDay == ChartType)
+                // F5 switches between the single-day view and the day view. From None, MultiDay or
+                // SingleDay it goes to Day, and from any other type it goes to SingleDay.
+                if (StockChartType.None == ChartType || StockChartType.MultiDay == ChartType || StockChartType.SingleDay == ChartType)
                 {
                     ChartType = StockChartType.Day;
                     return;
