@@ -38,9 +38,12 @@ namespace QUABERIX.Component.Quote
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
-            // Loaded is attached each time the template is applied, so a repeated apply adds
-            // another handler and a second event subscription.
+            // Loaded and Unloaded are re-attached each time the template is applied; a repeated apply
+            // replaces the earlier handlers rather than adding more.
+            Loaded -= QuaberixQuoteNotification_Loaded;
             Loaded += QuaberixQuoteNotification_Loaded;
+            Unloaded -= QuaberixQuoteNotification_Unloaded;
+            Unloaded += QuaberixQuoteNotification_Unloaded;
         }
 
         public QuaberixQuoteNotification()
@@ -111,11 +114,20 @@ namespace QUABERIX.Component.Quote
         {
             if (QuaberixContext.QuoteAdapter.MonitoringSignal != null)
             {
+                QuaberixContext.QuoteAdapter.MonitoringSignal.OnMonitoringSignalPublished -= new OnMonitoringSignalPublishedEventHandler(QuaberixMonitoringSignalPublished);
                 QuaberixContext.QuoteAdapter.MonitoringSignal.OnMonitoringSignalPublished += new OnMonitoringSignalPublishedEventHandler(QuaberixMonitoringSignalPublished);
                 // The subscription runs on a separate thread so the 10-second wait below never
                 // blocks the UI thread during loading.
                 Thread thread = new Thread(SubscribeMonitoringSignalDelay);
                 thread.Start();
+            }
+        }
+
+        private void QuaberixQuoteNotification_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (QuaberixContext.QuoteAdapter.MonitoringSignal != null)
+            {
+                QuaberixContext.QuoteAdapter.MonitoringSignal.OnMonitoringSignalPublished -= new OnMonitoringSignalPublishedEventHandler(QuaberixMonitoringSignalPublished);
             }
         }
 
