@@ -18,6 +18,8 @@ namespace QUABERIX.Component.Quote
 
         private QuoteCode _stockCode;
 
+        private int _showVersion;
+
         #endregion
 
         #region Properties
@@ -238,6 +240,7 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private async void ShowSnapshotData(QuoteCode value)
         {
+            var version = ++_showVersion;
             //每次操作之前先重置展示数据
             ResetDataSource();
 
@@ -253,7 +256,7 @@ namespace QUABERIX.Component.Quote
                 // The cached snapshot is used when present. Otherwise GetSnapshot runs on a worker
                 // thread, so the UI thread is not blocked.
                 var result = snapshotCache ?? await Task.Run(() => QuaberixContext.QuoteAdapter.GetSnapshot(value.ProdCode, value.MarketCode));
-                if (result != null)
+                if (result != null && version == _showVersion)
                 {
                     // Falls back to 3 decimals when the snapshot carries no market info.
                     _pricePrecision = result.MarketInfo?.PricePrecision ?? 3;
