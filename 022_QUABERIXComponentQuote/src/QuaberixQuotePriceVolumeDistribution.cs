@@ -1247,7 +1247,7 @@ namespace QUABERIX.Component.Quote
                     // Rate is each row's share of the day total, formatted as a percentage with
                     // PricePrecision decimals. For example, 300 out of 12000 with precision 2
                     // gives "2.50 %".
-                    item.Rate = ((decimal)item.Amount / totalAmount).ToString($"p{PricePrecision}");
+                    item.Rate = ((decimal)item.Amount / totalAmount).ToString(PricePrecision < 0 ? "p" : $"p{PricePrecision}");
                     //将总数额换算成占总短线长100的比例并且和amount分开，因为最后一项一定会是短线长了
                     item.BuyAmountRatio = (item.BuyAmount + item.TieAmount / 2) / PriceVolume.MaxAmount;
                     item.SellAmountRatio = (item.SellAmount + item.TieAmount / 2) / PriceVolume.MaxAmount;
@@ -1348,9 +1348,7 @@ namespace QUABERIX.Component.Quote
                     // returns null when none qualifies, and the caller then treats history as
                     // empty.
                     var hkValue = values.LastOrDefault(m => {
-                        if (m.DateTime.Hour >= HKFilterTime.Hours
-                        && m.DateTime.Minute >= HKFilterTime.Minutes
-                        && m.DateTime.Second >= HKFilterTime.Seconds)
+                        if (m.DateTime.TimeOfDay >= HKFilterTime)
                         {
                             return true;
                         }
@@ -1408,6 +1406,10 @@ namespace QUABERIX.Component.Quote
                 else
                 {
                     item = FindItemAtIndex(lastPrice);
+                }
+                if (item == null)
+                {
+                    item = PriceVolume.PriceVolumeItems.FirstOrDefault(p => p.LastPrice == lastPrice || p.Price == QuoteUtil.PriceToStr(lastPrice, PricePrecision));
                 }
                 if (item == null)
                 {
