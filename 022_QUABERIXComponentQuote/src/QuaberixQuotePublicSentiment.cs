@@ -22,6 +22,7 @@ namespace QUABERIX.Component.Quote
     {
         private Timer _timer;
         private DateTime _lastRefreshDateTime;
+        private int _requestVersion;
 
         public static readonly DependencyProperty StockCodeKeyProperty =
             DependencyProperty.Register(nameof(StockCodeKey), typeof(QuoteCode), typeof(QuaberixQuotePublicSentiment), new PropertyMetadata(null, OnStockCodeKeyPropertyChanged));
@@ -44,10 +45,9 @@ namespace QUABERIX.Component.Quote
 
         private void OnStockCodeChanged(QuoteCode code)
         {
-            if (QuotePublicSentimentHandler.OnQueryQuotePublicSentimentHandler != null)
+            if (code != null && QuotePublicSentimentHandler.OnQueryQuotePublicSentimentHandler != null)
             {
-                // This throws if the property is set to null, because code is dereferenced without
-                // a check. The query is skipped entirely when no query handler is registered.
+                // The query is skipped when the code is null or no query handler is registered.
                 ReqeustData(code.ProdCode, code.MarketCode, this.Type);
             }
         }
@@ -109,15 +109,16 @@ namespace QUABERIX.Component.Quote
             // The collection is created here, before the template exists, so OnLoaded can bind to
             // it at any time.
             Announcements = new ObservableCollection<PublicSentimentModel>();
+            this.Unloaded += OnUnloaded;
         }
 
         private ListBox listBox;
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
-            // Loaded is subscribed on every template application. If the template is applied more
-            // than once, OnLoaded runs once per subscription and attaches SelectionChanged again
-            // each time.
+            // Loaded is re-attached on every template application; removing it first keeps a
+            // repeated apply from adding a second OnLoaded.
+            this.Loaded -= OnLoaded;
             this.Loaded += OnLoaded;
         }
 
@@ -129,8 +130,23 @@ namespace QUABERIX.Component.Quote
             // line throws.
             listBox = VisualTreeOper.FindFirstVisualChild<ListBox>(this, "listBox");
             listBox.ItemsSource = Announcements;
+            listBox.SelectionChanged -= OnSelectionChanged;
             listBox.SelectionChanged += OnSelectionChanged;
             _scrollViewer = listBox.FindVisualChildren<ScrollViewer>().FirstOrDefault();
+            if (_timer == null && _lastRefreshDateTime != DateTime.MinValue && QuotePublicSentimentHandler.OnRefreshQuotePublicSentimentHandler != null)
+            {
+                _timer = new Timer(new TimerCallback(Timer_Callback));
+                _timer.Change(this.Interval, Timeout.Infinite);
+            }
+        }
+
+        private void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            if (_timer != null)
+            {
+                _timer.Dispose();
+                _timer = null;
+            }
         }
 
         /// <summary>
@@ -176,21 +192,19 @@ namespace QUABERIX.Component.Quote
             this.Dispatcher.BeginInvoke(new Action(() =>
             {
                 // With no product code there is nothing to refresh. The timer is re-armed anyway
-                // so polling resumes once a code is set. This line throws if StockCodeKey itself
-                // is null.
-                if (string.IsNullOrEmpty(StockCodeKey.ProdCode))
+                // so polling resumes once a code is set.
+                if (StockCodeKey == null || string.IsNullOrEmpty(StockCodeKey.ProdCode))
                 {
-                    _timer.Change(Interval, Timeout.Infinite);
+                    _timer?.Change(Interval, Timeout.Infinite);
                     return;
                 }
                 if (QuotePublicSentimentHandler.OnRefreshQuotePublicSentimentHandler != null)
                 {
                     RefreshData(StockCodeKey.ProdCode, StockCodeKey.MarketCode, Type);
                 }
-                // The timestamp is taken after RefreshData has only started its task. The next
-                // refresh asks for the range from this moment to its own "now".
-                _lastRefreshDateTime = DateTime.Now;
-                _timer.Change(Interval, Timeout.Infinite);
+                // RefreshData advances the timestamp to the end of the range it requests, so the
+                // next refresh continues from there.
+                _timer?.Change(Interval, Timeout.Infinite);
             }));
         }
 
@@ -198,6 +212,9 @@ namespace QUABERIX.Component.Quote
         private void ReqeustData(string prodCode, string marketCode, SentimentType type)
         {
             int count = this.DayCount;
+            int version = ++_requestVersion;
+            DateTime now = DateTime.Now;
+            _lastRefreshDateTime = now;
             try
             {
                 Task.Factory.StartNew<List<PublicSentimentModel>>(() =>
@@ -205,17 +222,21 @@ namespace QUABERIX.Component.Quote
                     // Runs on a pool thread. The day count is read into a local before the task
                     // starts, so the worker never touches a dependency property; those can only be
                     // read on the UI thread.
-                    return QuotePublicSentimentHandler.OnQueryQuotePublicSentimentHandler(prodCode, marketCode, DateTime.Now, count, type);
+                    return QuotePublicSentimentHandler.OnQueryQuotePublicSentimentHandler(prodCode, marketCode, now, count, type);
                 }).ContinueWith((task) =>
                 {
                     this.Dispatcher.BeginInvoke(DispatcherPriority.Render, new Action(() =>
                     {
                         // The list is cleared only when a response arrives, not when the code
                         // changes. Until then the old security's items stay visible. If two
-                        // stock-code changes overlap, the later response wins, whichever request
-                        // it belongs to.
+                        // stock-code changes overlap, only the response to the latest request is
+                        // shown.
+                        if (version != _requestVersion)
+                        {
+                            return;
+                        }
                         Announcements.Clear();
-                        if (task.Result != null)
+                        if (task.Status == TaskStatus.RanToCompletion && task.Result != null)
                         {
                             foreach (var item in task.Result)
                             {
@@ -231,7 +252,7 @@ namespace QUABERIX.Component.Quote
                             }
                         }
                         //启动刷新计时器
-                        if (_timer == null && QuotePublicSentimentHandler.OnRefreshQuotePublicSentimentHandler != null)
+                        if (_timer == null && IsLoaded && QuotePublicSentimentHandler.OnRefreshQuotePublicSentimentHandler != null)
                         {
                             _timer = new Timer(new TimerCallback(Timer_Callback));
                             // The timer is one-shot with Timeout.Infinite as the period. Each tick
@@ -248,19 +269,25 @@ namespace QUABERIX.Component.Quote
 
         private void RefreshData(string prodCode, string marketCode, SentimentType type)
         {
+            int version = _requestVersion;
+            DateTime from = _lastRefreshDateTime;
+            DateTime to = DateTime.Now;
+            _lastRefreshDateTime = to;
             try
             {
                 Task.Factory.StartNew<List<PublicSentimentModel>>(() =>
                 {
                     // This queries only the span since the previous tick, from
-                    // _lastRefreshDateTime to now. Results are appended, not merged, so the list
+                    // the previous request's time to now. Results are appended, not merged, so the list
                     // grows with each refresh and earlier items are never dropped.
-                    return QuotePublicSentimentHandler.OnRefreshQuotePublicSentimentHandler(prodCode, marketCode, _lastRefreshDateTime, DateTime.Now, type);
+                    return QuotePublicSentimentHandler.OnRefreshQuotePublicSentimentHandler(prodCode, marketCode, from, to, type);
                 }).ContinueWith((task) =>
                 {
                     this.Dispatcher.BeginInvoke(DispatcherPriority.Render, new Action(() =>
                     {
-                        if (task.Result != null)
+                        // A refresh started for the previous security is dropped once a newer
+                        // request has been made.
+                        if (version == _requestVersion && task.Status == TaskStatus.RanToCompletion && task.Result != null)
                         {
                             foreach (var item in task.Result)
                             {
