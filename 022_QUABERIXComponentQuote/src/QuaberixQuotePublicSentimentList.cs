@@ -146,23 +146,30 @@ namespace QUABERIX.Component.Quote
                 setBtn = VisualTreeOper.FindFirstVisualChild<HsButton>(this, "PART_setBtn");
                 if (setBtn != null)
                 {
-                    setBtn.Click += (s, e) =>
-                    {
-                        SetPublicSentimentConfigEvent?.Invoke(this, new EventArgs());
-                    };
+                    setBtn.Click -= OnSetBtnClick;
+                    setBtn.Click += OnSetBtnClick;
                 }
                 
                 
                 showBtn = VisualTreeOper.FindFirstVisualChild<HsButton>(this, "PART_showBtn");
                 if (showBtn != null)
                 {
-                    showBtn.Click += (s, e)=> { 
-                        ShowPublicSentimentEvent?.Invoke(this, new EventArgs());
-                    };
+                    showBtn.Click -= OnShowBtnClick;
+                    showBtn.Click += OnShowBtnClick;
                 }
             };
         }
 
+
+        private void OnSetBtnClick(object sender, RoutedEventArgs e)
+        {
+            SetPublicSentimentConfigEvent?.Invoke(this, new EventArgs());
+        }
+
+        private void OnShowBtnClick(object sender, RoutedEventArgs e)
+        {
+            ShowPublicSentimentEvent?.Invoke(this, new EventArgs());
+        }
 
         private void InitTab()
         {
