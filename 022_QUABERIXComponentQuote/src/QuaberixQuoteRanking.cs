@@ -614,6 +614,10 @@ namespace QUABERIX.Component.Quote
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadDataFromQuoteSnap(QuoteSnapshot snapshot)
         {
+            if (mScrollViewer == null)
+            {
+                return;
+            }
             for (int i = 0; i < mScrollViewer.ViewportHeight; i++)
             {
                 int index = (int)mScrollViewer.VerticalOffset + i;
@@ -643,7 +647,7 @@ namespace QUABERIX.Component.Quote
             }
             mScrollViewer = VisualTreeOper.GetVisualChild<ScrollViewer>(mRankingList);
 
-            if (mRankingList == null)
+            if (mScrollViewer == null)
             {
                 QuoteLogger.Logger.LogError("未找到排行列表滚动区域", null);
                 return;
@@ -694,7 +698,7 @@ namespace QUABERIX.Component.Quote
             }
             QuoteUtil.UnSubscribeQuote(this,
                 mSubscribedStock.Select(v => new QuoteCode(v.ProdCode, v.MarketCode)).ToList());
-            mTimer.Stop();
+            mTimer?.Stop();
         }
 
         protected override void OnComponentActived(RoutedEventArgs e)
@@ -1203,6 +1207,7 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
+            var oldCodes = mSubscribedStock.Select(v => new QuoteCode(v.ProdCode, v.MarketCode)).ToList();
             for (int i = 0, count = Math.Min(mRankings.Count, prods.Count); i < count; i++)
             {
                 var prod = prods[i];
@@ -1210,6 +1215,12 @@ namespace QUABERIX.Component.Quote
                     var vm = mRankings[i];
                     UpdateRankingItem(vm, prod);
                 }
+            }
+            if (!EnableActiveAndDeactive || IsActived)
+            {
+                var newCodes = mSubscribedStock.Select(v => new QuoteCode(v.ProdCode, v.MarketCode)).ToList();
+                QuoteUtil.UnSubscribeQuote(this, oldCodes.Where(o => !newCodes.Any(n => n.ProdCode == o.ProdCode && n.MarketCode == o.MarketCode)).ToList());
+                QuoteUtil.SubscribeQuote(this, newCodes.Where(n => !oldCodes.Any(o => o.ProdCode == n.ProdCode && o.MarketCode == n.MarketCode)).ToList());
             }
             if (mRankings.Count > prods.Count)
             {
@@ -1524,7 +1535,7 @@ namespace QUABERIX.Component.Quote
             {
                 var addStockItem = new MenuItem();
                 addStockItem.Click += AddToIndividualStock;
-                addStockItem.SetBinding(MenuItem.HeaderProperty, new Binding("IsIndividual")
+                addStockItem.SetBinding(MenuItem.HeaderProperty, new Binding("HasIndividual")
                 {
                     Mode = BindingMode.TwoWay,
                     Source = this,
