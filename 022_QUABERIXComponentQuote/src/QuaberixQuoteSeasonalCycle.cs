@@ -517,13 +517,13 @@ namespace QUABERIX.Component.Quote
             DataTypeSelectedIndex = (int)_paramsModel.DataType;
             // The end year is shown as 31 December and the start year as 1 January. For example,
             // LastYears 2024 gives 2024-12-31.
-            LastYear = DateTime.Parse(string.Format("{0}1231", _paramsModel.LastYears));
+            LastYear = new DateTime(_paramsModel.LastYears, 12, 31);
             // The start picker may go from 9 years before to 1 year before the end year, so the
             // span is 2 to 10 years inclusive. For example, with end 2024 the start may range over
             // 2015..2023.
             FirstYearMaxValue = LastYear.AddYears(-1);
             FirstYearMinValue = LastYear.AddYears(-9);
-            FirstYear = DateTime.Parse(string.Format("{0}0101", _paramsModel.FirstYears));
+            FirstYear = new DateTime(_paramsModel.FirstYears, 1, 1);
             if (_paramsModel.MonthType == MonthType.Lately12Month)
             {
                 Lately12MonthChecked = true;
@@ -706,7 +706,7 @@ namespace QUABERIX.Component.Quote
                 if (saveFileDialog.ShowDialog().GetValueOrDefault())
                 {
                     var _fileName = saveFileDialog.FileName.ToString();
-                    if (saveFileDialog.FilterIndex > 2)
+                    if (saveFileDialog.FilterIndex == 2)
                     {
                         _saveCSV(_fileName, exportName, results);
                     }
@@ -743,7 +743,7 @@ namespace QUABERIX.Component.Quote
                 StringBuilder dtRow = new StringBuilder();
                 // GB2312 is used so the Chinese header text and names open correctly in
                 // spreadsheet tools on Chinese-locale systems.
-                StreamWriter sw = new StreamWriter(new FileStream(_fileName, FileMode.CreateNew), Encoding.GetEncoding("gb2312"));
+                StreamWriter sw = new StreamWriter(new FileStream(_fileName, FileMode.Create), Encoding.GetEncoding("gb2312"));
                 // The name line is written only when a name is known, so the year header may be
                 // the first line.
                 if (!string.IsNullOrEmpty(exportName))
