@@ -234,7 +234,7 @@ namespace QUABERIX.Component.Quote
                     HLALChart.AppendValue("最小值", preClosePriceTime, closePrice.ToDouble());
                 HLALChart.AppendValue(LastYear, preClosePriceTime, closePrice.ToDouble());
                 //平均值
-                var avgQueryResult = (queryResult1.Sum(a => a.ClosePrice) + closePrice - queryResult1[0].ClosePrice) / queryResult1.Count;
+                var avgQueryResult = (queryResult1.Sum(a => a.ClosePrice) + closePrice - queryResult1[queryResult1.Count - 1].ClosePrice) / queryResult1.Count;
                 HLALChart.AppendValue("平均值", preClosePriceTime, avgQueryResult.ToDouble());
                 #endregion
             }
@@ -502,7 +502,7 @@ namespace QUABERIX.Component.Quote
                 }
 
                 this.bullSymbol = param.LongStock;
-                this.bearSymbol = param.ShortStock;
+                this.bearSymbol = (param.DataType == SeasonalCycleDataType.VaritetyRatio || param.DataType == SeasonalCycleDataType.VaritetySpread) ? param.ShortStock : null;
 
                 // The draw is not awaited. The subscriptions below start while the data is still
                 // loading, and pushes before the load finishes return on the empty list check.
