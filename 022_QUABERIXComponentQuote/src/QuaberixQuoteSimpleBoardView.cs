@@ -27,6 +27,7 @@ namespace QUABERIX.Component.Quote
         private HsButton _PART_ScaleBtn;
         private ObservableCollection<QuaberixQuoteSimpleBoardViewCateVM> StockCategorys;
         private List<QuoteSnapshot> SnapshotPool;
+        private bool _isActived;
         
         public static readonly DependencyProperty HqTypeCodeProperty =
         DependencyProperty.Register("HqTypeCode", typeof(string), typeof(QuaberixQuoteSimpleBoardView),
@@ -133,9 +134,10 @@ namespace QUABERIX.Component.Quote
         protected override void OnComponentActived(RoutedEventArgs e)
         {
             base.OnComponentActived(e);
+            _isActived = true;
 
-            // Subscription uses each group's list as it is at activation; groups rebuilt later are
-            // not subscribed until the next activation.
+            // Subscription uses each group's list as it is at activation; groups rebuilt while
+            // active are subscribed when they are rebuilt.
             foreach (QuaberixQuoteSimpleBoardViewCateVM category in StockCategorys)
             {
                 QuoteUtil.SubscribeQuote(this, category.StockKeyList);
@@ -145,6 +147,7 @@ namespace QUABERIX.Component.Quote
         protected override void OnComponentDeactived(RoutedEventArgs e)
         {
             base.OnComponentDeactived(e);
+            _isActived = false;
 
             foreach (QuaberixQuoteSimpleBoardViewCateVM category in StockCategorys)
             {
@@ -171,6 +174,13 @@ namespace QUABERIX.Component.Quote
             }
             // Old groups are dropped without detaching cate_PropertyChanged; they are no longer in
             // StockCategorys, so the handler is not reached through them.
+            if (_isActived)
+            {
+                foreach (QuaberixQuoteSimpleBoardViewCateVM category in StockCategorys)
+                {
+                    QuoteUtil.UnSubscribeQuote(this, category.StockKeyList);
+                }
+            }
             StockCategorys.Clear();
 
             //初始化顺序要与枚举MarketType定义的内容一致
@@ -234,6 +244,14 @@ namespace QUABERIX.Component.Quote
                 {
                     cate.SelectedIndex = 0;
                     first = true;
+                }
+            }
+
+            if (_isActived)
+            {
+                foreach (QuaberixQuoteSimpleBoardViewCateVM category in StockCategorys)
+                {
+                    QuoteUtil.SubscribeQuote(this, category.StockKeyList);
                 }
             }
         }
@@ -339,6 +357,8 @@ namespace QUABERIX.Component.Quote
         {
             // Returns null while the group's container is not yet generated, e.g. before layout,
             // so callers must handle null.
+            if (_PART_IndividualItemsControl == null)
+                return null;
             var container = (ContentPresenter)_PART_IndividualItemsControl.ItemContainerGenerator.ContainerFromItem(market);
             if (container != null && container.ContentTemplate != null)
             {
