@@ -267,6 +267,28 @@ namespace QUABERIX.Component.Quote
             UcfContext.EventAggregator.Subscribe(this, null);
             ComponentContentInitialized += QuaberixQuoteSimpleTick_ComponentContentInitialized;
             SizeChanged += QuaberixQuoteSimpleTick_SizeChanged;
+            Loaded += (s, e) =>
+            {
+                if (!isDataLoaded)
+                    return;
+                UnhookAdapterEvents();
+                QuaberixContext.QuoteAdapter.OnPublished += StockDataRecieved;
+                QuaberixContext.QuoteAdapter.OnL2TranscationPublish += QuoteAdapter_OnL2TranscationPublish;
+                QuaberixContext.QuoteAdapter.OnConnected += QuoteAdapter_OnConnected;
+                QuaberixContext.QuoteAdapter.OnMarketInitialized += QuoteAdapter_OnMarketInitialized;
+                // Pushes missed while unloaded are fetched again.
+                if (StockCodeKey != null && !_isGroupStockCodeKey)
+                    Reload();
+            };
+            Unloaded += (s, e) => UnhookAdapterEvents();
+        }
+
+        private void UnhookAdapterEvents()
+        {
+            QuaberixContext.QuoteAdapter.OnPublished -= StockDataRecieved;
+            QuaberixContext.QuoteAdapter.OnL2TranscationPublish -= QuoteAdapter_OnL2TranscationPublish;
+            QuaberixContext.QuoteAdapter.OnConnected -= QuoteAdapter_OnConnected;
+            QuaberixContext.QuoteAdapter.OnMarketInitialized -= QuoteAdapter_OnMarketInitialized;
         }
 
         private void QuaberixQuoteSimpleTick_SizeChanged(object sender, SizeChangedEventArgs e)
@@ -646,7 +668,8 @@ namespace QUABERIX.Component.Quote
                 var result = QuaberixContext.QuoteAdapter.GetL2Transcation(new QuoteCode(prodCode, marketCode), startPos, dataCount);
                 if (result.Count == 0)
                 {
-                    Dispatcher.BeginInvoke(new Action(() => _tranHisList.Clear()));
+                    if (startPos == 0)
+                        Dispatcher.BeginInvoke(new Action(() => _tranHisList.Clear()));
                     return;
                 }
                 // The price format string follows the market's PricePrecision, for example 3 gives
