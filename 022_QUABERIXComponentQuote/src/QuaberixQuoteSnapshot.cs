@@ -341,10 +341,10 @@ namespace QUABERIX.Component.Quote
                 Clear();
 
                 // An empty or incomplete code leaves the panel cleared and unsubscribed. The FX
-                // flags are reset so later feed updates follow the plain path. The bond-forward
-                // flag is not reset here.
+                // and bond-forward flags are reset so later feed updates follow the plain path.
                 if (value == null || string.IsNullOrEmpty(value.ProdCode) || string.IsNullOrEmpty(value.MarketCode))
                 {
+                    _isOptionSwap = false;
                     _isFXMarketCodeNew = false;
                     _isFXMarketCode = false;
                     _isSpotForeignExchangeNew = false;
@@ -418,6 +418,8 @@ namespace QUABERIX.Component.Quote
                 // The layout must be loaded before UpdateDataVM, because that method returns early
                 // without it.
                 await UpdateQuoteSnapshotAsync(quoteSnapshot);
+                if (ct.IsCancellationRequested)
+                    return;
 
                 if (quoteSnapshot != null) UpdateDataVM(quoteSnapshot);
 
@@ -447,11 +449,15 @@ namespace QUABERIX.Component.Quote
                     var snapShot1 = await Task.Run(() => GetSnapshotOrRequest(
                         $@"FC:{strProdCodeInquiry}",
                         value.MarketCode));
+                    if (ct.IsCancellationRequested)
+                        return;
                     if (snapShot1 != null) UpdateDataVM(snapShot1);
 
                     var snapShot2 = await Task.Run(() => GetSnapshotOrRequest(
                         $@"BD:{strProdCodeInquiry}",
                         value.MarketCode));
+                    if (ct.IsCancellationRequested)
+                        return;
                     if (snapShot2 != null) UpdateDataVM(snapShot2);
                 }
 
@@ -560,12 +566,18 @@ namespace QUABERIX.Component.Quote
             {
                 // This must run after the instrument codes are stored, because the layout lookup
                 // reads them from the fields.
-                _marketCategoryType = await ComponentFieldsConfigOper.Instance.GetMarketCategory(_stockCodeKeyProdCode,
+                var ct = _updateStockCodeCancellationToken.Token;
+                var marketCategoryType = await ComponentFieldsConfigOper.Instance.GetMarketCategory(_stockCodeKeyProdCode,
                     _stockCodeKeyMarketCode);
+                if (ct.IsCancellationRequested)
+                    return;
+                _marketCategoryType = marketCategoryType;
 
                 // 获取市场目录的分类信息
                 var mc = await ComponentFieldsConfigOper.Instance.GetMarketCategoryEnum(_stockCodeKeyProdCode,
                     _stockCodeKeyMarketCode);
+                if (ct.IsCancellationRequested)
+                    return;
 
                 // Bond instruments, other than the stock-warrant layout, switch to the Cnbond
                 // layout when the numeric SpecialMarker has bit 0x400000000000 set. A snapshot is
@@ -582,6 +594,9 @@ namespace QUABERIX.Component.Quote
                         {
                             QuoteLogger.Logger.LogException(ex, "UpdateQuoteSnapshot");
                         }
+
+                    if (ct.IsCancellationRequested)
+                        return;
 
                     if (snap != null &&
                         snap.SpecialMarker != null &&
@@ -617,8 +632,8 @@ namespace QUABERIX.Component.Quote
         private static decimal? GetBestPriceLastPrice(QuoteSnapshot snapshot, int businessType)
         {
             // Picks the first non-null best-price entry of the given business type. It returns
-            // null when the group is missing or has no such entry, so the null checks against
-            // PriceNull above do not catch this case.
+            // null when the group is missing or has no such entry, so callers check for null as
+            // well as PriceNull.
             return snapshot.BestPriceDataGroup?.FirstOrDefault(p =>
                 p != null && p.BusinessType == businessType)?.LastPrice;
         }
@@ -751,7 +766,7 @@ namespace QUABERIX.Component.Quote
                                     // +0.05, which shows the up brush.
                                     if (!decimal.TryParse(field.Base, out decimal bspDecimal))
                                         bspDecimal = Convert.ToDecimal(QuoteSnapshotBooster
-                                            .GetValue(bestPriceData, QuoteFieldIds.LastRequestTime, 0m));
+                                            .GetValue(bestPriceData, field.Base, 0m));
                                     bsp = value - bspDecimal;
                                 }
 
@@ -890,6 +905,8 @@ namespace QUABERIX.Component.Quote
                             // best-price entry. It is shown as forward minus best, so 6.8123 -
                             // 6.8100 gives 0.0023.
                             if (product.BestPriceDataGroup == null ||
+                                forwardPrice == null ||
+                                bestPrice == null ||
                                 forwardPrice == PriceNull ||
                                 bestPrice == PriceNull ||
                                 product.DataTime == DateTime.MinValue)
@@ -913,6 +930,8 @@ namespace QUABERIX.Component.Quote
                             var forwardPrice = GetBestPriceLastPrice(product, BusinessTypeForwardPoints);
                             var bestPrice = GetBestPriceLastPrice(product, BusinessTypeBestPrice);
                             if (product.BestPriceDataGroup == null ||
+                                forwardPrice == null ||
+                                bestPrice == null ||
                                 forwardPrice == PriceNull ||
                                 bestPrice == PriceNull ||
                                 product.DataTime == DateTime.MinValue)
