@@ -57,6 +57,14 @@ namespace QUABERIX.Component.Quote
 
                     // This runs whenever a new manager is assigned. Assigning null makes Init
                     // return without subscribing.
+                    SpreadsCalculateManager oldManager = b.OldValue as SpreadsCalculateManager;
+                    if (oldManager != null)
+                    {
+                        oldManager.OnInitDataCompleted -= ctrl.Manger_OnInitSpreadsDataCompleted;
+                        oldManager.OnSpreadsDataPublished -= ctrl.StockChart_OnStockPriceChanged;
+                        oldManager.OnStockChanged -= ctrl.SpreadsCalculateManager_OnStockChanged;
+                    }
+
                     ctrl.Init();
                 }));
 
@@ -187,8 +195,8 @@ namespace QUABERIX.Component.Quote
             }
 
             // Detaching before attaching keeps each handler registered once, even when Init runs
-            // again for the same manager. A manager that is replaced keeps the handlers it had,
-            // because only the new value is touched here.
+            // again for the same manager. A manager that is replaced is detached in the property
+            // change callback before this runs.
             SpreadsCalculateManager.OnInitDataCompleted -= Manger_OnInitSpreadsDataCompleted;
             SpreadsCalculateManager.OnInitDataCompleted += Manger_OnInitSpreadsDataCompleted;
             SpreadsCalculateManager.OnSpreadsDataPublished -= StockChart_OnStockPriceChanged;
