@@ -299,6 +299,12 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
+            SpreadsCalculateManager oldManager = e.OldValue as SpreadsCalculateManager;
+            if (oldManager != null)
+            {
+                oldManager.OnSpreadsValuePublished -= chart.CalculateManager_OnSpreadsValuePublished;
+                oldManager.OnMoreSpreadsValuesInit -= chart.CalculateManager_OnMoreSpreadsValuesInit;
+            }
             chart.CalculateMangerInitialize();
         }
 
@@ -1030,9 +1036,6 @@ namespace QUABERIX.Component.Quote
             {
                 if (_needResetOrUpdateSpreadsSeries)
                 {
-                    _cancellationTokenSource?.Cancel();
-                    _cancellationTokenSource?.Dispose();
-                    _cancellationTokenSource = new CancellationTokenSource();
                     var token = _cancellationTokenSource.Token;
                     ResetOrUpdateChartSpreadsSeries(token);
                     if (token.IsCancellationRequested)
@@ -1060,9 +1063,6 @@ namespace QUABERIX.Component.Quote
             // drag ends.
             if (_needResetOrUpdateSpreadsSeries)
             {
-                _cancellationTokenSource?.Cancel();
-                _cancellationTokenSource?.Dispose();
-                _cancellationTokenSource = new CancellationTokenSource();
                 var token = _cancellationTokenSource.Token;
                 ResetOrUpdateChartSpreadsSeries(token);
                 _needResetOrUpdateSpreadsSeries = false;
