@@ -314,13 +314,13 @@ namespace QUABERIX.Component.Quote
                     UpdateHistogramData(this.SpreadsCalculateManager.SpreadsValues.ToList());
                     return;
                 }
-                // Finds the first band whose lower edge is >= the value. This picks the bucket by
-                // lower edge rather than by the [start, start + step) rule used in a full rebuild.
-                var resIndex = SpaceValues.ToList().FindIndex(x => x >= spreadsValue.SpreadValue);
+                // Finds the last band whose lower edge is <= the value, matching the
+                // [start, start + step) rule used in a full rebuild.
+                var resIndex = SpaceValues.ToList().FindLastIndex(x => x <= spreadsValue.SpreadValue);
 
                 if (oldSpreadsValue != null)
                 {
-                    var resOldIndex = SpaceValues.ToList().FindIndex(x => x >= oldSpreadsValue.SpreadValue);
+                    var resOldIndex = SpaceValues.ToList().FindLastIndex(x => x <= oldSpreadsValue.SpreadValue);
                     // The spread stayed in the same band, so the counts are unchanged.
                     if (resIndex == resOldIndex)
                         return;
@@ -389,6 +389,15 @@ namespace QUABERIX.Component.Quote
             if (control == null)
                 return;
 
+            var oldManager = e.OldValue as SpreadsCalculateManager;
+            if (oldManager != null)
+            {
+                oldManager.OnInitDataCompleted -= control.SpreadsCalculateManager_OnInitDataCompleted;
+                oldManager.OnSpreadsValuePublished -= control.SpreadsCalculateManager_OnSpreadsValuePublished;
+                oldManager.OnSpreadsValuesSectionChanged -= control.SpreadsCalculateManager_OnSpreadsValuesSectionChanged;
+                oldManager.OnStockChanged -= control.SpreadsCalculateManager_OnStockChanged;
+            }
+
             control.SpreadsCalculateManager_PropertyChange();
         }
 
@@ -403,8 +412,7 @@ namespace QUABERIX.Component.Quote
             SpreadsCalculateManager.OnSpreadsValuePublished += SpreadsCalculateManager_OnSpreadsValuePublished;
             SpreadsCalculateManager.OnSpreadsValuesSectionChanged -= SpreadsCalculateManager_OnSpreadsValuesSectionChanged;
             SpreadsCalculateManager.OnSpreadsValuesSectionChanged += SpreadsCalculateManager_OnSpreadsValuesSectionChanged;
-            // This handler is added without being removed first, so assigning the same manager
-            // again subscribes it once more.
+            SpreadsCalculateManager.OnStockChanged -= SpreadsCalculateManager_OnStockChanged;
             SpreadsCalculateManager.OnStockChanged += SpreadsCalculateManager_OnStockChanged;
         }
         /// <summary>
