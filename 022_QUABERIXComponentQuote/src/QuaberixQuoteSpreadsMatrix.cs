@@ -424,6 +424,8 @@ namespace QUABERIX.Component.Quote
                 await QuoteUtil.UnSubscribeQuoteAsync(this, _topProducts.ToArray());
                 _leftProducts.Clear();
                 _topProducts.Clear();
+                SpreadsMatrixSource.Clear();
+                InitUI();
                 return;
             }
             // Except compares by Equals between MatrixQuoteCode and QuoteCode, so removed products
@@ -527,7 +529,7 @@ namespace QUABERIX.Component.Quote
                     });
                     // The text width follows the column's actual width, so the right alignment
                     // lines up with the cell edge.
-                    textFactory.SetBinding(TextBlock.WidthProperty, new Binding("ActualWidth") { Mode = BindingMode.TwoWay, Source = column });
+                    textFactory.SetBinding(TextBlock.WidthProperty, new Binding("ActualWidth") { Mode = BindingMode.OneWay, Source = column });
                     textFactory.SetBinding(TextBlock.FontSizeProperty, new Binding("FontSize") { Mode = BindingMode.TwoWay, Source = _dataGrid });
                     textFactory.SetBinding(TextBlock.HeightProperty, new Binding("DataCellHeight") { Mode = BindingMode.TwoWay, Source = this });
                     textFactory.SetValue(TextBlock.HorizontalAlignmentProperty, HorizontalAlignment.Center);
@@ -704,6 +706,7 @@ namespace QUABERIX.Component.Quote
                     }
                     // This relies on SpreadsMatrixSource rows lining up with _leftProducts, which
                     // CalculateMatrixValue sets up.
+                    if (leftIndex >= SpreadsMatrixSource.Count || j >= SpreadsMatrixSource[leftIndex].Values.Count) break;
                     SpreadsMatrixSource[leftIndex].Values[j] = CalculateSpreadValue(vm.LastPrice, _topProducts[j].LastPrice, pricePrecission);
                 }
             }
@@ -729,6 +732,7 @@ namespace QUABERIX.Component.Quote
                             pricePrecission = Math.Max((int)vm.PricePrecision, (int)_leftProducts[i].PricePrecision);
                         }
                     }
+                    if (i >= SpreadsMatrixSource.Count || topIndex >= SpreadsMatrixSource[i].Values.Count) break;
                     SpreadsMatrixSource[i].Values[topIndex] = CalculateSpreadValue(_leftProducts[i].LastPrice, vm.LastPrice, pricePrecission);
                 }
             }
