@@ -1039,7 +1039,7 @@ namespace QUABERIX.Component.Quote
                     }                    
 
                     string fileName = sfd.FileName.ToString();
-                    if (sfd.FilterIndex>2)
+                    if (sfd.FilterIndex == 1)
                     {
                         CSVHelper.ExportToCSV(data, title, fileName, GetNPOIHelperDisplayHeaderName());
                     }
