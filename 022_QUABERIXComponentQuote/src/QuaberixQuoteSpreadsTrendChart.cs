@@ -200,12 +200,12 @@ namespace QUABERIX.Component.Quote
                     || longSnapshot?.MarketInfo == null || shortSnapshot?.MarketInfo == null)
                 {
                     // When either snapshot or its MarketInfo is missing, both old subscriptions
-                    // are dropped and the stored snapshots take the new values, null included.
+                    // are dropped and the stored snapshots are cleared.
                     // ClearChart then shows the load-failure titles.
                     await QuoteUtil.UnSubscribeQuote(this, _longSnapshotsKlineXType?.ProdCode, _longSnapshotsKlineXType?.MarketCode);
                     await QuoteUtil.UnSubscribeQuote(this, _shortSnapshotKlineXType?.ProdCode, _shortSnapshotKlineXType?.MarketCode);
-                    _longSnapshotsKlineXType = longSnapshot;
-                    _shortSnapshotKlineXType = shortSnapshot;
+                    _longSnapshotsKlineXType = null;
+                    _shortSnapshotKlineXType = null;
                     ClearChart();
                     _longCodeTrendInfos?.Clear();
                     _shortCodeTrendInfos?.Clear();
@@ -265,6 +265,8 @@ namespace QUABERIX.Component.Quote
                     //清空价差图和价格图
                     SetChartToNull();
 
+                    if (longCodeNeedSub) QuoteUtil.SubscribeQuote(this, _longSnapshotsKlineXType.ProdCode, _longSnapshotsKlineXType.MarketCode);
+                    if (shortCodeNeedSub) QuoteUtil.SubscribeQuote(this, _shortSnapshotKlineXType.ProdCode, _shortSnapshotKlineXType.MarketCode);
                     return;
                 }
 
@@ -408,6 +410,11 @@ namespace QUABERIX.Component.Quote
             if (chart == null)
             {
                 return;
+            }
+            var oldManager = e.OldValue as SpreadsCalculateManager;
+            if (oldManager != null)
+            {
+                oldManager.OnSpreadsValuePublished -= new SpreadsValuePublishHandleEvent(chart.SpreadsCalculateManager_OnSpreadsValuePublished);
             }
             chart.SubscribeSpreadsCalculateManager();
         }
