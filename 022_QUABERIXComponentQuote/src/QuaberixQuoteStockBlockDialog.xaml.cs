@@ -202,14 +202,17 @@ namespace QUABERIX.Component.Quote
                 return;
             }
 
-            // Showing the same code again keeps the current list and subscriptions. Note the
-            // unsubscribe above has already run, so the shown sectors stop receiving pushes.
+            // Showing the same code again keeps the current list and subscriptions. The unsubscribe
+            // above has already run, so the shown sectors are subscribed again here.
             if (stockCode != null && stockCode.ProdCode == code.ProdCode && stockCode.MarketCode == code.MarketCode)
             {
+                subscribingBlock.AddRange(blockInfos.Select(b => new QuoteCode(b.BlockCode, b.MarketCode)));
+                QuoteUtil.SubscribeQuote(this, subscribingBlock);
                 return;
             }
 
             var marType = await ComponentFieldsConfigOper.Instance.GetMarketCategory(code.ProdCode, code.MarketCode);
+            if (token.IsCancellationRequested) return;
             if (marType == MarketCategoryType.Bond)
             {
                 IsBond = true;
@@ -222,6 +225,7 @@ namespace QUABERIX.Component.Quote
             stockCode = new QuoteCode() { ProdCode = code.ProdCode, MarketCode = code.MarketCode };
 
             var prodModel = await QueryModel(code.ProdCode, code.MarketCode);
+            if (token.IsCancellationRequested) return;
 
             if (IsBond)
             {
