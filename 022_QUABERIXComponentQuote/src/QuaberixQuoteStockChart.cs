@@ -427,6 +427,9 @@ namespace QUABERIX.Component.Quote
             this.TrendChart.IsIndicatorsVisible = this.ShowTrendIndicator;
             this.TrendChart.ShowCurrentPriceLine = this.ShowCurrentPriceLine;
             this.TrendChart.IsDefaultFocused = this.IsDefaultFocused;
+            // A Day2..Day10 type set before the template got no day count in OnChartTypeChanged.
+            if (this.ChartType >= StockChartType.Day2 && this.ChartType <= StockChartType.Day10)
+                this.TrendChart.DisplayDays = (int)this.ChartType - 14;
             this.TrendChart.IndicatorSelectionChanged += TrendChart_IndicatorSelectionChanged;
             this.TrendChart.ChartInitContextMenu += TrendChart_ChartInitContextMenu;
             this.KlineChart = this.FindFirstVisualChild<QuaberixQuoteKLineChart>("PART_KlineChart");
@@ -466,6 +469,8 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
+            this.StockCodeKey = quoteCode;
+            this.ChartType = chartType;
             this.InitStockChart();
         }
 
@@ -621,10 +626,11 @@ namespace QUABERIX.Component.Quote
             // DisplayDays is set before InitStockChart so the trend chart loads with the right
             // span. Day5, for example, gives 5 days. Every non-trend type resets it to 1, so a
             // later switch back to SingleDay shows one day.
+            if (temp.TrendChart != null)
             switch (temp.ChartType)
             {
-                // TrendChart is dereferenced without a null check. A type change before the
-                // template is applied would fail here.
+                // Before the template is applied TrendChart is null; OnComponentContentInitialized
+                // sets the day count then.
                 case StockChartType.Day2: temp.TrendChart.DisplayDays = 2; break;
                 case StockChartType.Day3: temp.TrendChart.DisplayDays = 3; break;
                 case StockChartType.Day4: temp.TrendChart.DisplayDays = 4; break;
@@ -640,7 +646,7 @@ namespace QUABERIX.Component.Quote
             temp.InitStockChart();
             // The trend chart is always given focus here, even when the K-line or tick chart
             // became the visible one.
-            temp.TrendChart.Focus();
+            temp.TrendChart?.Focus();
             // The routed event bubbles after the chart has been rebuilt, so handlers see the new
             // visible chart.
             temp.RaiseEvent(new RoutedEventArgs(ChartTypeChangedEvent));
