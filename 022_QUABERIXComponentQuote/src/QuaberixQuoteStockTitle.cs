@@ -444,6 +444,7 @@ namespace QUABERIX.Component.Quote
         private bool isInitHeaderShow;
         private string prodCodeSub;
         private string marketCodeSub;
+        private int quoteCodeVersion;
         private bool isHK;
         private bool isUSZhiShuQuanChang;
         /// <summary>
@@ -647,7 +648,7 @@ namespace QUABERIX.Component.Quote
                 {
                     // Only this exact code takes the first non-null best-price entry as its base
                     // rate. Other rate products use the snapshot's fields.
-                    if (marketCodeSub == "HKM.USD/CNH")
+                    if (product.ProdCode == "HKM.USD/CNH")
                     {
                         //基准汇率
                         var item = product.BestPriceDataGroup?.FirstOrDefault(p => p != null);
@@ -888,6 +889,7 @@ namespace QUABERIX.Component.Quote
             // Clears the one-shot layout flag so the first snapshot for the new code can pick the
             // row layout again.
             isLayoutUpdated = false;
+            var version = ++quoteCodeVersion;
             // Before content is initialized there is nothing to render into.
             // OnComponentContentInitialized replays the current StockCodeKey once it is ready.
             if (!IsComponentContentInitialized)
@@ -900,6 +902,7 @@ namespace QUABERIX.Component.Quote
                 // Unsubscribes the old pair before any early return, so clearing StockCodeKey also
                 // stops updates for the previous code.
                 await QuoteUtil.UnSubscribeQuote(this, prodCodeSub, marketCodeSub);
+                if (version != quoteCodeVersion) return;
                 if (quoteCode == null || String.IsNullOrEmpty(quoteCode.ProdCode) || String.IsNullOrEmpty(quoteCode.MarketCode))
                 {
                     Reset();
@@ -907,6 +910,7 @@ namespace QUABERIX.Component.Quote
                 }
 
                 var category = await ComponentFieldsConfigOper.Instance.GetMarketCategory(quoteCode.ProdCode, quoteCode.MarketCode);
+                if (version != quoteCodeVersion) return;
                 isHK = category == MarketCategoryType.HK;
 
                 isUSZhiShuQuanChang = category == MarketCategoryType.USZhiShuQuanChang;
@@ -944,6 +948,7 @@ namespace QUABERIX.Component.Quote
                         // back to Reset below.
                         QuoteLogger.Logger.LogException(ex, "");
                     }
+                    if (version != quoteCodeVersion) return;
                 }
                 if (product != null)
                 {
