@@ -374,7 +374,7 @@ namespace QUABERIX.Component.Quote
                     var addItem = new System.Windows.Controls.MenuItem() { Header = "C" + selectRowData.StrExercisePrice };
                     addItem.Click += (obj, arg) =>
                     {
-                        UserContext.IndividualManager.AddIndividualStock(this.SelectedOption.ProdCode, this.SelectedOption.MarketCode, addItem.Header.ToString());
+                        UserContext.IndividualManager.AddIndividualStock(selectRowData.COptionCode.ProdCode, selectRowData.COptionCode.MarketCode, addItem.Header.ToString());
 
                         BehaviorInfo boi = BehaviorProperties.GetBehaviorInfo(this);
                         if (boi != null)
@@ -406,7 +406,7 @@ namespace QUABERIX.Component.Quote
                         var subRemoveItem = new System.Windows.Controls.MenuItem() { Header = "C" + selectRowData.StrExercisePrice };
                         subRemoveItem.Click += (obj, arg) =>
                         {
-                            UserContext.IndividualManager.RemoveIndividualStock(this.SelectedOption.ProdCode, this.SelectedOption.MarketCode, subRemoveItem.Header.ToString());
+                            UserContext.IndividualManager.RemoveIndividualStock(selectRowData.COptionCode.ProdCode, selectRowData.COptionCode.MarketCode, subRemoveItem.Header.ToString());
 
                             BehaviorInfo boi = BehaviorProperties.GetBehaviorInfo(this);
                             if (boi != null)
