@@ -500,8 +500,8 @@ namespace QUABERIX.Component.Quote
             InfoPanelUpdated?.Invoke(price, upanddown, upanddownrate);
 
             Price = price.Value;
-            ChangePct = upanddown.Value;
-            Change = upanddownrate.Value;
+            ChangePct = upanddownrate.Value;
+            Change = upanddown.Value;
 
             PriceForeground = GetForegroundBrush(this.Change);
         }
@@ -516,8 +516,8 @@ namespace QUABERIX.Component.Quote
             InfoPanelUpdated?.Invoke(price, upanddown, upanddownrate);
 
             Price = price.Value;
-            ChangePct = upanddown.Value;
-            Change = upanddownrate.Value;
+            ChangePct = upanddownrate.Value;
+            Change = upanddown.Value;
 
             PriceForeground = GetForegroundBrush(this.Change);
         }
