@@ -1062,6 +1062,7 @@ namespace QUABERIX.Component.Quote
                 {
                     e.Items.RemoveAt(i);
                     i--;
+                    continue;
                 }
 
                 //决定是否显示金额
@@ -1152,6 +1153,7 @@ namespace QUABERIX.Component.Quote
         private void RequestTickData(IList<TickInfo> tickInfos, decimal closePrice, int scalePrecision,
             IList<TickInfo> buyBackPriceTickInfos)
         {
+            bool isFrozen = false;
             try
             {
                 if (Chart == null) return;
@@ -1179,6 +1181,7 @@ namespace QUABERIX.Component.Quote
                 CurrentVarietyInfo = new VarietyInfo(this.StockName, this.ProdCode, this.MarketCode);
                 //先确保Chart底层设置参数备好
                 Chart.Freeze();
+                isFrozen = true;
                 Chart.ClearAllSeries();
                 Chart.ZoomLevelIndex = 5;
                 Chart.Symbol = ProdCode;
@@ -1484,11 +1487,18 @@ namespace QUABERIX.Component.Quote
                 _configKey = String.Format(QuoteUtil.MINE_PATTERN_KEY, this.ProdCode, this.MarketCode,
                     StockChartType.Tick.ToString());
                 Chart.Melt();
+                isFrozen = false;
                 Chart.Update();
                 SetPaintStuies();
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                if (isFrozen)
+                {
+                    this.Chart?.Melt();
+                }
+
+                QuoteLogger.Logger.LogException(exception, "分时图绘制错误");
             }
             finally
             {
@@ -1819,6 +1829,7 @@ namespace QUABERIX.Component.Quote
                     this._hasAmountIndicator =
                         ComponentFieldsConfigOper.Instance.ExistsIndicator(VolIndicator.Amount, MarketCode, ProdCode);
                     await RequestCodeKeyData(token);
+                    if (token.IsCancellationRequested) return;
                     QuoteUtil.SubscribeQuote(this, this.ProdCode, this.MarketCode);
                     // The subscription flag is set only after history is drawn, so pushes cannot
                     // interleave with the rebuild.
@@ -2036,7 +2047,7 @@ namespace QUABERIX.Component.Quote
                 {
                     ticks = QuaberixContext.QuoteAdapter.GetTick(ProdCode, MarketCode,
                         BusinessType.LastPrice).ToList();
-                    ExchangeBestPriceData bestPriceData = latestQuote.BestPriceDataGroup?
+                    ExchangeBestPriceData bestPriceData = (latestQuote ?? upquote).BestPriceDataGroup?
                         .FirstOrDefault(p => p != null && p.BusinessType == 1);
                     if (bestPriceData != null)
                     {
@@ -2240,7 +2251,9 @@ namespace QUABERIX.Component.Quote
                         price = value == DECIMAL_INVALID_VALUE
                             ? null
                             : QuoteUtil.PriceToStr(value, precision);
-                        priceChange = exchangeBestPriceData.PriceChange * 100;
+                        priceChange = exchangeBestPriceData.PriceChange == DECIMAL_INVALID_VALUE
+                            ? DECIMAL_INVALID_VALUE
+                            : exchangeBestPriceData.PriceChange * 100;
                         changeVal = priceChange == DECIMAL_INVALID_VALUE ? price == null ? null : QuoteUtil.ToString(0, precision) : String.Format(QuoteUtil.QUOTE_MS_BUYBACK_FORMAT2, priceChange);
                         change = null;
                     }
