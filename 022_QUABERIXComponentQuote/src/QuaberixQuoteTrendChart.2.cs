@@ -369,9 +369,10 @@ namespace QUABERIX.Component.Quote
             Chart.SetPanelHeight(1, totalpanSum * 0.2);
             //remove后重置顯示指標名称
             chartPanel2Symbol = string.Empty;
-            // This reads indicator outside the null check above, so it relies on an indicator
-            // being set when the close button is clicked.
-            indicatorPropertyManger.DelSelectedIndicators(indicator.IndicatorRawName, true);
+            // This reads indicator only when one is set, since the close button can be clicked
+            // while no indicator is current.
+            if (indicator != null)
+                indicatorPropertyManger.DelSelectedIndicators(indicator.IndicatorRawName, true);
         }
 
         /// <summary>
