@@ -273,11 +273,11 @@ namespace QUABERIX.Component.Quote
         public IEnumerable<TrendInfo> GetTrendsWithinHours(DateTime dtStart, double hours)
         {
             // This keeps the points whose time of day is at or before the given hours after
-            // midnight of their own date. For example, 2.5 keeps points up to 02:30 inclusive on
-            // every day.
+            // the start time of dtStart on their own date. For example, a start of 09:30 with 2.5
+            // keeps points up to 12:00 inclusive on every day.
             return
                 (this.VV0Pb9I1pKp
-                    .Where(a => a.DateTime <= a.DateTime.Date.AddHours(hours)));
+                    .Where(a => a.DateTime <= a.DateTime.Date.Add(dtStart.TimeOfDay).AddHours(hours)));
         }
 
         /// <summary>
