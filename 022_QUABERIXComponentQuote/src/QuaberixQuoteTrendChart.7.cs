@@ -140,8 +140,8 @@ namespace QUABERIX.Component.Quote
             }
             IList<TrendInfo> result = null;
             var query = Enumerable.Empty<TrendInfo>();
-            // Each pass makes the same call, so the query gathers DisplayDays copies of that
-            // result, one per day. Failed or empty passes are skipped.
+            // Each pass makes the same call, so only the first non-empty result is kept and the
+            // loop then ends. Failed or empty passes are skipped.
             for (int day = DisplayDays; day > 0; day--)
             {
                 result = await Task.Run(() =>
@@ -149,7 +149,10 @@ namespace QUABERIX.Component.Quote
                     return this.GetTrendInfoAsync(varietyInfo);
                 });
                 if (result != null && result.Count > 0)
+                {
                     query = query.Concat(result);
+                    break;
+                }
             }
             result = query.ToList();
 
