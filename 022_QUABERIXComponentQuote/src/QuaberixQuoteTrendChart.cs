@@ -148,7 +148,7 @@ namespace QUABERIX.Component.Quote
                             // Clicking only asks the manager to remove the group; the menu item
                             // itself is taken away later when OnRemoveIndividualGroup fires back
                             // into this control.
-                            UserContext.IndividualManager.RemoveIndividualGroup(name);               
+                            UserContext.IndividualManager.RemoveIndividualGroup(subRemoveItem.Header.ToString());
                         };
                         GFfPE8VKmCZ.Items.Add(subRemoveItem);
                         IsIndividualGroup = GFfPE8VKmCZ.Items.Count > 0;
@@ -164,8 +164,8 @@ namespace QUABERIX.Component.Quote
                 MenuItem mi = riOPE01XRt7.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == oldName);
                 if (mi != null)
                 {
-                    // Renames only swap the header; click handlers captured the old name in their
-                    // closures, so they keep acting on that captured string.
+                    // Renames only swap the header; click handlers read the header when clicked,
+                    // so they act on the current name.
                     mi.Header = newName;
                 }
             }
@@ -219,9 +219,9 @@ namespace QUABERIX.Component.Quote
                     addItem.IsCheckable = true;
                     addItem.Click += (sender, e) =>
                     {
-                        // The captured name, not the header, is passed on, so the click targets
-                        // the group as it was named when the item was made.
-                        OnAddOrCheckedIndividualStockGroup(sender, name);
+                        // The current header is passed on, so the click targets the group under
+                        // its present name.
+                        OnAddOrCheckedIndividualStockGroup(sender, addItem.Header.ToString());
                     };
                     addItem.IsChecked = checkInd;
                     riOPE01XRt7.Items.Add(addItem);
@@ -243,7 +243,7 @@ namespace QUABERIX.Component.Quote
                     subRemoveItem.Header = name;
                     subRemoveItem.Click += (sender, e) =>
                     {
-                        UserContext.IndividualManager.RemoveIndividualGroup(name);                    
+                        UserContext.IndividualManager.RemoveIndividualGroup(subRemoveItem.Header.ToString());
                     };
                     GFfPE8VKmCZ.Items.Add(subRemoveItem);
                     IsIndividualGroup = GFfPE8VKmCZ.Items.Count > 0;
