@@ -31,11 +31,25 @@ namespace QUABERIX.Component.Quote
             InitializeComponent();
 
             this.SizeChanged += new SizeChangedEventHandler(QuaberixQuoteTypeSelector_SizeChanged);
+        }
+
+        static QuaberixQuoteTypeSelector()
+        {
             //MouseEnter
             EventManager.RegisterClassHandler(
                 typeof(MenuItem),
                 MouseEnterEvent,
-                new RoutedEventHandler(MenuItem_MouseEnter));
+                new RoutedEventHandler(OnMenuItemMouseEnter));
+        }
+
+        private static void OnMenuItemMouseEnter(object sender, RoutedEventArgs e)
+        {
+            DependencyObject node = sender as DependencyObject;
+            while (node != null && !(node is QuaberixQuoteTypeSelector))
+            {
+                node = LogicalTreeHelper.GetParent(node);
+            }
+            (node as QuaberixQuoteTypeSelector)?.MenuItem_MouseEnter(sender, e);
         }
 
         void MenuItem_MouseEnter(object sender, RoutedEventArgs e)
@@ -48,7 +62,7 @@ namespace QUABERIX.Component.Quote
                 {
                     // This handles mouse-enter only for menu items belonging to this selector,
                     // which stops hovering from opening submenus. The class handler is registered
-                    // for all MenuItems again each time an instance is constructed.
+                    // once for all MenuItems and forwards to the owning selector.
                     e.Handled = true;
                 }
             }
@@ -97,18 +111,17 @@ namespace QUABERIX.Component.Quote
                     while (width < 0)
                     {
                         // The loop only ends once the freed width covers the deficit or no
-                        // visible, non-"more" item is left; with nothing left to move it returns
+                        // non-"more" item is left; with nothing left to move it returns
                         // early and raises no width notification.
-                        var items = this.ItemsSource.LastOrDefault(p => (p.Key != SelectorName_More) && (p.IsHidden == false));
+                        var items = this.ItemsSource.LastOrDefault(p => p.Key != SelectorName_More);
                         if (items == null) return;
                         // Collapse(true) moves the last non-"more" entry, which may be hidden, to
-                        // the front of the "more" menu's children, even though the one measured
-                        // above was the last visible entry.
+                        // the front of the "more" menu's children; it is the one taken above.
                         this.Collapse(true);
                         // On the first pass IsDetail is still true, so the entry that opens the
                         // "more" menu adds no width to the credit; from the second pass on, each
-                        // moved entry adds its width.
-                        if (items != null && this.cm_itemTypeMore.IsDetail == false)
+                        // moved visible entry adds its width.
+                        if (items != null && this.cm_itemTypeMore.IsDetail == false && items.IsHidden == false)
                         {
                             width += this.GetItemWidth(items);
                         }
@@ -145,10 +158,11 @@ namespace QUABERIX.Component.Quote
 
                     while (width < 0)
                     {
-                        var items = this.ItemsSource.LastOrDefault(p => (p.Key != SelectorName_More) && (p.IsHidden == false));
+                        var items = this.ItemsSource.LastOrDefault(p => p.Key != SelectorName_More);
                         if (items == null) return;
                         this.Collapse(true);
-                        width += this.GetItemWidth(items);
+                        if (items.IsHidden == false)
+                            width += this.GetItemWidth(items);
                     }
                     //计算新的宽度
                     double newItemWidth = 0;
@@ -166,16 +180,15 @@ namespace QUABERIX.Component.Quote
                 {
                     double result = 0;
                     int index;
-                    // Children are measured from the last index backwards, while Collapse(false)
-                    // always returns the first child to the tab list. The loop stops after the
-                    // step that makes the restored width exceed the surplus, so that step's child
-                    // is restored too.
+                    // The first child is measured, and Collapse(false) returns that first child
+                    // to the tab list. The loop stops before the child whose width would make
+                    // the restored width exceed the surplus.
                     for (index = this.cm_itemTypeMore.Children.Count - 1; index >= 0; index--)
                     {
-                        result += this.GetItemWidth(this.cm_itemTypeMore.Children[index]);
-                        this.Collapse(false);
+                        result += this.GetItemWidth(this.cm_itemTypeMore.Children[0]);
                         if ((width - result) < 0)
                             break;
+                        this.Collapse(false);
                     }
                     // A single remaining child is brought back as well, and the "more" entry is
                     // hidden again, since a menu holding one entry would take up as much space as
@@ -319,7 +332,7 @@ namespace QUABERIX.Component.Quote
             
 
             //还原上一次选择
-            if (this.SelectedItem != null && this.IsSaveLastSelection && this.ItemsSource.Any(p => p.Name == this.SelectedItem.Name))
+            if (this.SelectedItem != null && this.IsSaveLastSelection && SetSelectItem(this.ItemsSource, this.SelectedItem.Name) != null)
             {
                 this.SetSelectItemByName(this.SelectedItem.Name);
             }
@@ -609,13 +622,13 @@ namespace QUABERIX.Component.Quote
             bool result = false;
             foreach (ItemType item in it.Children)
             {
-                // The search short-circuits at the first child that has children of its own, so
-                // siblings after that child are not inspected.
+                // The search short-circuits once a selected entry is found; otherwise later
+                // siblings are inspected too.
                 result = item.IsSelected || result;
                 if (item.Children.Count > 0)
                 {
                     result = result || IsSelectedItemByDetail(item);
-                    return result;
+                    if (result) return result;
                 }
             }
             return result;
