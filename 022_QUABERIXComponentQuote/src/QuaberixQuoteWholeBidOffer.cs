@@ -527,10 +527,16 @@ namespace QUABERIX.Component.Quote
             // If the window is already visible, only its contents change. It is not moved to the
             // cursor again.
             if (IsShowDetail) return;
+            if (_detailWindow == null)
+            {
+                _detailWindow = new BidOfferDetailWindow();
+                BindDetailWindow();
+            }
+
             POINT p2 = new POINT();
             Win32.GetCursorPos(ref p2);
             // The window opens 8 px right of and below the cursor, in screen coordinates from
-            // GetCursorPos. It relies on OnComponentActived having created _detailWindow.
+            // GetCursorPos. _detailWindow is created above if OnComponentActived has not created it.
             _detailWindow.Left = p2.X + 8;
             _detailWindow.Top = p2.Y + 8;
             _detailWindow.Owner = QuaberixContext.MainWidow;
@@ -816,7 +822,7 @@ namespace QUABERIX.Component.Quote
                 }
                 else
                 {
-                    BidOffer.ChangePct = string.Format("-{0}%", a.ChangePct.ToString("0.00"));
+                    BidOffer.ChangePct = string.Format("-{0}%", Math.Abs(a.ChangePct).ToString("0.00"));
                 }
 
                 BidOffer.State = GetRiseDirection(a.Change);
@@ -1114,6 +1120,11 @@ namespace QUABERIX.Component.Quote
                         return;
                     }
 
+                    if (Math.Max(_offerInfos.Count, _bidInfos.Count) > Rows * BidOffer.BidOfferItems.Count)
+                    {
+                        ResizeBidOfferItems();
+                    }
+
                     // Offers and bids are filled separately, each starting again at column 0,
                     // because each column holds one offer list and one bid list.
                     int col = 0;
@@ -1123,8 +1134,8 @@ namespace QUABERIX.Component.Quote
                         ThousandLevelBidOfferInfo bidOfferInfo = _offerInfos[i];
                         // Levels fill top to bottom and then move to the next column. This needs
                         // BidOfferItems to hold at least ceil(Count / Rows) groups of Rows items
-                        // each. If the level lists have grown since the last resize, the indexer
-                        // throws and the catch below stops the fill partway.
+                        // each. If the level lists have grown since the last resize, the grid is
+                        // resized above before filling.
                         if (row >= Rows)
                         {
                             col++;
@@ -1194,7 +1205,7 @@ namespace QUABERIX.Component.Quote
         {
             base.OnComponentActived(e);
             // When activation handling is off, the detail window is never created here, so
-            // ShowBidOfferDetail depends on it existing.
+            // ShowBidOfferDetail creates it when needed.
             if (!EnableActiveAndDeactive)
             {
                 return;
