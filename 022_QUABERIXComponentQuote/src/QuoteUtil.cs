@@ -636,15 +636,17 @@ namespace QUABERIX.Component.Quote
                 return Math.Round(data, 0).ToString();
             }
             string strDoubleNumber = precision == -1?data.ToString():data.ToString("f" + precision);
+            int cutLength = (data > -1m && data < 1m) ? validPosition + 1 : validNum;
 
             if (data < 0)
             {
                 // The result is cut from the text, not rounded. The allowance is validNum digits
-                // plus one for the point, plus one more for a negative value's "-". For example,
+                // (for a magnitude below 1, the leading "0" and validPosition decimals) plus one
+                // for the point, plus one more for a negative value's "-". For example,
                 // 123.456 with validNum 4 gives "123.4".
-                return strDoubleNumber.Substring(0, Math.Min(strDoubleNumber.Length, validNum + 2));
+                return strDoubleNumber.Substring(0, Math.Min(strDoubleNumber.Length, cutLength + 2));
             }
-            return strDoubleNumber.Substring(0, Math.Min(strDoubleNumber.Length, validNum + 1));
+            return strDoubleNumber.Substring(0, Math.Min(strDoubleNumber.Length, cutLength + 1));
         }
 
         public static string PriceToStrWithPrefix(this long data, int precision)
