@@ -29,8 +29,8 @@ namespace QUABERIX.Component.Quote
             var rowIndex = row.GetIndex();
 
             // A row past the end of the list gets no header instead of throwing; a negative index
-            // from an unattached row is not caught here.
-            if (rowIndex >= keys.Count)
+            // from an unattached row gets no header either.
+            if (rowIndex < 0 || rowIndex >= keys.Count)
                 return null;
             return keys[rowIndex];
         }
