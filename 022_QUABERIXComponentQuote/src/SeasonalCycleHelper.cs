@@ -686,7 +686,7 @@ namespace QUABERIX.Component.Quote
                         DateTime lastTime;
                         if (param.MonthType == MonthType.Lately12Month)
                         {
-                            int nextMonth = DateTime.Now.Month + 1;
+                            int nextMonth = DateTime.Now.Month % 12 + 1;
                             string nextMonthV = nextMonth < 10 ? string.Format("0{0}", nextMonth) : nextMonth.ToString();
                             // For daily rolling slices, keys before the first of next month fall
                             // in the second calendar year. In May, "03-15" sorts before "06-01"
@@ -701,7 +701,7 @@ namespace QUABERIX.Component.Quote
                                 // For monthly rolling slices, months up to the current month fall
                                 // in the second calendar year.
                                 int currenMonth = int.Parse(lastYearList[i]);
-                                if (currenMonth <= DateTime.Now.Month)
+                                if (currenMonth < nextMonth)
                                 {
                                     isNextYear = true;
                                 }
