@@ -186,6 +186,8 @@ namespace QUABERIX.Component.Quote
             _QueryTrendInfoWorking = true;
             lock (_CalcSpreadsLocker)
             {
+                _SectionStartIndex = 0;
+                _SectionEndIndex = 0;
                 _UnCalculateDatas.Clear();
                 _CalcSpreadsValues.Clear();
             }
@@ -194,8 +196,8 @@ namespace QUABERIX.Component.Quote
             // share the same timestamps.
             if (LongStock.MarketCode.Equals(ShortStock.MarketCode))//如果是同计量方式则不走UDF，而是走同时间横向运算
             {
-                // Assigns a new list instead of filling the cleared one, so the section indices
-                // are not reset here, unlike the K-line path.
+                // Assigns a new list instead of filling the cleared one; the section indices were
+                // reset above, as in the K-line path.
                 this._UnCalculateDatas = ConvertTrendDataToUnCalculatedData(longTrendInfos, shortTrendInfos, true);
             }
             else
@@ -311,10 +313,15 @@ namespace QUABERIX.Component.Quote
                 data.LongPrice = price;
             }
             SpreadsValue oldValue = null;
-            // The count is captured before the calculation, so the check below tells whether the
-            // section end was at the old tail, meaning the user is following the latest data.
-            int tmpCount = this._CalcSpreadsValues.Count;
-            var spreadsValue = CalcSpreadsValues(data, ref oldValue);
+            int tmpCount;
+            SpreadsValue spreadsValue;
+            lock (_CalcSpreadsLocker)
+            {
+                // The count is captured before the calculation, so the check below tells whether the
+                // section end was at the old tail, meaning the user is following the latest data.
+                tmpCount = this._CalcSpreadsValues.Count;
+                spreadsValue = CalcSpreadsValues(data, ref oldValue);
+            }
             // In day mode a section that ends before the tail is a historical range; new ticks are
             // not published, so that view stays fixed.
             if (ChartType != StockChartType.Day || this._SectionEndIndex == tmpCount)
@@ -370,8 +377,13 @@ namespace QUABERIX.Component.Quote
                 data.ShortPrice = Math.Round(data.ShortPrice, CalculateModel.PricePrecision);
             }
             SpreadsValue oldValue = null;
-            int tmpCount = this._CalcSpreadsValues.Count;
-            var spreadsValue = CalcSpreadsValues(data, ref oldValue);
+            int tmpCount;
+            SpreadsValue spreadsValue;
+            lock (_CalcSpreadsLocker)
+            {
+                tmpCount = this._CalcSpreadsValues.Count;
+                spreadsValue = CalcSpreadsValues(data, ref oldValue);
+            }
             if (ChartType != StockChartType.Day || this._SectionEndIndex == tmpCount)
             {
                 RaiseSpreadsValuePublished(data, spreadsValue, oldValue);
