@@ -2,6 +2,7 @@ using HSUCF.WPF.Controls;
 using QUABERIX.Common.Keys;
 using QUABERIX.Common.Models;
 using QUABERIX.Core;
+using QUABERIX.Component.Quote.Common;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -241,8 +242,8 @@ namespace QUABERIX.Component.Quote
 
             try
             {
-                // Any failure while fetching or building rows is swallowed, leaving the title
-                // updated and whatever rows were present at that point.
+                // Any failure while fetching or building rows is logged; the list is cleared
+                // and the stock forgotten so the next call for it reloads.
                 IList<BlockInfo> bk = QuaberixContext.QuoteAdapter.GetStockBlock(this._stock);
                 if (bk == null || bk.Count <= 0)
                 {
@@ -263,7 +264,12 @@ namespace QUABERIX.Component.Quote
                     _itemSource.Add(info);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                QuoteLogger.Logger.LogException(ex, $"QUABERIX.Component.Quote.{nameof(StockBlockDialog)}");
+                _itemSource.Clear();
+                _stock = null;
+            }
         }
     }
 
