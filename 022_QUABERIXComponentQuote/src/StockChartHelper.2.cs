@@ -180,9 +180,9 @@ namespace QUABERIX.Component.Quote
                         subRemoveItem.Header = k;
                         subRemoveItem.Click += (s, e) =>
                         {
-                            // The "LowFive" group refuses removal, but note that this existence
-                            // test uses StockCode where the other calls use MarketCode.
-                            if (GetAccessor("LowFive") == k && UserContext.IndividualManager.ExistIndividualStock(klineChart.FolderName, klineChart.StockCode, k))
+                            // The "LowFive" group refuses removal, and this existence
+                            // test uses MarketCode like the other calls.
+                            if (GetAccessor("LowFive") == k && UserContext.IndividualManager.ExistIndividualStock(klineChart.FolderName, klineChart.MarketCode, k))
                             {
                                 UserContext.MessageBox.ShowError(GetAccessor("LowFiveBan"));
                                 return;
