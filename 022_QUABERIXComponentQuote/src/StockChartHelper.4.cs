@@ -248,9 +248,10 @@ namespace QUABERIX.Component.Quote
                             individualRemoveItem.Header = groupName;
                             individualRemoveItem.Click += delegate (object sender, RoutedEventArgs e)
                             {
-                                // The remove command runs only once a remove parameter has been
-                                // stored, and it runs with whatever parameter was stored last.
-                                if (tickChart.GetValue(StockChartProperties.RemoveGroupCommandParameterProperty) != null)
+                                // The remove parameter is stored for this stock and this item's
+                                // group, and the remove command runs with it when one is set.
+                                tickChart.SetValue(StockChartProperties.RemoveGroupCommandParameterProperty, Tuple.Create(tickChart.StockCode, tickChart.MarketCode, (string)individualRemoveItem.Header));
+                                if (tickChart.GetValue(StockChartProperties.RemoveGroupCommandProperty) != null)
                                     ((ICommand)tickChart.GetValue(StockChartProperties.RemoveGroupCommandProperty)).Execute(tickChart.GetValue(StockChartProperties.RemoveGroupCommandParameterProperty));
                             };
                             tickChart.RemoveFromGroupMenuItem.Items.Add(individualRemoveItem);
