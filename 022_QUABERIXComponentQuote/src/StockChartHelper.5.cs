@@ -104,9 +104,9 @@ namespace QUABERIX.Component.Quote
                         addItem.Click += (sender, args) =>
                         {
                             
-                            // The click is decided by the parent item's checked state, not by the
-                            // clicked group item.
-                            if (trendChart.AddMenuItem.IsChecked)
+                            // The click is decided by the clicked group item's checked state: an
+                            // unchecked group gets the stock, a checked one has it removed.
+                            if (!addItem.IsChecked)
                             {
                                 UserContext.IndividualManager.AddIndividualStock(trendChart.StockCode, trendChart.ExchangeNumber, addItem.Header.ToString());
                             }
