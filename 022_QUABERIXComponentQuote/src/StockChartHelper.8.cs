@@ -263,7 +263,7 @@ namespace QUABERIX.Component.Quote
                 Tag = klineChart,
                 IsChecked = StockChartProperties.GetReverseYCoordinate(klineChart),
                 ToolTip = ResourcesUtil.GetMenuResourceByKey("StockChartHelper_Menu_ReverseYCoordinate_ToolTip"),
-                IsCheckable = true,
+                IsCheckable = false,
             };
             indexReverseYCoordinate.Click += delegate (object sender, RoutedEventArgs e)
             {
@@ -274,8 +274,8 @@ namespace QUABERIX.Component.Quote
                 var actPanel = actchart.GetPanelByIndex(0);
                 if (actPanel != null)
                 {
-                    // IsCheckable is true on this item, so the check state is also toggled by the
-                    // menu itself; this line and the next work from whatever IsChecked holds after
+                    // IsCheckable is false on this item, so the check state is toggled only here;
+                    // this line and the next work from whatever IsChecked holds after
                     // this flip.
                     actMenu.IsChecked = !actMenu.IsChecked;
                     actPanel.ReverseYCoordinate = actMenu.IsChecked;
