@@ -83,9 +83,10 @@ namespace QUABERIX.Component.Quote
                 ModulusFE.Indicators.QFormula.SetFormulaEngine(QFormulaEngine);
             }
 
-            // This runs on both branches and reads QFormulaEngine, so calling with false before
-            // any true call dereferences a null engine.
-            GetFormulaIndexRoot();
+            // This runs on both branches and reads QFormulaEngine, so it is skipped while no true
+            // call has created the engine yet.
+            if (QFormulaEngine != null)
+                GetFormulaIndexRoot();
         }
 
         /// <summary>
