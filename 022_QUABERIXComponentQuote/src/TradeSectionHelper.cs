@@ -159,11 +159,15 @@ namespace QUABERIX.Component.Quote
                 }
                 // Steps back to the last slot actually added, which is at or before the close.
                 lastTime = lastTime.Add(-peroidTimeSpan);
-                // restTime is only updated when the close is off the period grid; otherwise the
-                // previous value stays.
+                // restTime holds the gap to a close that is off the period grid; otherwise it is
+                // cleared.
                 if (lastTime < closeDateTime)
                 {
                     restTime = closeDateTime - lastTime;
+                }
+                else
+                {
+                    restTime = default(TimeSpan);
                 }
             }
             // A close off the grid in the last section adds a final shorter slot that ends exactly
