@@ -121,10 +121,11 @@ namespace QUABERIX.Component.Quote
             try
             {
                 // Confirm is disabled first so the dialog cannot return lists that are still being
-                // filled. A null tuple returns early through the try block and leaves it disabled.
+                // filled. A null tuple has nothing to fill, so confirm is enabled again before returning.
                 sureBtn.IsEnabled = false;
                 if (tuple == null)
                 {
+                    sureBtn.IsEnabled = true;
                     return;
                 }
 
