@@ -147,10 +147,11 @@ namespace QUABERIX.Component.Quote
             // index grown inside the loop only serves as its bound.
             sortInsertIndex = Math.Min(itemSource.Count, dropInfo.InsertIndex + insertOffSet);
             // A target at or below the frozen index calls DragCancelled, which here only clears
-            // the cursor override.
+            // the cursor override, and clears the pending index.
             if (sortInsertIndex <= QUABERIX.Common.Controls.DragDropControl.DragDrop.GetFrozenIndex(dropInfo.VisualTarget))
             {
                 DragCancelled();
+                sortInsertIndex = -1;
             }
         }
         /// <summary>
