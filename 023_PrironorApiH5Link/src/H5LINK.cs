@@ -201,7 +201,7 @@ namespace Prironor.Api.H5Link
             try
             {
                 this.adapter = H5SDK.CreateH5SdkAdapter(appKey, appSecret, "1.1", "1.0", false);
-                adapter.SetH5SdkParamPath("../parm");
+                adapter.SetH5SdkParamPath("../Param");
 
                 this.ans = new Answer();
                 this.heartSenderThread = new System.Threading.Thread(new System.Threading.ThreadStart(runHeartSender));
