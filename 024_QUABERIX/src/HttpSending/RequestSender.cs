@@ -104,7 +104,7 @@ namespace HttpSending
       {
         if (req.Method == @"POST")
         {
-          req.ContentType = @"application/x-www-urlencoded";
+          req.ContentType = @"application/x-www-form-urlencoded";
           var data = Encoding.UTF8.GetBytes(sb.ToString());
           using (var reqStream = req.GetRequestStream())
           {
