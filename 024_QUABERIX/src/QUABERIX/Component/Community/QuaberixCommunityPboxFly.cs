@@ -156,7 +156,7 @@ namespace QUABERIX.Component.Community
             }
             if (r == null)
             {
-                r = new LoginResponse() { errorInfo = "服务端错误，请联系产品经理" };
+                r = new LoginResponse() { errorInfo = "服务端错误，请联系产品经理", Cookies = new List<Cookie>() };
                 return r;
             }
             r.Cookies = GetAllCookies(e.Cookies());
@@ -314,10 +314,10 @@ namespace QUABERIX.Component.Community
                     HttpResponses.HttpResponseResult createLiveResult = createLiveBuilder.Send();
                     if (createLiveResult.StatusCode() == HttpStatusCode.OK)
                     {
-                        Match m = this._regex.Match(createLiveResult.ResponseUrl());
+                        Match m = this._regex.Match(createLiveResult.Content());
                         if (m.Success)
                         {
-                            strategy.RemoteId = m.Groups["_streamUrl"].Value;
+                            strategy.RemoteId = m.Groups[1].Value;
                         }
                     }
                 }
@@ -344,9 +344,12 @@ namespace QUABERIX.Component.Community
             }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default)
             .ContinueWith(t =>
             {
+                RemoteStrategyMessage msg = t.Exception == null
+                    ? t.Result
+                    : new RemoteStrategyMessage() { Action = "CreateRoom", Result = false, Strategy = strategy };
                 base.Dispatcher.BeginInvoke(new System.Action(() =>
                 {
-                    HSUCF.WPF.Core.UcfContext.EventAggregator.Publish<RemoteStrategyMessage>(t.Result);
+                    HSUCF.WPF.Core.UcfContext.EventAggregator.Publish<RemoteStrategyMessage>(msg);
                 }));
             });
         }
