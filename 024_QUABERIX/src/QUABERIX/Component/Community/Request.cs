@@ -141,8 +141,8 @@ namespace QUABERIX.Component.Community
             var sb = new System.Text.StringBuilder();
             for (var index = 0; index < Parameters.Count; index++)
             {
-                // Keys and values are written exactly as stored, in insertion order.
-                sb.Append($"{Parameters.GetKey(index)}={Parameters.Get(index)}&");
+                // Keys and values are escaped and written in insertion order.
+                sb.Append($"{Uri.EscapeDataString(Parameters.GetKey(index) ?? string.Empty)}={Uri.EscapeDataString(Parameters.Get(index) ?? string.Empty)}&");
             }
             if (sb.Length > 0)
             {
