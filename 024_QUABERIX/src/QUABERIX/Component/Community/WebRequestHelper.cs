@@ -30,12 +30,12 @@ namespace QUABERIX.Component.Community
                             !string.IsNullOrEmpty(request.Parameters.Get(index)))
                         {
                             // A pair is skipped when either its key or its value is null or empty.
-                            sb.Append($"{request.Parameters.Keys[index]}={request.Parameters.Get(index)}&");
+                            sb.Append($"{WebUtility.UrlEncode(request.Parameters.Keys[index])}={WebUtility.UrlEncode(request.Parameters.Get(index))}&");
                         }
                     }
                     else
                     {
-                        sb.Append($"{request.Parameters.Keys[index]}={request.Parameters.Get(index)}&");
+                        sb.Append($"{WebUtility.UrlEncode(request.Parameters.Keys[index])}={WebUtility.UrlEncode(request.Parameters.Get(index))}&");
                     }
                 }
                 // Every append adds at least "=&", so any non-empty builder ends in "&" and loses
