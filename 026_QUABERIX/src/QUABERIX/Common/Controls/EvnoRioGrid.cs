@@ -159,7 +159,10 @@ public EvnoRioGrid()
 
                 // Clearing the direction first means the base sort starts again from an unsorted
                 // column instead of flipping the current direction.
-                OnSorting(new DataGridSortingEventArgs(SortedColumn));
+                if (SortedColumn != null)
+                {
+                    OnSorting(new DataGridSortingEventArgs(SortedColumn));
+                }
             });
             SortCommand = new RelayCommand(() =>
             {
