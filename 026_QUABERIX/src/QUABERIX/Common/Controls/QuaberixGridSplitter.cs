@@ -513,11 +513,11 @@ namespace QUABERIX.Common.Controls
 
             double prevSize, nextSize;
             GridUnitType prevUnit, nextUnit;
-            // The "Left"/"Top" path acts only when something is already collapsed. In the normal
-            // state it returns without changing any track.
+            // On the "Left"/"Top" path nothing changes when the previous track is already
+            // collapsed.
             if (direction == "Left" || direction == "Top")
             {
-                if (this.DockType == DockType.None)
+                if (this.DockType == DockType.Prev)
                 {
                     return;
                 }
@@ -606,9 +606,9 @@ namespace QUABERIX.Common.Controls
             nextSize = 0;
             prevUnit = GridUnitType.Star;
             nextUnit = GridUnitType.Star;
-            // In the normal state this path writes the captured sizes and units back, and DockType
-            // stays None.
-            if (this.DockType == DockType.None)
+            // When the previous track was collapsed, this writes back the sizes and units captured
+            // before the collapse and returns to the normal state.
+            if (this.DockType == DockType.Prev)
             {
                 prevSize = this._state.PrevSize;
                 nextSize = this._state.NextSize;
@@ -619,8 +619,8 @@ namespace QUABERIX.Common.Controls
             }
             else
             {
-                // When the previous track was collapsed, the next track is folded into the
-                // previous one. Example: prev 200 px and next 300 px become prev 500* and next 0*.
+                // Otherwise the next track is folded into the previous one. Example: prev 200 px
+                // and next 300 px become prev 500* and next 0*.
                 prevSize = this.GetActualSize(this._state.GetPrevDefinition());
                 nextSize = this.GetActualSize(this._state.GetNextDefinition());
                 prevSize += nextSize;
