@@ -157,8 +157,8 @@ namespace QUABERIX.Common.Controls
                 else
                 {
                     var info = item.GetType().GetProperty(comboBox.DisplayMember);
-                    // A property that returns null throws NullReferenceException here.
-                    if (info != null) content = info.GetValue(item, null).ToString();
+                    // A property that returns null gives an empty string here.
+                    if (info != null) content = Convert.ToString(info.GetValue(item, null));
                 }
                 if (item is string || string.IsNullOrWhiteSpace(comboBox.ValueMember))
                 {
@@ -167,18 +167,17 @@ namespace QUABERIX.Common.Controls
                 else
                 {
                     var info = item.GetType().GetProperty(comboBox.ValueMember);
-                    if (info != null) value = info.GetValue(item, null).ToString();
+                    if (info != null) value = Convert.ToString(info.GetValue(item, null));
                 }
 
-                // Every new item takes DefalutSelectAll as its check state, and its value is
-                // recorded as selected before any event fires.
+                // Every new item takes DefalutSelectAll as its check state, and when checked its
+                // content is recorded as selected before any event fires.
                 var checkableItem = new CheckboxItemModel(comboBox.DefalutSelectAll, content, value);
                 comboBox.CheckableItems.Add(checkableItem);
                 checkableItem.PropertyChanged += comboBox.CheckableItem_PropertyChanged;
-                // _selectedValues is seeded with values while RaiseSelectionChanged compares
-                // against Content, so the first comparison can report a change when the two
-                // differ.
-                comboBox._selectedValues.Add(value);
+                // _selectedValues is seeded with Content, matching what RaiseSelectionChanged
+                // compares against.
+                if (comboBox.DefalutSelectAll) comboBox._selectedValues.Add(content);
             }
 
             comboBox.UpdateDisplayText();
