@@ -75,10 +75,9 @@ namespace QUABERIX.Adapter.Communication
         public BusinessCredential(string param)
         {
             Kuee3iJt2fIa1oqNJi.JeDSVrYdP7NBLAHlqY.m3brwQBz4eP7Z();
-            param = Uri.UnescapeDataString(param);
             foreach (string k in param.Split('&'))
             {
-                string[] p = k.Split('=');
+                string[] p = Array.ConvertAll(k.Split('='), s => Uri.UnescapeDataString(s));
                 if (p.Length == 2)
                 {
                     string key = p[0];
