@@ -73,13 +73,14 @@ namespace QUABERIX.Adapter.Communication
                 {
                     return;
                 }
-                // The queue is filled and never drained here, so it grows by one entry per
-                // delivered message.
+                // The message is queued while the handlers run and taken out again afterwards.
                 Topic_Queue[topic].Enqueue(message);
                 foreach (TopicMessageHandler h in Topic_Handler[topic])
                 {
                     h?.Invoke(message);
                 }
+                string handled;
+                Topic_Queue[topic].TryDequeue(out handled);
             };
         }
 
@@ -96,11 +97,11 @@ namespace QUABERIX.Adapter.Communication
                     {
                         consumer.Close();
                     }
-                    session.Dispose();
+                    session?.Dispose();
                     session = null;
-                    this.connection.Stop();
-                    this.connection.Close();
-                    this.connection.Dispose();
+                    this.connection?.Stop();
+                    this.connection?.Close();
+                    this.connection?.Dispose();
                     this.connection = null;
                 }
                 disposedValue = true;
