@@ -183,7 +183,7 @@ namespace QUABERIX.Adapter.Quote
                             // 判断当前是否存在serverInfo
                             // 如果未配置备用行情则不再赋值备用行情
                             if (QuaberixServerInfos[adapter.Id].Any(x => x.IP == item.Ip && x.Port == item.Port) &&
-                                item.BackupConnects?.Count <= 0)
+                                (item.BackupConnects?.Count ?? 0) <= 0)
                             {
                                 serveInfo =
                                     QuaberixServerInfos[adapter.Id].FirstOrDefault(x => x.IP == item.Ip && x.Port == item.Port);
@@ -200,7 +200,7 @@ namespace QUABERIX.Adapter.Quote
                                     Exchanges = new List<MarketInfo>(),
                                     ExchangesDic = new Dictionary<string, MarketInfo>(),
                                     Status = SessionStatus.Unkown,
-                                    BackupConnects = item.BackupConnects.Select(o => new QUABERIX.Common.Models.BackupConnect { IP = o.IP, Port = o.Port }).ToList(),
+                                    BackupConnects = item.BackupConnects?.Select(o => new QUABERIX.Common.Models.BackupConnect { IP = o.IP, Port = o.Port }).ToList() ?? new List<QUABERIX.Common.Models.BackupConnect>(),
                                 };
                                 QuaberixServerInfos[adapter.Id].Add(serveInfo);
                             }
