@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading;
 namespace QUABERIX.Adapter.Quote
 {
     public static partial class PinYin
@@ -20,17 +21,25 @@ namespace QUABERIX.Adapter.Quote
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Init()
         {
-            if (_init)
+            lock (objLock)
             {
-                return;
+                if (_init)
+                {
+                    return;
+                }
+                _init = true;
+                InitInternal();
             }
-            _init = true;
-            InitInternal();
-            if (InitCompleted != null)
+            EventHandler completed = InitCompleted;
+            if (completed != null)
             {
                 // Listeners run asynchronously on thread-pool threads, so Init returns without
                 // waiting for them.
-                InitCompleted.BeginInvoke(null, null, null, null);
+                foreach (EventHandler listener in completed.GetInvocationList())
+                {
+                    EventHandler handler = listener;
+                    ThreadPool.QueueUserWorkItem(state => handler(null, null));
+                }
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
