@@ -56,7 +56,15 @@ namespace QUABERIX.Adapter.Quote
                 {
                     if (task.IsCompleted)
                     {
-                        callback(resultToCallback(task.Result));
+                        T3 value = default(T3);
+                        try
+                        {
+                            value = resultToCallback(task.Result);
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        callback(value);
                     }
                 });
             return default(T3);
@@ -84,7 +92,15 @@ namespace QUABERIX.Adapter.Quote
                 {
                     if (task.IsCompleted)
                     {
-                        callback(task.Result);
+                        IList<MarketInfo> value = null;
+                        try
+                        {
+                            value = task.Result;
+                        }
+                        catch (AggregateException)
+                        {
+                        }
+                        callback(value);
                     }
                 });
             // In callback mode the caller gets null and receives the list only through the
