@@ -228,8 +228,14 @@ namespace QUABERIX.Adapter.Quote
 			// caller's thread.
 			Task.Factory.StartNew<IEnumerable<T>>(func, CancellationToken.None, TaskCreationOptions.PreferFairness, TaskScheduler.Default).ContinueWith(delegate(Task<IEnumerable<T>> task)
 			{
-				// task.Result is read here, so an exception raised in func surfaces inside this
-				// continuation.
+				// An exception raised in func is observed here, and callback still runs, with an
+				// empty result.
+				if (task.IsFaulted)
+				{
+					AggregateException error = task.Exception;
+					callback(resultToCallback(new List<T>()));
+					return;
+				}
 				callback(resultToCallback(task.Result));
 			});
 			return null;
