@@ -37,8 +37,7 @@ namespace QUABERIX.Adapter.Quote
             if (prodGrp != null && prodGrp.Count > 0)
             {
                 // The code selector groups requests by ProdCode. The per-source call forwards
-                // prodGrp itself rather than its codes argument, together with the paging and sort
-                // settings.
+                // its codes argument, together with the paging and sort settings.
                 var result = DispatchByQuoteBase("_SortGroup",
                     prodGrp,
                     callback,
@@ -48,7 +47,7 @@ namespace QUABERIX.Adapter.Quote
                     {
                         // The callback is handled at this level, so the quote source is always
                         // called with a null callback.
-                        return quoteBase.GetSortGroup(prodGrp,
+                        return quoteBase.GetSortGroup((List<QuoteCode>)codes,
                             marketGrp,
                             specialMarker,
                             sortFieldName,
