@@ -16,6 +16,8 @@ namespace QUABERIX.Adapter.Quote
     /// </summary>
     public partial class QuoteAdapter : IQuoteAdapter, IQuoteBase
     {
+        private static readonly object pageDownMarketCacheLock = new object();
+
         #region IQuoteAdapter成员
 
         /// <summary>
@@ -39,21 +41,27 @@ namespace QUABERIX.Adapter.Quote
 
             Task.Factory.StartNew(() =>
             {
+                lock (pageDownMarketCacheLock)
+                {
                 // The cache is cleared on every call, so each paging request reloads market info
                 // from the services instead of serving earlier results.
                 QuoteAdapterSubModule.MarketCache.Clear();
 
-                // Each parallel body looks up, loads and adds its own key, keyed by the service
-                // type name. Two groups whose services share a type would race on the same key,
-                // and Add throws on a duplicate key.
+                // Each parallel body looks up, loads and stores its own key, keyed by the service
+                // type name. Lookups and stores are locked, and a later store for the same key
+                // replaces the earlier one.
                 Parallel.ForEach(groups, o =>
                 {
                     MarketInfo[] markets = null;
-                    if (!QuoteAdapterSubModule.MarketCache.TryGetValue(o.Key.GetType().ToString(), out markets))
+                    bool found;
+                    lock (QuoteAdapterSubModule.MarketCache)
+                        found = QuoteAdapterSubModule.MarketCache.TryGetValue(o.Key.GetType().ToString(), out markets);
+                    if (!found)
                     {
                         markets = o.Key.GetMarketInfoList().ToArray();
 
-                        QuoteAdapterSubModule.MarketCache.Add(o.Key.GetType().ToString(), markets);
+                        lock (QuoteAdapterSubModule.MarketCache)
+                            QuoteAdapterSubModule.MarketCache[o.Key.GetType().ToString()] = markets;
                     }
                 });
 
@@ -120,6 +128,7 @@ namespace QUABERIX.Adapter.Quote
                         callback(result.Skip(start).Take(end - start + 1).ToList());
                     else
                         callback(result.Skip(start).ToList());
+                }
                 }
             });
         }
