@@ -151,9 +151,12 @@ namespace QUABERIX.Adapter.Quote
             }
             else
             {
-                // Reload is given the config already held by ConfigManager, so the argument passed
-                // to this call is not used on this path.
-                ConfigManager.Reload(ConfigManager.Config);
+                // Reload is given the config passed to this call, so a new file or AdapterConfig
+                // replaces the one held by ConfigManager. A file name is loaded the way
+                // ConfigManager's constructor loads it, relative to the application base directory.
+                ConfigManager.Reload(config is string
+                    ? AdapterConfig.Load(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, config))
+                    : config);
             }
 
             // Starting the source comes after wiring so that initialisation and connection events
