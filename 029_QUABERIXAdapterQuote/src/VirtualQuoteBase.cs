@@ -1716,10 +1716,10 @@ namespace QUABERIX.Adapter.Quote
             int bizType = 0x100;
             try
             {
-                // The branches are tested in order and the first match wins. "SH_B_ShareJY" starts
-                // with "SH_B_", so it gets 0x100 here and never reaches the 0x800 branch further
-                // down that also names it.
-                if ("SH_Comm" == marketCode || "SZ_Comm" == marketCode || marketCode.StartsWith("SZ_A_") || marketCode.StartsWith("SH_A_") || marketCode.StartsWith("SH_B_"))
+                // The branches are tested in order and the first match wins. "SH_B_ShareJY" is kept
+                // out of the "SH_B_" prefix test here, so it reaches the 0x800 branch further
+                // down that names it.
+                if ("SH_Comm" == marketCode || "SZ_Comm" == marketCode || marketCode.StartsWith("SZ_A_") || marketCode.StartsWith("SH_A_") || (marketCode.StartsWith("SH_B_") && "SH_B_ShareJY" != marketCode))
                 {
                     bizType = 0x100;
                 }
