@@ -174,6 +174,7 @@ namespace QUABERIX.QuoteAdapter.QuoteCommon
         {
             var result = new List<QuoteCode>();
 
+            lock (this)
             foreach (HashSet<QuoteCode> item in this._subDictionary.Values)
             {
                 result.AddRange(item.Where(o => o.Mic == marketInfo.Mic));
@@ -191,6 +192,7 @@ namespace QUABERIX.QuoteAdapter.QuoteCommon
         {
             var list = new List<QuoteCode>();
 
+            lock (this)
             foreach (var item in this._subDictionary.Values)
             {
                 list.AddRange(item);
@@ -211,6 +213,7 @@ namespace QUABERIX.QuoteAdapter.QuoteCommon
             {
                 return null;
             }
+            lock (this)
             if (this._subDictionary.ContainsKey(targetObj))
             {
                 var targetCacheSubData = this._subDictionary[targetObj];
@@ -582,6 +585,7 @@ namespace QUABERIX.QuoteAdapter.QuoteCommon
         {
             // Matching compares only ProdCode and Mic, not full QuoteCode equality. The set is
             // copied with ToList before the search.
+            lock (this)
             return _subBondGSCJDictionary.ContainsKey(targetObj) && _subBondGSCJDictionary[targetObj].ToList().Exists(o => o.ProdCode == prodObj.ProdCode && o.Mic == prodObj.Mic);
         }
         #endregion
