@@ -44,13 +44,14 @@ namespace QUABERIX.QuoteAdapter.QuoteCommon
             }
             new Action(() =>
             {
-                // EndInvoke is never called here, so an exception thrown by the work is not
-                // surfaced to the caller.
+                // EndInvoke is called on completion, so an exception thrown by the work is rethrown
+                // on this pool thread and callback is then skipped.
                 var timeoutControl = function.BeginInvoke(null, null);
                 // Timeout is in milliseconds; -1 waits forever, 0 only checks whether the work
                 // already finished.
                 if (timeoutControl.AsyncWaitHandle.WaitOne(timeout, false))
                 {
+                    function.EndInvoke(timeoutControl);
                     if (callback != null)
                     {
                         callback();
