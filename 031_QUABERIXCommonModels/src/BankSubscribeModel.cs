@@ -108,15 +108,15 @@ namespace QUABERIX.Common.Models
         }
 
         /// <summary>
-        /// A null ProdCode hashes to 0 but an empty one does not, so equal keys differing only in
-        /// null versus empty ProdCode can land in different hash buckets.
+        /// A null or empty ProdCode hashes to 0, so equal keys differing only in null versus empty
+        /// ProdCode land in the same hash bucket.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override int GetHashCode()
         {
             // XOR of the parts: swapping ProdCode and MarketCode values gives the same hash, which
             // costs only extra collisions, not wrong matches.
-            return (this.ProdCode?.GetHashCode() ?? 0) ^ (this.MarketCode?.GetHashCode() ?? 0) ^ this.ThemeType.GetHashCode();
+            return (string.IsNullOrEmpty(this.ProdCode) ? 0 : this.ProdCode.GetHashCode()) ^ (this.MarketCode?.GetHashCode() ?? 0) ^ this.ThemeType.GetHashCode();
         }
     }
 
