@@ -394,8 +394,8 @@ namespace QUABERIX.Common.Models
                 // The exclusion pairs are needed because each option code embeds its futures code:
                 // "XSGE-O" contains "XSGE", "XDCE-O" contains "XDCE", "XZCE-O" contains "XZCE" and
                 // "CCFX-O" contains "CCFX". Without the negated check, an option code such as
-                // "XDCE-O" would also be classed as futures. The XGFE check has no such guard, so
-                // "XGFE-O" returns true here as well as from IsOptionData.
+                // "XDCE-O" would also be classed as futures. The XGFE check has the same guard, so
+                // "XGFE-O" returns true only from IsOptionData.
                 if ((!mic.Contains(ShanghaiXSGE_OExchanges) && mic.Contains(ShangHaiFuturesExchanges))
                     || (!mic.Contains(DaLianOptionsExchanges) && mic.Contains(DalianCommodityExchanges))
                     || (!mic.Contains(ZhenZhouOptionsExchanges) && mic.Contains(ZhengzhouCommodityExchanges))
@@ -409,7 +409,7 @@ namespace QUABERIX.Common.Models
                     || mic.Contains(ICEE)
                     || mic.Contains(CMES)
                     || mic.Contains(XCBT)
-                    || mic.Contains(XGFE)
+                    || (!mic.Contains(XGFEOptions) && mic.Contains(XGFE))
                     || mic.Contains(XDCC)
                     || mic.Contains(XZCC)
                     )
@@ -466,7 +466,7 @@ namespace QUABERIX.Common.Models
         public static bool IsFutureOrOptionData(string mic)
         {
             // For the codes that IsFutureData excludes, such as "XDCE-O", this still returns true
-            // through IsOptionData. For "XGFE-O", both checks are true.
+            // through IsOptionData. This also holds for "XGFE-O".
             return IsFutureData(mic) || IsOptionData(mic);
         }
 
