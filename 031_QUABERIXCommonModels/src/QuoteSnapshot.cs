@@ -1042,7 +1042,7 @@ namespace QUABERIX.Common.Models
                 // Each level must match on amount, entrust fields, level number and price. A
                 // single differing level makes the whole side unequal.
                 if (bidInfos[i].Amount != offerInfos[i].Amount ||
-                    bidInfos[i].EntrustAmount != offerInfos[i].EntrustAmount ||
+                    !(ReferenceEquals(bidInfos[i].EntrustAmount, offerInfos[i].EntrustAmount) || (bidInfos[i].EntrustAmount != null && offerInfos[i].EntrustAmount != null && bidInfos[i].EntrustAmount.SequenceEqual(offerInfos[i].EntrustAmount))) ||
                     bidInfos[i].EntrustCount != offerInfos[i].EntrustCount ||
                     bidInfos[i].No != offerInfos[i].No ||
                     bidInfos[i].Price != offerInfos[i].Price) return false;
