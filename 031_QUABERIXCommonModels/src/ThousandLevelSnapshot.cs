@@ -78,7 +78,7 @@ namespace QUABERIX.Common.Models {
         }
 
         public override string ToString() {
-            return string.Format("{0:f3} [{1:f3}*{2:0}笔]", EntrustPrice, EntrustPrice, Direction);
+            return string.Format("{0:f3} [{1:f3}*{2:0}笔]", EntrustPrice, TotalEntrustAmount, EntrustDetailInfoGroup.Count);
         }
     }
 
