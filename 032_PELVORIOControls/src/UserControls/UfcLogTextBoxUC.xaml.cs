@@ -54,10 +54,10 @@ namespace PELVORIO.Controls.UserControls
             set { SetValue(PositiveSequenceProperty, value); }
         }
         /// <summary>
-        /// Static, so the counter is shared by every instance and each new instance resets it to
-        /// zero; Num values order entries only within one control's lifetime.
+        /// Per instance, so each control counts its own entries starting from zero; Num values
+        /// order entries only within one control's lifetime.
         /// </summary>
-        private static int num;
+        private int num;
 
         private LogInfo logInfo
         {
