@@ -11,6 +11,7 @@ namespace PELVORIO.Controls.UserControls
         public UfcLogUC()
         {
             InitializeComponent();
+            SetValue(LogListProperty, new ObservableCollection<LogInfo>());
         }
 
         #region 自定义依赖属性
