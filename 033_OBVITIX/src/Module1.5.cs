@@ -238,8 +238,8 @@ internal partial class Module1
             // pointer is non-null; a null order reaches OnRtnOrder as null without calling vo.
             vo(self, pRtnOrder);
             field = new TALBERIAOrderField();
-            // Unlike the history-order copy in vc, CombPositionID at offset 535 is not read here,
-            // so it keeps its default value in order notices.
+            // Like the history-order copy in vc, CombPositionID at offset 535 is read here as well,
+            // so order notices carry it too.
             field.AccountID = Marshal.PtrToStringAnsi((IntPtr)pRtnOrder);
             field.OrderSysID = Marshal.PtrToStringAnsi((IntPtr)((byte*)pRtnOrder + 19));
             field.BrokerOrderID = Marshal.PtrToStringAnsi((IntPtr)((byte*)pRtnOrder + 51));
@@ -268,6 +268,7 @@ internal partial class Module1
             field.ErrorMsg = Marshal.PtrToStringAnsi((IntPtr)((byte*)pRtnOrder + 246));
             field.UnderlyingInstrID = Marshal.PtrToStringAnsi((IntPtr)((byte*)pRtnOrder + 502));
             field.OrderSource = (char)*(sbyte*)((byte*)pRtnOrder + 534);
+            field.CombPositionID = Marshal.PtrToStringAnsi((IntPtr)((byte*)pRtnOrder + 535));
         }
         xc((dk*)((byte*)self + 4)).OnRtnOrder(field);
     }

@@ -7,7 +7,7 @@ namespace OBVITIX
     // accessors; the native side holds it in one byte.
 
     /// <summary>
-    /// 报单. Filled from order query replies and order pushes; a push leaves CombPositionID unset.
+    /// 报单. Filled from order query replies and order pushes.
     /// </summary>
     public class TALBERIAOrderField
     {
