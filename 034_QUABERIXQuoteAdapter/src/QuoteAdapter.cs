@@ -444,9 +444,15 @@ namespace QUABERIX.QuoteAdapter
                 // 异步初始化市场数据
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    InitMarketProductDatas(marketCodeList);
-                    // 通知市场数据初始化完成 
-                    OnQuoteDataInitialized?.Invoke(this, marketCodeList);
+                    try
+                    {
+                        InitMarketProductDatas(marketCodeList);
+                    }
+                    finally
+                    {
+                        // 通知市场数据初始化完成 
+                        OnQuoteDataInitialized?.Invoke(this, marketCodeList);
+                    }
                 });
             }
             else
