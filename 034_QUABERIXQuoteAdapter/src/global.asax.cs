@@ -53,9 +53,8 @@ namespace QUABERIX.QuoteAdapter
         {
             FunctionDic = new Dictionary<string, IQuoteBase>();
             Config = config;
-            // The built dictionary is not kept here, and no routes are assigned, so FunctionDic
-            // stays empty on this path.
-            GenerateAdapters();
+            // Routing creates the plug-ins on first use of QuoteAdapters and fills FunctionDic.
+            GenerateRoaters();
         }
 
         /// <summary>
