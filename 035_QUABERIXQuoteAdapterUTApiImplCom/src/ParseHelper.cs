@@ -55,7 +55,7 @@ namespace QUABERIX.QuoteAdapter.UTApiImpl.Common
 
             // Today's date is prefixed, so 143000000 parses as 14:30:00.000 today. If parsing
             // fails, DataTime keeps its previous value.
-            if (DateTime.TryParseExact(DateTime.Now.ToString("yyyyMMdd") + quoteData.TimeStamp, formats, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dataTime))
+            if (DateTime.TryParseExact(DateTime.Now.ToString("yyyyMMdd") + quoteData.TimeStamp.ToString().PadLeft(9, '0'), formats, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dataTime))
             {
                 quoteData.DataTime = dataTime;
             }
