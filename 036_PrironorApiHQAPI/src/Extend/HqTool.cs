@@ -281,6 +281,8 @@ namespace Prironor.Api.HQAPI.Extend
 
                 hqSnapshot.BuyPx = Convert.ToDouble(quoteShot.BuyPrice);
                 hqSnapshot.SalePx = Convert.ToDouble(quoteShot.SellPrice);
+                hqSnapshot.BuyAmount = Convert.ToDouble(quoteShot.BuySize);
+                hqSnapshot.SaleAmount = Convert.ToDouble(quoteShot.SellSize);
 
                 // The book holds as many levels as the snapshot supplies, with no fixed count of
                 // five. The order count and the total amount both take the same Amount value.
