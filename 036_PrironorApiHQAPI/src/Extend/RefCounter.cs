@@ -79,7 +79,7 @@ namespace Prironor.Api.HQAPI.Extend
                 counter = new RefCounter();
                 // Stores the counter under the code before incrementing, so later calls for the
                 // same code find and share it.
-                this._collection[code] = counter;
+                counter = this._collection.GetOrAdd(code, counter);
             }
             counter.Increment();
             // After an increment this is always true; callers can rely on it to confirm the code
