@@ -99,11 +99,15 @@ namespace Prironor.Api.HQAPI.Impl
                 NLogger.LogBusiError("相应查询订阅信息结果为空","");
                 return;
             }
-            // A non-zero error is only logged, so OnRspDepthMarketDataSubscribe is raised only for
-            // successful replies, with ErrorNo 0.
+            // A non-zero error is logged and then passed to OnRspDepthMarketDataSubscribe as well.
             if (r.ErrorNo != 0)
             {
                 NLogger.LogBusiError("相应查询订阅信息:"+r.ErrorNo + r.ErrorInfo,"");
+                OnRspDepthMarketDataSubscribe?.Invoke(new RspInfoField
+                {
+                    ErrorNo = r.ErrorNo,
+                    ErrorInfo = r.ErrorInfo
+                }, true);
                 return;
             }
 
