@@ -10,6 +10,7 @@ using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Log;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Prironor.Api.HQAPI.Impl
@@ -144,21 +145,23 @@ namespace Prironor.Api.HQAPI.Impl
         }
 
         /// <summary>
-        /// ExchangeType is overwritten on every pass, so the request carries the exchange of the
-        /// last item in the list.
+        /// One request is sent per exchange, each carrying the instruments of that exchange.
         /// </summary>
         public override int ReqDepthMarketDataSubscribe(List<ReqDepthMarketDataField> pReqDepthMarketDataSubscribe)
         {
-            ReqSubcriber req = new ReqSubcriber();
-            foreach(var r in pReqDepthMarketDataSubscribe)
+            foreach (var g in pReqDepthMarketDataSubscribe.GroupBy(r => r.ExchangeID))
             {
-                req.ExchangeType = r.ExchangeID;
-                req.list.Add(r.InstrumentID);
+                ReqSubcriber req = new ReqSubcriber();
+                req.ExchangeType = g.Key;
+                foreach(var r in g)
+                {
+                    req.list.Add(r.InstrumentID);
+                }
+                req.IssueType = 11;
+                // Replies go to OnRspDepthMarketDataSubscribe and each pushed snapshot to
+                // OnRtnDepthMarketData; the -1 below carries no status.
+                Mc10Mgr.Instance().Subscribe<RspSubcriber, Push11>(_communicationHelper, req, HandleRspDepthMarketDataSubscribe, HandleRtnDepthMarketData);
             }
-            req.IssueType = 11;
-            // Replies go to OnRspDepthMarketDataSubscribe and each pushed snapshot to
-            // OnRtnDepthMarketData; the -1 below carries no status.
-            Mc10Mgr.Instance().Subscribe<RspSubcriber, Push11>(_communicationHelper, req, HandleRspDepthMarketDataSubscribe, HandleRtnDepthMarketData);
             return -1;
         }
 
