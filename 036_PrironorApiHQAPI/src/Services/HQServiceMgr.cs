@@ -484,8 +484,8 @@ namespace Prironor.Api.HQAPI.Services
         }
 
         /// <summary>
-        /// Unlike the single-code overload, this one does not add codes to the fast or normal maps,
-        /// so snapshots for these codes raise no event unless another call added them.
+        /// Like the single-code overload with bFast false, this one adds codes to the normal map,
+        /// so snapshots for these codes go through the filter worker.
         /// </summary>
         public void ReqSubHq(BusiType key, List<RspQryHQSnapshot> reqlst)
         {
@@ -513,6 +513,11 @@ namespace Prironor.Api.HQAPI.Services
                 reqlst2.Add(req);
 
                 cacheSubscriedCode(err, p.ExchangeType, p.Code);
+
+                if (!String.IsNullOrWhiteSpace(p.Code))
+                {
+                    normaleCodeDic.TryAdd(p.Code, p.ExchangeType);
+                }
             }
 
             if (err != null)
@@ -545,6 +550,8 @@ namespace Prironor.Api.HQAPI.Services
                 {
                     reqlst2.Add(req);
                     removeUnSubcriedCode(err, p.ExchangeType, p.Code);
+                    string res;
+                    normaleCodeDic.TryRemove(p.Code, out res);
                 }
             }
 
