@@ -52,15 +52,15 @@ namespace Prironor.Api.TradeApi.Extend
         }
 
         /// <summary>
-        /// FileMode.OpenOrCreate does not truncate, so writing shorter data over an existing file
-        /// leaves its old tail bytes in place. Errors are logged, not thrown.
+        /// FileMode.Create truncates an existing file, so no old tail bytes remain after writing.
+        /// Errors are logged, not thrown.
         /// </summary>
         public static void SaveToFile(string filepath, byte[] data)
         {
             FileStream fs = null;
             try
             {
-                fs = new FileStream(filepath, FileMode.OpenOrCreate);
+                fs = new FileStream(filepath, FileMode.Create);
                 fs.Write(data, 0, data.Length);
             }
             catch (Exception e)
