@@ -38,14 +38,22 @@ namespace Prironor.Api.TradeApi.Extend
         private void Work()
         {
             // GetConsumingEnumerable blocks while the queue is empty and ends only after
-            // CompleteAdding; an exception thrown by a callback ends this loop and the thread, and
-            // nothing queued after that runs.
+            // CompleteAdding; an exception thrown by a callback is caught, so the thread keeps
+            // running and later callbacks still run.
             foreach (var param in queue.GetConsumingEnumerable())
             {
                 // Null entries are skipped; a null method or argument count that does not match
-                // the method still throws here on the worker thread.
+                // the method still throws, and that exception is caught here on the worker thread.
                 if (param != null)
-                    param.method.Invoke(param.owner, param.param);
+                {
+                    try
+                    {
+                        param.method.Invoke(param.owner, param.param);
+                    }
+                    catch
+                    {
+                    }
+                }
             }
         }
 
