@@ -320,11 +320,11 @@ namespace Prironor.Api.TradeApi.Extend
                 rtn.ExePrice = ptr.FoptStrikePrice;
             }
             // For product type '8' with no underlying code, the prefix before the first '-' in the
-            // contract code is used, e.g. "AB2401-C-3000" gives "AB2401". A code with no '-' makes
-            // IndexOf return -1 and Substring throw.
+            // contract code is used, e.g. "AB2401-C-3000" gives "AB2401". A code with no '-' keeps
+            // the source underlying code.
             if (rtn.ProductType == '8')
             {
-                rtn.UnderlyingCode = string.IsNullOrWhiteSpace(ptr.UnderlyingCode) ?
+                rtn.UnderlyingCode = string.IsNullOrWhiteSpace(ptr.UnderlyingCode) && ptr.FutuCode.Contains("-") ?
                     ptr.FutuCode.Substring(0, ptr.FutuCode.IndexOf("-")) :
                     ptr.UnderlyingCode;
             }
@@ -375,10 +375,10 @@ namespace Prironor.Api.TradeApi.Extend
                 rtn.ExePrice = ptr.FoptStrikePrice;
                 rtn.OptionsType = ptr.FoptType;
             }
-            // Same '-' prefix rule as above; a code with no '-' throws.
+            // Same '-' prefix rule as above; a code with no '-' keeps the source underlying code.
             if (rtn.ProductType == '8')
             {
-                rtn.UnderlyingCode = string.IsNullOrWhiteSpace(ptr.UnderlyingCode) ?
+                rtn.UnderlyingCode = string.IsNullOrWhiteSpace(ptr.UnderlyingCode) && ptr.FutuCode.Contains("-") ?
                     ptr.FutuCode.Substring(0, ptr.FutuCode.IndexOf("-")) :
                     ptr.UnderlyingCode;
             }
@@ -425,8 +425,8 @@ namespace Prironor.Api.TradeApi.Extend
             }
             if (rtn.ProductType == '8')
             {
-                // Same '-' prefix rule as above; a code with no '-' throws.
-                rtn.UnderlyingCode = string.IsNullOrWhiteSpace(ptr.UnderlyingCode) ?
+                // Same '-' prefix rule as above; a code with no '-' keeps the source underlying code.
+                rtn.UnderlyingCode = string.IsNullOrWhiteSpace(ptr.UnderlyingCode) && ptr.FutuCode.Contains("-") ?
                     ptr.FutuCode.Substring(0, ptr.FutuCode.IndexOf("-")) :
                     ptr.UnderlyingCode;
             }
