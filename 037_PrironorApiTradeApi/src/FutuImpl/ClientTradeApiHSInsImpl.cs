@@ -1268,7 +1268,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 if (callback != null)
                     callback(rsp, true);
             }
-            return -1;
+            return reqQryRst.Value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -2074,7 +2074,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 if (callback != null)
                     callback(rsp, true);
             }
-            return -1;
+            return reqQryRst.Value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
