@@ -500,7 +500,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         public override int ReqInvestorpositioninitQry(ReqBeginningHoldQry req,
             Action<RspFutuInvestorpositioninitQry,bool> callback)
         {
-            // The fund account comes from req rather than User, so the caller picks which
+            // The fund account comes from User, like the password and token, so the logged-in
             // account's opening positions are queried.
             var reqHelper = new RequestHelper<Req338326, Rsp338326>(
                 new Req338326()
@@ -511,7 +511,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     BranchNo = User.BranchNo,
                     Password = User.Password,
                     UserToken = User.UserToken,
-                    FundAccount = req.FundAccount,
+                    FundAccount = User.AccountID,
                     FutuExchType = req.ExchangeType,
                     FuturesAccount = req.FuturesAccount,
                     FutuCode = req.Code,
