@@ -248,10 +248,9 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     rsp.SessionNo = srsp.SessionNo;
                     rsp.ActionIn = srsp.ActionIn;
                     rsp.LoginRemark = srsp.LoginRemark;
-                    // UserToken in the response is read from User before the success branch
-                    // updates it, so this carries the token from before the login, not the one
-                    // just returned.
-                    rsp.UserToken = User.UserToken;
+                    // On success UserToken in the response is the one just returned by the server;
+                    // otherwise it carries the token held from before the login.
+                    rsp.UserToken = srsp.ErrorNo == 0 ? srsp.UserToken : User.UserToken;
                     rsp.CompanyName = srsp.CompanyName;
                     rsp.ContentType = srsp.ContentType;
                     rsp.CorpClientGroup = srsp.CorpClientGroup;
