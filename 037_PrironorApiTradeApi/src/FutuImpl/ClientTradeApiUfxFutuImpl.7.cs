@@ -188,8 +188,8 @@ namespace Prironor.Api.TradeApi.FutuImpl {
           UpPx = res.UplimitedPrice,
           DownPx = res.DownlimitedPrice,
 
-          TotalOfferqty = res.TotalBuyAmount,
-          TotalBidqty = res.TotalSellAmount,
+          TotalOfferqty = res.TotalSellAmount,
+          TotalBidqty = res.TotalBuyAmount,
           BusiType = Prironor.DataModel.Common.BusiType.Valuation
         };
 
