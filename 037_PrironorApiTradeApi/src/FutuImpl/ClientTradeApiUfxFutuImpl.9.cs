@@ -418,6 +418,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
 			execRtnReq.SubscribeWithNoUnRigist(_conn, delegate(object rspobj)
 			{
 				RspSubcriber rspSubcriber = rspobj as RspSubcriber;
+				if (rspSubcriber == null) return;
 				if (rspSubcriber.ErrorNo != 0)
 				{
 					NLogger.LogSysInfo("Subscribe Failed, Code: " + rspSubcriber.ErrorNo + ", Msg: " + rspSubcriber.ErrorInfo);
@@ -439,6 +440,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
 			execRspReq.SubscribeWithNoUnRigist(_conn, delegate(object rspobj)
 			{
 				RspSubcriber rspSubcriber = rspobj as RspSubcriber;
+				if (rspSubcriber == null) return;
 				if (rspSubcriber.ErrorNo != 0)
 				{
 					NLogger.LogSysInfo("Subscribe Failed, Code: " + rspSubcriber.ErrorNo + ", Msg: " + rspSubcriber.ErrorInfo);
