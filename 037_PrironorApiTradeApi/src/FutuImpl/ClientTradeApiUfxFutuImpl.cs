@@ -516,8 +516,9 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     {
                         RequestID = req.RequestID,
                         UserToken = User.UserToken,
+                        OpBranchNo = User.OpBranchNo,
                         OpEntrustWay = User.OpEntrustWay,
-                        BranchNo = User.OpBranchNo,
+                        BranchNo = User.BranchNo,
                         FundAccount = User.AccountID,
                         Password = User.Password,
                         ExchangeType = req.ExchangeType,
