@@ -980,6 +980,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 EntrustAmount = req.EntrustAmount,
                 EntrustPrice = req.EntrustPrice,
                 EntrustBs = req.EntrustBs,
+                EntrustProp = req.EntrustProp,
                 DirectNo = req.DirectNo,
                 BatchNo = req.BatchNo,
                 EntrustReference = req.EntrustReference
