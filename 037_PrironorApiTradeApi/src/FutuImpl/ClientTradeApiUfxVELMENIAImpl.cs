@@ -1146,10 +1146,13 @@ namespace Prironor.Api.TradeApi.FutuImpl
             treq.RetransType = req.RetransType;
             treq.PtcombiNo = req.CombiNo;
             // A stored cursor for this function number replaces the caller's PositionStr. An entry
-            // stays until it is overwritten by a later page.
-            if (_positionStrDictionary.ContainsKey(treq.FunctionID))
+            // stays until it is overwritten by a later page or removed when the last page arrives.
+            lock (_positionStrDictionary)
             {
-                treq.PositionStr = _positionStrDictionary[treq.FunctionID];
+                if (_positionStrDictionary.ContainsKey(treq.FunctionID))
+                {
+                    treq.PositionStr = _positionStrDictionary[treq.FunctionID];
+                }
             }
             return new RequestHelper<Req8106002, Rsp8106002>(treq, (obj, isEnd) =>
             {
@@ -1162,16 +1165,26 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 if (isEnd && !string.IsNullOrEmpty(rsp.PositionStr))
                 {
                     IsEnd = false;
-                    if (_positionStrDictionary.ContainsKey(treq.FunctionID))
+                    lock (_positionStrDictionary)
                     {
-                        _positionStrDictionary[treq.FunctionID] = rsp.PositionStr;
-                    }
-                    else
-                    {
-                        _positionStrDictionary.Add(treq.FunctionID, rsp.PositionStr);
+                        if (_positionStrDictionary.ContainsKey(treq.FunctionID))
+                        {
+                            _positionStrDictionary[treq.FunctionID] = rsp.PositionStr;
+                        }
+                        else
+                        {
+                            _positionStrDictionary.Add(treq.FunctionID, rsp.PositionStr);
+                        }
                     }
                     req.PositionStr = rsp.PositionStr;
                     PagingData.GetInstance().EnterQueue(this, method, req, callback);
+                }
+                else if (isEnd)
+                {
+                    lock (_positionStrDictionary)
+                    {
+                        _positionStrDictionary.Remove(treq.FunctionID);
+                    }
                 }
 
                 var rspQB = new RspQryBusiness
