@@ -33,11 +33,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     rsp.BankName = pRspQueryBankAccount.BankName;
                     rsp.BankAccount = pRspQueryBankAccount.BankAccountID;
                 }
-                // pRspInfo is read without a null check, so every answer handled here must carry
-                // response info; the data record itself may be null and then only the error and
-                // request ID are filled.
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                // pRspInfo may be null, and then the error fields keep their defaults; the data
+                // record itself may be null and then only the error and request ID are filled.
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 // The request ID handed back is the value stored with the handler, not nRequestID
                 // itself, and the cast requires that value to be a boxed int.
                 rsp.RequestID = (int)ctl.param;
@@ -59,8 +58,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (ctl != null)
             {
                 var rsp = new Prironor.DataModel.Rsponse.RspjourQry();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)ctl.param;
                 if (pRspQryFundFlow != null)
                 {
@@ -95,8 +94,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (ctl != null)
             {
                 var rsp = new Prironor.DataModel.Rsponse.RspBillInfoQry();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)ctl.param;
 
                 if (pRspQueryBillContent != null)
@@ -121,8 +120,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (ctl != null)
             {
                 RspBillInfoConfirm rsp = new RspBillInfoConfirm();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)ctl.param;
                 if (pRspBillConfirm != null)
                 {
@@ -174,8 +173,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     rsp.CombDirection = (char)pRspQryCombVolume.CombDirection;
                     rsp.MaxOrderVolumeUnit = pRspQryCombVolume.MaxOrderVolumeUnit;
                 }
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)ctl.param;
 
                 (ctl.callback as Action<RspQryCombVolumeField, bool>)?.Invoke(rsp, bIsLast);
@@ -230,8 +229,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     rsp.TopOrderType = Convert.ToChar(pRspQryQuote.TopOrderType);
                     rsp.TradingDay = pRspQryQuote.TradingDay;
                 }
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)ctl.param;
                 (ctl.callback as Action<RspQryQuoteField, bool>)?.Invoke(rsp, bIsLast);
             }
@@ -283,8 +282,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     rsp.TradingDay = pRspQryQuoteEx.TradingDay;
                     rsp.UnderlyingInstrID = pRspQryQuoteEx.UnderlyingInstrID;
                 }
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)ctl.param;
                 (ctl.callback as Action<RspQryQuoteField, bool>)?.Invoke(rsp, bIsLast);
             }
@@ -328,8 +327,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     rsp.OrderStatus = Convert.ToChar(pRspQuoteInsert.OrderStatus);
 
                 }
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)ctl.param;
                 (ctl.callback as Action<RspQuoteInsert, bool>)?.Invoke(rsp, bIsLast);
 
@@ -364,8 +363,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
 
 
                 }
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)ctl.param;
                 (ctl.callback as Action<RspQuoteAction, bool>)?.Invoke(rsp, bIsLast);
 
@@ -386,8 +385,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (ctl != null)
             {
                 var rsp = new Prironor.DataModel.Rsponse.RspOptOffsetSerialQry();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)ctl.param;
 
                 if (pRspOptOffsetSerialQry != null)
@@ -428,8 +427,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (ctl != null)
             {
                 var rsp = new Prironor.DataModel.Rsponse.RspOptOffsetResultQry();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)ctl.param;
 
                 if (pRspOptOffsetResultQry != null)
