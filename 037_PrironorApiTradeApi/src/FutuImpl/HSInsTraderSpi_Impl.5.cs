@@ -45,12 +45,12 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // nRequestID. The cast throws if that stored value is not a boxed Int32.
                 field.RequestID = (Int32)callback.param;//请求ID              
                 //返回多个请求结果
-                (callback.callback as Action<RspFutuQryMarginInfo, bool>)?.Invoke(field, bIsLast);
+                (callback.callback as Action<RspFutuQryMarginInfo, bool>)?.Invoke(field, false);
 
                 // One margin row from the interface carries both the long and the short side, so
                 // it is split into two records: '1' with the long margin figures, '2' with the
-                // short ones. The callback is therefore invoked twice with the same bIsLast, which
-                // means the final row signals "last" twice in a row.
+                // short ones. The callback is therefore invoked twice, and only the second record
+                // carries bIsLast, so the final row signals "last" once, after both records.
                 var field1 = new RspFutuQryMarginInfo();
                 if (pRspQryMargin != null)
                 {
@@ -93,12 +93,12 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 field.ErrorInfo = pRspInfo.ErrorMsg; //请求错误提示信息
                 field.RequestID = (Int32)callback.param;//请求ID              
                 //返回多个请求结果
-                (callback.callback as Action<RspFutuAccountFares, bool>)?.Invoke(field, bIsLast);
+                (callback.callback as Action<RspFutuAccountFares, bool>)?.Invoke(field, false);
 
                 // As with margin, each commission row is split into a long-side record and a
-                // short-side record that share account, exchange and instrument. Both are passed
-                // with the same bIsLast flag, so on the final row the receiver gets two records
-                // marked last.
+                // short-side record that share account, exchange and instrument. Only the
+                // short-side record is passed with the bIsLast flag, so on the final row the
+                // receiver gets the last mark once, after both records.
                 var field1 = new RspFutuAccountFares();
                 if (pRspQryCommission != null)
                 {
