@@ -118,8 +118,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             // The authentication code is masked in console output. The other values are printed as
             // received.
             Console.WriteLine("ErrorID:" + mRspInfo.ErrorID + "--ErrorMsg:" + mRspInfo.ErrorMsg);
-            Console.WriteLine("AccountID:" + mRspAuthenticate.AccountID);
-            Console.WriteLine("AppID:" + mRspAuthenticate.AppID);
+            Console.WriteLine("AccountID:" + mRspAuthenticate?.AccountID);
+            Console.WriteLine("AppID:" + mRspAuthenticate?.AppID);
             Console.WriteLine("AuthCode:******");
 
             // The lookup receives bIsLast so the container can decide when a request id stops
@@ -318,8 +318,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             {
                 Prironor.DataModel.Rsponse.RspExerciseOrderActionField para = new RspExerciseOrderActionField();
                 if(mRspExerciseOrderAction!=null){
-                    para.AccountID=para.AccountID;
-                    para.ExchangeID = Prironor.Common.Extend.Util.ExchangeIdToLocal(para.ExchangeID);
+                    para.AccountID=mRspExerciseOrderAction.AccountID;
+                    para.ExchangeID = Prironor.Common.Extend.Util.ExchangeIdToLocal(mRspExerciseOrderAction.ExchangeID);
                     para.ExerciseOrderSysID=mRspExerciseOrderAction.ExerciseOrderSysID;
                     para.ExerciseRef=mRspExerciseOrderAction.ExerciseRef;
                     para.OrderStatus=mRspExerciseOrderAction.OrderStatus;
