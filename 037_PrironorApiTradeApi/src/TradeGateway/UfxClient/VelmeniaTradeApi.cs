@@ -1057,6 +1057,10 @@ namespace TradeGateway.UfxClient
                     o.PositionStr = rsp.PositionStr;
                     PagingData.GetInstance().EnterQueue(this, Method, o, @as);
                 }
+                else if (isEnd)
+                {
+                    _positionStrDictionary.Remove(treq.FunctionID);
+                }
 
                 
                 RspQryBusiness r = new RspQryBusiness();
@@ -1141,8 +1145,8 @@ namespace TradeGateway.UfxClient
             treq.PtcombiNo = o.CombiNo;
 
             // The saved position string overrides any position string in the caller's request.
-            // Once a trade query has paged, later trade queries start after the last row seen
-            // instead of from the beginning.
+            // It is kept only while a paged trade query is still in progress and is cleared when
+            // the last page arrives, so a later trade query starts from the beginning.
             if (_positionStrDictionary.ContainsKey(treq.FunctionID))
             {
                 treq.PositionStr = _positionStrDictionary[treq.FunctionID];
