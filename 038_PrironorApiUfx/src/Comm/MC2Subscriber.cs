@@ -105,7 +105,7 @@ namespace Prironor.Api.Ufx.Comm
             alnonex.mcapi.CT2SubscribeParamInterface subParam = subscribeParam.Suber;
 
             alnonex.t2sdk.CT2UnPacker lpIBizUnPacker = null;
-            int mRet = subCallback1.SubscribeTopicEx(subParam, 5 * 1000, out lpIBizUnPacker, null);
+            int mRet = subCallback1.SubscribeTopicEx(subParam, (int)timeout, out lpIBizUnPacker, null);
             if (lpIBizUnPacker != null)
             {
                 lpIBizUnPacker.Dispose();
