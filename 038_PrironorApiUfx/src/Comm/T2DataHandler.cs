@@ -802,11 +802,12 @@ namespace Prironor.Api.Ufx.Comm
             string note = "T2DataHandler-Clone方法";
             NLogger.LogSysInfo(string.Format("复制新的T2DataHandler连接,超时时间(ms):{0}", timeout), note);
 
-            // The copy is built with the parameterless constructor, which creates no Connection
-            // and no callback. Connect therefore runs against an uninitialised instance.
+            // The copy is built with the parameterless constructor and then initialised from the
+            // same configuration file, which creates its Connection and callback before Connect.
             T2DataHandler newDataHandler = new T2DataHandler();
             try
             {
+                newDataHandler.Init(ConfigFile);
                 newDataHandler.Connect(timeout);
             }
             catch (Exception ex)
