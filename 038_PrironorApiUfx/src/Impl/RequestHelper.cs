@@ -100,8 +100,8 @@ namespace Prironor.Api.Ufx.Impl
                 {
                     string strMsg = string.Format("事务{0}响应收到但是调用GetT2UnPacker为空", esbmsg.FunctionID);
                     NLogger.LogBusiError(strMsg, "");
-                    // When there is no unpacker and ErrorNo is 0, rspObjs stays empty and
-                    // OnRspAction is never called.
+                    // When there is no unpacker and ErrorNo is 0, a placeholder object is added so
+                    // OnRspAction still gets a final call.
                     if (esbmsg.ErrorNo != 0)
                     {
                         Rsp rspObj = new Rsp();
@@ -111,6 +111,12 @@ namespace Prironor.Api.Ufx.Impl
                         rspObj.ErrorInfo = esbmsg.ErrorInfo;
                         rspObj.RequestID = esbmsg.SenderID;
                         rspObjs.Add(rspObj);
+                    }
+                    else
+                    {
+                        Rsp emptyObj = new Rsp();
+                        emptyObj.RequestID = esbmsg.SenderID;
+                        rspObjs.Add(emptyObj);
                     }
                 }
                 else
@@ -224,6 +230,9 @@ namespace Prironor.Api.Ufx.Impl
                     unpacker.Next();
                 }
             }
+
+            //释放
+            CommHelper.ReleaseT2UnPacker(unpacker);
 
             //有些空回复的应用，一次回调都不被调用
             if (rspObjs.Count == 0)
