@@ -86,11 +86,10 @@ namespace Prironor.Api.Ufx.Request
         {
             // The field widths match the password-change request, so both requests build their
             // packets the same way.
-            packer.AddField("operator_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
-            packer.AddField("op_branch_no", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
-            packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_STRING, 16000000, 4);
-            packer.AddField("op_station", T2PackerFieldType.TYPE_INT, 16000000, 4);
-            packer.AddField("branch_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("op_branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
+            packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
+            packer.AddField("op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField("client_id", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("fund_account", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("password", T2PackerFieldType.TYPE_RAW, 16000000, 4);
