@@ -280,8 +280,8 @@ namespace Prironor.Api.Ufx.Request
             // Declared as raw bytes because the value supplied for it is the encoded byte array
             // from Pwd, not a string.
             packer.AddField("password", T2PackerFieldType.TYPE_RAW, 16000000, 4);
-            packer.AddField("password_type", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("user_token", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("money_type", T2PackerFieldType.TYPE_STRING, 16000000, 4);
 
             // The values go into the packer strictly in the order of these calls.
             packer.AddValue(OpBranchNo);
