@@ -150,9 +150,9 @@ namespace Prironor.Api.Ufx.Request
         /// </summary>
         public void InitParams(IT2Packer packer, IT2DataHandler t2 = null)
         {
-            // The field is named "operator_no" but declared TYPE_CHAR and filled from
+            // The field is named "op_entrust_way", declared TYPE_CHAR and filled from
             // OpEntrustWay, so this column carries a single char, not a number.
-            packer.AddField("operator_no", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
+            packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField("client_id", T2PackerFieldType.TYPE_STRING, 16000000, 4);
