@@ -358,8 +358,8 @@ namespace Prironor.Api.Ufx.Request
             // The layout is declared first and the values after it, so the packer knows every
             // column before any value arrives. Each field is declared with the same 16000000 and 4
             // arguments, and each has a matching AddValue call below.
-            packer.AddField("bank_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
-            packer.AddField("function_id", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
+            packer.AddField("op_branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
+            packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField("fund_account", T2PackerFieldType.TYPE_STRING, 16000000, 4);
