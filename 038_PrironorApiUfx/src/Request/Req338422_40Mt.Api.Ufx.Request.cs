@@ -57,7 +57,7 @@ namespace Prironor.Api.Ufx.Request
             // Fields are declared first, and values are then added in the same positional order.
             // Each AddValue fills the next declared field, so adding, removing or moving a field
             // means changing both lists at the same index.
-            packer.AddField("lan_type", T2PackerFieldType.TYPE_INT, 16000000, 4);
+            packer.AddField("op_branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
