@@ -29,7 +29,7 @@ namespace Prironor.Api.Ufx.Request
         {
             // This uses the same shared header fields and order as the other requests. The three
             // transfer parameters follow them, and the values below must keep the same order.
-            packer.AddField("lan_type", T2PackerFieldType.TYPE_INT, 16000000, 4);
+            packer.AddField("op_branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
