@@ -96,7 +96,7 @@ namespace Prironor.Api.Ufx.Request
             // PositionStr.
             packer.AddField("17".ToString(), T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("19".ToString(), T2PackerFieldType.TYPE_INT, 16000000, 4);
-            packer.AddField("22".ToString(), T2PackerFieldType.TYPE_CHAR, 16000000, 4);
+            packer.AddField("22".ToString(), T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("24".ToString(), T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddValue((int)OpBranchNo);
             packer.AddValue((char)OpEntrustWay);
