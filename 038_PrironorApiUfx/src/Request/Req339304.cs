@@ -90,12 +90,13 @@ namespace Prironor.Api.Ufx.Request
             packer.AddField("user_token",T2PackerFieldType.TYPE_STRING,16000000,4);
             packer.AddField("start_date",T2PackerFieldType.TYPE_INT,16000000,4);
             packer.AddField("end_date",T2PackerFieldType.TYPE_INT,16000000,4);
+            packer.AddField("query_type",T2PackerFieldType.TYPE_CHAR,16000000,4);
             packer.AddField("exchange_type",T2PackerFieldType.TYPE_STRING,16000000,4);
             packer.AddField("stock_account",T2PackerFieldType.TYPE_STRING,16000000,4);
             packer.AddField("stock_code",T2PackerFieldType.TYPE_STRING,16000000,4);
             packer.AddField("position_str",T2PackerFieldType.TYPE_STRING,16000000,4);
             packer.AddField("request_num",T2PackerFieldType.TYPE_INT,16000000,4);
-            packer.AddField("snap_shot",T2PackerFieldType.TYPE_CHAR,16000000,4);
+            packer.AddField("sort_direction",T2PackerFieldType.TYPE_STRING,16000000,4);
             // This order mirrors the field list above. Inserting or moving one value shifts every
             // later value into the wrong field.
             packer.AddValue(OpBranchNo);
@@ -110,6 +111,7 @@ namespace Prironor.Api.Ufx.Request
             packer.AddValue(UserToken);//user_token
             packer.AddValue(StartDate);//start_date
             packer.AddValue(EndDate);//end_date
+            packer.AddValue(QueryType);//query_type
             packer.AddValue(ExchangeType);//exchange_type
             packer.AddValue(StockAccount);//stock_account
             packer.AddValue(StockCode);//stock_code
