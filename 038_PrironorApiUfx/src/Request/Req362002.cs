@@ -174,9 +174,9 @@ namespace Prironor.Api.Ufx.Request
             packer.AddField("6000", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("8320", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("8025", T2PackerFieldType.TYPE_INT, 16000000, 4);
-            // Field 8193 is declared TYPE_INT here, yet it is given the string OperatorNo.
+            // Field 8193 is declared TYPE_STRING here, as it is given the string OperatorNo.
             // Req362015 declares the same field as TYPE_STRING.
-            packer.AddField("8193", T2PackerFieldType.TYPE_INT, 16000000, 4);
+            packer.AddField("8193", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("6068", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("2167", T2PackerFieldType.TYPE_RAW, 16000000, 4);
             // Field 36982 carries UserToken, placed after the encoded password. This class has
