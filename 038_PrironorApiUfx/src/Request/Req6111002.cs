@@ -574,7 +574,7 @@ namespace Prironor.Api.Ufx.Request
 			packer.AddField("cashgroup_prop", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
 			packer.AddField("organ_prop", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
 			packer.AddField("algo_ordid", T2PackerFieldType.TYPE_STRING, 16000000, 4);
-			packer.AddField("scheme_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
+			packer.AddField("scheme_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
 			packer.AddField("schemedetail_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
 			packer.AddField("direct_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
 			packer.AddField("entrust_reference", T2PackerFieldType.TYPE_STRING, 16000000, 4);
