@@ -300,7 +300,8 @@ namespace Prironor.Api.Ufx.Request
             packer.AddField("retrans_type", Prironor.Api.Ufx.Comm.T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("entrust_serial_no", Prironor.Api.Ufx.Comm.T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField("combi_no", Prironor.Api.Ufx.Comm.T2PackerFieldType.TYPE_STRING, 16000000, 4);
-            // Values must follow the field list above one for one. There are 23 fields and 23
+            packer.AddField("futu_product_type", Prironor.Api.Ufx.Comm.T2PackerFieldType.TYPE_CHAR, 16000000, 4);
+            // Values must follow the field list above one for one. There are 24 fields and 24
             // values, and the Nth value fills the Nth field.
             packer.AddValue(OpBranchNo);
             packer.AddValue(OpEntrustWay);
@@ -329,6 +330,7 @@ namespace Prironor.Api.Ufx.Request
             packer.AddValue(RetransType);
             packer.AddValue(EntrustSerialNo);
             packer.AddValue(CombiNo);
+            packer.AddValue(FutuProductType);
         }
 
     }
