@@ -361,7 +361,7 @@ namespace Prironor.Api.Ufx.Request {
         public void InitParams(IT2Packer packer, IT2DataHandler t2 = null) {
             // Every field gets the same width and scale arguments, whatever its type. The lengths
             // noted on the properties are not what is passed here.
-            packer.AddField("O_BRANCH_NO", T2PackerFieldType.TYPE_INT, 16000000, 4);
+            packer.AddField("OP_BRANCH_NO", T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField("OP_ENTRUST_WAY", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("OP_STATION", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("FUND_ACCOUNT", T2PackerFieldType.TYPE_STRING, 16000000, 4);
