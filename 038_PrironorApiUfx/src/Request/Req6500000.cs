@@ -216,8 +216,8 @@ namespace Prironor.Api.Ufx.Request
                     pack2.AddField("second_code", T2PackerFieldType.TYPE_STRING, 16000000, 4);
                     pack2.AddField("weave_type", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
                     pack2.AddField("spring_price", T2PackerFieldType.TYPE_DOUBLE, 16000000, 4);
-                    pack2.AddField("entrust_reference", T2PackerFieldType.TYPE_INT, 16000000, 4);
-                    pack2.AddField("cash_id", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+                    pack2.AddField("valid_date", T2PackerFieldType.TYPE_INT, 16000000, 4);
+                    pack2.AddField("entrust_reference", T2PackerFieldType.TYPE_STRING, 16000000, 4);
 
                     // One row per futures order; the values must keep the same count and order as
                     // the columns above.
