@@ -182,7 +182,7 @@ namespace Prironor.Api.Ufx.Request
             packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("operator_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
-            packer.AddField("pwd", T2PackerFieldType.TYPE_RAW, 16000000, 4);
+            packer.AddField("password", T2PackerFieldType.TYPE_RAW, 16000000, 4);
             packer.AddField("password_type", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("user_token", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("exchange_type", T2PackerFieldType.TYPE_STRING, 16000000, 4);
@@ -200,7 +200,7 @@ namespace Prironor.Api.Ufx.Request
             packer.AddValue(_OpStation);
             packer.AddValue(_OperatorNo);
             // The encrypted byte form of the password is sent, matching the TYPE_RAW declaration
-            // for pwd, rather than the plain Password string.
+            // for password, rather than the plain Password string.
             packer.AddValue(Pwd);
             packer.AddValue(_PasswordType);
             packer.AddValue(_UserToken);
