@@ -144,8 +144,8 @@ namespace Prironor.Api.Ufx.Request
             
 			// Every field is declared with the same width and scale arguments. A new field should
 			// follow the same pattern unless the packer needs otherwise.
-			packer.AddField("request_num", Api.Ufx.Comm.T2PackerFieldType.TYPE_INT, 16000000, 4);
-			packer.AddField("op_branch_no", Api.Ufx.Comm.T2PackerFieldType.TYPE_CHAR, 16000000, 4);
+			packer.AddField("op_branch_no", Api.Ufx.Comm.T2PackerFieldType.TYPE_INT, 16000000, 4);
+			packer.AddField("op_entrust_way", Api.Ufx.Comm.T2PackerFieldType.TYPE_CHAR, 16000000, 4);
 			packer.AddField("operator_no", Api.Ufx.Comm.T2PackerFieldType.TYPE_STRING, 16000000, 4);
 			packer.AddField("op_station", Api.Ufx.Comm.T2PackerFieldType.TYPE_STRING, 16000000, 4);
 			packer.AddField("password", Api.Ufx.Comm.T2PackerFieldType.TYPE_RAW, 16000000, 4);
@@ -158,8 +158,8 @@ namespace Prironor.Api.Ufx.Request
 			// every value after it, so edit the values together with the field list above.
 			packer.AddValue(OpBranchNo);
 			packer.AddValue(OpEntrustWay);
-			packer.AddValue(OpStation);
 			packer.AddValue(OperatorNo);
+			packer.AddValue(OpStation);
 			packer.AddValue(Pwd);
 			packer.AddValue(PasswordType);
 			packer.AddValue(UserToken);
