@@ -194,10 +194,10 @@ namespace Prironor.Api.Ufx.Request
             
 			// Fourteen fields are declared here, each with the same width and scale arguments. The
 			// shared arguments mean a new field can copy any existing line.
-			packer.AddField("request_num", Api.Ufx.Comm.T2PackerFieldType.TYPE_INT, 16000000, 4);
-			packer.AddField("op_branch_no", Api.Ufx.Comm.T2PackerFieldType.TYPE_CHAR, 16000000, 4);
-			packer.AddField("operator_no", Api.Ufx.Comm.T2PackerFieldType.TYPE_STRING, 16000000, 4);
+			packer.AddField("op_branch_no", Api.Ufx.Comm.T2PackerFieldType.TYPE_INT, 16000000, 4);
+			packer.AddField("op_entrust_way", Api.Ufx.Comm.T2PackerFieldType.TYPE_CHAR, 16000000, 4);
 			packer.AddField("op_station", Api.Ufx.Comm.T2PackerFieldType.TYPE_STRING, 16000000, 4);
+			packer.AddField("operator_no", Api.Ufx.Comm.T2PackerFieldType.TYPE_STRING, 16000000, 4);
 			packer.AddField("password", Api.Ufx.Comm.T2PackerFieldType.TYPE_RAW, 16000000, 4);
 			packer.AddField("user_token", Api.Ufx.Comm.T2PackerFieldType.TYPE_STRING, 16000000, 4);
 			// BranchNo and OpBranchNo are separate properties and are packed separately. Setting
