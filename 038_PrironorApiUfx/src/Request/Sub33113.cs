@@ -25,7 +25,7 @@ namespace Prironor.Api.Ufx.Request
 			/// <summary>
 		    /// 发行类型,必填
 		    /// </summary>
-			public int IssueType { get {return 33101;} }
+			public int IssueType { get {return 33113;} }
 
 		/// <summary>
 		/// 功能号
@@ -43,7 +43,7 @@ namespace Prironor.Api.Ufx.Request
 			/// </summary>
 			public void InitFilter( Comm.IMC2SubscribeParameter param)
 			{
-				// Only branch, fund account and the fixed issue type 33101 are matched here; no
+				// Only branch, fund account and the fixed issue type 33113 are matched here; no
 				// operator, station or password fields narrow this subscription.
 				param.SetFilter(  "c5",   BranchNo.ToString());
 				param.SetFilter(  "c10",   FundAccount);
