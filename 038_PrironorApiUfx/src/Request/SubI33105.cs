@@ -80,7 +80,7 @@ namespace Prironor.Api.Ufx.Request
 
         public void InitParams(IT2Packer packer, IT2DataHandler t2 = null)
         {
-            packer.AddField("operator_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
+            packer.AddField("op_branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
