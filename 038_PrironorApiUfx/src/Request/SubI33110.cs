@@ -165,7 +165,7 @@ namespace Prironor.Api.Ufx.Request
 			// The issue type goes on the wire as a field, and 620001 alone does not tell the
 			// subscriptions apart.
 			packer.AddField("issue_type", T2PackerFieldType.TYPE_INT, 16000000, 4);
-			packer.AddValue(this.BranchNo);
+			packer.AddValue(this.OpBranchNo);
 			packer.AddValue(this.OpEntrustWay);
 			packer.AddValue(this.OpStation);
 			packer.AddValue(this.BranchNo);
