@@ -174,6 +174,7 @@ namespace Prironor.Api.Ufx.Response.Cmd
             this.ErrorNo = unPacker.GetInt("error_no", 0);
             this.ErrorInfo = unPacker.GetStr("error_info", String.Empty);
             this.CmdID = unPacker.GetStr("cmd_id", String.Empty);
+            this.UserID = unPacker.GetStr("user_id", String.Empty);
             this.StrategyID = unPacker.GetStr("strategy_id", String.Empty);
             this.ProdAccount = unPacker.GetStr("prod_account", String.Empty);
             this.CombiNo = unPacker.GetStr("combi_no", String.Empty);
