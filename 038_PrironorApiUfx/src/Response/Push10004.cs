@@ -95,16 +95,15 @@ namespace Prironor.Api.Ufx.Response
             double.TryParse(quoteInfo[16], out valDouble);
             this.Quota.DownPx = valDouble;
             double.TryParse(quoteInfo[17], out valDouble);
-            // The fractional part is dropped here, so 12.75 is stored as 12.
-            this.Quota.AvgPx = (long)valDouble;
+            this.Quota.AvgPx = valDouble;
             int.TryParse(quoteInfo[18], out value);
             this.Quota.BusinessAmount = value;
             double.TryParse(quoteInfo[19], out valDouble);
             this.Quota.BusinessBalance = valDouble;
             double.TryParse(quoteInfo[20], out valDouble);
-            this.Quota.ClosePx = (long)valDouble;
+            this.Quota.ClosePx = valDouble;
             double.TryParse(quoteInfo[21], out valDouble);
-            this.Quota.Settlement = (long)valDouble;
+            this.Quota.Settlement = valDouble;
             // With PreClosePx at 0, from an empty or bad field, this divides by zero and yields
             // infinity or NaN instead of throwing. Example: close 10, previous close 8 gives 0.25.
             this.Quota.PxChangeRate = Math.Round((this.Quota.ClosePx - this.Quota.PreClosePx) / this.Quota.PreClosePx, 2);
