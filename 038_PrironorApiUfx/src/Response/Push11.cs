@@ -474,11 +474,11 @@ namespace Prironor.Api.Ufx.Response
                 // An empty status field gives '\0'.
                 this.ExStatus = fields[4].FirstOrDefault();
 
-                // The full depth section needs indexes 5 to 28, which is 29 fields, yet the check
-                // asks for 30, so a message with exactly 29 fields keeps only the basic fields.
+                // The full depth section needs indexes 5 to 28, so the list must hold at least 29
+                // fields.
                 // Shorter messages leave high, low, turnover, volume and all depth levels at their
                 // previous values.
-                if (fields.Length >= 30)
+                if (fields.Length >= 29)
                 {
                     double highPriceValue = 0;
                     double.TryParse(fields[5], out highPriceValue);
