@@ -250,7 +250,7 @@ namespace QUABERIX.Component.Quote
             LastStockData.ProdCode = e.ProdCode;
             LastStockData.MarketCode = e.MarketCode;
             LastStockData.TotalAmount = e.TotalAmount;
-            LastStockData.BusinessCount = e.BusinessCount * 10u;
+            LastStockData.BusinessCount = e.BusinessCount;
             LastStockData.LastPrice = e.LastPrice;
             LastStockData.BuyPrice = e.BuyPrice;
             LastStockData.SellPrice = e.SellPrice;

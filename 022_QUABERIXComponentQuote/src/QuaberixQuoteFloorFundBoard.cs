@@ -224,10 +224,13 @@ namespace QUABERIX.Component.Quote
 
 		private void OnQuoteBoardDoubleClicked(object sender, QuaberixQuoteEventArgs e)
 		{
+			if (e == null || e.Product == null)
+			{
+				return;
+			}
 			// Records the current block before raising the event so a handler opening a detail
 			// view can tell which list the stock came from.
 			UserContext.CurrentQuoteListProvider.CurrentMarketBlockName = _marketName;
-			// Unlike the click handlers, no null check: an event without a product throws here.
 			QuaberixQuoteEventArgs args = new QuaberixQuoteEventArgs(new QuoteCode
 			{
 				ProdCode = e.Product.ProdCode,

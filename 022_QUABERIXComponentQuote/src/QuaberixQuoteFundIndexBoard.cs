@@ -182,8 +182,11 @@ namespace QUABERIX.Component.Quote
 
 		private void OnIndexBoardDoubleClicked(object sender, QuaberixQuoteEventArgs e)
 		{
-			// Records the current block before raising the event; no null check, so an event
-			// without a product throws here.
+			if (e == null || e.Product == null)
+			{
+				return;
+			}
+			// Records the current block before raising the event.
 			UserContext.CurrentQuoteListProvider.CurrentMarketBlockName = _marketName;
 			QuaberixQuoteEventArgs args = new QuaberixQuoteEventArgs(new QuoteCode
 			{

@@ -315,6 +315,10 @@ namespace QUABERIX.Component.Quote
 
         private void _board_QuoteBoardDoubleClicked(object sender, QuaberixQuoteEventArgs e)
         {
+            if (e == null || e.Product == null)
+            {
+                return;
+            }
             // The current list name is published before StockDoubleClicked is raised, so handlers
             // of that event can read which list the stock was opened from.
             UserContext.CurrentQuoteListProvider.CurrentMarketBlockName = _curType;

@@ -79,6 +79,7 @@ namespace QUABERIX.Component.Quote
             if (dropInsertIndex <= DragDrop.GetFrozenIndex(dropInfo.VisualTarget))
             {
                 DragCancelled();
+                dropInsertIndex = -1;
             }
         }
 

@@ -183,6 +183,11 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private CancellationTokenSource _cts = new CancellationTokenSource();
 
+        /// <summary>
+        /// 更换证券请求序号
+        /// </summary>
+        private int _switchVersion = 0;
+
         internal VarietyInfo CurrentVarietyInfo
         {
             get => _varietyInfo;
@@ -1801,24 +1806,28 @@ namespace QUABERIX.Component.Quote
             {
                 // The market code is resolved to its type code before comparing, so the same
                 // product given in another form does not reload.
+                int version = ++this._switchVersion;
                 String marketCode1 = await Task.Run(() => QuaberixContext.QuoteAdapter.GetTypeCode(prodCode, marketCode));
+                if (version != this._switchVersion)
+                {
+                    return;
+                }
                 marketCode = marketCode1;
                 if (isReConnect || !(this.ProdCode == prodCode && this.MarketCode == marketCode))
                 {
+                    this._isSubscribed = false;
+                    // The old code is unsubscribed before the fields change. If a newer switch
+                    // started during the await, this one stops and leaves the chart to it.
+                    await QuoteUtil.UnSubscribeQuote(this, this.ProdCode, this.MarketCode);
+
+                    if (version != this._switchVersion)
+                    {
+                        return;
+                    }
                     this._cts?.Cancel();
                     this._cts?.Dispose();
                     this._cts = new CancellationTokenSource();
                     var token = this._cts.Token;
-                    this._isSubscribed = false;
-                    // The old code is unsubscribed before the fields change. If a newer switch
-                    // started during the await, this one clears the chart and stops.
-                    await QuoteUtil.UnSubscribeQuote(this, this.ProdCode, this.MarketCode);
-
-                    if (token.IsCancellationRequested)
-                    {
-                        this.ClearChart();
-                        return;
-                    }
                     // The key is formatted before ProdCode and MarketCode are reassigned, so it
                     // holds the previous code until RequestTickData rebuilds it.
                     this._configKey = String.Format(QuoteUtil.MINE_PATTERN_KEY, ProdCode, MarketCode,

@@ -264,6 +264,11 @@ namespace QUABERIX.Component.Quote
 
         private void OnMQuoteBoardDoubleClicked(object sender, QuaberixQuoteEventArgs e)
         {
+            if (e == null || e.Product == null)
+            {
+                return;
+            }
+
             // The block name is stored before raising the event so handlers of the double-click
             // read the block this row came from.
             UserContext.CurrentQuoteListProvider.CurrentMarketBlockName = currentMarketName;
