@@ -230,9 +230,8 @@ namespace QUABERIX.Adapter.Communication
             var parmBuilder = new StringBuilder();
             for (var i = 0; i < Parameters.Count; i++)
             {
-                // Keys and values go in as given, without URL encoding, so callers must pass
-                // already-encoded text.
-                parmBuilder.Append(string.Format("{0}={1}&", Parameters.GetKey(i), Parameters.Get(i)));
+                // Keys and values are URL-encoded, so callers pass plain text.
+                parmBuilder.Append(string.Format("{0}={1}&", WebUtility.UrlEncode(Parameters.GetKey(i)), WebUtility.UrlEncode(Parameters.Get(i))));
             }
             //去掉最后一个&
             if (parmBuilder.Length > 0)

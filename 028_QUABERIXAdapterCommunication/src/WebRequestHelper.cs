@@ -32,8 +32,8 @@ namespace QUABERIX.Adapter.Communication
                         if (!string.IsNullOrEmpty(request.Parameters.Keys[i]) &&
                             !string.IsNullOrEmpty(request.Parameters.Get(i)))
                         {
-                            parmBuilder.Append(string.Format("{0}={1}&", request.Parameters.Keys[i],
-                                request.Parameters.Get(i)));
+                            parmBuilder.Append(string.Format("{0}={1}&", WebUtility.UrlEncode(request.Parameters.Keys[i]),
+                                WebUtility.UrlEncode(request.Parameters.Get(i))));
                         }
                     }
                     else
@@ -46,8 +46,8 @@ namespace QUABERIX.Adapter.Communication
                         }
                         else
                         {
-                            parmBuilder.Append(string.Format("{0}={1}&", request.Parameters.Keys[i],
-                                request.Parameters.Get(i)));
+                            parmBuilder.Append(string.Format("{0}={1}&", WebUtility.UrlEncode(request.Parameters.Keys[i]),
+                                WebUtility.UrlEncode(request.Parameters.Get(i))));
                         }
                     }
                 }
