@@ -625,12 +625,14 @@ namespace Prironor.Api.HQAPI.Services
             }
             else
             {
-                // A new list is made without a lock; if two threads get here for the same
-                // connection, TryAdd keeps only one list, and the pair in the other list is lost
-                // from the cache.
+                // A new list is made without a lock; if another thread stored a list for the same
+                // connection first, TryAdd fails and the pair is added to that list instead.
                 itemlst = new List<ReqHQData>();
                 itemlst.Add(new ReqHQData() { ExchangeID = exchangeId, InstrumentID = instrumentId });
-                cacheHQreqDataDic.TryAdd(api, itemlst);
+                if (!cacheHQreqDataDic.TryAdd(api, itemlst))
+                {
+                    cacheSubscriedCode(api, exchangeId, instrumentId);
+                }
             }
         }
 
