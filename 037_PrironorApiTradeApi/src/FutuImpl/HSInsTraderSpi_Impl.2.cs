@@ -21,8 +21,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspLogin rsp = new RspLogin();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 // The stored param must be a boxed int for this cast. Anything else throws
                 // InvalidCastException before the callback is reached.
                 rsp.RequestID = (int)callbackInfo.param;
@@ -81,8 +81,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspClientPwdMod rsp = new RspClientPwdMod();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
 
                 ((Action<RspClientPwdMod, bool>)callbackInfo.callback)?.Invoke(rsp, true);
@@ -96,8 +96,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspQryEnableAccount rsp = new RspQryEnableAccount();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
                 if (pRspQryAccount != null)
                 {
@@ -118,8 +118,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspEntrust rsp = new RspEntrust();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
                 if (pRspOrderInsert != null)
                 {
@@ -162,8 +162,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // EntrustCode becomes null.
                 ReqWithdrawField req = callbackInfo.param as ReqWithdrawField;
                 RspWithdraw rsp = new RspWithdraw();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = req?.RequestID ?? 0;
                 rsp.EntrustCode = req?.EntrustCode;
                 rsp.EntrustNo = req?.EntrustNo ?? 0;
@@ -192,8 +192,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspExerciseOrderInsertField rsp = new RspExerciseOrderInsertField();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
                 if (pRspExerciseOrderInsert != null)
                 {
@@ -234,8 +234,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     rsp.OrderStatus = (char)pRspExerciseOrderAction.OrderStatus;
                     rsp.SessionID = pRspExerciseOrderAction.SessionID;
                 }
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
 
                 ((Action<RspExerciseOrderActionField, bool>)callbackInfo.callback)?.Invoke(rsp, bIsLast);
@@ -249,8 +249,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspLockInsertField rsp = new RspLockInsertField();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
                 if (pRspLockInsert != null)
                 {
@@ -281,8 +281,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspOptOffsetSet rsp = new RspOptOffsetSet();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
                 if (pRspOptOffsetSet != null)
                 {
@@ -305,8 +305,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspOptOffsetAction rsp = new RspOptOffsetAction();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
                 if (pRspOptOffsetAction != null)
                 {
@@ -329,8 +329,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspCombActionInsertField rsp = new RspCombActionInsertField();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
                 if (pRspCombActionInsert != null)
                 {
@@ -359,8 +359,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspCheckAmount rsp = new RspCheckAmount();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
                 if (pRspQueryMaxOrderVolume != null)
                 {
@@ -382,8 +382,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspQryLockVolumeField rsp = new RspQryLockVolumeField();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
                 if (pRspQueryLockVolume != null)
                 {
@@ -412,8 +412,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     rsp.ExchangeID = pRspQueryExerciseVolume.ExchangeID.ExchangeIdToLocal();
                     rsp.InstrumentID = pRspQueryExerciseVolume.InstrumentID;
                 }
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
 
                 ((Action<RspQueryExerciseVolumeField, bool>)callbackInfo.callback)?.Invoke(rsp, bIsLast);
@@ -429,8 +429,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // RequestID is not filled in this reply. Callers should match positions through
                 // the callback registered for the request.
                 RspQryHold rsp = new RspQryHold();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 if (pRspQryPosition != null)
                 {
                     rsp.FundAccount = pRspQryPosition.AccountID;
@@ -476,8 +476,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callbackInfo != null)
             {
                 RspFutuQryHoldDetail rsp = new RspFutuQryHoldDetail();
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)callbackInfo.param;
                 if (pRspQryPositionDetail != null)
                 {

@@ -32,10 +32,9 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 if (this.loginUser.BusiType == BusiType.BusiSopt)//HS oversea
                 {
                     SpeedRspQryTradingAccountField obj = new SpeedRspQryTradingAccountField();
-                    // pRspInfo is read here without a null check, so every reply must carry a
-                    // non-null info record.
-                    obj.ErrorNo = pRspInfo.ErrorID;
-                    obj.ErrorInfo = pRspInfo.ErrorMsg;
+                    // pRspInfo may be null, and then the error fields keep their defaults.
+                    obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                    obj.ErrorInfo = pRspInfo?.ErrorMsg;
                     // info.param is unboxed straight to int, so the request must have been
                     // registered with a boxed int as its parameter. Any other type throws
                     // InvalidCastException at this point.
@@ -78,8 +77,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 else if (this.loginUser.BusiType == BusiType.BusiSecu)//HS security
                 {
                     RspSecuQryFund obj = new RspSecuQryFund();
-                    obj.ErrorNo = pRspInfo.ErrorID;
-                    obj.ErrorInfo = pRspInfo.ErrorMsg;
+                    obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                    obj.ErrorInfo = pRspInfo?.ErrorMsg;
                     obj.RequestID = (int)info.param;
                     if (pRspQryTradingAccount != null)
                     {
@@ -114,8 +113,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 else//HS future
                 {
                     RspFutuQryFund obj = new RspFutuQryFund();
-                    obj.ErrorNo = pRspInfo.ErrorID;
-                    obj.ErrorInfo = pRspInfo.ErrorMsg;
+                    obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                    obj.ErrorInfo = pRspInfo?.ErrorMsg;
                     obj.RequestID = (int)info.param;
                     if (pRspQryTradingAccount != null)
                     {
@@ -180,8 +179,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // RequestID is not set in this handler, so it keeps the default value of
                 // RspQryOrder.
                 RspQryOrder obj = new RspQryOrder();
-                obj.ErrorNo = pRspInfo.ErrorID;
-                obj.ErrorInfo = pRspInfo.ErrorMsg;
+                obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                obj.ErrorInfo = pRspInfo?.ErrorMsg;
                 // UserInfo holds a reference to the current login, not to data taken from the
                 // reply.
                 obj.UserInfo = this.loginUser;
@@ -249,8 +248,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (info != null)
             {
                 RspQryBusiness obj = new RspQryBusiness();
-                obj.ErrorNo = pRspInfo.ErrorID;
-                obj.ErrorInfo = pRspInfo.ErrorMsg;
+                obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                obj.ErrorInfo = pRspInfo?.ErrorMsg;
                 obj.RequestID = (int)info.param;
                 // UserInfo is the same login object held by this class.
                 obj.UserInfo = this.loginUser;
@@ -319,8 +318,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     obj.FrozenMargin = pRspQryExercise.ExercisePreFrozenMargin;
                     obj.FrozenCommission = pRspQryExercise.ExercisePreFrozenCommission;
                 }
-                obj.ErrorNo = pRspInfo.ErrorID;
-                obj.ErrorInfo = pRspInfo.ErrorMsg;
+                obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                obj.ErrorInfo = pRspInfo?.ErrorMsg;
                 obj.RequestID = (int)info.param;
                 ((Action<RspExpireSerialQry, bool>)info.callback)?.Invoke(obj, bIsLast);
             }
@@ -348,8 +347,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     obj.TradingDay = pRspQryLock.TradingDay;
                     obj.UnderlyingInstrID = pRspQryLock.UnderlyingInstrID;
                 }
-                obj.ErrorNo = pRspInfo.ErrorID;
-                obj.ErrorInfo = pRspInfo.ErrorMsg;
+                obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                obj.ErrorInfo = pRspInfo?.ErrorMsg;
                 obj.RequestID = (int)info.param;
                 ((Action<RspQryLockField, bool>)info.callback)?.Invoke(obj, bIsLast);
             }
@@ -384,8 +383,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     // The position margin of the combination is exposed under the name HoldMargin.
                     obj.HoldMargin = pRspQryCombAction.PositionMargin;
                 }
-                obj.ErrorNo = pRspInfo.ErrorID;
-                obj.ErrorInfo = pRspInfo.ErrorMsg;
+                obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                obj.ErrorInfo = pRspInfo?.ErrorMsg;
                 obj.RequestID = (int)info.param;
                 ((Action<RspQryCombActionField, bool>)info.callback)?.Invoke(obj, bIsLast);
             }
@@ -398,8 +397,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (info != null)
             {
                 RspQryPositionCombineDetailField obj = new RspQryPositionCombineDetailField();
-                obj.ErrorNo = pRspInfo.ErrorID;
-                obj.ErrorInfo = pRspInfo.ErrorMsg;
+                obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                obj.ErrorInfo = pRspInfo?.ErrorMsg;
                 obj.RequestID = (int)info.param;
                 if (pRspQryPositionCombineDetail != null)
                 {
@@ -442,8 +441,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     obj.UnderlyingInstrID = pRspQryCoveredShort.UnderlyingInstrID;
                 }
 
-                obj.ErrorNo = pRspInfo.ErrorID;
-                obj.ErrorInfo = pRspInfo.ErrorMsg;
+                obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                obj.ErrorInfo = pRspInfo?.ErrorMsg;
                 obj.RequestID = (int)info.param;
                 ((Action<RspQryCoveredShortField, bool>)info.callback)?.Invoke(obj, bIsLast);
             }
@@ -471,8 +470,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     obj.UnderlyingInstrID = pRspQryExerciseAssign.UnderlyingInstrID;
                 }
 
-                obj.ErrorNo = pRspInfo.ErrorID;
-                obj.ErrorInfo = pRspInfo.ErrorMsg;
+                obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                obj.ErrorInfo = pRspInfo?.ErrorMsg;
                 obj.RequestID = (int)info.param;
                 ((Action<RspQryExerciseAssignField, bool>)info.callback)?.Invoke(obj, bIsLast);
             }
@@ -491,8 +490,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     // Only the transfer serial number is copied from the reply.
                     obj.EntrustNo = pRspTransfer.TransferSerialID;
                 }
-                obj.ErrorNo = pRspInfo.ErrorID;
-                obj.ErrorInfo = pRspInfo.ErrorMsg;
+                obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                obj.ErrorInfo = pRspInfo?.ErrorMsg;
                 obj.RequestID = (int)info.param;
                 ((Action<RspBankTransfer, bool>)info.callback)?.BeginInvoke(obj, true, null, null);
             }
@@ -505,8 +504,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (info != null)
             {
                 RspBanktransferQry obj = new RspBanktransferQry();
-                obj.ErrorNo = pRspInfo.ErrorID;
-                obj.ErrorInfo = pRspInfo.ErrorMsg;
+                obj.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                obj.ErrorInfo = pRspInfo?.ErrorMsg;
                 obj.RequestID = (int)info.param;
                 if (pRspQryTransfer != null)
                 {
@@ -543,8 +542,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     // must use the error fields to judge whether the query succeeded.
                     rsp.SerialNo = pRspQueryBankBalance.TransferSerialID;
                 }
-                rsp.ErrorNo = pRspInfo.ErrorID;
-                rsp.ErrorInfo = pRspInfo.ErrorMsg;
+                rsp.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                rsp.ErrorInfo = pRspInfo?.ErrorMsg;
                 rsp.RequestID = (int)info.param;
                 ((Action<RspamtQry, bool>)info.callback)?.Invoke(rsp, bIsLast);
             }

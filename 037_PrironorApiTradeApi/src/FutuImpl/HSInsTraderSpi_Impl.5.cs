@@ -37,10 +37,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     field.OpenMargin = pRspQryMargin.LongMargin; //保证金占用
                     field.OpenRatio = pRspQryMargin.LongMarginRatio; //保证金比例
                 }
-                // pRspInfo is dereferenced without a null check in this handler and the ones
-                // below, so a reply with no info field throws inside the callback thread.
-                field.ErrorNo = pRspInfo.ErrorID; //请求错误号
-                field.ErrorInfo = pRspInfo.ErrorMsg; //请求错误提示信息
+                // pRspInfo may be null in this handler and the ones below, and then the error
+                // fields keep their defaults.
+                field.ErrorNo = pRspInfo?.ErrorID ?? 0; //请求错误号
+                field.ErrorInfo = pRspInfo?.ErrorMsg; //请求错误提示信息
                 // The RequestID reported upward is the value stored with the handler, not
                 // nRequestID. The cast throws if that stored value is not a boxed Int32.
                 field.RequestID = (Int32)callback.param;//请求ID              
@@ -62,8 +62,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     field1.OpenMargin = pRspQryMargin.ShortMargin; //保证金占用
                     field1.OpenRatio = pRspQryMargin.ShortMarginRatio; //保证金比例
                 }
-                field1.ErrorNo = pRspInfo.ErrorID; //请求错误号
-                field1.ErrorInfo = pRspInfo.ErrorMsg; //请求错误提示信息
+                field1.ErrorNo = pRspInfo?.ErrorID ?? 0; //请求错误号
+                field1.ErrorInfo = pRspInfo?.ErrorMsg; //请求错误提示信息
                 field1.RequestID = (Int32)callback.param;//请求ID              
                 //返回多个请求结果
                 (callback.callback as Action<RspFutuQryMarginInfo, bool>)?.Invoke(field1, bIsLast);
@@ -89,8 +89,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     field.DropTodayRatio = pRspQryCommission.LongCloseTodayCommissionRatio; //平今费率
                     field.DropTodayFare = pRspQryCommission.LongCloseTodayCommission; //平今手续费
                 }
-                field.ErrorNo = pRspInfo.ErrorID; //请求错误号
-                field.ErrorInfo = pRspInfo.ErrorMsg; //请求错误提示信息
+                field.ErrorNo = pRspInfo?.ErrorID ?? 0; //请求错误号
+                field.ErrorInfo = pRspInfo?.ErrorMsg; //请求错误提示信息
                 field.RequestID = (Int32)callback.param;//请求ID              
                 //返回多个请求结果
                 (callback.callback as Action<RspFutuAccountFares, bool>)?.Invoke(field, false);
@@ -113,8 +113,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     field1.DropTodayRatio = pRspQryCommission.ShortCloseTodayCommissionRatio; //平今费率
                     field1.DropTodayFare = pRspQryCommission.ShortCloseTodayCommission; //平今手续费
                 }
-                field1.ErrorNo = pRspInfo.ErrorID; //请求错误号
-                field1.ErrorInfo = pRspInfo.ErrorMsg; //请求错误提示信息
+                field1.ErrorNo = pRspInfo?.ErrorID ?? 0; //请求错误号
+                field1.ErrorInfo = pRspInfo?.ErrorMsg; //请求错误提示信息
                 field1.RequestID = (Int32)callback.param;//请求ID              
                 //返回多个请求结果
                 (callback.callback as Action<RspFutuAccountFares, bool>)?.Invoke(field1, bIsLast);
@@ -129,7 +129,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // Unlike the other queries, a failed snapshot query is only logged and never
                 // reaches the callback. The caller gets no record, and if this was the last row,
                 // no last flag either.
-                if (pRspInfo.ErrorID != 0)
+                if (pRspInfo != null && pRspInfo.ErrorID != 0)
                 {
                     // The error number and message are joined with no separator in the log text.
                     NLogger.LogSysError(pRspInfo.ErrorID + pRspInfo.ErrorMsg, "请求飞马期货实时行情出错:");
@@ -287,8 +287,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 var filed = new RspFundTransField();
                 // Error fields are filled in before the payload check, so a reply with a null
                 // payload still reaches the caller with its error number and message.
-                filed.ErrorNo = pRspInfo.ErrorID;
-                filed.ErrorInfo = pRspInfo.ErrorMsg;
+                filed.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                filed.ErrorInfo = pRspInfo?.ErrorMsg;
                 filed.RequestID = (int)callback.param;
 
                 if (pRspFundTrans != null)
@@ -311,8 +311,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callback != null)
             {
                 var field = new RspFutuExchangeStatusQry();
-                field.ErrorNo = pRspInfo.ErrorID;
-                field.ErrorInfo = pRspInfo.ErrorMsg;
+                field.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                field.ErrorInfo = pRspInfo?.ErrorMsg;
                 field.RequestID = (int)callback.param;
                 if (pRspInstrumentStatus != null)
                 {
@@ -340,8 +340,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callback != null)
             {
                 var field = new RspFutuExchangeTimeQry();
-                field.ErrorNo = pRspInfo.ErrorID;
-                field.ErrorInfo = pRspInfo.ErrorMsg;
+                field.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                field.ErrorInfo = pRspInfo?.ErrorMsg;
                 field.RequestID = (int)callback.param;
                 if (pRspQryExchangeTime != null)
                 {
@@ -386,8 +386,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callback != null)
             {
                 RspQryCombActionInstrumentField field = new RspQryCombActionInstrumentField();
-                field.ErrorNo = pRspInfo.ErrorID;        //请求错误号
-                field.ErrorInfo = pRspInfo.ErrorMsg; //请求错误提示信息
+                field.ErrorNo = pRspInfo?.ErrorID ?? 0;        //请求错误号
+                field.ErrorInfo = pRspInfo?.ErrorMsg; //请求错误提示信息
                 field.RequestID = (Int32)callback.param;     //请求ID
                 if (pRspQryCombActionInstrument != null)
                 {
@@ -411,8 +411,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callback != null)
             {
                 RspHisOrder field = new RspHisOrder();
-                field.ErrorNo = pRspInfo.ErrorID;
-                field.ErrorInfo = pRspInfo.ErrorMsg;
+                field.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                field.ErrorInfo = pRspInfo?.ErrorMsg;
                 field.RequestID = (Int32)callback.param;
 
                 if (pRspQryHisOrder != null)
@@ -465,8 +465,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callback != null)
             {
                 RspHisTrade field = new RspHisTrade();
-                field.ErrorNo = pRspInfo.ErrorID;
-                field.ErrorInfo = pRspInfo.ErrorMsg;
+                field.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                field.ErrorInfo = pRspInfo?.ErrorMsg;
                 field.RequestID = (Int32)callback.param;
 
                 if (pRspQryHisTrade != null)
@@ -505,8 +505,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if (callback != null)
             {
                 RspHisTransfer field = new RspHisTransfer();
-                field.ErrorNo = pRspInfo.ErrorID; //请求错误号
-                field.ErrorInfo = pRspInfo.ErrorMsg; //请求错误提示信息
+                field.ErrorNo = pRspInfo?.ErrorID ?? 0; //请求错误号
+                field.ErrorInfo = pRspInfo?.ErrorMsg; //请求错误提示信息
                 field.RequestID = (Int32)callback.param; //请求ID  
                 if (pRspQryHisTransfer != null)
                 {

@@ -29,8 +29,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // error fields and the bIsLast flag. An empty result set therefore arrives as one
                 // call with no row data.
                 var data = new RspHisDeliver();
-                data.ErrorNo = pRspInfo.ErrorID;
-                data.ErrorInfo = pRspInfo.ErrorMsg;
+                data.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                data.ErrorInfo = pRspInfo?.ErrorMsg;
                 // RequestID comes from the param stored with the handler, not from nRequestID. The
                 // unboxing cast throws if that param is not a boxed int.
                 data.RequestID = (int)callbackInfo.param;
@@ -146,8 +146,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // This type is shared with the pushed notice. In the query path the error and
                 // request fields are set as well.
                 var data = new RspClientNotice();
-                data.ErrorNo = pRspInfo.ErrorID;
-                data.ErrorInfo = pRspInfo.ErrorMsg;
+                data.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                data.ErrorInfo = pRspInfo?.ErrorMsg;
                 // The unboxing cast throws unless the stored param is a boxed int.
                 data.RequestID = (int)callbackInfo.param;
 
@@ -178,8 +178,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // This is still built when the record is null, so the handler can read the error
                 // and the end-of-stream flag.
                 var data = new RspRiskWarnningInfo();
-                data.ErrorNo = pRspInfo.ErrorID;
-                data.ErrorInfo = pRspInfo.ErrorMsg;
+                data.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                data.ErrorInfo = pRspInfo?.ErrorMsg;
                 data.RequestID = (int)callbackInfo.param;
 
                 if (pRspQryTradingAccountRisk != null)

@@ -85,9 +85,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnRspAuthenticate(TALBERIAInsRspAuthenticateField pRspAuthenticate, TALBERIAInsRspInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
-            // pRspInfo is read here and again below without a null check, so every authentication
-            // response is expected to carry it.
-            Console.WriteLine("ErrorID:" + pRspInfo.ErrorID + ";ErrorMsg:" + pRspInfo.ErrorMsg);
+            // pRspInfo may be null, and then the error fields keep their defaults.
+            Console.WriteLine("ErrorID:" + pRspInfo?.ErrorID + ";ErrorMsg:" + pRspInfo?.ErrorMsg);
 
             if(pRspAuthenticate != null)
             {
@@ -102,8 +101,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
             if(aHandler != null)
             {
                 var aField = new RspAuthenticateField();
-                aField.ErrorNo = pRspInfo.ErrorID;
-                aField.ErrorInfo = pRspInfo.ErrorMsg;
+                aField.ErrorNo = pRspInfo?.ErrorID ?? 0;
+                aField.ErrorInfo = pRspInfo?.ErrorMsg;
                 // param must hold a boxed int. Any other type makes this cast throw inside the
                 // broker's callback thread.
                 aField.RequestID = (int)aHandler.param;
