@@ -677,8 +677,8 @@ namespace Prironor.Api.Ufx.Comm
                 throw new T2Exception(revout, "发送业务报文失败");
             }
 
-            // The receive wait is fixed at 5000 ms, and the timeout parameter is not used here.
-            revout = Connection.RecvBizMsg(revout, out bizMessage, 5000, 0);
+            // The receive waits up to the caller's timeout.
+            revout = Connection.RecvBizMsg(revout, out bizMessage, (int)timeout, 0);
             if (revout < 0)
             {
                 throw new T2Exception(revout, "接收业务报文失败");
