@@ -112,6 +112,26 @@ namespace Prironor.Api.HQAPI.Tests
             Assert.Equal(1, adapter.MostAtOnce);
         }
 
+        [Fact]
+        public void CodesSubscribedAsAListGetTheirSnapshots()
+        {
+            // A manager of its own, so the shared one's subscriptions stay untouched.
+            var mgr = (HQServiceMgr)Activator.CreateInstance(typeof(HQServiceMgr), true);
+            var cfg = new ServerConfig();
+            cfg.AddParams("SysType", ((char)SystemType.TDF).ToString());
+            mgr.InitExtHqService(cfg);
+            var received = new BlockingCollection<string>();
+            mgr.OnRtnDepthMarketData += s => received.Add(s.Code);
+            MethodInfo arrive = typeof(HQServiceMgr).GetMethod("OnRtnDepthMarketData2", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            mgr.ReqSubHq(BusiType.BusiUnknow, new List<RspQryHQSnapshot> { new RspQryHQSnapshot { Code = "600011", ExchangeType = "SH" } });
+            arrive.Invoke(mgr, new object[] { new RspQryHQSnapshot { Code = "600011", ExchangeType = "SH" } });
+
+            string code;
+            Assert.True(received.TryTake(out code, 5000));
+            Assert.Equal("600011", code);
+        }
+
         /// <summary>QuaberixContext's adapter: counts the services between their Init and their Connect at once.</summary>
         private class SharedAdapter : RealProxy
         {

@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using CLRHSInsTraderApi;
 using Prironor.Api.TradeApi.Extend;
+using Prironor.Api.TradeApi.FutuImpl;
 using Prironor.Api.Ufx.Response;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
@@ -37,6 +41,51 @@ namespace Prironor.Api.TradeApi.Tests
             Assert.Equal('\0', order.FuturesDirection);
             Assert.Equal('-', order.HedgeType);
             Assert.Equal("4021", order.ConfirmId);
+        }
+
+        [Fact]
+        public void FuturesOptionCodeWithoutADashStillBecomesASnapshot()
+        {
+            var contract = new Rsp330851 { FutuCode = "SR505C6000", ExchangeType = "CZCE", FutuPriceStep = 0.5, FutuProductType = '8' };
+
+            RspQryHQSnapshot snapshot = TransformData.FutuCodeInfoToHQCode(contract);
+
+            Assert.Equal("SR505C6000", snapshot.Code);
+            Assert.Equal('8', snapshot.ProductType);
+            Assert.Equal(0.5, snapshot.PriceStep);
+        }
+
+        private static HSInsTraderSpi_Impl Spi(DelegateContainer container)
+        {
+            return new HSInsTraderSpi_Impl(container, new UserBase { AccountID = "acc" }, new ServerConfig());
+        }
+
+        [Fact]
+        public void BillReplyWithoutResponseInfoStillReachesTheCaller()
+        {
+            var container = new DelegateContainer();
+            var got = new List<RspBillInfoQry>();
+            container.AddOnReceivedCallbackHandler("7", new DelegateInfo(new Action<RspBillInfoQry, bool>((rsp, last) => got.Add(rsp)), 7));
+
+            Spi(container).OnRspQryBillContent(new TALBERIAInsRspQryBillContentField { AccountID = "acc", BillContent = "bill of the day" }, null, 7, true);
+
+            RspBillInfoQry bill = Assert.Single(got);
+            Assert.Equal(0, bill.ErrorNo);
+            Assert.Equal(7, bill.RequestID);
+            Assert.Equal("bill of the day", bill.CheckTabData);
+        }
+
+        [Fact]
+        public void LastMarginRowIsMarkedLastOnlyAfterItsShortSide()
+        {
+            var container = new DelegateContainer();
+            var got = new List<KeyValuePair<char, bool>>();
+            container.AddOnReceivedCallbackHandler("9", new DelegateInfo(new Action<RspFutuQryMarginInfo, bool>((rsp, last) => got.Add(new KeyValuePair<char, bool>(rsp.EntrustBs, last))), 9));
+            var row = new TALBERIAInsRspQryMarginField { AccountID = "acc", InstrumentID = "cu2505", LongMargin = 1000, ShortMargin = 1200 };
+
+            Spi(container).OnRspQryMargin(row, new TALBERIAInsRspInfoField(), 9, true);
+
+            Assert.Equal(new[] { new KeyValuePair<char, bool>('1', false), new KeyValuePair<char, bool>('2', true) }, got);
         }
     }
 }

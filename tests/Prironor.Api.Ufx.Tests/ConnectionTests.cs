@@ -3,8 +3,11 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
 using alnonex.t2sdk.Server;
+using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.Impl;
+using Prironor.Api.Ufx.Request;
 using Prironor.Api.Ufx.Request.Cmd;
+using Prironor.Api.Ufx.Response;
 using Prironor.Api.Ufx.Response.Cmd;
 using Prironor.Api.Ufx.T2Conn;
 using Xunit;
@@ -98,6 +101,26 @@ namespace Prironor.Api.Ufx.Tests
             Assert.True(answered.Wait(5000));
             Assert.Equal(1001, info.ErrorNo);
             Assert.Contains("password", info.ErrorInfo);
+        }
+
+        private Rsp331101 ChangePassword(string oldPassword, string newPassword)
+        {
+            Rsp331101 answer = null;
+            var answered = new ManualResetEventSlim();
+            var req = new Req331101 { OpBranchNo = 8, OpEntrustWay = '7', BranchNo = 3, ClientID = "C001", FundAccount = "u1", Password = oldPassword, PasswordType = '2', NewPassword = newPassword };
+            new RequestHelper<Req331101, Rsp331101>(req, (rsp, last) => { if (last) { answer = (Rsp331101)rsp; answered.Set(); } }).Execute(comm);
+            Assert.True(answered.Wait(5000));
+            return answer;
+        }
+
+        [Fact]
+        public void PasswordChangeReachesTheServerAndTheNewPasswordHolds()
+        {
+            Assert.True(comm.IsConnected());
+
+            Assert.Equal(0, ChangePassword("pw1", "pw2").ErrorNo);
+            Assert.Equal(0, ChangePassword("pw2", "pw3").ErrorNo);
+            Assert.Equal(1001, ChangePassword("pw2", "pw4").ErrorNo);
         }
     }
 }

@@ -1,12 +1,22 @@
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.Request;
 using Prironor.Api.Ufx.Response;
+using Prironor.Api.Ufx.Response.Cmd;
 using Xunit;
 
 namespace Prironor.Api.Ufx.Tests
 {
     public class PackTests
     {
+        private static T2UnPacker Packed(T2Conn.IApiReq req)
+        {
+            var packer = new T2Packer();
+            packer.BeginPack();
+            req.InitParams(packer);
+            packer.EndPack();
+            return new T2UnPacker(packer.PackerBuffer);
+        }
+
         [Fact]
         public void RequestPacksItsFieldsUnderTheirNames()
         {
@@ -15,12 +25,7 @@ namespace Prironor.Api.Ufx.Tests
                 OpBranchNo = 8, OpEntrustWay = '7', OpStation = "st", BranchNo = 3, OperatorNo = "op1", Password = "pw1",
                 FundAccount = "F001", FutuCode = "IF2409", ExchangeType = "F4", HedgeType = '0', RequestNum = 2,
             };
-            var packer = new T2Packer();
-            packer.BeginPack();
-            req.InitParams(packer);
-            packer.EndPack();
-
-            var unpacker = new T2UnPacker(packer.PackerBuffer);
+            var unpacker = Packed(req);
             Assert.Equal(8, unpacker.GetInt("op_branch_no"));
             Assert.Equal('7', unpacker.GetChar("op_entrust_way"));
             Assert.Equal("F001", unpacker.GetStr("future_account"));
@@ -57,6 +62,73 @@ namespace Prironor.Api.Ufx.Tests
             Assert.Equal('1', rows[0].EntrustBs);
             Assert.Equal(0.5, rows[1].OpenRatio);
             Assert.Equal("", rows[0].FutuCode);
+        }
+
+        [Fact]
+        public void FundQueryPacksOperatorAndStationUnderTheirOwnNames()
+        {
+            var req = new Req8106000
+            {
+                OpBranchNo = 8, OpEntrustWay = '7', OpStation = "st", OperatorNo = "op1", Password = "pw1", BranchNo = 3, FundAccount = "F001",
+            };
+            var unpacker = Packed(req);
+            Assert.Equal(8, unpacker.GetInt("op_branch_no"));
+            Assert.Equal('7', unpacker.GetChar("op_entrust_way"));
+            Assert.Equal("op1", unpacker.GetStr("operator_no"));
+            Assert.Equal("st", unpacker.GetStr("op_station"));
+            Assert.Equal(3, unpacker.GetInt("branch_no"));
+        }
+
+        [Fact]
+        public void QuotePushWithTwentyNineFieldsKeepsItsDepth()
+        {
+            var list = "1,600000,10.5,10.2,0,10.8,10.1,52000.5,5000,"
+                + "10.4,10.3,10.2,10.1,10.0,10.6,10.7,10.8,10.9,11.0,"
+                + "100,200,300,400,500,110,210,310,410,510";
+            var packer = new T2Packer();
+            packer.BeginPack();
+            packer.AddField("876");
+            packer.AddValue("0" + list.Length.ToString().PadLeft(5) + list);
+            packer.EndPack();
+
+            var push = new Push11();
+            push.Parser(new T2UnPacker(packer.PackerBuffer));
+
+            Assert.Equal("600000", push.Code);
+            Assert.Equal(10.8, push.HighPrice);
+            Assert.Equal(10.4, push.BuyPrice[0]);
+            Assert.Equal(510, push.SellVolume[4]);
+        }
+
+        [Fact]
+        public void CommandPushCarriesItsUser()
+        {
+            var packer = new T2Packer();
+            packer.BeginPack();
+            packer.AddField("cmd_id");
+            packer.AddField("user_id");
+            packer.AddValue("C7");
+            packer.AddValue("u1");
+            packer.EndPack();
+
+            var push = new Push33333();
+            push.Parser(new T2UnPacker(packer.PackerBuffer));
+
+            Assert.Equal("C7", push.CmdID);
+            Assert.Equal("u1", push.UserID);
+        }
+
+        [Fact]
+        public void FundPasswordCheckPacksEachValueUnderItsOwnField()
+        {
+            var req = new Req331124 { OpBranchNo = 8, OpEntrustWay = '7', OpStation = "st", BranchNo = 3, ClientId = "C001", FundAccount = "F001", UserToken = "tok", PasswordType = '2', Password = "pw1" };
+            var unpacker = Packed(req);
+            Assert.Equal(8, unpacker.GetInt("op_branch_no"));
+            Assert.Equal("C001", unpacker.GetStr("client_id"));
+            Assert.Equal("F001", unpacker.GetStr("fund_account"));
+            Assert.Equal(req.Pwd, unpacker.GetRaw("password"));
+            Assert.Equal("tok", unpacker.GetStr("user_token"));
+            Assert.Equal('2', unpacker.GetChar("password_type"));
         }
     }
 }

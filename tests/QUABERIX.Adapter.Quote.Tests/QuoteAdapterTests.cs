@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using QUABERIX.Adapter.Quote;
 using QUABERIX.Common.Models;
@@ -103,6 +104,64 @@ namespace QUABERIX.Adapter.Quote.Tests
             adapter.Init(WriteConfig(testAssembly, "*=a"));
 
             Assert.Throws<KeyNotFoundException>(() => adapter.GetStockBlock(new QuoteCode("600000", "XSHG.ESA.M")));
+        }
+
+        private string WriteMarketConfig(string classA, string classB)
+        {
+            string path = Path.Combine(dir, "quaberix.xml");
+            File.WriteAllText(path,
+                "<AdapterConfig><QuoteAdapters>" +
+                $"<Adapter id=\"a\" assembly=\"{testAssembly}\" className=\"QUABERIX.Adapter.Quote.Tests.{classA}\">" +
+                "<Servers><Server ip=\"127.0.0.1\" port=\"9101\" serverName=\"sh\"><Markets><Market mic=\"XSHG\" describe=\"Shanghai\" /></Markets></Server></Servers>" +
+                "</Adapter>" +
+                $"<Adapter id=\"b\" assembly=\"{testAssembly}\" className=\"QUABERIX.Adapter.Quote.Tests.{classB}\">" +
+                "<Servers><Server ip=\"127.0.0.1\" port=\"9201\" serverName=\"hk\"><Markets><Market mic=\"XHKG\" describe=\"Hong Kong\" /></Markets></Server></Servers>" +
+                "</Adapter></QuoteAdapters>" +
+                "<GlobalSettings><Routers><Router func=\"*\" adapterId=\"a\" /><Router func=\"_SortGroup\" adapterId=\"a\" />" +
+                "<Router func=\"SubscribeHKVCM\" adapterId=\"b\" /></Routers></GlobalSettings>" +
+                "</AdapterConfig>");
+            return path;
+        }
+
+        [Fact]
+        public void ASortGroupAsksEachSourceOnlyForItsOwnProducts()
+        {
+            var adapter = new QuoteAdapter();
+            adapter.Init(WriteMarketConfig("SortGroupQuoteBase", "HongKongSortGroupQuoteBase"));
+
+            IList<QuoteSnapshot> result = adapter.GetSortGroup(
+                new List<QuoteCode> { new QuoteCode("600000", "XSHG.ESA.M"), new QuoteCode("XHKG.00700", "XHKG.ES") },
+                null, SpecialMarker.DelistWarning, "px_change_rate", null);
+
+            Assert.Equal(new[] { "600000 SortGroupQuoteBase", "XHKG.00700 HongKongSortGroupQuoteBase" },
+                result.Select(s => s.ProdCode + " " + s.MarketCode).OrderBy(s => s).ToArray());
+        }
+
+        [Fact]
+        public void AFailedRequestStillAnswersItsCallbackWithAnEmptyList()
+        {
+            var adapter = new QuoteAdapter();
+            adapter.Init(WriteMarketConfig("FailingSortGroupQuoteBase", "RecordingQuoteBase"));
+            IList<QuoteSnapshot> answer = null;
+            var answered = new ManualResetEventSlim();
+
+            IList<QuoteSnapshot> returned = adapter.GetSortGroup(
+                new List<QuoteCode> { new QuoteCode("600000", "XSHG.ESA.M") },
+                null, SpecialMarker.DelistWarning, "px_change_rate", null, 0, 100, SortType.DESC,
+                list => { answer = list; answered.Set(); });
+
+            Assert.Null(returned);
+            Assert.True(answered.Wait(5000));
+            Assert.Empty(answer);
+        }
+
+        [Fact]
+        public void TheShanghaiBShareTradingMarketTakesItsOwnOrderSegment()
+        {
+            var source = new RecordingQuoteBase();
+
+            Assert.Equal(0x800, source.GetBizType("SH_B_ShareJY"));
+            Assert.Equal(0x100, source.GetBizType("SH_B_Share"));
         }
 
         private class Board

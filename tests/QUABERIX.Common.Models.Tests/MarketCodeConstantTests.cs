@@ -55,5 +55,13 @@ namespace QUABERIX.Common.Models.Tests
             Assert.True(MarketCodeConstant.IsNEEQ(MarketCodeConstant.NEEQConvertibleBond));
             Assert.False(MarketCodeConstant.IsKSH(null));
         }
+
+        [Fact]
+        public void GuangzhouOptionsAreNotTakenForFutures()
+        {
+            Assert.True(MarketCodeConstant.IsFutureData(MarketCodeConstant.XGFE));
+            Assert.False(MarketCodeConstant.IsFutureData(MarketCodeConstant.XGFEOptions));
+            Assert.True(MarketCodeConstant.IsOptionData(MarketCodeConstant.XGFEOptions));
+        }
     }
 }

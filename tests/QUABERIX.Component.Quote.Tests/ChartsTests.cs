@@ -61,5 +61,12 @@ namespace QUABERIX.Component.Quote.Tests
             Assert.True(TradeSectionHelper.IsBetweenTradeisTime(sections, new DateTime(2024, 1, 10, 9, 36, 0), StockChartType.Minute1, 0.06));
             Assert.False(TradeSectionHelper.IsBetweenTradeisTime(sections, new DateTime(2024, 1, 10, 9, 37, 0), StockChartType.Minute1, 0.06));
         }
+
+        [Fact]
+        public void KeepToValidNumbers_ValuesBelowOneKeepTheirDigitsAfterTheLeadingZeros()
+        {
+            Assert.Equal("0.500", QuoteUtil.KeepToValidNumbers(0.5m, 3, 4));
+            Assert.Equal("0.0123", QuoteUtil.KeepToValidNumbers(0.0123m, 3, 6));
+        }
     }
 }

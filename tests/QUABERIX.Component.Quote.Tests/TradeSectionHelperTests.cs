@@ -26,6 +26,18 @@ namespace QUABERIX.Component.Quote.Tests
         }
 
         [Fact]
+        public void ASessionClosingOnTheGridLeavesNoRestForTheNextSession()
+        {
+            // 09:00-10:15 closes off the 30-minute grid, 10:30-11:15 closes on it, 13:00-14:00 too.
+            var sections = new List<TradeSection> { Section(900, 1015, 540, 615), Section(1030, 1115, 630, 675), Section(1300, 1400, 780, 840) };
+
+            var result = TradeSectionHelper.GetTradeTimeSpan(sections, 30 * 60);
+
+            Assert.Equal(new[] { "09:30", "10:00", "10:45", "11:15", "13:30", "14:00" },
+                result.Item1.ConvertAll(t => t.ToString(@"hh\:mm")));
+        }
+
+        [Fact]
         public void ANightSessionPastMidnightIsMultiDay()
         {
             var sections = new List<TradeSection> { Section(2100, 230, 1260, 1590), Section(900, 1015, 1980, 2055) };

@@ -77,5 +77,16 @@ namespace QUABERIX.QuoteAdapter.UTApiImpl.Common.Tests
         {
             Assert.Throws<IndexOutOfRangeException>(() => new FullQuote { StockCode = "600000" }.ParseToSpotData());
         }
+
+        [Fact]
+        public void AMorningQuoteGetsItsOwnTime()
+        {
+            ParseHelper.cachedData = new QuoteData();
+
+            var snapshot = new FullQuote { StockCode = "000002.SZE", TimeStamp = 93000, MarketStatus = 1 }.ParseToSpotData();
+
+            Assert.Equal(93000000, snapshot.TimeStamp);
+            Assert.Equal(DateTime.Today.AddHours(9).AddMinutes(30), snapshot.DataTime);
+        }
     }
 }
