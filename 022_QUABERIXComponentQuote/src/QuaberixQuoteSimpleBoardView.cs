@@ -27,7 +27,6 @@ namespace QUABERIX.Component.Quote
         private HsButton _PART_ScaleBtn;
         private ObservableCollection<QuaberixQuoteSimpleBoardViewCateVM> StockCategorys;
         private List<QuoteSnapshot> SnapshotPool;
-        private bool _isActived;
         
         public static readonly DependencyProperty HqTypeCodeProperty =
         DependencyProperty.Register("HqTypeCode", typeof(string), typeof(QuaberixQuoteSimpleBoardView),
@@ -134,7 +133,6 @@ namespace QUABERIX.Component.Quote
         protected override void OnComponentActived(RoutedEventArgs e)
         {
             base.OnComponentActived(e);
-            _isActived = true;
 
             // Subscription uses each group's list as it is at activation; groups rebuilt while
             // active are subscribed when they are rebuilt.
@@ -147,7 +145,6 @@ namespace QUABERIX.Component.Quote
         protected override void OnComponentDeactived(RoutedEventArgs e)
         {
             base.OnComponentDeactived(e);
-            _isActived = false;
 
             foreach (QuaberixQuoteSimpleBoardViewCateVM category in StockCategorys)
             {
@@ -174,7 +171,7 @@ namespace QUABERIX.Component.Quote
             }
             // Old groups are dropped without detaching cate_PropertyChanged; they are no longer in
             // StockCategorys, so the handler is not reached through them.
-            if (_isActived)
+            if (IsActived)
             {
                 foreach (QuaberixQuoteSimpleBoardViewCateVM category in StockCategorys)
                 {
@@ -247,7 +244,7 @@ namespace QUABERIX.Component.Quote
                 }
             }
 
-            if (_isActived)
+            if (IsActived)
             {
                 foreach (QuaberixQuoteSimpleBoardViewCateVM category in StockCategorys)
                 {

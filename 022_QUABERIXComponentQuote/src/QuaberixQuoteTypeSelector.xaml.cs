@@ -44,12 +44,7 @@ namespace QUABERIX.Component.Quote
 
         private static void OnMenuItemMouseEnter(object sender, RoutedEventArgs e)
         {
-            DependencyObject node = sender as DependencyObject;
-            while (node != null && !(node is QuaberixQuoteTypeSelector))
-            {
-                node = LogicalTreeHelper.GetParent(node);
-            }
-            (node as QuaberixQuoteTypeSelector)?.MenuItem_MouseEnter(sender, e);
+            (sender as DependencyObject)?.FindLogicalAncestor<QuaberixQuoteTypeSelector>()?.MenuItem_MouseEnter(sender, e);
         }
 
         void MenuItem_MouseEnter(object sender, RoutedEventArgs e)
