@@ -99,16 +99,11 @@ namespace Prironor.Api.HQAPI.Impl
                 NLogger.LogBusiError("相应查询订阅信息结果为空","");
                 return;
             }
-            // A non-zero error is logged and then passed to OnRspDepthMarketDataSubscribe as well.
+            // A non-zero error is logged and then passed to OnRspDepthMarketDataSubscribe like any
+            // other reply.
             if (r.ErrorNo != 0)
             {
                 NLogger.LogBusiError("相应查询订阅信息:"+r.ErrorNo + r.ErrorInfo,"");
-                OnRspDepthMarketDataSubscribe?.Invoke(new RspInfoField
-                {
-                    ErrorNo = r.ErrorNo,
-                    ErrorInfo = r.ErrorInfo
-                }, true);
-                return;
             }
 
             OnRspDepthMarketDataSubscribe?.Invoke(new RspInfoField
