@@ -45,13 +45,14 @@ namespace Prironor.Api.Ufx.Response
             char ch = '0';
             double dou = 0.00;
             // The highest index read is 45. Short messages are padded with "-1" up to 46 entries,
-            // so indexing never goes out of range. Missing prices and volumes therefore come out
-            // as -1 rather than 0.
+            // and with "0" at the unsigned order-book volume indexes, so indexing never goes out
+            // of range. Missing prices and signed amounts therefore come out as -1 rather than 0,
+            // and missing order-book volumes as 0.
             if (values.Count < 46)
             {
                 for (int i = values.Count; i < 46; i++)
                 {
-                    values.Add("-1");
+                    values.Add(i == 14 || i == 16 || (i > 30 && i % 2 == 1) ? "0" : "-1");
                 }
             }
             _UfxHQ = new UfxRspQryHQSnapshot();
