@@ -74,10 +74,10 @@ namespace Prironor.Api.Ufx.Response
                 // char.TryParse succeeds only for a one-character string; "10" or an empty field
                 // gives '\0'.
                 char.TryParse(sr[4], out c); _ordRtn.EntrustBs = c;
-                // Indexed directly, so an empty field throws IndexOutOfRange and a null one (a
-                // short list) throws NullReferenceException.
-                _ordRtn.FuturesDirection = sr[5][0];
-                _ordRtn.HedgeType = sr[6][0];
+                // Only the first character is kept; an empty field or a null one (a short list)
+                // gives '\0'.
+                _ordRtn.FuturesDirection = string.IsNullOrEmpty(sr[5]) ? '\0' : sr[5][0];
+                _ordRtn.HedgeType = string.IsNullOrEmpty(sr[6]) ? '\0' : sr[6][0];
                 _ordRtn.TradeUnit = sr[7];
                 _ordRtn.ReportId = sr[8];
                 _ordRtn.FirmId = sr[9];
