@@ -734,6 +734,7 @@ namespace Prironor.Api.Ufx.Response
 			PriceGrade = unPacker.GetInt("price_grade", 0);
 			ReportDirection = unPacker.GetChar("report_direction", ' ');
 			StockDirection = unPacker.GetChar("stock_direction", ' ');
+			FundFrozen = unPacker.GetDouble("fund_frozen", 0);
 			FundRealBack = unPacker.GetChar("fund_real_back", ' ');
 			StockRealBack = unPacker.GetChar("stock_real_back", ' ');
 			MatchType = unPacker.GetChar("match_type", ' ');
