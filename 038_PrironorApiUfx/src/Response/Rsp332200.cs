@@ -44,11 +44,9 @@ namespace Prironor.Api.Ufx.Response
 			// so an absent field is indistinguishable from a sent '0'.
 			TransferDirection = unPacker.GetChar(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(10784), '0');
 			EntrustOccasion = unPacker.GetStr(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(10824), "");
-			// OccurBalance is a double but is read with GetInt, so any fractional part the reply
-			// carries is not kept; an amount of 1234.56 would arrive as an integer value, not
-			// 1234.56. Changing the read to a floating getter changes every value this property
-			// reports.
-			OccurBalance = unPacker.GetInt(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(10860), 0);
+			// OccurBalance is a double and is read with the floating getter, so any fractional part
+			// the reply carries is kept; an amount of 1234.56 arrives as 1234.56.
+			OccurBalance = unPacker.GetDouble(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(10860), 0);
 			MoneyType = unPacker.GetStr(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(2544), "");
 		}
 
