@@ -136,6 +136,7 @@ namespace Prironor.Api.Ufx.Response
 			this.AssetProp = unPacker.GetChar("asset_prop", ' ');
 			this.PositionStr = unPacker.GetStr("position_str", "");
 			this.BankNo = unPacker.GetStr("bank_no", "");
+			this.BeforBalance = unPacker.GetDouble("befor_balance", 0.0);
 		}
 	}
 }
