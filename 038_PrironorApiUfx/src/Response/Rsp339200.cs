@@ -62,7 +62,7 @@ namespace Prironor.Api.Ufx.Response
 			BusinessName = unPacker.GetStr("business_name", "");
 			OccurBalance = unPacker.GetDouble("occur_balance", 0);
 			PostBalance = unPacker.GetDouble("post_balance", 0);
-			MoneyType = unPacker.GetStr("moneytype", "");
+			MoneyType = unPacker.GetStr("money_type", unPacker.GetStr("moneytype", ""));
 			Remark = unPacker.GetStr("remark", "");
 			PositionStr = unPacker.GetStr("position_str", "");
 
