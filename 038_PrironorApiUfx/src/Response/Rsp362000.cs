@@ -325,9 +325,9 @@ namespace Prironor.Api.Ufx.Response
 			AccountName = unPacker.GetStr("输入信息", "");
 			AccountStatus = unPacker.GetChar("监控类型", ' ');
 			RoleType = unPacker.GetChar("角色类型", ' ');
-			OperatorNo = unPacker.GetStr("机构名称", "");
-			OperatorName = unPacker.GetStr("输入信息", "");
-			OperStatus = unPacker.GetChar("监控类型", ' ');
+			OperatorNo = unPacker.GetStr("操作员代码", "");
+			OperatorName = unPacker.GetStr("操作员姓名", "");
+			OperStatus = unPacker.GetChar("操作员状态", ' ');
 			// SessionNo and UserToken come from the same reply as the error fields and are filled
 			// in even when ErrorNo is non-zero, so check ErrorNo before using them.
 			SessionNo = unPacker.GetInt("会话序列", 0);
