@@ -467,6 +467,23 @@ namespace Prironor.Api.Ufx.Response
 			EnableAmount = unPacker.GetInt("enable_amount", default(int));
 			StbtransType = unPacker.GetChar("stbtrans_type", ' ');
 			StbtransStatus = unPacker.GetChar("stbtrans_status", ' ');
+			CostPrice = unPacker.GetDouble("cost_price", default(double));
+			TransmitAmount = unPacker.GetInt("transmit_amount", default(int));
+			WitType = unPacker.GetChar("wit_type", ' ');
+			ExdividendFlag = unPacker.GetChar("exdividend_flag", ' ');
+			MarketmakerAmount = unPacker.GetInt("marketmaker_amount", default(int));
+			StkcodeStatus = unPacker.GetChar("stkcode_status", ' ');
+			FundUsedDays = unPacker.GetInt("fund_used_days", default(int));
+			BondTerm = unPacker.GetInt("bond_term", default(int));
+			EligRiskFlag = unPacker.GetChar("elig_risk_flag", ' ');
+			EligInvestkindFlag = unPacker.GetChar("elig_investkind_flag", ' ');
+			EligTermFlag = unPacker.GetChar("elig_term_flag", ' ');
+			EnableFlag = unPacker.GetChar("enable_flag", ' ');
+			NeedVideoFlag = unPacker.GetChar("need_video_flag", ' ');
+			UrlId = unPacker.GetStr("url_id", "");
+			BusiRiskLevel = unPacker.GetChar("busi_risk_level", ' ');
+			CorpRiskLevel = unPacker.GetInt("corp_risk_level", default(int));
+			NeedRegisteFlag = unPacker.GetChar("need_registe_flag", ' ');
 		}
 	}
 }
