@@ -144,10 +144,7 @@ namespace Prironor.Api.Ufx.Response
         /// <param name="t2">SDK对象</param>
         public void Parser(IT2UnPacker unPacker, IT2DataHandler t2 = null)
         {
-            // Parser fills only the fields read below; FuturesAccount, ConfirmId, EntrustOccasion,
-            // ArbitCode, FutuProductType, FoptType, ExercisePrice, UnderlyingCode, DropIncome,
-            // DropIncomeFloat, ForcedropReason and SessionNo keep whatever value they held before
-            // the call, and RequestID is never set here.
+            // Parser fills only the fields read below; RequestID is never set here.
             ErrorNo = unPacker.GetInt("error_no", 0);
             ErrorInfo = unPacker.GetStr("error_info", "");
             TradeUnit = unPacker.GetStr("trade_unit", "");
@@ -178,6 +175,18 @@ namespace Prironor.Api.Ufx.Response
             BusinessBalance = unPacker.GetDouble("business_balance", 0);
             PositionStr = unPacker.GetStr("position_str", "");
             EntrustReference = unPacker.GetStr("entrust_reference", "");
+            FuturesAccount = unPacker.GetStr("futures_account", "");
+            ConfirmId = unPacker.GetStr("confirm_id", "");
+            EntrustOccasion = unPacker.GetStr("entrust_occasion", "");
+            ArbitCode = unPacker.GetStr("arbit_code", "");
+            FutuProductType = unPacker.GetChar("futu_product_type", ' ');
+            FoptType = unPacker.GetChar("fopt_type", ' ');
+            ExercisePrice = unPacker.GetDouble("exercise_price", 0);
+            UnderlyingCode = unPacker.GetStr("underlying_code", "");
+            DropIncome = unPacker.GetDouble("drop_income", 0);
+            DropIncomeFloat = unPacker.GetDouble("drop_income_float", 0);
+            ForcedropReason = unPacker.GetChar("forcedrop_reason", ' ');
+            SessionNo = unPacker.GetInt("session_no", 0);
         }
     }
 }
