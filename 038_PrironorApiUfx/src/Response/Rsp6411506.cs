@@ -319,11 +319,15 @@ namespace Prironor.Api.Ufx.Response
             OpenFare = unPacker.GetDouble("open_fare", 0);
             DropFare = unPacker.GetDouble("drop_fare", 0);
             DropTodayFare = unPacker.GetDouble("drop_today_fare", 0);
-            // Only the fields down to position_str are read. FutufareType, FutuProductType,
-            // EntrustBs, HedgeType, OpenDropRatio, OpenDropFare and RequestID are never set here,
-            // so after parsing they keep whatever they held before, or their type defaults ('\0'
-            // for the chars, 0 for the doubles) on a fresh instance.
+            // RequestID is never set here, so after parsing it keeps whatever it held before, or
+            // its type default (0) on a fresh instance.
             PositionStr = unPacker.GetStr("position_str", "");
+            FutufareType = unPacker.GetChar("futufare_type", ' ');
+            FutuProductType = unPacker.GetChar("futu_product_type", ' ');
+            EntrustBs = unPacker.GetChar("entrust_bs", ' ');
+            HedgeType = unPacker.GetChar("hedge_type", ' ');
+            OpenDropRatio = unPacker.GetDouble("open_drop_ratio", 0);
+            OpenDropFare = unPacker.GetDouble("open_drop_fare", 0);
         }
 
     }
