@@ -127,6 +127,7 @@ namespace Prironor.Api.Ufx.Response
             EntrustBs = unPacker.GetChar( "entrust_bs", ' ');
             // The amounts are whole share counts held as int.
             TargetAmount = unPacker.GetInt( "target_amount", 0);
+            EntrustAmount = unPacker.GetInt( "entrust_amount", 0);
             ShortAmount = unPacker.GetInt( "short_amount", 0);
             ReportAmount = unPacker.GetInt( "report_amount", 0);
             BusinessAmount = unPacker.GetInt( "business_amount", 0);
