@@ -142,7 +142,7 @@ namespace Prironor.Api.Ufx.T2Conn
         public void Remove(String name)
         {
             CommunicationHelper cm = null;
-            // Release only disconnects a handler that is still connected; a removed helper keeps
+            // Release disconnects the handler and stops the reconnect timer; a removed helper keeps
             // its reconnect timer object.
             if (helpers.TryRemove(name, out cm))
             {
@@ -202,6 +202,10 @@ namespace Prironor.Api.Ufx.T2Conn
         /// 用于重连的定时器
         /// </summary>
         private Timer m_ReConnTimer;
+        /// <summary>
+        /// 重连进行中标志
+        /// </summary>
+        private int m_Reconnecting = 0;
         /// <summary>
         /// 构造方法
         /// </summary>
@@ -352,13 +356,14 @@ namespace Prironor.Api.Ufx.T2Conn
         /// </summary>
         public void Release()
         {
-            if (m_T2Handler != null && m_T2Handler.IsConnected)
+            if (m_T2Handler != null)
             {
                 m_T2Handler.Disconnect();
-                // The handler is nulled only when it was connected; a disconnected handler stays
-                // set and can still be reconnected by the timer.
+                // The handler is nulled and the reconnect timer stopped whether or not it was
+                // connected, so a released helper is not reconnected by the timer.
                 m_T2Handler = null;
             }
+            m_ReConnTimer?.Stop();
         }
 
         /// <summary>
@@ -531,9 +536,9 @@ namespace Prironor.Api.Ufx.T2Conn
             Rsp rsp = new Rsp();
             IT2UnPacker unpacker = GetT2UnPacker(esbmsg.GetContent());
             // The response is parsed only when a content unpacker exists, ReturnCode is 0 and
-            // IsEOF is true; otherwise the caller gets a freshly constructed Rsp with default
+            // IsEOF is false; otherwise the caller gets a freshly constructed Rsp with default
             // fields rather than null.
-            if (unpacker != null && esbmsg.ReturnCode == 0 && unpacker.IsEOF)
+            if (unpacker != null && esbmsg.ReturnCode == 0 && !unpacker.IsEOF)
                 rsp.Parser(unpacker, m_T2Handler);
 
             // The message, unpacker and packer go back to the handler in this order after parsing,
@@ -752,8 +757,12 @@ namespace Prironor.Api.Ufx.T2Conn
         private void m_ReConnTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             // The work runs on a separate task so the timer thread is not blocked by ReConnect,
-            // which waits up to 10000 ms; because AutoReset is true, ticks can overlap with a
-            // reconnect still in progress.
+            // which waits up to 10000 ms; ticks that arrive while a reconnect is still in
+            // progress are skipped.
+            if (System.Threading.Interlocked.CompareExchange(ref m_Reconnecting, 1, 0) != 0)
+            {
+                return;
+            }
             Task.Factory.StartNew(() =>
             {
                 if (m_T2Handler != null && m_T2Handler.IsConnected == false)
@@ -778,7 +787,7 @@ namespace Prironor.Api.Ufx.T2Conn
                         NLogger.LogSysError(tex, tStr);
                     }
                 }
-            });
+            }).ContinueWith(t => System.Threading.Interlocked.Exchange(ref m_Reconnecting, 0));
         }
     }
 }
