@@ -129,7 +129,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Request
             packer.AddField("operator_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("pwd", T2PackerFieldType.TYPE_RAW, 16000000, 4);
             packer.AddField("pwd_type", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
-            packer.AddField("fund_account", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("user_token", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("trader_id", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("exchange_type", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("weave_type", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
