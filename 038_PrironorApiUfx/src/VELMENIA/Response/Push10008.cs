@@ -104,9 +104,9 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
 			this.Quota.CurrDelta = d1; //当日虚实度
 			// PreClosePx 3500 and LastPx 3512 give a PxChange of 12.
 			this.Quota.PxChange = this.Quota.LastPx - this.Quota.PreClosePx;
-			// This rate uses ClosePx, not LastPx, and is rounded to two decimals. A PreClosePx of
+			// This rate uses LastPx, like PxChange, and is rounded to two decimals. A PreClosePx of
 			// 0 makes it NaN or infinity, not an exception.
-			this.Quota.PxChangeRate = Math.Round((this.Quota.ClosePx - this.Quota.PreClosePx) / this.Quota.PreClosePx, 2);
+			this.Quota.PxChangeRate = Math.Round((this.Quota.LastPx - this.Quota.PreClosePx) / this.Quota.PreClosePx, 2);
 			// A BusinessAmount of 0 makes this NaN or infinity. BusinessBalance 7000000 over 200
 			// gives 35000.
 			this.Quota.AvgPx = this.Quota.BusinessBalance / this.Quota.BusinessAmount;
