@@ -85,10 +85,9 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
         /// <param name="unPacker">解包器</param>
         public void Parser(IT2UnPacker unPacker, IT2DataHandler t2 = null)
         {
-            // OperatorNo is read from the OP_ENTRUST_WAY field, not from a field named after the
-            // operator number. Each read falls back to a default when the field is absent, so a
-            // missing field gives "", 0 or a space rather than an error.
-            this.OperatorNo = unPacker.GetStr("OP_ENTRUST_WAY", "");
+            // OperatorNo is read from the OPERATOR_NO field. Each read falls back to a default when
+            // the field is absent, so a missing field gives "", 0 or a space rather than an error.
+            this.OperatorNo = unPacker.GetStr("OPERATOR_NO", "");
             this.TraderId = unPacker.GetStr("TRADER_ID", "");
             this.TraderName = unPacker.GetStr("TRADER_NAME", "");
             // A BranchNo of 0 may mean the field was missing, because 0 is also the default.
