@@ -83,8 +83,8 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
             // Parser fills this object from one row only. A trader bound to several portfolios
             // yields several rows, which would need one instance per row.
             this.BranchNo = unPacker.GetInt("BRANCH_NO", 0);
-            // As in the trader record, OperatorNo comes from OP_ENTRUST_WAY.
-            this.OperatorNo = unPacker.GetStr("OP_ENTRUST_WAY", "");
+            // OperatorNo comes from OPERATOR_NO.
+            this.OperatorNo = unPacker.GetStr("OPERATOR_NO", "");
             this.TraderId = unPacker.GetStr("TRADER_ID", "");
             // PtcombiNo holds the portfolio code and defaults to "" when the field is missing, so
             // an empty value may mean that no portfolio was returned.
