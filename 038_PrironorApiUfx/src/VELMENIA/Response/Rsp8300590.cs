@@ -78,7 +78,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
             // Each read passes its own default, so a missing column leaves an empty string here,
             // not null. Absent and empty values cannot be told apart. RequestID, ErrorNo and
             // ErrorInfo are not read in this method and keep whatever was set before the call.
-            TraderAccount = unPacker.GetStr("amount_value", "");                    //                                                             资金账户
+            TraderAccount = unPacker.GetStr("fund_account", "");                    //                                                             资金账户
             ExchangeType = unPacker.GetStr("exchange_type", "");                    //                                                             交易所类别
             FutuCode = unPacker.GetStr("hs_code", "");                              //                                                             合约号
             FutucodeType = unPacker.GetStr("market_type", "");                      //                                                             合约类别
