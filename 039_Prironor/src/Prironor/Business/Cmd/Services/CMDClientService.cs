@@ -303,15 +303,21 @@ namespace Prironor.Business.Cmd.Services
                 cmd.ExtraParam = buff;
             }
 
-            // The result of ModifyTradeCmd is not checked, so this method returns true in both
-            // branches.
+            // Any nonzero code from ModifyTradeCmd counts as failure; it is logged and reported as
+            // false.
+            int ret = 0;
             if (pCmd.IsServer)
             {
-                CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.Server, "", pCmd.EntrustHandle, cmd, nRequestID);
+                ret = CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.Server, "", pCmd.EntrustHandle, cmd, nRequestID);
             }
             else
             {
-                CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.Local, "", pCmd.EntrustHandle, cmd, nRequestID);
+                ret = CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.Local, "", pCmd.EntrustHandle, cmd, nRequestID);
+            }
+            if (ret != 0)
+            {
+                NLogger.LogBusiError("ActionUserComb:" + ret.ToString(), "");
+                return false;
             }
             return true; 
         }
@@ -822,9 +828,10 @@ namespace Prironor.Business.Cmd.Services
             insModel.OrderCommand = 1;
             insModel.OrderPrice = o.EntrustPrice;
             insModel.OrderVolume = (int)o.EntrustAmount;
-            // The password is taken from the command user and decrypted here; GetCmdUsers must not
-            // return null on this path.
-            insModel.PassWord = ByteString.CopyFromUtf8(Util.Decrypt(ClientService.GetInstance().GetCmdUsers().Password));
+            // The password is taken from the command user and decrypted here; without a command
+            // user it is sent as an empty string.
+            var cmdUser = ClientService.GetInstance().GetCmdUsers();
+            insModel.PassWord = ByteString.CopyFromUtf8(cmdUser == null ? "" : Util.Decrypt(cmdUser.Password));
             insModel.SpringPrice = 0;
             insModel.SwapOrderFlag = ByteString.CopyFromUtf8("");
 
@@ -890,7 +897,7 @@ namespace Prironor.Business.Cmd.Services
             insModel.AccountID = ByteString.CopyFromUtf8(cmd.UserID);
             insModel.Direction = ByteString.CopyFromUtf8(cmd.EntrustBs.ToString());
             insModel.ExchangeID = ByteString.CopyFromUtf8(cmd.ExchangeType);
-            insModel.HedgeType = ByteString.CopyFromUtf8(cmd.HedgeType.ToString());
+            insModel.HedgeType = ByteString.CopyFromUtf8(o.Hedge.ToString());
             insModel.InstrumentID = ByteString.CopyFromUtf8(cmd.EntrustCode);
             insModel.MinVolume = 0;
             insModel.OffsetFlag = ByteString.CopyFromUtf8(cmd.EntrustKp.ToString());
