@@ -190,8 +190,8 @@ namespace TradeCmdPersistence
                 pInfo.CmdId = item.CmdId;
                 pInfo.ChildCmdId = item.ChildCmdId;
                 pInfo.EntrustNo = item.EntrustNo;
-                // The session number is read back from SerialNo, while the insert wrote SessionNo.
-                pInfo.SessionNo= item.SerialNo;
+                // The session number is read back from SessionNo, the field the insert wrote.
+                pInfo.SessionNo= item.SessionNo;
                 pInfo.EntrustReference = item.EntrustReference;
                 pInfo.ConfirmNo = item.ConfirmId;
                 pInfo.FundAccount = item.FundAccount;
