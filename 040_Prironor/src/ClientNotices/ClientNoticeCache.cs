@@ -43,10 +43,10 @@ namespace ClientNotices {
                     if (rsp == null || rsp.ErrorNo != 0 || string.IsNullOrEmpty(rsp.FundAccount))
                         return;
                     List<RspClientNotice> ls;
-                    // The inner List is not thread-safe; concurrent callbacks for one account can
-                    // add to the same list at once.
+                    // The inner List is not thread-safe, so adds to it are made under a lock on
+                    // the list.
                     if (noticesByUser.TryGetValue(user, out ls)) {
-                        ls.Add(rsp);
+                        lock (ls) { ls.Add(rsp); }
                     } else {
                         ls = new List<RspClientNotice>();
                         ls.Add(rsp);
@@ -66,8 +66,10 @@ namespace ClientNotices {
             if (userInfo == null) {
                 List<RspClientNotice> allList = new List<RspClientNotice>();
                 foreach (var ls in noticesByUser) {
-                    foreach (var f in ls.Value) {
-                        allList.Add(f);
+                    lock (ls.Value) {
+                        foreach (var f in ls.Value) {
+                            allList.Add(f);
+                        }
                     }
                 }
                 return allList;
@@ -86,7 +88,7 @@ namespace ClientNotices {
         public void AddNotice(UserBase user, RspClientNotice rsp) {
             List<RspClientNotice> ls;
             if (noticesByUser.TryGetValue(user, out ls)) {
-                ls.Add(rsp);
+                lock (ls) { ls.Add(rsp); }
 
             } else {
                 ls = new List<RspClientNotice>();
