@@ -414,8 +414,8 @@ namespace KLineCache
                 {
                     RspKLinesField rKLine = v[type];
                     // The range counts as cached only if it sits fully inside the stored request's
-                    // range. A stored entry whose Req is null will throw here.
-                    if (startDate >= rKLine.Req.BeginDate && endDate <= rKLine.Req.EndDate)
+                    // range. A stored entry whose Req is null counts as not cached.
+                    if (null != rKLine.Req && startDate >= rKLine.Req.BeginDate && endDate <= rKLine.Req.EndDate)
                     {
                         isIn = true;
                     }
@@ -548,10 +548,10 @@ namespace KLineCache
 				req.EndDate = (UInt32)_currentTradeDate;
 				req.KLineType = KLinesType.一分钟;
 				req.KLineMode = KlinesMode.原始K线;
-				// This response is looked up under the MINUTE type. GetOrCreateResponse overwrites
-				// its Req with the MINUTE request, so the day/week/month/year branch below never
-				// runs for it.
-				RspKLinesField k = GetOrCreateResponse(req);
+				// This response is looked up under the MINUTE type, so the day/week/month/year
+				// branch below never runs for it. A cached response keeps its own request.
+				RspKLinesField k = (_kLineBaseDataSet.ContainsKey(key) && _kLineBaseDataSet[key].ContainsKey(req.KLineType) && null != _kLineBaseDataSet[key][req.KLineType].Req)
+					? _kLineBaseDataSet[key][req.KLineType] : GetOrCreateResponse(req);
 				if (null != k.Req && k.Req.Code == rsp.Code)
 				{
                     if (k.Req.KLineType == KLinesType.日线 || 
