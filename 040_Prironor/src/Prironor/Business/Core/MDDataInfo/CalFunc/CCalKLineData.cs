@@ -78,6 +78,12 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                 modInfo.BusinessAmount = obj.BusinessAmount;
                 modInfo.BusinessBalance = obj.BusinessBalance;
                 baseList.Add(modInfo);
+                if (IsCurrent)
+                {
+                    kFrontInfo.BusinessAmount = obj.BusinessAmount;
+                    kFrontInfo.BusinessBalance = obj.BusinessBalance;
+                    kFrontInfo.Time = obj.Time;
+                }
             }
             else
             {
@@ -178,6 +184,11 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                 modInfo.BusinessAmount = kInfo.BusinessAmount;
                 modInfo.BusinessBalance = kInfo.BusinessBalance;
                 baseList.Add(modInfo);
+                if (kInfo.TradingDate == KLineCacheManager.GetInstance().GetCurrentTradeDate())             //当前交易日
+                {
+                    kFrontInfo.BusinessAmount = kInfo.BusinessAmount;
+                    kFrontInfo.BusinessBalance = kInfo.BusinessBalance;
+                }
             }
             else
             {
@@ -188,10 +199,9 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                 Boolean NewFlag = false;
                 if (KLineType == KLinesType.周线)
                 {
-                    // Starts a new week only when the weekday goes backwards, for example from
-                    // Friday to Monday. Two dates a whole week or more apart that keep weekday
-                    // order, such as Monday then the next Friday, stay in one bar.
-                    if ((int)(sTime.DayOfWeek) > (int)(eTime.DayOfWeek))
+                    // Starts a new week when the weekday goes backwards, for example from
+                    // Friday to Monday, or when the two dates are seven or more days apart.
+                    if ((int)(sTime.DayOfWeek) > (int)(eTime.DayOfWeek) || (eTime - sTime).TotalDays >= 7)
                     {
                         NewFlag = true;
                     }
