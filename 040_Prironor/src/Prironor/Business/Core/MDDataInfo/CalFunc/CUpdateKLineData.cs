@@ -144,8 +144,7 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
             }
             else if (baseinfo.kType == KLinesType.五分钟)
             {
-                // For 5, 15 and 30 minute and hourly bars newTime stays 0 here, so every snapshot
-                // compares equal to a bar stamped 0.
+                // For 5, 15 and 30 minute and hourly bars newTime is set after this chain.
                 comValue = 300;
             }
             else if (baseinfo.kType == KLinesType.十五分钟)
@@ -167,6 +166,13 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                 // Keeps hhmm and floors the seconds to a multiple of ten. For example, t = 93047
                 // gives 93040.
                 newTime = ((t / 100) * 100) + ((t - (t / 100) * 100) / comValue) * comValue;
+            }
+            if (comValue >= 300)
+            {
+                // Keeps hh and floors the minutes to a multiple of the period in minutes.
+                uint t = (value.DataTimestamp / 1000);
+                uint m = comValue / 60;
+                newTime = ((t / 10000) * 10000) + ((((t / 100) % 100) / m) * m) * 100;
             }
 
             if (kInfo == null)
