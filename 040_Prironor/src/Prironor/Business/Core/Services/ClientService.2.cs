@@ -300,14 +300,13 @@ namespace Prironor.Business.Core.Services
         public UserBase GetUserBaseByBusiType(BusiType type, string user = "")
         {
             // When a user is given, the first check returns CurUserBase only if both account and
-            // type match. The second check then returns CurUserBase for any matching type, even
-            // when the account differs, so the user argument only matters when CurUserBase is null
-            // or of another type.
+            // type match. Without a user, the second check returns CurUserBase for any matching
+            // type.
             if (!string.IsNullOrWhiteSpace(user) && CurUserBase != null && user == CurUserBase.AccountID && CurUserBase.BusiType == type)
             {
                 return CurUserBase;
             }
-            if (CurUserBase != null && CurUserBase.BusiType == type)
+            if (string.IsNullOrWhiteSpace(user) && CurUserBase != null && CurUserBase.BusiType == type)
             {
                 return CurUserBase;
             }
