@@ -234,9 +234,12 @@ namespace Prironor.Business.Core.Services
                         if (codelst.Count(k => k.Code == CodeArr[i]) <= 0)
                         {
                             var hq = PublicDataService.GetInstance().GetLastHQ(CodeArr[i]);
-                            // The leg quote comes from GetLastHQ and may be null, in which case a
-                            // null entry ends up in the batch.
-                            codelst.Add(hq);
+                            // The leg quote comes from GetLastHQ and may be null, in which case the
+                            // leg is not added to the batch.
+                            if (hq != null)
+                            {
+                                codelst.Add(hq);
+                            }
                         }
                     }
                 }
