@@ -124,9 +124,9 @@ namespace Prironor.Business.Core.Services.Detail
         /// <returns></returns>
         internal List<CustomArbitrage> ReloadArbitrages()
         {
-            // Only the list is cleared; the dictionary keeps its entries, so a later add with an
-            // existing Code is still treated as a duplicate.
+            // Both the list and the dictionary are cleared, so they stay in step.
             _customArbitrages.Clear();
+            _couCustomArbitrages.Clear();
             InitConfig();
             return _customArbitrages;
         }
