@@ -54,6 +54,11 @@ namespace Prironor.Business.Core.Services.Detail
             }
             else
             {
+                if (hqSnapshot == null)
+                {
+                    return false;
+                }
+
                 if (req.OrderCommandExt.HasValue)
                 {
                     // Order-command extensions take their own path, which sets command, property,
@@ -62,8 +67,8 @@ namespace Prironor.Business.Core.Services.Detail
                     return EntrustWithCommandExt(req, (ProductType) hqSnapshot.ProductType, user);
                 }
 
-                // hqSnapshot is dereferenced here without a null check, so a code with no cached
-                // quote throws rather than returning false.
+                // hqSnapshot was checked for null above, so a code with no cached quote returns
+                // false.
                 if (hqSnapshot.ProductType == (char)ProductType.PtCombo)
                 {
                     // ArbitCode keeps the full combined code. EntrustCode is then overwritten with
@@ -134,7 +139,7 @@ namespace Prironor.Business.Core.Services.Detail
                 {
                     // Market-price products get FOK on SHFE and IOC on CFFEX. On any other
                     // exchange OrderCommand stays 0.
-                    if (hqSnapshot.ProductType == (char)ProductType.MarketPrice)
+                    if (hqSnapshot != null && hqSnapshot.ProductType == (char)ProductType.MarketPrice)
                     {
                         if (req.ExchangeType == ExchangeType.SHFE.DefDesc())
                         {
@@ -156,7 +161,7 @@ namespace Prironor.Business.Core.Services.Detail
                     }
 
                     //美原油限价单，创新层报单，默认指5委托
-                    if (hqSnapshot.ProductType == (char)ProductType.CMEFuturesOrder)
+                    if (hqSnapshot != null && hqSnapshot.ProductType == (char)ProductType.CMEFuturesOrder)
                     {
                         req.OrderCommand = OrderCommand.Limit;
                     }
@@ -284,15 +289,16 @@ namespace Prironor.Business.Core.Services.Detail
                 rsp.OperatorNo = req.OperatorNo;
                 rsp.FundAccount = req.FundAccount;
                 rsp.ExchangeType = req.ExchangeType;
-                // Unlike Entrust, this reports the first leg code rather than ArbitCode, and
-                // StpOrderRef is not copied.
-                rsp.EntrustCode = req.EntrustCode;
+                // Like Entrust, this reports ArbitCode for arbitrage orders and copies
+                // StpOrderRef.
+                rsp.EntrustCode = string.IsNullOrWhiteSpace(req.ArbitCode) ? req.EntrustCode : req.ArbitCode;
                 rsp.EntrustAmount = req.EntrustAmount;
                 rsp.EntrustPrice = req.EntrustPrice;
                 rsp.EntrustBs = req.EntrustBs;
                 rsp.EntrustKp = req.EntrustKp;
                 rsp.HedgeType = req.Hedge;
                 rsp.EntrustReference = req.EntrustReference;
+                rsp.StpOrderRef = req.StpOrderRef;
                 rsp.SessionNo = rsp.SessionNo == 0 ? req.SessionNo : rsp.SessionNo;
                 ClientService.GetInstance().OnEntrustInserted(rsp, user);
 
