@@ -183,12 +183,16 @@ namespace Prironor.Business.Core.Services.Detail
 
                         double marketValue = 0.0;
 
-                        // On a repeat response, market value comes from the user's holdings, not
-                        // from the server. Example: holdings worth 3000 and 7000 with FundBalance
-                        // 5000 give MarketValue 10000 and TotalAsset 15000.
-                        marketValue = holds.Sum(x => x.MarketValue);
-                        rsp.MarketValue = marketValue;
-                        rsp.TotalAsset = marketValue + rsp.FundBalance;
+                        // On a repeat response for a user without local trade calculation, market
+                        // value comes from the user's holdings, not from the server. Example:
+                        // holdings worth 3000 and 7000 with FundBalance 5000 give MarketValue
+                        // 10000 and TotalAsset 15000.
+                        if (!userInfo.IsTradeCalc)
+                        {
+                            marketValue = holds.Sum(x => x.MarketValue);
+                            rsp.MarketValue = marketValue;
+                            rsp.TotalAsset = marketValue + rsp.FundBalance;
+                        }
 
                         Util.AutoCopy<RspSecuQryFund>(rsp, cacheRspSecuQryFund);
                     }
