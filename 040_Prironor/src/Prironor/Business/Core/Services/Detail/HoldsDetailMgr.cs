@@ -75,21 +75,25 @@ namespace Prironor.Business.Core.Services.Detail {
                 return;
             // A null user drops the record, since it cannot be keyed.
             if (user != null) {
-                // The flat list is changed here under the Holds lock, not its own, so readers
-                // locking the list may run at the same time.
+                // The flat list is changed here under the Holds lock and its own lock, so readers
+                // locking the list do not run at the same time.
                 lock(Holds) {
                     string key = RspFutuQryHoldDetailEx.GetHoldDetailKey(rsp);
                     if (Holds.ContainsKey(user)) {
                         //判断主键是否重复
                         if (!Holds[user].ContainsKey(key)) {
                             Holds[user].TryAdd(key, rsp);
-                            rspFutuQryHoldDetail.Add(rsp);
+                            lock (rspFutuQryHoldDetail) {
+                                rspFutuQryHoldDetail.Add(rsp);
+                            }
 
                         }
                     } else {
                         ConcurrentDictionary<string, RspFutuQryHoldDetail> t = new ConcurrentDictionary<string, RspFutuQryHoldDetail>();
                         t.TryAdd(key, rsp);
-                        rspFutuQryHoldDetail.Add(rsp);
+                        lock (rspFutuQryHoldDetail) {
+                            rspFutuQryHoldDetail.Add(rsp);
+                        }
                         Holds.TryAdd(user, t);
                     }                    
                 }
