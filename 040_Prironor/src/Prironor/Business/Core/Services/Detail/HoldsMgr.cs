@@ -202,10 +202,11 @@ namespace Prironor.Business.Core.Services.Detail
         {
             lock (allHolds)
             {
-                // Only the flat list is cleared. userHolds and the trackers keep their entries, so
-                // a key already in userHolds is not added to allHolds again by PushHoldChange or
-                // OnCalcInvestorPosition.
+                // The flat list and userHolds are both cleared, so PushHoldChange or
+                // OnCalcInvestorPosition add each key to allHolds again. The trackers keep their
+                // entries.
                 allHolds.Clear();
+                userHolds.Clear();
             }
         }
 
@@ -352,9 +353,9 @@ namespace Prironor.Business.Core.Services.Detail
                                 item.MarketValue = -mMarketValue;
                             }
                             // For a buy with cost price 3400, this is 70000 − 3400×2×10 = 2000.
-                            // Short positions already carry a negative market value from the
-                            // branch above.
-                            item.HoldIncomeFloat = Math.Round(item.MarketValue - item.CostPrice * item.HoldAmount * value.ContractUnit, value.Digits == 0 ? 4 : value.Digits);
+                            // For short positions the sign is reversed, so a falling price shows
+                            // a gain.
+                            item.HoldIncomeFloat = Math.Round((item.EntrustBs == EntrustBS.Buy ? 1 : -1) * (mMarketValue - item.CostPrice * item.HoldAmount * value.ContractUnit), value.Digits == 0 ? 4 : value.Digits);
                             busiType = BusiType.BusiFutu;
                             break;
                         case '2':
@@ -436,10 +437,9 @@ namespace Prironor.Business.Core.Services.Detail
                         if (hqSnap != null)
                         {
                             item.LastPrice = hqSnap.LastPx;
-                            // For SHFE and DCE, CostPrice is divided here as if it were a total.
-                            // For example, 68000 / 2 / 10 = 3400. The HoldAmount != 0 check above
-                            // keeps the division off zero.
-                            item.AveragePrice = Math.Round(item.CostPrice / item.HoldAmount / hqSnap.ContractUnit,
+                            // For SHFE and DCE, the per-unit average price is rounded to the
+                            // contract's digits.
+                            item.AveragePrice = Math.Round(item.AveragePrice,
                                 hqSnap.Digits == 0 ? 4 : hqSnap.Digits);
                         }
                     }
@@ -449,13 +449,14 @@ namespace Prironor.Business.Core.Services.Detail
 
         private void OnCalcInvestorPosition(CalcInvestorPosition value)
         {
-            // The first logged-in user is tried first. Only when there is none is the account
-            // looked up by the contract's code type and the fund account.
-            UserBase info = UserLoginMgr.GetInstance().GetFirstUser();
+            // The account is looked up by the contract's code type and the fund account first,
+            // then by the fund account alone (a futures code's type need not be the account's).
+            // Only when there is none is the first logged-in user tried.
+            var ct = PublicDataService.GetInstance().GetCodeType(value.InstrumentID, value.ExchangeID);
+            UserBase info = ClientService.GetInstance().GetUserBaseByBusiType(ct,value.FundAccount) ?? UserLoginMgr.GetInstance().GetUserByAccount(value.FundAccount);
             if (info == null)
             {
-                var ct = PublicDataService.GetInstance().GetCodeType(value.InstrumentID, value.ExchangeID);
-                info = ClientService.GetInstance().GetUserBaseByBusiType(ct,value.FundAccount);
+                info = UserLoginMgr.GetInstance().GetFirstUser();
             }
             // Positions from the local calculator are kept only for accounts that use it.
             if (info == null || !info.IsTradeCalc)
