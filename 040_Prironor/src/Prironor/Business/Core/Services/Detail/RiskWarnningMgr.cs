@@ -93,6 +93,7 @@ namespace Prironor.Business.Core.Services.Detail
                         isFinish = true
                     }, false);
                     userRiskStatckSubFinishDic[user] = true;
+                    drainHeldPushes(user);
                 }
                 else
                 {
@@ -142,6 +143,18 @@ namespace Prironor.Business.Core.Services.Detail
                 }, false);
 
                 userRiskStatckSubFinishDic[user] = true;
+                drainHeldPushes(user);
+            }
+        }
+
+        private void drainHeldPushes(UserBase user)
+        {
+            if (userRiskStatckSubDic.TryGetValue(user, out ConcurrentQueue<RspRiskWarnningInfo> ccList))
+            {
+                while (ccList.TryDequeue(out RspRiskWarnningInfo rspRiskWarnningInfo))
+                {
+                    riskPushQueue.TryAdd(new RiskWorkItem() { Kind = WorkKind.Query, Info = rspRiskWarnningInfo });
+                }
             }
         }
 
