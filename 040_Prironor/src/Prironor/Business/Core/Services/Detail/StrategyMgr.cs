@@ -96,7 +96,10 @@ namespace Prironor.Business.Core.Services.Detail
             tradeApi.QryStrategyInfo(req, (rsp, isEnd) =>
             {
                 if (rsp.ErrorNo != 0 || rsp.CombiNo == null)
+                {
+                    if (isEnd) callBack(_list);
                     return;
+                }
                 // Skips a row when its name and number match a row already held, so a repeated
                 // server row does not add or re-query a strategy.
                 if (_list.Count(s => s.CombiName == rsp.CombiName && s.CombiNo == rsp.CombiNo) <= 0)
@@ -127,7 +130,7 @@ namespace Prironor.Business.Core.Services.Detail
             _list.Clear();
             // Replaces the field with the login manager's list, so later Clear calls also act on
             // that shared list.
-            _list = UserLoginMgr.GetInstance().GetStrategyList();
+            _list = UserLoginMgr.GetInstance().GetStrategyList() ?? new List<RspStrategy>();
             if (_list != null)
             {
                 foreach (var rsp in _list)
