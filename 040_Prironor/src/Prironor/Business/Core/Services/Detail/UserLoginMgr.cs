@@ -2132,6 +2132,7 @@ namespace Prironor.Business.Core.Services.Detail
             // strategies turn one relation into two.
             if (this.IsQryStrategyFinish)
             {
+                this.IsQryStrategyFinish = false;
                 var accts = new List<RspAccInfoRelation>(this.accountRelations);
                 this.accountRelations.Clear();
                 foreach (var acct in accts)
