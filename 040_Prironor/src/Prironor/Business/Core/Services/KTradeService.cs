@@ -105,9 +105,12 @@ namespace Prironor.Business.Core.Services
             if (string.IsNullOrEmpty(code) || string.IsNullOrEmpty(exchangetype))
                 return _lstkcmd;
 
-            // Reads the dictionary without taking its lock, unlike the other accessors, while
+            // Reads the dictionary under its lock, like the other accessors, while
             // snapshots may arrive on another thread.
-            _lstkcmd = m_DicKTrade.Values.ToList<KTradeCmd>().Where(r => r.EntrustCode == code && r.ExchangeType == exchangetype).ToList<KTradeCmd>();
+            lock (m_DicKTrade)
+            {
+                _lstkcmd = m_DicKTrade.Values.ToList<KTradeCmd>().Where(r => r.EntrustCode == code && r.ExchangeType == exchangetype).ToList<KTradeCmd>();
+            }
             return _lstkcmd;
         }
 
@@ -335,7 +338,7 @@ namespace Prironor.Business.Core.Services
                         //如果比当条移动止盈大，则重新计算
                         if (value.LastPx * (1 - ktrade.FloatSopt + ktrade.TargetProfitSpot) <= ktrade.TargetProfitPrice)
                         {
-                            ktrade.TargetProfitPrice = value.LastPx * (1 - ktrade.FloatSopt - ktrade.TargetProfitSpot);
+                            ktrade.TargetProfitPrice = value.LastPx * (1 - ktrade.FloatSopt + ktrade.TargetProfitSpot);
                             // Publishes the changed level so subscribers can refresh; the same
                             // object is published, not a copy.
                             HSUCF.WPF.Core.UcfContext.EventAggregator.Publish(ktrade);
@@ -489,6 +492,8 @@ namespace Prironor.Business.Core.Services
 
             string strkcmd = "KCmd:" + arrlocalid[0];
 
+            lock (m_DicKTrade)
+            {
             if (m_DicKTrade.ContainsKey(strkcmd))
             {
                 // Adds each fill incrementally, unlike the account handler which recomputes the
@@ -510,6 +515,7 @@ namespace Prironor.Business.Core.Services
                     this.m_DicKTrade.Remove(strkcmd);
                     Prironor.Log.NLogger.LogBusiBasic(strnotify, string.Empty);
                 }
+            }
             }
 
         }
