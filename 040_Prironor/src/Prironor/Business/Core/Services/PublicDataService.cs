@@ -277,6 +277,7 @@ namespace Prironor.Business.Core.Services
             SelfHQMgr.SelfHQPageList?.Clear();
             SoptCodeInfoDic?.Clear();
             Underlying?.Clear();
+            UnderlyingCodeHQDict?.Clear();
             UpOption?.Clear();
             ExchangeTimeInfoList?.Clear();
             #endregion
@@ -582,7 +583,7 @@ namespace Prironor.Business.Core.Services
             if (code == null || e == null)
                 return;
             // The whole tick list replaces any earlier one for the code.
-            if (GetHistickHQ(code) == null || GetHistickHQ(code).Count == 0)
+            if (GetHistickHQ(code) == null)
             {
                 histickQuotes.Add(code, e);
             }
@@ -853,11 +854,10 @@ namespace Prironor.Business.Core.Services
                 }
             }
 
-            // These delta fields are recomputed as incoming minus stored. For example, stored 3
-            // and incoming 10 give a stored result of 7.
-            hq.DeltaHoldAmount = rtnobj.DeltaHoldAmount - hq.DeltaHoldAmount;
-            hq.DeltaBusinessScale = rtnobj.DeltaBusinessScale - hq.DeltaBusinessScale;
-            hq.DeltaBusinessAmount = rtnobj.DeltaBusinessAmount - hq.DeltaBusinessAmount;
+            // These delta fields take the incoming values as they are.
+            hq.DeltaHoldAmount = rtnobj.DeltaHoldAmount;
+            hq.DeltaBusinessScale = rtnobj.DeltaBusinessScale;
+            hq.DeltaBusinessAmount = rtnobj.DeltaBusinessAmount;
 
             hq.Amplitude = rtnobj.Amplitude;
             // For exchange combination codes on a domestic exchange, LastPx and the change fields
@@ -2759,9 +2759,11 @@ namespace Prironor.Business.Core.Services
             {
                 r.ExePrice = d;
             }
-            // ElementAt(0) throws on an empty options-type field, and that aborts parsing of the
-            // whole file.
-            r.OptionsType = values[13].ElementAt(0);
+            // An empty options-type field keeps the default value.
+            if (!string.IsNullOrEmpty(values[13]))
+            {
+                r.OptionsType = values[13].ElementAt(0);
+            }
             r.TradeStatus = values[14];
             if (int.TryParse(values[15], out id))
             {
@@ -3189,7 +3191,7 @@ namespace Prironor.Business.Core.Services
                 foreach (var type in types)
                 {
                     var interfaces = type.GetInterfaces();
-                    if (interfaces.Contains(typeof(IAlgoOrder)))
+                    if (!type.IsAbstract && interfaces.Contains(typeof(IAlgoOrder)))
                     {
                         var algo = Activator.CreateInstance(type) as IAlgoOrder;
                         // The first algorithm loaded under a name wins, and later duplicates are
