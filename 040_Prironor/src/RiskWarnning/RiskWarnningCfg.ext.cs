@@ -147,7 +147,7 @@ namespace FsoPFOVmX7NQO5Q2LO
                 {
                     Account = account.AccountID,
                     RiskType = "RiskType".LoadString(),
-                    RiskMsg = string.Format("MsgEnableBalance", "MsgCurrent".LoadString(), m_RiskWarnningCfg.EnableThreshold),
+                    RiskMsg = string.Format("MsgEnableBalance".LoadString(), "MsgCurrent".LoadString(), m_RiskWarnningCfg.EnableThreshold),
                 };
                 // Set before returning so the next response for this account is skipped.
                 m_bRiskTip[account] = true;
@@ -178,7 +178,7 @@ namespace FsoPFOVmX7NQO5Q2LO
                 {
                     Account = account.AccountID,
                     RiskType = "RiskType".LoadString(),
-                    RiskMsg = string.Format("MsgEnableBalance", "MsgCurrent".LoadString(), m_RiskWarnningCfg.EnableThreshold),
+                    RiskMsg = string.Format("MsgEnableBalance".LoadString(), "MsgCurrent".LoadString(), m_RiskWarnningCfg.EnableThreshold),
                 };
                 m_bRiskTip[account] = true;
                 return true;
@@ -207,7 +207,7 @@ namespace FsoPFOVmX7NQO5Q2LO
                 {
                     Account = account.AccountID,
                     RiskType = "RiskType".LoadString(),
-                    RiskMsg = string.Format("MsgEnableBalance", "MsgCurrent".LoadString(), m_RiskWarnningCfg.EnableThreshold),
+                    RiskMsg = string.Format("MsgEnableBalance".LoadString(), "MsgCurrent".LoadString(), m_RiskWarnningCfg.EnableThreshold),
                 };
                 m_bRiskTip[account] = true;
                 return true;
