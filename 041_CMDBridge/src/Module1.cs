@@ -69,6 +69,8 @@ internal partial class Module1
     internal static extern unsafe int _localtime64_s(l.bt* p0, long* p1);
     [DllImport("MSVCR100.dll", EntryPoint = "_strdup", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe sbyte* strdup(sbyte* p0);
+    [DllImport("MSVCR100.dll", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    private static extern unsafe void StrdupFree(void* p0);
     [DllImport("vcruntime140.dll", EntryPoint = "__CxxRegisterExceptionObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
     [DllImport("vcruntime140.dll", EntryPoint = "memmove", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
@@ -283,7 +285,7 @@ internal partial class Module1
             } while (*cursor != 0);
         }
         mkdir(copy);
-        free((void*)copy);
+        StrdupFree((void*)copy);
     }
 
     /// <summary>
