@@ -83,7 +83,7 @@ namespace Prironor.CustomControls
                 {
                     // Every header and every exported cell is followed by a comma, so each line
                     // ends with a trailing comma.
-                    sb.Append(dgc.Header.ToString());
+                    sb.Append(EscapeCsv(dgc.Header.ToString()));
                     sb.Append(",");
                 }
             }
@@ -104,9 +104,9 @@ namespace Prironor.CustomControls
                         if (content != null && content.Visibility == Visibility.Visible)
                         {
                             val = GetContentText(content);
-                            sb.Append(val == null ? string.Empty : val);
-                            sb.Append(",");
                         }
+                        sb.Append(EscapeCsv(val));
+                        sb.Append(",");
                     }
                 }
                 sb.Append("\r\n");
@@ -163,6 +163,15 @@ namespace Prironor.CustomControls
             // carry it.
             val = val.Insert(0, "●");
             return val;
+        }
+
+        private static string EscapeCsv(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+                return string.Empty;
+            if (value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) >= 0)
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            return value;
         }
 
 
