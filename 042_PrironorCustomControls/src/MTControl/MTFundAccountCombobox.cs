@@ -33,10 +33,7 @@ namespace Prironor.CustomControls.MTControl
             // Unsubscribes so the shared account config no longer refreshes this control once it
             // is unloaded.
             ConfigManager.GetInstance().AccountConfig.AccountRemarkChangeNofity -= new System.Action(this.MTFundAccountCombobox_AccountRemarkChange);
-            // After this the control does not resubscribe on a later Loaded unless OnApplyTemplate
-            // runs again.
-            this.Loaded -= MTFundAccountCombobox_Loaded;
-            this.Unloaded -= this.MTFundAccountCombobox_Unloaded;
+            // The Loaded and Unloaded handlers stay attached, so a later Loaded subscribes again.
         }
 
         private void MTFundAccountCombobox_AccountRemarkChange()
