@@ -52,6 +52,15 @@ namespace TextBoxValidation
         {
             _textBox = tb;
         }
+        public override ValidationResult Validate(object value, CultureInfo cultureInfo, BindingExpressionBase owner)
+        {
+            // A rule added by another box sharing the same binding leaves this box's value alone.
+            if (owner != null && owner.Target != _textBox)
+            {
+                return new ValidationResult(true, null);
+            }
+            return base.Validate(value, cultureInfo, owner);
+        }
         /// <summary>
         /// Determines whether the specified value is valid.
         /// </summary>
