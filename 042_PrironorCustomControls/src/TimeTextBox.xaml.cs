@@ -181,7 +181,13 @@ namespace Prironor.CustomControls
             TimeSpan ts = new TimeSpan(hours, minutes, seconds);
             // Adding a TimeSpan also carries into the date, so 23:59:59 plus one second becomes
             // 00:00:00 of the next day; only the time part is shown.
-            UserTime += ts;
+            long ticks = UserTime.Ticks + ts.Ticks;
+            if (ticks < 0)
+            {
+                // Going back past the earliest date wraps the time within the first day.
+                ticks = ticks % TimeSpan.TicksPerDay + TimeSpan.TicksPerDay;
+            }
+            UserTime = new DateTime(ticks, UserTime.Kind);
         }
         #endregion
 
