@@ -57,6 +57,11 @@ namespace Prironor.DataModel.BusinessFrame
         private static BusinessFrameImpl m_theBusinessFrameImpl = null;
 
         /// <summary>
+        /// 单件创建同步对象
+        /// </summary>
+        private static readonly Object m_objInstanceLock = new Object();
+
+        /// <summary>
         /// 工作项逻辑调度线程循环标志
         /// </summary>
         private bool m_bTaskLoop;
@@ -146,11 +151,14 @@ namespace Prironor.DataModel.BusinessFrame
         public static BusinessFrameImpl GetInstance()
         {
             // Created on first use, and that also starts the dispatch thread.
-            if (m_theBusinessFrameImpl == null)
+            lock (m_objInstanceLock)
             {
-                m_theBusinessFrameImpl = new BusinessFrameImpl();
+                if (m_theBusinessFrameImpl == null)
+                {
+                    m_theBusinessFrameImpl = new BusinessFrameImpl();
+                }
+                return m_theBusinessFrameImpl;
             }
-            return m_theBusinessFrameImpl;
         }
 
         /// <summary>
@@ -332,12 +340,14 @@ namespace Prironor.DataModel.BusinessFrame
 
                         if (msgUnit.msgWork != null)
                         {
+                            // Stored before Init, so replies to sub-requests issued during Init find it.
+                            MsgUnitDict.TryAdd(msgUnit.WorkID, msgUnit);
                             msgUnit.msgWork.Init(msgUnit);
-                            // A unit that finished during Init has already been removed and
-                            // published, so it is not stored.
-                            if (!msgUnit.IsOk)
+                            // A unit that finished during Init has already been published, so it
+                            // is not kept.
+                            if (msgUnit.IsOk)
                             {
-                                MsgUnitDict.TryAdd(msgUnit.WorkID, msgUnit);
+                                DelMsgUnit(msgUnit.WorkID);
                             }
                         }
                     }
