@@ -62,7 +62,7 @@ namespace Prironor.DataModel.BusinessFrame
             Req = r;
             msgWork = work;
 
-            rspLock = new Object();
+            rspLock = reqLock;
             SubDict = new Dictionary<int, MsgUnitBase>();
         }
 
@@ -286,6 +286,7 @@ namespace Prironor.DataModel.BusinessFrame
                 {
                     coll.Add((T)r);
                 }
+                Push<T>(coll);
             }
             else
             {
