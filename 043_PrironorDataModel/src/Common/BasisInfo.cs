@@ -98,7 +98,7 @@ namespace Prironor.DataModel.Common
         public BasisInfo(uint time)
         {
             DateTime cur_data_time;
-            string str = time.ToString("0");
+            string str = time.ToString("000000000");
             // The return value of TryParseExact is ignored. On failure cur_data_time keeps its
             // default value, and that value is stored.
             DateTime.TryParseExact(str, "HHmmssfff", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.AssumeLocal, out cur_data_time);           
