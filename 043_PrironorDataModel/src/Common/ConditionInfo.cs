@@ -44,6 +44,25 @@ namespace Prironor.DataModel.Common
         private char weavetype;
         private int isFalse;
         private bool timeTriggerFlag;
+        private static long lastIdTicks;
+        private static readonly object idLock = new object();
+
+        /// <summary>
+        /// Builds "CID" plus the time to the tick, moving to the next unused tick when needed.
+        /// </summary>
+        private static string NewConditionId(DateTime time)
+        {
+            lock (idLock)
+            {
+                long ticks = time.Ticks;
+                if (ticks <= lastIdTicks)
+                {
+                    ticks = lastIdTicks + 1;
+                }
+                lastIdTicks = ticks;
+                return "CID" + new DateTime(ticks).ToString("yyMMddHHmmssfffffff");
+            }
+        }
 
         /// <summary>
         ///  监控准备区
@@ -77,11 +96,11 @@ namespace Prironor.DataModel.Common
             // creation time.
             EntrustTime = DateTime.MinValue;
             this.StepPrice = 1;
-            // The identifier is "CID" plus UpdateTime to the tick (seven fractional digits), so
-            // two entries built within the same tick get the same ID; it reuses UpdateTime from
-            // above, so the ID and UpdateTime always agree. Example: 2024-03-05 14:07:09.1234567
+            // The identifier is "CID" plus UpdateTime to the tick (seven fractional digits); an
+            // entry built within a tick already used takes the next free tick, so only then do the
+            // ID and UpdateTime differ. Example: 2024-03-05 14:07:09.1234567
             // gives "CID2403051407091234567".
-            this.ConditionID = "CID" + this.UpdateTime.ToString("yyMMddHHmmssfffffff");
+            this.ConditionID = NewConditionId(this.UpdateTime);
             // Two-digit year, month and day parsed as an int, so 5 March 2024 becomes 240305; the
             // leading zero of years 2000-2009 is dropped by int.Parse.
             this.GenerateData = int.Parse(DateTime.Now.ToString("yyMMdd"));
@@ -120,7 +139,7 @@ namespace Prironor.DataModel.Common
                 this.GenerateData = int.Parse(DateTime.Now.ToString("yyMMdd"));
                 // Built from its own DateTime.Now rather than UpdateTime, which this constructor
                 // leaves at DateTime.MinValue.
-                this.ConditionID = "CID" + DateTime.Now.ToString("yyMMddHHmmssfffffff");
+                this.ConditionID = NewConditionId(DateTime.Now);
             }
         }
         /// <summary>
