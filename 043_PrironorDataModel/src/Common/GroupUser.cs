@@ -125,9 +125,8 @@ namespace Prironor.DataModel.Common
         }
 
         /// <summary>
-        /// Users holds new copies of each entry, but AllUserBase and RestUserBase are the same
-        /// collections as the source, so changing one group's remaining accounts changes the
-        /// clone's too.
+        /// Users holds new copies of each entry and RestUserBase is a new collection with the same
+        /// accounts, but AllUserBase is the same collection as the source.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public object Clone()
@@ -136,7 +135,7 @@ namespace Prironor.DataModel.Common
             result.Name = this.Name;
             result.Mode = this.Mode;
             result.AllUserBase = this.AllUserBase;
-            result.RestUserBase = this.RestUserBase;
+            result.RestUserBase = new ObservableCollection<UserBase>(this.RestUserBase);
             result.Users = new ObservableCollection<GroupUserBase>();
             foreach (GroupUserBase userBase in this.Users)
             {
@@ -202,6 +201,7 @@ namespace Prironor.DataModel.Common
         {
             GroupUserBase result = new GroupUserBase();
             result.User = this.User;
+            result.AccountID = this.AccountID;
             result.Multiply = this.Multiply;
             result.Level = this.Level;
             return result;
