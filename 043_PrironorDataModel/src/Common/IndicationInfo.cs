@@ -30,7 +30,7 @@ namespace Prironor.DataModel.Common
             set
             {
                 _buyPrice = value;
-                RaisePropertyChanged("buyPrice");
+                RaisePropertyChanged("BuyPrice");
             }
             get 
             {
@@ -46,7 +46,7 @@ namespace Prironor.DataModel.Common
             set
             {
                 _salePrice = value;
-                RaisePropertyChanged("salePrice");          
+                RaisePropertyChanged("SalePrice");          
             }
             get
             {
