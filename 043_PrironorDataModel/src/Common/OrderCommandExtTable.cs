@@ -36,14 +36,14 @@ namespace Prironor.DataModel.Common
             { OrderCommandExt.Market1ToLimit, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(OrderCommand.Market1ToLimit, EntrustProp.BestPrice, ResourceHelper.LoadString("UI_OfferType_Mai1Field"), VolumeCondition.Any, TimeCondition.Gfd) },
             { OrderCommandExt.Market1FAK, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(OrderCommand.Market1FAK, EntrustProp.BestPrice, ResourceHelper.LoadString("UI_OfferType_Mai1"), VolumeCondition.Any, TimeCondition.Fok) },
             { OrderCommandExt.Market1FOK, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(OrderCommand.Market1FOK, EntrustProp.BestPrice, ResourceHelper.LoadString("UI_OfferType_Mai1FOK"), VolumeCondition.All, TimeCondition.Fok) },
-            { OrderCommandExt.MarketSelfToLimit, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(OrderCommand.MarketSelfToLimit, EntrustProp.BestPrice, ResourceHelper.LoadString("UI_OfferType_MaiBaoL"), VolumeCondition.Any, TimeCondition.Fok) },
+            { OrderCommandExt.MarketSelfToLimit, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(OrderCommand.MarketSelfToLimit, EntrustProp.BestPrice, ResourceHelper.LoadString("UI_OfferType_MaiBaoL"), VolumeCondition.Any, TimeCondition.Gfd) },
 
             { OrderCommandExt.LimitFAKV, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(OrderCommand.LimitFAKV, EntrustProp.LimitOrder, ResourceHelper.LoadString("UI_OfferType_LimitFAKV"), VolumeCondition.Min, TimeCondition.Fok) },
             { OrderCommandExt.ArbitLimit, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(OrderCommand.Limit, EntrustProp.CombOrder, ResourceHelper.LoadString("UI_OfferType_LimitFOK"), VolumeCondition.Any, TimeCondition.Gfd) },
             { OrderCommandExt.ArbitLimitFOK, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(OrderCommand.LimitFOK, EntrustProp.CombOrder, ResourceHelper.LoadString("UI_OfferType_LimitFOK"), VolumeCondition.All, TimeCondition.Fok) },
             { OrderCommandExt.ArbitLimitFAK, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(OrderCommand.LimitFAK, EntrustProp.CombOrder, ResourceHelper.LoadString("UI_OfferType_LimitFAK"), VolumeCondition.Any, TimeCondition.Fok) },
 
-            { OrderCommandExt.SecuLimit, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(OrderCommand.LimitFOK, EntrustProp.SecuLimitOrder, ResourceHelper.LoadString("UI_OfferType_LimitFOK"), VolumeCondition.Any, TimeCondition.Gfd) }
+            { OrderCommandExt.SecuLimit, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(OrderCommand.Limit, EntrustProp.SecuLimitOrder, ResourceHelper.LoadString("UI_OfferType_LimitFOK"), VolumeCondition.Any, TimeCondition.Gfd) }
         };
 
         /// <summary>
@@ -133,18 +133,18 @@ namespace Prironor.DataModel.Common
             new Tuple<string, ProductType, OrderCommandExt>("上海证券交易所", ProductType.PtSopt, OrderCommandExt.Market1FOK),
             new Tuple<string, ProductType, OrderCommandExt>("上海证券交易所", ProductType.PtSopt, OrderCommandExt.Market1ToLimit),
             //深证OPT
-            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易活", ProductType.PtSopt, OrderCommandExt.Limit),
-            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易活", ProductType.PtSopt, OrderCommandExt.LimitFOK),          
-            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易活", ProductType.PtSopt, OrderCommandExt.Market1ToLimit),
-            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易活", ProductType.PtSopt, OrderCommandExt.MarketSelfToLimit),
-            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易活", ProductType.PtSopt, OrderCommandExt.MarketFAK),
-            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易活", ProductType.PtSopt, OrderCommandExt.MarketFOK),
-            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易活", ProductType.PtSopt, OrderCommandExt.Market5FAK),
+            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易所", ProductType.PtSopt, OrderCommandExt.Limit),
+            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易所", ProductType.PtSopt, OrderCommandExt.LimitFOK),          
+            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易所", ProductType.PtSopt, OrderCommandExt.Market1ToLimit),
+            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易所", ProductType.PtSopt, OrderCommandExt.MarketSelfToLimit),
+            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易所", ProductType.PtSopt, OrderCommandExt.MarketFAK),
+            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易所", ProductType.PtSopt, OrderCommandExt.MarketFOK),
+            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易所", ProductType.PtSopt, OrderCommandExt.Market5FAK),
 
             //上证SEC
             new Tuple<string, ProductType, OrderCommandExt>("上海证券交易所", ProductType.PtSecu, OrderCommandExt.Limit),
             //深证SEC
-            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易活", ProductType.PtSecu, OrderCommandExt.Limit),
+            new Tuple<string, ProductType, OrderCommandExt>("深圳证券交易所", ProductType.PtSecu, OrderCommandExt.Limit),
         };
 
         //缺省默认报单方式,用于GetOrderCommandExtList,防止其他交易所时返回Null
