@@ -162,19 +162,19 @@ namespace Prironor.DataModel.Common {
         /// 接入方式
         /// </summary>
         public RegisterType RegisterType {
-            // The getter casts the first character of the stored text, while the setter stores the
-            // enum's ToString() text.
+            // The getter casts the first character of the stored text, and the setter stores the
+            // enum value as that character.
             get { return this.GetRegisterType(); }
-            set { AddParams("RegisterType", value.ToString()); }
+            set { AddParams("RegisterType", ((char)value).ToString()); }
         }
         /// <summary>
         /// 系统类型
         /// </summary>
         public SystemType SysType {
-            // The getter casts the first character of the stored text, while the setter stores the
-            // enum's ToString() text.
+            // The getter casts the first character of the stored text, and the setter stores the
+            // enum value as that character.
             get { return this.GetSystemType(); }
-            set { AddParams("SysType", value.ToString()); }
+            set { AddParams("SysType", ((char)value).ToString()); }
         }
         /// <summary>
         /// 是否为交易端计算
@@ -191,9 +191,9 @@ namespace Prironor.DataModel.Common {
         /// </summary>
         public SysAction SysAction {
             // The getter parses the stored text as an integer and yields 0 when parsing fails,
-            // while the setter stores the enum's ToString() text.
+            // and the setter stores the enum's integer value as text.
             get { return this.GetSysAction(); }
-            set { AddParams("SysAction", value.ToString()); }
+            set { AddParams("SysAction", ((int)value).ToString()); }
         }
 
         private readonly System.Collections.Generic.Dictionary<string, string> paramDict;
