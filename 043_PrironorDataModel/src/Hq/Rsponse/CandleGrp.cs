@@ -79,8 +79,8 @@ namespace Prironor.DataModel.Hq.Rsponse
             if (first != null && second != null)
             {
                 first.OpenPx = Math.Round(second.OpenPx == 0 ? 0 : first.OpenPx / second.OpenPx, 5);
-                first.HighPx = Math.Round(second.HighPx == 0 ? 0 : first.HighPx / second.LowPx, 5);
-                first.LowPx = Math.Round(second.LowPx == 0 ? 0 : first.LowPx / second.HighPx, 5);
+                first.HighPx = Math.Round(second.LowPx == 0 ? 0 : first.HighPx / second.LowPx, 5);
+                first.LowPx = Math.Round(second.HighPx == 0 ? 0 : first.LowPx / second.HighPx, 5);
                 first.ClosePx = Math.Round(second.ClosePx == 0 ? 0 : first.ClosePx / second.ClosePx, 5);
                 first.Date = first.Date == 0 ? second.Date : first.Date;
                 first.MinTime = first.MinTime == 0 ? second.MinTime : first.MinTime;
