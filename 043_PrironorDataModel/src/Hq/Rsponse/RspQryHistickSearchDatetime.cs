@@ -117,8 +117,8 @@ namespace Prironor.DataModel.Hq.Rsponse
             set { SetValue(() => Amount, value); }
         }
         /// <summary>
-        /// Copies only the code, the date range, the count and the balance. HqPx, BusinessTime,
-        /// BusinessAmount, BusinessDirection and Amount are not carried into the snapshot.
+        /// Copies only the code, the date range, the traded amount and the balance. HqPx, BusinessTime,
+        /// BusinessCount, BusinessDirection and Amount are not carried into the snapshot.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static QuoteSnapshot ConvertToQuoteSnapshot(RspQryHistickSearchDatetime histick)
@@ -129,8 +129,8 @@ namespace Prironor.DataModel.Hq.Rsponse
             // only its low 32 bits.
             snap.StartTradeDate = (int)histick.StartDateTime;
             snap.EndTradeDate = (int)histick.EndDateTime;
-            // The snapshot's TotalAmount is filled from BusinessCount.
-            snap.TotalAmount = histick.BusinessCount;
+            // The snapshot's TotalAmount is filled from BusinessAmount.
+            snap.TotalAmount = histick.BusinessAmount;
             snap.TotalBalance = histick.BusinessBalance;
 
             return snap;
