@@ -47,7 +47,9 @@ namespace Prironor.DataModel.Rsponse
             // as 0 here.
             if (this.EntrustTime == other.EntrustTime)
             {
-                return this.EntrustNo.CompareTo(other.EntrustNo);
+                int cmp = this.EntrustNo.CompareTo(other.EntrustNo);
+                if (cmp != 0) return cmp;
+                return string.CompareOrdinal(this.FundAccount, other.FundAccount);
             }
 
             //盘后单
@@ -61,12 +63,18 @@ namespace Prironor.DataModel.Rsponse
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int h = FundAccount == null ? 0 : FundAccount.GetHashCode();
+                h = h * 31 + EntrustNo;
+                h = h * 31 + InitDate;
+                return h;
+            }
         }
 
         public override bool  Equals(object obj)
         {
- 	         return base.Equals(obj);
+            return obj is BusinessOrderKey && Equals((BusinessOrderKey)obj);
         }
         /// <summary>
         /// EntrustTime is left out, so the identity of an order is account, entrust number and date
