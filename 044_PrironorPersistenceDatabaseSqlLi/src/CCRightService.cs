@@ -69,7 +69,7 @@ namespace Prironor.Persistence.Database.SqlLite
             sqliteConn = SqlService.GetInstance().GetConnByThreadId(threadId);
             if (sqliteConn == null)
             {
-                return -Ret;
+                return Ret;
             }
 
             command = new SQLiteCommand(sqliteConn);
