@@ -159,11 +159,10 @@ namespace Prironor.Persistence.Database.SqlLite
                             _OriginalExchageType = _OriginalExchageType + r.ExchangeType + "+";
                         }
                         // Removes the trailing "+" appended after each leg, e.g. "A+B+" becomes
-                        // "A+B". An empty, non-null LeftLst leaves the string empty, so Substring
-                        // gets a length of -1 and throws; the catch then makes Select return null.
-                        _OriginalExchage = _OriginalExchage.Substring(0, _OriginalExchage.Length - 1);
-                        _Exchage = _Exchage.Substring(0, _Exchage.Length - 1);
-                        _OriginalExchageType = _OriginalExchageType.Substring(0, _OriginalExchageType.Length - 1);
+                        // "A+B". An empty, non-null LeftLst leaves the string empty.
+                        _OriginalExchage = _OriginalExchage.Substring(0, Math.Max(0, _OriginalExchage.Length - 1));
+                        _Exchage = _Exchage.Substring(0, Math.Max(0, _Exchage.Length - 1));
+                        _OriginalExchageType = _OriginalExchageType.Substring(0, Math.Max(0, _OriginalExchageType.Length - 1));
                     }
                     if (null != Hq.RigthLst)
                     {
@@ -174,10 +173,10 @@ namespace Prironor.Persistence.Database.SqlLite
                             _ExchageType = _ExchageType + r.ExchangeType + "+";
                         }
                         // Same trailing "+" trim as the left side. An empty, non-null RigthLst
-                        // throws here in the same way.
-                        _SpOrArb = _SpOrArb.Substring(0, _SpOrArb.Length - 1);
-                        _SpOrArbType = _SpOrArbType.Substring(0, _SpOrArbType.Length - 1);
-                        _ExchageType = _ExchageType.Substring(0, _ExchageType.Length - 1);
+                        // leaves the strings empty in the same way.
+                        _SpOrArb = _SpOrArb.Substring(0, Math.Max(0, _SpOrArb.Length - 1));
+                        _SpOrArbType = _SpOrArbType.Substring(0, Math.Max(0, _SpOrArbType.Length - 1));
+                        _ExchageType = _ExchageType.Substring(0, Math.Max(0, _ExchageType.Length - 1));
                     }
                     // Summary fields join the left and right sides with "_", e.g. legs A,B and C
                     // give Code "A+B_C". A missing side leaves its half empty, e.g. "A+B_".
