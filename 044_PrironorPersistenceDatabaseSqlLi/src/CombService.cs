@@ -28,6 +28,12 @@ namespace Prironor.Persistence.Database.SqlLite
         /// </summary>
         private DataModel.Interface.IProtfTradDataService _service;
 
+        /// <summary>
+        /// Ids of the combinations whose links are being followed on the current thread.
+        /// </summary>
+        [System.ThreadStatic]
+        private static HashSet<string> _loadingCombIds;
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static CombService GetLinqToSqlInstance()
         {
@@ -202,8 +208,8 @@ VALUES (@amount, @amountcal, @combid, @askprice1, @bidprice1, @codename, @entrus
                     command.Parameters.AddWithValue("@exchangetype", item.ExchangeType);
                     command.Parameters.AddWithValue("@lastprice", item.LastPrice);
                     command.Parameters.AddWithValue("@weight", item.Weight);
-                    // LONGSHORT is written as 0 here too. On load it is turned back into a char: 0
-                    // becomes the character with code 0.
+                    // LONGSHORT is written as 0 here too; the side is carried by ENTRUSTBS, which
+                    // is turned back into a char on load.
                     command.Parameters.AddWithValue("@longshort", 0);
                     command.Parameters.AddWithValue("@entrustbs", item.EntrustBs);
                     command.Parameters.AddWithValue("@stepprice", item.StepPrice);
@@ -284,6 +290,10 @@ VALUES (@amount, @amountcal, @combid, @askprice1, @bidprice1, @codename, @entrus
             // The statement text changes while the same command and its existing parameters are
             // reused for the next delete.
             command.CommandText = @"DELETE FROM LEG WHERE COMBID = @combid";
+            command.Parameters.AddWithValue("@combid", e.CombId);
+            command.ExecuteNonQuery();
+
+            command.CommandText = @"DELETE FROM LEGSALES WHERE COMBID = @combid";
             command.Parameters.AddWithValue("@combid", e.CombId);
             command.ExecuteNonQuery();
 
@@ -429,15 +439,14 @@ VALUES (@amount, @amountcal, @combid, @askprice1, @bidprice1, @codename, @entrus
                     weight.BidPrice1 = reader["BidPrice1"] != null && double.TryParse(reader["BidPrice1"].ToString(), out doubleValue) ? doubleValue : 0d;
                     weight.Weight = reader["Weight"] != null && double.TryParse(reader["Weight"].ToString(), out doubleValue) ? doubleValue : 0d;
 
-                    // LONGSHORT goes through the same number-to-character conversion as
-                    // PRIORITYWAY, and the result becomes EntrustBs. A stored 0 becomes the
-                    // character with code 0.
-                    int.TryParse(reader["LONGSHORT"].ToString(), out iLongShort);
+                    // ENTRUSTBS goes through the same number-to-character conversion as
+                    // PRIORITYWAY, and the result becomes EntrustBs.
+                    int.TryParse(reader["ENTRUSTBS"].ToString(), out iLongShort);
                     ASCIIEncoding asciiEncoding = new ASCIIEncoding();
                     byte[] byteArray = new byte[] { (byte)iLongShort };
                     string strCharacter = asciiEncoding.GetString(byteArray);
 
-                    weight.EntrustBs = reader["LONGSHORT"] != null && char.TryParse(strCharacter, out charLongShort) ? charLongShort : '1';
+                    weight.EntrustBs = reader["ENTRUSTBS"] != null && char.TryParse(strCharacter, out charLongShort) ? charLongShort : '1';
                     weight.StepPrice = reader["STEPPRICE"] != null && double.TryParse(reader["STEPPRICE"].ToString(), out doubleValue) ? doubleValue : 0d;
 
                     dictSale.Add(weight.EntrustCode, weight);
@@ -447,14 +456,17 @@ VALUES (@amount, @amountcal, @combid, @askprice1, @bidprice1, @codename, @entrus
 
             // FLAG "0" links the short change combination and "1" the long one. Other flags are
             // ignored, and with several rows of one flag the last row wins.
+            if (_loadingCombIds == null)
+                _loadingCombIds = new HashSet<string>();
+            bool bFollowLinks = _loadingCombIds.Add(comib.CombId);
             command.CommandText = @"SELECT RELATEDCOMBID,FLAG FROM COMBRELATRATION WHERE COMBID = @combid";
             command.Parameters.AddWithValue("@combid", comib.CombId);
             reader = command.ExecuteReader();
-            while (reader.Read())
+            while (bFollowLinks && reader.Read())
             {
                 // Linked combinations are loaded by calling this method again, so their own links
-                // are followed too. The recursion has no depth limit, so a chain of links that
-                // leads back to an earlier combination never ends.
+                // are followed too. A combination already being loaded further up the chain is
+                // returned without following its links again.
                 CombInfo relatedComb = getCombInfoByCombId(reader["RELATEDCOMBID"].ToString(), conn);
                 if (((reader["FLAG"] != null ? reader["FLAG"].ToString() : "") == "0"))
                 {
@@ -466,6 +478,8 @@ VALUES (@amount, @amountcal, @combid, @askprice1, @bidprice1, @codename, @entrus
                 }
             }
             reader.Close();
+            if (bFollowLinks)
+                _loadingCombIds.Remove(comib.CombId);
             command.Dispose();
 
             // The leg dictionaries are attached last and replace whatever the new CombInfo held.
@@ -571,15 +585,14 @@ VALUES (@amount, @amountcal, @combid, @askprice1, @bidprice1, @codename, @entrus
                         weight.BidPrice1 = reader["BidPrice1"] != null && double.TryParse(reader["BidPrice1"].ToString(), out doubleValue) ? doubleValue : 0d;
                         weight.Weight = reader["Weight"] != null && double.TryParse(reader["Weight"].ToString(), out doubleValue) ? doubleValue : 0d;
 
-                        // Unlike getCombInfoByCombId, buy legs loaded here also get EntrustBs from
-                        // LONGSHORT. Because buy legs are saved with 0, they come back as the
-                        // character with code 0.
-                        int.TryParse(reader["LONGSHORT"].ToString(), out iLongShort);
+                        // Unlike getCombInfoByCombId, buy legs loaded here also get EntrustBs,
+                        // read from ENTRUSTBS.
+                        int.TryParse(reader["ENTRUSTBS"].ToString(), out iLongShort);
                         ASCIIEncoding asciiEncoding = new ASCIIEncoding();
                         byte[] byteArray = new byte[] { (byte)iLongShort };
                         string strCharacter = asciiEncoding.GetString(byteArray);
 
-                        weight.EntrustBs = reader["LONGSHORT"] != null && char.TryParse(strCharacter, out charLongShort) ? charLongShort : '1';
+                        weight.EntrustBs = reader["ENTRUSTBS"] != null && char.TryParse(strCharacter, out charLongShort) ? charLongShort : '1';
                         weight.StepPrice = reader["STEPPRICE"] != null && double.TryParse(reader["STEPPRICE"].ToString(), out doubleValue) ? doubleValue : 0d;
 
                         dictBuy.Add(weight.EntrustCode, weight);
@@ -615,12 +628,12 @@ VALUES (@amount, @amountcal, @combid, @askprice1, @bidprice1, @codename, @entrus
                         weight.BidPrice1 = reader["BidPrice1"] != null && double.TryParse(reader["BidPrice1"].ToString(), out doubleValue) ? doubleValue : 0d;
                         weight.Weight = reader["Weight"] != null && double.TryParse(reader["Weight"].ToString(), out doubleValue) ? doubleValue : 0d;
 
-                        int.TryParse(reader["LONGSHORT"].ToString(), out iLongShort);
+                        int.TryParse(reader["ENTRUSTBS"].ToString(), out iLongShort);
                         ASCIIEncoding asciiEncoding = new ASCIIEncoding();
                         byte[] byteArray = new byte[] { (byte)iLongShort };
                         string strCharacter = asciiEncoding.GetString(byteArray);
 
-                        weight.EntrustBs = reader["LONGSHORT"] != null && char.TryParse(strCharacter, out charLongShort) ? charLongShort : '1';
+                        weight.EntrustBs = reader["ENTRUSTBS"] != null && char.TryParse(strCharacter, out charLongShort) ? charLongShort : '1';
                         weight.StepPrice = reader["STEPPRICE"] != null && double.TryParse(reader["STEPPRICE"].ToString(), out doubleValue) ? doubleValue : 0d;
                         dictSale.Add(weight.EntrustCode, weight);
                     }
