@@ -79,9 +79,9 @@ namespace Prironor.Persistence.Database.SqlLite
                 {
                     //有重复的组合指令
                     read.Close();
-                    // UpDateCombCmd calls back into AddCombCmd when its own lookup (by combCmdId
-                    // alone) finds nothing; the two lookups differ only in the account filter, so
-                    // a row found here is also found there and the recursion stops.
+                    // UpDateCombCmd calls back into AddCombCmd when its own lookup (by account and
+                    // combCmdId) finds nothing; the two lookups use the same filter, so a row
+                    // found here is also found there and the recursion stops.
                     ret = UpDateCombCmd(account, combcmd);
                     return ret;
                 }
@@ -228,11 +228,11 @@ namespace Prironor.Persistence.Database.SqlLite
             var cmd = new SQLiteCommand(conn);
             try
             {
-                // The row is matched by combId while the trade instructions are removed by
-                // CombCmdId, so all combcmd rows sharing that combId go.
-                cmd.CommandText = @"delete from combcmd where account = @account and combId = @combId";
+                // The row and its trade instructions are both matched by CombCmdId, so other
+                // combcmd rows sharing the same combId stay.
+                cmd.CommandText = @"delete from combcmd where account = @account and combCmdId = @combCmdId";
                 cmd.Parameters.AddWithValue("account", account);
-                cmd.Parameters.AddWithValue("combId", e.CombId);
+                cmd.Parameters.AddWithValue("combCmdId", e.CombCmdId);
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
 
@@ -263,11 +263,12 @@ namespace Prironor.Persistence.Database.SqlLite
             {
                 return ret;
             }
-            // The lookup ignores the account, so a combCmdId stored under another account is found
-            // and its account overwritten by the update.
-            var cmd = new SQLiteCommand(conn) {CommandText = @"select id from combcmd where combCmdId = @combCmdId"};
+            // The lookup is limited to this account, so a combCmdId stored under another account
+            // is left untouched.
+            var cmd = new SQLiteCommand(conn) {CommandText = @"select id from combcmd where account = @account and combCmdId = @combCmdId"};
 
             //存在进行修改
+            cmd.Parameters.AddWithValue("account", account);
             cmd.Parameters.AddWithValue("combCmdId", combcmd.CombCmdId);
             var read = cmd.ExecuteReader();
             if (read.Read())
@@ -275,7 +276,7 @@ namespace Prironor.Persistence.Database.SqlLite
                 read.Close();
 
                 cmd.CommandText = @"update combcmd set account = @account, productAccount = @productAccount, combId = @combId, changeFlag = @changeFlag,
-                            productName =@productName, combName = @combName,openAmount = @openAmount, closeAmount = @closeAmount, status = @status,basis=@basis where combCmdId = @combCmdId";
+                            productName =@productName, combName = @combName,openAmount = @openAmount, closeAmount = @closeAmount, status = @status,basis=@basis where account = @account and combCmdId = @combCmdId";
                 cmd.Parameters.AddWithValue("account", account);
                 cmd.Parameters.AddWithValue("productAccount", combcmd.ProductAccount);
                 cmd.Parameters.AddWithValue("combId", combcmd.CombId);
