@@ -243,7 +243,11 @@ CREATE TABLE IF NOT EXISTS clearingcomb (
     entrust_bs    TEXT,
     floatpl       REAL,
     holdincome    REAL,
-    exchange_type TEXT
+    exchange_type TEXT,
+    combid        TEXT,
+    combname      TEXT,
+    portaccount   TEXT,
+    portname      TEXT
 );
 
 CREATE TABLE IF NOT EXISTS clearingcombholdvol (
@@ -253,7 +257,8 @@ CREATE TABLE IF NOT EXISTS clearingcombholdvol (
     average_price REAL,
     entrust_bs    TEXT,
     floatpl       REAL,
-    exchange_type TEXT
+    exchange_type TEXT,
+    holdincome    REAL
 );
 
 CREATE TABLE IF NOT EXISTS clearingholdvol (

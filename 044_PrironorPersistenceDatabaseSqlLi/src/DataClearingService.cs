@@ -62,14 +62,15 @@ namespace Prironor.Persistence.Database.SqlLite
             // them.
             try
             {
-                command.CommandText = "insert into clearingcmd(usernumber, cmdid) values(@usernumber,@cmdid)";
-                command.Parameters.AddWithValue("usernumber", a);
-                command.Parameters.AddWithValue("cmdid", b.CombCmdId);
                 command.CommandText = "delete from clearingcmd where usernumber = @usernumber and cmdid=@cmdid";
                 command.Parameters.AddWithValue("usernumber", a);
                 command.Parameters.AddWithValue("cmdid", b.CombCmdId);
                 command.ExecuteNonQuery();
-                command.CommandText = "delete from clearingholdvol where cmdid=@cmdid";
+                command.CommandText = "insert into clearingcmd(usernumber, cmdid) values(@usernumber,@cmdid)";
+                command.Parameters.AddWithValue("usernumber", a);
+                command.Parameters.AddWithValue("cmdid", b.CombCmdId);
+                command.ExecuteNonQuery();
+                command.CommandText = "delete from clearingcombholdvol where cmdid=@cmdid";
                 command.Parameters.AddWithValue("cmdid", b.CombCmdId);
                 command.ExecuteNonQuery();
                 command.CommandText = "delete from clearingcomb where  cmdid=@cmdid";
@@ -97,7 +98,7 @@ namespace Prironor.Persistence.Database.SqlLite
             // transaction. If a later insert fails, the rows inserted before it are kept.
             try
             {
-                command.CommandText = "insert into clearingcomb(usernumber, cmdid,open_amount,close_amount, status,basis,changeflag) values(@usernumber,@cmdid,@open_amount,@close_amount,@status,@basis,@changeflag)";
+                command.CommandText = "insert into clearingcomb(usernumber, cmdid,combid,combname,portaccount,portname,open_amount,close_amount, status,basis,changeflag) values(@usernumber,@cmdid,@combid,@combname,@portaccount,@portname,@open_amount,@close_amount,@status,@basis,@changeflag)";
                 command.Parameters.AddWithValue("basis", b.Basis);
                 command.Parameters.AddWithValue("changeflag", b.ChangeFlag);
                 command.Parameters.AddWithValue("cmdid", b.CombCmdId);
@@ -116,7 +117,7 @@ namespace Prironor.Persistence.Database.SqlLite
                     // them after a reload.
                     if (combHold.hold.HoldAmount != 0)
                     {
-                        command.CommandText = "insert into clearingcombholdvol(cmdid, entrustcode,hold_amount,average_price,entrust_bs,floatpl,exchange_type) values(@cmdid, @entrustcode,@hold_amount,@average_price,@entrust_bs,@floatpl,@exchange_type)";
+                        command.CommandText = "insert into clearingcombholdvol(cmdid, entrustcode,hold_amount,average_price,entrust_bs,floatpl,holdincome,exchange_type) values(@cmdid, @entrustcode,@hold_amount,@average_price,@entrust_bs,@floatpl,@holdincome,@exchange_type)";
                         command.Parameters.AddWithValue("cmdid", b.CombCmdId);
                         command.Parameters.AddWithValue("entrustcode", combHold.hold.EntrustCode);
                         command.Parameters.AddWithValue("hold_amount", combHold.hold.HoldAmount);
@@ -181,7 +182,7 @@ namespace Prironor.Persistence.Database.SqlLite
                 command.CommandText = "delete from clearingcomb where  cmdid=@cmdid";
                 command.Parameters.AddWithValue("cmdid", cmdid);
                 command.ExecuteNonQuery();
-                command.CommandText = "delete from clearingholdvol where cmdid=@cmdid";
+                command.CommandText = "delete from clearingcombholdvol where cmdid=@cmdid";
                 command.Parameters.AddWithValue("cmdid", cmdid);
                 command.ExecuteNonQuery();
             }
@@ -200,7 +201,7 @@ namespace Prironor.Persistence.Database.SqlLite
             if (connByThreadId == null)
                 return combineCmdList;
             SQLiteCommand sqLiteCommand = new SQLiteCommand(connByThreadId);
-            sqLiteCommand.CommandText = "select * from clearingcmd where usernumber = @usernumber";
+            sqLiteCommand.CommandText = "select * from clearingcomb where usernumber = @usernumber";
             sqLiteCommand.Parameters.AddWithValue("usernumber", account);
             SQLiteDataReader sqLiteDataReader = sqLiteCommand.ExecuteReader();
             while (sqLiteDataReader.Read())
@@ -235,7 +236,7 @@ namespace Prironor.Persistence.Database.SqlLite
             {
                 // The same command object is reused for every order, and its text is replaced
                 // before each query.
-                sqLiteCommand.CommandText = "select * from clearingcomb where cmdid=@cmdid";
+                sqLiteCommand.CommandText = "select * from clearingcombholdvol where cmdid=@cmdid";
                 sqLiteCommand.Parameters.AddWithValue("cmdid", combineCmd.CombCmdId);
                 sqLiteDataReader = sqLiteCommand.ExecuteReader();
                             

@@ -72,7 +72,7 @@ namespace Prironor.Persistence.Database.SqlLite.Tests
             DataClearingService.GetInstance().DataClearing(account, cleared);
 
             Assert.Equal(new object[] { 5 }, Column("select open_amount from clearingcomb where cmdid = @id", cleared.CombCmdId));
-            Assert.Equal(new[] { kept.CombCmdId }, combCmds.SelectCombCmd(account).Select(c => c.CombCmdId).ToArray());
+            Assert.Equal(new[] { cleared.CombCmdId, kept.CombCmdId }, combCmds.SelectCombCmd(account).Select(c => c.CombCmdId).ToArray());
         }
 
         private static object[] Column(string sql, string id)
