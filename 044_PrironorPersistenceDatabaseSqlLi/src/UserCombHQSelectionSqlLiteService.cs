@@ -39,7 +39,7 @@ namespace Prironor.Persistence.Database.SqlLite
             if (conn == null) return null;
 
             ObservableCollection<UserCombPageModel> userCombPageModels = new ObservableCollection<UserCombPageModel>();
-            string sqlCommand = $"select * from {TABLENAME_USERCOMBPAGE} where accountID = @accountID";
+            string sqlCommand = $"select rowid, * from {TABLENAME_USERCOMBPAGE} where accountID = @accountID";
             SQLiteCommand sqlQuerySecurity = new SQLiteCommand(conn) { CommandText = sqlCommand };
             sqlQuerySecurity.Parameters.AddWithValue("@accountID", accountID);
             SQLiteDataReader reader = sqlQuerySecurity.ExecuteReader();
@@ -116,6 +116,11 @@ namespace Prironor.Persistence.Database.SqlLite
             catch (Exception e)
             {
                 NLogger.LogSysError($"{TABLENAME_USERCOMBPAGE} Table Select Error: {e.Message}", "");
+            }
+            finally
+            {
+                reader.Close();
+                sqlQuerySecurity.Dispose();
             }
         }
 
