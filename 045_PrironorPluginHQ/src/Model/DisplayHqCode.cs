@@ -354,6 +354,7 @@ namespace Prironor.Plugin.HQ.Model
             Digits = c.Digits;
             // New FiveRangeHQ objects are built so the depth rows held here are separate from the
             // snapshot's rows.
+            BidGrd.Clear();
             foreach (FiveRangeHQ fiveRange in c.BidGrd)
             {
                 FiveRangeHQ hq = new FiveRangeHQ();
@@ -363,6 +364,7 @@ namespace Prironor.Plugin.HQ.Model
                 BidGrd.Add(hq);
             }
 
+            OfferGrp.Clear();
             foreach (FiveRangeHQ fiveRange in c.OfferGrp)
             {
                 FiveRangeHQ hq = new FiveRangeHQ();
