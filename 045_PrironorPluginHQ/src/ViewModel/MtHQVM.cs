@@ -304,11 +304,10 @@ namespace Prironor.Plugin.HQ.ViewModel
                             {
                                 oldCode.RemoveSubscribe();
                                 var old = oldCode.GetHQSnapshot();
-                                if (old == null)
+                                if (old != null)
                                 {
-                                    return;
+                                    actionQueue.AddActionParam(new DoActionParam() { obj = old, fun = new Action<object>(CancelSubscribeCode) });
                                 }
-                                actionQueue.AddActionParam(new DoActionParam() { obj = old, fun = new Action<object>(CancelSubscribeCode) });
 
                                 if (item != null)
                                 {
