@@ -775,17 +775,14 @@ namespace Prironor.Plugin.HQ.ViewModel
             if (!string.IsNullOrWhiteSpace(tqConfig.Month))
             {
                 // The saved month is reused only if it belongs to this underlying. Otherwise the
-                // first listed month is used. With no months, the DefaultMonth setter ignores null
-                // and keeps the previous month.
-                this.DefaultMonth = this.AllMonth.FirstOrDefault(x => x.month == tqConfig.Month && x.SubjectCode == value.SubjectCode);
-                if (this.DefaultMonth == null)
-                {
-                    this.DefaultMonth = this.AllMonth.FirstOrDefault();
-                }
+                // first month of this underlying is used. With no months, the DefaultMonth setter
+                // ignores null and keeps the previous month.
+                this.DefaultMonth = this.AllMonth.FirstOrDefault(x => x.month == tqConfig.Month && x.SubjectCode == value.SubjectCode)
+                    ?? this.AllMonth.Skip(removeMonth.Count).FirstOrDefault();
             }
             else
             {
-                this.DefaultMonth = this.AllMonth.FirstOrDefault();
+                this.DefaultMonth = this.AllMonth.Skip(removeMonth.Count).FirstOrDefault();
             }
             this.ListSelectedMonth = this.DefaultMonth;
             #endregion
