@@ -17,7 +17,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             // volume, which triggers the dash.
             if (values.Length == 2)
             {
-                if(values.Equals(DependencyProperty.UnsetValue))
+                if(values.Contains(DependencyProperty.UnsetValue) || values[1] == null)
                 {
                     return strPrice;
                 }
