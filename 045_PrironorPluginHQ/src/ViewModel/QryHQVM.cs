@@ -73,7 +73,7 @@ namespace Prironor.Plugin.HQ.ViewModel
         #region private标识
         /// <summary>
         /// Shared between the UI thread, which adds and removes rows, and the worker thread, which
-        /// sends and clears the list. No lock is taken on either side.
+        /// sends and clears the list. Both sides lock on this list while touching either list.
         /// </summary>
         private static List<RspQryHQSnapshot> m_SubCodeList = new List<RspQryHQSnapshot>(); //需订阅的代码
         private static List<RspQryHQSnapshot> m_CancaelSubCodeList = new List<RspQryHQSnapshot>(); //需退订的代码
@@ -116,6 +116,8 @@ namespace Prironor.Plugin.HQ.ViewModel
         private ObservableCollection<RspQryHQSnapshot> m_FutuSNYHQList; //上能源期货行情
 
         private string m_SelectedCode; //期权选择的合格
+
+        private string m_LastClickCode; //最近点击的行情代码
 
         private ObservableCollection<string> m_TargetCodes; //曾经选择过的期权标的
         private OptionMonth m_DefaultMonth; //当前期权标的选择的月份
@@ -244,28 +246,35 @@ namespace Prironor.Plugin.HQ.ViewModel
                     continue;
                 }
 
+                List<RspQryHQSnapshot> subList;
+                List<RspQryHQSnapshot> cancelList;
+                lock (m_SubCodeList)
+                {
+                    subList = new List<RspQryHQSnapshot>(m_SubCodeList);
+                    cancelList = new List<RspQryHQSnapshot>(m_CancaelSubCodeList);
+                    m_SubCodeList.Clear();
+                    m_CancaelSubCodeList.Clear();
+                }
+
                 // Rows with a last price of zero have had no quote yet, so a one-off snapshot
                 // query is sent before subscribing to fill them immediately.
-                for (int index = 0; index < m_SubCodeList.Count; index++)
+                for (int index = 0; index < subList.Count; index++)
                 {
-                    if (m_SubCodeList[index].LastPx == 0)
+                    if (subList[index].LastPx == 0)
                     {
-                        ClientService.GetInstance().ReqQuotaQry(m_SubCodeList[index].Code, m_SubCodeList[index].ExchangeType);
+                        ClientService.GetInstance().ReqQuotaQry(subList[index].Code, subList[index].ExchangeType);
                     }
                 }
 
                 // Subscribe is sent before cancel. A row that was reloaded after being unloaded
                 // has already been taken off the cancel list by LoadingRow, so it stays
                 // subscribed.
-                ClientService.GetInstance().ReqSubHq(m_SubCodeList);
+                ClientService.GetInstance().ReqSubHq(subList);
 
-                ClientService.GetInstance().ReqCancelSubHq(m_CancaelSubCodeList);
+                ClientService.GetInstance().ReqCancelSubHq(cancelList);
 
-                // Both lists are cleared only after both requests have gone out. Rows added from
-                // the UI thread during the requests are cleared too without being sent.
-                m_SubCodeList.Clear();
-
-                m_CancaelSubCodeList.Clear();
+                // Both lists were copied and cleared under the lock, so rows added from the UI
+                // thread during the requests are sent on the next tick.
             }
         }
 
@@ -560,8 +569,8 @@ namespace Prironor.Plugin.HQ.ViewModel
 
                     SelectionChangedEventArgs selectedEventArgs = para.EventArgs as SelectionChangedEventArgs;
                     // AddedItems is indexed at 0 below, so a selection change that adds nothing
-                    // would throw here.
-                    if (selectedEventArgs == null || selectedEventArgs.AddedItems == null || selectedEventArgs.RemovedItems == null)
+                    // returns here.
+                    if (selectedEventArgs == null || selectedEventArgs.AddedItems == null || selectedEventArgs.RemovedItems == null || selectedEventArgs.AddedItems.Count == 0)
                     {
                         return;
                     }
@@ -897,7 +906,7 @@ namespace Prironor.Plugin.HQ.ViewModel
         public ICommand MouseLeftUpCommand
         {
             // The left-button-up gesture runs the same handler as mouse down, so a click may
-            // publish the same instrument twice. The SelectedCode check below suppresses the
+            // publish the same instrument twice. The last-clicked code check suppresses the
             // repeat.
             get { return new RelayCommand<object>(Mouse_Down); }
         }
@@ -1063,7 +1072,7 @@ namespace Prironor.Plugin.HQ.ViewModel
 
                 // Clicking the instrument that is already selected publishes nothing, which also
                 // absorbs the second event from the mouse-up binding.
-                if (Code.Code == SelectedCode)
+                if (Code.Code == m_LastClickCode)
                 {
                     return;
                 }
@@ -1099,7 +1108,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                     klinefromiuv.SetCodeKey(new QuoteCode(ce.Code.ToUpper(), ce.ExchangeType.SelfTypeToH5()));
                 }
                 
-                SelectedCode = Code.Code;
+                m_LastClickCode = Code.Code;
                 UcfContext.EventAggregator.Publish(ce);
                 return;
             }
@@ -1337,8 +1346,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                 {
                     // The existing SelectAllCode entries are overwritten in place and extended
                     // when there are more matches. Surplus entries from an earlier longer result
-                    // are never removed, so stale suggestions remain after the match count
-                    // shrinks.
+                    // are removed after the scan.
                     iPosi++;
                     if (SelectAllCode.Count < iPosi)
                     {
@@ -1355,6 +1363,10 @@ namespace Prironor.Plugin.HQ.ViewModel
                         SelectAllCode[iPosi - 1].ExchangeType = code.ExchangeType;
                     }
                 }
+            }
+            while (SelectAllCode.Count > iPosi)
+            {
+                SelectAllCode.RemoveAt(SelectAllCode.Count - 1);
             }
         }
 
@@ -1550,14 +1562,17 @@ namespace Prironor.Plugin.HQ.ViewModel
         private void HQUnLoaded()
         {
             // SubType 2 is the same marker UnLoadingRow sets before a cancel request.
-            foreach (var quota in m_SubCodeList)
+            lock (m_SubCodeList)
             {
-                quota.SubType = 2;
-            }
+                foreach (var quota in m_SubCodeList)
+                {
+                    quota.SubType = 2;
+                }
 
-            // Cancels whatever is still pending in the shared list. The worker thread may clear
-            // the same list at the same moment.
-            ClientService.GetInstance().ReqCancelSubHq(m_SubCodeList);
+                // Cancels whatever is still pending in the shared list, under the same lock the
+                // worker thread takes.
+                ClientService.GetInstance().ReqCancelSubHq(m_SubCodeList);
+            }
             SelfHqConfig selfHqConfig = ConfigManager.GetInstance().SelfHqConfig;
             // The config list is rebuilt from the current watchlist so that manual reordering and
             // removals are persisted when the tab closes.
@@ -1613,8 +1628,11 @@ namespace Prironor.Plugin.HQ.ViewModel
 
             // Adding to the subscribe list and taking the row off the cancel list means a row
             // unloaded and reloaded within one worker tick stays subscribed.
-            m_SubCodeList.Add(quota);
-            m_CancaelSubCodeList.Remove(quota);
+            lock (m_SubCodeList)
+            {
+                m_SubCodeList.Add(quota);
+                m_CancaelSubCodeList.Remove(quota);
+            }
             // Rows are grouped by exchange type so a tab switch can resubscribe just that
             // exchange. The same snapshot can be added more than once if its row is recycled.
             if (selfSubList.ContainsKey(quota.ExchangeType))
@@ -1647,8 +1665,11 @@ namespace Prironor.Plugin.HQ.ViewModel
             // SubType 2 marks the quote as no longer subscribed before the cancel request is sent.
             quota.SubType = 2;
 
-            m_CancaelSubCodeList.Add(quota);
-            m_SubCodeList.Remove(quota);
+            lock (m_SubCodeList)
+            {
+                m_CancaelSubCodeList.Add(quota);
+                m_SubCodeList.Remove(quota);
+            }
             if (selfSubList.ContainsKey(quota.ExchangeType))
             {
                 // Removes every entry with the same code. After RemoveAt the index is not stepped
@@ -1692,7 +1713,7 @@ namespace Prironor.Plugin.HQ.ViewModel
 
                 // DefaultMonth is only assigned when months exist. With an empty month list, this
                 // reads whatever value was set before.
-                if (!string.IsNullOrWhiteSpace(DefaultMonth.SubjectCode) && UpOptionList.Count != 0)
+                if (DefaultMonth != null && !string.IsNullOrWhiteSpace(DefaultMonth.SubjectCode) && UpOptionList.Count != 0)
                 {
                     // The underlying's exchange is the first character of the option's exchange
                     // type.
@@ -1769,23 +1790,26 @@ namespace Prironor.Plugin.HQ.ViewModel
                 string month = m.month;
                 // The old month's options are queued for cancel and the new month's for subscribe.
                 // The worker thread sends both on its next tick.
-                foreach (var upOption in this.UpOptionList)
+                lock (m_SubCodeList)
                 {
-                    m_CancaelSubCodeList.Add(upOption);
-                }
-                foreach (var downOption in this.DownOptionList)
-                {
-                    m_CancaelSubCodeList.Add(downOption);
-                }
-                UpOptionList = PublicDataService.GetInstance().GetOneMUpOption("SO", month, SelectedCode);
-                DownOptionList = PublicDataService.GetInstance().GetOneMDownOption("SO", month, SelectedCode);
-                foreach (var upOption in this.UpOptionList)
-                {
-                    m_SubCodeList.Add(upOption);
-                }
-                foreach (var downOption in this.DownOptionList)
-                {
-                    m_SubCodeList.Add(downOption);
+                    foreach (var upOption in this.UpOptionList)
+                    {
+                        m_CancaelSubCodeList.Add(upOption);
+                    }
+                    foreach (var downOption in this.DownOptionList)
+                    {
+                        m_CancaelSubCodeList.Add(downOption);
+                    }
+                    UpOptionList = PublicDataService.GetInstance().GetOneMUpOption("SO", month, SelectedCode);
+                    DownOptionList = PublicDataService.GetInstance().GetOneMDownOption("SO", month, SelectedCode);
+                    foreach (var upOption in this.UpOptionList)
+                    {
+                        m_SubCodeList.Add(upOption);
+                    }
+                    foreach (var downOption in this.DownOptionList)
+                    {
+                        m_SubCodeList.Add(downOption);
+                    }
                 }
                 int iPosition = UpOptionList.Count > DownOptionList.Count ? DownOptionList.Count : UpOptionList.Count;
                 OptionLists.Clear();
