@@ -27,8 +27,8 @@ namespace Prironor.Plugin.HQ.ViewModel
     public class SelfHQSettingsVM : ViewModelBase
     {
         /// <summary>
-        /// Default view of the first collection assigned to MarketsToAddList. SelfFilter is
-        /// attached to it once, and it is refreshed after a search or an exchange switch.
+        /// Default view of the collection currently assigned to MarketsToAddList. SelfFilter is
+        /// attached to it on each assignment, and it is refreshed after a search or an exchange switch.
         /// </summary>
         private ListCollectionView _view;
         /// <summary>
@@ -61,6 +61,10 @@ namespace Prironor.Plugin.HQ.ViewModel
                         ExChangeList.Insert(0, new HqExchangeOpr() { Exchange = Constants.HsllName, ExchangeName = str });
                     }
                 }
+            }
+            else
+            {
+                ExChangeList = new List<HqExchangeOpr>();
             }
             // RestoreData must run before SetSelectedExchange. Selecting an exchange calls
             // GetItemSource, which reads MarketsDictionary.
@@ -143,9 +147,9 @@ namespace Prironor.Plugin.HQ.ViewModel
                 {
                     _marketsToAddList = value;
                     OnPropertyChanged("MarketsToAddList");
-                    // _view is built only on the first assignment. Later assignments reuse the
-                    // existing view and filter.
-                    if (null == _view)
+                    // _view is rebuilt whenever a different collection is assigned, so the filter
+                    // always acts on the shown list.
+                    if (null == _view || _view.SourceCollection != MarketsToAddList)
                     {
                         _view = (ListCollectionView)CollectionViewSource.GetDefaultView(MarketsToAddList);
                         if (null != _view)
