@@ -28,7 +28,7 @@ namespace Prironor.Plugin.HQ.ViewModel
 
             // A binding source that has not resolved yet gives UnsetValue; the default colour is
             // kept until every value arrives.
-            if (values.Contains(DependencyProperty.UnsetValue))
+            if (values.Contains(DependencyProperty.UnsetValue) || values.Contains(null))
             {
                 return new SolidColorBrush(color);
             }
