@@ -516,9 +516,9 @@ namespace Prironor.Plugin.HQ.ViewModel
                 ClientService.GetInstance().ReqCancelSubHqList(QuoteSubscriber, DownOptionList.ToList());
             }
 
-            // Only O, OC and OZ month contracts get a month-level snapshot and subscription on a
-            // month switch. OU is subscribed at month level only from SottomContractChanged.
-            if (om.ExchangeType == KeySettingHelper.O || om.ExchangeType == KeySettingHelper.OC || om.ExchangeType == KeySettingHelper.OZ)
+            // Only O, OC, OZ and OU month contracts get a month-level snapshot and subscription on
+            // a month switch.
+            if (om.ExchangeType == KeySettingHelper.O || om.ExchangeType == KeySettingHelper.OC || om.ExchangeType == KeySettingHelper.OZ || om.ExchangeType == KeySettingHelper.OU)
             {
                 var rSHQIns = PublicDataService.GetInstance().GetLastHQ(om.month, om.ExchangeType);
 
@@ -588,7 +588,7 @@ namespace Prironor.Plugin.HQ.ViewModel
 
                 // Only type R months recolour on a theme change. The colours of the other rows are
                 // reset on the next quote push.
-                if(DefaultMonth.ExchangeType == KeySettingHelper.R)
+                if(DefaultMonth?.ExchangeType == KeySettingHelper.R)
                 {
                     item.ForegroundColor = rSBrush;
                 }
