@@ -43,9 +43,9 @@ namespace Prironor.Plugin.HQ.ViewModel
             {
                 double lastPrice = 0;
                 // Inputs that cannot be parsed become 0 and are then still compared.
-                double.TryParse(values[0].ToString(), out lastPrice);
+                double.TryParse(System.Convert.ToString(values[0]), out lastPrice);
                 double linePrice = 0;
-                double.TryParse(values[1].ToString(), out linePrice);
+                double.TryParse(System.Convert.ToString(values[1]), out linePrice);
               
                 // With "UP", a last price below the line gets the Down colour, and a price at or
                 // above the line gets Up. "DOWN" mirrors this, so equality always gives Up. A null
