@@ -541,7 +541,10 @@ namespace Prironor.Plugin.HQ.ViewModel
                                         return;
                                     }
 
-                                    _subQue.AddActionParam(new DoActionParam() { obj = oldhs, fun = (obj) => { cancelSubCode(obj); } });
+                                    if (!containsHQ.ContainsKey(oldhs))
+                                    {
+                                        _subQue.AddActionParam(new DoActionParam() { obj = oldhs, fun = (obj) => { cancelSubCode(obj); } });
+                                    }
 
                                     if (hs != null)
                                     {
