@@ -431,9 +431,9 @@ namespace Prironor.Plugin.OptComb.Model
                 if (hold.ExchangeType != "S") continue; //只处理上交所持仓
                 if (hold.FundAccount != bindUserBase?.AccountID) continue;
                 RspQryHold oldHold;
-                // A hold already tracked under the same key is skipped here, so this query never
-                // refreshes a tracked hold's amounts. Those only change through RspQryHoldRecv.
-                if (entrustKeys.TryGetValue(RspQryHoldEx.GetHoldKey(hold), out oldHold)) continue;
+                // A hold already tracked under the same key keeps its tracked object, so this query
+                // never refreshes a tracked hold's amounts. Those only change through RspQryHoldRecv.
+                if (entrustKeys.TryGetValue(RspQryHoldEx.GetHoldKey(hold), out oldHold)) tempHolds.Add(oldHold);
                 else
                 {
                     tempHolds.Add(hold);
@@ -444,9 +444,8 @@ namespace Prironor.Plugin.OptComb.Model
             if (tempHolds.Count == 0) return;
             DealUiidChange(() =>
             {
-                // Holds already in the list are matched by equality with the fresh query result.
-                // With the default reference equality, the previous query's objects never match
-                // the new ones.
+                // Holds already in the list are matched by reference equality with the query
+                // result, which passes each tracked hold on as its tracked object.
                 var removals = PositionList.Intersect(tempHolds).ToList();
                 // Listed holds that did not come back in this query are treated as gone and
                 // removed.
@@ -491,6 +490,16 @@ namespace Prironor.Plugin.OptComb.Model
                             // reference, the pushed object will not match the listed one and the
                             // row stays.
                             PositionList.Remove(obj);
+                        });
+                    }
+                    else
+                    {
+                        entrustKeys[RspQryHoldEx.GetHoldKey(obj)] = obj;
+                        DealUiidChange(() =>
+                        {
+                            int index = PositionList.IndexOf(hold);
+                            if (index >= 0) PositionList[index] = obj;
+                            if (GridSelectedPosition == hold) GridSelectedPosition = obj;
                         });
                     }
                     //更新预览组合中的可用数量
