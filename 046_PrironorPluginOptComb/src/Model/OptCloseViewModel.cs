@@ -256,12 +256,12 @@ namespace Prironor.Plugin.OptComb.Model
                 this.entrustPrice = value;
                 this.OnPropertyChanged("EntrustPrice");
 
-                // The caller's method name decides the behaviour: a price set from a quote push or
-                // from UpdateWithHq while not in mode '0' switches to mode '0' and asks again for
-                // the maximum quantity. Renaming either method, or letting the JIT inline it,
-                // changes this without any compile error.
+                // The caller's method name decides the behaviour: a price set from anywhere other
+                // than a quote push, UpdateWithHq or a code change while not in mode '0' switches
+                // to mode '0' and asks again for the maximum quantity. Renaming those methods, or
+                // letting the JIT inline them, changes this without any compile error.
                 var caller = new StackTrace().GetFrames()[1].GetMethod().Name;
-                if (caller == "OnQuotePushReceived" || caller == "UpdateWithHq")
+                if (caller != "OnQuotePushReceived" && caller != "UpdateWithHq" && caller != "UpdateWithOptCodeChange")
                 {
                     if (this.FollowPriceType != '0')
                     {
@@ -603,23 +603,26 @@ namespace Prironor.Plugin.OptComb.Model
         /// </summary>
         private void UpdateWithPropertyChange()
         {
-            // Both filters are rebuilt from the full list. An empty exchange ID or an empty
-            // strategy code acts as "no filter", the same as in the IsCompliant checks.
+            // Both filters are rebuilt from the current account's part of the full list. An empty
+            // exchange ID or an empty strategy code acts as "no filter", the same as in the
+            // IsCompliant checks.
             IEnumerable<OptPositionCombInfo> result;
+            var user = this.BindUserBase;
+            var all = this.AllPositionCombCloseList.Where(x => user == null || x.AccountID == user.AccountID);
             if (this.ExchCode == null || string.IsNullOrWhiteSpace(this.ExchCode.ExchangeID))
             {
                 if (this.CloseStrategy == null || string.IsNullOrWhiteSpace(this.CloseStrategy.CombStrategyCode))
                 {
-                    result = this.AllPositionCombCloseList;
+                    result = all;
                 }
                 else
                 {
-                    result = this.AllPositionCombCloseList.Where(o => o.CombStrategyID == this.CloseStrategy.CombStrategyCode);
+                    result = all.Where(o => o.CombStrategyID == this.CloseStrategy.CombStrategyCode);
                 }
             }
             else
             {
-                var temp = this.AllPositionCombCloseList.Where(o => o.ExchangeID == this.ExchCode.ExchangeID);
+                var temp = all.Where(o => o.ExchangeID == this.ExchCode.ExchangeID);
                 if (this.CloseStrategy == null || string.IsNullOrWhiteSpace(this.CloseStrategy.CombStrategyCode))
                 {
                     result = temp;
