@@ -407,6 +407,9 @@ namespace Prironor.Plugin.OptComb.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void InitData()
         {
+            combPositionCache = new List<OptPositionCombInfo>();
+            SplitPositionCombList = new ObservableCollection<OptPositionCombInfo>();
+            CombActionObserve = new ObservableCollection<RspQryCombActionField>();
             //初始化用户列表
             BindUserBases = new ObservableCollection<UserBase>();
             //如果是管理员登录则需要从内存获取数据，不需要绑定用户列表
@@ -432,9 +435,6 @@ namespace Prironor.Plugin.OptComb.Model
                 BindUserBases = null;
             }
 
-            combPositionCache = new List<OptPositionCombInfo>();
-            SplitPositionCombList = new ObservableCollection<OptPositionCombInfo>();
-            CombActionObserve = new ObservableCollection<RspQryCombActionField>();
             ClientService.GetInstance().RspQryHoldNotify += RspQryHoldRecv;
             ClientService.GetInstance().RspCombActionInsertFieldNotify += RspCombActionInsertRecv;
             ClientService.GetInstance().RspQryCombActionFieldNotify += RspQryCombActionRecv;
@@ -749,6 +749,10 @@ namespace Prironor.Plugin.OptComb.Model
                                 {
                                     this.SplitPositionCombSelectedItem = null;
                                 }
+                            }
+                            else
+                            {
+                                UpdateCombPositionView(find);
                             }
                         }));
                 }
