@@ -132,8 +132,8 @@ namespace Prironor.Plugin.Trade.Common
                         double profitTriggerMarkPriceType = 0;
                         double lossTriggerMarkPriceType = 0;
 
-                        // Cells are written in this list's order, which is not the same as the key
-                        // order in ExportToConditionConfs.
+                        // Cells are written in this list's order, which follows the key order in
+                        // ExportToConditionConfs.
                         List<string> itemValues = new List<string>()
                         {
                              item.FundAccount,//资金账号
@@ -146,15 +146,15 @@ namespace Prironor.Plugin.Trade.Common
                               realEntrustPrice.ToString(),//实际委托价格
                               enableRepealQty.ToString(),//委托数量
                               ConditionModel.GetDescriByEnumValue(coditionType),//条件方式
-                              stopLossPrice.ToString(),//止损价
-                              stopLossMarkPrice.ToString(),//止损标记价
-                              InsertDate.ToString(),//当前日期
-                              profitPrice.ToString(),//止盈价
                               profitMarkPrice.ToString(),//止盈标记价
-                              ConditionModel.GetDescriByEnumValue(ExpireTime),//过期时间
-                              ConditionModel.GetDescriByEnumValue(StopLossOrR),//条件单类型
                               profitTriggerMarkPriceType.ToString(),//止盈标记价类型
-                              lossTriggerMarkPriceType.ToString()//止损标记价类型
+                              stopLossMarkPrice.ToString(),//止损标记价
+                              lossTriggerMarkPriceType.ToString(),//止损标记价类型
+                              profitPrice.ToString(),//止盈价
+                              stopLossPrice.ToString(),//止损价
+                              ConditionModel.GetDescriByEnumValue(StopLossOrR),//条件单类型
+                              InsertDate.ToString(),//当前日期
+                              ConditionModel.GetDescriByEnumValue(ExpireTime)//过期时间
                         };
                         excelHelper.WriteRow(rowStart++, 0, itemValues);
                     }
