@@ -123,6 +123,7 @@ namespace Prironor.Plugin.Trade.Common
                     else
                     {
                         operationQueue.RemoveTimer(timer);
+                        result = true;
                         NLogger.LogBusiInfo(string.Format("移除到达过期时间撤单定时器成功： 订单编号 {0}  账号 {1} {2}", businessOrderKey.EntrustNo,businessOrderKey.FundAccount,logMsg),"");
                     }
                 }
