@@ -158,7 +158,7 @@ namespace Prironor.Plugin.Trade
         public void DelGroup()
         {
             // Guards the same rule as IsCanDelGroup when the command runs without that check.
-            if (SelectedGroup.Name == "")
+            if (SelectedGroup == null || SelectedGroup.Name == "")
             {
                 return;
             }
