@@ -232,6 +232,7 @@ namespace Prironor.Plugin.Trade.Model
                     try
                     {
                         // 回写
+                        int attempts = 0;
                         while (true)
                         {
                             try
@@ -244,6 +245,10 @@ namespace Prironor.Plugin.Trade.Model
                             }
                             catch
                             {
+                                if (++attempts >= 50)
+                                {
+                                    throw;
+                                }
                                 Thread.Sleep(20);
                             }
                         }
