@@ -111,15 +111,18 @@ namespace Prironor.Plugin.Trade.Model
         }
         #endregion 构造函数
         /// <summary>
-        /// Init rebuilds Positions and its view but keeps _positionDictionary, so entries left from
-        /// an earlier call point at rows no longer in the new collection.
+        /// Init rebuilds Positions and its view from the rows already kept in _positionDictionary,
+        /// so entries left from an earlier call stay in the new collection.
         /// </summary>
         public void Init()
         {
             Fund = ClientService.GetInstance().GetFutuFundInfoByUserBase(User, "default");
             ClientService.GetInstance().RspFutuQryFundNotify -= RspFutuQryFundNotifyHandler;
             ClientService.GetInstance().RspFutuQryFundNotify += RspFutuQryFundNotifyHandler;
-            Positions = new ObservableCollection<TPosition>();
+            lock (_positionDictionary)
+            {
+                Positions = new ObservableCollection<TPosition>(_positionDictionary.Values);
+            }
             _positionView = CollectionViewSource.GetDefaultView(Positions);
             _positionView.Filter = obj =>
                 {
