@@ -31,9 +31,9 @@ namespace Prironor.Plugin.Trade.Model
             double amount = 0;
             if (null != value && value.Length == 2)
             {
-                // The direct cast throws if the first binding value is not a boxed double, for
-                // example while a binding is still unset.
-                amount = (double)value[0];
+                // The first binding value is used only when it is a boxed double, so it is skipped
+                // for example while a binding is still unset.
+                if (value[0] is double) amount = (double)value[0];
                 RspQryHold hold = value[1] as RspQryHold;
                 if (null != hold)
                 {
