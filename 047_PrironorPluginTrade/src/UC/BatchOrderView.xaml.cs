@@ -162,7 +162,7 @@ namespace Prironor.Plugin.Trade.UC
                 numudCount.Focus();
                 return;
             }
-            if(numudCount.Value < MaxnumudCount.Value && numudCount.Value != null && MaxnumudCount.Value != null)
+            if(numudCount.Value > MaxnumudCount.Value && numudCount.Value != null && MaxnumudCount.Value != null)
             {
                 NLogger.LogBusiError("委托数量不能大于上限", "");
                 numudCount.Focus();
