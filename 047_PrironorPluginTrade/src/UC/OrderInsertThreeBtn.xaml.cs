@@ -124,7 +124,7 @@ namespace Prironor.Plugin.Trade.UC
                 cbCode.Focus();
                 return;
             }
-            if (numudCount.Value < hand)
+            if (numudCount.Value == null || numudCount.Value < hand)
             {
                 NLogger.LogBusiError(LangResService.GetInstance().GetString("VALID_HAND")/*手数不能为空*/, "");
                 numudCount.Focus();
@@ -142,7 +142,7 @@ namespace Prironor.Plugin.Trade.UC
                 cbCode.Focus();
                 return;
             }
-            if (numudCount.Value < hand)
+            if (numudCount.Value == null || numudCount.Value < hand)
             {
                 NLogger.LogBusiError(LangResService.GetInstance().GetString("VALID_HAND")/*手数不能为空*/, "");
                 numudCount.Focus();
