@@ -251,7 +251,7 @@ namespace Prironor.Plugin.Trade.UCSecuView
         {
             if (!viewModel.Locked)
             {
-                // Side '2' selects sell. Buy is chosen from EntrustKp being '1', not EntrustBs,
+                // Side '2' selects sell. Buy is chosen from EntrustBs being '1',
                 // and only when the sell branch did not apply. Setting the radios fires
                 // rbLogistics_Checked, which updates the view model side before the fields are
                 // passed on.
@@ -260,7 +260,7 @@ namespace Prironor.Plugin.Trade.UCSecuView
                     rbSale.IsChecked = true;
                     rbBuy.IsChecked = false;
                 }
-                else if (value.EntrustKp == '1' && rbBuy.IsChecked != true)
+                else if (value.EntrustBs == '1' && rbBuy.IsChecked != true)
                 {
                     rbBuy.IsChecked = true;
                     rbSale.IsChecked = false;
