@@ -31,8 +31,10 @@ namespace Prironor.Plugin.Trade.UcExtend
 
             if (values != null && values.Length == 2)
             {
-                // This unboxing cast throws if the bound value is not a double, for example while
-                // a binding is still UnsetValue.
+                // A bound value that is not a double, for example while a binding is still
+                // UnsetValue, gives a transparent brush.
+                if (!(values[0] is double))
+                    return new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Transparent);
                 double newPrice = (double)values[0];
                 IQuote quoteValueBind = values[1] as IQuote;
                 if (parameter.ToString() == "first")
