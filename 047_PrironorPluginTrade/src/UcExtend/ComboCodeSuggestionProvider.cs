@@ -66,7 +66,7 @@ namespace Prironor.Plugin.Trade.UcExtend
             {
                 // The pattern is built here only to see whether it compiles. A filter such as "("
                 // throws, which turns off regex matching and returns the first 15 codes.
-                var regex = new System.Text.RegularExpressions.Regex(string.Format(".*{0}.*", filter), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                var regex = new System.Text.RegularExpressions.Regex(string.Format(".*{0}.*", filter.TrimStart('*')), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             }
             catch
             {
@@ -108,7 +108,7 @@ namespace Prironor.Plugin.Trade.UcExtend
             {
                 // Every code in the list compiles the pattern again. Matching with ".*" on both
                 // sides has the same effect as matching the filter anywhere in the code.
-                var regex = new System.Text.RegularExpressions.Regex(string.Format(".*{0}.*", filter), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                var regex = new System.Text.RegularExpressions.Regex(string.Format(".*{0}.*", filter.TrimStart('*')), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 return regex.IsMatch(inputStr);
             }
             else
