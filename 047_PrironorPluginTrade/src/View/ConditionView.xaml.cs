@@ -281,6 +281,7 @@ namespace Prironor.Plugin.Trade.View
                 _conditionview = null;
             }
             UcfContext.EventAggregator.Unsubscribe(this);
+            ClientService.GetInstance().TraderInfoNotify -= ClientService_TraderInfoNotify;
 
             if (Owner != null)
             {
