@@ -385,9 +385,13 @@ namespace Prironor.Plugin.Trade.View
                             _miReStart.Visibility = System.Windows.Visibility.Collapsed;
                             break;
                         case ConditionStatu.stop://已被取消监控
-                            if (SLEntrustRad.IsChecked != true)
+                            if (SLEntrustRad.IsChecked == true)
                             {
                                 _miReStart.Visibility = System.Windows.Visibility.Visible;
+                            }
+                            else
+                            {
+                                _miReStart.Visibility = System.Windows.Visibility.Collapsed;
                             }
                             _miSend.Visibility = System.Windows.Visibility.Collapsed;
                             _miStop.Visibility = System.Windows.Visibility.Collapsed;
