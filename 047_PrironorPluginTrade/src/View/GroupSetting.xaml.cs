@@ -43,6 +43,8 @@ namespace Prironor.Plugin.Trade.View
     {
       if (textBox != null) return; // 如果正处于编辑状态，则不响应事件
 
+      if (dgGroup.SelectedIndex < 0) return;
+
       dgGroup.IsReadOnly = false;
       dgGroup.CurrentCell = new DataGridCellInfo(dgGroup.SelectedItem, dgGroup.Columns[0]);
       dgGroup.BeginEdit();
@@ -179,16 +181,18 @@ namespace Prironor.Plugin.Trade.View
       {
         for (int i = 0; i < dgUserToAdd.Items.Count; i++)
         {
-          // ContainerFromIndex returns null for rows without a generated container, so this
-          // assumes every row is realised.
-          VisualTreeUtility.FindVisualChild<HsCheckBox>(dgUserToAdd.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow).IsChecked = true;
+          // ContainerFromIndex returns null for rows without a generated container; those rows
+          // are skipped.
+          var ck = VisualTreeUtility.FindVisualChild<HsCheckBox>(dgUserToAdd.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow);
+          if (ck != null) ck.IsChecked = true;
         }
       }
       else
       {
         for (int i = 0; i < dgUserToAdd.Items.Count; i++)
         {
-          VisualTreeUtility.FindVisualChild<HsCheckBox>(dgUserToAdd.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow).IsChecked = false;
+          var ck = VisualTreeUtility.FindVisualChild<HsCheckBox>(dgUserToAdd.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow);
+          if (ck != null) ck.IsChecked = false;
         }
       }
     }
@@ -201,7 +205,7 @@ namespace Prironor.Plugin.Trade.View
       var rows = new List<object>();
       for (int i = 0; i < dgUserToAdd.Items.Count; i++)
       {
-        if (VisualTreeUtility.FindVisualChild<HsCheckBox>(dgUserToAdd.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow).IsChecked == true)
+        if (VisualTreeUtility.FindVisualChild<HsCheckBox>(dgUserToAdd.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow)?.IsChecked == true)
           rows.Add(dgUserToAdd.Items[i]);
       }
       var vm = DataContext as GroupManagerWindow_ViewModel;
@@ -222,14 +226,16 @@ namespace Prironor.Plugin.Trade.View
       {
         for (int i = 0; i < dgGroupMember.Items.Count; i++)
         {
-          VisualTreeUtility.FindVisualChild<HsCheckBox>(dgGroupMember.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow).IsChecked = true;
+          var ck = VisualTreeUtility.FindVisualChild<HsCheckBox>(dgGroupMember.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow);
+          if (ck != null) ck.IsChecked = true;
         }
       }
       else
       {
         for (int i = 0; i < dgGroupMember.Items.Count; i++)
         {
-          VisualTreeUtility.FindVisualChild<HsCheckBox>(dgGroupMember.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow).IsChecked = false;
+          var ck = VisualTreeUtility.FindVisualChild<HsCheckBox>(dgGroupMember.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow);
+          if (ck != null) ck.IsChecked = false;
         }
       }
     }
@@ -241,7 +247,7 @@ namespace Prironor.Plugin.Trade.View
       var rows = new List<object>();
       for (int i = 0; i < dgGroupMember.Items.Count; i++)
       {
-        if (VisualTreeUtility.FindVisualChild<HsCheckBox>(dgGroupMember.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow).IsChecked == true)
+        if (VisualTreeUtility.FindVisualChild<HsCheckBox>(dgGroupMember.ItemContainerGenerator.ContainerFromIndex(i) as DataGridRow)?.IsChecked == true)
           rows.Add(dgGroupMember.Items[i]);
       }
       var vm = DataContext as GroupManagerWindow_ViewModel;
