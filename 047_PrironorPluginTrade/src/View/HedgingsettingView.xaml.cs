@@ -14,10 +14,9 @@ namespace Prironor.Plugin.Trade.View
     public partial class HedgingsettingView : HsWindow
     {       
         /// <summary>
-        /// Static, so it is shared across instances; a newly opened window replaces the VM that any
-        /// earlier open window uses.
+        /// Per instance, so each open window keeps its own VM.
         /// </summary>
-        static HedgingsettingVM hedgingsetVM;
+        HedgingsettingVM hedgingsetVM;
 
         public HedgingsettingView()
         {
