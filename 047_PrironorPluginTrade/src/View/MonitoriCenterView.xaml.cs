@@ -39,14 +39,14 @@ namespace Prironor.Plugin.Trade.View
                 pairs.Add(new KeyValuePair<string, string>("is_eval", "false"));
 
                 string postUrl = null;
-                string postString = "IndvTrueID=" + strID
-                    + "&KeyId=" + keyid
-                    + "&ComID=" + comid
-                    + "&CfmmcKey=" + CfmmcKey
+                string postString = "IndvTrueID=" + Uri.EscapeDataString(strID ?? string.Empty)
+                    + "&KeyId=" + Uri.EscapeDataString(keyid ?? string.Empty)
+                    + "&ComID=" + Uri.EscapeDataString(comid ?? string.Empty)
+                    + "&CfmmcKey=" + Uri.EscapeDataString(CfmmcKey ?? string.Empty)
                     + "&source=superman"
                     + "&mode=superman"
                     + "&is_eval=false";
-                string contentType = "application/x-www-form-urlencoded";
+                string contentType = "Content-Type: application/x-www-form-urlencoded\r\n";
                 //转化为字节型
                 byte[] postData = Encoding.UTF8.GetBytes(postString);
                 Encoding.UTF8.GetBytes(contentType);
