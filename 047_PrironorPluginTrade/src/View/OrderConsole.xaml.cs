@@ -24,6 +24,8 @@ namespace Prironor.Plugin.Trade.View
         /// </summary>
         List<OrderInsertFastVm> LastCards = new List<OrderInsertFastVm>();
 
+        private bool cardsDisplayed = false;
+
         public OrderConsole()
         {
             InitializeComponent();
@@ -75,6 +77,7 @@ namespace Prironor.Plugin.Trade.View
             ldCircle.Visibility = Visibility.Collapsed;
             floatBtn.Visibility = Visibility.Visible;
             scrViewer.Visibility = Visibility.Visible;
+            cardsDisplayed = true;
         }
 
         private void loadFastCards()
@@ -144,7 +147,10 @@ namespace Prironor.Plugin.Trade.View
         {
             Owner?.Focus();
             Hide();
-            Save();
+            if (cardsDisplayed)
+            {
+                Save();
+            }
             e.Cancel = true;
         }
 
