@@ -530,9 +530,8 @@ namespace Prironor.Plugin.Trade.View
             }
             else
             {
-                // An empty selection shows a prompt and does not call RefreshStatisticsInfo, so
-                // the last statistics stay on screen.
-                HSUCF.WPF.Controls.HsMessageBox.Show(ResourceUtility.LoadString("G_NoSelected"), ResourceUtility.LoadString("G_SysPrompt"), MessageBoxButton.OK);
+                // An empty selection resets the statistics to zero.
+                vm.RefreshStatisticsInfo(0, 0, string.Format("@{0}", 0d));
             }
                 
         }
