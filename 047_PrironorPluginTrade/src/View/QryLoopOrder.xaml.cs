@@ -29,8 +29,9 @@ namespace Prironor.Plugin.Trade.View
             var upDwon = sender as HSUCF.WPF.Controls.HsNumericUpDown;
             if (upDwon == null) return;
             LoopOrder loopOrder = upDwon.DataContext as LoopOrder;
-            // A null DataContext still reaches this line and throws, because only a failed cast on
-            // sender is guarded.
+            // A DataContext that is not a LoopOrder returns here, as a failed cast on
+            // sender does.
+            if (loopOrder == null) return;
             var model = PublicDataService.GetInstance().GetUserCombContract(loopOrder.EntrustCode);
             // With no contract found, the step falls back to 0.01. Otherwise it uses the
             // contract's MinPriceStep, e.g. 0.2 gives 100.0 -> 100.2.
@@ -45,6 +46,7 @@ namespace Prironor.Plugin.Trade.View
             var upDwon = sender as HSUCF.WPF.Controls.HsNumericUpDown;
             if (upDwon == null) return;
             LoopOrder loopOrder = upDwon.DataContext as LoopOrder;
+            if (loopOrder == null) return;
             var model = PublicDataService.GetInstance().GetUserCombContract(loopOrder.EntrustCode);
             upDwon.Interval = model == null ? 0.01M : (decimal)model.MinPriceStep;
         }
