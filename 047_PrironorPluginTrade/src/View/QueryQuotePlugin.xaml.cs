@@ -50,6 +50,7 @@ namespace Prironor.Plugin.Trade.View
         /// </summary>
         private void PluginBase_PluginClosed(object sender, EventArgs e)
         {
+            ClientService.GetInstance().UserChangeNotify -= UserChanged;
             queryQuote.UnLoading();
         }
 
