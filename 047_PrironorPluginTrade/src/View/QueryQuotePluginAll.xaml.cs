@@ -49,6 +49,7 @@ namespace Prironor.Plugin.Trade.View
         /// </summary>
         private void PluginBase_PluginClosed(object sender, EventArgs e)
         {
+            ClientService.GetInstance().UserChangeNotify -= UserChanged;
             queryQuoteAll.UnLoading();
         }
 
