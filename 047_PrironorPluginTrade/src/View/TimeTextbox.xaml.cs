@@ -100,7 +100,10 @@ namespace Prironor.Plugin.Trade.View
             // no TimeUpdated.
             if (hour == 0 && minute == 0 && second == 0) { return; }
             TimeSpan timeSpan = new TimeSpan(hour, minute, second);
-            UserTime += timeSpan;
+            // Going back past the earliest date wraps the time within the first day.
+            long ticks = UserTime.Ticks + timeSpan.Ticks;
+            if (ticks < 0) { ticks = ticks % TimeSpan.TicksPerDay + TimeSpan.TicksPerDay; }
+            UserTime = new DateTime(ticks, UserTime.Kind);
         }
 
         public TimeTextBox()
