@@ -700,7 +700,10 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 this.AutoKpTipsVisibility = Visibility.Hidden;
                 this.EntrustKpVisibility = Visibility.Visible;
-                this.EntrustKp = BsPrices.FirstOrDefault().Item1;
+                if (BsPrices.Count == 1)
+                {
+                    this.EntrustKp = BsPrices.FirstOrDefault().Item1;
+                }
                 return;
             }
             this.EntrustKpVisibility = Visibility.Hidden;
@@ -1653,7 +1656,15 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 this.IsAutoKp = true;
             }
-            SelectedCode = AllCode.FirstOrDefault(x => x.Code == value.Code && x.ExchangeType == value.ExchangeType);
+            RspQryHQSnapshot foundCode = AllCode.FirstOrDefault(x => x.Code == value.Code && x.ExchangeType == value.ExchangeType);
+            if (foundCode == null)
+            {
+                _isHqUpdate = false;
+                _isTBHQUpdate = false;
+                _notCheckCodeFlag = false;
+                return;
+            }
+            SelectedCode = foundCode;
 
             // A direction of '1' or '2' carries its own price. Any other value keeps the current
             // direction and takes the opposite side of the book: the sell price when buying, the
