@@ -347,7 +347,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             // and the statement text is cleared. Any other text replaces the statement text as it
             // is.
             var groups = System.Text.RegularExpressions.Regex.Match(value,regexStr).Groups;
-            if (groups.Count ==3 && groups[1].Value == groups[2].Value)
+            if (groups[0].Success)
             {
                 // The outer BeginInvoke queues another BeginInvoke, so the box opens one
                 // dispatcher pass later than the text update in the other branch.
