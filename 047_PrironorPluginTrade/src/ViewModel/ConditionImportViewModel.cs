@@ -525,9 +525,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                 CreateConditionInfo(info, ref check);
                 if (check != string.Empty)
                 {
-                    HsMessageBox.Show(string.Format("ConditionOrders_conOrder_Line"
-                        , "ConditionOrders_conOrderser_PriceEx", Convert.ToString(index)
-                        , "ConditionOrders_conOrders_Line", check));
+                    HsMessageBox.Show(string.Format("{0}{1}{2}{3}", ResourceUtility.LoadString("ConditionOrders_conOrder_Line")
+                        , Convert.ToString(index)
+                        , ResourceUtility.LoadString("ConditionOrders_conOrders_Line"), check));
                     return;
                 }
             }
