@@ -452,7 +452,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         // The chosen file must sit directly in the starting folder, because Load
                         // rebuilds the path from that folder plus the stored file name only; a
                         // file picked from elsewhere could not be found again after a restart.
-                        if(Path.GetDirectoryName(path) != fileDlg.InitialDirectory)
+                        if(Path.GetDirectoryName(path) != Path.GetFullPath(fileDlg.InitialDirectory))
                         {
                             NLogger.LogSysInfo("仅能接受<" + path + ">在<" + fileDlg.InitialDirectory + ">目录下", "");
                             return;
