@@ -111,8 +111,8 @@ namespace Prironor.Plugin.Trade.ViewModel
             if (b.FundAccount != this.BindUserBase.AccountID && this.BindUserBase.AccountID.ToLower() != MtGlobalDef.ROOT_LOGIN_NAME)
                 return;
 
-            // Rows are keyed by account plus money type; a reply whose key is already listed is
-            // ignored, so later balances for that key never replace the first one.
+            // Rows are keyed by account plus money type; a reply whose key is already listed
+            // replaces that row with the newer balance.
             var sd1 = this.FundLst.FirstOrDefault(p => p.FundAccount == b.FundAccount && p.MoneyType == b.MoneyType);
             if (sd1 == null)
             {
@@ -120,6 +120,13 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // on the dispatcher thread.
                 Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() => {
                     this.FundLst.Add(b);
+                }));
+            }
+            else
+            {
+                Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() => {
+                    int idx = this.FundLst.IndexOf(sd1);
+                    if (idx >= 0) this.FundLst[idx] = b;
                 }));
             }
         }
