@@ -397,6 +397,10 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return new RelayCommand(() =>
                 {
+                    if (Exch == null)
+                    {
+                        return;
+                    }
                     // When the exchange is "All", a zero quantity is allowed, because
                     // SetAmountEnable forces EntrustAmount to 0 and disables the field. For any
                     // single exchange the quantity must be at least 1.
