@@ -219,9 +219,15 @@ namespace Prironor.Plugin.Trade.ViewModel
                 c.RunDirection = c.EntrustBs;
                 c.RunTimes += 1;
                 // Direction and count are updated before the send, so the next fill push sees the
-                // new state. The send result is ignored and the success message is written
-                // whatever it returns.
-                CreateUserCombEntrustProcess(c, c.EntrustPrice);
+                // new state. A rejected send ends the loop as failed; otherwise the success
+                // message is written.
+                if (!CreateUserCombEntrustProcess(c, c.EntrustPrice))
+                {
+                    c.RunStatus = CmdRunStatus.Stoped;
+                    c.ErrorMessage = "第" + c.RunTimes + "次运行委托发送失败，已停止循环委托。";
+                    NLogger.LogSysInfo("委托编号[" + c.EntrustHandle + "]" + c.ErrorMessage);
+                    return;
+                }
                 c.ErrorMessage = "第" + c.RunTimes + "次运行委托执行成功，等待反转。";
                 NLogger.LogSysInfo("委托编号[" + c.EntrustHandle + "]" + c.ErrorMessage);
             }
