@@ -93,7 +93,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         }
         /// <summary>
         /// Despite the name, this flag is set by RefershData as a one-time guard on the
-        /// subscription; PluginClosed never resets it.
+        /// subscription; PluginClosed resets it.
         /// </summary>
         private bool closed = false;
 
@@ -292,12 +292,13 @@ namespace Prironor.Plugin.Trade.ViewModel
             LoopOrderModel.GetInstance().OnRspLoopOrdersNotify += OnRspLoopOrdersNotify;                    
         }
         /// <summary>
-        /// Unsubscribes but leaves the flag set, so a later PluginOpenedCommand does not subscribe
-        /// again on this instance.
+        /// Unsubscribes and clears the flag, so a later PluginOpenedCommand subscribes again on
+        /// this instance.
         /// </summary>
         private void PluginClosed()
         {
             LoopOrderModel.GetInstance().OnRspLoopOrdersNotify -= OnRspLoopOrdersNotify;
+            closed = false;
         }
     }
 }
