@@ -45,7 +45,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             QuoteHeight = 260;
             QuoteVisibility = Visibility.Visible;
             QuoteWidth = 230;
-            CloseOpenTxt = Prironor.DataModel.Language.Language.QUOTATION_QUOTE_STYLE_CLOSE;
+            CloseOpenTxt = ResourceUtility.LoadString(Prironor.DataModel.Language.Language.QUOTATION_QUOTE_STYLE_CLOSE);
             //注册一个事件
             UcfContext.EventAggregator.Subscribe(this, (string)null);
 
@@ -547,14 +547,14 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 QuoteVisibility = Visibility.Collapsed;
                 QuoteWidth = 16;
-                CloseOpenTxt = Prironor.DataModel.Language.Language.QUOTATION_QUOTE_STYLE_OPEN;
+                CloseOpenTxt = ResourceUtility.LoadString(Prironor.DataModel.Language.Language.QUOTATION_QUOTE_STYLE_OPEN);
    
             }
             else
             {
                 QuoteVisibility = Visibility.Visible;
                 QuoteWidth = 230;
-                CloseOpenTxt = Prironor.DataModel.Language.Language.QUOTATION_QUOTE_STYLE_CLOSE;
+                CloseOpenTxt = ResourceUtility.LoadString(Prironor.DataModel.Language.Language.QUOTATION_QUOTE_STYLE_CLOSE);
             }
     
         }
