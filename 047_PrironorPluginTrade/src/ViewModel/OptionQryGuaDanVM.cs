@@ -308,7 +308,14 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// </summary>
         public ICommand LoadCommand
         {
-            get { return new RelayCommand(() => { }); }
+            get { return new RelayCommand(() =>
+                {
+                    ClientService.GetInstance().OrderNotify -= OrderNotify;
+                    ClientService.GetInstance().RspWithdrawNotice -= RspWithdrawRecv;
+                    ClientService.GetInstance().OrderNotify += OrderNotify;
+                    ClientService.GetInstance().RspWithdrawNotice += RspWithdrawRecv;
+                });
+            }
         }
 
         /// <summary>
@@ -855,6 +862,8 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             //取消订阅事件，避免人为原因没有关闭窗口的情况下，仍然定时刷新数据
             UcfContext.EventAggregator.Unsubscribe(this);
+            ClientService.GetInstance().OrderNotify -= OrderNotify;
+            ClientService.GetInstance().RspWithdrawNotice -= RspWithdrawRecv;
         }
 
         /// <summary>
