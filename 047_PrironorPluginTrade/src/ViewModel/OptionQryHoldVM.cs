@@ -849,6 +849,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             // A position not seen before is enriched and subscribed before it shows in the list.
             // The list add is posted to the UI thread because this handler can run on other
             // threads.
+            if (value.HoldAmount == 0) return;
             opthold = new OptionPositionInfo(value);
             FillOptionHoldInfo(opthold);
             m_OptionHolds.TryAdd(opthold.PositionKey, opthold);
@@ -891,8 +892,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                     }
                 }
                 var temp = item;
-                if (recvRspEntrustCodes.TryTake(out temp))
+                bool delist = (item.OptionsType == 'C' && value.LastPx > item.ExePrice) || (item.OptionsType == 'P' && value.LastPx < item.ExePrice);
+                if (delist)
                 {
+                    recvRspEntrustCodes = new ConcurrentBag<RspQryHQSnapshot>(recvRspEntrustCodes.Where(p => !ReferenceEquals(p, temp)));
                     if (!string.IsNullOrWhiteSpace(temp.UnderlyingCode))
                     {
                         if (temp.ExchangeType == Exchange.上海 || temp.ExchangeType == Exchange.深圳)
@@ -904,9 +907,9 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             List<OptionPositionInfo> hold = m_OptionHolds.Values.ToList();
 
-            // Only the first matching position is updated. Keys also cover account and direction,
-            // so other holdings of the same contract keep stale prices until a later push.
-            var item_1 = hold.FirstOrDefault(x => x.ExchangeType == value.ExchangeType && x.EntrustCode == value.Code);
+            // Every matching position is updated. Keys also cover account and direction, so the
+            // same contract can appear in several holdings.
+            foreach (var item_1 in hold.Where(x => x.ExchangeType == value.ExchangeType && x.EntrustCode == value.Code))
             {
                 if (item_1 != null)
                 {
@@ -934,7 +937,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         }
 
                         //浮动盈亏
-                        item_1.HoldIncomeFloat = Math.Round((item_1.MarketValue - item_1.CostPrice * item_1.HoldAmount * value.ContractUnit), value.Digits == 0 ? 4 : value.Digits);
+                        item_1.HoldIncomeFloat = Math.Round((item_1.EntrustBs == '1' ? 1 : -1) * (MarketValue - item_1.CostPrice * item_1.HoldAmount * value.ContractUnit), value.Digits == 0 ? 4 : value.Digits);
 
                         item_1.Delta = value.Delta * item_1.HoldAmount;
                         item_1.Gamma = value.Gamma * item_1.HoldAmount;
