@@ -220,10 +220,11 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return;
             }
-            // A null user clears the grid but leaves _user and TraderID as they were.
+            // A null user clears the grid and _user, but leaves TraderID as it was.
             if (user == null)
             {
                 NLogger.LogSysDebug("connect为null，清空数据", "");
+                _user = null;
                 EntrustList.Clear();
                 return;
             }
