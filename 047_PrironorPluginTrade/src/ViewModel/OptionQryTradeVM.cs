@@ -111,7 +111,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             set
             {
-                _ContractSummaryVisibility = value; NotifyPropertyChange("_ContractSummaryVisibility");
+                _ContractSummaryVisibility = value; NotifyPropertyChange("ContractSummaryVisibility");
             }
         }
 
@@ -239,11 +239,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                     }), new object[0]);
                     return true;
                 }
-                // A duplicate Key still returns true, so PushBusiness counts it into the
+                // A duplicate Key returns false, so PushBusiness does not count it into the
                 // statistics and summaries again.
                 if (rspQryBusiness_0.Key == businessDetailsList[i].Key)
                 {
-                    return true;
+                    return false;
                 }
             }
             // Reached when the list is empty or every existing Key is larger, so the fill goes at
@@ -258,10 +258,18 @@ namespace Prironor.Plugin.Trade.ViewModel
 
         internal void SetUserBase(UserBase userBase_0)
         {
-            // A null user clears every list and keeps the previous user and trader ID.
+            // A null user clears every list and counter and drops the previous user and trader ID.
             if (userBase_0 == null)
             {
-                StandardBusiness();
+                lock (lockData)
+                {
+                    traderId = null;
+                    userBase = null;
+                    StandardBusiness();
+                    ResetTotals();
+                    TotalBusinessNotifyExe();
+                    TotalBusinessNotifyAmount();
+                }
                 return;
             }
             // Passing the same user object again with no trader ID does nothing, which avoids a
@@ -280,6 +288,22 @@ namespace Prironor.Plugin.Trade.ViewModel
             traderId = userBase_0.TraderID;
             userBase = userBase_0;
             Application.Current.Dispatcher.BeginInvoke(new Action(CacheUpdataNotify), new object[0]);
+        }
+
+        private void ResetTotals()
+        {
+            totalBusinessMoney = 0;
+            totalBusinessNum = 0;
+            totalBuyMoneyOpen = 0;
+            totalBusinessAmountBuyOpen = 0;
+            totalSellMoneyOpen = 0;
+            totalBusinessAmountSellOpen = 0;
+            totalBuyMoneyClose = 0;
+            totalBusinessAmountBuyClose = 0;
+            totalSellMoneyClose = 0;
+            totalBusinessAmountSellClose = 0;
+            totalNoneMoney = 0;
+            totalBusinessAmountNone = 0;
         }
 
         private void StandardBusiness()
@@ -665,18 +689,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // Lists and every counter are reset inside the lock before the rebuild, so the
                 // totals reflect only the reloaded trades.
                 StandardBusiness();
-                totalBusinessMoney = 0;
-                totalBusinessNum = 0;
-                totalBuyMoneyOpen = 0;
-                totalBusinessAmountBuyOpen = 0;
-                totalSellMoneyOpen = 0;
-                totalBusinessAmountSellOpen = 0;
-                totalBuyMoneyClose = 0;
-                totalBusinessAmountBuyClose = 0;
-                totalSellMoneyClose = 0;
-                totalBusinessAmountSellClose = 0;
-                totalNoneMoney = 0;
-                totalBusinessAmountNone = 0;
+                ResetTotals();
                 // Every loaded trade is counted in the statistics, even one that the user-key
                 // check below then leaves out of the detail list.
                 foreach (RspQryBusiness rspQryBusiness_ in list)
