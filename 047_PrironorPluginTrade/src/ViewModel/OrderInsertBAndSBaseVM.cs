@@ -296,7 +296,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     }
 
                     // This subscription and the event aggregator subscription are removed on
-                    // unload. The TraderInfoNotify handler is not removed there.
+                    // unload. The TraderInfoNotify handler is removed there as well.
                     ClientService.GetInstance().RspEntrustNotice += onRspEntrustRecv;
 
                     // 注册公共事件通知
@@ -317,6 +317,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return new RelayCommand(() =>
                 {
                     ClientService.GetInstance().RspEntrustNotice -= onRspEntrustRecv;
+                    ClientService.GetInstance().TraderInfoNotify -= traderInfoHandler;
 
                     // 注销公共事件通知
                     UcfContext.EventAggregator.Unsubscribe(this);
@@ -356,9 +357,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return;
             }
 
-            // Only the first side's combo type is taken from the contract; HEBusType1 is left
-            // unchanged here.
+            // Both sides take their combo type from the shared contract.
             this.HEBusType = HQExt.HQHedgeModelType(this.SelectedCode);
+            this.HEBusType1 = this.HEBusType;
             // Hedge controls are shown for both hedging and arbitrage contracts, while spread
             // controls are shown only for arbitrage contracts.
             if (this.HEBusType == HedgeModelType.Hedge || this.HEBusType == HedgeModelType.HedgeArbitrage)
