@@ -291,9 +291,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                 string strOption = "";
                 if (busiType == BusiType.BusiSopt)
                 {
-                    // The snapshot is dereferenced without a null check, so a contract with no
-                    // cached quote throws here.
+                    // A contract with no cached quote gets no option warnings.
                     RspQryHQSnapshot codeSnapshot = PublicDataService.GetInstance().GetLastHQ(bsEntrust.EntrustCode, bsEntrust.ExchangeType);
+                    if (codeSnapshot != null)
+                    {
                     // TradeDate must format as yyyyMMdd, otherwise ParseExact throws. The week
                     // limit is compared as an int: for trade date 20240105 the limit is 20240112.
                     DateTime today = DateTime.ParseExact(PBoxContext.TradeDate.ToString(), "yyyyMMdd", CultureInfo.CurrentCulture);
@@ -325,6 +326,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                                                                 codeSnapshot.TradeStatus.Contains("A") ? ResourceUtility.LoadString("StrDoubleChecking11") : ResourceUtility.LoadString("StrDoubleChecking10"),
                                                                 ResourceUtility.LoadString("StrPeriod")
                                                             );
+                    }
                     }
 
                 }
