@@ -372,12 +372,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                         // all-users list loaded just above is discarded whenever a trader is
                         // present.
                         this.refWhenMasterTraderChanged(ClientService.GetInstance().TraderInfo);
-                        // This handler is added on every load and is never removed in
-                        // UnLoadedCommand. Each load adds one more call on every trader change.
-                        ClientService.GetInstance().TraderInfoNotify += delegate(TraderInfo trader)
-                        {
-                            this.refWhenMasterTraderChanged(trader);
-                        };
+                        // This handler is added on every load and removed again in
+                        // UnLoadedCommand.
+                        ClientService.GetInstance().TraderInfoNotify += this.refWhenMasterTraderChanged;
                         this.BindStrategyByBindUserAndProd(this.SelectedProd);
                     }
                     else
@@ -415,6 +412,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return new RelayCommand(delegate
                 {
                     ClientService.GetInstance().RspEntrustNotice -= this.rspEntrustNotice;
+                    ClientService.GetInstance().TraderInfoNotify -= this.refWhenMasterTraderChanged;
                     UcfContext.EventAggregator.Unsubscribe(this);
                     this.unLoaded();
                 });
@@ -574,8 +572,8 @@ namespace Prironor.Plugin.Trade.ViewModel
             Application.Current.Dispatcher.BeginInvoke(new Action(delegate
             {
                 UserBase curUserBase = ClientService.GetInstance().CurUserBase;
-                // If curUserBase is null, this line throws inside the dispatcher callback.
-                if (this.BindUserBase?.AccountID == curUserBase.AccountID)
+                // If curUserBase is null, there is no account to follow.
+                if (curUserBase == null || this.BindUserBase?.AccountID == curUserBase.AccountID)
                 {
                     return;
                 }
