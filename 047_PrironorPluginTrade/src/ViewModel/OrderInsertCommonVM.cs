@@ -136,8 +136,13 @@ namespace Prironor.Plugin.Trade.ViewModel
                                                     // null when nothing is selected. The two (char)
                                                     // casts of SelectedOrderCommand?.VolCondition and
                                                     // ?.TimeCondition throw when SelectedOrderCommand is
-                                                    // null, so a command must be selected before this
-                                                    // runs.
+                                                    // null, so an order without a selected command is
+                                                    // refused first.
+                                                    if (SelectedOrderCommand == null)
+                                                    {
+                                                        NLogger.LogBusiError("请选择指令");
+                                                        return;
+                                                    }
                                                     var reqEntrust = new ReqEntrustField
                                                     {
                                                         RequestID = requestId,
