@@ -173,13 +173,14 @@ public partial class OrderInsertFastVm : ViewModelBase, IQuoteSubscriber
     public UserBase CurUser {
         get { return GetValue(() => CurUser); }
         set {
-            // Query runs before SetValue, so it still reads the previous CurUser.
-            if (value != CurUser)
+            // SetValue runs before Query, so the holds and net volume follow the new CurUser.
+            var changed = value != CurUser;
+            SetValue(() => CurUser, value);
+            if (changed)
             {
                 Query();
+                IntitNetVolume();
             }
-
-            SetValue(() => CurUser, value);
         }
     }
 
@@ -587,22 +588,22 @@ public partial class OrderInsertFastVm : ViewModelBase, IQuoteSubscriber
             var bs = EntrustConverter.GetBs(field.EntrustBs) as string;
             var hedge = EntrustConverter.GetHedge(field.Hedge) as string;
 
-            var message = ResourceUtility.LoadString("IDS_LabelOrderType") + @": " + CurUser?.AccountID + @"\n"
-                          + ResourceUtility.LoadString("IDS_LabelCodeName") + @": " + field.EntrustCode + @"\n"
-                          + ResourceUtility.LoadString("IDS_EntrustBS") + @": " + bs + @"\n"
-                          + ResourceUtility.LoadString("IDS_LabelOrderPrice") + @": " + field.EntrustPrice + @"\n";
+            var message = ResourceUtility.LoadString("IDS_LabelOrderType") + @": " + CurUser?.AccountID + "\n"
+                          + ResourceUtility.LoadString("IDS_LabelCodeName") + @": " + field.EntrustCode + "\n"
+                          + ResourceUtility.LoadString("IDS_EntrustBS") + @": " + bs + "\n"
+                          + ResourceUtility.LoadString("IDS_LabelOrderPrice") + @": " + field.EntrustPrice + "\n";
             // For options the open/close line is left out of the confirmation text.
             if (busiType != BusiType.BusiSopt)
             {
-                message = message + ResourceUtility.LoadString("IDS_Label_OffsetFlag") + @": " + EntrustConverter.GetKp(field.EntrustKp) + @"\n";
-                message = message + ResourceUtility.LoadString("IDS_Label_Count") + @": " + field.EntrustAmount + @"\n";
+                message = message + ResourceUtility.LoadString("IDS_Label_OffsetFlag") + @": " + EntrustConverter.GetKp(field.EntrustKp) + "\n";
+                message = message + ResourceUtility.LoadString("IDS_Label_Count") + @": " + field.EntrustAmount + "\n";
             }
             else
             {
-                message = message + ResourceUtility.LoadString("IDS_Label_Count") + @": " + field.EntrustAmount + @"\n";
+                message = message + ResourceUtility.LoadString("IDS_Label_Count") + @": " + field.EntrustAmount + "\n";
             }
 
-            message = message + ResourceUtility.LoadString("IDS_Label_Hedge") + @": " + hedge + @"\n";
+            message = message + ResourceUtility.LoadString("IDS_Label_Hedge") + @": " + hedge + "\n";
 
             var shangQi = "";
             if (busiType == BusiType.BusiSopt)
@@ -615,22 +616,22 @@ public partial class OrderInsertFastVm : ViewModelBase, IQuoteSubscriber
                 var endDate = int.Parse(today.AddDays(7).ToString("yyyyMMdd"));
                 if (lastHq.ExeEndDate <= endDate)
                 {
-                    shangQi += ResourceUtility.LoadString("IDS_ExpireDate") + lastHq.ExeEndDate + @"\n";
+                    shangQi += ResourceUtility.LoadString("IDS_ExpireDate") + lastHq.ExeEndDate + "\n";
                 }
                 else if (lastHq.ExeDate <= endDate)
                 {
-                    shangQi += ResourceUtility.LoadString("IDS_ExerciseDate") + lastHq.ExeDate + @"\n";
+                    shangQi += ResourceUtility.LoadString("IDS_ExerciseDate") + lastHq.ExeDate + "\n";
                 }
 
                 if (lastHq.OptionUpdatedStatus != 'M')
                 {
-                    shangQi += ResourceUtility.LoadString("IDS_UpdateStatus") + lastHq.OptionUpdatedStatus + @"\n";
+                    shangQi += ResourceUtility.LoadString("IDS_UpdateStatus") + lastHq.OptionUpdatedStatus + "\n";
                 }
 
                 // A "P" status is shown as knock-in, and otherwise "Q" is shown as knock-out.
                 if (lastHq.TradeStatus != null && (lastHq.TradeStatus.Contains("P") || lastHq.TradeStatus.Contains("Q")))
                 {
-                    shangQi += ResourceUtility.LoadString("IDS_Optionstrategy") + (lastHq.TradeStatus.Contains("P") ? ResourceUtility.LoadString("IDS_Knockin") : ResourceUtility.LoadString("IDS_Knockout")) + @"\n";
+                    shangQi += ResourceUtility.LoadString("IDS_Optionstrategy") + (lastHq.TradeStatus.Contains("P") ? ResourceUtility.LoadString("IDS_Knockin") : ResourceUtility.LoadString("IDS_Knockout")) + "\n";
                 }
             }
 
