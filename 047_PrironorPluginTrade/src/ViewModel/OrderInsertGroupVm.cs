@@ -155,7 +155,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// <param name="entrust">组合委托</param>
         internal void LoadGroupEntrust(GroupEntrust entrust)
         {
-            SelectedCode = AllCode.SingleOrDefault(code => code.Code == entrust.Code);
+            SelectedCode = AllCode.FirstOrDefault(code => code.Code == entrust.Code && code.ExchangeType == entrust.Exchange);
             EntrustBs = entrust.Direction[0];
             EntrustKp = entrust.Offset[0];
             HedgeType = entrust.Hedge[0];
@@ -728,6 +728,10 @@ namespace Prironor.Plugin.Trade.ViewModel
             this._bFirstSetEntrustPrice = switchTypeOnly;
 
             var hq = PublicDataService.GetInstance().GetLastHQ(last.Code, "");
+            if (hq == null)
+            {
+                return;
+            }
             this.UpdateWithHq(hq);
         }
 
@@ -1403,7 +1407,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 Code = code,
                 Direction = EntrustBs.ToString(),
                 Offset = EntrustKp.ToString(),
-                Weave_type = "",
+                Weave_type = IsComboShift ? "1" : "",
                 Volume = EntrustAmount,
                 Price = EntrustPrice
             };
