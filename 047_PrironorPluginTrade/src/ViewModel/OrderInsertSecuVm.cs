@@ -406,6 +406,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     InvokeOnUi(() => MaxAmount = hold.EnableAmount < 0 ? 0 : hold.EnableAmount);
                     return;
                 }
+                InvokeOnUi(() => MaxAmount = 0);
             }
             else
             {
@@ -1168,6 +1169,9 @@ namespace Prironor.Plugin.Trade.ViewModel
 
             if (SelectedCode == null)
             {
+                _codeChecked = false;
+                isSynDt = false;
+                bFirstSelectedCodeByEntrustHq = false;
                 return;
             }
 
