@@ -200,6 +200,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     if (_StopBinding || curSelCode == combNew.LocalID)
                     {
                         SelectedCode = userCombMarketData;
+                        _StopBinding = false;
                         // In manual price mode the typed price is snapped to the updated price
                         // step. For example, with step 0.5, 10.3 becomes round(20.6)=21 ticks, or
                         // 10.5. A zero step is skipped to avoid dividing by zero.
@@ -226,7 +227,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             if (SelectedCode != null && SelectedCode.Code.Equals(userCombCode))
             {
-                // Stays set once raised, so every later combination update is selected in
+                // Stays set until the next combination update, which is then selected in
                 // OnHQSnapshotChanged.
                 _StopBinding = true;
                 SelectedCode = null;
@@ -396,9 +397,13 @@ namespace Prironor.Plugin.Trade.ViewModel
 
                 _SelectedCode = value;
 
-                // Every assignment, including null, goes to the worker queue; OnAddSnapshot
-                // ignores null, so clearing the selection does not touch the legs.
-                AddSnapshot(_SelectedCode);
+                // Every assignment, including null, goes to the worker queue except during a
+                // command fill; OnAddSnapshot ignores null, so clearing the selection does not
+                // touch the legs.
+                if (!isCmdChange)
+                {
+                    AddSnapshot(_SelectedCode);
+                }
                 RaisePropertyChanged("SelectedCode");
 
                 // One-shot flag raised when a typed price forced manual mode; picking another code
@@ -573,7 +578,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             set
             {
                 _EntrustBS = value;
-                RaisePropertyChanged("EntrustBS");
+                RaisePropertyChanged("EntrustBs");
                 if (SelectedCode != null)
                 {
                     RecvPrice(SelectedCode);
@@ -1096,7 +1101,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// Saves each leg's account under the combination code. Skipped when there are zero or one
         /// accounts, because there is no choice to remember. One shared ConfigInfos object is
         /// changed and passed for every leg, so SetcomCodeinfo must copy its values. A leg without
-        /// an account throws.
+        /// an account is skipped.
         /// </summary>
         public void SetConfig(string ComCode, List<CombEntrustLeg> entrustLegInfo)
         {
@@ -1107,6 +1112,10 @@ namespace Prironor.Plugin.Trade.ViewModel
 
             foreach (CombEntrustLeg temp in entrustLegInfo)
             {
+                if (temp.Account == null)
+                {
+                    continue;
+                }
                 ConfigInfos.Code = temp.Code;
                 ConfigInfos.FundAccount = temp.Account.AccountID;
                 ConfigInfos.Oporate = temp.Account.OperatorNo;
@@ -1128,7 +1137,12 @@ namespace Prironor.Plugin.Trade.ViewModel
             conditionInfo.ExchangeType = SelectedCode.ExchangeType;
             conditionInfo.EntrustBs = EntrustBs;
             conditionInfo.EntrustAmount = EntrustAmount;
-            conditionInfo.LastPriceEx = Convert.ToDouble(LastPriceEx);
+            double lastPriceEx = 0;
+            if (LastPriceEx != null && !double.TryParse(LastPriceEx, out lastPriceEx))
+            {
+                return;
+            }
+            conditionInfo.LastPriceEx = lastPriceEx;
             conditionInfo.LastExpress = LastExpress;
             conditionInfo.EntrustPrice = EntrustPrice.ToString();
             conditionInfo.BookType = BooksType.BooksTypeCombinationShare;
