@@ -1507,8 +1507,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             this._entrustKpList.Clear();
             RspQryHold holdBuy = null;
-            // The buy-side key follows the '8' underlying rule but the sell-side key below always
-            // uses the code, so the two sides can resolve to different keys.
+            // Both the buy-side key and the sell-side key below follow the '8' underlying rule.
             string holdKeyBuy = string.Format(CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}",
                 this.SelectedCode.ProductType == '8' ? this.SelectedCode.UnderlyingCode : this.SelectedCode.Code,
                 Direction.Buy,
@@ -1520,7 +1519,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                 holdBuy = null;
             }
             RspQryHold holdSale = null;
-            string holdKeySale = string.Format(CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}", this.SelectedCode.Code,
+            string holdKeySale = string.Format(CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}",
+                this.SelectedCode.ProductType == '8' ? this.SelectedCode.UnderlyingCode : this.SelectedCode.Code,
                 Direction.Sale,
                 this.HedgeType,
                 this.BindUserBase.AccountID ?? string.Empty);
@@ -2096,7 +2096,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         // For automatic orders the confirmation lists the calculated legs, because
                         // those are what gets sent. Manual orders list the split amounts under one
                         // open/close flag.
-                        if ((true == this.IsAutoKp && flag == 0) || flag == 2)
+                        if ((true == this.IsAutoKp && flag == 0 && r.EntrustBs == this.EntrustBs) || flag == 2)
                         {
                             if (true == BusinessUtility.HQIsKpEnable(this.SelectedCode))
                             {
@@ -2278,7 +2278,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             // Automatic open/close sends the calculated legs instead of the split amounts, so the
             // size limit split does not apply to them. Each leg clears the reference before it is
             // sent.
-            if ((true == this.IsAutoKp && flag == 0) || flag == 2)
+            if ((true == this.IsAutoKp && flag == 0 && r.EntrustBs == this.EntrustBs) || flag == 2)
             {
                 if (true == this.IsKpEnable)
                 {
@@ -2392,11 +2392,11 @@ namespace Prironor.Plugin.Trade.ViewModel
             this._isHandlingEntrust = true;
             this._isRefresh = true;
 
-            // On an empty code or exchange, only _isRefresh is reset. _isHandlingMsg and
-            // _isHandlingEntrust stay true, and AutoSetKp keeps returning early until a later
-            // message clears them.
+            // On an empty code or exchange, the flags are reset and nothing else changes.
             if (string.IsNullOrWhiteSpace(value.Code) || string.IsNullOrWhiteSpace(value.ExchangeType))
             {
+                this._isHandlingMsg = false;
+                this._isHandlingEntrust = false;
                 this._isRefresh = false;
                 return;
             }
@@ -2406,10 +2406,17 @@ namespace Prironor.Plugin.Trade.ViewModel
                 this.IsAutoKp = true;
             }
 
-            // An unknown code sets SelectedCode to null, and reading ExchangeType on it below
-            // throws.
+            // An unknown code sets SelectedCode to null; the flags are then reset and the hand-off
+            // ends.
             this.SelectedCode = this.AllCode.FirstOrDefault(x => x.Code == value.Code
             && x.ExchangeType == value.ExchangeType);
+            if (null == this.SelectedCode)
+            {
+                this._isHandlingMsg = false;
+                this._isHandlingEntrust = false;
+                this._isRefresh = false;
+                return;
+            }
 
             //修复委托界面点击买一价或者卖一价后执行显示之前买入或者卖出的默认价格
             if (value.TradeDirection == EntrustBSType.Buy || value.TradeDirection == EntrustBSType.Sale)
