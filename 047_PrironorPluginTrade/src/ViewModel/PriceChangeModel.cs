@@ -332,8 +332,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                 SessionNo = SessionNo,
                 ConfirmId = ConfirmId
             };
-            // The record is queued before the cancel is sent. If the send fails, it stays queued
-            // until the timer drops it, and the timer only starts on a successful send.
+            // The record is queued before the cancel is sent. If the send fails, it is taken off
+            // the queue again; the timer only starts on a successful send.
             EntrustList.Add(modify);
             UserBase user = ClientService.GetInstance().GetUserBaseByStrAcount(FundAccount, BrokerId, AccessPlatType);
             // When no user matches the account, broker and platform, the default user is used.
@@ -351,6 +351,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // TimeTick n times.
                 _tickKTimer.Tick += TimeTick;
                 _tickKTimer.Start();
+            }
+            else
+            {
+                EntrustList.Remove(modify);
             }
         }
 
