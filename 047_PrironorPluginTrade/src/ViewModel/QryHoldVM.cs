@@ -826,9 +826,9 @@ namespace Prironor.Plugin.Trade.ViewModel
             UserBase user = null;
 
             // For product type '6', the amount is raised to at least 100 and capped at the enable
-            // amount; e.g. 250 / 4 = 62, which becomes 100. No null check is made on the quote
-            // here.
-            if (PublicDataService.GetInstance().GetLastHQ(SelectedHoldInfo.EntrustCode, SelectedHoldInfo.ExchangeType).ProductType == '6')
+            // amount; e.g. 250 / 4 = 62, which becomes 100. With no cached quote the amount is
+            // left as is.
+            if (PublicDataService.GetInstance().GetLastHQ(SelectedHoldInfo.EntrustCode, SelectedHoldInfo.ExchangeType)?.ProductType == '6')
             {
                 if (amount < 100)
                     amount = 100 > SelectedHoldInfo.EnableAmount ? SelectedHoldInfo.EnableAmount : 100;
