@@ -195,7 +195,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // responses cause no UI work.
                 if (data.Update(rsp))
                 {
-                    RunInMainThread(() => UpdateDicts(data));
+                    RspQryQuoteField updated = data;
+                    RunInMainThread(() => UpdateDicts(updated));
                 }
 
                 // A finished quote leaves SrcDict here, but UpdateDicts above removes its row, so
