@@ -66,8 +66,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                     OnPropertyChanged("SelectedStrategy");
                 }
                 // Holdings are always narrowed to the current traderId. If the selection is still
-                // null here, for example on an empty list, SelectedStrategy.CombiNo throws.
-                StrategyHolds = ClientService.GetInstance().GetStrategyHold(SelectedStrategy.CombiNo).Where(c => c.TraderId == traderId).ToList();
+                // null here, for example on an empty list, the holdings are left as they are.
+                if (SelectedStrategy != null)
+                {
+                    StrategyHolds = ClientService.GetInstance().GetStrategyHold(SelectedStrategy.CombiNo).Where(c => c.TraderId == traderId).ToList();
+                }
             }
         }
 
