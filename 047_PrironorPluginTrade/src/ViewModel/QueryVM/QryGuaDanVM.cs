@@ -493,6 +493,7 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
 
                         if (firstRow < 0)
                         {
+                            operater.Close();
                             HsMessageBox.Show(ResourceHelper.LoadString(StringResourceId.ERROR_NULL_COL_NAME));
                             return;
                         }
@@ -612,6 +613,7 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
 
                         // Imported rows are only shown in OrderImportWnd here; nothing is sent
                         // from this method.
+                        operater.Close();
                         var view = new OrderImportWnd(orders);
                         view.Show();
                     }
