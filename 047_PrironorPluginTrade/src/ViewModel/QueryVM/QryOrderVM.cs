@@ -218,6 +218,12 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
                 NLogger.LogSysDebug(string.Format("委托回报,entrustno:{0};ExchangeType:{1};EntrustCode:{2};EntrustBs:{3};EntrustKp:{4};Hedge:{5};UserKey:{6}",
                              c.EntrustNo, c.ExchangeType, c.EntrustCode, c.EntrustBs, c.EntrustKp, c.Hedge, RspQryOrderEx.GetUserKey(c)), "QryOrderVM");
 
+                if (null == OriginalUser)
+                {
+                    NLogger.LogSysDebug("null == OriginalUser", "QryOrderVM");
+                    return;
+                }
+
                 // 如果非管理账户
                 if (string.IsNullOrWhiteSpace(OriginalTraderId) && OriginalUser.AccountID != AccountContants.MANAGER_ACCOUNT
                         && UserBaseEx.GetUserKey(OriginalUser) != RspQryOrderEx.GetUserKey(c))
