@@ -84,7 +84,7 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
 
         public ICommand LoadCommand
         {
-            get { return new RelayCommand(() => { }); }
+            get { return new RelayCommand(Load); }
         }
 
         public ICommand UnLoadCommand
@@ -171,25 +171,29 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
         /// </summary>
         private void OnTradeNotify(RspQryBusiness c)
         {
-            lock (_dataLock)
+            // The work runs on the UI thread in arrival order, so the detail list it searches is current.
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
-                if (AddBusinessDetail(c))
+                lock (_dataLock)
                 {
-                    CountBusiness(c);
-                    UpdateContractInfo();
-                    MergeBusiness(c);
+                    if (AddBusinessDetail(c))
+                    {
+                        CountBusiness(c);
+                        UpdateContractInfo();
+                        MergeBusiness(c);
+                    }
                 }
-            }
+            }));
         }
 
         /// <summary>
         /// This returns false when the trade is filtered out. It returns true when the trade is
-        /// queued for insertion or its Key is already in the list. An AccountID of "0" switches off
+        /// inserted or its Key is already in the list. An AccountID of "0" switches off
         /// the per-user check, so trades from every user pass.
         /// </summary>
         private bool AddBusinessDetail(RspQryBusiness c)
         {
-            if (string.IsNullOrWhiteSpace(_traderId) && _userBase.AccountID != "0" && _userBase.GetUserKey() != c.GetUserKey())
+            if (string.IsNullOrWhiteSpace(_traderId) && _userBase?.AccountID != "0" && _userBase?.GetUserKey() != c.GetUserKey())
             {
                 return false;
             }
@@ -213,15 +217,10 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
             {
                 if (c.Key > BusinessDetailsList[i].Key)
                 {
-                    // The insert runs later on the UI thread, because the list is bound to the
-                    // view. The return right after it keeps i at the value the lambda captured.
-                    // UpdateTotalBusinessAmount runs inside the same callback, so the sum includes
-                    // the new row.
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
-                    {
-                        BusinessDetailsList.Insert(i, c);
-                        UpdateTotalBusinessAmount();
-                    }));
+                    // This runs on the UI thread, because the list is bound to the view.
+                    // UpdateTotalBusinessAmount follows the insert, so the sum includes the new row.
+                    BusinessDetailsList.Insert(i, c);
+                    UpdateTotalBusinessAmount();
 
                     return true;
                 }
@@ -231,11 +230,8 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
                 }
             }
 
-            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
-            {
-                BusinessDetailsList.Add(c);
-                UpdateTotalBusinessAmount();
-            }));
+            BusinessDetailsList.Add(c);
+            UpdateTotalBusinessAmount();
 
             return true;
         }
@@ -668,9 +664,27 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
             TotalBusinessAmount = this.BusinessDetailsList.Sum(x => x.BusinessAmount);
         }
 
+        private void Load()
+        {
+            ConfigManager.GetInstance().ConfigChangeNofity -= OnConfigChanged;
+            ConfigManager.GetInstance().ConfigChangeNofity += OnConfigChanged;
+            ClientService.GetInstance().TradeNotify -= OnTradeNotify;
+            ClientService.GetInstance().TradeNotify += OnTradeNotify;
+            ClientService.GetInstance().TraderInfoNotify -= OnTraderInfoNotify;
+            ClientService.GetInstance().TraderInfoNotify += OnTraderInfoNotify;
+            ClientService.GetInstance().UserChangeNotify -= UserChangedRecv;
+            ClientService.GetInstance().UserChangeNotify += UserChangedRecv;
+            CheckUserChanged();
+            Application.Current.Dispatcher.BeginInvoke(new Action(RefreshBusiness));
+        }
+
         private void UnLoad()
         {
             UcfContext.EventAggregator.Unsubscribe(this);
+            ConfigManager.GetInstance().ConfigChangeNofity -= OnConfigChanged;
+            ClientService.GetInstance().TradeNotify -= OnTradeNotify;
+            ClientService.GetInstance().TraderInfoNotify -= OnTraderInfoNotify;
+            ClientService.GetInstance().UserChangeNotify -= UserChangedRecv;
         }
 
         /// <summary>
