@@ -243,16 +243,16 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
             // filtered for the new user.
             _curUserBase = c;
             //先通知线程关闭
-            if (_task != default(Task) && _task.Status == TaskStatus.Running)
+            if (_task != default(Task) && !_task.IsCompleted)
             {
                 _tokenForQryTask.Cancel();
             }
-            if (_taskDeal != null && _taskDeal.Status == TaskStatus.Running)
+            if (_taskDeal != null && !_taskDeal.IsCompleted)
             {
                 _tokenForTradeTask.Cancel();
             }
             //等待线程结束
-            while (_task?.Status == TaskStatus.Running || _taskDeal?.Status == TaskStatus.Running)
+            while ((_task != null && !_task.IsCompleted) || (_taskDeal != null && !_taskDeal.IsCompleted))
             {
                 Thread.Sleep(10);
             }
@@ -275,7 +275,7 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
             _taskDeal = _task.ContinueWith(_ =>
             {
                 Deal();
-            });
+            }, _tokenForTradeTask.Token);
         }
 
         private void LoadInternalData(UserBase userBase, CancellationToken token)
