@@ -1354,6 +1354,8 @@ namespace Prironor.Plugin.Trade.ViewModel
             //过滤信息
             if (string.IsNullOrWhiteSpace(value.Code) || string.IsNullOrWhiteSpace(value.ExchangeType))
             {
+                setKpBySetCodeByEntrustData = false;
+                setKpByUI = false;
                 _isRcvExtHq = false;
                 return;
             }
@@ -1365,9 +1367,16 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 IsAutoKp = true;
             }
-            // This returns null when the code is not in AllCode, and SelectedCode is then
-            // dereferenced further down.
+            // This returns null when the code is not in AllCode, and the message is then
+            // dropped.
             SelectedCode = AllCode.FirstOrDefault(x => x.Code == value.Code && x.ExchangeType == value.ExchangeType);
+            if (SelectedCode == null)
+            {
+                setKpBySetCodeByEntrustData = false;
+                setKpByUI = false;
+                _isRcvExtHq = false;
+                return;
+            }
 
             if (value.TradeDirection == '1' || value.TradeDirection == '2')
             {
