@@ -479,8 +479,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return;
 
             isLockPrice = enable;
-            // The cached quote may be null for a code not yet quoted. UpdateWithHq dereferences it
-            // without a check.
+            // The cached quote may be null for a code not yet quoted. UpdateWithHq ignores a null
+            // quote.
             RspQryHQSnapshot hq = PublicDataService.GetInstance().GetLastHQ(SelectedCode.Code, "");
             UpdateWithHq(hq);
         }
@@ -568,6 +568,8 @@ namespace Prironor.Plugin.Trade.ViewModel
             // In manual mode the price box is only filled once, while isLockPrice is set. After
             // that, live quotes move only bid/ask and the three button prices follow the typed
             // price.
+            if (hq == null)
+                return;
             if (FollowPriceType == '0')
             {
                 if (isLockPrice)  //是否不改动输入框的价格
@@ -1038,7 +1040,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             if (Locked)
                 return;
             // FirstOrDefault returns null for a code missing from AllCode. The switch below then
-            // dereferences it.
+            // falls to the default amount.
             SelectedCode = AllCode.FirstOrDefault(x => x.Code == value.HQ.Code && x.ExchangeType == value.HQ.ExchangeType);
             if(value.TradeDirection == '1' || value.TradeDirection == '2')
             {
@@ -1051,7 +1053,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 UpdatePriceType('1', true);
             }
             // Default amount is one lot, or 100 for stocks.
-            switch(SelectedCode.BusiType)
+            switch(SelectedCode?.BusiType)
             {
                 case BusiType.BusiFutu:
                     EntrustAmount = 1;
