@@ -73,8 +73,8 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
 
 				public override bool Supportlanguage(string language)
 				{
-		    // Exact, case-sensitive match; "C#" or "CSharp" is not accepted.
-		    return language == "csharp" || language == "c#";
+		    // Case-insensitive match; "C#" and "CSharp" are accepted as well.
+		    return string.Equals(language, "csharp", StringComparison.OrdinalIgnoreCase) || string.Equals(language, "c#", StringComparison.OrdinalIgnoreCase);
 }
     }
 }
