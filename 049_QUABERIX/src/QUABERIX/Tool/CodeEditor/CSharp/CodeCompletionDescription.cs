@@ -27,11 +27,17 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
             private set { SetProperty(ref _summary, value); }
         }
         /// <summary>
-        /// Async void: a faulted description task is not observed by any caller.
+        /// Async void: a faulted or cancelled description task leaves the summary empty.
         /// </summary>
         private async void SetValueAsync(Task<ImmutableArray<TaggedText>> lazySummary)
         {
-            Summary = await lazySummary;
+            try
+            {
+                Summary = await lazySummary;
+            }
+            catch (System.Exception)
+            {
+            }
         }
     }
 }
