@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Windows;
 using System.Windows.Data;
 
 namespace Prironor.AlgoOrder.Official.Twap
@@ -25,9 +26,9 @@ namespace Prironor.AlgoOrder.Official.Twap
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             DateTime time;
-            // A failed parse leaves time at DateTime.MinValue, and the binding stores that rather
-            // than rejecting the text.
-            DateTime.TryParseExact(value.ToString(), "HHmm", CultureInfo.CurrentCulture, DateTimeStyles.None, out time);
+            // A failed parse returns UnsetValue, so the binding rejects the text instead of storing it.
+            if (!DateTime.TryParseExact(value.ToString(), "HHmm", CultureInfo.CurrentCulture, DateTimeStyles.None, out time))
+                return DependencyProperty.UnsetValue;
             return time;
         }
     }
