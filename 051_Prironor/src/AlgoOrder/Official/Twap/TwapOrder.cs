@@ -163,6 +163,11 @@ namespace Prironor.AlgoOrder.Official.Twap
                     if (type == BusiType.BusiSopt)
                     {
                         RspQryHQSnapshot snap = PublicDataService.GetInstance().GetLastHQ(reqX.EntrustCode, reqX.ExchangeType);
+                        if (snap == null)
+                        {
+                            NLogger.LogBusiError(reqX.EntrustCode + " 行情为空", "");
+                            return false;
+                        }
                         var date = DateTime.ParseExact(PBoxContext.TradeDate.ToString(), "yyyyMMdd", CultureInfo.CurrentCulture);
                         // The window is trade date plus seven calendar days, written as a yyyyMMdd
                         // integer so it can be compared with the snapshot dates.
@@ -301,6 +306,7 @@ namespace Prironor.AlgoOrder.Official.Twap
             catch (Exception ex)
             {
                 NLogger.LogBusiError(ex.Message, "");
+                return false;
             }
 
             return true;
