@@ -93,7 +93,7 @@ namespace Prironor.Business.AlgorithmicTrade.Algo
                     {
                         int first = -1;
                         int m = 0;
-                        List<ReqEntrustField> one_s = GetEnableReq(one);
+                        List<ReqEntrustField> one_s = GetEnableReq(one.AutoCopy<ReqEntrustField>());
                         cmdReq[cmdid].Add(one);
                         foreach (ReqEntrustField item in one_s)
                         {
@@ -275,12 +275,15 @@ namespace Prironor.Business.AlgorithmicTrade.Algo
                 last.BusinessAmount = last.BusinessAmount + rsp.BusinessAmount;
                 rsp.BusinessAmount = last.BusinessAmount;
             }
+            if (!cmdReq.ContainsKey(subins.ParentIns.CmdId))
+            {
+                cmdReq[subins.ParentIns.CmdId] = new List<ReqEntrustField>();
+            }
             // Takes the first stored order with the same key and marks it finished; later orders
             // with that key are never marked.
             var que = cmdReq[subins.ParentIns.CmdId].Where(o => o.EntrustCode == rsp.EntrustCode
             && o.ExchangeType == rsp.ExchangeType && o.EntrustKp == rsp.EntrustKp && o.EntrustBs == rsp.EntrustBs && rsp.EntrustStatus == '8');
-            // Also reached when cmdReq has no entry for this command, which would throw rather
-            // than return.
+            // Also reached when no order was stored for this command, which returns false.
             if (que.Count() == 0)
             {
                 return false;
