@@ -63,7 +63,10 @@ namespace Prironor.Business.Command
                     NLogger.LogBusiError(ResourceUtility.LoadString("InstructionIdDuplicatedTips"), "");
                 }
             }
-            insQueue.Enqueue(o);
+            lock (insQueue)
+            {
+                insQueue.Enqueue(o);
+            }
             waitEvent.Set();
         }
 
@@ -222,11 +225,19 @@ namespace Prironor.Business.Command
                     // instruction, so several enqueues made while a batch runs are handled
                     // together.
                     waitEvent.WaitOne();
-                    while (insQueue.Count > 0)
+                    while (true)
                     {
-                        // The queue is a plain Queue filled from callback threads and drained here
-                        // with no lock.
-                        Instruction instruction = insQueue.Dequeue();
+                        // The queue is a plain Queue filled from callback threads and drained here;
+                        // both sides take its lock.
+                        Instruction instruction;
+                        lock (insQueue)
+                        {
+                            if (insQueue.Count == 0)
+                            {
+                                break;
+                            }
+                            instruction = insQueue.Dequeue();
+                        }
                         PubData.AddIns(instruction);
                         List<ReqEntrustField> reqs = new List<ReqEntrustField>();
                         // Requests whose reference is already recorded (looked up with entrust
