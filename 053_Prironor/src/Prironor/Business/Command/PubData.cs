@@ -621,9 +621,9 @@ namespace Prironor.Business.Command
             if (subins.OrderDict.ContainsKey(ptr.EntrustReference))
             {
                 var order = subins.OrderDict[ptr.EntrustReference];
-                // A stored order is replaced only while it still has status '0'; later reports for
-                // an order already past that status do not overwrite it.
-                if (order.EntrustStatus == '0')
+                // A stored order is replaced by every report, except that a status '0' report does
+                // not overwrite an order already past that status.
+                if (order.EntrustStatus == '0' || ptr.EntrustStatus != '0')
                 {
                     subins.OrderDict[ptr.EntrustReference] = ptr;
                     subins.ParentIns.OrderDict[ptr.EntrustReference] = ptr;
@@ -778,8 +778,11 @@ namespace Prironor.Business.Command
             subins.OrderDict.TryRemove(ptr.EntrustReference, out var tt);
             subins.ParentIns.OrderDict.TryRemove(ptr.EntrustReference, out var t);
             //无效委托和废单需要填充委托方向和开平类型域
-            ptr.EntrustBs = t.EntrustBs;
-            ptr.EntrustKp = t.EntrustKp;
+            if (t != null)
+            {
+                ptr.EntrustBs = t.EntrustBs;
+                ptr.EntrustKp = t.EntrustKp;
+            }
             // Cached links are dropped last, so later reports for this reference find no
             // sub-instruction.
             MopUpRef(ptr.EntrustReference);
