@@ -114,9 +114,9 @@ namespace Simulation
         [MethodImpl(MethodImplOptions.NoInlining)]
         private int GetPubId()
         {
-            // Post-increment, so the first simulated entrust number is 0, which is the same value
-            // used to mean "not yet answered".
-            return pubId++;
+            // Pre-increment, so the first simulated entrust number is 1, never the 0 that
+            // means "not yet answered".
+            return ++pubId;
         }
     }
 }
