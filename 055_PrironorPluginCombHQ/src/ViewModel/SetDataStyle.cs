@@ -58,8 +58,8 @@ namespace Prironor.Plugin.CombHQ.ViewModel
                 return DataStyle;
             }
 
-            // Text shorter than five characters is returned as is for the remaining fields.
-            if (value.ToString().Length < 5)
+            // Text shorter than five characters is returned as is for the remaining fields, except ImpliedVolatility.
+            if (value.ToString().Length < 5 && parameter.ToString() != "ImpliedVolatility")
             {
                 return value;
             }
