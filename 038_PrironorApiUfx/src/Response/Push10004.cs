@@ -105,8 +105,8 @@ namespace Prironor.Api.Ufx.Response
             double.TryParse(quoteInfo[21], out valDouble);
             this.Quota.Settlement = valDouble;
             // With PreClosePx at 0, from an empty or bad field, this divides by zero and yields
-            // infinity or NaN instead of throwing. Example: close 10, previous close 8 gives 0.25.
-            this.Quota.PxChangeRate = Math.Round((this.Quota.ClosePx - this.Quota.PreClosePx) / this.Quota.PreClosePx, 2);
+            // infinity or NaN instead of throwing. Example: last 10, previous close 8 gives 0.25.
+            this.Quota.PxChangeRate = Math.Round((this.Quota.LastPx - this.Quota.PreClosePx) / this.Quota.PreClosePx, 2);
 
             // 买卖5档
             //构造买入委托档位            

@@ -102,9 +102,9 @@ namespace Prironor.Api.Ufx.Response
             _UfxHQ.BusinessBalance = dou;
             double.TryParse(values[26], out dou);
             _UfxHQ.ClosePx = (dou);
-            // A fraction rounded to two decimals, not a percentage. Close 10.50 and previous close
+            // A fraction rounded to two decimals, not a percentage. Last 10.50 and previous close
             // 10.00 give 0.05. A previous close of 0 gives infinity or NaN.
-            _UfxHQ.PxChangeRate = Math.Round((_UfxHQ.ClosePx - _UfxHQ.PreClosePx) / _UfxHQ.PreClosePx, 2);
+            _UfxHQ.PxChangeRate = Math.Round((_UfxHQ.LastPx - _UfxHQ.PreClosePx) / _UfxHQ.PreClosePx, 2);
             double.TryParse(values[27], out dou);
             _UfxHQ.Settlement = dou;
             int.TryParse(values[28], out no);

@@ -94,7 +94,7 @@ namespace Prironor.Api.Ufx.Response
 			BusinessType = unPacker.GetChar("business_type", ' ');
 			TransType = unPacker.GetStr("trans_type", "");
 			SourceFlag = unPacker.GetChar("source_flag", ' ');
-			MoneyType = unPacker.GetStr("moneytype", "");
+			MoneyType = unPacker.GetStr("money_type", unPacker.GetStr("moneytype", ""));
 			OccurBalance = unPacker.GetDouble("occur_balance", 0);
 			EntrustStatus = unPacker.GetChar("entrust_status", ' ');
 			BktransStatus = unPacker.GetChar("bktrans_status", ' ');

@@ -31,12 +31,13 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
 			// PartionFlag (set to U+0001 in the static constructor). Index 0 is never read.
 			var split = new List<string>(unPacker.GetStr("à", "").Split(PartionFlag));
 			// Short messages are padded to 46 entries so that every fixed index below exists. A
-			// missing field then parses as -1 rather than throwing.
+			// missing field then parses as -1 rather than throwing, and a missing order-book volume
+			// as 0.
 			if (split.Count < 46)
 			{
 				for (var i = split.Count; i < 46; i++)
 				{
-					split.Add("-1");
+					split.Add(i == 11 || i == 13 || (i > 24 && i < 40 && i % 2 == 1) ? "0" : "-1");
 				}
 			}
 			var i1 = 0;
@@ -66,8 +67,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
 			double.TryParse(split[10], out d1);
 			ufxFiveRangeHq.EntrustPx = d1;
 			int.TryParse(split[11], out i1);
-			// Casting a negative value such as the -1 padding gives 4294967295 in an unchecked
-			// context.
+			// Casting a negative value gives 4294967295 in an unchecked context.
 			ufxFiveRangeHq.EntrustCount = (uint)i1;
 			// The first bid level is stored both as BuyPx/BuyAmount and as BidGrd[0]. Levels 2 to
 			// 5 are only added further down.
