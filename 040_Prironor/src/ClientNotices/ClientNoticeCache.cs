@@ -77,9 +77,11 @@ namespace ClientNotices {
             List<RspClientNotice> list;
             bool FindResult = noticesByUser.TryGetValue(userInfo, out list); 
             if (FindResult) {
-                // Returns the cached list itself, not a copy, so callers see later additions; an
-                // unknown account gives null, not an empty list.
-                return list;
+                // Returns a copy taken under the list's lock, so callers can enumerate it while
+                // notices are added; an unknown account gives null, not an empty list.
+                lock (list) {
+                    return new List<RspClientNotice>(list);
+                }
             }
             return null;
         }

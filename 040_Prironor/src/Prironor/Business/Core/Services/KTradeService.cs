@@ -421,7 +421,9 @@ namespace Prironor.Business.Core.Services
             List<Prironor.DataModel.Rsponse.RspQryBusiness> listQryBus = Prironor.Business.Core.Services.ClientService.GetInstance().GetAllTrades(string.Empty);
 
             // Iterates a snapshot list because matching commands are removed from the dictionary
-            // inside the loop.
+            // inside the loop; both run under the dictionary's lock, like the other accessors.
+            lock (m_DicKTrade)
+            {
             var lst = m_DicKTrade.Values.ToList();
 
             for (int i = 0; i < lst.Count; i++)
@@ -465,6 +467,7 @@ namespace Prironor.Business.Core.Services
                         Prironor.Log.NLogger.LogBusiBasic(strnotify, string.Empty);
                     }
                 }
+            }
             }
 
 
