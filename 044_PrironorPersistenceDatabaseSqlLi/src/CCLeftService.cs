@@ -203,7 +203,7 @@ namespace Prironor.Persistence.Database.SqlLite
 
             if (sqliteConn == null)
             {
-                return -Ret;
+                return Ret;
             }
             SQLiteCommand command = new SQLiteCommand(sqliteConn);
 

@@ -201,7 +201,7 @@ namespace Prironor.Persistence.Database.SqlLite
 
             if (sqliteConn == null)
             {
-                return -Ret;
+                return Ret;
             }
             SQLiteCommand command = new SQLiteCommand(sqliteConn);
 
