@@ -23,7 +23,7 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
 
 				public override bool Supportlanguage(string language)
 				{
-		    return language == "c#" || language == "csharp";
+		    return string.Equals(language, "csharp", System.StringComparison.OrdinalIgnoreCase) || string.Equals(language, "c#", System.StringComparison.OrdinalIgnoreCase);
 }
 
 				public override void UnInitialize()
