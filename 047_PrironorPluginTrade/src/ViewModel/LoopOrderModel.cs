@@ -249,7 +249,13 @@ namespace Prironor.Plugin.Trade.ViewModel
                     // unchanged, so the loop stalls without recording a reason.
                     return;
                 }
-                CreateUserCombEntrustProcess(c, c.ReversePrice);
+                if (!CreateUserCombEntrustProcess(c, c.ReversePrice))
+                {
+                    c.RunStatus = CmdRunStatus.Stoped;
+                    c.ErrorMessage = "第" + c.RunTimes + "次运行反转委托发送失败，已停止循环委托。";
+                    NLogger.LogSysInfo("委托编号[" + c.EntrustHandle + "]" + c.ErrorMessage);
+                    return;
+                }
                 c.ErrorMessage = "第" + c.RunTimes + "次运行委托反转执行成功，等待委托。";
                 NLogger.LogSysInfo("委托编号[" + c.EntrustHandle + "]" + c.ErrorMessage);
             }

@@ -205,10 +205,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return;
             }
 
-            // A null user or one without an account empties the grid, and the current user and
-            // trader stay as they were.
+            // A null user or one without an account empties the grid and drops the current user,
+            // so the same user coming back reloads; the trader stays as it was.
             if (obj == null || string.IsNullOrWhiteSpace(obj?.AccountID))
             {
+                _curUser = null;
                 GuaDanList.Clear();
                 return;
             }

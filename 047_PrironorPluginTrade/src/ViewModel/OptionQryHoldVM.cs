@@ -757,13 +757,14 @@ namespace Prironor.Plugin.Trade.ViewModel
 
         /// <summary>
         /// Requeries only when the user or trader actually changes. A null user or empty account
-        /// clears the view without touching the cache.
+        /// clears the view and the user without touching the cache.
         /// </summary>
         internal void PublishCmd(UserBase userBase)
         {
             if (m_userBase == userBase) return;
             if (userBase == null || string.IsNullOrWhiteSpace(userBase?.AccountID))
             {
+                m_userBase = null;
                 Holds.Clear();
                 return;
             }

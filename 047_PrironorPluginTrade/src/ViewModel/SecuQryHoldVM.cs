@@ -512,9 +512,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return;
             }
 
-            // An empty account clears the list and keeps the previous user and trader.
+            // An empty account clears the list and drops the previous user, so the same user
+            // coming back reloads; the trader stays as it was.
             if (user == null || string.IsNullOrWhiteSpace(user?.AccountID))
             {
+                UserEx = null;
                 Holds.Clear();
                 return;
             }
