@@ -50,7 +50,7 @@ namespace Prironor.Plugin.Trade.UcExtend
             {
                 // This test build checks that the filter is a valid pattern. If it is not, for
                 // example "(" or "[", the code falls back to the first 10 codes.
-                var regex = new System.Text.RegularExpressions.Regex(string.Format(".*{0}.*", filter), 
+                var regex = new System.Text.RegularExpressions.Regex(string.Format(".*{0}.*", filter.TrimStart('*')), 
                     System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             }
             catch
@@ -86,7 +86,7 @@ namespace Prironor.Plugin.Trade.UcExtend
             {
                 // A new Regex is built for every code checked. The filter was already shown to
                 // compile in GetSuggestions.
-                var regex = new System.Text.RegularExpressions.Regex(string.Format(".*{0}.*", filter), 
+                var regex = new System.Text.RegularExpressions.Regex(string.Format(".*{0}.*", filter.TrimStart('*')), 
                     System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 return regex.IsMatch(inputStr);
             }

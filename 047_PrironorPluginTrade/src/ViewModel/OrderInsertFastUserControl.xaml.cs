@@ -606,9 +606,9 @@ public partial class OrderInsertFastVm : ViewModelBase, IQuoteSubscriber
             message = message + ResourceUtility.LoadString("IDS_Label_Hedge") + @": " + hedge + "\n";
 
             var shangQi = "";
-            if (busiType == BusiType.BusiSopt)
+            var lastHq = busiType == BusiType.BusiSopt ? PublicDataService.GetInstance().GetLastHQ(field.EntrustCode, field.ExchangeType) : null;
+            if (lastHq != null)
             {
-                var lastHq = PublicDataService.GetInstance().GetLastHQ(field.EntrustCode, field.ExchangeType);
                 // The trade date is a yyyyMMdd number. Option dates are compared with it as
                 // integers, so anything within seven days of the trade date is flagged, with
                 // expiry checked before exercise.

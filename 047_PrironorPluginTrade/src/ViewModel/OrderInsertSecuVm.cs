@@ -673,6 +673,11 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// <param name="hq"></param>
         public void UpdateWithHq(RspQryHQSnapshot hq)
         {
+            if (hq == null)
+            {
+                return;
+            }
+
             // With no selected type, the key is null and none of the branches below match. Only
             // the limit prices are updated.
             int? key = (int?)SelectedPriceType?.CharKey;

@@ -1428,11 +1428,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                 EntrustPrice = 0;
                 return;
             }
-            if (FollowPriceType == '1')
+            // Without a last quote for the selected code the price is left as it is.
+            if (FollowPriceType == '1' && curHq != null)
             {
                 if (EntrustBs == EntrustBSType.Buy)
                 {
-                    // Assumes a last quote exists for the selected code.
                     EntrustPrice = Math.Round(curHq.SalePx, curHq.Digits);
                 }
                 else

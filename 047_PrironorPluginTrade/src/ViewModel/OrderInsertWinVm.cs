@@ -1204,6 +1204,11 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// <param name="hq"></param>
         public void UpdateWithHq(RspQryHQSnapshot hq)
         {
+            if (null == hq)
+            {
+                return;
+            }
+
             if (this.FollowPriceType == LocalKey.Follow3D)
             {
                 // The last price is taken only once per request; later quotes leave the price the
@@ -2142,9 +2147,9 @@ namespace Prironor.Plugin.Trade.ViewModel
 
                     string noticeInfo = "";
 
-                    if(codeType == BusiType.BusiSopt)
+                    RspQryHQSnapshot optionHq = codeType == BusiType.BusiSopt ? PublicDataService.GetInstance().GetLastHQ(r.EntrustCode, r.ExchangeType) : null;
+                    if(null != optionHq)
                     {
-                        RspQryHQSnapshot optionHq = PublicDataService.GetInstance().GetLastHQ(r.EntrustCode, r.ExchangeType);
                         int date = PBoxContext.TradeDate;
                         // The expiry warning window is the trade date plus seven days, both as
                         // dates in the ConstKey.DATE_FORMAT layout. An exercise end or exercise

@@ -328,7 +328,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                     {
                         SrcDict.TryAdd(key, data);
 
-                        RunInMainThread(() => UpdateDicts(data));
+                        RspQryQuoteField completed = data;
+                        RunInMainThread(() => UpdateDicts(completed));
                     }
 
                     TmpDict.TryRemove(key, out data);

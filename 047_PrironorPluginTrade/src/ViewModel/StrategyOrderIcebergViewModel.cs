@@ -798,6 +798,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
         public void UpdateWithHq(RspQryHQSnapshot hq)
         {
+            if (hq == null) return;
             // In custom mode, the last price is written only once per request, so later pushes do
             // not overwrite a price the user typed.
             if (FollowPriceType == '0' && _isEntPriceChanged)

@@ -928,9 +928,9 @@ namespace Prironor.Plugin.Trade.ViewModel
 
 
                 string extendContent = "";
-                if(busitype == BusiType.BusiSopt)
+                RspQryHQSnapshot hq = busitype == BusiType.BusiSopt ? PublicDataService.GetInstance().GetLastHQ(e.EntrustCode,e.ExchangeType) : null;
+                if(hq != null)
                 {
-                    RspQryHQSnapshot hq = PublicDataService.GetInstance().GetLastHQ(e.EntrustCode,e.ExchangeType);
                     // For options, the warning horizon is the trade date plus 7 days, compared as
                     // yyyyMMdd integers. For example, trade date 20240105 gives 20240112, and an
                     // exercise end date on or before it is flagged.
