@@ -147,6 +147,28 @@ namespace Prironor.AlgoOrder.Official.Tests
             }
         }
 
+        [Fact]
+        public void AStandardGridSendsTheWholeTicksOfItsProfitAndPrePrice()
+        {
+            using (var commands = new CreatedCommands())
+            {
+                var grid = new StandardGrid();
+                grid.SetHQ(new RspQryHQSnapshot { Code = "ag2501", ExchangeType = "SHF", HqTypeCode = "ag", ProductType = '1', PriceStep = 0.01, MinLimitedAmount = 1, DownPx = 90, UpPx = 110 });
+                grid.GridCount = 2;
+                grid.Interval = 1;
+                // 29 and 58 ticks of 0.01.
+                grid.ProfitPrice = 0.29;
+                grid.PrePrice = 0.58;
+                grid.EnableLoss = false;
+
+                Assert.True(grid.Entrust(new ReqEntrustField { EntrustCode = "ag2501", ExchangeType = "SHF", EntrustBs = '1', EntrustKp = '1', EntrustAmount = 2, EntrustPrice = 100, OperatorNo = "op1", FundAccount = "f1", Password = "pw1".Encrypt() }));
+                GridOrderModelProto levels = GridOrderModelProto.Parser.ParseFrom(commands.Next().TriggerExtraParam);
+                Assert.Equal(29, levels.LongTick);
+                Assert.Equal(29, levels.ShortTick);
+                Assert.Equal(58, levels.PreTick);
+            }
+        }
+
         private static UserCombEntrust Spread()
         {
             var contract = new UserCombContractModel { CombCode = "SP cu2501&cu2502", ExchangeType = "SHF", ProductID = "cu", ExpireDate = "20250115", SpreadFormula = "A-B" };

@@ -1,6 +1,7 @@
 using System;
 using Prironor.AlgoOrder.Official.Twap;
 using Prironor.Business.Cmd.Services.Proto;
+using Prironor.Common.Config;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.TradeCmd;
@@ -58,6 +59,28 @@ namespace Prironor.AlgoOrder.Official.Tests
             {
                 Assert.False(new TwapOrder().Entrust(Order(10)));
                 Assert.Null(commands.Next(300));
+            }
+        }
+
+        [Fact]
+        public void ATwapOnAnOptionWithoutItsQuoteIsNotReportedAsPlaced()
+        {
+            using (var commands = new CreatedCommands())
+            {
+                try
+                {
+                    // The order confirmation is on, and the option has no quote in the cache.
+                    ConfigManager.GetInstance().BizConfig.CombNewOrderPrompt = true;
+                    var twap = new TwapOrder();
+                    twap.SetHQ(new RspQryHQSnapshot { Code = "10009999", ExchangeType = "SHO", MinLimitedAmount = 1 });
+
+                    Assert.False(twap.Entrust(new ReqEntrustField { EntrustCode = "10009999", ExchangeType = "SHO", EntrustBs = '1', EntrustKp = 'O', EntrustAmount = 2, EntrustPrice = 0.1 }));
+                    Assert.Null(commands.Next(300));
+                }
+                finally
+                {
+                    ConfigManager.GetInstance().BizConfig.CombNewOrderPrompt = false;
+                }
             }
         }
     }

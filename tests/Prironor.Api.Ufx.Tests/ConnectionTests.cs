@@ -122,5 +122,30 @@ namespace Prironor.Api.Ufx.Tests
             Assert.Equal(0, ChangePassword("pw2", "pw3").ErrorNo);
             Assert.Equal(1001, ChangePassword("pw2", "pw4").ErrorNo);
         }
+
+        [Fact]
+        public void SyncRequestReturnsTheParsedRecord()
+        {
+            var rsp = (Rsp338511)new RequestHelper<Req338511, Rsp338511>(Cmd("u1", "P1"), null).ExecuteSync(comm);
+
+            Assert.Equal("P1", rsp.ProdAccount);
+            Assert.False(string.IsNullOrEmpty(rsp.CmdId));
+        }
+
+        [Fact]
+        public void HelperRemovedWhileDisconnectedIsNotReconnected()
+        {
+            var dropped = new ManualResetEventSlim();
+            var again = new ManualResetEventSlim();
+            comm.OnT2Disconnected += status => dropped.Set();
+            comm.OnT2Connect += () => again.Set();
+
+            server.DropClients();
+            Assert.True(dropped.Wait(5000));
+            T2Factory.Instance().Remove(name);
+
+            Assert.False(again.Wait(6000));
+            Assert.False(comm.IsConnected());
+        }
     }
 }

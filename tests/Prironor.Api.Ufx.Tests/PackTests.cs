@@ -1,7 +1,10 @@
+using System;
+using System.Linq;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.Request;
 using Prironor.Api.Ufx.Response;
 using Prironor.Api.Ufx.Response.Cmd;
+using Prironor.Api.Ufx.VELMENIA.Response;
 using Xunit;
 
 namespace Prironor.Api.Ufx.Tests
@@ -15,6 +18,21 @@ namespace Prironor.Api.Ufx.Tests
             req.InitParams(packer);
             packer.EndPack();
             return new T2UnPacker(packer.PackerBuffer);
+        }
+
+        private static T2UnPacker OneString(string field, string value)
+        {
+            var packer = new T2Packer();
+            packer.BeginPack();
+            packer.AddField(field);
+            packer.AddValue(value);
+            packer.EndPack();
+            return new T2UnPacker(packer.PackerBuffer);
+        }
+
+        private static string Joined(int count, Func<int, string> value)
+        {
+            return string.Join("\u0001", Enumerable.Range(0, count).Select(value));
         }
 
         [Fact]
@@ -129,6 +147,56 @@ namespace Prironor.Api.Ufx.Tests
             Assert.Equal(req.Pwd, unpacker.GetRaw("password"));
             Assert.Equal("tok", unpacker.GetStr("user_token"));
             Assert.Equal('2', unpacker.GetChar("password_type"));
+        }
+
+        [Fact]
+        public void ShortQuotePushLeavesMissingDepthVolumesAtZero()
+        {
+            var push = new Push33100();
+            push.Parser(OneString("out_list", Joined(30, i => "100")));
+
+            Assert.Equal(100u, push.Quota.BidGrd[0].EntrustCount);
+            Assert.Equal(0u, push.Quota.BidGrd[1].EntrustCount);
+            Assert.Equal(0u, push.Quota.OfferGrp[4].EntrustCount);
+            Assert.Equal(-1, push.Quota.BidGrd[1].EntrustPx);
+        }
+
+        [Fact]
+        public void SnapshotPushBeforeTheCloseRatesTheLastPrice()
+        {
+            // Entry 5 is the previous close, 9 the last price and 21 the day's close, not known yet.
+            var push = new Push10008();
+            push.Parser(OneString("à", Joined(46, i => i == 5 ? "10" : i == 9 ? "11" : i == 21 ? "0" : "1")));
+
+            Assert.Equal(1, push.Quota.PxChange, 6);
+            Assert.Equal(0.1, push.Quota.PxChangeRate, 6);
+        }
+
+        [Fact]
+        public void OrderPushWithAnEmptyDirectionIsStillParsed()
+        {
+            var push = new Push33101();
+            push.Parser(OneString("out_list", "12\u0001F001\u0001F4\u0001IF2409\u00011\u0001\u0001\u0001U1"));
+
+            Assert.Equal(12, push.OrdRtn.EntrustNo);
+            Assert.Equal("IF2409", push.OrdRtn.FutuCode);
+            Assert.Equal('\0', push.OrdRtn.FuturesDirection);
+            Assert.Equal("U1", push.OrdRtn.TradeUnit);
+        }
+
+        [Fact]
+        public void TransferReplyKeepsTheCentsOfItsAmount()
+        {
+            var packer = new T2Packer();
+            packer.BeginPack();
+            packer.AddFieldDouble(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(10860));
+            packer.AddValue(1234.56);
+            packer.EndPack();
+
+            var rsp = new Rsp332200();
+            rsp.Parser(new T2UnPacker(packer.PackerBuffer));
+
+            Assert.Equal(1234.56, rsp.OccurBalance, 6);
         }
     }
 }

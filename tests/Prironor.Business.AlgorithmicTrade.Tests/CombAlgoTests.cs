@@ -75,9 +75,35 @@ namespace Prironor.Business.AlgorithmicTrade.Tests
             Assert.Equal("al2501", rest.Single().Single().EntrustCode);
         }
 
-        private static RspQryBusiness Fill(int entrustNo, char status)
+        [Fact]
+        public void AnOtherOrderAboveTheLimitKeepsItsAmountWhenSentAfterTheFill()
         {
-            return new RspQryBusiness { EntrustNo = entrustNo, EntrustStatus = status, EntrustCode = "cu2501", ExchangeType = "SHF", EntrustBs = '1', EntrustKp = '1', BusinessAmount = 1200 };
+            var ins = new Instruction { CmdId = "rest" };
+            ins.ParamDict["cu2501"] = TradeParam.PriorityCode;
+            var al = Order("al2501", 1500);
+            var orders = new List<ReqEntrustField> { Order("cu2501", 10), al };
+            CombAlgo.GetTradeCmdEnableReq(ins.ParamDict, ins.CmdId, orders);
+            Assert.True(CombAlgo.SetReqDic(new SubInstruction(ins), Fill(11, '8', 10)));
+
+            List<List<ReqEntrustField>> rest = CombAlgo.GetTradeCmdEnableReq(ins.ParamDict, ins.CmdId, orders);
+            Assert.Equal(new[] { 1000, 500 }, rest.SelectMany(r => r).Select(r => r.EntrustAmount));
+            Assert.Equal(1500, al.EntrustAmount);
+        }
+
+        [Fact]
+        public void AFillForACommandWithoutRegisteredOrdersCompletesNothingAndLaterOrdersStillGo()
+        {
+            var ins = new Instruction { CmdId = "unregistered" };
+            ins.ParamDict["cu2501"] = TradeParam.PriorityCode;
+
+            Assert.False(CombAlgo.SetReqDic(new SubInstruction(ins), Fill(12, '8', 10)));
+            List<List<ReqEntrustField>> rest = CombAlgo.GetTradeCmdEnableReq(ins.ParamDict, ins.CmdId, new List<ReqEntrustField> { Order("al2501", 300) });
+            Assert.Equal(300, rest.Single().Single().EntrustAmount);
+        }
+
+        private static RspQryBusiness Fill(int entrustNo, char status, int amount = 1200)
+        {
+            return new RspQryBusiness { EntrustNo = entrustNo, EntrustStatus = status, EntrustCode = "cu2501", ExchangeType = "SHF", EntrustBs = '1', EntrustKp = '1', BusinessAmount = amount };
         }
     }
 }

@@ -1,7 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using alnonex.t2sdk.Server;
 using Prironor.Business.Cmd.Services;
+using Prironor.Business.Cmd.Services.Proto;
+using Prironor.Business.Core.Services;
+using Prironor.Business.Core.Tests;
+using Prironor.Common.Config;
+using Prironor.Common.Extend;
+using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
 using Prironor.DataModel.UserBatchOrder;
 using Xunit;
@@ -91,6 +98,65 @@ namespace Prironor.Business.Cmd.Tests
             {
                 CMDService.GetInstance().RspCreateTradeCmdNotify -= onCreate;
             }
+        }
+
+        [Fact]
+        public void AModifyTheFrameRefusesIsReportedAsFailed()
+        {
+            var cmd = new CombCmd { EntrustHandle = "nosuchcmd", EntrustAmount = 1, EntrustPrice = 70000, IsServer = false };
+
+            Assert.False(CMDClientService.GetInstance().ActionUserComb(cmd, null, 1));
+        }
+    }
+
+    /// <summary>
+    /// A stop-loss command, built while a command user is logged in (its password goes with the order).
+    /// </summary>
+    [Collection("ClientService")]
+    public class StopLossCommandTests
+    {
+        private const string Account = "stopcmd";
+
+        private readonly TradeServerFixture trade;
+
+        public StopLossCommandTests(TradeServerFixture trade)
+        {
+            this.trade = trade;
+        }
+
+        [Fact]
+        public void AStopLossCommandSendsTheEntrustsHedgeFlag()
+        {
+            if (ClientService.GetInstance().GetCmdUsers() == null)
+            {
+                var server = new T2Server(new Dictionary<string, string> { { Account, TradeServerFixture.Password.Encrypt() } });
+                server.Start();
+                var counter = new ServerConfig();
+                counter.AddParams("ServerKey", "stopcmd");
+                counter.AddParams("IP", server.Address);
+                counter.AddParams("SysType", ((char)SystemType.SysVelmeNia).ToString());
+                counter.AddParams("Version", "1");
+                ConfigManager.GetInstance().ServerXmlConfig.TradeServer.Add(counter);
+                Assert.Equal(0, trade.Login(Account, TradeServerFixture.Password, counter.ServerKey).ErrorNo);
+                Assert.NotNull(trade.WaitLoginFinished(Account));
+            }
+            TradeCmd created = null;
+            Action<TradeCmd, int, bool> onCreate = (cmd, req, last) => created = cmd;
+            CMDService.GetInstance().RspCreateTradeCmdNotify += onCreate;
+            try
+            {
+                // A hedge (3) stop-loss order, kept paused.
+                var entrust = new StopLossEntrust { AccountID = Account, EntrustCode = "ag2512", ExchangeType = "SHF", EntrustBS = '2', KpFlag = '2', Hedge = '3', EntrustAmount = 2, EntrustPrice = 7800 };
+                Assert.True(CMDClientService.GetInstance().EntrustStopLossStrategy(entrust, false, 5));
+            }
+            finally
+            {
+                CMDService.GetInstance().RspCreateTradeCmdNotify -= onCreate;
+            }
+
+            OrderModel order = OrderModel.Parser.ParseFrom(created.ExtraParam);
+            Assert.Equal("3", order.UfxOrder[0].HedgeType.ToStringUtf8());
+            Assert.Equal("3", order.InsApiOrder[0].HedgeType.ToStringUtf8());
         }
     }
 }

@@ -104,6 +104,44 @@ namespace Prironor.Business.Command.Tests
             Assert.Single(restored.SubInsDict);
         }
 
+        [Fact]
+        public void EachLaterOrderReportIsRecorded()
+        {
+            RspQryOrder sent = Sent("zn2501", 61, out Instruction ins);
+            command.RspQryOrderRecv(Report(sent.EntrustReference, 61, '2', 20000, sent.EntrustCode));
+            command.RspQryOrderRecv(Report(sent.EntrustReference, 61, '7', 20000, sent.EntrustCode));
+            Assert.Equal('7', ins.OrderDict[sent.EntrustReference].EntrustStatus);
+            command.RspQryOrderRecv(Report(sent.EntrustReference, 61, '8', 20000, sent.EntrustCode));
+            Assert.Equal('8', ins.OrderDict[sent.EntrustReference].EntrustStatus);
+        }
+
+        [Fact]
+        public void AFailedResponseAfterTheOrderWasVoidedIsRecordedAsAFailure()
+        {
+            RspQryOrder sent = Sent("pb2501", 62, out Instruction ins);
+            command.RspQryOrderRecv(Report(sent.EntrustReference, 62, '9', 20000, sent.EntrustCode));
+            Assert.Empty(ins.OrderDict);
+
+            command.RspEntrustRecv(new RspEntrust { EntrustReference = sent.EntrustReference, EntrustNo = 62, ErrorNo = -1, ErrorInfo = "rejected" });
+            Assert.Equal(-1, ins.FailDict[sent.EntrustReference].ErrorNo);
+        }
+
+        /// <summary>
+        /// Publishes a one-order instruction for 3 lots of the code at 20000 and has the counter
+        /// accept the order it sends under the given number.
+        /// </summary>
+        private RspQryOrder Sent(string code, int entrustNo, out Instruction ins)
+        {
+            ins = new Instruction { Count = 1 };
+            ins.ReqList.Add(new ReqEntrustField { EntrustCode = code, ExchangeType = "SHF", EntrustBs = '1', EntrustKp = '1', EntrustAmount = 3, EntrustPrice = 20000 });
+            UcfContext.EventAggregator.Publish(ins, false);
+            Instruction published = ins;
+            Assert.True(SpinWait.SpinUntil(() => published.OrderDict.Count == 1, 10000));
+            RspQryOrder sent = ins.OrderDict.Values.Single();
+            command.RspEntrustRecv(new RspEntrust { EntrustReference = sent.EntrustReference, EntrustNo = entrustNo });
+            return sent;
+        }
+
         private static RspQryOrder Report(string reference, int entrustNo, char status, double price, string code = "cu2501", char bs = '1')
         {
             return new RspQryOrder { EntrustReference = reference, EntrustNo = entrustNo, EntrustStatus = status, EntrustCode = code, ExchangeType = "SHF", EntrustBs = bs, EntrustKp = '1', EntrustAmount = 3, EntrustPrice = price };

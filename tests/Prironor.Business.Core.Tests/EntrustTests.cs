@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using Prironor.Business.Core.Services;
+using Prironor.Business.Core.Services.Detail;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
@@ -51,6 +52,17 @@ namespace Prironor.Business.Core.Tests
             {
                 ClientService.GetInstance().RspOrderNotify -= onOrder;
             }
+        }
+
+        [Fact]
+        public void AnOrderForACodeWithoutAQuoteIsRefused()
+        {
+            WpfTypes.Install();
+            var user = new UserBase { AccountID = "noquote" };
+
+            Assert.False(EntrustMgr.GetInstance().Entrust(new ReqEntrustField { ExchangeType = "SHF", EntrustCode = "noquote", EntrustBs = '1', EntrustKp = '1', EntrustAmount = 1, EntrustPrice = 70000 }, user));
+            // An option order at the market (no price) goes on to the account's counter; this one has none.
+            Assert.False(EntrustMgr.GetInstance().Entrust(new ReqEntrustField { ExchangeType = "6", EntrustCode = "noquote", EntrustBs = '1', EntrustKp = '1', EntrustAmount = 1 }, user));
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;
+using Prironor.DataModel.Rsponse;
 using Xunit;
 
 namespace Prironor.Persistence.Database.SqlLite.Tests
@@ -73,6 +74,57 @@ namespace Prironor.Persistence.Database.SqlLite.Tests
 
             Assert.Equal(new object[] { 5 }, Column("select open_amount from clearingcomb where cmdid = @id", cleared.CombCmdId));
             Assert.Equal(new[] { cleared.CombCmdId, kept.CombCmdId }, combCmds.SelectCombCmd(account).Select(c => c.CombCmdId).ToArray());
+        }
+
+        [Fact]
+        public void DeletingOneCombinedInstructionKeepsAnotherOfTheSameCombination()
+        {
+            CombineCmd deleted = new CombineCmd { CombCmdId = Guid.NewGuid().ToString("N"), CombId = "C1", OpenAmount = 1 };
+            CombineCmd kept = new CombineCmd { CombCmdId = Guid.NewGuid().ToString("N"), CombId = "C1", OpenAmount = 2 };
+            combCmds.AddCombCmd(account, deleted);
+            combCmds.AddCombCmd(account, kept);
+
+            combCmds.DeleteCombCmd(account, deleted);
+
+            Assert.Equal(new[] { kept.CombCmdId }, combCmds.SelectCombCmd(account).Select(c => c.CombCmdId).ToArray());
+        }
+
+        [Fact]
+        public void UpdatingACombinedInstructionLeavesTheSameIdOfAnotherAccountAlone()
+        {
+            string other = Guid.NewGuid().ToString("N");
+            CombineCmd cmd = new CombineCmd { CombCmdId = Guid.NewGuid().ToString("N"), CombId = "C1", OpenAmount = 1 };
+            combCmds.AddCombCmd(other, cmd);
+
+            combCmds.UpDateCombCmd(account, cmd);
+
+            Assert.Equal(new[] { cmd.CombCmdId }, combCmds.SelectCombCmd(other).Select(c => c.CombCmdId).ToArray());
+            Assert.Equal(new[] { cmd.CombCmdId }, combCmds.SelectCombCmd(account).Select(c => c.CombCmdId).ToArray());
+        }
+
+        [Fact]
+        public void AClearedInstructionComesBackWithItsNameAndHolds()
+        {
+            CombineCmd cmd = NewCmd("C1");
+            cmd.ProductAccount = "P1";
+            CombHold hold = new CombHold();
+            hold.hold.EntrustCode = "IF2406";
+            hold.hold.EntrustBs = '1';
+            hold.hold.HoldAmount = 2;
+            hold.hold.HoldIncome = 150;
+            cmd.HoldDict.TryAdd("IF24061", hold);
+            DataClearingService.GetInstance().DataClearing(account, cmd);
+            DataClearingService.GetInstance().DataClearing(account, cmd);
+
+            CombineCmd loaded = Assert.Single(DataClearingService.GetInstance().SelectDB(account));
+            Assert.Equal(cmd.CombCmdId, loaded.CombCmdId);
+            Assert.Equal("C1", loaded.CombId);
+            Assert.Equal("IF-IH", loaded.CombName);
+            Assert.Equal(3, loaded.OpenAmount);
+            Assert.Equal(CombStatus.建仓完成, loaded.Status);
+            RspQryHold loadedHold = Assert.Single(loaded.HoldDict.Values).hold;
+            Assert.Equal(2, loadedHold.HoldAmount);
+            Assert.Equal(150, loadedHold.HoldIncome);
         }
 
         private static object[] Column(string sql, string id)

@@ -127,5 +127,33 @@ namespace Prironor.Persistence.Database.SqlLite.Tests
 
             Assert.Equal("IF近远", CombCodeService.GetInstance().Select(account).Single().CodeName);
         }
+
+        [Fact]
+        public void SavingACombinationAgainReplacesItsSellLegsAndEveryLegKeepsItsSide()
+        {
+            CombInfo comb = new CombInfo { CombId = account, CombName = "IF-IH", ProductAccount = "P1" };
+            comb.BuyDict.Add("IF2406", new CodeWeight { EntrustCode = "IF2406", Amount = 1, EntrustBs = '1' });
+            comb.SaleDict.Add("IH2406", new CodeWeight { EntrustCode = "IH2406", Amount = 2, EntrustBs = '2' });
+            combs.AddComboArbitrage(account, comb);
+            comb.SaleDict["IH2406"].Amount = 4;
+
+            combs.AddComboArbitrage(account, comb);
+
+            CombInfo loaded = Assert.Single(combs.SelectComboArbitrage(account));
+            Assert.Equal(4, loaded.SaleDict["IH2406"].Amount);
+            Assert.Equal('1', loaded.BuyDict["IF2406"].EntrustBs);
+            Assert.Equal('2', loaded.SaleDict["IH2406"].EntrustBs);
+        }
+
+        [Fact]
+        public void ACombinationCodeWithoutRightLegsIsStillLoaded()
+        {
+            CombCodeService.GetInstance().InitCombCode(new CallRecorder<ISqlCallback>().Instance);
+            CombCodeService.GetInstance().Insert(account, new RspQryHQSnapshot { CombCodeId = "C1", CodeName = "IF单腿", CombTye = 'S' });
+            CCLeftService.GetInstance().Insert(account, "C1", new ReqEntrustField { EntrustCode = "IF2406", ExchangeType = "F3", Hedge = '1' });
+
+            RspQryHQSnapshot loaded = Assert.Single(CombCodeService.GetInstance().Select(account));
+            Assert.Equal("IF2406_", loaded.Code);
+        }
     }
 }

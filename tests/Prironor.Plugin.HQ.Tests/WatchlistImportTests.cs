@@ -7,6 +7,7 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Persistence;
 using Prironor.Persistence.Database.SqlLite;
+using Prironor.Plugin.HQ.Model;
 using Prironor.Plugin.HQ.ViewModel;
 using Xunit;
 
@@ -62,6 +63,17 @@ namespace Prironor.Plugin.HQ.Tests
             return UserCombHQSelectionSqlLiteService.GetInstance().SelectAllCombPage(UserLoginMgr.GetInstance().MainAccountID).Single(p => p.PageName == name);
         }
 
+        private static RspQryHQSnapshot WithDepth(string code, int levels)
+        {
+            RspQryHQSnapshot shot = new RspQryHQSnapshot { Code = code, ExchangeType = "F3" };
+            for (int i = 0; i < levels; i++)
+            {
+                shot.BidGrd.Add(new FiveRangeHQ { EntrustPx = 10 - i });
+                shot.OfferGrp.Add(new FiveRangeHQ { EntrustPx = 11 + i });
+            }
+            return shot;
+        }
+
         [Fact]
         public void TheImportedCodesAreSavedOnTheirPagesAndReadBackInFileOrder()
         {
@@ -91,6 +103,21 @@ namespace Prironor.Plugin.HQ.Tests
         public void ACodeLineWithoutItsKeyFailsTheImport()
         {
             Assert.Throws<IndexOutOfRangeException>(() => SelfHqIniImporter.Import(new StringReader("[坏行]\ncu2501\n"), CreatePage));
+        }
+
+        [Fact]
+        public void ARowLoadedAgainOrSwitchedShowsOneSetOfDepthRows()
+        {
+            DisplayHqCode row = new DisplayHqCode(WithDepth("cu2501", 5));
+
+            row.IsLoaded = true;
+            row.IsLoaded = true;
+            Assert.Equal(5, row.BidGrd.Count);
+            Assert.Equal(5, row.OfferGrp.Count);
+
+            row.ChangeCode(WithDepth("al2501", 3));
+            Assert.Equal(new double[] { 10, 9, 8 }, row.BidGrd.Select(r => r.EntrustPx));
+            Assert.Equal(3, row.OfferGrp.Count);
         }
     }
 }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
@@ -129,6 +130,21 @@ namespace Prironor.Plugin.Trade.Tests
 
             Assert.Empty(changes);
             Assert.Equal(3, Volume(futures));
+        }
+
+        [Fact]
+        public void Writing_a_volume_to_a_position_file_that_another_program_holds_gives_up_instead_of_hanging()
+        {
+            Write("中金所,IF2406,沪深300,3");
+
+            using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                Task write = Task.Run(() => source.ModifyPosition(futures, 7));
+
+                Assert.True(((IAsyncResult)write).AsyncWaitHandle.WaitOne(10000));
+                Assert.IsAssignableFrom<IOException>(write.Exception.InnerException);
+            }
+            Assert.EndsWith(",3", File.ReadAllLines(path, Encoding.Default).Single());
         }
     }
 }

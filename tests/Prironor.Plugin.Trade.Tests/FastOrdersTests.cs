@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading;
 using Google.Protobuf.Group;
 using Prironor.Business.Cmd.Services;
 using Prironor.Common.Config;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
+using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.TradeCmd;
+using Prironor.DataModel.UserComb;
 using Prironor.Plugin.Trade.ViewModel;
 using Xunit;
 
@@ -16,7 +19,10 @@ namespace Prironor.Plugin.Trade.Tests
     /// <summary>
     /// The group order pad: what it hands the command service (039's CMDClientService, local
     /// command frame). The batch and iceberg pads keep trader rows (TraderInfo, with WPF brushes)
-    /// and cannot load under Mono.
+    /// and cannot load under Mono. The loop order of the combination pad (LoopOrderModel, through
+    /// 039's local command frame) shares the command service with the group pad, so it runs here
+    /// too, as do the strategy pad, the close-out settings dialog (HedgingsettingVM) and the
+    /// percentage close of the hold query on plain input.
     /// </summary>
     [Collection("FastOrders")]
     public class FastOrdersTests
@@ -24,6 +30,7 @@ namespace Prironor.Plugin.Trade.Tests
         public FastOrdersTests()
         {
             ConfigManager.GetInstance().BizConfig.NewOrderPrompt = false;
+            ConfigManager.GetInstance().BizConfig.FastClosePrompt = false;
         }
 
         private static List<TradeCmd> Created(Action send, string strategyKey)
@@ -96,6 +103,104 @@ namespace Prironor.Plugin.Trade.Tests
             var group = new GroupUser { Name = "g2", Users = new ObservableCollection<GroupUserBase> { Member("A", 1, 1) } };
             OrderInsertGroupVm noVolume = GroupPad(group, 0);
             Assert.Empty(Created(noVolume.EntrustOrder, "Group"));
+        }
+
+        [Fact]
+        public void A_group_order_with_combo_shift_on_carries_the_combo_flag()
+        {
+            var group = new GroupUser { Name = "g3", Mode = GroupModeType.倍率, Users = new ObservableCollection<GroupUserBase> { Member("A3", 1, 1) } };
+            OrderInsertGroupVm pad = OrderInsertGroupVm.GetInstance();
+            pad.BindGroup = group;
+            pad.SelectedCode = new RspQryHQSnapshot { Code = "SP a2601&a2603", ExchangeType = "DCE", SharesPerHand = 1 };
+            pad.EntrustBs = '1';
+            pad.EntrustKp = '1';
+            pad.HedgeType = '0';
+            pad.EntrustPrice = 12;
+            pad.EntrustAmount = 2;
+            pad.IsComboShift = true;
+
+            List<TradeCmd> created;
+            try
+            {
+                created = Created(pad.EntrustOrder, "Group");
+            }
+            finally
+            {
+                pad.IsComboShift = false;
+            }
+
+            TradeCmd sent = Assert.Single(created);
+            Assert.Equal("1", GroupEntrustProto.Parser.ParseFrom(sent.ExtraParam).Weavetype);
+        }
+
+        [Fact]
+        public void A_loop_order_whose_send_the_command_service_refuses_stops_instead_of_waiting()
+        {
+            LoopOrderModel model = LoopOrderModel.GetInstance();
+            // The model posts the service's replies to the WPF dispatcher, which no test runs; the
+            // refused send below gets no reply, and the group pad's commands must not reach it.
+            CMDService.GetInstance().RspCreateTradeCmdNotify -= model.OnCreateTradeCmdRsp;
+            CMDService.GetInstance().RspCmdRunStautsNotify -= model.OnCmdRunStatusRsp;
+            // The local command frame refuses a command without volume.
+            var loop = new LoopOrder
+            {
+                EntrustCode = "SPD rb2510&rb2601",
+                ExchangeType = "SHF",
+                EntrustBs = '1',
+                EntrustAmount = 0,
+                EntrustPrice = 12,
+                ReversePrice = 20,
+                TriggerTimes = 3,
+                combContract = new UserCombContractModel { ExchangeType = "SHF", ProductID = "SPDrb", ExpireDate = "20251015", SpreadFormula = "A-B" },
+                entrustLegInfo = new List<CombEntrustLeg>()
+            };
+
+            model.MonitorLoopData(loop);
+
+            Assert.Equal(1, loop.RunTimes);
+            Assert.Equal(CmdRunStatus.Stoped, loop.RunStatus);
+            Assert.DoesNotContain("成功", loop.ErrorMessage);
+        }
+
+        [Fact]
+        public void A_quote_click_for_a_contract_the_strategy_pad_does_not_list_leaves_it_without_a_contract()
+        {
+            var pad = new StrategyOrderInsertViewModel();
+            var click = new EntrustHq { HQ = new RspQryHQSnapshot { Code = "nolist2601", ExchangeType = "SHF" }, TradeDirection = '1' };
+
+            Assert.Null(Record.Exception(() => pad.MsgHandle(click)));
+            Assert.Null(pad.SelectedCode);
+            Assert.Equal(1, pad.EntrustAmount);
+        }
+
+        [Fact]
+        public void Confirming_the_close_out_of_a_hold_from_an_exchange_the_dialog_does_not_list_does_not_throw()
+        {
+            HedgingsettingVM dialog = null;
+            Exception thrown = null;
+            // The dialog's timer starts a WPF dispatcher on the thread that builds it, so it is built
+            // on a thread of its own, away from the threads that the other tests publish from.
+            var ui = new Thread(() =>
+            {
+                dialog = new HedgingsettingVM();
+                dialog.SetOrderInfo(new RspQryHold { ExchangeType = "SHF", EntrustCode = "rb2510", EnableAmount = 3 });
+                thrown = Record.Exception(() => dialog.BtnokCommand.Execute(null));
+            });
+            ui.Start();
+            ui.Join();
+
+            Assert.Null(dialog.Exch);
+            Assert.Null(thrown);
+        }
+
+        [Fact]
+        public void A_percentage_close_of_a_hold_without_a_cached_quote_goes_on_to_the_close()
+        {
+            var account = new UserBase { AccountID = "8804" };
+            var holds = new QryHoldVM();
+            holds.SelectedHoldInfo = new RspQryHold { FundAccount = account.AccountID, UserInfo = account, ExchangeType = "SHF", EntrustCode = "noquote2601", EntrustBs = '1', Hedge = '0', HoldAmount = 4, EnableAmount = 4 };
+
+            Assert.Null(Record.Exception(() => holds.PercentCloseCommand.Execute("2")));
         }
     }
 }

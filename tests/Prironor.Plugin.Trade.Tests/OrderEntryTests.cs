@@ -10,6 +10,7 @@ using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
 using Prironor.Plugin.Trade.Model;
+using Prironor.Plugin.Trade.UcExtend;
 using Prironor.Plugin.Trade.ViewModel;
 using Xunit;
 
@@ -95,6 +96,37 @@ namespace Prironor.Plugin.Trade.Tests
 
             Assert.Contains(log.Logs, l => l.Contains(message));
             Assert.DoesNotContain(ClientService.GetInstance().GetAllOrders(), o => o.EntrustCode == "au2512");
+        }
+
+        [Fact]
+        public void An_order_without_a_chosen_command_is_refused_and_reported()
+        {
+            var pad = new OrderInsertCommonVM();
+            pad.BindUserBase = new UserBase { AccountID = "8803" };
+            pad.EntrustBs = '1';
+            pad.EntrustKp = '1';
+            pad.EntrustPrice = 10;
+            pad.EntrustAmount = 1;
+
+            NLogger.LogSysDebug("order entry test");
+            var log = new MemoryTarget("nocommand") { Layout = "${message}" };
+            LogManager.Configuration.AddRule(NLog.LogLevel.Error, NLog.LogLevel.Fatal, log, LogType.LOGBUSINESS.ToString());
+            LogManager.ReconfigExistingLoggers();
+
+            Assert.Null(Record.Exception(() => pad.EntrustCommand.Execute(null)));
+            Assert.Contains(log.Logs, l => l.Contains("请选择指令"));
+        }
+
+        [Fact]
+        public void A_code_filter_that_starts_with_a_star_suggests_the_codes_that_hold_the_rest()
+        {
+            PublicDataService.GetInstance().SetMarket("CFF", new RspQryHQSnapshot { Code = "IF2406", ExchangeType = "CFF" });
+            PublicDataService.GetInstance().SetMarket("SHF", new RspQryHQSnapshot { Code = "rb2410", ExchangeType = "SHF" });
+
+            var found = new ComboCodeSuggestionProvider().GetSuggestions("*2406").Cast<RspQryHQSnapshot>().Select(c => c.Code).ToList();
+
+            Assert.Contains("IF2406", found);
+            Assert.All(found, code => Assert.Contains("2406", code));
         }
     }
 

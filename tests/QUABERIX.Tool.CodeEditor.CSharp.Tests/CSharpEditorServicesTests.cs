@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.Completion;
 using QUABERIX.Tool.CodeEditor;
 using QUABERIX.Tool.CodeEditor.CSharp;
@@ -15,6 +17,27 @@ namespace QUABERIX.Tool.CodeEditor.CSharp.Tests
 {
     public class CSharpEditorServicesTests
     {
+        /// <summary>
+        /// Runs posted work at once and keeps what it throws, as the editor's dispatcher would
+        /// meet it.
+        /// </summary>
+        private class RecordingContext : SynchronizationContext
+        {
+            public readonly List<Exception> Thrown = new List<Exception>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                try
+                {
+                    d(state);
+                }
+                catch (Exception ex)
+                {
+                    Thrown.Add(ex);
+                }
+            }
+        }
+
         private static WorkspaceService CreateWorkspace(string code)
         {
             var service = new WorkspaceService(new ScriptHost(), TaskScheduler.Default);
@@ -84,6 +107,27 @@ namespace QUABERIX.Tool.CodeEditor.CSharp.Tests
             Assert.False(result.Item1);
             Assert.Contains("CS0246", result.Item2);
             Assert.False(File.Exists(path));
+        }
+
+        [Fact]
+        public void Description_FailedOrCancelled_LeavesTheSummaryEmpty()
+        {
+            var context = new RecordingContext();
+            var previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(context);
+            try
+            {
+                var faulted = new CodeCompletionDescription(Task.FromException<ImmutableArray<TaggedText>>(new InvalidOperationException()));
+                var cancelled = new CodeCompletionDescription(Task.FromCanceled<ImmutableArray<TaggedText>>(new CancellationToken(true)));
+
+                Assert.Empty(context.Thrown);
+                Assert.True(faulted.Summary.IsDefault);
+                Assert.True(cancelled.Summary.IsDefault);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
         }
     }
 }
