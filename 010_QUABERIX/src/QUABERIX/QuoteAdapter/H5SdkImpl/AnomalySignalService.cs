@@ -282,19 +282,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         {
             if (callback != null)
             {
-                Task.Factory.StartNew(() =>
-                {
-                    List<AnomalySignal> signals = null;
-                    try
-                    {
-                        signals = GetSignalByTimeNow(startDateTime, endDateTime, AnomalySignals, productKeys, blockProductKeys, marketCodes);
-                    }
-                    catch (Exception ex)
-                    {
-                        QuoteAdapterLogger.Logger.LogError(ex.Message, "网络请求");
-                    }
-                    callback(signals);
-                }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
+                StartWithCallback(() => GetSignalByTimeNow(startDateTime, endDateTime, AnomalySignals, productKeys, blockProductKeys, marketCodes), callback);
                 return null;
             }
             else
@@ -318,19 +306,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         {
             if (callback != null)
             {
-                Task.Factory.StartNew(() =>
-                {
-                    List<AnomalySignal> signals = null;
-                    try
-                    {
-                        signals = GetSignalByOffsetNow(dataCount, AnomalySignals, productKeys, blockProductKeys, marketCodes);
-                    }
-                    catch (Exception ex)
-                    {
-                        QuoteAdapterLogger.Logger.LogError(ex.Message, "网络请求");
-                    }
-                    callback(signals);
-                }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
+                StartWithCallback(() => GetSignalByOffsetNow(dataCount, AnomalySignals, productKeys, blockProductKeys, marketCodes), callback);
                 return null;
             }
             else
@@ -341,6 +317,27 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         #endregion
 
         #region Internal Method
+        /// <summary>
+        /// Runs the query on a thread-pool task and hands its result to callback. If the query
+        /// fails, the error is logged and callback receives null.
+        /// </summary>
+        private static void StartWithCallback(Func<List<AnomalySignal>> query, Action<List<AnomalySignal>> callback)
+        {
+            Task.Factory.StartNew(() =>
+            {
+                List<AnomalySignal> signals = null;
+                try
+                {
+                    signals = query();
+                }
+                catch (Exception ex)
+                {
+                    QuoteAdapterLogger.Logger.LogError(ex.Message, "网络请求");
+                }
+                callback(signals);
+            }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
+        }
+
         /// <summary>
         /// 初始化H5SDK
         /// </summary>
