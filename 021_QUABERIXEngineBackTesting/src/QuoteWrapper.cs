@@ -704,19 +704,16 @@ namespace QUABERIX.Engine.BackTesting
                     }
                 }
                 var minuteKey = code + (nowTime.Year * 100 + nowTime.Month);
-                if (minuteBars.Keys.Contains(minuteKey))
+                System.Collections.Generic.SortedList<System.DateTime, Bar> monthBars;
+                if (minuteBars.TryGetValue(minuteKey, out monthBars))
                 {
-                    lock (minuteBars[minuteKey])
+                    lock (monthBars)
                     {
                         Bar currentBar;
-                        if (minuteBars[minuteKey].ContainsKey(nowTime))
-                        {
-                            currentBar = minuteBars[minuteKey][nowTime];
-                        }
-                        else
+                        if (!monthBars.TryGetValue(nowTime, out currentBar))
                         {
                             currentBar = new Bar();
-                            minuteBars[minuteKey].Add(nowTime, currentBar);
+                            monthBars.Add(nowTime, currentBar);
                         }
                         if (price > currentBar.high)
                         {
