@@ -1,5 +1,4 @@
 using System;
-using System.Windows;
 using System.Windows.Data;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -70,10 +69,7 @@ namespace QUABERIX.Component.Quote
 
         internal static int GetColumnIndex(DataGridCell cell)
         {
-            DependencyObject parent = cell;
-            while (parent != null && !(parent is DataGrid))
-                parent = VisualTreeHelper.GetParent(parent);
-            var grid = parent as DataGrid;
+            var grid = cell.FindVisualParent<DataGrid>();
             return grid != null ? grid.Columns.IndexOf(cell.Column) : cell.Column.DisplayIndex;
         }
     }

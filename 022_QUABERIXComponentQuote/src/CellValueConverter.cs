@@ -1,7 +1,5 @@
 using System;
-using System.Windows;
 using System.Windows.Data;
-using System.Windows.Media;
 using System.Windows.Controls;
 using QUABERIX.Core;
 using QUABERIX.Common.Controls;
@@ -25,16 +23,7 @@ namespace QUABERIX.Component.Quote
 
             // Maps the column's position in the grid's Columns collection to ItemArray; a null item
             // throws.
-            DataGrid grid = FindOwnerGrid(cell);
-            int index = grid != null ? grid.Columns.IndexOf(cell.Column) : cell.Column.DisplayIndex;
-            return rowView.Row.ItemArray[index].ToString();
-        }
-
-        private static DataGrid FindOwnerGrid(DependencyObject element)
-        {
-            while (element != null && !(element is DataGrid))
-                element = VisualTreeHelper.GetParent(element);
-            return element as DataGrid;
+            return rowView.Row.ItemArray[CellBackgroundMultiValueConverter.GetColumnIndex(cell)].ToString();
         }
 
         public object[] ConvertBack(object value, System.Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
