@@ -467,17 +467,8 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         public void Dispose()
         {
-            if (!string.IsNullOrEmpty(this.mic) && !string.IsNullOrEmpty(this.stockCode))
-            {
-                try
-                {
-                    QuoteUtil.UnSubscribeQuote(this, this.stockCode, this.mic);
-                }
-                catch (Exception ex)
-                {
-                    QuoteLogger.Logger.LogException(ex, "Dispose");
-                }
-            }
+            // UnSubscribeQuote itself skips an incomplete pair.
+            QuoteUtil.UnSubscribeQuote(this, this.stockCode, this.mic);
             UserContext.IndividualManager.OnAddIndividualStock -= OnAddIndividualStock;
             UserContext.IndividualManager.OnRemoveIndividualStock -= OnRemoveIndividualStock;
             QuaberixContext.QuoteAdapter.OnPublished -= OnQuotePublished;

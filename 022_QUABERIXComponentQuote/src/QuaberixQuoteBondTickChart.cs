@@ -183,7 +183,6 @@ namespace QUABERIX.Component.Quote
                 cancellationTokenSource?.Cancel();
                 cancellationTokenSource?.Dispose();
                 cancellationTokenSource = new CancellationTokenSource();
-                CancellationToken token = cancellationTokenSource.Token;
 
                 marketCode = await Task.Run(() =>
                 {
@@ -210,7 +209,7 @@ namespace QUABERIX.Component.Quote
                 cancellationTokenSource?.Cancel();
                 cancellationTokenSource?.Dispose();
                 cancellationTokenSource = new CancellationTokenSource();
-                token = cancellationTokenSource.Token;
+                CancellationToken token = cancellationTokenSource.Token;
 
                 await Draw(token);
 

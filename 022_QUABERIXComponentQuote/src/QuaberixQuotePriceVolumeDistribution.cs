@@ -1409,7 +1409,8 @@ namespace QUABERIX.Component.Quote
                 }
                 if (item == null)
                 {
-                    item = PriceVolume.PriceVolumeItems.FirstOrDefault(p => p.LastPrice == lastPrice || p.Price == QuoteUtil.PriceToStr(lastPrice, PricePrecision));
+                    string priceText = QuoteUtil.PriceToStr(lastPrice, PricePrecision);
+                    item = PriceVolume.PriceVolumeItems.FirstOrDefault(p => p.LastPrice == lastPrice || p.Price == priceText);
                 }
                 if (item == null)
                 {

@@ -748,14 +748,7 @@ namespace QUABERIX.Component.Quote.Controls
 
         private void OnWindowClosed(object sender, EventArgs e)
         {
-            if (!isClosed)
-            {
-                isClosed = true;
-                QuaberixContext.QuoteAdapter.OnPublished -= OptionDataSnapshotUpdated;
-                QuaberixContext.QuoteAdapter.OnOptionIndexPublished -= UpdateOptionModelAllField;
-                QuoteTimer?.Dispose();
-                QuoteTimer = null;
-            }
+            OnClosed(sender, e);
         }
 
 
