@@ -550,8 +550,10 @@ namespace KLineCache
 				req.KLineMode = KlinesMode.原始K线;
 				// This response is looked up under the MINUTE type, so the day/week/month/year
 				// branch below never runs for it. A cached response keeps its own request.
-				RspKLinesField k = (_kLineBaseDataSet.ContainsKey(key) && _kLineBaseDataSet[key].ContainsKey(req.KLineType) && null != _kLineBaseDataSet[key][req.KLineType].Req)
-					? _kLineBaseDataSet[key][req.KLineType] : GetOrCreateResponse(req);
+				RspKLinesField k;
+				Dictionary<KLinesType, RspKLinesField> byType;
+				if (!_kLineBaseDataSet.TryGetValue(key, out byType) || !byType.TryGetValue(req.KLineType, out k) || null == k.Req)
+					k = GetOrCreateResponse(req);
 				if (null != k.Req && k.Req.Code == rsp.Code)
 				{
                     if (k.Req.KLineType == KLinesType.日线 || 

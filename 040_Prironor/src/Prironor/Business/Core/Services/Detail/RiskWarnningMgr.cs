@@ -118,17 +118,7 @@ namespace Prironor.Business.Core.Services.Detail
                         // rather than into a queue that is no longer drained. Held pushes are sent
                         // as Query kind, so the client does not see them as new.
                         userRiskStatckSubFinishDic[user] = true;
-                        if (userRiskStatckSubDic.TryGetValue(user, out ConcurrentQueue<RspRiskWarnningInfo> ccList))
-                        {
-                            while (ccList.TryDequeue(out RspRiskWarnningInfo rspRiskWarnningInfo))
-                            {
-                                riskPushQueue.TryAdd(new RiskWorkItem()
-                                {
-                                    Kind = WorkKind.Query,
-                                    Info = rspRiskWarnningInfo
-                                });
-                            }
-                        }
+                        drainHeldPushes(user);
                     }
                 }
             });
