@@ -430,15 +430,9 @@ namespace Prironor.Plugin.OptComb.Model
                 // panel therefore concerns that one exchange.
                 if (hold.ExchangeType != "S") continue; //只处理上交所持仓
                 if (hold.FundAccount != bindUserBase?.AccountID) continue;
-                RspQryHold oldHold;
                 // A hold already tracked under the same key keeps its tracked object, so this query
                 // never refreshes a tracked hold's amounts. Those only change through RspQryHoldRecv.
-                if (entrustKeys.TryGetValue(RspQryHoldEx.GetHoldKey(hold), out oldHold)) tempHolds.Add(oldHold);
-                else
-                {
-                    tempHolds.Add(hold);
-                    entrustKeys.TryAdd(RspQryHoldEx.GetHoldKey(hold), hold);
-                }
+                tempHolds.Add(entrustKeys.GetOrAdd(RspQryHoldEx.GetHoldKey(hold), hold));
             }
             //本次查询无持仓
             if (tempHolds.Count == 0) return;
