@@ -103,14 +103,8 @@ namespace Prironor.Api.Ufx.Tests
             var list = "1,600000,10.5,10.2,0,10.8,10.1,52000.5,5000,"
                 + "10.4,10.3,10.2,10.1,10.0,10.6,10.7,10.8,10.9,11.0,"
                 + "100,200,300,400,500,110,210,310,410,510";
-            var packer = new T2Packer();
-            packer.BeginPack();
-            packer.AddField("876");
-            packer.AddValue("0" + list.Length.ToString().PadLeft(5) + list);
-            packer.EndPack();
-
             var push = new Push11();
-            push.Parser(new T2UnPacker(packer.PackerBuffer));
+            push.Parser(OneString("876", "0" + list.Length.ToString().PadLeft(5) + list));
 
             Assert.Equal("600000", push.Code);
             Assert.Equal(10.8, push.HighPrice);
