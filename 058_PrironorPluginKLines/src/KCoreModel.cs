@@ -200,7 +200,12 @@ namespace Prironor.Plugin.KLines
           {
               GetUserBase();
           }
-          // Unlike EntrustKTrade, a null userBase is not checked here and dereferencing it throws.
+          // As in EntrustKTrade, a null userBase shows the login failure message and stops here.
+          if (userBase == null)
+          {
+              MessageBox.Show(ResourceUtility.LoadString("KLine_Entrust_LoginFailure"));
+              return;
+          }
           field.BranchNo = userBase.BranchNo;
           field.FundAccount = ClientService.GetInstance().CurOperatorNo;
           field.OpBranchNo = userBase.OpBranchNo;
