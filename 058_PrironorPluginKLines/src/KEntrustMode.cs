@@ -74,9 +74,9 @@ namespace Prironor.Plugin.KLines
         isEnble = false;
         tipInfo = Prironor.Common.Utilities.ResourceUtility.LoadString("KTradeCmdControl_EntrustOperationError");
       }
-      // With isCheck set, the order goes out immediately without user confirmation, even if price
-      // or direction were rejected above.
-      if (isCheck)
+      // With isCheck set, the order goes out immediately without user confirmation, provided price
+      // and direction were accepted above.
+      if (isCheck && isEnble)
       {
         Data.isSure = false;
         KCoreModel.EntrustKTrade(Data);
