@@ -415,6 +415,7 @@ namespace Prironor.Plugin.KLines
             }
             else
             {
+                if (KCmd.Type == '0') ChartX.RemoveObject(KCmd.KCmd);
                 string StopLine = KCmd.KCmd + "-ProfitKLine" + KCmd.EntrustBs.ToString();
                 ChartX.RemoveObject(StopLine);
                 StopLine = KCmd.KCmd + "-StopLossKLine" + KCmd.EntrustBs.ToString();
