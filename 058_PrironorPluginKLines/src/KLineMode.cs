@@ -225,7 +225,7 @@ namespace Prironor.Plugin.KLines
             {
                 return;
             }
-            // The trade row is filled in but never added to HqInfoList.
+            // The trade row is filled in and appended to HqInfoList.
             TimeTradeInfo ttInfo = new TimeTradeInfo();
             ttInfo.DataTimestamp = value.DataTimestamp;
             ttInfo.LastPx = value.LastPx;
@@ -233,7 +233,7 @@ namespace Prironor.Plugin.KLines
             ttInfo.HoldDiff = value.WHouseBad;
             ttInfo.SalePx = value.SalePx;
             ttInfo.BuyPx = value.BuyPx;
-
+            HqInfoList.Add(ttInfo);
         }
 
         /// <summary>
