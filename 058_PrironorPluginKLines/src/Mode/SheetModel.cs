@@ -117,6 +117,7 @@ namespace Prironor.Plugin.KLines.Mode
                     return;
                 }
                 var lastHq = PublicDataService.GetInstance().GetLastHQ(TradeCmd.EntrustCode, TradeCmd.ExchangeType);
+                TradeCmd.ExeCondition = this.DefaultCondition.Cond;
 
                 if (Type == '0')
                 {
