@@ -98,6 +98,8 @@ namespace OrderSync
 			// cmdEntrustNos filled here.
 			lock ( this.cmdEntrustColl )
 			{
+				this.cmdEntrustColl.Clear();
+				this.cmdEntrustNos.Clear();
 				List< CmdEntrustInfo > cmdEntrusts = CMDCoreDataService.GetInstance().GetCmdEntrusts( this.cmdId );
 				// An order is shown only if its CmdId matches and it also appears in the
 				// instruction's entrust list with the same entrust number, session and reference.
@@ -118,6 +120,7 @@ namespace OrderSync
 
 			lock ( this.cmdFillColl )
 			{
+				this.cmdFillColl.Clear();
 				foreach ( RspQryBusiness trade in ClientService.GetInstance().GetAllTrades( "" ) )
 				{
 					if ( this.cmdEntrustNos.ContainsKey( trade.EntrustNo ) )
@@ -196,6 +199,11 @@ namespace OrderSync
 				{
 					if ( this.owner.cmdEntrustNos.ContainsKey( this.trade.EntrustNo ) )
 					{
+						if ( this.owner.cmdFillColl.Any( f => f.BusinessId == this.trade.BusinessId ) )
+						{
+							return;
+						}
+
 						// Fills stay in ascending BusinessTime order; scanning from the end puts a
 						// new trade after any with an equal time.
 						if ( this.owner.cmdFillColl.Count == 0 )
