@@ -310,13 +310,17 @@ namespace OptionsTradingInfo
             else
             {
                 var dataGrid = sender as HsDataGrid;
-                if (dataGrid.Items.Count > 0)
+                if (dataGrid != null && dataGrid.Items.Count > 0)
                 {
                     if (dataGrid.SelectedItem == null)
                     {
                         dayentrustmodel_ = dataGrid.Items[0] as CurrentDayEntrustModel;
                     }
                 }
+            }
+            if (dayentrustmodel_ == null)
+            {
+                return;
             }
             // Same 250 ms delay as SendMsg, so option selection reaches its subscriber on the same
             // timing.
@@ -354,7 +358,7 @@ namespace OptionsTradingInfo
             else
             {
                 var dataGrid = sender as HsDataGrid;
-                if (dataGrid.Items.Count > 0)
+                if (dataGrid != null && dataGrid.Items.Count > 0)
                 {
                     if (dataGrid.SelectedItem == null)
                     {
@@ -365,6 +369,10 @@ namespace OptionsTradingInfo
                         }
                     }
                 }
+            }
+            if (holdtotalmodel_ == null)
+            {
+                return;
             }
             int tick = Environment.TickCount;
             Task.Factory.StartNew(() =>
