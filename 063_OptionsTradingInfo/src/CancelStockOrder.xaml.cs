@@ -264,14 +264,15 @@ namespace OptionsTradingInfo
             else
             {
                 var dataGrid = sender as HsDataGrid;
-                if (dataGrid.Items.Count > 0 && dataGrid.SelectedItem == null)
+                if (dataGrid != null && dataGrid.Items.Count > 0 && dataGrid.SelectedItem == null)
                 {
                     currentDayEntrustModel_ = dataGrid.Items[0] as CurrentDayEntrustModel;
                 }
             }
 
-            // The model is captured before the delay. If no row was found, it is null, and the
-            // Dispatcher callback throws.
+            // The model is captured before the delay. If no row was found, nothing is sent.
+            if (currentDayEntrustModel_ == null)
+                return;
             int number = Environment.TickCount;
             Task.Factory.StartNew(() => {
                 while (Environment.TickCount - number < 250) { }
@@ -310,14 +311,15 @@ namespace OptionsTradingInfo
             else
             {
                 var dataGrid = sender as HsDataGrid;
-                if (dataGrid.Items.Count > 0 && dataGrid.SelectedItem == null)
+                if (dataGrid != null && dataGrid.Items.Count > 0 && dataGrid.SelectedItem == null)
                 {
                     holdTotalModel_ = dataGrid.Items[0] as HoldTotalModel;
                     if ("汇总".Equals(holdTotalModel_.MarketName))
                         return;
                 }
             }
-          
+            if (holdTotalModel_ == null)
+                return;
             int number = Environment.TickCount;
             Task.Factory.StartNew(() => {
                 while (Environment.TickCount - number < 250) { }
