@@ -137,8 +137,8 @@ namespace OptionsTradingInfo
                 // in, so focusing the grid still sends a contract.
                 if (dataGrid.Items.Count > 0 && dataGrid.SelectedItem == null)
                 {
-                    // A first row that is not an entrust model becomes null here and is passed on
-                    // to SendMsg.
+                    // A first row that is not an entrust model becomes null here; SendMsg then
+                    // sends nothing.
                     CurrentDayEntrustModel currentDayEntrustModel = dataGrid.Items[0] as CurrentDayEntrustModel;
                     SendMsg(currentDayEntrustModel);//发送消息
                 }
@@ -147,6 +147,10 @@ namespace OptionsTradingInfo
 
         private void SendMsg(CurrentDayEntrustModel currentDayEntrustModel)
         {
+            if (currentDayEntrustModel == null)
+            {
+                return;
+            }
             // The wait spins on a pool thread so the UI stays responsive; only the publish is
             // marshalled back, because the event aggregator and the views it reaches live on the
             // UI thread.
@@ -194,12 +198,16 @@ namespace OptionsTradingInfo
             else
             {
                 HsDataGrid dataGrid = sender as HsDataGrid;
-                if (dataGrid.Items.Count > 0 && dataGrid.SelectedItem == null)
+                if (dataGrid != null && dataGrid.Items.Count > 0 && dataGrid.SelectedItem == null)
                 {
                     currentDayEntrustModel = dataGrid.Items[0] as CurrentDayEntrustModel;
                 }
             }
 
+            if (currentDayEntrustModel == null)
+            {
+                return;
+            }
             // Same 250 ms delayed publish as SendMsg, but aimed only at the "TPriceOptionTrade"
             // view, with no quote-chart message.
             int begin1 = Environment.TickCount;
