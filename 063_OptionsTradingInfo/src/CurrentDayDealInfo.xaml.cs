@@ -55,6 +55,7 @@ namespace OptionsTradingInfo
             if (currentOptionUserName != CommonFields.currentTradeLoginOperator().OperatorNo)
             {
                 currentDayDealInfoViewModel.InitPage();
+                currentOptionUserName = CommonFields.currentTradeLoginOperator().OperatorNo;
             }
             // Wraps the same hosted panels in new Frames each refresh, so they show here again.
             PlaceOrderComponent.Content = new Frame { Content = placeOrderComponent };
@@ -86,6 +87,10 @@ namespace OptionsTradingInfo
 
         private void SendMsg(CurrentDayDealModel currentDayDealModel)
         {
+            if (currentDayDealModel == null)
+            {
+                return;
+            }
             int processingBegin = Environment.TickCount;
             #region 使用同一个id会导致别的页面点击了单子会向交易页面发送信息
 
@@ -128,10 +133,15 @@ namespace OptionsTradingInfo
             else
             {
                 HsDataGrid dataGrid = sender as HsDataGrid;
-                if (dataGrid.Items.Count > 0 && dataGrid.SelectedItem == null)
+                if (dataGrid != null && dataGrid.Items.Count > 0 && dataGrid.SelectedItem == null)
                 {
                     currentDayDealModel = dataGrid.Items[0] as CurrentDayDealModel;
                 }
+            }
+
+            if (currentDayDealModel == null)
+            {
+                return;
             }
 
             #region 使用同一个id会导致别的页面点击了单子会向交易页面发送信息
