@@ -21,6 +21,7 @@ namespace OptionsTradingInfo
 
         protected String currentHandleId = "CurrentDayDealInfoViewModel";
         private bool InitPageFlag = false;
+        private int rebuildVersion = 0;
         public ICommand LoadedCommand
         {
             get
@@ -52,6 +53,7 @@ namespace OptionsTradingInfo
 
         private void InitDataGridT()
         {
+            int version = ++rebuildVersion;
             if (dealDetailColletcion == null)
             {
                 dealDetailColletcion = new ObservableCollection<CurrentDayDealModel>();
@@ -147,11 +149,14 @@ namespace OptionsTradingInfo
                 
                     // Rows are added through the dispatcher one by one, so they land after Clear
                     // has run and after this method returns. When called from the tick handler the
-                    // adds queue behind that call, and a second rebuild before they run can leave
-                    // duplicates in the grid.
+                    // adds queue behind that call; adds queued by an earlier rebuild are skipped
+                    // once a newer rebuild has started.
                     System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
-                        dealDetailColletcion.Add(model);
+                        if (version == rebuildVersion)
+                        {
+                            dealDetailColletcion.Add(model);
+                        }
                     }));
 
             }
