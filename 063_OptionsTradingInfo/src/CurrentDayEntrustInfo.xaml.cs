@@ -122,6 +122,10 @@ namespace OptionsTradingInfo
             currentDayEntrustInfoViewMode = new CurrentDayEntrustInfoViewMode();
             this.DataContext = currentDayEntrustInfoViewMode;
             currentOptionUserName = CommonFields.currentTradeLoginOperator().OperatorNo;
+            // 监听委托状态
+            CommonOptionEnturstTableFilter commonOptionEnturstTableFilter = TradeUtility.getInstance().GetOptionTradeEntrustList(currentHandleId);
+            commonOptionEnturstTableFilter.EventName -= RePlaceOrder;
+            commonOptionEnturstTableFilter.EventName += RePlaceOrder;
         }
 
 
@@ -194,6 +198,7 @@ namespace OptionsTradingInfo
             else
             {
                 currentDayEntrustInfoViewMode.InitPage();
+                currentOptionUserName = CommonFields.currentTradeLoginOperator().OperatorNo;
             }
 
             this.PlaceOrderComponent.Content = new Frame { Content = this.placeOrderComponent };
@@ -390,11 +395,12 @@ namespace OptionsTradingInfo
             else
             {
                 HsDataGrid dataGrid = sender as HsDataGrid;
-                if (dataGrid.Items.Count > 0 && dataGrid.SelectedItem == null)
+                if (dataGrid != null && dataGrid.Items.Count > 0 && dataGrid.SelectedItem == null)
                 {
                     currentDayEntrustModel = dataGrid.Items[0] as CurrentDayEntrustModel;
                 }
             }
+            if (currentDayEntrustModel == null) return;
 
             int start = Environment.TickCount;
             System.Threading.Tasks.Task.Factory.StartNew(() =>
