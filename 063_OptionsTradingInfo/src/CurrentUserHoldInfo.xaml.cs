@@ -59,6 +59,7 @@ namespace OptionsTradingInfo
             }
             if (currentOptionUserName != CommonFields.currentTradeLoginOperator().OperatorNo)
             {
+                currentOptionUserName = CommonFields.currentTradeLoginOperator().OperatorNo;
                 currentUserHoldInfoViewModel.InitPage();
             }
             // Re-wraps the shared child panels in new Frames each refresh, so they are re-hosted
@@ -198,13 +199,14 @@ namespace OptionsTradingInfo
             else
             {
                 HsDataGrid holdTotalList = sender as HsDataGrid;
-                if (holdTotalList.Items.Count > 0 && holdTotalList.SelectedItem == null)
+                if (holdTotalList != null && holdTotalList.Items.Count > 0 && holdTotalList.SelectedItem == null)
                 {
                     holdTotalModel = (holdTotalList.Items[0] as HoldTotalModel);
                 }
             }
             // holdTotalModel stays null when the grid has rows selected but the click source has
-            // no model. This line then throws.
+            // no model. Nothing is sent then.
+            if (holdTotalModel == null) return;
             if ("汇总".Equals(holdTotalModel.MarketName)) return;
             int tick = Environment.TickCount;
             System.Threading.Tasks.Task.Factory.StartNew(() =>
