@@ -300,12 +300,11 @@ namespace OptionsTradingInfo
                 foreach (var sinleTotalItem in dataGridHoldTotalColletcion)
                 {
 
-                    // Matches one contract row and skips the summary row. Each contract has one
-                    // row, so at most one row matches per tick. That is why the totals below are
-                    // set to this row's change with = rather than added up with +=.
+                    // Matches contract rows and skips the summary row. A contract may have more
+                    // than one row (long, short or covered), so each matching row's change is
+                    // added to the totals below with +=.
                     if (!sinleTotalItem.MarketName.Equals("汇总")&&sinleTotalItem.OptionCode.Equals(marketInfo.OptionCode))
                     {     
-                        //每个合约和委托数量都是一对一的，不会出现多条数据对应一种合约的情况
 
                         sinleTotalItem.LastPrice = marketInfo.LastPrice.ToString("0.0000");
 
@@ -331,37 +330,37 @@ namespace OptionsTradingInfo
                         sinleTotalItem.EstimateFloatingProfitAndLoss = newEFPL.ToString("0.00");
 
 
-                        // These hold this one row's change, not a running sum. The summary loop
+                        // These sum the changes of all matching rows. The summary loop
                         // below adds them once to the existing totals.
-                        mVTotal = marketValueDiff;
-                        eFPLTotal = marketValueDiff;
+                        mVTotal += marketValueDiff;
+                        eFPLTotal += marketValueDiff;
                         
                         //获取delta 
                         double oldDelta = HSWinnerUtils.StringToDouble(sinleTotalItem.Delta); 
                         // The greeks are scaled by the signed quantity but not by AmountPerHand,
                         // unlike market value.
                         double newDelta = marketValueFactor* HSWinnerUtils.StringToDouble(marketInfo.delta) * holdAmount;
-                        deltaTotal = newDelta - oldDelta;
+                        deltaTotal += newDelta - oldDelta;
                         sinleTotalItem.Delta = newDelta.ToString("0.0000");
 
                         double oldGamma = HSWinnerUtils.StringToDouble(sinleTotalItem.Gamma);
                         double newGamma = marketValueFactor * HSWinnerUtils.StringToDouble(marketInfo.gamma) * holdAmount;
-                        gammaTotal = newGamma - oldGamma;
+                        gammaTotal += newGamma - oldGamma;
                         sinleTotalItem.Gamma = newGamma.ToString("0.0000");
 
                         double oldRho = HSWinnerUtils.StringToDouble(sinleTotalItem.Rho);
                         double newRho = marketValueFactor * HSWinnerUtils.StringToDouble(marketInfo.rho) * holdAmount;
-                        rhoTotal = newRho - oldRho;
+                        rhoTotal += newRho - oldRho;
                         sinleTotalItem.Rho = newRho.ToString("0.0000");
 
                         double oldTheta = HSWinnerUtils.StringToDouble(sinleTotalItem.Theta);
                         double newTheta = marketValueFactor * HSWinnerUtils.StringToDouble(marketInfo.theta) * holdAmount;
-                        thetaTotal = newTheta - oldTheta;
+                        thetaTotal += newTheta - oldTheta;
                         sinleTotalItem.Theta = newTheta.ToString("0.0000");
 
                         double oldVega = HSWinnerUtils.StringToDouble(sinleTotalItem.Vega);
                         double newVega = marketValueFactor * HSWinnerUtils.StringToDouble(marketInfo.vega) * holdAmount;
-                        vegaTotal = newVega - oldVega;
+                        vegaTotal += newVega - oldVega;
                         sinleTotalItem.Vega = newVega.ToString("0.0000");
                       
 
@@ -380,7 +379,7 @@ namespace OptionsTradingInfo
                             // 0.025 per unit before the sign and quantity.
                             double basePrice = Math.Max(0,Convert.ToDouble(secInfo.last_price) - marketInfo.ExercisePrice);
                             double newTimevalue = marketValueFactor * (marketInfo.LastPrice - basePrice) * holdAmount;
-                            timeValueTotal = newTimevalue- oldTimeValue;
+                            timeValueTotal += newTimevalue- oldTimeValue;
                             sinleTotalItem.TimeValue = newTimevalue.ToString("0.0000");;
                         }
                         else if ('P' == marketInfo.OptionType)
@@ -389,14 +388,14 @@ namespace OptionsTradingInfo
                             // same way.
                             double basePrice = Math.Max(0,marketInfo.ExercisePrice - Convert.ToDouble(secInfo.last_price));
                             double newTimevalue = marketValueFactor* (marketInfo.LastPrice - basePrice) * holdAmount;
-                            timeValueTotal = newTimevalue - oldTimeValue;
+                            timeValueTotal += newTimevalue - oldTimeValue;
                             sinleTotalItem.TimeValue = newTimevalue.ToString("0.0000"); ;
                         }
                         
                     }
                 }
 
-                // Applies the single row's deltas to the summary row. The loop returns at once
+                // Applies the matched rows' deltas to the summary row. The loop returns at once
                 // because there is exactly one summary row, which InitDataGridT always adds last.
                 foreach (var totalItem in dataGridHoldTotalColletcion)
                 {
