@@ -167,8 +167,8 @@ namespace OptionsTradingInfo
 
         private void LoadOperate(int index_) 
         {
-            OptionFlag = true;
-            StockFlag = false;
+            OptionFlag = index_ != 1;
+            StockFlag = index_ == 1;
             if (CurrentAccounts == null) 
             {
                 CurrentAccounts = new ObservableCollection<string>();
