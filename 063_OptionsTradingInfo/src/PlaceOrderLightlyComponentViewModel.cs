@@ -610,9 +610,9 @@ namespace OptionsTradingInfo
                                 price = CurrentOptionPlaceOrderModel.SaleOutPrice != null ? CurrentOptionPlaceOrderModel.SaleOutPrice : "0";
                                 break;
                         }
-                        // Only the literal "0" is rejected here. That is what a null price or an
-                        // unknown direction produces.
-                        if ("0".Equals(price))
+                        // Any price that reads as zero is rejected here. That is what a null
+                        // price, an unknown direction or a zero quote produces.
+                        if ("0".Equals(price) || HSWinnerUtils.StringToDouble(price) == 0)
                         {
                             HsMessageBox.Show(CommonFields.currentTradeWindow(), "请输入有效的下单价格！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.OK);
                             return;
