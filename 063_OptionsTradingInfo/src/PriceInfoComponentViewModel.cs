@@ -60,9 +60,13 @@ namespace OptionsTradingInfo
             // Fills the panel at once from cached data. Live updates then come through the
             // subscription below.
             Dictionary<string, CommonMarketInfo> marketInfoDic = CommonDataInterfaceCenter.TradeUtility.getInstance().GetMarketData();
-            // The indexer throws KeyNotFoundException when the market data has no entry for the
-            // code. A quote must therefore already be cached for the selected contract.
-            UpdateData(marketInfoDic[CurrentOptionPriceInfoModel.OptionCode]);
+            // When the market data has no entry for the code yet, the panel waits for the
+            // subscription below to deliver the first quote.
+            CommonMarketInfo cachedInfo;
+            if (marketInfoDic.TryGetValue(CurrentOptionPriceInfoModel.OptionCode, out cachedInfo))
+            {
+                UpdateData(cachedInfo);
+            }
 
             CommonOptionMarketFilter myFilter = new CommonOptionMarketFilter();
             myFilter.Id = CurrentHandleId;
