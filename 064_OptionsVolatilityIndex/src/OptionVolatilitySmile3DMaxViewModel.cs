@@ -112,9 +112,9 @@ namespace OptionsVolatilityIndex
                             }
                             else
                             {
-                                // The history path is reached through updateChartViewModel, which
-                                // in delta mode produces an empty chart.
-                                updateChartViewModel();
+                                // The history path reloads the selected underlying's minutes and then
+                                // redraws; in delta mode this produces an empty chart.
+                                UpdateHistoryDateCollection();
                             }
                         }
                     });
@@ -231,9 +231,8 @@ namespace OptionsVolatilityIndex
                     }
                     catch(Exception e)
                     {
-                        // One failing underlying stops loading for the rest and skips
-                        // UpdateHistoryDateCollection.
-                        return;
+                        // A failing underlying is skipped; the rest still load.
+                        continue;
                     }
 
                 }
@@ -386,8 +385,8 @@ namespace OptionsVolatilityIndex
         private void SetTimer()
         {
             
-            // System.Timers.Timer raises Elapsed on a thread-pool thread, so the chart rebuild and
-            // the property setters run off the UI thread.
+            // System.Timers.Timer raises Elapsed on a thread-pool thread; the tick hands the chart
+            // rebuild to the UI dispatcher.
             dispatcherTimer.Elapsed += new ElapsedEventHandler(DispatcherTimer_Tick);
             //设置时间间隔
             dispatcherTimer.Interval = SelectedTime.Time * 1000;
@@ -397,7 +396,7 @@ namespace OptionsVolatilityIndex
         protected void DispatcherTimer_Tick(object sender, System.EventArgs e)
         {
 
-            updateChartViewModel();
+            System.Windows.Application.Current.Dispatcher.Invoke(new Action(updateChartViewModel));
         }
         private void updateChartViewModel()
         {
@@ -624,7 +623,7 @@ namespace OptionsVolatilityIndex
             #region
             try
             {
-                minuteKeyDateKeyValueModelsDic.Clear();
+                minuteKeyDateKeyValueModelsDic = new Dictionary<string, Dictionary<string, List<RedisDataModel>>>();
                 // At most ten past days are held in memory. The whole cache is dropped once it
                 // grows beyond nine, rather than evicting one day at a time.
                 if (minuteKeyDateKeyValueModelsDicCache.Count > 9)
@@ -646,11 +645,11 @@ namespace OptionsVolatilityIndex
                 // The cache keys store minutes with "/" in place of ":", e.g. "09:30" becomes
                 // "09/30". The first minute of the day is shown by default.
                 currentMinute = curreentMinutes[0].Replace(":", "/");
-                if (minuteKeyDateKeyValueModelsDicCache.ContainsKey(currentDate.ToString("yyyy-MM-dd")))
+                if (minuteKeyDateKeyValueModelsDicCache.ContainsKey(SelectedOptionModel.StockCode + "_" + currentDate.ToString("yyyy-MM-dd")))
                 {
-                    // This shares the cached dictionary itself, so the Clear() above empties the
-                    // cached entry for this day on the next refresh.
-                    minuteKeyDateKeyValueModelsDic = minuteKeyDateKeyValueModelsDicCache[currentDate.ToString("yyyy-MM-dd")];
+                    // This shares the cached dictionary itself; it is replaced, not cleared, on the
+                    // next refresh.
+                    minuteKeyDateKeyValueModelsDic = minuteKeyDateKeyValueModelsDicCache[SelectedOptionModel.StockCode + "_" + currentDate.ToString("yyyy-MM-dd")];
                 }
                 else
                 {
@@ -668,7 +667,7 @@ namespace OptionsVolatilityIndex
                             minuteKeyDateKeyValueModelsDicForSave.Add(item.Replace(":", "/"), json.DeserializeStringToDictionary<string, List<RedisDataModel>>());
                         }
                     }
-                    minuteKeyDateKeyValueModelsDicCache.Add(currentDate.ToString("yyyy-MM-dd"), minuteKeyDateKeyValueModelsDicForSave);
+                    minuteKeyDateKeyValueModelsDicCache.Add(SelectedOptionModel.StockCode + "_" + currentDate.ToString("yyyy-MM-dd"), minuteKeyDateKeyValueModelsDicForSave);
 
                 } 
 
