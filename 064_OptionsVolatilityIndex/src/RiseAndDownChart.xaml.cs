@@ -80,7 +80,7 @@ namespace OptionsVolatilityIndex
                     }
                     int currentDownOffset = riseAndDownChartViewModel.currentDownStrikePriceList.Count;
                     List<double> currentDownStrikePriceList = riseAndDownChartViewModel.currentDownStrikePriceList;
-                    currentRiseStrikePriceList.Sort();
+                    currentDownStrikePriceList.Sort();
                     for (int i = 0; i < currentDownStrikePriceList.Count; i++)
                     {
                         if (currentDownStrikePriceList[i] == riseAndDownChartViewModel.StackPanelDataValueModelDown.FlatValue)
@@ -598,9 +598,9 @@ namespace OptionsVolatilityIndex
             var result2 = riseAndDownChartViewModel.downBarModel.Series[1].GetNearestPoint(oxyMouseEventArgs.Position, false);
             var result3 = riseAndDownChartViewModel.downBarModel.Series[2].GetNearestPoint(oxyMouseEventArgs.Position, false);
             TrackerHitResult result4 = null;
-            if (riseAndDownChartViewModel.barModel.Series.Count > 3)
+            if (riseAndDownChartViewModel.downBarModel.Series.Count > 3)
             {
-                result4 = riseAndDownChartViewModel.barModel.Series[3].GetNearestPoint(oxyMouseEventArgs.Position, true);
+                result4 = riseAndDownChartViewModel.downBarModel.Series[3].GetNearestPoint(oxyMouseEventArgs.Position, true);
             }
             if (result != null)
             {
@@ -610,9 +610,9 @@ namespace OptionsVolatilityIndex
                     OxyPlot.Series.ColumnSeries s2 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.downBarModel.Series[1];
                     OxyPlot.Series.ColumnSeries s3 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.downBarModel.Series[2];
                     OxyPlot.Series.ColumnSeries s4 = null;
-                    if (riseAndDownChartViewModel.barModel.Series.Count > 3)
+                    if (riseAndDownChartViewModel.downBarModel.Series.Count > 3)
                     {
-                        s4 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.barModel.Series[3];
+                        s4 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.downBarModel.Series[3];
                     }
 
                     OxyPlot.Axes.CategoryAxis s1Axis = (OxyPlot.Axes.CategoryAxis)riseAndDownChartViewModel.downBarModel.Axes[0];
@@ -700,9 +700,9 @@ namespace OptionsVolatilityIndex
                     OxyPlot.Series.ColumnSeries s1 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.downBarModel.Series[0];
                     OxyPlot.Series.ColumnSeries s3 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.downBarModel.Series[2];
                     OxyPlot.Series.ColumnSeries s4 = null;
-                    if (riseAndDownChartViewModel.barModel.Series.Count > 3)
+                    if (riseAndDownChartViewModel.downBarModel.Series.Count > 3)
                     {
-                        s4 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.barModel.Series[3];
+                        s4 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.downBarModel.Series[3];
                     }
 
                     OxyPlot.Axes.CategoryAxis s1Axis = (OxyPlot.Axes.CategoryAxis)riseAndDownChartViewModel.downBarModel.Axes[0];
@@ -788,9 +788,9 @@ namespace OptionsVolatilityIndex
                     OxyPlot.Series.ColumnSeries s1 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.downBarModel.Series[0];
                     OxyPlot.Series.ColumnSeries s2 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.downBarModel.Series[1];
                     OxyPlot.Series.ColumnSeries s4 = null;
-                    if (riseAndDownChartViewModel.barModel.Series.Count > 3)
+                    if (riseAndDownChartViewModel.downBarModel.Series.Count > 3)
                     {
-                        s4 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.barModel.Series[3];
+                        s4 = (OxyPlot.Series.ColumnSeries)riseAndDownChartViewModel.downBarModel.Series[3];
                     }
 
                     OxyPlot.Axes.CategoryAxis s1Axis = (OxyPlot.Axes.CategoryAxis)riseAndDownChartViewModel.downBarModel.Axes[0];
