@@ -821,8 +821,8 @@ namespace OptionsVolatilityIndex
         }
         /// <summary>
         /// Tracker for the fall premium bars. It follows the same hit order and "--" rule as the
-        /// rise chart. Series 0 to 2 and the axis come from downBarModel, while the optional fourth
-        /// series is read from barModel.
+        /// rise chart. All series, including the optional fourth, and the axis come from
+        /// downBarModel.
         /// </summary>
         private void DownPremiumPlotView_MouseMove(object sender, MouseEventArgs e)
         {
@@ -846,9 +846,9 @@ namespace OptionsVolatilityIndex
                 var resultTwo = volatilityChartViewModel.downBarModel.Series[1].GetNearestPoint(oxyMouseEventArgs.Position, interpolate: false);
                 var resultThree = volatilityChartViewModel.downBarModel.Series[2].GetNearestPoint(oxyMouseEventArgs.Position, interpolate: false);
                 OxyPlot.TrackerHitResult resultFour = null;
-                if (volatilityChartViewModel.barModel.Series.Count > 3)
+                if (volatilityChartViewModel.downBarModel.Series.Count > 3)
                 {
-                    resultFour = volatilityChartViewModel.barModel.Series[3].GetNearestPoint(oxyMouseEventArgs.Position, interpolate: true);
+                    resultFour = volatilityChartViewModel.downBarModel.Series[3].GetNearestPoint(oxyMouseEventArgs.Position, interpolate: false);
                 }
                 if (resultOne != null)
                 {
@@ -857,9 +857,9 @@ namespace OptionsVolatilityIndex
                         var s2 = (ColumnSeries)volatilityChartViewModel.downBarModel.Series[1];
                         var s3 = (ColumnSeries)volatilityChartViewModel.downBarModel.Series[2];
                         ColumnSeries s4 = null;
-                        if (volatilityChartViewModel.barModel.Series.Count > 3)
+                        if (volatilityChartViewModel.downBarModel.Series.Count > 3)
                         {
-                            s4 = (ColumnSeries)volatilityChartViewModel.barModel.Series[3];
+                            s4 = (ColumnSeries)volatilityChartViewModel.downBarModel.Series[3];
                         }
                         var axis = (CategoryAxis)volatilityChartViewModel.downBarModel.Axes[0];
 
@@ -940,9 +940,9 @@ namespace OptionsVolatilityIndex
                         var s1 = (ColumnSeries)volatilityChartViewModel.downBarModel.Series[0];
                         var s3 = (ColumnSeries)volatilityChartViewModel.downBarModel.Series[2];
                         ColumnSeries s4 = null;
-                        if (volatilityChartViewModel.barModel.Series.Count > 3)
+                        if (volatilityChartViewModel.downBarModel.Series.Count > 3)
                         {
-                            s4 = (ColumnSeries)volatilityChartViewModel.barModel.Series[3];
+                            s4 = (ColumnSeries)volatilityChartViewModel.downBarModel.Series[3];
                         }
                         var axis = (CategoryAxis)volatilityChartViewModel.downBarModel.Axes[0];
                         int indexResult2 = (int)resultTwo.DataPoint.X;
@@ -1023,9 +1023,9 @@ namespace OptionsVolatilityIndex
                         var s1 = (ColumnSeries)volatilityChartViewModel.downBarModel.Series[0];
                         var s2 = (ColumnSeries)volatilityChartViewModel.downBarModel.Series[1];
                         ColumnSeries s4 = null;
-                        if (volatilityChartViewModel.barModel.Series.Count > 3)
+                        if (volatilityChartViewModel.downBarModel.Series.Count > 3)
                         {
-                            s4 = (ColumnSeries)volatilityChartViewModel.barModel.Series[3];
+                            s4 = (ColumnSeries)volatilityChartViewModel.downBarModel.Series[3];
                         }
                         var axis = (CategoryAxis)volatilityChartViewModel.downBarModel.Axes[0];
                         int indexResult3 = (int)resultThree.DataPoint.X;
