@@ -846,7 +846,8 @@ namespace OptionTradeAndHold
                 return null;
             // The "as" cast yields null when the root visual is not a Window. A null owner is
             // accepted by the caller.
-            var window = (HwndSource.FromHwnd(hwnd).RootVisual as System.Windows.Window);
+            var source = HwndSource.FromHwnd(hwnd);
+            var window = (source == null ? null : source.RootVisual as System.Windows.Window);
             return window;
         }
         #endregion
