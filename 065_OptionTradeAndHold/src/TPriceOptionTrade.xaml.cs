@@ -237,6 +237,10 @@ namespace OptionTradeAndHold
 
             //存在 代表撤销;
             DataGridRow row = (DataGridRow)((DataGrid)DataGridHsLeft).ItemContainerGenerator.ContainerFromIndex(((DataGrid)DataGridHsLeft).SelectedIndex);
+            if (row == null)
+            {
+                return;
+            }
             //已经选择过
             Color color = (Color)ColorConverter.ConvertFromString("#0A0F1A");
             // The colour is read before the clears below, so it reflects the row's state at the
@@ -289,6 +293,10 @@ namespace OptionTradeAndHold
             // three grids holding rows in the same order.
             DataGridRow rowLeft = (DataGridRow)((DataGrid)DataGridHsLeft).ItemContainerGenerator.ContainerFromIndex(((DataGrid)DataGridHsMiddle).SelectedIndex);
             DataGridRow rowRight = (DataGridRow)((DataGrid)DataGridHsRight).ItemContainerGenerator.ContainerFromIndex(((DataGrid)DataGridHsMiddle).SelectedIndex);
+            if (row == null || rowLeft == null || rowRight == null)
+            {
+                return;
+            }
             //已经选择过
             Color color = (Color)ColorConverter.ConvertFromString("#171E29");
             Color colorMiddle = (Color)ColorConverter.ConvertFromString("#0A0F1A");
@@ -394,7 +402,7 @@ namespace OptionTradeAndHold
             }
             indexCollection.Clear();
             #region 根据左右两边清除
-            // Rows taken from the call grid's list are deselected without null checks, unlike the
+            // Rows taken from the call grid's list are deselected with null checks, like the
             // other two lists.
             if (leftIndexCollection.Count > 0)
             {
@@ -403,9 +411,18 @@ namespace OptionTradeAndHold
                     DataGridRow rowMiddle = (DataGridRow)DataGridHsMiddle.ItemContainerGenerator.ContainerFromIndex(item);
                     DataGridRow rowLeft = (DataGridRow)DataGridHsLeft.ItemContainerGenerator.ContainerFromIndex(item);
                     DataGridRow rowRight = (DataGridRow)DataGridHsRight.ItemContainerGenerator.ContainerFromIndex(item);
-                    rowMiddle.IsSelected = false;
-                    rowLeft.IsSelected = false;
-                    rowRight.IsSelected = false;
+                    if (rowMiddle != null)
+                    {
+                        rowMiddle.IsSelected = false;
+                    }
+                    if (rowLeft != null)
+                    {
+                        rowLeft.IsSelected = false;
+                    }
+                    if (rowRight != null)
+                    {
+                        rowRight.IsSelected = false;
+                    }
 
                 }
             }
@@ -449,7 +466,10 @@ namespace OptionTradeAndHold
                     if (item > -1)
                     {
                         DataGridRow rowLeft = (DataGridRow)DataGridHsLeft.ItemContainerGenerator.ContainerFromIndex(item);
-                        rowLeft.IsSelected = false;
+                        if (rowLeft != null)
+                        {
+                            rowLeft.IsSelected = false;
+                        }
                     }
 
                 }
@@ -497,7 +517,10 @@ namespace OptionTradeAndHold
                 foreach (var item in rightIndexCollection)
                 {
                     DataGridRow rowRight = (DataGridRow)DataGridHsRight.ItemContainerGenerator.ContainerFromIndex(item);
-                    rowRight.IsSelected = false;
+                    if (rowRight != null)
+                    {
+                        rowRight.IsSelected = false;
+                    }
                 }
             }
             rightIndexCollection.Clear();
@@ -589,6 +612,10 @@ namespace OptionTradeAndHold
                     // Picks the contract whose type and code both match, because one month list
                     // holds calls and puts together.
                     var commonOptionInfo = commonOptionInfoDic[optionMonth].Where(item => optionType.Equals(item.option_type) && optionCode.Equals(item.option_code)).FirstOrDefault();
+                    if (commonOptionInfo == null)
+                    {
+                        return;
+                    }
                     var optionInfo = new OptionInfo
                     {
                         OptionlLevel = 3,
