@@ -103,11 +103,11 @@ namespace StockAssociated
                 qevent.CEvent = QEventType.ON_UCF_OPTION_PRICE_SET;
                 qevent.Code = item.StockCode;
                 qevent.ExchangeType = item.ExchangeType;
-                // A "-" price is sent as 0. Any other text that will not parse as a number throws
+                // A "-" or "--" price is sent as 0. Any other text that will not parse as a number throws
                 // and is only logged, and no event goes out.
-                qevent.EntrustPrice = Convert.ToDouble("-".Equals(item.LastPrice) ? "0" : item.LastPrice);
-                qevent.BuyPrice = Convert.ToDouble("-".Equals(item.BuyPrice) ? "0" : item.BuyPrice);
-                qevent.SalePrice = Convert.ToDouble("-".Equals(item.SalePrice) ? "0" : item.SalePrice);
+                qevent.EntrustPrice = Convert.ToDouble("-".Equals(item.LastPrice) || "--".Equals(item.LastPrice) ? "0" : item.LastPrice);
+                qevent.BuyPrice = Convert.ToDouble("-".Equals(item.BuyPrice) || "--".Equals(item.BuyPrice) ? "0" : item.BuyPrice);
+                qevent.SalePrice = Convert.ToDouble("-".Equals(item.SalePrice) || "--".Equals(item.SalePrice) ? "0" : item.SalePrice);
                 // The null-conditional means nothing is published when no tool instance exists.
                 ToolUtility.getToolInstance()?.PublishMessage(qevent);
             }
