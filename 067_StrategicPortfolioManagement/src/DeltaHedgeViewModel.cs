@@ -472,8 +472,8 @@ namespace StrategicPortfolioManagement
                     strategyRecord.is_deleted = 0;
                     ClientStrategyCRUD.saveStrategyRecord(strategyRecord);
                     // The first stock buy on a strategy binds it to the current securities login.
-                    // If that login is absent, this line throws.
-                    if (string.IsNullOrEmpty(strategy.stock_client_id))
+                    // If that login is absent, the strategy is left unbound.
+                    if (string.IsNullOrEmpty(strategy.stock_client_id) && CommonFields.currentSecTradeLoginOperator() != null)
                     {
                         strategy.stock_client_id = CommonFields.currentSecTradeLoginOperator().OperatorNo;
                         ClientStrategyCRUD.updateStrategyStockClientIdByStrategyId(strategy);
