@@ -207,7 +207,7 @@ namespace StrategicPortfolioManagement
             // The strategy's order quantity grows by the one-click total, so OneKeyTotalNumInfo
             // must be set before this call.
             updateStrategy.order_quantity = beforOrder + (int)OneKeyTotalNumInfo.OneKeyTotalNum;
-            updateStrategyBack = updateStrategy;
+            updateStrategyBack = ClientStrategyCRUD.SelectStrategyByStrategyId(strategyNo);
             updateStrategyBack.order_quantity = beforOrder;
             updateStrategyRecords = ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(strategyNo);
             // The backup maps are rebuilt on every call, so a rollback always restores the state
