@@ -206,7 +206,7 @@ namespace StrategicPortfolioManagement
 
             foreach (StrategyRecord stgRecord in stgRecordList)
             {
-                dicOHedgeStgRecord.Add(stgRecord.strategy_id + "-" + stgRecord.option_code,stgRecord);
+                dicOHedgeStgRecord[stgRecord.strategy_id + "-" + stgRecord.option_code] = stgRecord;
             }
 
             if (t2Info != null && t2Info.Count > 0) 
@@ -219,7 +219,7 @@ namespace StrategicPortfolioManagement
                         {
                             if (dicOHedgeStgRecord.ContainsKey(strategyNo + "-" + item.OptionCode))
                             {
-                                StrategyRecord stgRecord = dicOHedgeStgRecord[strategyNo + "-" + item.OptionCode];
+                                StrategyRecord stgRecord = stgRecordList.Find(r => r.entrust_token == item.EntrustToken) ?? dicOHedgeStgRecord[strategyNo + "-" + item.OptionCode];
                                 if (stgRecord.theory_hold_amount == item.OrderTotalAmount)
                                 {
                                     stgRecord.theory_hold_amount = 0;
