@@ -524,7 +524,7 @@ namespace StrategicPortfolioManagement
         private void OneKeyTotal_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal?> e)
         {
             // The multiplier from the copies box scales every checked leg.
-            int value = (int)OneKeyTotal.Value;
+            int value = (int)(OneKeyTotal.Value ?? 0);
             updateColletcionTotalAmount(value);
         }
         private void updateColletcionTotalAmount(int value)
@@ -575,7 +575,7 @@ namespace StrategicPortfolioManagement
         {
             // A per-row quantity edit rescales with the current copies value, so changing one row
             // also refreshes every checked row's total.
-            int value = (int)OneKeyTotal.Value;
+            int value = (int)(OneKeyTotal.Value ?? 0);
             updateColletcionTotalAmount(value);
         }
 
