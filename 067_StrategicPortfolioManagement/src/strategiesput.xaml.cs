@@ -342,12 +342,12 @@ namespace StrategicPortfolioManagement
                     // updated.
                     if (item.OptionCode.Equals(item.CategoryCode) && item.OptionCode == secMarketInfo.stock_code && item.DirectionType == 2)
                     {
-                        // In opposing-price mode the displayed price is the first ask. In
+                        // In opposing-price mode the displayed price is the first bid. In
                         // last-price mode it is the last trade. In any other mode the displayed
                         // price is left unchanged.
                         if (refreashMarketInfoFlag == (int)CommonBaseTypes.CPRefreashMarketInfoFlag.FANGZHAN)
                         {
-                            item.CompetitorsOnePrice = CommonDataInterfaceCenter.HSWinnerUtils.StringToDouble(secMarketInfo.sale_price1).ToString("0.0000");
+                            item.CompetitorsOnePrice = CommonDataInterfaceCenter.HSWinnerUtils.StringToDouble(secMarketInfo.buy_price1).ToString("0.0000");
                         }
                         else if (refreashMarketInfoFlag == (int)CommonBaseTypes.CPRefreashMarketInfoFlag.XINJIA)
                         {
@@ -356,11 +356,11 @@ namespace StrategicPortfolioManagement
                         //对手价格
                         if (!strategiesPutViewModel.compitPriceDic.ContainsKey(item.OptionCode + "_" + item.DirectionType))
                         {
-                            strategiesPutViewModel.compitPriceDic.Add(item.OptionCode + "_" + item.DirectionType, CommonDataInterfaceCenter.HSWinnerUtils.StringToDouble(secMarketInfo.sale_price1).ToString("0.0000"));
+                            strategiesPutViewModel.compitPriceDic.Add(item.OptionCode + "_" + item.DirectionType, CommonDataInterfaceCenter.HSWinnerUtils.StringToDouble(secMarketInfo.buy_price1).ToString("0.0000"));
                         }
                         else
                         {
-                            strategiesPutViewModel.compitPriceDic[item.OptionCode + "_" + item.DirectionType] = CommonDataInterfaceCenter.HSWinnerUtils.StringToDouble(secMarketInfo.sale_price1).ToString("0.0000");
+                            strategiesPutViewModel.compitPriceDic[item.OptionCode + "_" + item.DirectionType] = CommonDataInterfaceCenter.HSWinnerUtils.StringToDouble(secMarketInfo.buy_price1).ToString("0.0000");
                         }
                         //最新价格
                         if (!strategiesPutViewModel.lastPriceDic.ContainsKey(item.OptionCode + "_" + item.DirectionType))
