@@ -224,10 +224,10 @@ namespace T2Interface
                 if (etfMinitueHistoryDataDic.ContainsKey(code))
                 {
                     List<KLineInfo> LocalType = etfMinitueHistoryDataDic[code];
-                    // Local cache hits return at most Count entries from the start of the cached
+                    // Local cache hits return at most Count entries from the end of the cached
                     // list, and the backend is not queried. A cached list shorter than Count is
                     // returned as it is.
-                    results = LocalType.GetRange(0, Count > LocalType.Count ? LocalType.Count : Count);
+                    results = LocalType.GetRange(Count > LocalType.Count ? 0 : LocalType.Count - Count, Count > LocalType.Count ? LocalType.Count : Count);
                     return results;
                 }
 
@@ -238,7 +238,7 @@ namespace T2Interface
                 if (etfDailyHistoryDataDic.ContainsKey(code))
                 {
                     List<KLineInfo> LocalType = etfDailyHistoryDataDic[code];
-                    results = LocalType.GetRange(0, Count > LocalType.Count ? LocalType.Count : Count);
+                    results = LocalType.GetRange(Count > LocalType.Count ? 0 : LocalType.Count - Count, Count > LocalType.Count ? LocalType.Count : Count);
                     return results;
                 }
             }
@@ -970,14 +970,14 @@ namespace T2Interface
             // Cuts diffVal from the newest strategy's matching record first. A record that is used
             // up is set to 0, its strategy is removed from the list passed in, and the remainder
             // moves on to the strategy before it.
-            if (diffVal <= 0) { return 0; }
+            if (diffVal <= 0 || strategys.Count == 0) { return 0; }
             int i = strategys.Count - 1;
             //1 先看最后一个策略
             StrategyRecord strategyRecord = ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(strategys[i].strategy_id).
                 Where(item => item.option_code.Equals(optionCode) && item.entrust_bs.ToString().Equals(entrustBs)).
                 FirstOrDefault();
-            // If the newest strategy has no matching record, the method stops here even when older
-            // strategies could still absorb the cut.
+            // If the newest strategy has no matching record, it is removed and the cut moves on to
+            // the strategy before it.
             if (strategyRecord != null)
             {
                 int originAmount = strategyRecord.choose_hold_amount;//策略选定的
@@ -998,7 +998,8 @@ namespace T2Interface
 
 
             }
-            return 0;
+            strategys.RemoveAt(i);
+            return UpdateStrategyChooseHoldMount(strategys, diffVal, optionCode, entrustBs);
         }
 
         /// <summary>
@@ -1358,12 +1359,15 @@ namespace T2Interface
             foreach (CommonEntrustInfo entrustInfo in entrustInfos)
             {
                 int errorNo = ReqCreateTradeCmd(entrustInfo.EntrustReference, ResearchConvert.ConvertToTradeCmdPara(entrustInfo, commonTraceInfo), currentHandleIdAndstrategyId);
-                // Results are keyed by option code, so two entrusts for the same code in one batch
-                // throw.
-                result.Add(entrustInfo.OptionCode, new CommonEntrustReturn
+                // Results are keyed by option code, so for two entrusts of the same code in one
+                // batch a failed result is kept over a later success.
+                if (errorNo != 0 || !result.ContainsKey(entrustInfo.OptionCode))
                 {
-                    ErroNo = errorNo
-                });
+                    result[entrustInfo.OptionCode] = new CommonEntrustReturn
+                    {
+                        ErroNo = errorNo
+                    };
+                }
             }
             return result;
         }
