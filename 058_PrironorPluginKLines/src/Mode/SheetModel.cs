@@ -152,6 +152,11 @@ namespace Prironor.Plugin.KLines.Mode
                     }
                 }
                 
+                if (ClientService.GetInstance().CurUserBase == null)
+                {
+                    System.Windows.MessageBox.Show(Prironor.Common.Utilities.ResourceUtility.LoadString("KLine_Entrust_LoginFailure"));
+                    return;
+                }
                 TradeCmd.Account = ClientService.GetInstance().CurOperatorNo;
                 TradeCmd.Password = ClientService.GetInstance().CurUserBase.Password;
 
