@@ -819,9 +819,12 @@ namespace OptionsTradingInfo
                 CurrentOptionPlaceOrderModel.BusinessAmount = int.Parse(selectdOptionInfo.EnableAmount != null ? selectdOptionInfo.EnableAmount : "1");
                 updateDataFlag = true;
                 Dictionary<String, CommonMarketInfo> marketDatas = CommonDataInterfaceCenter.TradeUtility.getInstance().GetMarketData();//获取当前期权市场合约集合
-                // Applies the cached quote at once instead of waiting for the next push. The code
-                // must exist in the market data, or the indexer throws.
-                StaticUpdateData(marketDatas[CurrentOptionPlaceOrderModel.OptionCode]);
+                // Applies the cached quote at once instead of waiting for the next push. A code
+                // not yet in the market data waits for the subscription below.
+                if (marketDatas.ContainsKey(CurrentOptionPlaceOrderModel.OptionCode))
+                {
+                    StaticUpdateData(marketDatas[CurrentOptionPlaceOrderModel.OptionCode]);
+                }
                 // Reopens quote pushes only after the direct refresh has set the prices.
                 updateDataFlag_ = true;
                 SubscribeLatestMarket(CurrentOptionPlaceOrderModel.OptionCode);
