@@ -30,6 +30,9 @@ namespace OptionsVolatilityIndex
             InitializeComponent();
             optionVolatilitySmile3DViewModel = new OptionVolatilitySmile3DMaxViewModel(args);
             DataContext = optionVolatilitySmile3DViewModel;
+            // Picking another underlying runs the view model's switch: it resubscribes and redraws, and in
+            // history mode reloads that underlying's minutes.
+            selectETF.SelectionChanged += (s, e) => optionVolatilitySmile3DViewModel.OptionModelSelectionChanged.Execute(selectETF.SelectedIndex);
             this.Loaded += OptionVolatilitySmile3DMax_Loaded;
         }
 
