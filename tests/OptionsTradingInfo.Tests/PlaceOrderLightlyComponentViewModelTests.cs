@@ -1,4 +1,6 @@
 using CommonDataInterfaceCenter;
+using HSUCF.WPF.Core;
+using OptionsCommonLibs;
 using Prironor.Business.Core.Tests;
 using Prironor.DataModel.Common;
 using Xunit;
@@ -81,6 +83,23 @@ namespace OptionsTradingInfo.Tests
 
             panel.EntrustPriceTypeSelectionChanged.Execute(1);
             Assert.Equal("最新价", panel.CurrentOptionPlaceOrderModel.EntrustPriceType);
+        }
+
+        [Fact]
+        public void ThePricePanelShowsTheLimitsOfAContractPickedBeforeItsQuoteIsCached()
+        {
+            var panel = new PriceInfoComponentViewModel();
+            Assert.False(TradeUtility.getInstance().GetMarketData().ContainsKey("10000051"));
+
+            // As the order panel hands over the contract the trader picked, before its quote is in the market data.
+            UcfContext.EventAggregator.Publish(new OptionInfo { PrimaryCode = "10000051", ExchangeType = "SHO", OptionlLevel = 3, OptUpPrice = "0.3000", OptDownPrice = "0.0001" },
+                false, PlaceOrderLightlyComponentViewModel.currentHandleId, PriceInfoComponentViewModel.CurrentHandleId);
+
+            Assert.Equal("10000051", panel.CurrentOptionPriceInfoModel.OptionCode);
+            Assert.Equal("0.3000", panel.CurrentOptionPriceInfoModel.LimitUpPrice);
+            Assert.Equal("0.0001", panel.CurrentOptionPriceInfoModel.LimitDownPrice);
+            Assert.Equal("--", panel.CurrentOptionPriceInfoModel.LastPrice);
+            Assert.Equal("--", panel.CurrentOptionPriceInfoModel.BuyPrice1);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Linq;
+using CommonDataInterfaceCenter;
 using GALRONOR.DBAccess;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Tests;
@@ -74,6 +75,41 @@ namespace StrategicPortfolioManagement.Tests
             Assert.Equal('2', order.entrust_bs);
             Assert.Equal('2', order.entrust_kp);
             Assert.False(string.IsNullOrEmpty(order.cmd_id));
+        }
+
+        [Fact]
+        public void AStockHedgeWithoutAStockLoginRecordsTheBuyAndReportsTheOrderAsNotSent()
+        {
+            UserBase user = ClientService.GetInstance().GetAllLoginUser().FirstOrDefault(u => u.AccountID == "op1");
+            if (user == null)
+            {
+                Assert.Equal(0, trade.Login("op1", TradeServerFixture.Password).ErrorNo);
+                user = trade.WaitLoginFinished("op1");
+            }
+            // Only the option account is logged in; no stock account is.
+            user.BusiType = BusiType.BusiSopt;
+            PublicDataService.GetInstance().SetMarket("SHO", new RspQryHQSnapshot
+            {
+                Code = "10000031", ExchangeType = "SHO", ProductType = '7', OptionsType = 'C', UnderlyingCode = "510050",
+                ExePrice = 2.5, ExeEndDate = 21991231, Delta = 0.4, BuyPx = 0.1, SalePx = 0.11, LastPx = 0.105
+            });
+            TradeUtility.getInstance().GetMarketSecData();
+            int id = StrategyDb.SaveStrategy("op1");
+            var model = new DeltaHedgeViewModel
+            {
+                deltaHedgeCsId = "DeltaHedge_" + id,
+                SelectedOrderTypeModel = new OrderTypeModel { OrderTypeName = "对手价" },
+                CurrentStrategicModel = new StrategicModel { StrategicNo = id, OpenInterests = new ObservableCollection<OpenInterestModel>() },
+                CurrentGreekDataModel = new GreekDataModel { DeltaTotal = "-0.03", CurrentPageModel = Page("510050", "1") }
+            };
+
+            // A gap of 0.03 is 300 shares to buy.
+            model.SaleOrBuyToRepairCurrentDelta(2);
+
+            StrategyRecord bought = Assert.Single(ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(id));
+            Assert.Equal("510050", bought.option_code);
+            Assert.Equal(300, bought.theory_hold_amount);
+            Assert.Equal("一键下单申请提交失败:股票账户未登录", CommonFields.deltaHedgeLogListDic["op1"].Last().LogContent);
         }
     }
 }

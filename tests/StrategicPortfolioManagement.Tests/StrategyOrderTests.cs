@@ -9,11 +9,28 @@ using Xunit;
 namespace StrategicPortfolioManagement.Tests
 {
     [Collection("ClientService")]
-    public class StrategyOrderTests
+    public class StrategyOrderTests : IDisposable
     {
-        private static OneKeyStrategyModel Row(string code, int direction, double amount, string oc = null)
+        private readonly string managementHandleId = StrategicManagementViewModel.currentHandleId;
+
+        public StrategyOrderTests()
         {
-            return new OneKeyStrategyModel { IsCheck = true, OptionCode = code, CategoryCode = "510050", DirectionType = direction, OrderAmount = amount, OrderTotalAmount = amount, EntrustOc = oc };
+            // The orders tell the strategy list to reload; a list another test opened needs the
+            // WPF dispatcher, which does not run here, so they are told under an id of their own.
+            StrategicManagementViewModel.currentHandleId = Guid.NewGuid().ToString("N");
+        }
+
+        public void Dispose()
+        {
+            StrategicManagementViewModel.currentHandleId = managementHandleId;
+        }
+
+        /// <summary>
+        /// A checked leg of the underlying 510050; its total is its amount unless one is given.
+        /// </summary>
+        private static OneKeyStrategyModel Row(string code, int direction, double amount, string oc = null, double? total = null)
+        {
+            return new OneKeyStrategyModel { IsCheck = true, OptionCode = code, CategoryCode = "510050", DirectionType = direction, OrderAmount = amount, OrderTotalAmount = total ?? amount, EntrustOc = oc };
         }
 
         private static CommonEntrustReturn Failed()
@@ -77,6 +94,20 @@ namespace StrategicPortfolioManagement.Tests
             Assert.Equal(0, records.Single(r => r.option_code == "10000003").theory_hold_amount);
             Assert.Equal(2, records.Single(r => r.option_code == "10000001").theory_hold_amount);
             Assert.Empty(ClientStrategyCRUD.SelectStrategyRecordsHedgeByStrategyId(id));
+        }
+
+        [Fact]
+        public void AFillSavesTheStrategyWithItsOrderQuantityGrownByTheCopies()
+        {
+            int id = StrategyDb.SaveStrategy(Guid.NewGuid().ToString("N"));
+            ClientStrategyCRUD.saveStrategyRecord(new StrategyRecord { strategy_id = id, option_code = "10000001", entrust_bs = 1, theory_hold_amount = 2 });
+            var fill = new StrategiesFillViewModel { OneKeyTotalNumInfo = new TotalNum { OneKeyTotalNum = 2 } };
+            fill.OneKeyETFDataColletcion.Add(Row("10000001", 1, 1, total: 2));
+
+            fill.UpdateStrategies(id);
+
+            // The strategy was saved with 1 copy; 2 more are filled in.
+            Assert.Equal(3, ClientStrategyCRUD.SelectStrategyByStrategyId(id).order_quantity);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,6 +11,7 @@ using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
+using QUABERIX.Common.Models;
 using StrategicPortfolioManagement.Tests;
 using Xunit;
 
@@ -79,6 +81,47 @@ namespace T2Interface.Tests
             Assert.Empty(other.Received);
             // The command is done with.
             Assert.Equal(1, CmdEntrustRelCRUD.SelectCmdEntrustRelByCmdId(order.cmd_id, "op1").request_status);
+        }
+
+        [Fact]
+        public void ARefusedEntrustOfACodeStaysReportedWhenALaterEntrustOfThatCodeIsSent()
+        {
+            UserBase user = ClientService.GetInstance().GetAllLoginUser().FirstOrDefault(u => u.AccountID == "op1");
+            if (user == null)
+            {
+                Assert.Equal(0, trade.Login("op1", TradeServerFixture.Password).ErrorNo);
+                user = trade.WaitLoginFinished("op1");
+            }
+            user.BusiType = BusiType.BusiSopt;
+            CMDCoreDataService.GetInstance().Init();
+            StrategyDb.CreateSchema();
+            PublicDataService.GetInstance().SetMarket("SHO", new RspQryHQSnapshot { Code = "10000002", ExchangeType = "SHO", LastPx = 0.2 });
+
+            // Two legs of one code in one batch: the first, with no amount, is refused; the second goes out.
+            Dictionary<string, CommonEntrustReturn> sent = TradeUtility.getInstance().sendEntrust(new List<CommonEntrustInfo>
+            {
+                new CommonEntrustInfo("op1", "10000002", 0, 0.1, '1', 'O', "SHO", "batch1"),
+                new CommonEntrustInfo("op1", "10000002", 4, 0.1, '1', 'O', "SHO", "batch2")
+            }, null, false, "BatchPage");
+
+            Assert.NotEqual(0, Assert.Single(sent).Value.ErroNo);
+            Assert.True(SpinWait.SpinUntil(() => ClientService.GetInstance().GetAllOrders("").Any(o => o.EntrustCode == "10000002" && o.EntrustAmount == 4), 10000));
+        }
+
+        [Fact]
+        public void TheDailyClosesOfACachedUnderlyingAreItsMostRecentOnes()
+        {
+            var t2 = (TradeInterImpl)TradeUtility.getInstance();
+            var start = new DateTime(2024, 6, 3);
+            // Ten daily bars in time order, as the history is kept: closes 2.50, 2.51, ... 2.59.
+            t2.etfDailyHistoryDataDic["510300"] = Enumerable.Range(0, 10)
+                .Select(i => new KLineInfo { DateTime = start.AddDays(i), ClosePrice = 2.50m + i / 100m }).ToList();
+
+            // Three days of returns take the last four closes.
+            List<StockClosePriceInfo> closes = TradeUtility.getInstance().GetStockCloseList("510300", "1", 3, 1);
+
+            Assert.Equal(new[] { 2.56m, 2.57m, 2.58m, 2.59m }, closes.Select(c => c.close_price).ToArray());
+            Assert.Equal(start.AddDays(9), closes.Last().DateTime);
         }
     }
 }
