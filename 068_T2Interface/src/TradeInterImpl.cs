@@ -976,8 +976,8 @@ namespace T2Interface
             StrategyRecord strategyRecord = ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(strategys[i].strategy_id).
                 Where(item => item.option_code.Equals(optionCode) && item.entrust_bs.ToString().Equals(entrustBs)).
                 FirstOrDefault();
-            // If the newest strategy has no matching record, it is removed and the cut moves on to
-            // the strategy before it.
+            // A strategy whose record is used up, or that has no matching record, is removed and the
+            // cut moves on to the strategy before it.
             if (strategyRecord != null)
             {
                 int originAmount = strategyRecord.choose_hold_amount;//策略选定的
@@ -991,9 +991,7 @@ namespace T2Interface
                 {
                     strategyRecord.choose_hold_amount = 0;
                     ClientStrategyCRUD.updateStrategyRecordByRecordId(strategyRecord);
-                    strategys.RemoveAt(i);
                     diffVal -= originAmount;
-                    return UpdateStrategyChooseHoldMount(strategys, diffVal, optionCode, entrustBs);
                 }
 
 
