@@ -94,11 +94,11 @@ namespace QUABERIX.Adapter.Quote {
                     -1,
                     -1,
                     -1);
-            } catch (System.Exception ex1) {
+            } catch (System.Exception ex) {
                 // Only the stack trace is logged, not the exception message. A failed or null
                 // static-file fetch ends the merge quietly, and the adapter goes on without former
                 // names.
-                QuoteAdapterLogger.Logger.LogError(string.Format(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1784), jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1802), ex1.StackTrace),
+                QuoteAdapterLogger.Logger.LogError(string.Format(jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1784), jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1802), ex.StackTrace),
                     jJ4KTVDqpD1qqyLv0x.tu5uQyAfY0q7eUiFPB.yc9IOOUITa(1690));
             }
             if (staticFile == null) return;
@@ -152,7 +152,7 @@ namespace QUABERIX.Adapter.Quote {
         private void adapter_OnConnected(object sender, QUABERIX.Common.Models.ServerInfo serverInfo, QUABERIX.Common.Models.SessionStatus sessionStatus) {
             // The event is forwarded unchanged, so subscribers receive the sub-adapter as the
             // sender, not this instance.
-            if (LYeelTfayD != null) LYeelTfayD(sender, serverInfo, sessionStatus);
+            if (connectedHandlers != null) connectedHandlers(sender, serverInfo, sessionStatus);
         }
 
         private void InitData_OnResetInitMarketProductDatas(object sender, System.Collections.Generic.List<string> marketCodeList) {
@@ -311,7 +311,7 @@ namespace QUABERIX.Adapter.Quote {
             Status = QuoteAdapterStatus.DataInitialized;
             // The completion event fires only after Status is READY, so its handlers see the
             // adapter as ready.
-            if (C1Wy1j0k7L != null) C1Wy1j0k7L(this, orderedMarketCodeList);
+            if (quoteDataInitializedHandlers != null) quoteDataInitializedHandlers(this, orderedMarketCodeList);
         }
 
         /// <summary>Closes this instance and releases usage of it.</summary>

@@ -9,18 +9,18 @@ namespace QUABERIX.Adapter.Quote
     {
         #region 事件委托
 
-        private OnQuoteInitializedEventHandler KZfyuruoF2;
-        private OnQuoteDataInitializedEventHandler C1Wy1j0k7L;
-        private OnBondGSCJPublishedEventHandler VJXe6byQWO;
-        private OnNewBondMktOrderPublishedEventHandler VLbeOblNOk;
-        private OnRemainAmountPublishedEventHandler byReNemxAx;
-        private OnNewBondNewBondTranscationInfoHandler IWZeEeEbD0;
-        private OnCommodityOrderPublishedEventHandler haGegYTsPm;
-        private OnHSPostQuotePublishedEventHandler VEre5PqcNd;
-        private OnHKVCMQuotePublishedEventHandler XmnecaXM2p;
-        private OnHKCASQuotePublishedEventHandler EsZeC93Ixj;
-        private OnServerStatusChangedEventHandler LYeelTfayD;
-        private OnParsingExceptionOccurredEventHandler Fi2eLueiMk;
+        private OnQuoteInitializedEventHandler quoteInitializedHandlers;
+        private OnQuoteDataInitializedEventHandler quoteDataInitializedHandlers;
+        private OnBondGSCJPublishedEventHandler bondGSCJPublishedHandlers;
+        private OnNewBondMktOrderPublishedEventHandler newBondMktOrderPublishedHandlers;
+        private OnRemainAmountPublishedEventHandler remainAmountPublishedHandlers;
+        private OnNewBondNewBondTranscationInfoHandler newBondTranscationInfoPublishedHandlers;
+        private OnCommodityOrderPublishedEventHandler commodityOrderPublishedHandlers;
+        private OnHSPostQuotePublishedEventHandler hsPostQuotePublishedHandlers;
+        private OnHKVCMQuotePublishedEventHandler hkvcmQuotePublishedHandlers;
+        private OnHKCASQuotePublishedEventHandler hkcasQuotePublishedHandlers;
+        private OnServerStatusChangedEventHandler connectedHandlers;
+        private OnParsingExceptionOccurredEventHandler parsingExceptionOccurredHandlers;
 
         #endregion
 

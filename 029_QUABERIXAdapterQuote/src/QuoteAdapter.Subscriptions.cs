@@ -689,9 +689,9 @@ namespace QUABERIX.Adapter.Quote
         /// <param name="snapshot"></param>
         private void QuoteAdapter_OnBondGSCJPublished(object sender, BondGSCJSnapshot snapshot)
         {
-            if (this.VJXe6byQWO == null || snapshot == null) return;
+            if (this.bondGSCJPublishedHandlers == null || snapshot == null) return;
 
-            foreach (OnBondGSCJPublishedEventHandler s in this.VJXe6byQWO.GetInvocationList())
+            foreach (OnBondGSCJPublishedEventHandler s in this.bondGSCJPublishedHandlers.GetInvocationList())
             {
                 // Only subscribers that the cache reports as subscribed to this snapshot receive
                 // it.
@@ -713,17 +713,16 @@ namespace QUABERIX.Adapter.Quote
         {
             // No cache is kept here: every call goes straight to the quote source, and its return
             // value is passed back unchanged.
-            var a = this.ConfigManager.GetQuoteBase("ZQ11.HK", null).SubscribeNewBondMktOrderHQ(products, targetObj, subType);
-            return a;
+            return this.ConfigManager.GetQuoteBase("ZQ11.HK", null).SubscribeNewBondMktOrderHQ(products, targetObj, subType);
         }
 
         private void adapter_OnNewBondMktOrderPublished(object sender, NewBondMarketOrder order)
         {
-            if (this.VLbeOblNOk == null || order == null) return;
+            if (this.newBondMktOrderPublishedHandlers == null || order == null) return;
 
             // Handlers are called synchronously and without filtering, so an exception from one
             // handler stops delivery to the rest.
-            foreach (Delegate s in this.VLbeOblNOk.GetInvocationList())
+            foreach (Delegate s in this.newBondMktOrderPublishedHandlers.GetInvocationList())
             {
                 ((OnNewBondMktOrderPublishedEventHandler)s)(this, order);
             }

@@ -27,7 +27,7 @@ namespace QUABERIX.Adapter.Quote
         public string AuthId { get; set; }
         public string UserToken { get; set; }
         /// <summary>
-        /// Defaults to OnlyMatch so a server entry that leaves the quote level unset still gets a
+        /// Defaults to L1 so a server entry that leaves the quote level unset still gets a
         /// defined depth.
         /// </summary>
         public QUABERIX.Common.Models.QuoteLevel QuoteLevel { get; set; } = Common.Models.QuoteLevel.L1;

@@ -24,9 +24,9 @@ namespace QUABERIX.Adapter.Quote
         public event OnBondGSCJPublishedEventHandler OnBondGSCJPublished
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            add { UpdateHandler(ref VJXe6byQWO, value, Delegate.Combine); }
+            add { UpdateHandler(ref bondGSCJPublishedHandlers, value, Delegate.Combine); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            remove { UpdateHandler(ref VJXe6byQWO, value, Delegate.Remove); }
+            remove { UpdateHandler(ref bondGSCJPublishedHandlers, value, Delegate.Remove); }
         }
 
         /// <summary>
@@ -35,9 +35,9 @@ namespace QUABERIX.Adapter.Quote
         public event OnNewBondMktOrderPublishedEventHandler OnNewBondMktOrderPublished
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            add { UpdateHandler(ref VLbeOblNOk, value, Delegate.Combine); }
+            add { UpdateHandler(ref newBondMktOrderPublishedHandlers, value, Delegate.Combine); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            remove { UpdateHandler(ref VLbeOblNOk, value, Delegate.Remove); }
+            remove { UpdateHandler(ref newBondMktOrderPublishedHandlers, value, Delegate.Remove); }
         }
 
         /// <summary>
@@ -46,9 +46,9 @@ namespace QUABERIX.Adapter.Quote
         public event OnRemainAmountPublishedEventHandler OnRemainAmountPublished
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            add { UpdateHandler(ref byReNemxAx, value, Delegate.Combine); }
+            add { UpdateHandler(ref remainAmountPublishedHandlers, value, Delegate.Combine); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            remove { UpdateHandler(ref byReNemxAx, value, Delegate.Remove); }
+            remove { UpdateHandler(ref remainAmountPublishedHandlers, value, Delegate.Remove); }
         }
 
         /// <summary>
@@ -57,9 +57,9 @@ namespace QUABERIX.Adapter.Quote
         public event OnNewBondNewBondTranscationInfoHandler OnNewBondTranscationInfoPublished
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            add { UpdateHandler(ref IWZeEeEbD0, value, Delegate.Combine); }
+            add { UpdateHandler(ref newBondTranscationInfoPublishedHandlers, value, Delegate.Combine); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            remove { UpdateHandler(ref IWZeEeEbD0, value, Delegate.Remove); }
+            remove { UpdateHandler(ref newBondTranscationInfoPublishedHandlers, value, Delegate.Remove); }
         }
 
         /// <summary>
@@ -68,9 +68,9 @@ namespace QUABERIX.Adapter.Quote
         public event OnCommodityOrderPublishedEventHandler OnCommodityOrderPublished
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            add { UpdateHandler(ref haGegYTsPm, value, Delegate.Combine); }
+            add { UpdateHandler(ref commodityOrderPublishedHandlers, value, Delegate.Combine); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            remove { UpdateHandler(ref haGegYTsPm, value, Delegate.Remove); }
+            remove { UpdateHandler(ref commodityOrderPublishedHandlers, value, Delegate.Remove); }
         }
 
         /// <summary>
@@ -79,9 +79,9 @@ namespace QUABERIX.Adapter.Quote
         public event OnHSPostQuotePublishedEventHandler OnHSPostQuotePublished
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            add { UpdateHandler(ref VEre5PqcNd, value, Delegate.Combine); }
+            add { UpdateHandler(ref hsPostQuotePublishedHandlers, value, Delegate.Combine); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            remove { UpdateHandler(ref VEre5PqcNd, value, Delegate.Remove); }
+            remove { UpdateHandler(ref hsPostQuotePublishedHandlers, value, Delegate.Remove); }
         }
 
         /// <summary>
@@ -90,9 +90,9 @@ namespace QUABERIX.Adapter.Quote
         public event OnHKVCMQuotePublishedEventHandler OnHKVCMQuotePublished
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            add { UpdateHandler(ref XmnecaXM2p, value, Delegate.Combine); }
+            add { UpdateHandler(ref hkvcmQuotePublishedHandlers, value, Delegate.Combine); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            remove { UpdateHandler(ref XmnecaXM2p, value, Delegate.Remove); }
+            remove { UpdateHandler(ref hkvcmQuotePublishedHandlers, value, Delegate.Remove); }
         }
 
         /// <summary>
@@ -101,9 +101,9 @@ namespace QUABERIX.Adapter.Quote
         public event OnHKCASQuotePublishedEventHandler OnHKCASQuotePublished
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            add { UpdateHandler(ref EsZeC93Ixj, value, Delegate.Combine); }
+            add { UpdateHandler(ref hkcasQuotePublishedHandlers, value, Delegate.Combine); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            remove { UpdateHandler(ref EsZeC93Ixj, value, Delegate.Remove); }
+            remove { UpdateHandler(ref hkcasQuotePublishedHandlers, value, Delegate.Remove); }
         }
 
         /// <summary>
@@ -112,9 +112,9 @@ namespace QUABERIX.Adapter.Quote
         public event OnServerStatusChangedEventHandler OnConnected
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            add { UpdateHandler(ref LYeelTfayD, value, Delegate.Combine); }
+            add { UpdateHandler(ref connectedHandlers, value, Delegate.Combine); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            remove { UpdateHandler(ref LYeelTfayD, value, Delegate.Remove); }
+            remove { UpdateHandler(ref connectedHandlers, value, Delegate.Remove); }
         }
 
         /// <summary>
@@ -123,9 +123,9 @@ namespace QUABERIX.Adapter.Quote
         public event OnParsingExceptionOccurredEventHandler OnParsingExceptionOccurred
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            add { UpdateHandler(ref Fi2eLueiMk, value, Delegate.Combine); }
+            add { UpdateHandler(ref parsingExceptionOccurredHandlers, value, Delegate.Combine); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            remove { UpdateHandler(ref Fi2eLueiMk, value, Delegate.Remove); }
+            remove { UpdateHandler(ref parsingExceptionOccurredHandlers, value, Delegate.Remove); }
         }
 
         /// <summary>

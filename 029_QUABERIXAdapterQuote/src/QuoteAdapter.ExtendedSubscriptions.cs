@@ -29,14 +29,14 @@ namespace QUABERIX.Adapter.Quote
         private void adapter_OnRemainAmountPublished(Object o, RemainAmountSnapshot snap)
         {
             // A null snapshot is never forwarded; handlers can rely on a non-null argument.
-            if (byReNemxAx == null || snap == null)
+            if (remainAmountPublishedHandlers == null || snap == null)
             {
                 return;
             }
 
             // Each handler runs asynchronously, so one slow subscriber does not hold up the others
             // or the publishing source.
-            foreach (OnRemainAmountPublishedEventHandler handler in byReNemxAx.GetInvocationList())
+            foreach (OnRemainAmountPublishedEventHandler handler in remainAmountPublishedHandlers.GetInvocationList())
             {
                 handler.BeginInvoke(this, snap, null, null);
             }
@@ -59,7 +59,7 @@ namespace QUABERIX.Adapter.Quote
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void QuoteAdapter_OnNewBondTranscationInfoPublished(Object o, NewBondTranscationInfo p)
         {
-            if (IWZeEeEbD0 == null || p == null)
+            if (newBondTranscationInfoPublishedHandlers == null || p == null)
             {
                 return;
             }
@@ -67,7 +67,7 @@ namespace QUABERIX.Adapter.Quote
             // Unlike the other publishers, handlers here run synchronously in list order. An
             // exception from one handler stops the rest from being called and propagates to the
             // publishing source.
-            foreach (OnNewBondNewBondTranscationInfoHandler handler in IWZeEeEbD0.GetInvocationList())
+            foreach (OnNewBondNewBondTranscationInfoHandler handler in newBondTranscationInfoPublishedHandlers.GetInvocationList())
             {
                 handler(this, p);
             }
@@ -129,7 +129,7 @@ namespace QUABERIX.Adapter.Quote
         {
             // The null check binds tighter than it looks: "p != null && p.Count == 0" groups
             // first, so an empty list is dropped but a null list is still forwarded to handlers.
-            if (haGegYTsPm == null || p != null && p.Count == 0)
+            if (commodityOrderPublishedHandlers == null || p != null && p.Count == 0)
             {
                 return;
             }
@@ -137,7 +137,7 @@ namespace QUABERIX.Adapter.Quote
             // Delegate BeginInvoke only works on a single-target delegate, so the invocation list
             // is walked and each handler is started on its own. This method returns without
             // waiting for any of them.
-            foreach (OnCommodityOrderPublishedEventHandler handler in haGegYTsPm.GetInvocationList())
+            foreach (OnCommodityOrderPublishedEventHandler handler in commodityOrderPublishedHandlers.GetInvocationList())
             {
                 handler.BeginInvoke(this, p, null, null);
             }
@@ -156,12 +156,12 @@ namespace QUABERIX.Adapter.Quote
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void QuoteAdapter_OnHSPostQuotePublished(Object o, QuotePostSnapshot p)
         {
-            if (VEre5PqcNd == null || p == null)
+            if (hsPostQuotePublishedHandlers == null || p == null)
             {
                 return;
             }
 
-            foreach (OnHSPostQuotePublishedEventHandler handler in VEre5PqcNd.GetInvocationList())
+            foreach (OnHSPostQuotePublishedEventHandler handler in hsPostQuotePublishedHandlers.GetInvocationList())
             {
                 handler.BeginInvoke(this, p, null, null);
             }
@@ -179,12 +179,12 @@ namespace QUABERIX.Adapter.Quote
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Pub_OnHKVCMQuotePublished(Object o, HkvcmSnap p)
         {
-            if (XmnecaXM2p == null || p == null)
+            if (hkvcmQuotePublishedHandlers == null || p == null)
             {
                 return;
             }
 
-            foreach (OnHKVCMQuotePublishedEventHandler handler in XmnecaXM2p.GetInvocationList())
+            foreach (OnHKVCMQuotePublishedEventHandler handler in hkvcmQuotePublishedHandlers.GetInvocationList())
             {
                 handler.BeginInvoke(this, p, null, null);
             }
@@ -235,12 +235,12 @@ namespace QUABERIX.Adapter.Quote
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void QuoteAdapter_OnHKCASQuotePublished(Object o, HkcasSnap p)
         {
-            if (EsZeC93Ixj == null || p == null)
+            if (hkcasQuotePublishedHandlers == null || p == null)
             {
                 return;
             }
 
-            foreach (OnHKCASQuotePublishedEventHandler handler in EsZeC93Ixj.GetInvocationList())
+            foreach (OnHKCASQuotePublishedEventHandler handler in hkcasQuotePublishedHandlers.GetInvocationList())
             {
                 handler.BeginInvoke(this, p, null, null);
             }
@@ -251,12 +251,12 @@ namespace QUABERIX.Adapter.Quote
         private void QuoteAdapter_OnParsingExceptionOccurred(Object o, QuoteParsingException p)
         {
             // No null check on p here, so handlers may receive a null exception object.
-            if (Fi2eLueiMk == null)
+            if (parsingExceptionOccurredHandlers == null)
             {
                 return;
             }
 
-            foreach (OnParsingExceptionOccurredEventHandler handler in Fi2eLueiMk.GetInvocationList())
+            foreach (OnParsingExceptionOccurredEventHandler handler in parsingExceptionOccurredHandlers.GetInvocationList())
             {
                 handler.BeginInvoke(this, p, null, null);
             }

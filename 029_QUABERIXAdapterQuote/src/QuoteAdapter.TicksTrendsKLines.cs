@@ -219,13 +219,13 @@ namespace QUABERIX.Adapter.Quote
         }
         /// <summary>
         /// Raised when quote initialization completes; the accessors below keep the handler list in
-        /// KZfyuruoF2 without a lock, so subscribers may attach or detach from any thread.
+        /// quoteInitializedHandlers without a lock, so subscribers may attach or detach from any thread.
         /// </summary>
         public event OnQuoteInitializedEventHandler OnQuoteInitialized
         {
             add
             {
-                OnQuoteInitializedEventHandler current = KZfyuruoF2;
+                OnQuoteInitializedEventHandler current = quoteInitializedHandlers;
                 OnQuoteInitializedEventHandler previous;
                 // Lock-free update: build a new combined delegate from the snapshot and publish it
                 // only if the field still holds that snapshot. If another thread changed the field
@@ -238,12 +238,12 @@ namespace QUABERIX.Adapter.Quote
                     // the exchange cannot disturb readers invoking the old one. Combining with a
                     // null previous simply yields value.
                     OnQuoteInitializedEventHandler combined = (OnQuoteInitializedEventHandler)System.Delegate.Combine(previous, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref KZfyuruoF2, combined, previous);
+                    current = System.Threading.Interlocked.CompareExchange(ref quoteInitializedHandlers, combined, previous);
                 } while (!object.ReferenceEquals(current, previous));
             }
             remove
             {
-                OnQuoteInitializedEventHandler current = KZfyuruoF2;
+                OnQuoteInitializedEventHandler current = quoteInitializedHandlers;
                 OnQuoteInitializedEventHandler previous;
                 // Same compare-and-swap retry as add. Delegate.Remove takes out the last
                 // occurrence of value only, so a handler added twice must be removed twice;
@@ -253,12 +253,12 @@ namespace QUABERIX.Adapter.Quote
                 {
                     previous = current;
                     OnQuoteInitializedEventHandler remaining = (OnQuoteInitializedEventHandler)System.Delegate.Remove(previous, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref KZfyuruoF2, remaining, previous);
+                    current = System.Threading.Interlocked.CompareExchange(ref quoteInitializedHandlers, remaining, previous);
                 } while (!object.ReferenceEquals(current, previous));
             }
         }
         /// <summary>
-        /// Raised when quote data initialization completes; handlers live in C1Wy1j0k7L and are
+        /// Raised when quote data initialization completes; handlers live in quoteDataInitializedHandlers and are
         /// added and removed with the same lock-free compare-and-swap pattern as
         /// OnQuoteInitialized.
         /// </summary>
@@ -266,20 +266,20 @@ namespace QUABERIX.Adapter.Quote
         {
             add
             {
-                OnQuoteDataInitializedEventHandler current = C1Wy1j0k7L;
+                OnQuoteDataInitializedEventHandler current = quoteDataInitializedHandlers;
                 OnQuoteDataInitializedEventHandler previous;
-                // Retries until no other thread has replaced C1Wy1j0k7L between the read and the
+                // Retries until no other thread has replaced quoteDataInitializedHandlers between the read and the
                 // exchange, so concurrent add calls cannot overwrite each other.
                 do
                 {
                     previous = current;
                     OnQuoteDataInitializedEventHandler combined = (OnQuoteDataInitializedEventHandler)System.Delegate.Combine(previous, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref C1Wy1j0k7L, combined, previous);
+                    current = System.Threading.Interlocked.CompareExchange(ref quoteDataInitializedHandlers, combined, previous);
                 } while (!object.ReferenceEquals(current, previous));
             }
             remove
             {
-                OnQuoteDataInitializedEventHandler current = C1Wy1j0k7L;
+                OnQuoteDataInitializedEventHandler current = quoteDataInitializedHandlers;
                 OnQuoteDataInitializedEventHandler previous;
                 // Retry loop as in add; Remove drops only the last matching occurrence of value
                 // and yields null when the list becomes empty.
@@ -287,7 +287,7 @@ namespace QUABERIX.Adapter.Quote
                 {
                     previous = current;
                     OnQuoteDataInitializedEventHandler remaining = (OnQuoteDataInitializedEventHandler)System.Delegate.Remove(previous, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref C1Wy1j0k7L, remaining, previous);
+                    current = System.Threading.Interlocked.CompareExchange(ref quoteDataInitializedHandlers, remaining, previous);
                 } while (!object.ReferenceEquals(current, previous));
             }
         }

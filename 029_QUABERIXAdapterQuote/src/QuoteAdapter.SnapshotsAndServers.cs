@@ -25,23 +25,23 @@ namespace QUABERIX.Adapter.Quote
 		{
 			// This keeps each distinct MIC once, in first-seen order. For example, two codes that
 			// map to the same MIC add it only once.
-			List<string> list = new List<string>();
-			foreach (string mic in marketCodes)
+			List<string> mics = new List<string>();
+			foreach (string marketCode in marketCodes)
 			{
-				string mic2 = MarketCodeConstant.GetMic(mic);
-				if (!list.Contains(mic2))
+				string mic = MarketCodeConstant.GetMic(marketCode);
+				if (!mics.Contains(mic))
 				{
-					list.Add(mic2);
+					mics.Add(mic);
 				}
 			}
-			LoadMics(list);
-			List<string> list2 = new List<string>();
+			LoadMics(mics);
+			List<string> expandedCodes = new List<string>();
 			foreach (string item in marketCodes)
 			{
 				// A code that contains a dot is passed through unchanged and is never expanded.
 				if (item.Contains('.'))
 				{
-					list2.Add(item);
+					expandedCodes.Add(item);
 					continue;
 				}
 				IList<MarketInfo> marketList = GetMarketList(item);
@@ -49,17 +49,17 @@ namespace QUABERIX.Adapter.Quote
 				// is dropped.
 				if (marketList == null || marketList.Count == 0)
 				{
-					list2.Add(item);
+					expandedCodes.Add(item);
 				}
 				else
 				{
 					// Codes are not deduplicated here, so markets reached from two inputs appear
 					// twice.
-					list2.AddRange(from m in (IEnumerable<MarketInfo>)marketList
+					expandedCodes.AddRange(from m in marketList
 						select m.MarketCode);
 				}
 			}
-			LoadMarketCodes(list2);
+			LoadMarketCodes(expandedCodes);
 			// Servers, then sessions, then subscriptions are set up only after the market codes
 			// are loaded.
 			InitializeServers();
@@ -94,9 +94,9 @@ namespace QUABERIX.Adapter.Quote
 		private void adapter_OnQuoteInitialized(object o, Adapter p, SessionStatus q)
 		{
 			// Nothing happens when no handler is attached.
-			if (KZfyuruoF2 != null)
+			if (quoteInitializedHandlers != null)
 			{
-				KZfyuruoF2(o, p, q);
+				quoteInitializedHandlers(o, p, q);
 			}
 		}
 
