@@ -238,8 +238,7 @@ namespace QUABERIX.Core
                 {
                     // Value is a string, so only a T that a string converts to is non-null. The
                     // "as" cast never throws.
-                    var t = att.Value as T;
-                    return t;
+                    return att.Value as T;
                 }
                 catch
                 {

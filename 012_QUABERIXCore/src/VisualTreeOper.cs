@@ -23,9 +23,9 @@ namespace QUABERIX.Core
                         return (T)child;
                     }
                 }
-                var obj2 = FindFirstVisualChild<T>(child, childName);
-                if (obj2 != null)
-                    return obj2;
+                var descendant = FindFirstVisualChild<T>(child, childName);
+                if (descendant != null)
+                    return descendant;
             }
             return null;
         }

@@ -143,8 +143,7 @@ namespace QUABERIX.Adapter.Communication
                 {
                     using (var read = new StreamReader(stream))
                     {
-                        var response = new Response(rep.StatusCode, read.ReadToEnd(), request.CookieContainer);
-                        return response;
+                        return new Response(rep.StatusCode, read.ReadToEnd(), request.CookieContainer);
                     }
                 }
             }

@@ -146,8 +146,8 @@ namespace QUABERIX.Core.LayoutManager
             }
             // Moving to the top shifts others above the old index down by one; moving to the
             // bottom shifts those below up by one.
-            int num2 = (x == 0) ? 1 : -1;
-            int num3 = Panel.GetZIndex(element);
+            int shift = (x == 0) ? 1 : -1;
+            int oldZIndex = Panel.GetZIndex(element);
             foreach (UIElement other in _panel.Children)
             {
                 if (other == element)
@@ -157,9 +157,9 @@ namespace QUABERIX.Core.LayoutManager
                 else
                 {
                     int index = Panel.GetZIndex(other);
-                    if ((increase && (num3 < index)) || (!increase && (index < num3)))
+                    if ((increase && (oldZIndex < index)) || (!increase && (index < oldZIndex)))
                     {
-                        Panel.SetZIndex(other, index + num2);
+                        Panel.SetZIndex(other, index + shift);
                     }
                 }
             }

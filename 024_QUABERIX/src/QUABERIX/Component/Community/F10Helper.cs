@@ -28,8 +28,7 @@ namespace QUABERIX.Component.Community
                 webRequest.SetUrl(StringResources.LookupTable.N0xh7E6VQk(0));
                 webRequest.SetMethod(Networking.HttpMethodKind.Get);
                 HttpResponses.HttpResponseResult webResponse = webRequest.Send();
-                var result = JsonConvert.DeserializeObject<TokenJson>(webResponse.Content());
-                return result;
+                return JsonConvert.DeserializeObject<TokenJson>(webResponse.Content());
             }
             catch (Exception ex)
             {

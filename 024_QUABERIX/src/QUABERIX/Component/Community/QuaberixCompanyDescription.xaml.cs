@@ -82,8 +82,7 @@ namespace QUABERIX.Component.Community
                 // - 22 characters.
                 var cc = response.Substring(response.IndexOf(stockCode) + stockCode.Length + 3, response.Length - 6 - (response.IndexOf(stockCode) + 3 + stockCode.Length));
 
-                var description = JsonConvert.DeserializeObject<CompanyDescription>(cc);
-                return description;
+                return JsonConvert.DeserializeObject<CompanyDescription>(cc);
             }
             catch (Exception )
             {

@@ -3,9 +3,9 @@ namespace IntentionHistory
     /// <summary>
     /// 更改操作栈工具 
     /// </summary>
-    internal class IntentionHistory2
+    internal class IntentionUndoStack
     {
-        static IntentionHistory2()
+        static IntentionUndoStack()
         {
             stack = null;
             stack = new System.Collections.Generic.Stack<HistoryEntry>();
@@ -13,7 +13,7 @@ namespace IntentionHistory
             syncRoot = new object();
         }
 
-        private IntentionHistory2()
+        private IntentionUndoStack()
         {
         }
 

@@ -20,7 +20,7 @@ namespace ScopedControls
     [MethodImpl(MethodImplOptions.NoInlining)]
     object INameScope.FindName(string name)
     {
-      object scopedElement = (object) null;
+      object scopedElement = null;
       // A name never registered leaves the null result.
       this.names.TryGetValue(name, out scopedElement);
       return scopedElement;
