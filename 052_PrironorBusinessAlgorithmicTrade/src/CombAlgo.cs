@@ -281,27 +281,27 @@ namespace Prironor.Business.AlgorithmicTrade.Algo
             }
             // Takes the first stored order with the same key and marks it finished; later orders
             // with that key are never marked.
-            var que = cmdReq[subins.ParentIns.CmdId].Where(o => o.EntrustCode == rsp.EntrustCode
+            var matchedOrders = cmdReq[subins.ParentIns.CmdId].Where(o => o.EntrustCode == rsp.EntrustCode
             && o.ExchangeType == rsp.ExchangeType && o.EntrustKp == rsp.EntrustKp && o.EntrustBs == rsp.EntrustBs && rsp.EntrustStatus == '8');
             // Also reached when no order was stored for this command, which returns false.
-            if (que.Count() == 0)
+            if (matchedOrders.Count() == 0)
             {
                 return false;
             }
-            que.ToList()[0].IsFinshed = true;
+            matchedOrders.ToList()[0].IsFinshed = true;
 
             // A fill for a code outside the algorithm's parameters never completes the
             // instruction.
-            if (subins.ParentIns.ParamDict.Keys.Where(o => o == que.ToList()[0].EntrustCode).Count() == 0)
+            if (subins.ParentIns.ParamDict.Keys.Where(o => o == matchedOrders.ToList()[0].EntrustCode).Count() == 0)
             {
                 return false;
             }
 
             // True only once every algorithm code that has a stored order has its first matching
             // order finished; codes with no stored order are skipped.
-            foreach (string ren in subins.ParentIns.ParamDict.Keys)
+            foreach (string code in subins.ParentIns.ParamDict.Keys)
             {
-                var one = cmdReq[subins.ParentIns.CmdId].Where(o => o.EntrustCode == ren);
+                var one = cmdReq[subins.ParentIns.CmdId].Where(o => o.EntrustCode == code);
                 if (one.Count() == 0)
                 {
                     continue;

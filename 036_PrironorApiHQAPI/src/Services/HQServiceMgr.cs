@@ -91,53 +91,53 @@ namespace Prironor.Api.HQAPI.Services
         /// Alnonex, falls through to the HS implementation, which is the only one given the user.
         /// RM chooses between two implementations by an exact "2.0" version string.
         /// </summary>
-        private QuoteApi LockInit(BusiType o, UserBase p, ServerConfig x)
+        private QuoteApi LockInit(BusiType type, UserBase user, ServerConfig server)
         {
-            QuoteApi err = null;
-            if (apiDic.ContainsKey(o))
+            QuoteApi api = null;
+            if (apiDic.ContainsKey(type))
             {
-                return apiDic[o];
+                return apiDic[type];
             }
-            if (x.SysType == SystemType.TDF)
+            if (server.SysType == SystemType.TDF)
             {
-                err = new QuoteApiQUABERIXImpl(x);
+                api = new QuoteApiQUABERIXImpl(server);
             }
-            else if (x.SysType == SystemType.SysUfxSecu)
+            else if (server.SysType == SystemType.SysUfxSecu)
             {
-                err = new QuoteApiUfxSecuImpl(x);
-            } else if (x.SysType == SystemType.MidRisk)
+                api = new QuoteApiUfxSecuImpl(server);
+            } else if (server.SysType == SystemType.MidRisk)
             {
-                if (x.Version == "2.0")
+                if (server.Version == "2.0")
                 {
-                    err = new QuoteApiRM2Impl(x);
+                    api = new QuoteApiRM2Impl(server);
                 }
                 else
                 {
-                    err = new QuoteApiRMImpl(x);
+                    api = new QuoteApiRMImpl(server);
                 }
             }
             else
             {
-                err = new QuoteApiHSInsImpl(p, x);
+                api = new QuoteApiHSInsImpl(user, server);
             }
 
             // The subscribe, cancel and data handlers are added without first removing them,
             // unlike the connection handlers below, so this method must run once per new instance.
-            err.OnRspDepthMarketDataCancel += OnRspUnSubscribeMarketData;
-            err.OnRspDepthMarketDataSubscribe += OnRspSubscribeMarketData;
-            err.OnRtnDepthMarketData += OnRtnDepthMarketData2;
+            api.OnRspDepthMarketDataCancel += OnRspUnSubscribeMarketData;
+            api.OnRspDepthMarketDataSubscribe += OnRspSubscribeMarketData;
+            api.OnRtnDepthMarketData += OnRtnDepthMarketData2;
 
             //行情连接回调
-            err.OnConnected -= Hqapi_OnConnected;
-            err.OnConnected += Hqapi_OnConnected;
+            api.OnConnected -= Hqapi_OnConnected;
+            api.OnConnected += Hqapi_OnConnected;
 
-            err.OnDisconnected -= Err_OnDisconnected;
-            err.OnDisconnected += Err_OnDisconnected;
+            api.OnDisconnected -= Hqapi_OnDisconnected;
+            api.OnDisconnected += Hqapi_OnDisconnected;
 
-            err.OnHeartCalled -= Hqapi_OnHeartCalled;
-            err.OnHeartCalled += Hqapi_OnHeartCalled;
+            api.OnHeartCalled -= Hqapi_OnHeartCalled;
+            api.OnHeartCalled += Hqapi_OnHeartCalled;
 
-            return err;
+            return api;
         }
 
         /// <summary>
@@ -304,7 +304,7 @@ namespace Prironor.Api.HQAPI.Services
             });
         }
 
-        private void Err_OnDisconnected(ConnectStatus status)
+        private void Hqapi_OnDisconnected(ConnectStatus status)
         {
         }
 

@@ -9,7 +9,7 @@ namespace l
   /// through serialization.
   /// </summary>
   [Serializable]
-  internal class NestedModuleLoadException : Ms
+  internal class NestedModuleLoadException : ModuleLoadException
   {
     /// <summary>
     /// Format arguments: {0} type, {1} message, {2} inner exception text, {3} nested exception

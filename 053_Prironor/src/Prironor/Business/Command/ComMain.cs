@@ -348,11 +348,11 @@ namespace Prironor.Business.Command
             {
                 return;
             }
-            CombInsRtn jon = new CombInsRtn();
+            CombInsRtn insRtn = new CombInsRtn();
 
-            jon.CmdId = ins.CmdId;
-            jon.Ins = ins;
-            UcfContext.EventAggregator.Publish(jon);
+            insRtn.CmdId = ins.CmdId;
+            insRtn.Ins = ins;
+            UcfContext.EventAggregator.Publish(insRtn);
 
             NLogger.LogBusiDebug(ResourceUtility.LoadString("PushInsCallBack") + ins.CmdId + ResourceUtility.LoadString("PushInsCallBack1") + ins.Status, "");
         }
@@ -364,15 +364,15 @@ namespace Prironor.Business.Command
         /// <param name="comcmd">指令ID</param>
         private void UpdateOrderToLocal(RspQryOrder value, string comcmd)
         {
-            CombOrderRtn jmpk = new CombOrderRtn();
-            jmpk.CmdId = comcmd;
-            jmpk.OrderRtn = value;
+            CombOrderRtn orderRtn = new CombOrderRtn();
+            orderRtn.CmdId = comcmd;
+            orderRtn.OrderRtn = value;
 
-            NLogger.LogBusiDebug(ResourceUtility.LoadString("PushOrderAround") + jmpk.CmdId + ResourceUtility.LoadString("PushBusinessAround1") +
-                      jmpk.OrderRtn.EntrustNo + ResourceUtility.LoadString("PushInstructionAround'1'") +
-                      jmpk.OrderRtn.EntrustReference + ResourceUtility.LoadString("PushInstructionAround0JOM") + jmpk.OrderRtn.EntrustStatus.ToString(), "");
+            NLogger.LogBusiDebug(ResourceUtility.LoadString("PushOrderAround") + orderRtn.CmdId + ResourceUtility.LoadString("PushBusinessAround1") +
+                      orderRtn.OrderRtn.EntrustNo + ResourceUtility.LoadString("PushInstructionAround'1'") +
+                      orderRtn.OrderRtn.EntrustReference + ResourceUtility.LoadString("PushInstructionAround0JOM") + orderRtn.OrderRtn.EntrustStatus.ToString(), "");
 
-            UcfContext.EventAggregator.Publish(jmpk);
+            UcfContext.EventAggregator.Publish(orderRtn);
         }
 
         /// <summary>
@@ -382,15 +382,15 @@ namespace Prironor.Business.Command
         /// <param name="comcmd">指令ID</param>
         private void UpdateTradeToLocal(RspQryBusiness value, string comcmd)
         {
-            CombTradeRtn jmpk = new CombTradeRtn();
-            jmpk.CmdId = comcmd;
-            jmpk.TradeRtn = value;
+            CombTradeRtn tradeRtn = new CombTradeRtn();
+            tradeRtn.CmdId = comcmd;
+            tradeRtn.TradeRtn = value;
 
-            NLogger.LogBusiDebug(ResourceUtility.LoadString("PushSuccessAround") + jmpk.CmdId + ResourceUtility.LoadString("PushBusinessAround1") +
-                      jmpk.TradeRtn.EntrustNo + ResourceUtility.LoadString("PushInstructionAround'1'") +
-                      jmpk.TradeRtn.EntrustReference + ResourceUtility.LoadString("PushInstructionAround0JOM") + jmpk.TradeRtn.EntrustStatus.ToString(), "");
+            NLogger.LogBusiDebug(ResourceUtility.LoadString("PushSuccessAround") + tradeRtn.CmdId + ResourceUtility.LoadString("PushBusinessAround1") +
+                      tradeRtn.TradeRtn.EntrustNo + ResourceUtility.LoadString("PushInstructionAround'1'") +
+                      tradeRtn.TradeRtn.EntrustReference + ResourceUtility.LoadString("PushInstructionAround0JOM") + tradeRtn.TradeRtn.EntrustStatus.ToString(), "");
 
-            UcfContext.EventAggregator.Publish(jmpk);
+            UcfContext.EventAggregator.Publish(tradeRtn);
         }
 
         #region IDisposable接口实现

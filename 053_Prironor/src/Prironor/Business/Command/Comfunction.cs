@@ -827,8 +827,7 @@ namespace Prironor.Business.Command
         /// <returns></returns>
         internal static int GetZeroCount(Instruction ins)
         {
-            int count = 0;
-            return count;
+            return 0;
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         [MethodImpl(MethodImplOptions.NoInlining)]
         static ClientTradeApiUfxFutuImpl()
         {
-            R52mapGuYw = new Dictionary<string, string>()
+            _dictMapping = new Dictionary<string, string>()
             {
     {"TradingDay","交易日"},
     {"ExchUpdForbidden","是否禁止修改電子化交易所的股票訂單"},
@@ -184,16 +184,16 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     });
                 }
             });
-            var ufxreq1 = new Prironor.Api.Ufx.Request.ReqSubcriber();
-            ufxreq1.OpBranchNo = User.OpBranchNo;
-            ufxreq1.OpEntrustWay = User.OpEntrustWay;
-            ufxreq1.BranchNo = User.BranchNo;
-            ufxreq1.Password = User.Password;
-            ufxreq1.UserToken = User.UserToken;
-            ufxreq1.FundAccount = User.AccountID;
+            var TradeSubscription = new Prironor.Api.Ufx.Request.ReqSubcriber();
+            TradeSubscription.OpBranchNo = User.OpBranchNo;
+            TradeSubscription.OpEntrustWay = User.OpEntrustWay;
+            TradeSubscription.BranchNo = User.BranchNo;
+            TradeSubscription.Password = User.Password;
+            TradeSubscription.UserToken = User.UserToken;
+            TradeSubscription.FundAccount = User.AccountID;
             // Only the IssueType and the push type differ from the order subscription above.
-            ufxreq1.IssueType = 33113;
-            Prironor.Api.Ufx.Impl.Mc10Mgr.Instance().Subscribe<Prironor.Api.Ufx.Response.RspSubcriber, Prironor.Api.Ufx.Response.Push33113>(this.communicationHelper, ufxreq1, (dynamic rtn) =>
+            TradeSubscription.IssueType = 33113;
+            Prironor.Api.Ufx.Impl.Mc10Mgr.Instance().Subscribe<Prironor.Api.Ufx.Response.RspSubcriber, Prironor.Api.Ufx.Response.Push33113>(this.communicationHelper, TradeSubscription, (dynamic rtn) =>
             {
                 if (tradeRtn != null)
                 {

@@ -151,8 +151,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 {
                     // The variety code is replaced only when the map has an entry for it. Unknown
                     // or blank codes are left as received.
-                    if (R52mapGuYw.ContainsKey(handicapStruct.HqTypeCode))
-                        handicapStruct.HqTypeCode = R52mapGuYw[handicapStruct.HqTypeCode];
+                    if (_dictMapping.ContainsKey(handicapStruct.HqTypeCode))
+                        handicapStruct.HqTypeCode = _dictMapping[handicapStruct.HqTypeCode];
                 }
                 callback?.Invoke(handicapStruct, end);
             }))

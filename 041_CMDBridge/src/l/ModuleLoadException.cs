@@ -7,19 +7,19 @@ namespace l
   /// Raised when the module fails to load; NestedModuleLoadException builds on it.
   /// </summary>
   [Serializable]
-  internal class Ms : Exception
+  internal class ModuleLoadException : Exception
   {
-    protected Ms(SerializationInfo info, StreamingContext context)
+    protected ModuleLoadException(SerializationInfo info, StreamingContext context)
       : base(info, context)
     {
     }
 
-    public Ms(string message)
+    public ModuleLoadException(string message)
       : base(message)
     {
     }
 
-    public Ms(string message, Exception innerException)
+    public ModuleLoadException(string message, Exception innerException)
       : base(message, innerException)
     {
     }
