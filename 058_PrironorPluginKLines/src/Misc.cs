@@ -26,7 +26,7 @@ namespace Prironor.Plugin.KLines
         public static string LAST = ResourceUtility.LoadString("LAST");
 
         /// <summary>
-        /// History spans used by GetBeginDateTime, which writes the same numbers in directly.
+        /// History spans used by GetBeginDateTime.
         /// </summary>
         public const int DAY_DIS_ONE_MIN = 7;
         public const int DAY_DIS_FIVE_MIN = 13;

@@ -92,35 +92,33 @@ namespace Prironor.Plugin.KLines
             switch (type)
             {
                 case KLinesType.一分钟:
-                    // The offsets in this switch repeat the DIS constants in Misc, so keep the two
-                    // in step.
-                    begin = begin.AddDays(-7);
+                    begin = begin.AddDays(-Misc.DAY_DIS_ONE_MIN);
                     break;
                 case KLinesType.五分钟:
-                    begin = begin.AddDays(-13);
+                    begin = begin.AddDays(-Misc.DAY_DIS_FIVE_MIN);
                     break;
                 case KLinesType.十五分钟:
-                    begin = begin.AddDays(-37);
+                    begin = begin.AddDays(-Misc.DAY_DIS_FIFTEEN_MIN);
                     break;
                 case KLinesType.三十分钟:
-                    begin = begin.AddMonths(-3);
+                    begin = begin.AddMonths(-Misc.MONTH_DIS_THIRTY_MIN);
                     break;
                 case KLinesType.六十分钟:
-                    begin = begin.AddMonths(-6);
+                    begin = begin.AddMonths(-Misc.MONTH_DIS_SIXTY_MIN);
                     break;
                 case KLinesType.日线:
                     // Twenty-one months of daily bars, which is roughly 440 trading days.
-                    begin = begin.AddMonths(-21);
+                    begin = begin.AddMonths(-Misc.MONTH_DIS_DAY_ONE_DAY);
                     break;
                 case KLinesType.周线:
-                    begin = begin.AddYears(-9);
+                    begin = begin.AddYears(-Misc.YEAR_DIS_SEVEN_DAY);
                     break;
                 case KLinesType.月线:
-                    begin = begin.AddYears(-26);
+                    begin = begin.AddYears(-Misc.YEAR_DIS_ONE_MONTH);
                     break;
                 case KLinesType.年线:
                     // Yearly bars use the same 26-year span as monthly bars.
-                    begin = begin.AddYears(-26);
+                    begin = begin.AddYears(-Misc.YEAR_DIS_ONE_YEAR);
                     break;
                 default:
                     break;

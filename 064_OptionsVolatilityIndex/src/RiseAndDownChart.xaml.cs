@@ -1,4 +1,5 @@
 using CommonDataInterfaceCenter;
+using OptionsCommonLibs.Model;
 using CSRedis;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
@@ -105,7 +106,7 @@ namespace OptionsVolatilityIndex
                 // Header values are only rewritten for type 1, and only while no chart is hovered.
                 // Size and state changes pass 0, so they move the marker without overwriting the
                 // hover readout.
-                if (type == 1 && allowRefreashRiseAndDown)
+                if (type == (int)TabType.RiseAndDownInitRealData && allowRefreashRiseAndDown)
                 {
                     //平台价格值
                     text51.Text = riseAndDownChartViewModel.StackPanelDataValueModelRise.ValueFirst.ToString("0.0000");

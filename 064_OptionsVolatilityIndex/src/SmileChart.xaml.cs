@@ -115,10 +115,10 @@ namespace OptionsVolatilityIndex
             {
                 oxyMouseEventArgs = e.ToMouseEventArgs(LiveChartPlotView);
                 var plotModel = LiveChartPlotView.ActualModel;
-                var rect1 = plotModel.PlotArea;
+                var plotArea = plotModel.PlotArea;
                 // Outside the plot area, such as over the axes, the last tracker and readout stay
                 // as they were. The flag also stays false.
-                if (!rect1.Contains(oxyMouseEventArgs.Position.X, oxyMouseEventArgs.Position.Y))
+                if (!plotArea.Contains(oxyMouseEventArgs.Position.X, oxyMouseEventArgs.Position.Y))
                 {
                     return;
                 }
@@ -200,8 +200,8 @@ namespace OptionsVolatilityIndex
             {
                 oxyMouseEventArgs = e.ToMouseEventArgs(LiveChartPlotViewAll);
                 var plotModel = LiveChartPlotViewAll.ActualModel;
-                var rect1 = plotModel.PlotArea;
-                if (!rect1.Contains(oxyMouseEventArgs.Position.X, oxyMouseEventArgs.Position.Y))
+                var plotArea = plotModel.PlotArea;
+                if (!plotArea.Contains(oxyMouseEventArgs.Position.X, oxyMouseEventArgs.Position.Y))
                 {
                     return;
                 }

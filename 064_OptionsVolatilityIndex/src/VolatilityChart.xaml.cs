@@ -11,6 +11,7 @@ using OxyPlot.Series;
 using CommonDataInterfaceCenter;
 using System.Collections.Generic;
 using QUABERIX.Common.Models;
+using OptionsCommonLibs.Model;
 using ColumnSeries = OxyPlot.Series.ColumnSeries;
 using CategoryAxis = OxyPlot.Axes.CategoryAxis;
 
@@ -141,7 +142,7 @@ namespace OptionsVolatilityIndex
             // data thread.
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
-                if (type == 1 && allowRefreashRiseAndDown)
+                if (type == (int)TabType.RiseAndDownInitRealData && allowRefreashRiseAndDown)
                 {
                     // Four decimals for the premium values; the flat value on the left uses three.
                     text51.Text = volatilityChartViewModel.StackPanelDataValueModelRise.ValueFirst.ToString("0.0000");
@@ -155,21 +156,21 @@ namespace OptionsVolatilityIndex
                     Downtext71.Text = volatilityChartViewModel.StackPanelDataValueModelDown.ValueThird.ToString("0.0000");
                     Downtext55.Text = volatilityChartViewModel.StackPanelDataValueModelDown.FlatValue.ToString("0.000");
                 }
-                else if (type == 21 && allowRefreashSmile)
+                else if (type == (int)TabType.SmileInitRealData && allowRefreashSmile)
                 {
                     text11.Text = volatilityChartViewModel.SmileDataValueModelFlat.FlatValue.ToString("0.000");
                     text21.Text = volatilityChartViewModel.SmileDataValueModelFlat.FlatValueCall.ToString("0.0000");
                     text31.Text = volatilityChartViewModel.SmileDataValueModelFlat.FlatValueBuyOneCall.ToString("0.0000");
                     text41.Text = volatilityChartViewModel.SmileDataValueModelFlat.FlatValueSaleOneCall.ToString("0.0000");
                 }
-                else if (type == 22 && allowRefreashSmile)
+                else if (type == (int)TabType.SmileInitRealDataPut && allowRefreashSmile)
                 {
                     text11.Text = volatilityChartViewModel.SmileDataValueModelFlat.FlatValue.ToString("0.000");
                     text21.Text = volatilityChartViewModel.SmileDataValueModelFlat.FlatValuePut.ToString("0.0000");
                     text31.Text = volatilityChartViewModel.SmileDataValueModelFlat.FlatValueBuyOnePut.ToString("0.0000");
                     text41.Text = volatilityChartViewModel.SmileDataValueModelFlat.FlatValueSaleOnePut.ToString("0.0000");
                 }
-                else if (type == 3 && allowRefreashSmile)
+                else if (type == (int)TabType.SmileAllInitRealData && allowRefreashSmile)
                 {
                     text12.Text = volatilityChartViewModel.SmileDataValueModelFlat.FlatValue.ToString("0.000");
                     text31All.Text = volatilityChartViewModel.SmileDataValueModelFlat.FlatValueCall.ToString("0.0000");
@@ -274,11 +275,11 @@ namespace OptionsVolatilityIndex
             // callPutType 1 means the call view; any other value falls back to the put fields.
             if (volatilityChartViewModel.callPutType == 1)
             {
-                RefreshData(21);
+                RefreshData((int)TabType.SmileInitRealData);
             }
             else
             {
-                RefreshData(22);
+                RefreshData((int)TabType.SmileInitRealDataPut);
             }
 
         }
@@ -350,7 +351,7 @@ namespace OptionsVolatilityIndex
         {
             allowRefreashSmile = true;
             LiveChartPlotViewAll.HideTracker();
-            RefreshData(3);
+            RefreshData((int)TabType.SmileAllInitRealData);
         }
 
         #endregion

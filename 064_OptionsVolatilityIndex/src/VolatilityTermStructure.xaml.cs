@@ -10,6 +10,7 @@ using System.Windows.Input;
 using CommonDataInterfaceCenter;
 using Microsoft.Win32;
 using OptionsCommonLibs;
+using OptionsCommonLibs.Model;
 using OxyPlot.Wpf;
 
 namespace OptionsVolatilityIndex
@@ -54,7 +55,7 @@ namespace OptionsVolatilityIndex
         {
             var action = new Action(() =>
             {
-                if (type == 3 && allowRefreashSmile)
+                if (type == (int)TabType.SmileAllInitRealData && allowRefreashSmile)
                 {
                     text1All.Text = volatilityTermStructureViewModel.SmileDataValueModelFlat.FlatValue.ToString("0.000");
                     text31All.Text = volatilityTermStructureViewModel.SmileDataValueModelFlat.FlatValueCall.ToString("0.0000");
@@ -172,7 +173,7 @@ namespace OptionsVolatilityIndex
             // the next update.
             allowRefreashSmile = true;
             LiveChartPlotViewAll.HideTracker();
-            RefreshData(3);
+            RefreshData((int)TabType.SmileAllInitRealData);
         }
 
         private void HsRadioButtonAll_Click(object sender, RoutedEventArgs e)

@@ -847,8 +847,7 @@ namespace OptionTradeAndHold
             // The "as" cast yields null when the root visual is not a Window. A null owner is
             // accepted by the caller.
             var source = HwndSource.FromHwnd(hwnd);
-            var window = (source == null ? null : source.RootVisual as System.Windows.Window);
-            return window;
+            return source == null ? null : source.RootVisual as System.Windows.Window;
         }
         #endregion
     }

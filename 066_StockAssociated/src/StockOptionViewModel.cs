@@ -36,10 +36,10 @@ namespace StockAssociated
         /// bare time stamps it with the date at construction, so a view model that lives past
         /// midnight compares against the previous day.
         /// </summary>
-        private readonly DateTime t2 = Convert.ToDateTime("09:30:00");
-        private readonly DateTime t3 = Convert.ToDateTime("11:29:59");
-        private readonly DateTime t4 = Convert.ToDateTime("12:59:59");
-        private readonly DateTime t5 = Convert.ToDateTime("14:59:59");
+        private readonly DateTime morningOpen = Convert.ToDateTime("09:30:00");
+        private readonly DateTime morningClose = Convert.ToDateTime("11:29:59");
+        private readonly DateTime afternoonOpen = Convert.ToDateTime("12:59:59");
+        private readonly DateTime afternoonClose = Convert.ToDateTime("14:59:59");
 
         public StockOptionViewModel()
         {
@@ -146,7 +146,7 @@ namespace StockAssociated
                     DateTime nowDateTime = DateTime.Now;
                     // Outside the sessions the last, buy and sell flags are forced off so nothing
                     // flashes while the market is shut; high and low flags are left as set above.
-                    if (!((DateTime.Compare(nowDateTime, t2) >= 0 && DateTime.Compare(nowDateTime, t3) <= 0) || (DateTime.Compare(nowDateTime, t4) >= 0 && DateTime.Compare(nowDateTime, t5) <= 0)))
+                    if (!((DateTime.Compare(nowDateTime, morningOpen) >= 0 && DateTime.Compare(nowDateTime, morningClose) <= 0) || (DateTime.Compare(nowDateTime, afternoonOpen) >= 0 && DateTime.Compare(nowDateTime, afternoonClose) <= 0)))
                     {
                         isStock.LastPriceFlag = false;
                         isStock.BuyPriceFlag = false;

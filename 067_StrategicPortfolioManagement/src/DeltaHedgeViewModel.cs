@@ -325,18 +325,18 @@ namespace StrategicPortfolioManagement
                 // Candidates are the round hundreds just below and just above the share count.
                 // Example: 347 gives 300 and 400; the gap 0.0347 is nearer 0.03, so 300 is
                 // ordered.
-                int resultDoubleValue1 = (resultDoubleValue / 100) * 100;
-                int resultDoubleValue2 = (resultDoubleValue / 100 + 1) * 100;
-                double diff1 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) - 0.0001 * resultDoubleValue1);
-                double diff2 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) - 0.0001 * resultDoubleValue2);
+                int hundredBelow = (resultDoubleValue / 100) * 100;
+                int hundredAbove = (resultDoubleValue / 100 + 1) * 100;
+                double diff1 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) - 0.0001 * hundredBelow);
+                double diff2 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) - 0.0001 * hundredAbove);
                 // If diff1 and diff2 are equal, neither branch assigns, and totalOrderNum stays 0.
                 if (diff1 < diff2)
                 {
-                    totalOrderNum = resultDoubleValue1;
+                    totalOrderNum = hundredBelow;
                 }
                 if (diff2 < diff1)
                 {
-                    totalOrderNum = resultDoubleValue2;
+                    totalOrderNum = hundredAbove;
                 }
             }
 
@@ -618,11 +618,11 @@ namespace StrategicPortfolioManagement
                     // The quotient was rounded up, so the count one below and one above are also
                     // tried. The count whose delta total is nearest the gap wins. Example: gap 0.9
                     // and delta 0.4 give 1.2, 0.8 and 1.6 for 3, 2 and 4, so 2 is chosen.
-                    int deltaTotalValue9 = deltaTotalValue - 1;
-                    int deltaTotalValue10 = deltaTotalValue + 1;
+                    int deltaTotalValueMinusOne = deltaTotalValue - 1;
+                    int deltaTotalValuePlusOne = deltaTotalValue + 1;
                     double diff1 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) - HSWinnerUtils.StringToDouble(commonMarketInfo.delta) * deltaTotalValue);
-                    double diff2 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) - HSWinnerUtils.StringToDouble(commonMarketInfo.delta) * deltaTotalValue9);
-                    double diff3 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) - HSWinnerUtils.StringToDouble(commonMarketInfo.delta) * deltaTotalValue10);
+                    double diff2 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) - HSWinnerUtils.StringToDouble(commonMarketInfo.delta) * deltaTotalValueMinusOne);
+                    double diff3 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) - HSWinnerUtils.StringToDouble(commonMarketInfo.delta) * deltaTotalValuePlusOne);
                     // Strict comparisons mean a tie for the smallest diff leaves totalOrderNum at
                     // 0.
                     if (diff1 < diff2 && diff1 < diff3)
@@ -631,11 +631,11 @@ namespace StrategicPortfolioManagement
                     }
                     if (diff2 < diff1 && diff2 < diff3)
                     {
-                        totalOrderNum = deltaTotalValue9;
+                        totalOrderNum = deltaTotalValueMinusOne;
                     }
                     if (diff3 < diff1 && diff3 < diff2)
                     {
-                        totalOrderNum = deltaTotalValue10;
+                        totalOrderNum = deltaTotalValuePlusOne;
                     }
                 }
                 // overType 1 sells calls. It first closes the strategy's long calls, and any part
@@ -687,14 +687,14 @@ namespace StrategicPortfolioManagement
                 }
                 else
                 {
-                    int deltaTotalValue9 = deltaTotalValue - 1;
-                    int deltaTotalValue10 = deltaTotalValue + 1;
+                    int deltaTotalValueMinusOne = deltaTotalValue - 1;
+                    int deltaTotalValuePlusOne = deltaTotalValue + 1;
                     // With a negative put delta, adding delta times count is the same as
                     // subtracting the absolute delta. This keeps the nearest-count test the same
                     // as in the call branch.
                     double diff1 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) + HSWinnerUtils.StringToDouble(commonMarketInfo.delta) * deltaTotalValue);
-                    double diff2 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) + HSWinnerUtils.StringToDouble(commonMarketInfo.delta) * deltaTotalValue9);
-                    double diff3 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) + HSWinnerUtils.StringToDouble(commonMarketInfo.delta) * deltaTotalValue10);
+                    double diff2 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) + HSWinnerUtils.StringToDouble(commonMarketInfo.delta) * deltaTotalValueMinusOne);
+                    double diff3 = Math.Abs(Math.Abs(HSWinnerUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal) - CurrentGreekDataModel.CurrentPageModel.HedgeGoal) + HSWinnerUtils.StringToDouble(commonMarketInfo.delta) * deltaTotalValuePlusOne);
                     // As in the call branch, a tie for the smallest diff leaves totalOrderNum at
                     // 0.
                     if (diff1 < diff2 && diff1 < diff3)
@@ -703,11 +703,11 @@ namespace StrategicPortfolioManagement
                     }
                     if (diff2 < diff1 && diff2 < diff3)
                     {
-                        totalOrderNum = deltaTotalValue9;
+                        totalOrderNum = deltaTotalValueMinusOne;
                     }
                     if (diff3 < diff1 && diff3 < diff2)
                     {
-                        totalOrderNum = deltaTotalValue10;
+                        totalOrderNum = deltaTotalValuePlusOne;
                     }
                 }
                 // For puts the direction is the reverse of calls. overType 1 buys, closing short

@@ -563,11 +563,11 @@ namespace T2Interface
                                     List<StrategyRecord> strategyRecords_PCS = priorityLooseDic[item.Key];
                                     for (int i = strategyRecords_PCS.Count - 1; i >= 0; i--)
                                     {
-                                        var item3 = strategyRecords_PCS[i];
-                                        if (item3.real_hold_amount <= 0) continue;
+                                        var looseRecord = strategyRecords_PCS[i];
+                                        if (looseRecord.real_hold_amount <= 0) continue;
                                         //这里是总数量-仓
-                                        item3.choose_hold_amount -= item3.real_hold_amount;
-                                        strategyRecordsResult.Add(item3);
+                                        looseRecord.choose_hold_amount -= looseRecord.real_hold_amount;
+                                        strategyRecordsResult.Add(looseRecord);
                                     }
                                 }
                                 // The strict excess is then cut from the newest record backwards.
@@ -581,18 +581,18 @@ namespace T2Interface
                                 for (int i = strategyRecords_BATS.Count - 1; i >= 0; i--)
                                 {
                                     if (mountResidue == 0) break; //list扣完
-                                    var item4 = strategyRecords_BATS[i];
+                                    var strictRecord = strategyRecords_BATS[i];
                                     //索引单个期权 6+对应的数量大于期权总数
-                                    if (item4.real_hold_amount <= mountResidue)
+                                    if (strictRecord.real_hold_amount <= mountResidue)
                                     {
-                                        item4.choose_hold_amount -= item4.real_hold_amount;
-                                        strategyRecordsResult.Add(item4);
-                                        mountResidue -= item4.real_hold_amount;
+                                        strictRecord.choose_hold_amount -= strictRecord.real_hold_amount;
+                                        strategyRecordsResult.Add(strictRecord);
+                                        mountResidue -= strictRecord.real_hold_amount;
                                     }
                                     else
                                     {
-                                        item4.choose_hold_amount -= mountResidue;
-                                        strategyRecordsResult.Add(item4);
+                                        strictRecord.choose_hold_amount -= mountResidue;
+                                        strategyRecordsResult.Add(strictRecord);
                                         break; //list扣完
                                     }
                                 }
@@ -617,17 +617,17 @@ namespace T2Interface
                                 {
                                     if (mountResidue == 0) break;
 
-                                    var item5 = priorityLooseDic[item.Key][i];
-                                    if (item5.real_hold_amount <= mountResidue)
+                                    var looseRecord = priorityLooseDic[item.Key][i];
+                                    if (looseRecord.real_hold_amount <= mountResidue)
                                     {
-                                        item5.choose_hold_amount -= item5.real_hold_amount;
-                                        strategyRecordsResult.Add(item5);
-                                        mountResidue -= item5.real_hold_amount;
+                                        looseRecord.choose_hold_amount -= looseRecord.real_hold_amount;
+                                        strategyRecordsResult.Add(looseRecord);
+                                        mountResidue -= looseRecord.real_hold_amount;
                                     }
                                     else
                                     {
-                                        item5.choose_hold_amount -= mountResidue;
-                                        strategyRecordsResult.Add(item5);
+                                        looseRecord.choose_hold_amount -= mountResidue;
+                                        strategyRecordsResult.Add(looseRecord);
                                         break; //list扣完
                                     }
                                 }
@@ -844,10 +844,10 @@ namespace T2Interface
                                     List<GALRONOR.DBAccess.StrategyRecord> strategyRecords_PCS = priorityLooseDic[item.Key];
                                     for (int i = strategyRecords_PCS.Count - 1; i >= 0; i--)
                                     {
-                                        var item3 = strategyRecords_PCS[i];
-                                        if (item3.real_hold_amount <= 0) continue;
-                                        item3.choose_hold_amount -= item3.real_hold_amount;
-                                        strategyRecordsResult.Add(item3);
+                                        var looseRecord = strategyRecords_PCS[i];
+                                        if (looseRecord.real_hold_amount <= 0) continue;
+                                        looseRecord.choose_hold_amount -= looseRecord.real_hold_amount;
+                                        strategyRecordsResult.Add(looseRecord);
                                     }
                                 }
 
@@ -857,18 +857,18 @@ namespace T2Interface
                                 for (int i = strategyRecords_BATS.Count - 1; i >= 0; i--)
                                 {
                                     if (mountResidue == 0) break; //list扣完
-                                    var item4 = strategyRecords_BATS[i];
+                                    var strictRecord = strategyRecords_BATS[i];
                                     //索引单个期权 6+对应的数量大于期权总数
-                                    if (item4.real_hold_amount <= mountResidue)
+                                    if (strictRecord.real_hold_amount <= mountResidue)
                                     {
-                                        item4.choose_hold_amount -= item4.real_hold_amount;
-                                        strategyRecordsResult.Add(item4);
-                                        mountResidue -= item4.real_hold_amount;
+                                        strictRecord.choose_hold_amount -= strictRecord.real_hold_amount;
+                                        strategyRecordsResult.Add(strictRecord);
+                                        mountResidue -= strictRecord.real_hold_amount;
                                     }
                                     else
                                     {
-                                        item4.choose_hold_amount -= mountResidue;
-                                        strategyRecordsResult.Add(item4);
+                                        strictRecord.choose_hold_amount -= mountResidue;
+                                        strategyRecordsResult.Add(strictRecord);
                                         break; //list扣完
                                     }
                                 }
@@ -889,17 +889,17 @@ namespace T2Interface
                                 {
                                     if (mountResidue == 0) break;
 
-                                    var item5 = priorityLooseDic[item.Key][i];
-                                    if (item5.real_hold_amount <= mountResidue)
+                                    var looseRecord = priorityLooseDic[item.Key][i];
+                                    if (looseRecord.real_hold_amount <= mountResidue)
                                     {
-                                        item5.choose_hold_amount -= item5.real_hold_amount;
-                                        strategyRecordsResult.Add(item5);
-                                        mountResidue -= item5.real_hold_amount;
+                                        looseRecord.choose_hold_amount -= looseRecord.real_hold_amount;
+                                        strategyRecordsResult.Add(looseRecord);
+                                        mountResidue -= looseRecord.real_hold_amount;
                                     }
                                     else
                                     {
-                                        item5.choose_hold_amount -= mountResidue;
-                                        strategyRecordsResult.Add(item5);
+                                        looseRecord.choose_hold_amount -= mountResidue;
+                                        strategyRecordsResult.Add(looseRecord);
                                         break; //list扣完
                                     }
                                 }
@@ -1188,11 +1188,11 @@ namespace T2Interface
                 {
                     var date = PublicDataService.GetInstance().GetOptionMonth(item.SubjectCode);
                     List<string> dateStrings = new List<string>();
-                    foreach (var item1 in date)
+                    foreach (var optionMonth in date)
                     {
-                        if (!dateStrings.Contains(item1.ExeEndDate.ToString()))
+                        if (!dateStrings.Contains(optionMonth.ExeEndDate.ToString()))
                         {
-                            dateStrings.Add(item1.ExeEndDate.ToString());
+                            dateStrings.Add(optionMonth.ExeEndDate.ToString());
                         }
                     }
                     ret.Add(item.SubjectCode, dateStrings);

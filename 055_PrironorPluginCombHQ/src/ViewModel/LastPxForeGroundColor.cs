@@ -19,15 +19,15 @@ namespace Prironor.Plugin.CombHQ.ViewModel
             // Needs at least one character after the first '-', else the value stays white.
             if (val.IndexOf("-") != -1 && val.IndexOf("-") + 1 < val.Length)
             {
-                var str1 = val.Substring(0, val.IndexOf("-"));
-                var str2 = val.Substring(val.IndexOf("-") + 1, val.Length - str1.Length - 1);
-                double double1 = 0;
-                double double2 = 0;
+                var leftText = val.Substring(0, val.IndexOf("-"));
+                var rightText = val.Substring(val.IndexOf("-") + 1, val.Length - leftText.Length - 1);
+                double leftValue = 0;
+                double rightValue = 0;
                 // Parts that fail to parse count as 0, so "-5" compares 0 with 5 and is red.
-                double.TryParse(str1, out double1);
-                double.TryParse(str2, out double2);
+                double.TryParse(leftText, out leftValue);
+                double.TryParse(rightText, out rightValue);
 
-                if (double1 < double2)
+                if (leftValue < rightValue)
                     return "#F5332F";
             }
             return "#FFFFFF";

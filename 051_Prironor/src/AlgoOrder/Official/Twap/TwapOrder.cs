@@ -205,13 +205,13 @@ namespace Prironor.AlgoOrder.Official.Twap
                                 // A call's distance from the strike as a fraction of the strike,
                                 // floored at 0. With a strike of 2.5 and an underlying at 2.0 this
                                 // gives 0.2.
-                                RadicalProbability = Math.Max(((double)snap.ExePrice - (double)hqAssestPrice.LastPx) / (double)snap.ExePrice, 0);
+                                RadicalProbability = Math.Max((snap.ExePrice - hqAssestPrice.LastPx) / snap.ExePrice, 0);
                             }
                             else if (snap.GetOptionType() == OptionType.Put)
                             {
                                 // The mirror case for a put. An underlying above the strike gives
                                 // a positive value.
-                                RadicalProbability = Math.Max(((double)hqAssestPrice.LastPx - (double)snap.ExePrice) / (double)snap.ExePrice, 0);
+                                RadicalProbability = Math.Max((hqAssestPrice.LastPx - snap.ExePrice) / snap.ExePrice, 0);
                             }
 
                         }

@@ -56,8 +56,7 @@ namespace QUABERIX.Tool.CodeEditor.CSharp
                 {
                     // Runs on the thread pool so the description lookup does not execute on the UI
                     // thread that shows the tooltip.
-                    var description = await Task.Run(async () => (await completionService.GetDescriptionAsync(document, _, default)).TaggedParts);
-                    return description;
+                    return await Task.Run(async () => (await completionService.GetDescriptionAsync(document, _, default)).TaggedParts);
                 }, _.Tags);
             });
         }

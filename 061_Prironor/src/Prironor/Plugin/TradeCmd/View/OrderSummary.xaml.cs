@@ -47,10 +47,10 @@ namespace Prironor.Plugin.TradeCmd.View
 
                     // The CSV is built from what the contract summary grid shows, so its columns
                     // and order follow that grid.
-                    string content2 = DataGridPlus.GetCsvData(this.dgContractSummary);
+                    string csvContent = DataGridPlus.GetCsvData(this.dgContractSummary);
 
                     // Written as UTF-8, and an existing file at the chosen path is overwritten.
-                    System.IO.File.WriteAllText(strFileName, content2, Encoding.UTF8);
+                    System.IO.File.WriteAllText(strFileName, csvContent, Encoding.UTF8);
                 }
                 catch
                 {
