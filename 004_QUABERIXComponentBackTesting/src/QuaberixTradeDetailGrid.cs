@@ -227,12 +227,12 @@ namespace QUABERIX.Component.BackTesting
                 }
                 // A row scrolled out of view has no generated container, and in that case nothing
                 // is published.
-                DependencyObject obj2 = this._grid.ItemContainerGenerator.ContainerFromItem(this._grid.SelectedItem);
-                if (obj2 == null)
+                DependencyObject container = this._grid.ItemContainerGenerator.ContainerFromItem(this._grid.SelectedItem);
+                if (container == null)
                 {
                     return;
                 }
-                FrameworkElement element = obj2 as FrameworkElement;
+                FrameworkElement element = container as FrameworkElement;
                 if (element == null)
                 {
                     return;

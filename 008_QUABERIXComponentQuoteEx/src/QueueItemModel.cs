@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System;
 using System.Windows.Media;
 namespace QUABERIX.Component.QuoteEx

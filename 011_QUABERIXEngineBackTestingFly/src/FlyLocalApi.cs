@@ -50,24 +50,24 @@ namespace QUABERIX.Engine.BackTesting.Fly
             {
                 throw new ArgumentNullException(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(0));
             }
-            string text = Environment.GetEnvironmentVariable(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(24));
+            string currentValue = Environment.GetEnvironmentVariable(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(24));
 
             // The Python home is added ahead of the current search path, so its binaries win over
             // any other install. The trailing ';' and '\' are trimmed first so the result holds no
             // doubled separator.
-            string text2 = string.Format(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(36), pythonHome.TrimEnd(new char[]
+            string newValue = string.Format(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(36), pythonHome.TrimEnd(new char[]
             {
     ';',
     '\\'
-            }), text);
+            }), currentValue);
             // Checking for the whole composed string keeps repeated calls with the same home from
             // growing the variable. When that check fails, neither the variable nor PythonHome is
             // changed on this call.
-            if (!text.Contains(text2))
+            if (!currentValue.Contains(newValue))
             {
                 // Only the current process's environment is changed. The user and machine settings
                 // stay as they were.
-                Environment.SetEnvironmentVariable(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(24), text2, EnvironmentVariableTarget.Process);
+                Environment.SetEnvironmentVariable(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(24), newValue, EnvironmentVariableTarget.Process);
                 // PythonHome is set after the search path so the engine can resolve its native
                 // libraries. This has to run before the first GIL is taken, which is why this is a
                 // separate static step ahead of the constructor.

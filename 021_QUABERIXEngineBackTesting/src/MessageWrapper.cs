@@ -97,8 +97,7 @@ namespace QUABERIX.Engine.BackTesting
 
         private static RawMessage ParseMessage(string message)
         {
-            RawMessage raw = JsonConvert.DeserializeObject<RawMessage>(message);
-            return raw;
+            return JsonConvert.DeserializeObject<RawMessage>(message);
         }
 
     }

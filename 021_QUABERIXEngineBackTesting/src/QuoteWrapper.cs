@@ -312,12 +312,12 @@ namespace QUABERIX.Engine.BackTesting
                         int todayPos = GetTradingDayIndex(DateTime.Now.Date);
                         /// 云端没有下载下来或本地还没有进入的数据
                         var lsNotDownloadData = tradingDays.Keys.Skip(firstPos).Take(todayPos - firstPos).ToList();
-                        foreach (var value1 in newValues)
+                        foreach (var kline in newValues)
                         {
-                            lsNotDownloadData.Remove(value1.DateTime.Date);
-                            if (!dayBars[symbol].ContainsKey(value1.DateTime.Date))
+                            lsNotDownloadData.Remove(kline.DateTime.Date);
+                            if (!dayBars[symbol].ContainsKey(kline.DateTime.Date))
                             {
-                                dayBars[symbol].Add(value1.DateTime.Date, new Bar(value1));
+                                dayBars[symbol].Add(kline.DateTime.Date, new Bar(kline));
                             }
                         }
 
@@ -453,22 +453,22 @@ namespace QUABERIX.Engine.BackTesting
                         ilLKLineInfo = Enumerable.Reverse(ilLKLineInfo.ToList()).ToList();
                         int countBefore = sortedList.Count;
 
-                        foreach (var value4 in ilLKLineInfo)
+                        foreach (var kline in ilLKLineInfo)
                         {
-                            if (sortedList.ContainsKey(value4.DateTime))
+                            if (sortedList.ContainsKey(kline.DateTime))
                             {
                                 break;
                             }
                             // A bar from another month ends the download and is not stored.
-                            if (value4.DateTime.Month != myDate.Month)
+                            if (kline.DateTime.Month != myDate.Month)
                             {
                                 bShowlog = false;
                             }
                             else
                             {
-                                if (!sortedList.ContainsKey(value4.DateTime))
+                                if (!sortedList.ContainsKey(kline.DateTime))
                                 {
-                                    sortedList.Add(value4.DateTime, new Bar(value4));
+                                    sortedList.Add(kline.DateTime, new Bar(kline));
                                 }
                             }
                         }

@@ -1,12 +1,13 @@
 // The callback forwarders of Module1 name the same native objects and records in three ways: the
-// short names of Module1.cs, Module1.2/.3/.5 (c.*), the TALBERIA names of Module1.4 and the
-// descriptive names of Module1.6. These are the same types.
+// short names of Module1.cs, Module1.OrderAndAccountReplies.cs, Module1.TradeQueryReplies.cs and
+// Module1.HistoryAndRtnReplies.cs (c.*), the TALBERIA names of Module1.FundAndMarginReplies.cs and
+// the descriptive names of Module1.ReplyForwardersAndCrtRuntime.cs. These are the same types.
 
 // The callback object the native API calls into (vtable, then the handle of the managed callbacks).
 global using TALBERIA_THISTYPE = c.s4;
 global using SpiHandle = c.s4;
 
-// The native reply records under the names Module1.6 uses.
+// The native reply records under the names Module1.ReplyForwardersAndCrtRuntime.cs uses.
 global using RspInfoField = c.Z7;
 global using ExerciseResponse = c.s7;
 global using LockQueryResponse = c.sr;

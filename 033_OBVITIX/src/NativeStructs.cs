@@ -229,7 +229,7 @@ namespace c
 namespace CLR_Inter
 {
     /// <summary>
-    /// The native records Module1.4 reads by field name. Each character field is given by its first
+    /// The native records Module1.FundAndMarginReplies.cs reads by field name. Each character field is given by its first
     /// char at the field's offset (the forwarders read it from that address up to the terminator);
     /// fields whose width no forwarder pins take the vendor's 33 bytes (256 for free text).
     /// </summary>

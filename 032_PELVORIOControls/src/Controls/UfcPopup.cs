@@ -5,7 +5,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using System.Linq;
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 
 namespace PELVORIO.Controls.Controls
 {

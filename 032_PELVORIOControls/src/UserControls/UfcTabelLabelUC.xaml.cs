@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 using PELVORIO.Controls.Model;
 using PELVORIO.Framework.HttpUtils;
 using PELVORIO.Framework.Utils;

@@ -1,8 +1,8 @@
 using System;
 using System.Windows;
 using PELVORIO.Framework;
-using TORREBEX.WPF.Controls;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
 
 namespace PELVORIO.Controls.Controls.AttachProperties
 {

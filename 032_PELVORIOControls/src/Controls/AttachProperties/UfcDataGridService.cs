@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using PELVORIO.Controls.Model;
-using TORREBEX.WPF.Controls;
+using HSUCF.WPF.Controls;
 
 namespace PELVORIO.Controls.Controls.AttachProperties
 {
@@ -60,7 +60,7 @@ namespace PELVORIO.Controls.Controls.AttachProperties
             catch(Exception ex)
             {
                 System.Diagnostics.Debug.Print(ex.Message);
-                TORREBEX.WPF.Core.UcfContext.LogError(ex.ToString());
+                HSUCF.WPF.Core.UcfContext.LogError(ex.ToString());
             }
         }
         /// <summary>
@@ -83,7 +83,7 @@ namespace PELVORIO.Controls.Controls.AttachProperties
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.Print(ex.Message);
-                TORREBEX.WPF.Core.UcfContext.LogError(ex.ToString());
+                HSUCF.WPF.Core.UcfContext.LogError(ex.ToString());
             }
         }
 

@@ -286,8 +286,7 @@ internal partial class Module1 {
 	/// </summary>
 	[SecuritySafeCritical]
 	internal static unsafe Guid ToGuid(NativeGuid* guid) {
-		Guid guid2 = new Guid((uint)(*(int*)guid), *(ushort*)((long)guid + 4L), *(ushort*)((long)guid + 6L), *((byte*)((long)guid + 8)), *((byte*)((long)guid + 9)), *((byte*)((long)guid + 10)), *((byte*)((long)guid + 11)), *((byte*)((long)guid + 12)), *((byte*)((long)guid + 13)), *((byte*)((long)guid + 14)), *((byte*)((long)guid + 15)));
-		return guid2;
+		return new Guid((uint)(*(int*)guid), *(ushort*)((long)guid + 4L), *(ushort*)((long)guid + 6L), *((byte*)((long)guid + 8)), *((byte*)((long)guid + 9)), *((byte*)((long)guid + 10)), *((byte*)((long)guid + 11)), *((byte*)((long)guid + 12)), *((byte*)((long)guid + 13)), *((byte*)((long)guid + 14)), *((byte*)((long)guid + 15)));
 	}
 
 	/// <summary>
