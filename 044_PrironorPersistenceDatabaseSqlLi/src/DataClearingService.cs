@@ -208,23 +208,23 @@ namespace Prironor.Persistence.Database.SqlLite
             {
                 // Numeric columns that are missing or fail to parse fall back to 0, so a corrupt
                 // value loads as zero rather than throwing.
-                double result1 = 0.0;
-                uint result2 = 0;
-                int result3 = 0;
+                double doubleValue = 0.0;
+                uint uintValue = 0;
+                int intValue = 0;
                 // String columns fall back to an empty string only when the reader returns null. A
                 // database NULL comes back as DBNull, whose ToString is also empty.
                 CombineCmd combineCmd = new CombineCmd()
                 {
-                    Basis = sqLiteDataReader["basis"] != null && double.TryParse(sqLiteDataReader["basis"].ToString(), out result1) ? result1 : 0.0,
-                    ChangeFlag = (uint)(sqLiteDataReader["changeflag"] != null && uint.TryParse(sqLiteDataReader["changeflag"].ToString(), out result2) ? (int)result2 : 0),
+                    Basis = sqLiteDataReader["basis"] != null && double.TryParse(sqLiteDataReader["basis"].ToString(), out doubleValue) ? doubleValue : 0.0,
+                    ChangeFlag = (uint)(sqLiteDataReader["changeflag"] != null && uint.TryParse(sqLiteDataReader["changeflag"].ToString(), out uintValue) ? (int)uintValue : 0),
                     CombCmdId = sqLiteDataReader["cmdid"] != null ? sqLiteDataReader["cmdid"].ToString() : "",
                     CombId = sqLiteDataReader["combid"] != null ? sqLiteDataReader["combid"].ToString() : "",
                     CombName = sqLiteDataReader["combname"] != null ? sqLiteDataReader["combname"].ToString() : "",
                     ProductAccount = sqLiteDataReader["portaccount"] != null ? sqLiteDataReader["portaccount"].ToString() : "",
                     ProductName = sqLiteDataReader["portname"] != null ? sqLiteDataReader["portname"].ToString() : "",
                     UserId = sqLiteDataReader["usernumber"] != null ? sqLiteDataReader["usernumber"].ToString() : "",
-                    OpenAmount = sqLiteDataReader["open_amount"] != null && int.TryParse(sqLiteDataReader["open_amount"].ToString(), out result3) ? result3 : 0,
-                    CloseAmount = sqLiteDataReader["close_amount"] != null && int.TryParse(sqLiteDataReader["close_amount"].ToString(), out result3) ? result3 : 0,
+                    OpenAmount = sqLiteDataReader["open_amount"] != null && int.TryParse(sqLiteDataReader["open_amount"].ToString(), out intValue) ? intValue : 0,
+                    CloseAmount = sqLiteDataReader["close_amount"] != null && int.TryParse(sqLiteDataReader["close_amount"].ToString(), out intValue) ? intValue : 0,
                     Status = sqLiteDataReader["status"] != null ? (CombStatus)sqLiteDataReader["status"] : CombStatus.NONE
                 };
                 combineCmdList.Add(combineCmd);
@@ -252,19 +252,19 @@ namespace Prironor.Persistence.Database.SqlLite
                         hold = new RspQryHold()
                     };
 
-                    double result1 = 0;
+                    double doubleValue = 0;
                     // The direction defaults to '1' when the column is missing or not a single
                     // character.
-                    char result3 = '1';
-                    int result2 = 0;
+                    char charValue = '1';
+                    int intValue = 0;
 
                     var hold = combHold.hold;
                     hold.EntrustCode = sqLiteDataReader["entrustcode"] != null ? sqLiteDataReader["entrustcode"].ToString() : "";
-                    hold.HoldAmount = sqLiteDataReader["hold_amount"] != null && int.TryParse(sqLiteDataReader["hold_amount"].ToString(), out result2) ? result2 : 0;
-                    hold.AveragePrice = sqLiteDataReader["average_price"] != null && double.TryParse(sqLiteDataReader["average_price"].ToString(), out result1) ? result1 : 0.0;
-                    hold.EntrustBs = sqLiteDataReader["entrust_bs"] != null && char.TryParse(sqLiteDataReader["entrust_bs"].ToString(), out result3) ? result3 : '1';
-                    hold.HoldIncomeFloat = sqLiteDataReader["floatpl"] != null && double.TryParse(sqLiteDataReader["floatpl"].ToString(), out result1) ? result1 : 0.0;
-                    hold.HoldIncome = sqLiteDataReader["holdincome"] != null && double.TryParse(sqLiteDataReader["holdincome"].ToString(), out result1) ? result1 : 0.0;
+                    hold.HoldAmount = sqLiteDataReader["hold_amount"] != null && int.TryParse(sqLiteDataReader["hold_amount"].ToString(), out intValue) ? intValue : 0;
+                    hold.AveragePrice = sqLiteDataReader["average_price"] != null && double.TryParse(sqLiteDataReader["average_price"].ToString(), out doubleValue) ? doubleValue : 0.0;
+                    hold.EntrustBs = sqLiteDataReader["entrust_bs"] != null && char.TryParse(sqLiteDataReader["entrust_bs"].ToString(), out charValue) ? charValue : '1';
+                    hold.HoldIncomeFloat = sqLiteDataReader["floatpl"] != null && double.TryParse(sqLiteDataReader["floatpl"].ToString(), out doubleValue) ? doubleValue : 0.0;
+                    hold.HoldIncome = sqLiteDataReader["holdincome"] != null && double.TryParse(sqLiteDataReader["holdincome"].ToString(), out doubleValue) ? doubleValue : 0.0;
                     hold.ExchangeType = sqLiteDataReader["exchange_type"] != null ? sqLiteDataReader["exchange_type"].ToString() : "";
 
                     // The key joins the entrust code with the direction char. For example, code

@@ -7,7 +7,6 @@ using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
 using RiskWarning;
-using FsoPFOVmX7NQO5Q2LO;
 
 
 namespace RiskWarnning
@@ -102,7 +101,7 @@ namespace RiskWarnning
     }
 }
 
-namespace FsoPFOVmX7NQO5Q2LO
+namespace RiskWarning
 {
     /// <summary>
     /// Warns at most once per account for as long as this checker lives; nothing clears the flag.

@@ -23,8 +23,7 @@ namespace Prironor.Plugin.HQ.Model
         public void OnPropertyChanged(string Name)
         {
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            bool flag = propertyChanged != null;
-            if (flag)
+            if (propertyChanged != null)
             {
                 propertyChanged(this, new PropertyChangedEventArgs(Name));
             }
@@ -38,8 +37,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mExePrice != value;
-                if (flag)
+                if (this.mExePrice != value)
                 {
                     this.mExePrice = value;
                     this.OnPropertyChanged("ExePrice");
@@ -55,8 +53,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mExePirceBGBrush != value;
-                if (flag)
+                if (this.mExePirceBGBrush != value)
                 {
                     this.mExePirceBGBrush = value;
                     this.OnPropertyChanged("ExePirceBGBrush");
@@ -72,8 +69,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mExeEndDate != value;
-                if (flag)
+                if (this.mExeEndDate != value)
                 {
                     this.mExeEndDate = value;
                     this.OnPropertyChanged("ExeEndDate");
@@ -89,8 +85,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mExeDate != value;
-                if (flag)
+                if (this.mExeDate != value)
                 {
                     this.mExeDate = value;
                     this.OnPropertyChanged("ExeDate");
@@ -106,8 +101,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mContractUnit != value;
-                if (flag)
+                if (this.mContractUnit != value)
                 {
                     this.mContractUnit = value;
                     this.OnPropertyChanged("ContractUnit");
@@ -123,8 +117,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mExeType != value;
-                if (flag)
+                if (this.mExeType != value)
                 {
                     this.mExeType = value;
                     this.OnPropertyChanged("ExeType");
@@ -142,8 +135,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallBackGroundBrush != value;
-                if (flag)
+                if (this.mCallBackGroundBrush != value)
                 {
                     this.mCallBackGroundBrush = value;
                     this.OnPropertyChanged("CallBackGroundBrush");
@@ -159,8 +151,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallCode != value;
-                if (flag)
+                if (this.mCallCode != value)
                 {
                     this.mCallCode = value;
                     this.OnPropertyChanged("CallCode");
@@ -176,8 +167,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallRho != value;
-                if (flag)
+                if (this.mCallRho != value)
                 {
                     this.mCallRho = value;
                     this.OnPropertyChanged("CallRho");
@@ -193,8 +183,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallTheta != value;
-                if (flag)
+                if (this.mCallTheta != value)
                 {
                     this.mCallTheta = value;
                     this.OnPropertyChanged("CallTheta");
@@ -210,8 +199,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallVega != value;
-                if (flag)
+                if (this.mCallVega != value)
                 {
                     this.mCallVega = value;
                     this.OnPropertyChanged("CallVega");
@@ -227,8 +215,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallGamma != value;
-                if (flag)
+                if (this.mCallGamma != value)
                 {
                     this.mCallGamma = value;
                     this.OnPropertyChanged("CallGamma");
@@ -244,8 +231,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallDelta != value;
-                if (flag)
+                if (this.mCallDelta != value)
                 {
                     this.mCallDelta = value;
                     this.OnPropertyChanged("CallDelta");
@@ -261,8 +247,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallImpliedVolatility != value;
-                if (flag)
+                if (this.mCallImpliedVolatility != value)
                 {
                     this.mCallImpliedVolatility = value;
                     this.OnPropertyChanged("CallImpliedVolatility");
@@ -278,8 +263,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutImpliedVolatility != value;
-                if (flag)
+                if (this.mPutImpliedVolatility != value)
                 {
                     this.mPutImpliedVolatility = value;
                     this.OnPropertyChanged("PutImpliedVolatility");
@@ -295,8 +279,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallTimeValue != value;
-                if (flag)
+                if (this.mCallTimeValue != value)
                 {
                     this.mCallTimeValue = value;
                     this.OnPropertyChanged("CallTimeValue");
@@ -312,8 +295,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallIntrinsicValue != value;
-                if (flag)
+                if (this.mCallIntrinsicValue != value)
                 {
                     this.mCallIntrinsicValue = value;
                     this.OnPropertyChanged("CallIntrinsicValue");
@@ -329,8 +311,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallRealLever != value;
-                if (flag)
+                if (this.mCallRealLever != value)
                 {
                     this.mCallRealLever = value;
                     this.OnPropertyChanged("CallRealLever");
@@ -346,8 +327,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallLevel != value;
-                if (flag)
+                if (this.mCallLevel != value)
                 {
                     this.mCallLevel = value;
                     this.OnPropertyChanged("CallLevel");
@@ -363,8 +343,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallPremiumPercent != value;
-                if (flag)
+                if (this.mCallPremiumPercent != value)
                 {
                     this.mCallPremiumPercent = value;
                     this.OnPropertyChanged("CallPremiumPercent");
@@ -380,8 +359,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallVol != value;
-                if (flag)
+                if (this.mCallVol != value)
                 {
                     this.mCallVol = value;
                     this.OnPropertyChanged("CallVol");
@@ -397,8 +375,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallOpenInterestVol != value;
-                if (flag)
+                if (this.mCallOpenInterestVol != value)
                 {
                     this.mCallOpenInterestVol = value;
                     this.OnPropertyChanged("CallOpenInterestVol");
@@ -414,8 +391,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallSaleVol != value;
-                if (flag)
+                if (this.mCallSaleVol != value)
                 {
                     this.mCallSaleVol = value;
                     this.OnPropertyChanged("CallSaleVol");
@@ -431,8 +407,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallSalePrice != value;
-                if (flag)
+                if (this.mCallSalePrice != value)
                 {
                     this.mCallSalePrice = value;
                     this.OnPropertyChanged("CallSalePrice");
@@ -448,8 +423,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallBuyPrice != value;
-                if (flag)
+                if (this.mCallBuyPrice != value)
                 {
                     this.mCallBuyPrice = value;
                     this.OnPropertyChanged("CallBuyPrice");
@@ -465,8 +439,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallBuyVol != value;
-                if (flag)
+                if (this.mCallBuyVol != value)
                 {
                     this.mCallBuyVol = value;
                     this.OnPropertyChanged("CallBuyVol");
@@ -482,8 +455,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallChange != value;
-                if (flag)
+                if (this.mCallChange != value)
                 {
                     this.mCallChange = value;
                     this.OnPropertyChanged("CallChange");
@@ -499,8 +471,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallChangePercent != value;
-                if (flag)
+                if (this.mCallChangePercent != value)
                 {
                     this.mCallChangePercent = value;
                     this.OnPropertyChanged("CallChangePercent");
@@ -516,8 +487,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallLastPrice != value;
-                if (flag)
+                if (this.mCallLastPrice != value)
                 {
                     this.mCallLastPrice = value;
                     this.OnPropertyChanged("CallLastPrice");
@@ -533,8 +503,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallLastPxColor != value;
-                if (flag)
+                if (this.mCallLastPxColor != value)
                 {
                     this.mCallLastPxColor = value;
                     this.OnPropertyChanged("CallLastPxColor");
@@ -550,8 +519,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallMargin != value;
-                if (flag)
+                if (this.mCallMargin != value)
                 {
                     this.mCallMargin = value;
                     this.OnPropertyChanged("CallMargin");
@@ -567,8 +535,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallStatus != value;
-                if (flag)
+                if (this.mCallStatus != value)
                 {
                     this.mCallStatus = value;
                     this.OnPropertyChanged("CallStatus");
@@ -584,8 +551,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallRVol != value;
-                if (flag)
+                if (this.mCallRVol != value)
                 {
                     this.mCallRVol = value;
                     this.OnPropertyChanged("CallRVol");
@@ -601,8 +567,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallOVol != value;
-                if (flag)
+                if (this.mCallOVol != value)
                 {
                     this.mCallOVol = value;
                     this.OnPropertyChanged("CallOVol");
@@ -618,8 +583,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mCallCVol != value;
-                if (flag)
+                if (this.mCallCVol != value)
                 {
                     this.mCallCVol = value;
                     this.OnPropertyChanged("CallCVol");
@@ -635,8 +599,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutBackGroundBrush != value;
-                if (flag)
+                if (this.mPutBackGroundBrush != value)
                 {
                     this.mPutBackGroundBrush = value;
                     this.OnPropertyChanged("PutBackGroundBrush");
@@ -652,8 +615,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutCode != value;
-                if (flag)
+                if (this.mPutCode != value)
                 {
                     this.mPutCode = value;
                     this.OnPropertyChanged("PutCode");
@@ -669,8 +631,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutRho != value;
-                if (flag)
+                if (this.mPutRho != value)
                 {
                     this.mPutRho = value;
                     this.OnPropertyChanged("PutRho");
@@ -686,8 +647,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutTheta != value;
-                if (flag)
+                if (this.mPutTheta != value)
                 {
                     this.mPutTheta = value;
                     this.OnPropertyChanged("PutTheta");
@@ -703,8 +663,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutVega != value;
-                if (flag)
+                if (this.mPutVega != value)
                 {
                     this.mPutVega = value;
                     this.OnPropertyChanged("PutVega");
@@ -720,8 +679,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutGamma != value;
-                if (flag)
+                if (this.mPutGamma != value)
                 {
                     this.mPutGamma = value;
                     this.OnPropertyChanged("PutGamma");
@@ -737,8 +695,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutDelta != value;
-                if (flag)
+                if (this.mPutDelta != value)
                 {
                     this.mPutDelta = value;
                     this.OnPropertyChanged("PutDelta");
@@ -754,8 +711,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutTimeValue != value;
-                if (flag)
+                if (this.mPutTimeValue != value)
                 {
                     this.mPutTimeValue = value;
                     this.OnPropertyChanged("PutTimeValue");
@@ -771,8 +727,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutIntrinsicValue != value;
-                if (flag)
+                if (this.mPutIntrinsicValue != value)
                 {
                     this.mPutIntrinsicValue = value;
                     this.OnPropertyChanged("PutIntrinsicValue");
@@ -788,8 +743,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutRealLever != value;
-                if (flag)
+                if (this.mPutRealLever != value)
                 {
                     this.mPutRealLever = value;
                     this.OnPropertyChanged("PutRealLever");
@@ -808,8 +762,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutLever != value;
-                if (flag)
+                if (this.mPutLever != value)
                 {
                     this.mPutLever = value;
                     this.OnPropertyChanged("PutLevel");
@@ -825,8 +778,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutPremiumPercent != value;
-                if (flag)
+                if (this.mPutPremiumPercent != value)
                 {
                     this.mPutPremiumPercent = value;
                     this.OnPropertyChanged("PutPremiumPercent");
@@ -842,8 +794,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutVol != value;
-                if (flag)
+                if (this.mPutVol != value)
                 {
                     this.mPutVol = value;
                     this.OnPropertyChanged("PutVol");
@@ -859,8 +810,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutOpenInterestVol != value;
-                if (flag)
+                if (this.mPutOpenInterestVol != value)
                 {
                     this.mPutOpenInterestVol = value;
                     this.OnPropertyChanged("PutOpenInterestVol");
@@ -876,8 +826,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutSaleVol != value;
-                if (flag)
+                if (this.mPutSaleVol != value)
                 {
                     this.mPutSaleVol = value;
                     this.OnPropertyChanged("PutSaleVol");
@@ -893,8 +842,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutSalePrice != value;
-                if (flag)
+                if (this.mPutSalePrice != value)
                 {
                     this.mPutSalePrice = value;
                     this.OnPropertyChanged("PutSalePrice");
@@ -910,8 +858,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutBuyCount != value;
-                if (flag)
+                if (this.mPutBuyCount != value)
                 {
                     this.mPutBuyCount = value;
                     this.OnPropertyChanged("PutBuyPrice");
@@ -927,8 +874,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutBuyVol != value;
-                if (flag)
+                if (this.mPutBuyVol != value)
                 {
                     this.mPutBuyVol = value;
                     this.OnPropertyChanged("PutBuyVol");
@@ -944,8 +890,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutChange != value;
-                if (flag)
+                if (this.mPutChange != value)
                 {
                     this.mPutChange = value;
                     this.OnPropertyChanged("PutChange");
@@ -961,8 +906,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutChangePercent != value;
-                if (flag)
+                if (this.mPutChangePercent != value)
                 {
                     this.mPutChangePercent = value;
                     this.OnPropertyChanged("PutChangePercent");
@@ -978,8 +922,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutLastPrice != value;
-                if (flag)
+                if (this.mPutLastPrice != value)
                 {
                     this.mPutLastPrice = value;
                     this.OnPropertyChanged("PutLastPrice");
@@ -995,8 +938,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutLastPxColor != value;
-                if (flag)
+                if (this.mPutLastPxColor != value)
                 {
                     this.mPutLastPxColor = value;
                     this.OnPropertyChanged("PutLastPxColor");
@@ -1012,8 +954,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutMargin != value;
-                if (flag)
+                if (this.mPutMargin != value)
                 {
                     this.mPutMargin = value;
                     this.OnPropertyChanged("PutMargin");
@@ -1029,8 +970,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutStatus != value;
-                if (flag)
+                if (this.mPutStatus != value)
                 {
                     this.mPutStatus = value;
                     this.OnPropertyChanged("PutStatus");
@@ -1046,8 +986,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutRVol != value;
-                if (flag)
+                if (this.mPutRVol != value)
                 {
                     this.mPutRVol = value;
                     this.OnPropertyChanged("PutRVol");
@@ -1063,8 +1002,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             set
             {
-                bool flag = this.mPutOVol != value;
-                if (flag)
+                if (this.mPutOVol != value)
                 {
                     this.mPutOVol = value;
                     this.OnPropertyChanged("PutOVol");
@@ -1251,8 +1189,7 @@ namespace Prironor.Plugin.HQ.Model
             // FmtDigits is shared by both sides and by every price string. SetPut never sets it,
             // so SetCall must run before SetPut or the put prices format with a null format
             // string.
-            bool flag = string.IsNullOrWhiteSpace(this.FmtDigits);
-            if (flag)
+            if (string.IsNullOrWhiteSpace(this.FmtDigits))
             {
                 this.Digits = code.Digits;
                 // Builds a fixed-point .NET format. For example, Digits 4 gives "F4", which
@@ -1263,8 +1200,7 @@ namespace Prironor.Plugin.HQ.Model
             // The row-wide contract terms are filled only once, while ExePrice is still blank. A
             // product type other than '2' or '7' leaves ExePrice blank, so these terms are then
             // reloaded on every call.
-            bool flag2 = string.IsNullOrWhiteSpace(this.ExePrice);
-            if (flag2)
+            if (string.IsNullOrWhiteSpace(this.ExePrice))
             {
                 this.ExchangeType = code.ExchangeType;
                 this.ContractUnit = code.ContractUnit;
@@ -1272,8 +1208,7 @@ namespace Prironor.Plugin.HQ.Model
                 this.ExeDate = code.ExeDate;
                 // Equal begin and end exercise dates label the row with the HQ_AmericanExercise
                 // resource. Any other pair of dates picks HQ_EuropeanExercise.
-                bool flag3 = code.ExeBeginDate == code.ExeEndDate;
-                if (flag3)
+                if (code.ExeBeginDate == code.ExeEndDate)
                 {
                     this.ExeType = ResourceUtility.LoadString("HQ_AmericanExercise");
                 }
@@ -1282,8 +1217,7 @@ namespace Prironor.Plugin.HQ.Model
                     this.ExeType = ResourceUtility.LoadString("HQ_EuropeanExercise");
                 }
 
-                bool flag4 = code.ProductType == '2';
-                if (flag4)
+                if (code.ProductType == '2')
                 {
                     this.CodeChange = 0;
                     // GetPrice formats only when the amount is at least 1e-6. The constant 9.0
@@ -1293,15 +1227,13 @@ namespace Prironor.Plugin.HQ.Model
                 }
                 else
                 {
-                    bool flag5 = code.ProductType == '7';
-                    if (flag5)
+                    if (code.ProductType == '7')
                     {
                         // The contract unit of 10000.0 is compared exactly as a double. Any other
                         // unit sets CodeChange to 1, and the strike is then printed with default
                         // formatting instead of the fixed digit count.
                         this.CodeChange = ((code.ContractUnit == 10000.0) ? 0 : 1);
-                        bool flag6 = this.CodeChange == 1;
-                        if (flag6)
+                        if (this.CodeChange == 1)
                         {
                             // With default formatting the strike keeps every digit the value has.
                             // For example, 2.45 prints as "2.45" and not as "2.4500".
@@ -1317,8 +1249,7 @@ namespace Prironor.Plugin.HQ.Model
 
             // The call identity is captured only once. CallPxCmpBase stays at the previous
             // settlement of the first snapshot for the life of the row.
-            bool flag7 = string.IsNullOrWhiteSpace(this.CallCode);
-            if (flag7)
+            if (string.IsNullOrWhiteSpace(this.CallCode))
             {
                 this.CallPxCmpBase = code.PrevSettlement;
                 this.CallCodeInfo = code;
@@ -1339,17 +1270,17 @@ namespace Prironor.Plugin.HQ.Model
             this.CallPremiumPercent = code.PremiumPercent;
             // An amount below 1e-6 makes GetVol return "--". The volume, change and last price all
             // key off BusinessAmount, so a contract with no trades shows "--" for all three.
-            this.CallVol = this.GetVol((double)code.BusinessAmount);
+            this.CallVol = this.GetVol(code.BusinessAmount);
             this.CallOpenInterestVol = (double)code.HoldAmount;
-            this.CallSaleVol = (double)code.SaleAmount;
+            this.CallSaleVol = code.SaleAmount;
             // Each side's price is gated by its own queue amount. An empty ask shows "--" even
             // when SalePx holds a stale value.
-            this.CallSalePrice = this.GetPrice(code.SalePx, (double)code.SaleAmount);
-            this.CallBuyPrice = this.GetPrice(code.BuyPx, (double)code.BuyAmount);
-            this.CallBuyVol = (double)code.BuyAmount;
-            this.CallChange = this.GetPrice(code.PxChange, (double)code.BusinessAmount);
+            this.CallSalePrice = this.GetPrice(code.SalePx, code.SaleAmount);
+            this.CallBuyPrice = this.GetPrice(code.BuyPx, code.BuyAmount);
+            this.CallBuyVol = code.BuyAmount;
+            this.CallChange = this.GetPrice(code.PxChange, code.BusinessAmount);
             this.CallChangePercent = code.PxChangeRate;
-            this.CallLastPrice = this.GetPrice(code.LastPx, (double)code.BusinessAmount);
+            this.CallLastPrice = this.GetPrice(code.LastPx, code.BusinessAmount);
             // IV is scaled by 100 for display as a percentage. For example, 0.2345 becomes 23.45.
             this.CallImpliedVolatility = code.IV * 100.0;
             // A change rate below zero is shown in green, and zero or a rise in red. This matches
@@ -1357,8 +1288,7 @@ namespace Prironor.Plugin.HQ.Model
             this.CallLastPxColor = ((this.CallChangePercent < 0.0) ? TQGlobalResourse.GetInstance().GreenColor : TQGlobalResourse.GetInstance().RedColor);
             // The trading status is only refreshed for product type '7'. For other types
             // CallStatus keeps whatever value it last held.
-            bool flag8 = code.ProductType == '7';
-            if (flag8)
+            if (code.ProductType == '7')
             {
                 this.CallStatus = TQGlobalResourse.GetInstance().GetSoptStatus(code.TradeStatus);
             }
@@ -1370,10 +1300,9 @@ namespace Prironor.Plugin.HQ.Model
         /// </summary>
         public void SetPut(RspQryHQSnapshot code)
         {
-            bool flag = string.IsNullOrWhiteSpace(this.PutCode);
             // The put identity and PutPxCmpBase are captured only once, from the first snapshot
             // that finds PutCode blank.
-            if (flag)
+            if (string.IsNullOrWhiteSpace(this.PutCode))
             {
                 this.PutPxCmpBase = code.PrevSettlement;
                 this.PutCodeInfo = code;
@@ -1390,21 +1319,20 @@ namespace Prironor.Plugin.HQ.Model
             this.PutRealLever = code.RealLever;
             this.PutLevel = code.Lever;
             this.PutPremiumPercent = code.PremiumPercent;
-            this.PutVol = this.GetVol((double)code.BusinessAmount);
+            this.PutVol = this.GetVol(code.BusinessAmount);
             this.PutOpenInterestVol = (double)code.HoldAmount;
-            this.PutSaleVol = (double)code.SaleAmount;
-            this.PutSalePrice = this.GetPrice(code.SalePx, (double)code.SaleAmount);
-            this.PutBuyPrice = this.GetPrice(code.BuyPx, (double)code.BuyAmount);
-            this.PutBuyVol = (double)code.BuyAmount;
-            this.PutChange = this.GetPrice(code.PxChange, (double)code.BusinessAmount);
+            this.PutSaleVol = code.SaleAmount;
+            this.PutSalePrice = this.GetPrice(code.SalePx, code.SaleAmount);
+            this.PutBuyPrice = this.GetPrice(code.BuyPx, code.BuyAmount);
+            this.PutBuyVol = code.BuyAmount;
+            this.PutChange = this.GetPrice(code.PxChange, code.BusinessAmount);
             this.PutChangePercent = code.PxChangeRate;
-            this.PutLastPrice = this.GetPrice(code.LastPx, (double)code.BusinessAmount);
+            this.PutLastPrice = this.GetPrice(code.LastPx, code.BusinessAmount);
             this.PutImpliedVolatility = code.IV * 100.0;
             // A negative change rate is shown in green, and zero or a rise in red, the same rule
             // as the call side.
             this.PutLastPxColor = ((this.PutChangePercent < 0.0) ? TQGlobalResourse.GetInstance().GreenColor : TQGlobalResourse.GetInstance().RedColor);
-            bool flag2 = code.ProductType == '7';
-            if (flag2)
+            if (code.ProductType == '7')
             {
                 this.PutStatus = TQGlobalResourse.GetInstance().GetSoptStatus(code.TradeStatus);
             }
@@ -1423,8 +1351,7 @@ namespace Prironor.Plugin.HQ.Model
             // A strike strictly below the underlying marks the call in the money and the put out
             // of it. Equality falls to the else branch, so an at-the-money row shows the put as in
             // the money.
-            bool flag = this.ExePriceNum < lastPrice;
-            if (flag)
+            if (this.ExePriceNum < lastPrice)
             {
                 this.CallBackGroundBrush = TQGlobalResourse.GetInstance().InTheMoneyBG;
                 this.PutBackGroundBrush = TQGlobalResourse.GetInstance().OutOfTheMoneyBG;
@@ -1452,11 +1379,9 @@ namespace Prironor.Plugin.HQ.Model
             {
                 // The Chinese UI scales by ten thousand (万) from 10000 up. For example, 25000
                 // becomes "2.5万". Below that the raw number is shown.
-                bool flag2 = LangManager.IsChineseLang();
-                if (flag2)
+                if (LangManager.IsChineseLang())
                 {
-                    bool flag3 = vol < 10000.0;
-                    if (flag3)
+                    if (vol < 10000.0)
                     {
                         result = vol.ToString();
                     }
@@ -1469,8 +1394,7 @@ namespace Prironor.Plugin.HQ.Model
                 {
                     // Other languages keep raw numbers up to 1,000,000. Above that they use M, B
                     // and T at powers of a thousand. For example, 2,500,000 becomes "2.5M".
-                    bool flag4 = vol < 1000000.0;
-                    if (flag4)
+                    if (vol < 1000000.0)
                     {
                         result = vol.ToString();
                     }
@@ -1479,8 +1403,7 @@ namespace Prironor.Plugin.HQ.Model
                         // The lower bound repeats what the preceding branch already excluded.
                         // Together with vol >= 1E+12, these ranges cover every value, so the final
                         // else only runs for NaN.
-                        bool flag5 = vol >= 1000000.0 && vol < 1E+09;
-                        if (flag5)
+                        if (vol >= 1000000.0 && vol < 1E+09)
                         {
                             // The quotient uses default double formatting, so the digit count is
                             // not fixed. For example, 1,234,567 prints as "1.234567M".
@@ -1488,15 +1411,13 @@ namespace Prironor.Plugin.HQ.Model
                         }
                         else
                         {
-                            bool flag6 = vol >= 1E+09 && vol < 1E+12;
-                            if (flag6)
+                            if (vol >= 1E+09 && vol < 1E+12)
                             {
                                 result = string.Format("{0}B", vol / 1E+09);
                             }
                             else
                             {
-                                bool flag7 = vol >= 1E+12;
-                                if (flag7)
+                                if (vol >= 1E+12)
                                 {
                                     result = string.Format("{0}T", vol / 1E+12);
                                 }
@@ -1591,8 +1512,7 @@ namespace Prironor.Plugin.HQ.Model
             }
             else
             {
-                bool flag2 = dictionary.ContainsKey(status);
-                if (flag2)
+                if (dictionary.ContainsKey(status))
                 {
                     result = dictionary[status];
                 }

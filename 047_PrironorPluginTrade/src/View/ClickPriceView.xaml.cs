@@ -101,12 +101,12 @@ namespace Prironor.Plugin.Trade.View
 		/// </summary>
 		private void ScrollToCurrentPrice()
 		{
-			double num = (double)(base.DataContext as QuickOrderVM).GetCurrentPriceIndex();
+			double priceIndex = (double)(base.DataContext as QuickOrderVM).GetCurrentPriceIndex();
 			ScrollViewer scrollViewer = dgPriceList.GetScrollViewer();
 			if (scrollViewer != null)
 			{
-				double num2 = num - Math.Floor(scrollViewer.ViewportHeight / 2.0);
-				scrollViewer.ScrollToVerticalOffset((num2 > 0.0) ? num2 : 0.0);
+				double topOffset = priceIndex - Math.Floor(scrollViewer.ViewportHeight / 2.0);
+				scrollViewer.ScrollToVerticalOffset((topOffset > 0.0) ? topOffset : 0.0);
 			}
 		}
 
@@ -130,18 +130,18 @@ namespace Prironor.Plugin.Trade.View
 
 		private void OnCurrentPriceChanged()
 		{
-			int num = (base.DataContext as QuickOrderVM).GetCurrentPriceIndex();
+			int priceIndex = (base.DataContext as QuickOrderVM).GetCurrentPriceIndex();
 			ScrollViewer scrollViewer = dgPriceList.GetScrollViewer();
 			if (scrollViewer != null)
 			{
 				// This is the current price row's position relative to the top of the viewport;
 				// outside 0 to ViewportHeight means it is off screen.
-				double num2 = (double)num - scrollViewer.VerticalOffset;
+				double rowOffset = (double)priceIndex - scrollViewer.VerticalOffset;
 				bool? isChecked = ckCenter.IsChecked;
 				bool flag = true;
 				// Recentring happens only while _canRecenter is set, so the ladder does not jump
 				// under the pointer.
-				if ((num2 > scrollViewer.ViewportHeight || num2 < 0.0 || isChecked.GetValueOrDefault() == flag) && _canRecenter)
+				if ((rowOffset > scrollViewer.ViewportHeight || rowOffset < 0.0 || isChecked.GetValueOrDefault() == flag) && _canRecenter)
 				{
 					ScrollToCurrentPrice();
 				}
@@ -158,8 +158,8 @@ namespace Prironor.Plugin.Trade.View
 			DataGridCell cell = c as DataGridCell;
 			// Recentring is allowed only while the pointer is over the third cell of a row, index
 			// 2.
-			int num = FindParent<DataGridCellsPanel>(cell).Children.IndexOf(cell);
-			_canRecenter = (num == 2);
+			int cellIndex = FindParent<DataGridCellsPanel>(cell).Children.IndexOf(cell);
+			_canRecenter = (cellIndex == 2);
 		}
 
 		private static T FindParent<T>(DependencyObject c) where T : DependencyObject

@@ -213,7 +213,7 @@ namespace Prironor.Plugin.Trade.View
                     });
                 // The subtotal rows must come before any per-instrument row. The Insert(1, …)
                 // below relies on the list holding only subtotals at that point.
-                List<RspQryHold> list1 = new List<RspQryHold>();
+                List<RspQryHold> summaryRows = new List<RspQryHold>();
                 foreach (var a in sum)
                 {
                     var rsp = new RspQryHold()
@@ -236,7 +236,7 @@ namespace Prironor.Plugin.Trade.View
                     if (a.EntrustBs == '1')
                     {
                         rsp.EntrustCode = ResourceUtility.LoadString("买持仓小计");
-                        list1.Insert(0, rsp);
+                        summaryRows.Insert(0, rsp);
                     }
                     else
                     {
@@ -244,13 +244,13 @@ namespace Prironor.Plugin.Trade.View
                         // A sell subtotal goes to index 0 when the list is still empty and to
                         // index 1 otherwise. With both sides selected the list is therefore buy
                         // then sell, in either enumeration order.
-                        if (list1.Count == 0)
+                        if (summaryRows.Count == 0)
                         {
-                            list1.Insert(0, rsp);
+                            summaryRows.Insert(0, rsp);
                         }
                         else
                         {
-                            list1.Insert(1, rsp);
+                            summaryRows.Insert(1, rsp);
                         }
                     }
 
@@ -276,7 +276,7 @@ namespace Prironor.Plugin.Trade.View
                     });
                 foreach (var a in sum1)
                 {
-                    list1.Add(new RspQryHold()
+                    summaryRows.Add(new RspQryHold()
                     {
                         CodeName = a.CodeName,
                         RealEnableAmount = a.RealEnableAmount,
@@ -297,14 +297,14 @@ namespace Prironor.Plugin.Trade.View
                 // rows and unhide it instead of opening a second window.
                 if (this._holdSummaryView == null)
                 {
-                    this._holdSummaryView = new HoldSummaryView(list1);
+                    this._holdSummaryView = new HoldSummaryView(summaryRows);
                     this._holdSummaryView.Owner = PBoxContext.MainWindow;
                     this._holdSummaryView.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                     this._holdSummaryView.Show();
                 }
                 else
                 {
-                    this._holdSummaryView.RefreshDatas(list1);
+                    this._holdSummaryView.RefreshDatas(summaryRows);
                     // Only Hidden is checked, so a window that is Collapsed stays invisible after
                     // the refresh.
                     if (this._holdSummaryView.Visibility == Visibility.Hidden)

@@ -416,38 +416,38 @@ namespace Prironor.Plugin.Trade.ViewModel
                         }
                         else
                         {
-                            List<ReqEntrustField> result, result1;
+                            List<ReqEntrustField> buyLegs, saleLegs;
 
-                            result = new List<ReqEntrustField>();
+                            buyLegs = new List<ReqEntrustField>();
                             foreach (RspQryHQSnapshot buy in BuyLst)
                             {
-                                ReqEntrustField temp1 = new ReqEntrustField();
+                                ReqEntrustField leg = new ReqEntrustField();
                                 if (!string.IsNullOrEmpty(buy.Code) && !string.IsNullOrEmpty(buy.ExchangeType))
                                 {
-                                    temp1.EntrustCode = buy.Code;
-                                    temp1.ExchangeType = buy.ExchangeType;
-                                    temp1.Hedge = buy.Hedge;
-                                    result.Add(temp1);
+                                    leg.EntrustCode = buy.Code;
+                                    leg.ExchangeType = buy.ExchangeType;
+                                    leg.Hedge = buy.Hedge;
+                                    buyLegs.Add(leg);
                                     ClientService.GetInstance().ReqQuoteQry(buy.Code, buy.ExchangeType);
                                     ClientService.GetInstance().ReqSubHqList(quoteSubscriber, BuyLst.ToList());
                                 }
                             }
-                            result1 = new List<ReqEntrustField>();
+                            saleLegs = new List<ReqEntrustField>();
                             foreach (RspQryHQSnapshot sale in SaleLst)
                             {
-                                ReqEntrustField temp1 = new ReqEntrustField();
+                                ReqEntrustField leg = new ReqEntrustField();
                                 if (!string.IsNullOrEmpty(sale.ExchangeType) && !string.IsNullOrEmpty(sale.Code))
                                 {
-                                    temp1.EntrustCode = sale.Code;
-                                    temp1.ExchangeType = sale.ExchangeType;
-                                    temp1.Hedge = sale.Hedge;
-                                    result1.Add(temp1);
+                                    leg.EntrustCode = sale.Code;
+                                    leg.ExchangeType = sale.ExchangeType;
+                                    leg.Hedge = sale.Hedge;
+                                    saleLegs.Add(leg);
                                     ClientService.GetInstance().ReqQuoteQry(sale.Code, sale.ExchangeType);
                                     ClientService.GetInstance().ReqSubHqList(quoteSubscriber, SaleLst.ToList());
                                 }
                             }
-                            temp.LeftLst = result;
-                            temp.RigthLst = result1;
+                            temp.LeftLst = buyLegs;
+                            temp.RigthLst = saleLegs;
                             // A new id is the local time as yyMMddHHmmss, a 12-digit string. For
                             // example, 3:04:05 pm on a day in a year ending 24 gives a value
                             // starting "24" and ending "150405".

@@ -178,7 +178,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             set { contractDisplayList = value; }
         }
 
-        private void PushBusiness(RspQryBusiness rspQryBusiness_0)
+        private void PushBusiness(RspQryBusiness trade)
         {
             // The same lock guards CacheUpdataNotify, so a live fill cannot interleave with a full
             // reload of the lists and counters.
@@ -186,16 +186,16 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 // Statistics and summaries are only updated for fills that pass the user and
                 // trader filter.
-                if (InsertBusinessDetail(rspQryBusiness_0))
+                if (InsertBusinessDetail(trade))
                 {
-                    StatisticsBusiness(rspQryBusiness_0);
+                    StatisticsBusiness(trade);
                     TotalBusinessNotifyExe();
-                    UpdataBussinessSummary(rspQryBusiness_0);
+                    UpdataBussinessSummary(trade);
                 }
             }
         }
 
-        private bool InsertBusinessDetail(RspQryBusiness rspQryBusiness_0)
+        private bool InsertBusinessDetail(RspQryBusiness trade)
         {
             // No fill is accepted until SetUserBase has supplied a user.
             if (userBase == null)
@@ -204,7 +204,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             // With no trader filter, a fill for another user is dropped unless the account ID is
             // "100".
-            if (string.IsNullOrWhiteSpace(traderId) && userBase.AccountID != "100" && userBase.GetUserKey() != rspQryBusiness_0.GetUserKey())
+            if (string.IsNullOrWhiteSpace(traderId) && userBase.AccountID != "100" && userBase.GetUserKey() != trade.GetUserKey())
             {
                 return false;
             }
@@ -212,11 +212,11 @@ namespace Prironor.Plugin.Trade.ViewModel
             // "100", also the user key.
             if (!string.IsNullOrWhiteSpace(traderId))
             {
-                if (rspQryBusiness_0.TraderId != traderId)
+                if (trade.TraderId != traderId)
                 {
                     return false;
                 }
-                if (userBase.AccountID != "100" && userBase.GetUserKey() != rspQryBusiness_0.GetUserKey())
+                if (userBase.AccountID != "100" && userBase.GetUserKey() != trade.GetUserKey())
                 {
                     return false;
                 }
@@ -226,7 +226,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // The list is kept in descending Key order, newest first. A fill is inserted
                 // before the first entry with a smaller Key, and an equal Key is treated as
                 // already present, so a repeated push adds no second row.
-                if (rspQryBusiness_0.Key > businessDetailsList[i].Key)
+                if (trade.Key > businessDetailsList[i].Key)
                 {
                     // The insert is queued to the UI thread, but the method returns true at once,
                     // so the caller updates statistics and summaries before the row appears. The
@@ -234,14 +234,14 @@ namespace Prironor.Plugin.Trade.ViewModel
                     // no longer being changed.
                     Application.Current.Dispatcher.BeginInvoke(new Action(delegate
                     {
-                        businessDetailsList.Insert(i, rspQryBusiness_0);
+                        businessDetailsList.Insert(i, trade);
                         TotalBusinessNotifyAmount();
                     }), new object[0]);
                     return true;
                 }
                 // A duplicate Key returns false, so PushBusiness does not count it into the
                 // statistics and summaries again.
-                if (rspQryBusiness_0.Key == businessDetailsList[i].Key)
+                if (trade.Key == businessDetailsList[i].Key)
                 {
                     return false;
                 }
@@ -250,16 +250,16 @@ namespace Prironor.Plugin.Trade.ViewModel
             // the end.
             Application.Current.Dispatcher.BeginInvoke(new Action(delegate
             {
-                businessDetailsList.Add(rspQryBusiness_0);
+                businessDetailsList.Add(trade);
                 TotalBusinessNotifyAmount();
             }), new object[0]);
             return true;
         }
 
-        internal void SetUserBase(UserBase userBase_0)
+        internal void SetUserBase(UserBase user)
         {
             // A null user clears every list and counter and drops the previous user and trader ID.
-            if (userBase_0 == null)
+            if (user == null)
             {
                 lock (lockData)
                 {
@@ -274,19 +274,19 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             // Passing the same user object again with no trader ID does nothing, which avoids a
             // reload.
-            if (string.IsNullOrWhiteSpace(userBase_0.TraderID) && userBase_0 == userBase)
+            if (string.IsNullOrWhiteSpace(user.TraderID) && user == userBase)
             {
                 return;
             }
             // Same user object with an unchanged trader ID is also a no-op.
-            if (!string.IsNullOrWhiteSpace(userBase_0.TraderID) && userBase_0 == userBase && userBase_0.TraderID == traderId)
+            if (!string.IsNullOrWhiteSpace(user.TraderID) && user == userBase && user.TraderID == traderId)
             {
                 return;
             }
             // The trader ID and user are stored before the reload is queued, because
             // CacheUpdataNotify reads both fields when it runs.
-            traderId = userBase_0.TraderID;
-            userBase = userBase_0;
+            traderId = user.TraderID;
+            userBase = user;
             Application.Current.Dispatcher.BeginInvoke(new Action(CacheUpdataNotify), new object[0]);
         }
 
@@ -331,33 +331,33 @@ namespace Prironor.Plugin.Trade.ViewModel
 			}); }
         }
 
-        private void StatisticsBusiness(RspQryBusiness rspQryBusiness_0)
+        private void StatisticsBusiness(RspQryBusiness trade)
         {
 
             // ExchangeType picks which pair of counters is incremented: one for the fill count and
             // one summing BusinessAmount. A value that matches no case only updates the grand
             // totals below.
-            switch (rspQryBusiness_0.ExchangeType)
+            switch (trade.ExchangeType)
             {
                 case "W":
                     totalBusinessAmountBuyOpen++;
-                    totalBuyMoneyOpen += rspQryBusiness_0.BusinessAmount;
+                    totalBuyMoneyOpen += trade.BusinessAmount;
                     break;
                 case "C":
                     totalBusinessAmountSellOpen++;
-                    totalSellMoneyOpen += rspQryBusiness_0.BusinessAmount;
+                    totalSellMoneyOpen += trade.BusinessAmount;
                     break;
                 case "J":
                     totalBusinessAmountBuyClose++;
-                    totalBuyMoneyClose += rspQryBusiness_0.BusinessAmount;
+                    totalBuyMoneyClose += trade.BusinessAmount;
                     break;
                 case "P":
                     totalBusinessAmountSellClose++;
-                    totalSellMoneyClose += rspQryBusiness_0.BusinessAmount;
+                    totalSellMoneyClose += trade.BusinessAmount;
                     break;
                 case "OTHER":
                     totalBusinessAmountNone++;
-                    totalNoneMoney += rspQryBusiness_0.BusinessAmount;
+                    totalNoneMoney += trade.BusinessAmount;
                     break;
             }
             // The grand totals are recomputed from the per-category counters on every call.
@@ -413,99 +413,99 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
         }
 
-        private void UpdataBussinessSummary(RspQryBusiness rspQryBusiness_0)
+        private void UpdataBussinessSummary(RspQryBusiness trade)
         {
             // Contract summary key: exchange, code, buy/sell, open/close and hedge type. A new
             // group is added to the cache list here and to the bound list on the UI thread, and
             // both refer to the same object, so a later merge changes the displayed row too.
-            RspQryBusiness rspQryBusiness = bussinessContractList.FirstOrDefault((RspQryBusiness x) => x.ExchangeType == rspQryBusiness_0.ExchangeType && x.EntrustCode == rspQryBusiness_0.EntrustCode && x.EntrustBs == rspQryBusiness_0.EntrustBs && x.EntrustKp == rspQryBusiness_0.EntrustKp && x.HedgeType == rspQryBusiness_0.HedgeType);
+            RspQryBusiness rspQryBusiness = bussinessContractList.FirstOrDefault((RspQryBusiness x) => x.ExchangeType == trade.ExchangeType && x.EntrustCode == trade.EntrustCode && x.EntrustBs == trade.EntrustBs && x.EntrustKp == trade.EntrustKp && x.HedgeType == trade.HedgeType);
             if (rspQryBusiness == null)
             {
                 RspQryBusiness collBusiness = new RspQryBusiness
                 {
-                    CodeName = rspQryBusiness_0.CodeName,
-                    BusinessAmount = rspQryBusiness_0.BusinessAmount,
-                    BusinessPrice = rspQryBusiness_0.BusinessPrice,
-                    BusinessFare = rspQryBusiness_0.BusinessFare,
-                    EntrustBs = rspQryBusiness_0.EntrustBs,
-                    ExchangeType = rspQryBusiness_0.ExchangeType,
-                    EntrustCode = rspQryBusiness_0.EntrustCode,
-                    EntrustKp = rspQryBusiness_0.EntrustKp,
-                    HedgeType = rspQryBusiness_0.HedgeType
+                    CodeName = trade.CodeName,
+                    BusinessAmount = trade.BusinessAmount,
+                    BusinessPrice = trade.BusinessPrice,
+                    BusinessFare = trade.BusinessFare,
+                    EntrustBs = trade.EntrustBs,
+                    ExchangeType = trade.ExchangeType,
+                    EntrustCode = trade.EntrustCode,
+                    EntrustKp = trade.EntrustKp,
+                    HedgeType = trade.HedgeType
                 };
                 this.bussinessContractList.Add(collBusiness);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() => this.BussinessContractList.Add(collBusiness)), new object[0]);
             }
             else
             {
-                MergeBusiness(rspQryBusiness, rspQryBusiness_0);
+                MergeBusiness(rspQryBusiness, trade);
             }
             // Order summary key: entrust number, exchange, code and fund account.
-            rspQryBusiness = EntrustDetailsList.FirstOrDefault((RspQryBusiness x) => x.EntrustNo == rspQryBusiness_0.EntrustNo && x.ExchangeType == rspQryBusiness_0.ExchangeType && x.EntrustCode == rspQryBusiness_0.EntrustCode && x.FundAccount == rspQryBusiness_0.FundAccount);
+            rspQryBusiness = EntrustDetailsList.FirstOrDefault((RspQryBusiness x) => x.EntrustNo == trade.EntrustNo && x.ExchangeType == trade.ExchangeType && x.EntrustCode == trade.EntrustCode && x.FundAccount == trade.FundAccount);
             if (rspQryBusiness == null)
             {
                 RspQryBusiness collBusiness = new RspQryBusiness
                 {
-                    FundAccount = rspQryBusiness_0.FundAccount,
-                    EntrustNo = rspQryBusiness_0.EntrustNo,
-                    CodeName = rspQryBusiness_0.CodeName,
-                    BusinessAmount = rspQryBusiness_0.BusinessAmount,
-                    BusinessPrice = rspQryBusiness_0.BusinessPrice,
-                    BusinessFare = rspQryBusiness_0.BusinessFare,
-                    EntrustBs = rspQryBusiness_0.EntrustBs,
-                    ExchangeType = rspQryBusiness_0.ExchangeType,
-                    EntrustCode = rspQryBusiness_0.EntrustCode,
-                    EntrustKp = rspQryBusiness_0.EntrustKp,
-                    HedgeType = rspQryBusiness_0.HedgeType
+                    FundAccount = trade.FundAccount,
+                    EntrustNo = trade.EntrustNo,
+                    CodeName = trade.CodeName,
+                    BusinessAmount = trade.BusinessAmount,
+                    BusinessPrice = trade.BusinessPrice,
+                    BusinessFare = trade.BusinessFare,
+                    EntrustBs = trade.EntrustBs,
+                    ExchangeType = trade.ExchangeType,
+                    EntrustCode = trade.EntrustCode,
+                    EntrustKp = trade.EntrustKp,
+                    HedgeType = trade.HedgeType
                 };
                 this.EntrustDetailsList.Add(collBusiness);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() => this.BussinessEntrustList.Add(collBusiness)), new object[0]);
             }
             else
             {
-                MergeBusiness(rspQryBusiness, rspQryBusiness_0);
+                MergeBusiness(rspQryBusiness, trade);
             }
             // Price summary key adds the exact BusinessPrice to the contract key. Matching rows
             // already share the price, so only amount and fare are summed, with no averaging.
-            rspQryBusiness = bussinessPriceList.FirstOrDefault((RspQryBusiness x) => x.ExchangeType == rspQryBusiness_0.ExchangeType && x.EntrustCode == rspQryBusiness_0.EntrustCode && x.EntrustKp == rspQryBusiness_0.EntrustKp && x.EntrustBs == rspQryBusiness_0.EntrustBs && x.HedgeType == rspQryBusiness_0.HedgeType && x.BusinessPrice == rspQryBusiness_0.BusinessPrice);
+            rspQryBusiness = bussinessPriceList.FirstOrDefault((RspQryBusiness x) => x.ExchangeType == trade.ExchangeType && x.EntrustCode == trade.EntrustCode && x.EntrustKp == trade.EntrustKp && x.EntrustBs == trade.EntrustBs && x.HedgeType == trade.HedgeType && x.BusinessPrice == trade.BusinessPrice);
             if (rspQryBusiness == null)
             {
                 RspQryBusiness collBusiness = new RspQryBusiness
                 {
-                    CodeName = rspQryBusiness_0.CodeName,
-                    BusinessAmount = rspQryBusiness_0.BusinessAmount,
-                    BusinessPrice = rspQryBusiness_0.BusinessPrice,
-                    BusinessFare = rspQryBusiness_0.BusinessFare,
-                    EntrustBs = rspQryBusiness_0.EntrustBs,
-                    ExchangeType = rspQryBusiness_0.ExchangeType,
-                    EntrustCode = rspQryBusiness_0.EntrustCode,
-                    EntrustKp = rspQryBusiness_0.EntrustKp,
-                    HedgeType = rspQryBusiness_0.HedgeType
+                    CodeName = trade.CodeName,
+                    BusinessAmount = trade.BusinessAmount,
+                    BusinessPrice = trade.BusinessPrice,
+                    BusinessFare = trade.BusinessFare,
+                    EntrustBs = trade.EntrustBs,
+                    ExchangeType = trade.ExchangeType,
+                    EntrustCode = trade.EntrustCode,
+                    EntrustKp = trade.EntrustKp,
+                    HedgeType = trade.HedgeType
                 };
                 bussinessPriceList.Add(collBusiness);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() => this.BussinessPriceList.Add(collBusiness)), new object[0]);
                 // Returns early so a new price group is not added to as well.
                 return;
             }
-            rspQryBusiness.BusinessFare += rspQryBusiness_0.BusinessFare;
-            rspQryBusiness.BusinessAmount += rspQryBusiness_0.BusinessAmount;
+            rspQryBusiness.BusinessFare += trade.BusinessFare;
+            rspQryBusiness.BusinessAmount += trade.BusinessAmount;
         }
 
-        private void MergeBusiness(RspQryBusiness rspQryBusiness_0, RspQryBusiness rspQryBusiness_1)
+        private void MergeBusiness(RspQryBusiness aggregate, RspQryBusiness fill)
         {
             // Volume-weighted average of the existing aggregate and the new fill, taken before
             // BusinessAmount is increased so the old amount weights the old price. Example: 10 at
             // 2.0 merged with 30 at 3.0 gives (20 + 90) / 40 = 2.75. The order of these three
             // statements matters.
-            rspQryBusiness_0.BusinessPrice = (rspQryBusiness_0.BusinessPrice * rspQryBusiness_0.BusinessAmount + rspQryBusiness_1.BusinessPrice * rspQryBusiness_1.BusinessAmount) / (rspQryBusiness_0.BusinessAmount + rspQryBusiness_1.BusinessAmount);
-            rspQryBusiness_0.BusinessFare += rspQryBusiness_1.BusinessFare;
-            rspQryBusiness_0.BusinessAmount += rspQryBusiness_1.BusinessAmount;
+            aggregate.BusinessPrice = (aggregate.BusinessPrice * aggregate.BusinessAmount + fill.BusinessPrice * fill.BusinessAmount) / (aggregate.BusinessAmount + fill.BusinessAmount);
+            aggregate.BusinessFare += fill.BusinessFare;
+            aggregate.BusinessAmount += fill.BusinessAmount;
         }
 
-        private void UpdataBussinessEntrustList(List<RspQryBusiness> list_0)
+        private void UpdataBussinessEntrustList(List<RspQryBusiness> trades)
         {
             var enumerable =
-                from x in list_0
+                from x in trades
                 group x by new
                 {
                     FundAccount = x.FundAccount,
@@ -563,13 +563,13 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
         }
 
-        private void UpdataBussinessPriceList(List<RspQryBusiness> list_0)
+        private void UpdataBussinessPriceList(List<RspQryBusiness> trades)
         {
             // Scale factor for the price grouping key; it must match the divisor used when
             // building each row below.
             double mul = 1000000.0;
             var enumerable =
-                from x in list_0
+                from x in trades
                 group x by new
                 {
                     ExchangeType = x.ExchangeType,
@@ -613,10 +613,10 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
         }
 
-        private void UpdataBussinessContractList(List<RspQryBusiness> list_0)
+        private void UpdataBussinessContractList(List<RspQryBusiness> trades)
         {
             var enumerable =
-                from x in list_0
+                from x in trades
                 group x by new
                 {
                     ExchangeType = x.ExchangeType,

@@ -648,11 +648,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                 TraderInfo currTrader = ClientService.GetInstance().TraderInfo;
                 if (currTrader != null)
                 {
-                    foreach (RspStrategy item2 in from p in this._strategyInfoList
+                    foreach (RspStrategy strategy in from p in this._strategyInfoList
                                                   where p.TraderId == currTrader.TraderID && p.ProductAccount == c.ProdAccount
                                                   select p)
                     {
-                        this.StrategyInfos.Add(item2);
+                        this.StrategyInfos.Add(strategy);
                     }
 
                     this.SelectedStrategy = this.StrategyInfos.FirstOrDefault();

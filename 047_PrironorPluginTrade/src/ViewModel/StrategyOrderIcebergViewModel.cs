@@ -181,7 +181,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 // refreshed each time. Changing the code also clears the out-of-the-money ratio
                 // and the cached underlying price so they are not carried over from the previous
                 // contract.
-                RNK2HTmqkB(m_selectedCode);
+                UpdateShiftVisibilityDueToSelectedCodeChanged(m_selectedCode);
             }
         }
 
@@ -304,7 +304,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
         }
 
-        void RNK2HTmqkB(RspQryHQSnapshot c)
+        void UpdateShiftVisibilityDueToSelectedCodeChanged(RspQryHQSnapshot c)
         {
             if (c == null) return;
             // A code containing '&' is treated as a combination. It can be marked as a combo shift

@@ -597,13 +597,13 @@ namespace Prironor.Business.Core.MDDataInfo.Model
             rspKlines = new Prironor.DataModel.Hq.Rsponse.RspKLines();
             // The first leg drives the iteration. Its timestamps are the only ones considered, and
             // it is removed so it is not added twice in the inner loop.
-            var tmp2 = infos.FirstOrDefault();
-            infos.Remove(tmp2.Key);
-            foreach (var item in tmp2.Value)
+            var firstLeg = infos.FirstOrDefault();
+            infos.Remove(firstLeg.Key);
+            foreach (var item in firstLeg.Value)
             {
                 var tmpGrp = new Prironor.DataModel.Hq.Rsponse.CandleGrp();
                 var tmpGrp2 = new Prironor.DataModel.Hq.Rsponse.CandleGrp();
-                if (tmp2.Key[2] == "1")
+                if (firstLeg.Key[2] == "1")
                 {
                     // Combination bars are built as the sum of all legs tagged "1" minus the sum
                     // of all legs tagged "2". A bar is kept only when every leg has a candle at
@@ -611,7 +611,7 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                     // that bar.
                     tmpGrp += item.Value;
                 }
-                else if (tmp2.Key[2] == "2")
+                else if (firstLeg.Key[2] == "2")
                 {
                     tmpGrp2 += item.Value;
                 }

@@ -51,9 +51,9 @@ namespace Prironor.Business.Core.Services.Detail
             if (user == null) return;
             // When the client has an operator user, that user is used in place of the caller's, so
             // the statement works in both trader and trading-account modes.
-            var user1 = ClientService.GetInstance().GetOprUsers();  //兼容交易员&交易账号模式的对账单 
-            if (user1 != null) 
-                user = user1;
+            var oprUser = ClientService.GetInstance().GetOprUsers();  //兼容交易员&交易账号模式的对账单 
+            if (oprUser != null) 
+                user = oprUser;
             var tradeApi = ClientTradeApiMgr.GetIntance().TradeApi(user);
             tradeApi?.ReqBillInfoQry(req, (rsp, isend) =>
             {

@@ -105,11 +105,11 @@ namespace Prironor.Business.Core.Services
             return ClientCmdApiMgr.GetIntance().GetCmdApi();
         }
 
-        private Action<TradeCmd, int, bool> Fu8mXRdepX;
+        private Action<TradeCmd, int, bool> tradeCmdInsertHandlers;
         public event Action<TradeCmd, int, bool> RspTradeCmdInsertNotify
         {
-            add { Fu8mXRdepX += value; }
-            remove { Fu8mXRdepX -= value; }
+            add { tradeCmdInsertHandlers += value; }
+            remove { tradeCmdInsertHandlers -= value; }
         }
         public event Action<RspActionTradeCmdFeild> RspActionTradeCmdNotify
         {

@@ -185,11 +185,11 @@ namespace Prironor.Business.Core.Services
         /// <summary>
         /// 策略持仓回调
         /// </summary>
-        private Action<List<RspStrategyHold>> ID1TfFirnF;
+        private Action<List<RspStrategyHold>> strategyHoldHandlers;
         public event Action<List<RspStrategyHold>> StrategyHoldNotify
         {
-            add { ID1TfFirnF += value; }
-            remove { ID1TfFirnF -= value; }
+            add { strategyHoldHandlers += value; }
+            remove { strategyHoldHandlers -= value; }
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace Prironor.Business.Core.Services
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void OnStrategyHold(List<RspStrategyHold> info)
         {
-            ID1TfFirnF?.Invoke(info);
+            strategyHoldHandlers?.Invoke(info);
         }
 
         /// <summary>

@@ -247,15 +247,15 @@ namespace Prironor.Business.Core.Services
         #endregion
 
         #region 品种合约类型初始化完成
-        private Action<CodeInfoInit> UGemegI3he;
+        private Action<CodeInfoInit> codeInfoInitHandlers;
         public event Action<CodeInfoInit> CodeInfoInitNotify
         {
-            add { UGemegI3he += value; }
-            remove { UGemegI3he -= value; }
+            add { codeInfoInitHandlers += value; }
+            remove { codeInfoInitHandlers -= value; }
         }
         internal void CodeInfoInitInvoke(CodeInfoInit codeInfoInit)
         {
-            UGemegI3he?.Invoke(codeInfoInit);
+            codeInfoInitHandlers?.Invoke(codeInfoInit);
         }
 
         /// <summary>
@@ -403,17 +403,17 @@ namespace Prironor.Business.Core.Services
 
         }
 
-        private Action<RspExpireSerialQry, bool, bool> EW9mxTberf;
+        private Action<RspExpireSerialQry, bool, bool> expireSerialQryHandlers;
         public event Action<RspExpireSerialQry, bool/*数据是否来自于界面上用户选择的*/, bool/*是否手动点击查询*/> SpeedExerciseFieldNotify
         {
-            add { EW9mxTberf += value; }
-            remove { EW9mxTberf -= value; }
+            add { expireSerialQryHandlers += value; }
+            remove { expireSerialQryHandlers -= value; }
         }
         public void SetSpeedExerciseField(RspExpireSerialQry qry)
         {
             // Query responses are always reported as coming from the user's selection and not from
             // a manual query click.
-            EW9mxTberf?.Invoke(qry, true, false);
+            expireSerialQryHandlers?.Invoke(qry, true, false);
         }
         #endregion
     }

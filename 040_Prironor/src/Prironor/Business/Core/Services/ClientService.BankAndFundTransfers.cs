@@ -65,11 +65,11 @@ namespace Prironor.Business.Core.Services
             }
             ClientTradeApiMgr.GetIntance().TradeApi(user)?.ReqBanktransferQry(req, RaiseBankTransferQry);
         }
-        private Action<RspBanktransferQry> YiUTUpdecl;
+        private Action<RspBanktransferQry> banktransferQryHandlers;
         public event Action<RspBanktransferQry> RspBanktransferQryNotify
         {
-            add { YiUTUpdecl += value; }
-            remove { YiUTUpdecl -= value; }
+            add { banktransferQryHandlers += value; }
+            remove { banktransferQryHandlers -= value; }
         }
         #endregion
 
@@ -113,11 +113,11 @@ namespace Prironor.Business.Core.Services
             }
             ClientTradeApiMgr.GetIntance().TradeApi(user)?.ReqJourQry(req, RaiseJourQry);
         }
-        private Action<RspjourQry> ieTTuosMfE;
+        private Action<RspjourQry> jourQryHandlers;
         public event Action<RspjourQry> RspjourQryNotify
         {
-            add { ieTTuosMfE += value; }
-            remove { ieTTuosMfE -= value; }
+            add { jourQryHandlers += value; }
+            remove { jourQryHandlers -= value; }
         }
 
         #endregion

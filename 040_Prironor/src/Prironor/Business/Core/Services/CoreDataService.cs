@@ -95,7 +95,7 @@ private sealed class QuoteReplyState {
 			public ClientService Client;
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-internal void OnTradeReply(Prironor.DataModel.TradeCmd.TradeCmd rsp, bool isEnd)  { Client.Fu8mXRdepX?.Invoke(rsp,nRequestID,true);}
+internal void OnTradeReply(Prironor.DataModel.TradeCmd.TradeCmd rsp, bool isEnd)  { Client.tradeCmdInsertHandlers?.Invoke(rsp,nRequestID,true);}
 		}
 private sealed class QuoteReQueryState {
 			public List<ReqHQData> needReQryQuote;

@@ -27,7 +27,7 @@ namespace Prironor.Business.Core.Services
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RaiseBankTransferQry(RspBanktransferQry rsp, bool isEnd)
         {
-            YiUTUpdecl?.Invoke(rsp);
+            banktransferQryHandlers?.Invoke(rsp);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -39,7 +39,7 @@ namespace Prironor.Business.Core.Services
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RaiseJourQry(RspjourQry rsp, bool isEnd)
         {
-            ieTTuosMfE?.Invoke(rsp);
+            jourQryHandlers?.Invoke(rsp);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -93,7 +93,7 @@ namespace Prironor.Business.Core.Services
         private void RaiseExpireSerialQry(RspExpireSerialQry rsp, bool isEnd)
         {
             // The second argument is always false here, and isEnd is forwarded as the third.
-            EW9mxTberf?.Invoke(rsp, arg2: false, isEnd);
+            expireSerialQryHandlers?.Invoke(rsp, arg2: false, isEnd);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -101,7 +101,7 @@ namespace Prironor.Business.Core.Services
         {
             // Same call as RaiseExpireSerialQry, so both reply kinds reach the same subscribers
             // identically.
-            EW9mxTberf?.Invoke(rsp, arg2: false, isEnd);
+            expireSerialQryHandlers?.Invoke(rsp, arg2: false, isEnd);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -113,7 +113,7 @@ namespace Prironor.Business.Core.Services
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RaiseExerciseOrderAction(RspExerciseOrderActionField rsp, bool isEnd)
         {
-            mbymd90j5m?.Invoke(rsp);
+            exerciseOrderActionHandlers?.Invoke(rsp);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -521,7 +521,7 @@ namespace Prironor.Business.Core.Services
                 {
                     CoreDataService.GetCoreDataInstance().QueueUserTasks(user);
                 }
-                Owner.Gm1mEjiogH?.Invoke(rsp);
+                Owner.combActionInsertHandlers?.Invoke(rsp);
             }
         }
 

@@ -19,17 +19,17 @@ namespace Prironor.Business.Core.Services
 {
     public partial class ClientService
     {
-        private Action<RspQryLockField> TixmB6AnAV;
+        private Action<RspQryLockField> rtnLockHandlers;
         public event Action<RspQryLockField> RtnLockFieldNotify
         {
-            add { TixmB6AnAV += value; }
-            remove { TixmB6AnAV -= value; }
+            add { rtnLockHandlers += value; }
+            remove { rtnLockHandlers -= value; }
         }
 
         public void PushRtnLockField(RspQryLockField rsp)
         {
             // Does nothing when no handler has been added.
-            TixmB6AnAV?.Invoke(rsp);
+            rtnLockHandlers?.Invoke(rsp);
         }
 
         public int ReqQryExerciseAssign(ReqQryExerciseAssignField req, UserBase user, Action<RspQryExerciseAssignField, bool> cb = null)

@@ -57,11 +57,11 @@ namespace Prironor.Business.Core.Services
             return ClientTradeApiMgr.GetIntance().TradeApi(user)?.ReqExecOrderAction(req, RaiseExerciseOrderAction) ?? -1;
         }
 
-        private Action<RspExerciseOrderActionField> mbymd90j5m;
+        private Action<RspExerciseOrderActionField> exerciseOrderActionHandlers;
         public event Action<RspExerciseOrderActionField> RspExerciseOrderActionFieldNotify
         {
-            add { mbymd90j5m += value; }
-            remove { mbymd90j5m -= value; }
+            add { exerciseOrderActionHandlers += value; }
+            remove { exerciseOrderActionHandlers -= value; }
         }
 
         public int ReqQryPositionCombineDetail(ReqQryPositionCombineDetailField req, UserBase user) {
@@ -105,11 +105,11 @@ namespace Prironor.Business.Core.Services
             if (relay.user == null) return -1;
             return ClientTradeApiMgr.GetIntance().TradeApi(relay.user)?.ReqCombActionInsert(req, relay.ForwardCombActionInsert) ?? -1;
         }
-        private Action<RspCombActionInsertField> Gm1mEjiogH;
+        private Action<RspCombActionInsertField> combActionInsertHandlers;
         public event Action<RspCombActionInsertField> RspCombActionInsertFieldNotify
         {
-            add { Gm1mEjiogH += value; }
-            remove { Gm1mEjiogH -= value; }
+            add { combActionInsertHandlers += value; }
+            remove { combActionInsertHandlers -= value; }
         }
         /// <summary>
         /// 请求查询组合设置
@@ -145,13 +145,13 @@ namespace Prironor.Business.Core.Services
         internal void RaiseCombActionField(RspCombActionField rsp)
         {
             // With no screen subscribed the reply is dropped without error.
-            if (QlimaIin4y != null) QlimaIin4y(rsp);
+            if (combActionHandlers != null) combActionHandlers(rsp);
         }
-        private Action<RspCombActionField> QlimaIin4y;
+        private Action<RspCombActionField> combActionHandlers;
         public event Action<RspCombActionField> RspCombActionFieldNotify
         {
-            add { QlimaIin4y += value; }
-            remove { QlimaIin4y -= value; }
+            add { combActionHandlers += value; }
+            remove { combActionHandlers -= value; }
         }
 
         #region 锁仓
@@ -194,18 +194,18 @@ namespace Prironor.Business.Core.Services
             // RspLockInsertFieldNotify.
             return -1;
         }
-        private Action<RspLockInsertField> q3qmnGdeit;
+        private Action<RspLockInsertField> lockInsertHandlers;
         public event Action<RspLockInsertField> RspLockInsertFieldNotify
         {
-            add { q3qmnGdeit += value; }
-            remove { q3qmnGdeit -= value; }
+            add { lockInsertHandlers += value; }
+            remove { lockInsertHandlers -= value; }
         }
         /// <summary>
         /// 请求锁仓
         /// </summary>
         public void SetRspLockInsertField(RspLockInsertField rsp)
         {
-            if (q3qmnGdeit != null) q3qmnGdeit(rsp);
+            if (lockInsertHandlers != null) lockInsertHandlers(rsp);
         }
         /// <summary>
         /// 请求查询锁仓

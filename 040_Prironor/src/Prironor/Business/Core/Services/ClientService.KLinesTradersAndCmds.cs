@@ -352,7 +352,7 @@ namespace Prironor.Business.Core.Services
             // RspTradeCmdInsertNotify handlers with the request's nRequestID.
             return ClientCmdApiMgr.GetIntance().GetCmdApi()?.ReqCreateTradeCmd(req, (rspSubscribeField, bIsLast) =>
             {
-                Fu8mXRdepX?.Invoke(rspSubscribeField, nRequestID, bIsLast);
+                tradeCmdInsertHandlers?.Invoke(rspSubscribeField, nRequestID, bIsLast);
             }) ?? -1;
         }
 
