@@ -86,9 +86,9 @@ namespace ModelConverters
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static QuoteSnapshot BuildQuoteSnapshot(this IStockInfo c, QUABERIX.QuoteAdapter.H5ApiImpl.Common.SnapUpdatingMode m = 0)
         {
-            IStockInitInfo i1 = c.GetInItInfo();
-            string prodCode = i1.StockCode;
-            string marketCode = MarketCatalog.MarketRegistry.GetInstrumentCode(i1.MarketType, i1.CodeType);
+            IStockInitInfo initInfo = c.GetInItInfo();
+            string prodCode = initInfo.StockCode;
+            string marketCode = MarketCatalog.MarketRegistry.GetInstrumentCode(initInfo.MarketType, initInfo.CodeType);
             // Returns the cached snapshot object itself when one exists. Every assignment below
             // mutates the shared instance.
             QuoteSnapshot quote = quoteDataSource.GetQuoteSnapshot(marketCode, prodCode);
@@ -102,28 +102,28 @@ namespace ModelConverters
                 quote = new QuoteSnapshot
                 {
                     ProdCode = prodCode,
-                    Name = i1.StockName,
+                    Name = initInfo.StockName,
                     MarketCode = marketCode,
-                    PinYinSpelling = PinYin.GetFirstPinyin(i1.StockName),
+                    PinYinSpelling = PinYin.GetFirstPinyin(initInfo.StockName),
                 };
             }
             // Runs before the precision lookup below, which reads MarketInfo. A new snapshot has
             // no MarketInfo until this call.
             AssignMarketInfo(quote);
 
-            ISimpleQuote h2 = c.GetSimpleQuoteInfo();
-            if (h2 != null)
+            ISimpleQuote simpleQuote = c.GetSimpleQuoteInfo();
+            if (simpleQuote != null)
             {
                 // Two decimal places is the fallback when no market info was found. The precision
                 // sets the rounding of WAvgPrice.
                 var precision = quote.MarketInfo == null ? 2 : quote.MarketInfo.PricePrecision;
-                int tsNew = Convert.ToInt32(h2.Timestamp);
+                int tsNew = Convert.ToInt32(simpleQuote.Timestamp);
                 // The market-level date is updated along with the quote's date, so a new trading
                 // day reported by any one instrument also moves MarketInfo.MarketDate.
-                if (quote.MarketDate != h2.MarketDate)
+                if (quote.MarketDate != simpleQuote.MarketDate)
                 {
-                    quote.MarketDate = h2.MarketDate;
-                    if (quote.MarketInfo != null) quote.MarketInfo.MarketDate = h2.MarketDate;
+                    quote.MarketDate = simpleQuote.MarketDate;
+                    if (quote.MarketInfo != null) quote.MarketInfo.MarketDate = simpleQuote.MarketDate;
                 }
                 quote.TimeStamp = tsNew;
                 string[] validFormats = new string[] { "yyyyMMddHHmmssfff" };
@@ -133,26 +133,26 @@ namespace ModelConverters
                 // DataTime keeps its old value if the text fails to parse.
                 if (DateTime.TryParseExact(quote.MarketDate.ToString().PadLeft(8, '0') + quote.TimeStamp.ToString().PadLeft(9, '0'), validFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out newt))
                     quote.DataTime = newt;
-                quote.TradeMinutes = h2.CurrentMinute;
-                quote.DownPrice = h2.DownPrice;
-                quote.SharesPerHand = h2.Hand;
-                quote.HighPrice = h2.HighPrice;
-                quote.LastPrice = h2.LastPrice;
-                quote.LowPrice = h2.LowPrice;
-                quote.OpenPrice = h2.OpenPrice;
-                quote.PreClose = h2.PrevPrice;
-                quote.UpPrice = h2.UpPrice;
-                quote.NationDebetRatio = h2.NationDebetRatio;
-                quote.SettlementPrice = h2.JieSuanPrice;
-                quote.PreSettlementPrice = h2.PreJieSuanPrice;
-                quote.Position = h2.Position;
+                quote.TradeMinutes = simpleQuote.CurrentMinute;
+                quote.DownPrice = simpleQuote.DownPrice;
+                quote.SharesPerHand = simpleQuote.Hand;
+                quote.HighPrice = simpleQuote.HighPrice;
+                quote.LastPrice = simpleQuote.LastPrice;
+                quote.LowPrice = simpleQuote.LowPrice;
+                quote.OpenPrice = simpleQuote.OpenPrice;
+                quote.PreClose = simpleQuote.PrevPrice;
+                quote.UpPrice = simpleQuote.UpPrice;
+                quote.NationDebetRatio = simpleQuote.NationDebetRatio;
+                quote.SettlementPrice = simpleQuote.JieSuanPrice;
+                quote.PreSettlementPrice = simpleQuote.PreJieSuanPrice;
+                quote.Position = simpleQuote.Position;
                 // The previous settlement price is used as the change base when it is non-zero;
                 // otherwise the previous close is used.
-                quote.ChangeBasePrice = decimal.Zero == quote.PreSettlementPrice ? h2.PrevPrice : quote.PreSettlementPrice;
-                quote.Tradingphasecode = h2.Tradingphasecode;
+                quote.ChangeBasePrice = decimal.Zero == quote.PreSettlementPrice ? simpleQuote.PrevPrice : quote.PreSettlementPrice;
+                quote.Tradingphasecode = simpleQuote.Tradingphasecode;
                 // Only statuses 0, 1 and 3 are mapped. Any other value leaves TradeStatus as it
                 // was on the cached snapshot.
-                switch (h2.StockStatus)
+                switch (simpleQuote.StockStatus)
                 {
                     case 0:
                         quote.TradeStatus = TradeStatus.Trade;
@@ -177,13 +177,13 @@ namespace ModelConverters
                 if (quote.SharesPerHand == 0) quote.SharesPerHand = 100;
                 // With no last price, Change and ChangePct are left untouched and keep any values
                 // from the cached snapshot.
-                if (h2.LastPrice != decimal.Zero)
+                if (simpleQuote.LastPrice != decimal.Zero)
                 {
-                    var chengbasePrice = h2.PreJieSuanPrice;
-                    var prevPrice = h2.PrevPrice;
+                    var chengbasePrice = simpleQuote.PreJieSuanPrice;
+                    var prevPrice = simpleQuote.PrevPrice;
                     if (chengbasePrice != decimal.Zero)
                     {
-                        quote.Change = h2.LastPrice - chengbasePrice;
+                        quote.Change = simpleQuote.LastPrice - chengbasePrice;
                         // The percentage is rounded by formatting to two decimals and parsing
                         // back. For example, last 10.50 against a base of 10.00 gives Change 0.50
                         // and ChangePct 5.00.
@@ -191,16 +191,16 @@ namespace ModelConverters
                     }
                     else if (prevPrice != decimal.Zero)
                     {
-                        quote.Change = h2.LastPrice - prevPrice;
+                        quote.Change = simpleQuote.LastPrice - prevPrice;
                         quote.ChangePct = Convert.ToDecimal((quote.Change / prevPrice * 100).ToString("F2"));
                     }
                 }
-                quote.TotalAmount = h2.Amount;
-                quote.OriginalTotalAmount = h2.Amount;
-                quote.TotalBalance = h2.Volume;
-                quote.CurrentAmount = h2.CurrentAmount;
-                quote.OriginalCurrentAmount = h2.CurrentAmount;
-                quote.WAvgPrice = h2.AvgPrice;
+                quote.TotalAmount = simpleQuote.Amount;
+                quote.OriginalTotalAmount = simpleQuote.Amount;
+                quote.TotalBalance = simpleQuote.Volume;
+                quote.CurrentAmount = simpleQuote.CurrentAmount;
+                quote.OriginalCurrentAmount = simpleQuote.CurrentAmount;
+                quote.WAvgPrice = simpleQuote.AvgPrice;
                 // A vendor-supplied average price is kept as is. It is derived here only when it
                 // is zero and there is volume to divide by.
                 if (quote.WAvgPrice == 0.0m && quote.TotalAmount != decimal.Zero)
@@ -215,8 +215,8 @@ namespace ModelConverters
                 }
             }
 
-            IBidOffer h3 = c.GetBidOffer();
-            if (h3 != null)
+            IBidOffer bidOffer = c.GetBidOffer();
+            if (bidOffer != null)
             {
                 // The same lot-size default as above, repeated because this block also runs when
                 // the simple quote is null.
@@ -228,9 +228,9 @@ namespace ModelConverters
                 LevelInfo offer;
                 // Bid levels and offer levels are read in separate passes. Level 0 also fills the
                 // top-of-book fields BuyPrice/BuySize and SellPrice/SellSize.
-                for (int i = 0; i < h3.Levels; i++)
+                for (int i = 0; i < bidOffer.Levels; i++)
                 {
-                    bid = h3.GetBidInfoInt64(i);
+                    bid = bidOffer.GetBidInfoInt64(i);
                     if (bid == null) continue;
                     bidOfferInfos.Add(new BidOfferInfo()
                     {
@@ -247,9 +247,9 @@ namespace ModelConverters
                     }
                 }
 
-                for (int i = 0; i < h3.Levels; i++)
+                for (int i = 0; i < bidOffer.Levels; i++)
                 {
-                    offer = h3.GetOfferInfoInt64(i);
+                    offer = bidOffer.GetOfferInfoInt64(i);
                     if (offer == null) continue;
                     offerInfos.Add(new BidOfferInfo()
                     {
@@ -295,9 +295,9 @@ namespace ModelConverters
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static QuoteSnapshot BuildStockQuoteSnapshot(this IStockInfo c, QUABERIX.QuoteAdapter.H5ApiImpl.Common.SnapUpdatingMode m = 0)
         {
-            IStockInitInfo i1 = c.GetInItInfo();
-            string prodCode = i1.StockCode;
-            string marketCode = MarketCatalog.MarketRegistry.GetInstrumentCode(i1.MarketType, i1.CodeType);
+            IStockInitInfo initInfo = c.GetInItInfo();
+            string prodCode = initInfo.StockCode;
+            string marketCode = MarketCatalog.MarketRegistry.GetInstrumentCode(initInfo.MarketType, initInfo.CodeType);
             QuoteSnapshot quote = quoteDataSource.GetQuoteSnapshot(marketCode, prodCode);
             QuoteSnapshot quoteClone = null;
             if (quote != null)
@@ -307,48 +307,48 @@ namespace ModelConverters
                 quote = new QuoteSnapshot
                 {
                     ProdCode = prodCode,
-                    Name = i1.StockName,
+                    Name = initInfo.StockName,
                     MarketCode = marketCode,
-                    PinYinSpelling = PinYin.GetFirstPinyin(i1.StockName),
+                    PinYinSpelling = PinYin.GetFirstPinyin(initInfo.StockName),
                 };
             }
             AssignMarketInfo(quote);
 
-            ISimpleQuote h2 = c.GetSimpleQuoteInfo();
+            ISimpleQuote simpleQuote = c.GetSimpleQuoteInfo();
             // Any exception while applying the quote is caught and logged. Processing then
             // continues to the change check with the snapshot possibly half updated.
             try
             {
-                if (h2 != null)
+                if (simpleQuote != null)
                 {
                     var precision = quote.MarketInfo == null ? 2 : quote.MarketInfo.PricePrecision;
-                    int tsNew = Convert.ToInt32(h2.Timestamp);
-                    if (quote.MarketDate != h2.MarketDate)
+                    int tsNew = Convert.ToInt32(simpleQuote.Timestamp);
+                    if (quote.MarketDate != simpleQuote.MarketDate)
                     {
-                        quote.MarketDate = h2.MarketDate;
-                        if (quote.MarketInfo != null) quote.MarketInfo.MarketDate = h2.MarketDate;
+                        quote.MarketDate = simpleQuote.MarketDate;
+                        if (quote.MarketInfo != null) quote.MarketInfo.MarketDate = simpleQuote.MarketDate;
                     }
                     quote.TimeStamp = tsNew;
                     string[] validFormats = new string[] { "yyyyMMddHHmmssfff" };
                     DateTime newt;
                     if (DateTime.TryParseExact(quote.MarketDate.ToString().PadLeft(8, '0') + quote.TimeStamp.ToString().PadLeft(9, '0'), validFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out newt))
                         quote.DataTime = newt;
-                    quote.TradeMinutes = h2.CurrentMinute;
-                    quote.DownPrice = h2.DownPrice;
-                    quote.SharesPerHand = h2.Hand;
-                    quote.HighPrice = h2.HighPrice;
-                    quote.LastPrice = h2.LastPrice;
-                    quote.LowPrice = h2.LowPrice;
-                    quote.OpenPrice = h2.OpenPrice;
-                    quote.PreClose = h2.PrevPrice;
-                    quote.UpPrice = h2.UpPrice;
-                    quote.NationDebetRatio = h2.NationDebetRatio;
-                    quote.IOPV = h2.IOPV;
+                    quote.TradeMinutes = simpleQuote.CurrentMinute;
+                    quote.DownPrice = simpleQuote.DownPrice;
+                    quote.SharesPerHand = simpleQuote.Hand;
+                    quote.HighPrice = simpleQuote.HighPrice;
+                    quote.LastPrice = simpleQuote.LastPrice;
+                    quote.LowPrice = simpleQuote.LowPrice;
+                    quote.OpenPrice = simpleQuote.OpenPrice;
+                    quote.PreClose = simpleQuote.PrevPrice;
+                    quote.UpPrice = simpleQuote.UpPrice;
+                    quote.NationDebetRatio = simpleQuote.NationDebetRatio;
+                    quote.IOPV = simpleQuote.IOPV;
                     // Unlike the futures builder, the change base here is always the previous
                     // close, whatever the settlement prices are.
                     quote.ChangeBasePrice = quote.PreClose;
-                    quote.Tradingphasecode = h2.Tradingphasecode;
-                    switch (h2.StockStatus)
+                    quote.Tradingphasecode = simpleQuote.Tradingphasecode;
+                    switch (simpleQuote.StockStatus)
                     {
                         case 0:
                             quote.TradeStatus = TradeStatus.Trade;
@@ -367,23 +367,23 @@ namespace ModelConverters
                         quote.TradeStatus = TradingphasecodeToStatus.ToTradeStatus(quote.Tradingphasecode, quote.Mic);
                     }
                     if (quote.SharesPerHand == 0) quote.SharesPerHand = 100;
-                    var prevPrice = h2.PrevPrice;
+                    var prevPrice = simpleQuote.PrevPrice;
                     // Change is computed only when both the last price and the previous close are
                     // non-zero, which avoids dividing by zero.
-                    if (h2.LastPrice != decimal.Zero && prevPrice != decimal.Zero)
+                    if (simpleQuote.LastPrice != decimal.Zero && prevPrice != decimal.Zero)
                     {
-                        quote.Change = h2.LastPrice - prevPrice;
+                        quote.Change = simpleQuote.LastPrice - prevPrice;
                         quote.ChangePct = Convert.ToDecimal((quote.Change / prevPrice * 100).ToString("F2"));
                     }
-                    var amount = h2.Amount;
+                    var amount = simpleQuote.Amount;
                     // Hong Kong data keeps volumes in shares. Other markets convert to lots: for
                     // example, 12000 shares with 100 per lot gives a TotalAmount of 120.
                     // OriginalTotalAmount always holds the raw share count.
                     quote.TotalAmount = amount / (MarketCodeConstant.IsHKData(quote.Mic) ? 1 : quote.SharesPerHand);
                     quote.OriginalTotalAmount = amount;
-                    quote.TotalBalance = h2.Volume;
-                    quote.CurrentAmount = h2.CurrentAmount / (MarketCodeConstant.IsHKData(quote.Mic) ? 1 : quote.SharesPerHand);
-                    quote.OriginalCurrentAmount = h2.CurrentAmount;
+                    quote.TotalBalance = simpleQuote.Volume;
+                    quote.CurrentAmount = simpleQuote.CurrentAmount / (MarketCodeConstant.IsHKData(quote.Mic) ? 1 : quote.SharesPerHand);
+                    quote.OriginalCurrentAmount = simpleQuote.CurrentAmount;
                     // The average price is only derived when there is volume. It divides by the
                     // raw share count in amount, not by the lot count in TotalAmount.
                     if (quote.TotalAmount != decimal.Zero)
@@ -391,11 +391,11 @@ namespace ModelConverters
                         // Funds and FX-rate code types, and SSE stock codes starting with "51",
                         // have their balance multiplied by 100 before the average is taken. For
                         // example, a balance of 2000 over 1000 shares gives 200 instead of 2.
-                        if (i1.CodeType == CodeTypeFund || i1.CodeType == CodeTypeFxRate)
+                        if (initInfo.CodeType == CodeTypeFund || initInfo.CodeType == CodeTypeFxRate)
                         {
                             quote.TotalBalance = quote.TotalBalance * 100;
                         }
-                        if (i1.CodeType == CodeTypeStock && quote.Mic.StartsWith("SSE") && quote.ProdCode.StartsWith("51"))
+                        if (initInfo.CodeType == CodeTypeStock && quote.Mic.StartsWith("SSE") && quote.ProdCode.StartsWith("51"))
                         {
                             quote.TotalBalance = quote.TotalBalance * 100;
                         }
@@ -405,8 +405,8 @@ namespace ModelConverters
                     }
                 }
 
-                IBidOffer h3 = c.GetBidOffer();
-                if (h3 != null)
+                IBidOffer bidOffer = c.GetBidOffer();
+                if (bidOffer != null)
                 {
                     List<BidOfferInfo> bidOfferInfos = new List<BidOfferInfo>();
                     List<BidOfferInfo> offerInfos = new List<BidOfferInfo>();
@@ -416,9 +416,9 @@ namespace ModelConverters
                     var d = MarketCodeConstant.IsHKData(quote.Mic) ? 1 : quote.SharesPerHand;
                     LevelInfo bid;
                     LevelInfo offer;
-                    for (int i = 0; i < h3.Levels; i++)
+                    for (int i = 0; i < bidOffer.Levels; i++)
                     {
-                        bid = h3.GetBidInfoInt64(i);
+                        bid = bidOffer.GetBidInfoInt64(i);
                         // Null levels are skipped, so fewer entries than Levels may appear, and No
                         // keeps the vendor's level index.
                         if (bid != null)
@@ -440,9 +440,9 @@ namespace ModelConverters
                     }
                     quote.BidInfos = bidOfferInfos;
 
-                    for (int i = 0; i < h3.Levels; i++)
+                    for (int i = 0; i < bidOffer.Levels; i++)
                     {
-                        offer = h3.GetOfferInfoInt64(i);
+                        offer = bidOffer.GetOfferInfoInt64(i);
                         if (offer != null)
                         {
                             offerInfos.Add(new BidOfferInfo()
@@ -466,7 +466,7 @@ namespace ModelConverters
             }
             catch (Exception ex)
             {
-                QuoteAdapterLogger.Logger.LogException(ex, string.Format("{0}->h2.PrevPrice={1},h2.Amount={2}", prodCode, h2.PrevPrice, h2.Amount));
+                QuoteAdapterLogger.Logger.LogException(ex, string.Format("{0}->simpleQuote.PrevPrice={1},simpleQuote.Amount={2}", prodCode, simpleQuote.PrevPrice, simpleQuote.Amount));
             }
             if (m != 0)
             {
@@ -488,58 +488,58 @@ namespace ModelConverters
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static QuoteSnapshot BuildAuctionQuoteSnapshot(this IStockInfo c, QUABERIX.QuoteAdapter.H5ApiImpl.Common.SnapUpdatingMode m = 0)
         {
-            IStockInitInfo i1 = c.GetInItInfo();
-            string prodCode = i1.StockCode;
-            string marketCode = MarketCatalog.MarketRegistry.GetInstrumentCode(i1.MarketType, i1.CodeType);
+            IStockInitInfo initInfo = c.GetInItInfo();
+            string prodCode = initInfo.StockCode;
+            string marketCode = MarketCatalog.MarketRegistry.GetInstrumentCode(initInfo.MarketType, initInfo.CodeType);
             QuoteSnapshot quote = quoteDataSource.GetQuoteSnapshot(marketCode, prodCode);
             if (quote == null)
             {
                 quote = new QuoteSnapshot
                 {
                     ProdCode = prodCode,
-                    Name = i1.StockName,
+                    Name = initInfo.StockName,
                     MarketCode = marketCode,
-                    PinYinSpelling = PinYin.GetFirstPinyin(i1.StockName),
+                    PinYinSpelling = PinYin.GetFirstPinyin(initInfo.StockName),
                 };
             }
             AssignMarketInfo(quote);
 
-            ISimpleQuote h2 = c.GetSimpleQuoteInfo();
-            if (h2 != null)
+            ISimpleQuote simpleQuote = c.GetSimpleQuoteInfo();
+            if (simpleQuote != null)
             {
                 var precision = quote.MarketInfo == null ? 2 : quote.MarketInfo.PricePrecision;
-                int tsNew = Convert.ToInt32(h2.Timestamp);
-                if (quote.MarketDate != h2.MarketDate)
+                int tsNew = Convert.ToInt32(simpleQuote.Timestamp);
+                if (quote.MarketDate != simpleQuote.MarketDate)
                 {
-                    quote.MarketDate = h2.MarketDate;
-                    if (quote.MarketInfo != null) quote.MarketInfo.MarketDate = h2.MarketDate;
+                    quote.MarketDate = simpleQuote.MarketDate;
+                    if (quote.MarketInfo != null) quote.MarketInfo.MarketDate = simpleQuote.MarketDate;
                 }
                 quote.TimeStamp = tsNew;
                 string[] validFormats = new string[] { "yyyyMMddHHmmssfff" };
                 DateTime newt;
                 if (DateTime.TryParseExact(quote.MarketDate.ToString().PadLeft(8, '0') + quote.TimeStamp.ToString().PadLeft(9, '0'), validFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out newt))
                     quote.DataTime = newt;
-                quote.TradeMinutes = h2.CurrentMinute;
-                quote.DownPrice = h2.DownPrice;
-                quote.SharesPerHand = h2.Hand;
-                quote.HighPrice = h2.HighPrice;
-                quote.LastPrice = h2.LastPrice;
-                quote.LowPrice = h2.LowPrice;
-                quote.OpenPrice = h2.OpenPrice;
-                quote.PreClose = h2.PrevPrice;
-                quote.UpPrice = h2.UpPrice;
-                quote.NationDebetRatio = h2.NationDebetRatio;
-                quote.SettlementPrice = h2.JieSuanPrice;
-                quote.PreSettlementPrice = h2.PreJieSuanPrice;
-                quote.Position = h2.Position;
+                quote.TradeMinutes = simpleQuote.CurrentMinute;
+                quote.DownPrice = simpleQuote.DownPrice;
+                quote.SharesPerHand = simpleQuote.Hand;
+                quote.HighPrice = simpleQuote.HighPrice;
+                quote.LastPrice = simpleQuote.LastPrice;
+                quote.LowPrice = simpleQuote.LowPrice;
+                quote.OpenPrice = simpleQuote.OpenPrice;
+                quote.PreClose = simpleQuote.PrevPrice;
+                quote.UpPrice = simpleQuote.UpPrice;
+                quote.NationDebetRatio = simpleQuote.NationDebetRatio;
+                quote.SettlementPrice = simpleQuote.JieSuanPrice;
+                quote.PreSettlementPrice = simpleQuote.PreJieSuanPrice;
+                quote.Position = simpleQuote.Position;
                 // The change base is the previous settlement price even when it is zero. In that
                 // case Change is not recomputed below.
                 quote.ChangeBasePrice = quote.PreSettlementPrice;
-                quote.AutionPrice = h2.AutionPrice;
+                quote.AutionPrice = simpleQuote.AutionPrice;
                 // MatchVolume is narrowed to int, so larger values do not fit.
-                quote.MatchVolume = (int)h2.MatchVolume;
-                quote.Tradingphasecode = h2.Tradingphasecode;
-                switch (h2.StockStatus)
+                quote.MatchVolume = (int)simpleQuote.MatchVolume;
+                quote.Tradingphasecode = simpleQuote.Tradingphasecode;
+                switch (simpleQuote.StockStatus)
                 {
                     case 0:
                         quote.TradeStatus = TradeStatus.Trade;
@@ -558,17 +558,17 @@ namespace ModelConverters
                     quote.TradeStatus = TradingphasecodeToStatus.ToTradeStatus(quote.Tradingphasecode, quote.Mic);
                 }
                 if (quote.SharesPerHand == 0) quote.SharesPerHand = 100;
-                var ps = h2.PreJieSuanPrice;
-                if (h2.LastPrice != decimal.Zero && ps != decimal.Zero)
+                var ps = simpleQuote.PreJieSuanPrice;
+                if (simpleQuote.LastPrice != decimal.Zero && ps != decimal.Zero)
                 {
-                    quote.Change = h2.LastPrice - ps;
+                    quote.Change = simpleQuote.LastPrice - ps;
                     quote.ChangePct = Convert.ToDecimal((quote.Change / ps * 100).ToString("F2"));
                 }
-                quote.TotalAmount = h2.Amount;
-                quote.OriginalTotalAmount = h2.Amount;
-                quote.TotalBalance = h2.Volume;
-                quote.CurrentAmount = h2.CurrentAmount;
-                quote.OriginalCurrentAmount = h2.CurrentAmount;
+                quote.TotalAmount = simpleQuote.Amount;
+                quote.OriginalTotalAmount = simpleQuote.Amount;
+                quote.TotalBalance = simpleQuote.Volume;
+                quote.CurrentAmount = simpleQuote.CurrentAmount;
+                quote.OriginalCurrentAmount = simpleQuote.CurrentAmount;
                 if (quote.TotalAmount != decimal.Zero)
                 {
                     // The extra division by 10000 matches the SHF branch of BuildQuoteSnapshot.
@@ -577,17 +577,17 @@ namespace ModelConverters
                 }
             }
 
-            IBidOffer h3 = c.GetBidOffer();
-            if (h3 != null)
+            IBidOffer bidOffer = c.GetBidOffer();
+            if (bidOffer != null)
             {
                 if (quote.SharesPerHand == 0) quote.SharesPerHand = 100;
                 List<BidOfferInfo> bidOfferInfos = new List<BidOfferInfo>();
                 List<BidOfferInfo> offerInfos = new List<BidOfferInfo>();
                 LevelInfo bid;
                 LevelInfo offer;
-                for (int i = 0; i < h3.Levels; i++)
+                for (int i = 0; i < bidOffer.Levels; i++)
                 {
-                    bid = h3.GetBidInfoInt64(i);
+                    bid = bidOffer.GetBidInfoInt64(i);
                     if (bid == null) continue;
                     bidOfferInfos.Add(new BidOfferInfo()
                     {
@@ -604,9 +604,9 @@ namespace ModelConverters
                     }
                 }
 
-                for (int i = 0; i < h3.Levels; i++)
+                for (int i = 0; i < bidOffer.Levels; i++)
                 {
-                    offer = h3.GetOfferInfoInt64(i);
+                    offer = bidOffer.GetOfferInfoInt64(i);
                     if (offer == null) continue;
                     offerInfos.Add(new BidOfferInfo()
                     {
@@ -636,9 +636,9 @@ namespace ModelConverters
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static QuoteSnapshot BuildAuctionQuoteSnapshotLogged(this IStockInfo c, QUABERIX.QuoteAdapter.H5ApiImpl.Common.SnapUpdatingMode m = 0)
         {
-            IStockInitInfo i1 = c.GetInItInfo();
-            string prodCode = i1.StockCode;
-            string marketCode = MarketCatalog.MarketRegistry.GetInstrumentCode(i1.MarketType, i1.CodeType);
+            IStockInitInfo initInfo = c.GetInItInfo();
+            string prodCode = initInfo.StockCode;
+            string marketCode = MarketCatalog.MarketRegistry.GetInstrumentCode(initInfo.MarketType, initInfo.CodeType);
             QuoteSnapshot quote = quoteDataSource.GetQuoteSnapshot(marketCode, prodCode);
             QuoteSnapshot quoteClone = null;
             if (quote != null)
@@ -648,46 +648,46 @@ namespace ModelConverters
                 quote = new QuoteSnapshot
                 {
                     ProdCode = prodCode,
-                    Name = i1.StockName,
+                    Name = initInfo.StockName,
                     MarketCode = marketCode,
-                    PinYinSpelling = PinYin.GetFirstPinyin(i1.StockName),
+                    PinYinSpelling = PinYin.GetFirstPinyin(initInfo.StockName),
                 };
             }
             AssignMarketInfo(quote);
 
-            ISimpleQuote h2 = c.GetSimpleQuoteInfo();
-            if (h2 != null)
+            ISimpleQuote simpleQuote = c.GetSimpleQuoteInfo();
+            if (simpleQuote != null)
             {
                 var precision = quote.MarketInfo == null ? 2 : quote.MarketInfo.PricePrecision;
-                int tsNew = Convert.ToInt32(h2.Timestamp);
-                if (quote.MarketDate != h2.MarketDate)
+                int tsNew = Convert.ToInt32(simpleQuote.Timestamp);
+                if (quote.MarketDate != simpleQuote.MarketDate)
                 {
-                    quote.MarketDate = h2.MarketDate;
-                    if (quote.MarketInfo != null) quote.MarketInfo.MarketDate = h2.MarketDate;
+                    quote.MarketDate = simpleQuote.MarketDate;
+                    if (quote.MarketInfo != null) quote.MarketInfo.MarketDate = simpleQuote.MarketDate;
                 }
                 quote.TimeStamp = tsNew;
                 string[] validFormats = new string[] { "yyyyMMddHHmmssfff" };
                 DateTime newt;
                 if (DateTime.TryParseExact(quote.MarketDate.ToString().PadLeft(8, '0') + quote.TimeStamp.ToString().PadLeft(9, '0'), validFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out newt))
                     quote.DataTime = newt;
-                quote.TradeMinutes = h2.CurrentMinute;
-                quote.DownPrice = h2.DownPrice;
-                quote.SharesPerHand = h2.Hand;
-                quote.HighPrice = h2.HighPrice;
-                quote.LastPrice = h2.LastPrice;
-                quote.LowPrice = h2.LowPrice;
-                quote.OpenPrice = h2.OpenPrice;
-                quote.PreClose = h2.PrevPrice;
-                quote.UpPrice = h2.UpPrice;
-                quote.NationDebetRatio = h2.NationDebetRatio;
-                quote.SettlementPrice = h2.JieSuanPrice;
-                quote.PreSettlementPrice = h2.PreJieSuanPrice;
-                quote.Position = h2.Position;
+                quote.TradeMinutes = simpleQuote.CurrentMinute;
+                quote.DownPrice = simpleQuote.DownPrice;
+                quote.SharesPerHand = simpleQuote.Hand;
+                quote.HighPrice = simpleQuote.HighPrice;
+                quote.LastPrice = simpleQuote.LastPrice;
+                quote.LowPrice = simpleQuote.LowPrice;
+                quote.OpenPrice = simpleQuote.OpenPrice;
+                quote.PreClose = simpleQuote.PrevPrice;
+                quote.UpPrice = simpleQuote.UpPrice;
+                quote.NationDebetRatio = simpleQuote.NationDebetRatio;
+                quote.SettlementPrice = simpleQuote.JieSuanPrice;
+                quote.PreSettlementPrice = simpleQuote.PreJieSuanPrice;
+                quote.Position = simpleQuote.Position;
                 quote.ChangeBasePrice = quote.PreSettlementPrice;
-                quote.AutionPrice = h2.AutionPrice;
-                quote.MatchVolume = (int)h2.MatchVolume;
-                quote.Tradingphasecode = h2.Tradingphasecode;
-                switch (h2.StockStatus)
+                quote.AutionPrice = simpleQuote.AutionPrice;
+                quote.MatchVolume = (int)simpleQuote.MatchVolume;
+                quote.Tradingphasecode = simpleQuote.Tradingphasecode;
+                switch (simpleQuote.StockStatus)
                 {
                     case 0:
                         quote.TradeStatus = TradeStatus.Trade;
@@ -706,17 +706,17 @@ namespace ModelConverters
                     quote.TradeStatus = TradingphasecodeToStatus.ToTradeStatus(quote.Tradingphasecode, quote.Mic);
                 }
                 if (quote.SharesPerHand == 0) quote.SharesPerHand = 100;
-                var ps = h2.PreJieSuanPrice;
-                if (h2.LastPrice != decimal.Zero && ps != decimal.Zero)
+                var ps = simpleQuote.PreJieSuanPrice;
+                if (simpleQuote.LastPrice != decimal.Zero && ps != decimal.Zero)
                 {
-                    quote.Change = h2.LastPrice - h2.PreJieSuanPrice;
+                    quote.Change = simpleQuote.LastPrice - simpleQuote.PreJieSuanPrice;
                     quote.ChangePct = Convert.ToDecimal((quote.Change / ps * 100).ToString("F2"));
                 }
-                quote.TotalAmount = h2.Amount;
-                quote.OriginalTotalAmount = h2.Amount;
-                quote.TotalBalance = h2.Volume;
-                quote.CurrentAmount = h2.CurrentAmount;
-                quote.OriginalCurrentAmount = h2.CurrentAmount;
+                quote.TotalAmount = simpleQuote.Amount;
+                quote.OriginalTotalAmount = simpleQuote.Amount;
+                quote.TotalBalance = simpleQuote.Volume;
+                quote.CurrentAmount = simpleQuote.CurrentAmount;
+                quote.OriginalCurrentAmount = simpleQuote.CurrentAmount;
                 if (quote.TotalAmount != decimal.Zero)
                 {
                     // No 10000 divisor here. For the same 3000000 over 100, this gives 30000 where
@@ -725,17 +725,17 @@ namespace ModelConverters
                 }
             }
 
-            IBidOffer h3 = c.GetBidOffer();
-            if (h3 != null)
+            IBidOffer bidOffer = c.GetBidOffer();
+            if (bidOffer != null)
             {
                 if (quote.SharesPerHand == 0) quote.SharesPerHand = 100;
                 List<BidOfferInfo> bidOfferInfos = new List<BidOfferInfo>();
                 List<BidOfferInfo> offerInfos = new List<BidOfferInfo>();
                 LevelInfo bid;
                 LevelInfo offer;
-                for (int i = 0; i < h3.Levels; i++)
+                for (int i = 0; i < bidOffer.Levels; i++)
                 {
-                    bid = h3.GetBidInfoInt64(i);
+                    bid = bidOffer.GetBidInfoInt64(i);
                     if (bid == null) continue;
                     bidOfferInfos.Add(new BidOfferInfo()
                     {
@@ -752,9 +752,9 @@ namespace ModelConverters
                     }
                 }
 
-                for (int i = 0; i < h3.Levels; i++)
+                for (int i = 0; i < bidOffer.Levels; i++)
                 {
-                    offer = h3.GetOfferInfoInt64(i);
+                    offer = bidOffer.GetOfferInfoInt64(i);
                     if (offer == null) continue;
                     offerInfos.Add(new BidOfferInfo()
                     {
@@ -794,18 +794,18 @@ namespace ModelConverters
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static QuoteSnapshot BuildFullQuoteSnapshot(this IStockInfo c, bool m)
         {
-            IStockInitInfo i1 = c.GetInItInfo();
-            string prodCode = i1.StockCode;
-            string marketCode = MarketCatalog.MarketRegistry.GetInstrumentCode(i1.MarketType, i1.CodeType);
+            IStockInitInfo initInfo = c.GetInItInfo();
+            string prodCode = initInfo.StockCode;
+            string marketCode = MarketCatalog.MarketRegistry.GetInstrumentCode(initInfo.MarketType, initInfo.CodeType);
             QuoteSnapshot quote = quoteDataSource.GetQuoteSnapshot(marketCode, prodCode);
             if (quote == null)
             {
                 quote = new QuoteSnapshot
                 {
                     ProdCode = prodCode,
-                    Name = i1.StockName,
+                    Name = initInfo.StockName,
                     MarketCode = marketCode,
-                    PinYinSpelling = PinYin.GetFirstPinyin(i1.StockName),
+                    PinYinSpelling = PinYin.GetFirstPinyin(initInfo.StockName),
                 };
             }
             AssignMarketInfo(quote);
@@ -905,8 +905,8 @@ namespace ModelConverters
                     neeqInvestorQuote.Times = a.Times;
                     neeqInvestorQuote.Second = a.Second;
                     neeqInvestorQuote.Levels = a.Levels;
-                    List<NEEQInvestor> b1 = new List<NEEQInvestor>();
-                    List<NEEQInvestor> bo1 = new List<NEEQInvestor>();
+                    List<NEEQInvestor> bids = new List<NEEQInvestor>();
+                    List<NEEQInvestor> offers = new List<NEEQInvestor>();
                     NEEQInvestor neeqInvestor;
                     // Bid and offer level i are read together, so both lists always have the same
                     // length, equal to Levels.
@@ -918,7 +918,7 @@ namespace ModelConverters
                             Price = bl.Price,
                             Size = (long)bl.Size,
                         };
-                        b1.Add(neeqInvestor);
+                        bids.Add(neeqInvestor);
 
                         var ol = a.GetOfferLevelInfo(i);
                         var neeqInvestorO = new NEEQInvestor
@@ -926,11 +926,11 @@ namespace ModelConverters
                             Price = ol.Price,
                             Size = (long)ol.Size,
                         };
-                        bo1.Add(neeqInvestorO);
+                        offers.Add(neeqInvestorO);
                     }
 
-                    neeqInvestorQuote.Bids = b1;
-                    neeqInvestorQuote.Offers = bo1;
+                    neeqInvestorQuote.Bids = bids;
+                    neeqInvestorQuote.Offers = offers;
                     quote.NEEQInvestorQuote = neeqInvestorQuote;
                 }
                 else
@@ -954,8 +954,8 @@ namespace ModelConverters
                     neeqMarketMakerQuote.Second = b.Second;
                     neeqMarketMakerQuote.BidCount = b.BidOrderCount;
                     neeqMarketMakerQuote.OfferCount = b.OfferOrderCount;
-                    List<NEEQMarketMaker> b2 = new List<NEEQMarketMaker>();
-                    List<NEEQMarketMaker> o2 = new List<NEEQMarketMaker>();
+                    List<NEEQMarketMaker> makerBids = new List<NEEQMarketMaker>();
+                    List<NEEQMarketMaker> makerOffers = new List<NEEQMarketMaker>();
                     // Bid and offer orders have their own counts, so these two lists can differ in
                     // length.
                     for (int j = 0; j < neeqMarketMakerQuote.BidCount; j++)
@@ -967,7 +967,7 @@ namespace ModelConverters
                             Price = bl.Price,
                             Size = (long)bl.Size,
                         };
-                        b2.Add(neeqInvestor);
+                        makerBids.Add(neeqInvestor);
                     }
 
                     for (int k = 0; k < neeqMarketMakerQuote.OfferCount; k++)
@@ -979,11 +979,11 @@ namespace ModelConverters
                             Price = ol.Price,
                             Size = (long)ol.Size,
                         };
-                        o2.Add(neeqInvestor);
+                        makerOffers.Add(neeqInvestor);
                     }
 
-                    neeqMarketMakerQuote.Bids = b2;
-                    neeqMarketMakerQuote.Offers = o2;
+                    neeqMarketMakerQuote.Bids = makerBids;
+                    neeqMarketMakerQuote.Offers = makerOffers;
                     quote.NEEQMarketMakerQuote = neeqMarketMakerQuote;
                 }
                 else
@@ -1012,7 +1012,7 @@ namespace ModelConverters
                 neeqAgreementQuote.Timestamp = (int)stockInitInfoNeeqxy.Timestamp;
                 neeqAgreementQuote.AnsType = stockInitInfoNeeqxy.AnsType;
                 neeqAgreementQuote.AgreementCount = stockInitInfoNeeqxy.OrderCount;
-                List<NEEQAgreement> list1 = new List<NEEQAgreement>();
+                List<NEEQAgreement> agreements = new List<NEEQAgreement>();
                 for (int l = 0; l < neeqAgreementQuote.AgreementCount; l++)
                 {
                     var p = stockInitInfoNeeqxy.GetXYOrderInfo(l);
@@ -1027,10 +1027,10 @@ namespace ModelConverters
                         JYDY = p.JYDY,
                         Reserved = p.Reserved,
                     };
-                    list1.Add(neeqAgreement);
+                    agreements.Add(neeqAgreement);
                 }
 
-                neeqAgreementQuote.NEEQAgreements = list1;
+                neeqAgreementQuote.NEEQAgreements = agreements;
                 quote.NEEQAgreementQuote = neeqAgreementQuote;
             }
             else
@@ -1146,24 +1146,24 @@ namespace ModelConverters
                     };
                 }
 
-                ISimpleQuote h2 = c.GetSimpleQuoteInfo();
-                quote.TradeMinutes = h2.CurrentMinute;
-                quote.DownPrice = h2.DownPrice;
-                quote.SharesPerHand = h2.Hand;
-                quote.HighPrice = h2.HighPrice;
-                quote.LastPrice = h2.LastPrice;
-                quote.LowPrice = h2.LowPrice;
-                quote.OpenPrice = h2.OpenPrice;
-                quote.PreClose = h2.PrevPrice;
-                quote.UpPrice = h2.UpPrice;
+                ISimpleQuote simpleQuote = c.GetSimpleQuoteInfo();
+                quote.TradeMinutes = simpleQuote.CurrentMinute;
+                quote.DownPrice = simpleQuote.DownPrice;
+                quote.SharesPerHand = simpleQuote.Hand;
+                quote.HighPrice = simpleQuote.HighPrice;
+                quote.LastPrice = simpleQuote.LastPrice;
+                quote.LowPrice = simpleQuote.LowPrice;
+                quote.OpenPrice = simpleQuote.OpenPrice;
+                quote.PreClose = simpleQuote.PrevPrice;
+                quote.UpPrice = simpleQuote.UpPrice;
                 // Futures and options use the previous settlement price as the change base and
                 // keep volumes in contracts. Other instruments use the previous close and are
                 // divided into lots.
                 if (MarketCodeConstant.IsFutureOrOptionData(quote.Mic))
                 {
-                    quote.SettlementPrice = h2.JieSuanPrice;
-                    quote.PreSettlementPrice = h2.PreJieSuanPrice;
-                    quote.Position = h2.Position;
+                    quote.SettlementPrice = simpleQuote.JieSuanPrice;
+                    quote.PreSettlementPrice = simpleQuote.PreJieSuanPrice;
+                    quote.Position = simpleQuote.Position;
                     quote.ChangeBasePrice = quote.PreSettlementPrice;
                 }
                 else
@@ -1215,8 +1215,8 @@ namespace ModelConverters
                 // returned.
                 quote.BidInfos = bidOfferInfos;
                 quote.OfferInfos = offerInfos;
-                quote.Tradingphasecode = h2.Tradingphasecode;
-                switch (h2.StockStatus)
+                quote.Tradingphasecode = simpleQuote.Tradingphasecode;
+                switch (simpleQuote.StockStatus)
                 {
                     case 0:
                         quote.TradeStatus = TradeStatus.Trade;
@@ -1236,15 +1236,15 @@ namespace ModelConverters
                 }
                 // CurrentAmount is updated only inside this guard, so with no last price or a zero
                 // base it keeps its earlier value.
-                if (h2.LastPrice != decimal.Zero && quote.ChangeBasePrice != decimal.Zero)
+                if (simpleQuote.LastPrice != decimal.Zero && quote.ChangeBasePrice != decimal.Zero)
                 {
-                    quote.Change = h2.LastPrice - quote.ChangeBasePrice;
+                    quote.Change = simpleQuote.LastPrice - quote.ChangeBasePrice;
                     quote.ChangePct = Convert.ToDecimal((quote.Change / quote.ChangeBasePrice * 100).ToString("F2"));
-                    quote.CurrentAmount = h2.CurrentAmount / u;
-                    quote.OriginalCurrentAmount = h2.CurrentAmount;
+                    quote.CurrentAmount = simpleQuote.CurrentAmount / u;
+                    quote.OriginalCurrentAmount = simpleQuote.CurrentAmount;
                 }
-                quote.MarketDate = h2.MarketDate;
-                quote.TimeStamp = Convert.ToInt32(h2.Timestamp);
+                quote.MarketDate = simpleQuote.MarketDate;
+                quote.TimeStamp = Convert.ToInt32(simpleQuote.Timestamp);
 
                 // Only a time format is parsed. TryParseExact fills in the current date, not
                 // MarketDate, so DataTime carries the local day of processing.

@@ -21,7 +21,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
     public partial class ApiQuoteAdapter : VirtualQuoteBase
     {
         private static object cacheLock;
-        private static object cacheLock2;
+        private static object kLineLock;
         private ConcurrentDictionary<QuoteCode, Action<string, string, IList<TrendInfo>>> callbacksByCode = new ConcurrentDictionary<QuoteCode, Action<string, string, IList<TrendInfo>>>();
         private IList<ServerInfo> serverList;
         private IList<MarketSnap> marketSnaps;

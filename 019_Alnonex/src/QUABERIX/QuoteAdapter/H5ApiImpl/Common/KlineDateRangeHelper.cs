@@ -40,46 +40,46 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Common
 			// max periods at or after KTYPE_DAY, with every intraday period before it.
 			if (period >= KType.KTYPE_DAY)
 			{
-				int num = 0;
-				int num2 = 0;
+				int tradingDaysToEnd = 0;
+				int tradingDaysToNow = 0;
 				// An end date of today leaves the offset at zero, since the range reaches the
 				// newest bar.
 				if (endDt.Date >= now.Date)
 				{
-					num2 = 0;
+					tradingDaysToNow = 0;
 					if (endDt.Date > now.Date)
 					{
 						endDt = now.Date;
 					}
-					num = WorkingDateHelper.GetDateSpan(startDt, endDt, nonTradingDays);
+					tradingDaysToEnd = WorkingDateHelper.GetDateSpan(startDt, endDt, nonTradingDays);
 				}
 				else if (endDt.Date < now.Date)
 				{
-					// num2 counts trading days from start to now and num those from start to end,
+					// tradingDaysToNow counts trading days from start to now and tradingDaysToEnd those from start to end,
 					// so their difference is the number of bars after the range.
-					num2 = WorkingDateHelper.GetDateSpan(startDt, now, nonTradingDays);
-					num = WorkingDateHelper.GetDateSpan(startDt, endDt, nonTradingDays);
+					tradingDaysToNow = WorkingDateHelper.GetDateSpan(startDt, now, nonTradingDays);
+					tradingDaysToEnd = WorkingDateHelper.GetDateSpan(startDt, endDt, nonTradingDays);
 				}
 				switch (period)
 				{
 				case KType.KTYPE_DAY:
-					dataCount = num;
-					offset = num2 - dataCount;
+					dataCount = tradingDaysToEnd;
+					offset = tradingDaysToNow - dataCount;
 					return;
 				case KType.KTYPE_WEEK:
-					// Weeks and months are estimated as 5 and 20 trading days. For example, num=12
-					// and num2=30 give dataCount 3 and offset floor(18/5)=3. Rounding the count up
+					// Weeks and months are estimated as 5 and 20 trading days. For example, tradingDaysToEnd=12
+					// and tradingDaysToNow=30 give dataCount 3 and offset floor(18/5)=3. Rounding the count up
 					// and the offset down keeps the edge bars inside the request.
-					dataCount = (int)Math.Ceiling((double)num / 5.0);
-					offset = (int)Math.Floor((double)(num2 - num) / 5.0);
+					dataCount = (int)Math.Ceiling((double)tradingDaysToEnd / 5.0);
+					offset = (int)Math.Floor((double)(tradingDaysToNow - tradingDaysToEnd) / 5.0);
 					return;
 				case KType.KTYPE_MONTH:
-					dataCount = (int)Math.Ceiling((double)num / 20.0);
-					offset = (int)Math.Floor((double)(num2 - num) / 20.0);
+					dataCount = (int)Math.Ceiling((double)tradingDaysToEnd / 20.0);
+					offset = (int)Math.Floor((double)(tradingDaysToNow - tradingDaysToEnd) / 20.0);
 					return;
 				case KType.KTYPE_MAX:
-					dataCount = num;
-					offset = num2 - dataCount;
+					dataCount = tradingDaysToEnd;
+					offset = tradingDaysToNow - dataCount;
 					return;
 				default:
 					return;
@@ -93,48 +93,48 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Common
 				TimeSpan amEndTs = new TimeSpan(11, 30, 0);
 				TimeSpan pmStartTs = new TimeSpan(13, 0, 0);
 				TimeSpan pmEndTs = new TimeSpan(15, 0, 0);
-				TimeSpan timeSpan;
-				TimeSpan timeSpan2;
+				TimeSpan offsetSpan;
+				TimeSpan countSpan;
 				// When the range ends today, nothing lies after it, so the offset span is zero.
 				if (startDt.Date == now.Date && endDt.Date == now.Date)
 				{
 					if (tradeSections != null)
 					{
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, now, tradeSections, nonTradingDays);
+						countSpan = WorkingDateHelper.GetDateTimeSpan(startDt, now, tradeSections, nonTradingDays);
 					}
 					else
 					{
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
+						countSpan = WorkingDateHelper.GetDateTimeSpan(startDt, now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
 					}
-					timeSpan = new TimeSpan(0L);
+					offsetSpan = new TimeSpan(0L);
 				}
 				else if (startDt.Date == endDt.Date)
 				{
 					if (tradeSections != null)
 					{
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), tradeSections, nonTradingDays);
+						countSpan = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), tradeSections, nonTradingDays);
 						// The offset is measured from the day after endDt, so a one-day range
 						// skips only the sessions after that day. Bars inside it count toward
 						// dataCount through the span to the start of the next day.
-						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, tradeSections, nonTradingDays);
+						offsetSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, tradeSections, nonTradingDays);
 					}
 					else
 					{
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
-						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
+						countSpan = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
+						offsetSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
 					}
 				}
 				else if (startDt.Date < now.Date && endDt.Date == now.Date)
 				{
 					if (tradeSections != null)
 					{
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, now, tradeSections, nonTradingDays);
+						countSpan = WorkingDateHelper.GetDateTimeSpan(startDt, now, tradeSections, nonTradingDays);
 					}
 					else
 					{
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
+						countSpan = WorkingDateHelper.GetDateTimeSpan(startDt, now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
 					}
-					timeSpan = new TimeSpan(0L);
+					offsetSpan = new TimeSpan(0L);
 				}
 				else
 				{
@@ -143,42 +143,42 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Common
 						// For a past multi-day range the count runs to the start of the day after
 						// endDt, so endDt's whole trading day is included whatever time of day it
 						// carries.
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), tradeSections, nonTradingDays);
-						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, tradeSections, nonTradingDays);
+						countSpan = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), tradeSections, nonTradingDays);
+						offsetSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, tradeSections, nonTradingDays);
 					}
 					else
 					{
-						timeSpan2 = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
-						timeSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
+						countSpan = WorkingDateHelper.GetDateTimeSpan(startDt, endDt.Date.AddDays(1.0), amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
+						offsetSpan = WorkingDateHelper.GetDateTimeSpan(endDt.Date.AddDays(1.0), now, amStartTs, amEndTs, pmStartTs, pmEndTs, nonTradingDays);
 					}
 				}
 				switch (period)
 				{
 				case KType.KTYPE_MINUTE1:
-					dataCount = (int)Math.Ceiling(timeSpan2.TotalMinutes);
-					offset = (int)Math.Floor(timeSpan.TotalMinutes);
+					dataCount = (int)Math.Ceiling(countSpan.TotalMinutes);
+					offset = (int)Math.Floor(offsetSpan.TotalMinutes);
 					return;
 				case KType.KTYPE_MINUTE5:
-					dataCount = (int)Math.Ceiling(timeSpan2.TotalMinutes / 5.0);
-					offset = (int)Math.Floor(timeSpan.TotalMinutes / 5.0);
+					dataCount = (int)Math.Ceiling(countSpan.TotalMinutes / 5.0);
+					offset = (int)Math.Floor(offsetSpan.TotalMinutes / 5.0);
 					return;
 				case KType.KTYPE_MINUTE15:
-					dataCount = (int)Math.Ceiling(timeSpan2.TotalMinutes / 15.0);
-					offset = (int)Math.Floor(timeSpan.TotalMinutes / 15.0);
+					dataCount = (int)Math.Ceiling(countSpan.TotalMinutes / 15.0);
+					offset = (int)Math.Floor(offsetSpan.TotalMinutes / 15.0);
 					return;
 				case KType.KTYPE_MINUTE30:
-					dataCount = (int)Math.Ceiling(timeSpan2.TotalMinutes / 30.0);
-					offset = (int)Math.Floor(timeSpan.TotalMinutes / 30.0);
+					dataCount = (int)Math.Ceiling(countSpan.TotalMinutes / 30.0);
+					offset = (int)Math.Floor(offsetSpan.TotalMinutes / 30.0);
 					return;
 				case KType.KTYPE_MINUTE60:
 					// Sixty- and 120-minute bars divide hours rather than minutes. For example, 4
 					// session hours give 4 and 2 bars.
-					dataCount = (int)Math.Ceiling(timeSpan2.TotalHours);
-					offset = (int)Math.Floor(timeSpan.TotalHours);
+					dataCount = (int)Math.Ceiling(countSpan.TotalHours);
+					offset = (int)Math.Floor(offsetSpan.TotalHours);
 					return;
 				case KType.KTYPE_MINUTE120:
-					dataCount = (int)Math.Ceiling(timeSpan2.TotalHours / 2.0);
-					offset = (int)Math.Floor(timeSpan.TotalHours / 2.0);
+					dataCount = (int)Math.Ceiling(countSpan.TotalHours / 2.0);
+					offset = (int)Math.Floor(offsetSpan.TotalHours / 2.0);
 					return;
 				default:
 					return;

@@ -58,42 +58,42 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             }
             try
             {
-                IGroup group2 = objBody.GetGroup(0x4e1e);
-                if (group2 == null)
+                IGroup resultGroup = objBody.GetGroup(0x4e1e);
+                if (resultGroup == null)
                 {
                     // A reply without a product group returns null. The request and reply are
                     // still disposed in the finally block.
                     return null;
                 }
-                IRecord record2 = null;
+                IRecord productRecord = null;
                 list = new List<ExeRightGroup>();
-                for (int j = 0; j < group2.RecordCount; j++)
+                for (int j = 0; j < resultGroup.RecordCount; j++)
                 {
-                    record2 = group2.GetRecord(j);
-                    if (record2 != null)
+                    productRecord = resultGroup.GetRecord(j);
+                    if (productRecord != null)
                     {
                         ExeRightGroup group = new ExeRightGroup();
-                        group.HqTypeCode = record2.GetItem(0xa7).GetString(0);
-                        group.ProdCode = record2.GetItem(0x30).GetString(0);
-                        IGroup group3 = record2.GetGroup(0x4e76);
-                        if (group3 != null)
+                        group.HqTypeCode = productRecord.GetItem(0xa7).GetString(0);
+                        group.ProdCode = productRecord.GetItem(0x30).GetString(0);
+                        IGroup exRightsGroup = productRecord.GetGroup(0x4e76);
+                        if (exRightsGroup != null)
                         {
-                            IRecord record3 = null;
-                            for (int k = 0; k < group3.RecordCount; k++)
+                            IRecord exRightsRecord = null;
+                            for (int k = 0; k < exRightsGroup.RecordCount; k++)
                             {
-                                record3 = group3.GetRecord(k);
-                                if (record3 != null)
+                                exRightsRecord = exRightsGroup.GetRecord(k);
+                                if (exRightsRecord != null)
                                 {
                                     ExeRightInfo info = new ExeRightInfo();
                                     // Field 0xa7 is read as the date inside ex-rights records,
                                     // while the same id holds the market code on the outer record.
-                                    info.Date = (int)record3.GetItem(0xa7).GetInt32(0);
-                                    info.AllottedPS = (int)record3.GetItem(0x33).GetInt32(0);
-                                    info.RationedPS = (int)record3.GetItem(0x34).GetInt32(0);
+                                    info.Date = (int)exRightsRecord.GetItem(0xa7).GetInt32(0);
+                                    info.AllottedPS = (int)exRightsRecord.GetItem(0x33).GetInt32(0);
+                                    info.RationedPS = (int)exRightsRecord.GetItem(0x34).GetInt32(0);
                                     // The price is converted straight from the raw Int64 to
                                     // decimal, with no scaling applied here.
-                                    info.RationedPX = Convert.ToDecimal(record3.GetItem(0x35).GetInt64(0));
-                                    info.BonusPS = (int)record3.GetItem(0x36).GetInt32(0);
+                                    info.RationedPX = Convert.ToDecimal(exRightsRecord.GetItem(0x35).GetInt64(0));
+                                    info.BonusPS = (int)exRightsRecord.GetItem(0x36).GetInt32(0);
                                     group.ExeRightInfoArray.Add(info);
                                 }
                             }
@@ -152,42 +152,42 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 if (!isConnected)
                 {
 
-                    foreach (string str in marketCodes)
+                    foreach (string optionMarketCode in marketCodes)
                     {
-                        List<QuoteSnapshot> list2 = null;
-                        string str2 = string.Empty;
-                        if (str == "122")
+                        List<QuoteSnapshot> optionContracts = null;
+                        string underlyingMarketCode = string.Empty;
+                        if (optionMarketCode == "122")
                         {
-                            str2 = "0401";
+                            underlyingMarketCode = "0401";
                         }
-                        else if (str == "123")
+                        else if (optionMarketCode == "123")
                         {
-                            str2 = "0411";
+                            underlyingMarketCode = "0411";
                         }
-                        else if (str == "124")
+                        else if (optionMarketCode == "124")
                         {
-                            str2 = "0421";
+                            underlyingMarketCode = "0421";
                         }
-                        else if (str == "126")
+                        else if (optionMarketCode == "126")
                         {
-                            str2 = "0431";
+                            underlyingMarketCode = "0431";
                         }
                         else
                         {
-                            if (str != "144")
+                            if (optionMarketCode != "144")
                             {
-                                if (str != "145")
+                                if (optionMarketCode != "145")
                                 {
                                     continue;
                                 }
-                                str2 = "0441";
+                                underlyingMarketCode = "0441";
                             }
                             else
                             {
-                                str2 = "0441";
+                                underlyingMarketCode = "0441";
                             }
                         }
-                        list2 = new List<QuoteSnapshot>();
+                        optionContracts = new List<QuoteSnapshot>();
                         // The file is reread for every market code. A line is taken when its
                         // second column starts with the option market code, and only the first row
                         // for each product code is kept.
@@ -200,9 +200,9 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                                 // parseable numbers. Otherwise indexing or parsing throws, which
                                 // is logged and rethrown as QuoteAdapterException -100.
                                 string[] itemArray = line.Split(new char[] { ',' });
-                                if (itemArray[1].StartsWith(str) && (!list2.Exists(model => (model.ProdCode == itemArray[0]))))
+                                if (itemArray[1].StartsWith(optionMarketCode) && (!optionContracts.Exists(model => (model.ProdCode == itemArray[0]))))
                                 {
-                                    list2.Add(new QuoteSnapshot
+                                    optionContracts.Add(new QuoteSnapshot
                                     {
                                         ProdCode = itemArray[0],
                                         MarketCode = itemArray[1],
@@ -220,21 +220,21 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                                 }
                             }
                         }
-                        if (list2 != null)
+                        if (optionContracts != null)
                         {
-                            foreach (string str3 in (from model in list2 select model.Underlying).Distinct<string>())
+                            foreach (string underlyingCode in (from model in optionContracts select model.Underlying).Distinct<string>())
                             {
-                                if (!string.IsNullOrWhiteSpace(str3))
+                                if (!string.IsNullOrWhiteSpace(underlyingCode))
                                 {
                                     // Underlyings with no cached snapshot still appear, as a bare
                                     // snapshot holding only the product and market code. The list
                                     // therefore never loses an underlying for lack of cached data.
-                                    QuoteSnapshot snap = CachedData.GetQuoteSnapshot(str2, str3);
+                                    QuoteSnapshot snap = CachedData.GetQuoteSnapshot(underlyingMarketCode, underlyingCode);
                                     if (snap == null)
                                     {
                                         snap = new QuoteSnapshot();
-                                        snap.ProdCode = str3;
-                                        snap.MarketCode = str2;
+                                        snap.ProdCode = underlyingCode;
+                                        snap.MarketCode = underlyingMarketCode;
                                     }
                                     if (snap != null)
                                     {
@@ -303,23 +303,23 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             try
             {
                 List<QuoteSnapshot> result = new List<QuoteSnapshot>();
-                List<QuoteSnapshot> list2 = new List<QuoteSnapshot>();
-                List<QuoteSnapshot> list3 = new List<QuoteSnapshot>();
-                foreach (string str3 in param.MarketCodes)
+                List<QuoteSnapshot> contracts = new List<QuoteSnapshot>();
+                List<QuoteSnapshot> filteredContracts = new List<QuoteSnapshot>();
+                foreach (string marketCode in param.MarketCodes)
                 {
-                    IEnumerable<QuoteSnapshot> source = this.GetMarketList(str3).SelectMany(item => CachedData.GetMarketSnap(item.MarketCode)?.ProductGrp ?? Enumerable.Empty<QuoteSnapshot>());
+                    IEnumerable<QuoteSnapshot> source = this.GetMarketList(marketCode).SelectMany(item => CachedData.GetMarketSnap(item.MarketCode)?.ProductGrp ?? Enumerable.Empty<QuoteSnapshot>());
                     // The null check covers only the LINQ result. SelectMany never returns null,
                     // so a null list from GetMarketList fails in SelectMany itself, and the catch
                     // below then turns the whole call into an empty list.
                     List<QuoteSnapshot> collection = (source == null) ? null : source.ToList<QuoteSnapshot>();
-                    list2.AddRange(collection);
+                    contracts.AddRange(collection);
                 }
 
                 // "All1" means no call/put restriction. Any other value keeps only contracts whose
                 // CallPut matches it, ignoring case.
                 if (param.CallPut != "All1")
                 {
-                    list2 = (from item in list2
+                    contracts = (from item in contracts
                              where string.Compare(item.CallPut, param.CallPut, StringComparison.OrdinalIgnoreCase) == 0
                              select item).ToList<QuoteSnapshot>();
                 }
@@ -330,22 +330,22 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     // One snapshot is fetched per requested underlying. Each contract is tested
                     // against every underlying's Last, so a contract can be added more than once
                     // when several bands overlap or several RFV values apply.
-                    IList<QuoteSnapshot> list4 = this.GetSnapshot(param.UnderlyingQuoteModels, null, null);
+                    IList<QuoteSnapshot> underlyingSnapshots = this.GetSnapshot(param.UnderlyingQuoteModels, null, null);
                     foreach (RFVValue value in param.RFVValues)
                     {
                         switch (value)
                         {
                             case RFVValue.RealValue:
-                                foreach (QuoteSnapshot quoteSnap in list4)
+                                foreach (QuoteSnapshot quoteSnap in underlyingSnapshots)
                                 {
                                     // The band is Last ± Last × GetPercentageOfKeyBoardWizard. For
                                     // example, Last 2.50 and a percentage of 0.1 keep exercise
                                     // prices from 2.25 to 2.50 + 0.25 = 2.75, inclusive.
-                                    list3.AddRange(from item in list2
+                                    filteredContracts.AddRange(from item in contracts
                                                    where string.Compare(item.CallPut, param.CallPut, StringComparison.OrdinalIgnoreCase) == 0
                                                    where (item.ExercisePrice <= (quoteSnap.LastPrice + (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.LastPrice - (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
                                                    select item);
-                                    list3.AddRange(from item in list2
+                                    filteredContracts.AddRange(from item in contracts
                                                    where string.Compare(item.CallPut, param.CallPut, StringComparison.OrdinalIgnoreCase) != 0
                                                    where (item.ExercisePrice <= (quoteSnap.LastPrice + (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.LastPrice - (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
                                                    select item);
@@ -353,9 +353,9 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                                 break;
 
                             case RFVValue.FlatValue:
-                                foreach (QuoteSnapshot quoteSnap in list4)
+                                foreach (QuoteSnapshot quoteSnap in underlyingSnapshots)
                                 {
-                                    list3.AddRange(from item in list2
+                                    filteredContracts.AddRange(from item in contracts
                                                    where string.Compare(item.CallPut, param.CallPut, StringComparison.OrdinalIgnoreCase) != 0
                                                    where (item.ExercisePrice <= (quoteSnap.LastPrice + (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.LastPrice - (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
                                                    select item);
@@ -363,13 +363,13 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                                 break;
 
                             case RFVValue.VirtualValue:
-                                foreach (QuoteSnapshot quoteSnap in list4)
+                                foreach (QuoteSnapshot quoteSnap in underlyingSnapshots)
                                 {
-                                    list3.AddRange(from item in list2
+                                    filteredContracts.AddRange(from item in contracts
                                                    where string.Compare(item.CallPut, param.CallPut, StringComparison.OrdinalIgnoreCase) == 0
                                                    where (item.ExercisePrice <= (quoteSnap.LastPrice + (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.LastPrice - (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
                                                    select item);
-                                    list3.AddRange(from item in list2
+                                    filteredContracts.AddRange(from item in contracts
                                                    where string.Compare(item.CallPut, param.CallPut, StringComparison.OrdinalIgnoreCase) != 0
                                                    where (item.ExercisePrice <= (quoteSnap.LastPrice + (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard))) && (item.ExercisePrice >= (quoteSnap.LastPrice - (quoteSnap.LastPrice * TradeConfigProvider.Instance.GetPercentageOfKeyBoardWizard)))
                                                    select item);
@@ -380,13 +380,13 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 }
                 else
                 {
-                    list3 = list2;
+                    filteredContracts = contracts;
                 }
                 // ExpireDate is compared for equality with the nullable value, so only contracts
                 // expiring on exactly that date stay.
                 if (param.ExpireDate.HasValue)
                 {
-                    list3 = (from item in list3
+                    filteredContracts = (from item in filteredContracts
                              where item.ExpireDate == param.ExpireDate
                              select item).ToList<QuoteSnapshot>();
                 }
@@ -395,7 +395,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 // underlyings in the request give repeated rows.
                 foreach (QuoteCode underlying in param.UnderlyingQuoteModels)
                 {
-                    result.AddRange(from item in list3
+                    result.AddRange(from item in filteredContracts
                                     where string.Compare(item.Underlying, underlying.ProdCode, StringComparison.OrdinalIgnoreCase) == 0
                                     select item);
                 }
@@ -416,78 +416,78 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         public override List<OptionContractVarietyModel> GetOptionContractVarietyList()
         {
             List<OptionContractVarietyModel> list = new List<OptionContractVarietyModel>();
-            List<string> list2 = new List<string>();
-            list2.Add("0401");
-            list2.Add("0411");
-            list2.Add("0421");
-            list2.Add("0431");
-            list2.Add("0441");
+            List<string> underlyingMarketCodes = new List<string>();
+            underlyingMarketCodes.Add("0401");
+            underlyingMarketCodes.Add("0411");
+            underlyingMarketCodes.Add("0421");
+            underlyingMarketCodes.Add("0431");
+            underlyingMarketCodes.Add("0441");
             // The five underlying market codes map to option markets as 0401→122, 0411→123,
             // 0421→124, 0431→126, 0441→144. The branch for 0451→145 is never reached with this
             // fixed list.
-            foreach (string str in list2)
+            foreach (string underlyingMarketCode in underlyingMarketCodes)
             {
-                string str2 = string.Empty;
-                if (str == "0401")
+                string optionMarketCode = string.Empty;
+                if (underlyingMarketCode == "0401")
                 {
-                    str2 = "122";
+                    optionMarketCode = "122";
                 }
-                else if (str == "0411")
+                else if (underlyingMarketCode == "0411")
                 {
-                    str2 = "123";
+                    optionMarketCode = "123";
                 }
-                else if (str == "0421")
+                else if (underlyingMarketCode == "0421")
                 {
-                    str2 = "124";
+                    optionMarketCode = "124";
                 }
-                else if (str == "0431")
+                else if (underlyingMarketCode == "0431")
                 {
-                    str2 = "126";
+                    optionMarketCode = "126";
                 }
-                else if (str == "0441")
+                else if (underlyingMarketCode == "0441")
                 {
-                    str2 = "144";
+                    optionMarketCode = "144";
                 }
                 else
                 {
-                    if (str != "0451")
+                    if (underlyingMarketCode != "0451")
                     {
                         continue;
                     }
-                    str2 = "145";
+                    optionMarketCode = "145";
                 }
-                List<QuoteSnapshot> list3 = new List<QuoteSnapshot>();
-                ConcurrentBag<QuoteSnapshot> productGrp = base.CachedData.GetMarketSnap(str2)?.ProductGrp;
+                List<QuoteSnapshot> underlyingSnapshots = new List<QuoteSnapshot>();
+                ConcurrentBag<QuoteSnapshot> productGrp = base.CachedData.GetMarketSnap(optionMarketCode)?.ProductGrp;
                 if (productGrp != null)
                 {
-                    foreach (string str3 in (from item in productGrp select item.Underlying).Distinct<string>())
+                    foreach (string underlyingCode in (from item in productGrp select item.Underlying).Distinct<string>())
                     {
-                        if (!string.IsNullOrWhiteSpace(str3))
+                        if (!string.IsNullOrWhiteSpace(underlyingCode))
                         {
-                            QuoteSnapshot quoteSnapshot = base.CachedData.GetQuoteSnapshot(str2, str3);
+                            QuoteSnapshot quoteSnapshot = base.CachedData.GetQuoteSnapshot(optionMarketCode, underlyingCode);
                             if (quoteSnapshot == null)
                             {
                                 // If the cache has no snapshot, it is fetched through
                                 // base.GetSnapshot. An underlying that yields no snapshot either
                                 // way is left out.
-                                quoteSnapshot = base.GetSnapshot(str3, str2, null, null);
+                                quoteSnapshot = base.GetSnapshot(underlyingCode, optionMarketCode, null, null);
                             }
                             if (quoteSnapshot != null)
                             {
-                                list3.Add(quoteSnapshot);
+                                underlyingSnapshots.Add(quoteSnapshot);
                             }
                         }
                     }
-                    foreach (QuoteSnapshot snap2 in list3)
+                    foreach (QuoteSnapshot underlyingSnapshot in underlyingSnapshots)
                     {
                         OptionContractVarietyModel item = new OptionContractVarietyModel();
-                        item.UnderlyingMarketCode = str;
-                        item.UnderlyingProdCode = snap2.ProdCode;
-                        item.OptionMarketCode = str2;
+                        item.UnderlyingMarketCode = underlyingMarketCode;
+                        item.UnderlyingProdCode = underlyingSnapshot.ProdCode;
+                        item.OptionMarketCode = optionMarketCode;
                         // OptionVarity keeps the product code unchanged when it equals the
                         // configured string. Otherwise the configured pattern is stripped from the
                         // code.
-                        item.OptionVarity = ResourceStrings.ResourceTable.lM9FGdXZpU(11064) == snap2.ProdCode ? snap2.ProdCode : Regex.Replace(snap2.ProdCode, ResourceStrings.ResourceTable.lM9FGdXZpU(11080), "");
+                        item.OptionVarity = ResourceStrings.ResourceTable.lM9FGdXZpU(11064) == underlyingSnapshot.ProdCode ? underlyingSnapshot.ProdCode : Regex.Replace(underlyingSnapshot.ProdCode, ResourceStrings.ResourceTable.lM9FGdXZpU(11080), "");
                         list.Add(item);
                     }
                 }
@@ -536,36 +536,36 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             }
             try
             {
-                IGroup group3 = objBody.GetGroup(0x4e1e);
-                if (group3 == null)
+                IGroup resultGroup = objBody.GetGroup(0x4e1e);
+                if (resultGroup == null)
                 {
                     return null;
                 }
-                IRecord record2 = null;
+                IRecord marketRecord = null;
                 list = new List<NoticeInfo>();
-                for (int j = 0; j < group3.RecordCount; j++)
+                for (int j = 0; j < resultGroup.RecordCount; j++)
                 {
-                    record2 = group3.GetRecord(j);
-                    if (record2 != null)
+                    marketRecord = resultGroup.GetRecord(j);
+                    if (marketRecord != null)
                     {
                         // The market code read here is discarded. Replies are not grouped by
                         // market, and all notices are flattened into one list.
-                        record2.GetItem(0xa7).GetString(0);
-                        IGroup group4 = record2.GetGroup(0xd812);
+                        marketRecord.GetItem(0xa7).GetString(0);
+                        IGroup noticeGroup = marketRecord.GetGroup(0xd812);
                         // A reply record without a notice group ends the whole call with null,
                         // discarding notices already collected. The finally block still disposes
                         // both messages.
-                        if (group4 == null)
+                        if (noticeGroup == null)
                         {
                             return null;
                         }
-                        IRecord record3 = null;
-                        for (int k = 0; k < group4.RecordCount; k++)
+                        IRecord noticeRecord = null;
+                        for (int k = 0; k < noticeGroup.RecordCount; k++)
                         {
-                            record3 = group4.GetRecord(k);
-                            if (record3 != null)
+                            noticeRecord = noticeGroup.GetRecord(k);
+                            if (noticeRecord != null)
                             {
-                                list.Add(IRecordParseHelper.ParseToNoticeInfo(record3));
+                                list.Add(IRecordParseHelper.ParseToNoticeInfo(noticeRecord));
                             }
                         }
                     }
@@ -647,14 +647,14 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             {
                 // A reply without a product group yields an empty list, not null, unlike the other
                 // queries here.
-                IGroup group2 = msg.GetBody().GetGroup(0x4e1e);
+                IGroup resultGroup = msg.GetBody().GetGroup(0x4e1e);
                 IRecord record = null;
-                if (group2 != null)
+                if (resultGroup != null)
                 {
                     QuoteSnapshot item = null;
-                    for (int i = 0; i < group2.RecordCount; i++)
+                    for (int i = 0; i < resultGroup.RecordCount; i++)
                     {
-                        record = group2.GetRecord(i);
+                        record = resultGroup.GetRecord(i);
                         if (record != null)
                         {
                             item = new QuoteSnapshot();

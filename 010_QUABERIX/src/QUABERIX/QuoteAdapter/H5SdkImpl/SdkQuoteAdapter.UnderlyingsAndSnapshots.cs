@@ -519,16 +519,16 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                         if (sectionGroup != null)
                         {
                             var sections = new List<TradeSection>();
-                            H5.SDK.IRecord resultRecord2 = null;
+                            H5.SDK.IRecord sectionRecord = null;
                             TradeSection section = null;
                             for (int k = 0, length = sectionGroup.RecordCount; k < length; ++k)
                             {
-                                resultRecord2 = sectionGroup.GetRecord(k);
+                                sectionRecord = sectionGroup.GetRecord(k);
                                 section = new TradeSection();
-                                section.OpenTime = Convert.ToInt32(resultRecord2.GetItem(20026).GetInt32(0));
-                                section.CloseTime = Convert.ToInt32(resultRecord2.GetItem(20027).GetInt32(0));
-                                section.OpenMinutes = (int)resultRecord2.GetItem(74).GetInt32(0);
-                                section.CloseMinutes = (int)resultRecord2.GetItem(76).GetInt32(0);
+                                section.OpenTime = Convert.ToInt32(sectionRecord.GetItem(20026).GetInt32(0));
+                                section.CloseTime = Convert.ToInt32(sectionRecord.GetItem(20027).GetInt32(0));
+                                section.OpenMinutes = (int)sectionRecord.GetItem(74).GetInt32(0);
+                                section.CloseMinutes = (int)sectionRecord.GetItem(76).GetInt32(0);
                                 sections.Add(section);
                             }
 

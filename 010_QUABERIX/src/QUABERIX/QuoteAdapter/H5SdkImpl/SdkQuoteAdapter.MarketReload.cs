@@ -164,21 +164,21 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                         // InitDate, so the exchange value is the one that is kept.
                         marketInfo.InitDate = Convert.ToInt32(childRecord.GetItem(75).GetInt32(0));
 
-                        IGroup childGroup2 = childRecord.GetGroup(20025);
+                        IGroup sectionGroup = childRecord.GetGroup(20025);
 
                         // Trade sessions are rebuilt on every load, never merged, so sessions
                         // dropped by the server disappear.
                         marketInfo.TradeSections = new List<TradeSection>();
 
-                        if (childGroup2 != null)
+                        if (sectionGroup != null)
                         {
                             IRecord root = null;
 
                             TradeSection tradeSection = null;
 
-                            for (int j = 0; j < childGroup2.RecordCount; j++)
+                            for (int j = 0; j < sectionGroup.RecordCount; j++)
                             {
-                                root = childGroup2.GetRecord(j);
+                                root = sectionGroup.GetRecord(j);
 
                                 tradeSection = new TradeSection();
                                 tradeSection.OpenTime = Convert.ToInt32(root.GetItem(20026).GetInt32(0));
@@ -303,9 +303,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
         private bool MatchesAdapterRouter(Router c)
         {
             // Applies the same test as IsOwnRouter.
-            var result = c.Func != RouterFunction.ForwardOverWrite && c.AdapterId == quoteAdapter.Id;
-
-            return result;
+            return c.Func != RouterFunction.ForwardOverWrite && c.AdapterId == quoteAdapter.Id;
         }
         #endregion 公共方法
         #region 事件

@@ -395,41 +395,41 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         private SZPostPriceQuote ExchangeZpjdCpjData(CUhqISzSpjPHDJHQ stockInfo)
         {
             var shPostPriceQuote = new SZPostPriceQuote();
-            decimal temp = 0;
-            decimal num = 0;
-            decimal num2 = 0;
-            decimal temp5 = 0;
-            decimal temp6 = 0;
-            decimal temp7 = 0;
+            decimal preClosePrice = 0;
+            decimal tradeCount = 0;
+            decimal businessAmount = 0;
+            decimal closePrice = 0;
+            decimal buyAmount = 0;
+            decimal sellAmount = 0;
 
-            if (decimal.TryParse(stockInfo.GetPrevClosePx().ToString(), out temp))
+            if (decimal.TryParse(stockInfo.GetPrevClosePx().ToString(), out preClosePrice))
             {
-                shPostPriceQuote.PreClosePrice = temp;//pre_closed_price 前收价
+                shPostPriceQuote.PreClosePrice = preClosePrice;//pre_closed_price 前收价
             }
 
-            if (decimal.TryParse(stockInfo.GetNumTrades().ToString(), out num))
+            if (decimal.TryParse(stockInfo.GetNumTrades().ToString(), out tradeCount))
             {
-                shPostPriceQuote.TradeNum = num;//笔数
+                shPostPriceQuote.TradeNum = tradeCount;//笔数
             }
 
-            if (decimal.TryParse(stockInfo.GetTotalVolumeTrade().ToString(), out num2))
+            if (decimal.TryParse(stockInfo.GetTotalVolumeTrade().ToString(), out businessAmount))
             {
-                shPostPriceQuote.BusinessAmount = num2;//业务数量
+                shPostPriceQuote.BusinessAmount = businessAmount;//业务数量
             }
 
-            if (decimal.TryParse(stockInfo.GetReferPrice().ToString(), out temp5))
+            if (decimal.TryParse(stockInfo.GetReferPrice().ToString(), out closePrice))
             {
-                shPostPriceQuote.ClosePrice = temp5;//closing_price
+                shPostPriceQuote.ClosePrice = closePrice;//closing_price
             }
 
-            if (decimal.TryParse(stockInfo.GetBuyAmount().ToString(), out temp6))
+            if (decimal.TryParse(stockInfo.GetBuyAmount().ToString(), out buyAmount))
             {
-                shPostPriceQuote.BuyAmount = temp6;//买入笔数
+                shPostPriceQuote.BuyAmount = buyAmount;//买入笔数
             }
 
-            if (decimal.TryParse(stockInfo.GetSaleAmount().ToString(), out temp7))
+            if (decimal.TryParse(stockInfo.GetSaleAmount().ToString(), out sellAmount))
             {
-                shPostPriceQuote.SellAmount = temp7;//卖出笔数
+                shPostPriceQuote.SellAmount = sellAmount;//卖出笔数
             }
 
             shPostPriceQuote.TradingPhaseCode = stockInfo.GetTradingPhaseCode();// trading_phase_code 交易状态代码
@@ -445,41 +445,41 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         private SZPostPriceQuote ExchangeHipjData(CUhqISzCjlPHDJHQ stockInfo)
         {
             var shPostPriceQuote = new SZPostPriceQuote();
-            decimal temp = 0;
-            decimal num = 0;
-            decimal num2 = 0;
-            decimal temp5 = 0;
-            decimal temp6 = 0;
-            decimal temp7 = 0;
+            decimal preClosePrice = 0;
+            decimal tradeCount = 0;
+            decimal businessAmount = 0;
+            decimal closePrice = 0;
+            decimal buyAmount = 0;
+            decimal sellAmount = 0;
 
-            if (decimal.TryParse(stockInfo.GetPrevClosePx().ToString(), out temp))
+            if (decimal.TryParse(stockInfo.GetPrevClosePx().ToString(), out preClosePrice))
             {
-                shPostPriceQuote.PreClosePrice = temp;//pre_closed_price 前收价
+                shPostPriceQuote.PreClosePrice = preClosePrice;//pre_closed_price 前收价
             }
 
-            if (decimal.TryParse(stockInfo.GetNumTrades().ToString(), out num))
+            if (decimal.TryParse(stockInfo.GetNumTrades().ToString(), out tradeCount))
             {
-                shPostPriceQuote.TradeNum = num;//笔数
+                shPostPriceQuote.TradeNum = tradeCount;//笔数
             }
 
-            if (decimal.TryParse(stockInfo.GetTotalVolumeTrade().ToString(), out num2))
+            if (decimal.TryParse(stockInfo.GetTotalVolumeTrade().ToString(), out businessAmount))
             {
-                shPostPriceQuote.BusinessAmount = num2;//业务数量
+                shPostPriceQuote.BusinessAmount = businessAmount;//业务数量
             }
 
-            if (decimal.TryParse(stockInfo.GetReferPrice().ToString(), out temp5))
+            if (decimal.TryParse(stockInfo.GetReferPrice().ToString(), out closePrice))
             {
-                shPostPriceQuote.ClosePrice = temp5;//closing_price
+                shPostPriceQuote.ClosePrice = closePrice;//closing_price
             }
 
-            if (decimal.TryParse(stockInfo.GetBuyAmount().ToString(), out temp6))
+            if (decimal.TryParse(stockInfo.GetBuyAmount().ToString(), out buyAmount))
             {
-                shPostPriceQuote.BuyAmount = temp6;//买入笔数
+                shPostPriceQuote.BuyAmount = buyAmount;//买入笔数
             }
 
-            if (decimal.TryParse(stockInfo.GetSaleAmount().ToString(), out temp7))
+            if (decimal.TryParse(stockInfo.GetSaleAmount().ToString(), out sellAmount))
             {
-                shPostPriceQuote.SellAmount = temp7;//卖出笔数
+                shPostPriceQuote.SellAmount = sellAmount;//卖出笔数
             }
 
             shPostPriceQuote.TradingPhaseCode = stockInfo.GetTradingPhaseCode();// trading_phase_code 交易状态代码
@@ -495,47 +495,47 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         private SZPostPriceQuote ExchangeShZpjsjdData(CUhqISzPHDJHQ stockInfo)
         {
             var shPostPriceQuote = new SZPostPriceQuote();
-            decimal temp = 0;
-            decimal num = 0;
-            decimal num2 = 0;
-            decimal temp3 = 0;
-            decimal temp5 = 0;
-            decimal temp6 = 0;
-            decimal temp7 = 0;
+            decimal preClosePrice = 0;
+            decimal tradeCount = 0;
+            decimal businessAmount = 0;
+            decimal businessBalance = 0;
+            decimal closePrice = 0;
+            decimal buyAmount = 0;
+            decimal sellAmount = 0;
 
-            if (decimal.TryParse(stockInfo.GetPrevClosePx().ToString(), out temp))
+            if (decimal.TryParse(stockInfo.GetPrevClosePx().ToString(), out preClosePrice))
             {
-                shPostPriceQuote.PreClosePrice = temp;//pre_closed_price 前收价
+                shPostPriceQuote.PreClosePrice = preClosePrice;//pre_closed_price 前收价
             }
 
-            if (decimal.TryParse(stockInfo.GetNumTrades().ToString(), out num))
+            if (decimal.TryParse(stockInfo.GetNumTrades().ToString(), out tradeCount))
             {
-                shPostPriceQuote.TradeNum = num;//笔数
+                shPostPriceQuote.TradeNum = tradeCount;//笔数
             }
 
-            if (decimal.TryParse(stockInfo.GetTotalVolumeTrade().ToString(), out num2))
+            if (decimal.TryParse(stockInfo.GetTotalVolumeTrade().ToString(), out businessAmount))
             {
-                shPostPriceQuote.BusinessAmount = num2;//业务数量
+                shPostPriceQuote.BusinessAmount = businessAmount;//业务数量
             }
 
-            if (decimal.TryParse(stockInfo.GetTotalValueTrade().ToString(), out temp3))
+            if (decimal.TryParse(stockInfo.GetTotalValueTrade().ToString(), out businessBalance))
             {
-                shPostPriceQuote.BusinessBalance = temp3;//业务余额 total_value_traded 交易总金额
+                shPostPriceQuote.BusinessBalance = businessBalance;//业务余额 total_value_traded 交易总金额
             }
 
-            if (decimal.TryParse(stockInfo.GetReferPrice().ToString(), out temp5))
+            if (decimal.TryParse(stockInfo.GetReferPrice().ToString(), out closePrice))
             {
-                shPostPriceQuote.ClosePrice = temp5;//产品最近成交价格
+                shPostPriceQuote.ClosePrice = closePrice;//产品最近成交价格
             }
 
-            if (decimal.TryParse(stockInfo.GetBuyAmount().ToString(), out temp6))
+            if (decimal.TryParse(stockInfo.GetBuyAmount().ToString(), out buyAmount))
             {
-                shPostPriceQuote.BuyAmount = temp6;//买入总量
+                shPostPriceQuote.BuyAmount = buyAmount;//买入总量
             }
 
-            if (decimal.TryParse(stockInfo.GetSaleAmount().ToString(), out temp7))
+            if (decimal.TryParse(stockInfo.GetSaleAmount().ToString(), out sellAmount))
             {
-                shPostPriceQuote.SellAmount = temp7;//卖出总量
+                shPostPriceQuote.SellAmount = sellAmount;//卖出总量
             }
 
             shPostPriceQuote.TradingPhaseCode = stockInfo.GetTradingPhaseCode();// trading_phase_code 交易状态代码

@@ -563,40 +563,40 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             IMarketOverview marketOverview = h5Adapter.GetSupportMarketInfo(MarketRegistry.GetMktCode(micName), iTimeOut, ref tradeDt, true);
             if (marketOverview != null)
             {
-                MarketSnap mktSnap1 = ModelConverters.SnapshotExtensions.BuildMarketSnapshot(marketOverview);
+                MarketSnap exchangeSnap = ModelConverters.SnapshotExtensions.BuildMarketSnapshot(marketOverview);
                 #region 市场数据
                 MarketSnap mktSnap = null;
 
                 // Each sector group is cached under its SectorKey as its own MarketSnap that
                 // copies the market's dates. The whole market is also stored under its normalized
                 // code below.
-                foreach (var t_group in mktSnap1.ProductGrp.GroupBy(x => x.MarketCode))
+                foreach (var t_group in exchangeSnap.ProductGrp.GroupBy(x => x.MarketCode))
                 {
                     mktSnap = new MarketSnap();
 
-                    mktSnap.MicAbbr = mktSnap1.MicAbbr;
-                    mktSnap.FinanceName = mktSnap1.FinanceName;
+                    mktSnap.MicAbbr = exchangeSnap.MicAbbr;
+                    mktSnap.FinanceName = exchangeSnap.FinanceName;
                     //return value type is ConcurrentBag<QuoteSnapshot>
                     mktSnap.ProductGrp = new ConcurrentBag<QuoteSnapshot>(t_group);
-                    mktSnap.InitDate = mktSnap1.InitDate;
-                    mktSnap.MarketDate = mktSnap1.MarketDate;
+                    mktSnap.InitDate = exchangeSnap.InitDate;
+                    mktSnap.MarketDate = exchangeSnap.MarketDate;
 
                     CachedData.AddOrUpdateMarketSnap(t_group.Key, mktSnap);
                 }
 
                 // MarketInfo entries for the exchange take the dates from the new snapshot, so
                 // they stay consistent with the sector snapshots.
-                List<MarketInfo> lstMktInfo = CachedData.GetMarketInfo(mktSnap1.MicAbbr);
+                List<MarketInfo> lstMktInfo = CachedData.GetMarketInfo(exchangeSnap.MicAbbr);
                 if (lstMktInfo != null)
                 {
                     foreach (MarketInfo mkt in lstMktInfo)
                     {
-                        mkt.InitDate = mktSnap1.InitDate;
-                        mkt.MarketDate = mktSnap1.MarketDate;
+                        mkt.InitDate = exchangeSnap.InitDate;
+                        mkt.MarketDate = exchangeSnap.MarketDate;
                     }
                 }
 
-                CachedData.AddOrUpdateMarketSnap(MarketRegistry.NormalizeCode(micName), mktSnap1);
+                CachedData.AddOrUpdateMarketSnap(MarketRegistry.NormalizeCode(micName), exchangeSnap);
                 #endregion
                 lock (lockMarket)
                 {
@@ -607,9 +607,9 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
 
                     // marketSnaps keeps the first snapshot per MicAbbr. Later reinitializations
                     // refresh CachedData but not this list.
-                    if (!marketSnaps.Any(x => x.MicAbbr == mktSnap1.MicAbbr))
+                    if (!marketSnaps.Any(x => x.MicAbbr == exchangeSnap.MicAbbr))
                     {
-                        marketSnaps.Add(mktSnap1);
+                        marketSnaps.Add(exchangeSnap);
                     }
                 }
             }

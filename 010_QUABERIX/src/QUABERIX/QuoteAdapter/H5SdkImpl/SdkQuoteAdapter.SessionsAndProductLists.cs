@@ -728,16 +728,16 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                         {
                             for (int j = 0; j < underlyingInfoGroup.RecordCount; j++)
                             {
-                                IRecord record2 = underlyingInfoGroup.GetRecord(j);
-                                if (record2 == null)
+                                IRecord productRecord = underlyingInfoGroup.GetRecord(j);
+                                if (productRecord == null)
                                 {
                                     continue;
                                 }
 
                                 {
-                                    string name2 = record2.GetItem(3098).GetString(0);
-                                    string prodCode = record2.GetItem(3096).GetString(0);
-                                    QuoteSnapshot quoteSnapshot = new QuoteSnapshot { ProdCode = prodCode, Name = name2, MarketCode = marketCode };
+                                    string productName = productRecord.GetItem(3098).GetString(0);
+                                    string prodCode = productRecord.GetItem(3096).GetString(0);
+                                    QuoteSnapshot quoteSnapshot = new QuoteSnapshot { ProdCode = prodCode, Name = productName, MarketCode = marketCode };
                                     IRecordParseHelper.UpdateMarketInfo(quoteSnapshot);
                                     quoteSnapshot.MarketName = quoteSnapshot.MarketInfo?.Name;
                                     // Contains relies on QuoteSnapshot equality; with reference

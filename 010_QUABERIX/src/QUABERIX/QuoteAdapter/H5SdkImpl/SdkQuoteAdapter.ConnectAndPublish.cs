@@ -29,7 +29,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 foreach (var sessionObj in sessionsByMarket.Values.Distinct())
                 {
                     //主备双下 > 并且没登录成功
-                    if (sessionObj.QuoteLevelTag == 2 && !sessionObj.Logon)
+                    if (sessionObj.QuoteLevelTag == (int)ConnectType.Level2 && !sessionObj.Logon)
                     {
                         this.RaiseOnL2LoginOut(this, FindServerInfo(sessionObj), L2LoginOutType.ConnectFailed, null);
 
@@ -70,7 +70,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
             {         
                 foreach (var sessionObj in sessionsByMarket.Values.Distinct())
                 {
-                    if (sessionObj.QuoteLevelTag != 2) continue;
+                    if (sessionObj.QuoteLevelTag != (int)ConnectType.Level2) continue;
                     // Connecting is asynchronous, so the login below waits up to timeout seconds
                     // for the connection to come up.
                     if (!sessionObj.Connected)
@@ -83,11 +83,11 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                     // happens for it.
                     if (loginResult.HasError && loginResult.Error != "用户不可用")
                     {
-                        var server1 = FindServerInfo(sessionObj);
+                        var failedServer = FindServerInfo(sessionObj);
                         // This is false whenever either the connection or the logon is missing.
-                        server1.IsConnected = sessionObj.Connected && sessionObj.Logon;
-                        server1.Status = SessionStatus.Disconnected;
-                        if (server1.QuoteLevel == QuoteLevel.L2)
+                        failedServer.IsConnected = sessionObj.Connected && sessionObj.Logon;
+                        failedServer.Status = SessionStatus.Disconnected;
+                        if (failedServer.QuoteLevel == QuoteLevel.L2)
                         {
                             // The replacement comes from ResolveSession with an empty key. All
                             // markets of the failed session are moved to that one session.
@@ -112,7 +112,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                             }
                             // This is raised after the rerouting, so subscribers already see the
                             // new market mapping.
-                            this.RaiseOnL2LoginOut(this, server1, L2LoginOutType.ConnectFailed, loginResult.Error);
+                            this.RaiseOnL2LoginOut(this, failedServer, L2LoginOutType.ConnectFailed, loginResult.Error);
                         }
                     }
                     else

@@ -102,7 +102,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 IKInfo k;
                 // Requests on the SDK object are serialised under this lock. bars is passed by ref
                 // and may come back as the count actually available.
-                lock (cacheLock2)
+                lock (kLineLock)
                 {
                     k = stockInfo.GetKInfo(kType, 0, priceUnit, ref bars, null, -1);
                 }
@@ -271,7 +271,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
                 IKInfo k;
                 // Requests on the SDK object are serialised under this lock. bars is passed by ref
                 // and may come back as the count actually available.
-                lock (cacheLock2)
+                lock (kLineLock)
                 {
                     k = stockInfo.GetKInfo(kType, 0, priceUnit, ref bars, null, -1);
                 }
@@ -478,8 +478,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
             IStockInfo stockInfo = h5Adapter.GetStockInfo(dest, prodCode, true);
             if (stockInfo != null)
             {
-                var snap = SnapshotExtensions.BuildBondQdbjSnapshot(stockInfo, -1);
-                return snap;
+                return SnapshotExtensions.BuildBondQdbjSnapshot(stockInfo, -1);
             }
 
             return null;
