@@ -144,20 +144,20 @@ namespace QUABERIX.Component.Quote
             observableCollection.Add(new CommonHistoryTradeVM(QuoteUtil.ToString(kLineInfo.ClosePrice, PricePrecision), GetBrush(kLineInfo.ClosePrice, kLineInfo.PreClosePrice), System.Windows.HorizontalAlignment.Right));
             // Change is close minus previous close, e.g. 10.50 - 10.00 = 0.50, coloured by its
             // sign against zero.
-            decimal num = kLineInfo.ClosePrice - kLineInfo.PreClosePrice;
-            observableCollection.Add(new CommonHistoryTradeVM(QuoteUtil.ToString(num, PricePrecision), GetBrush(num, 0m), System.Windows.HorizontalAlignment.Right));
+            decimal change = kLineInfo.ClosePrice - kLineInfo.PreClosePrice;
+            observableCollection.Add(new CommonHistoryTradeVM(QuoteUtil.ToString(change, PricePrecision), GetBrush(change, 0m), System.Windows.HorizontalAlignment.Right));
             // A zero previous close would make both percentages divide by zero, so those two cells
             // fall back to NullDisplayString instead; the row still has eleven cells either way.
             if (kLineInfo.PreClosePrice != 0m)
             {
                 // Change percent, e.g. 0.50 * 100 / 10.00 = 5, then formatted by the shared format
                 // string; it takes the colour of the raw change.
-                decimal num2 = num * 100m / kLineInfo.PreClosePrice;
-                observableCollection.Add(new CommonHistoryTradeVM(num2.ToString(StringTable.Get(6006)), GetBrush(num, 0m), System.Windows.HorizontalAlignment.Right));
+                decimal changePct = change * 100m / kLineInfo.PreClosePrice;
+                observableCollection.Add(new CommonHistoryTradeVM(changePct.ToString(StringTable.Get(6006)), GetBrush(change, 0m), System.Windows.HorizontalAlignment.Right));
                 // Range percent is the high-low spread over the previous close, e.g. (10.80 -
                 // 10.20) * 100 / 10.00 = 6; it is never coloured by direction.
-                decimal num3 = (kLineInfo.HighPrice - kLineInfo.LowPrice) * 100m / kLineInfo.PreClosePrice;
-                observableCollection.Add(new CommonHistoryTradeVM(num3.ToString(StringTable.Get(6006)), ValueNormalBrush, System.Windows.HorizontalAlignment.Right));
+                decimal rangePct = (kLineInfo.HighPrice - kLineInfo.LowPrice) * 100m / kLineInfo.PreClosePrice;
+                observableCollection.Add(new CommonHistoryTradeVM(rangePct.ToString(StringTable.Get(6006)), ValueNormalBrush, System.Windows.HorizontalAlignment.Right));
             }
             else
             {
@@ -198,11 +198,11 @@ namespace QUABERIX.Component.Quote
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void UpdateDataByKline(KLineInfo kLineInfo, ObservableCollection<CommonHistoryTradeVM> historyTrades)
         {
-            int? num = historyTrades?.Count;
+            int? cellCount = historyTrades?.Count;
             int columnCount = _columnCount;
             // Does nothing when the row is null or its length differs from the title count, which
             // also covers calls made before InitTitle, when _columnCount is still zero.
-            if (num.GetValueOrDefault() == columnCount && num.HasValue)
+            if (cellCount.GetValueOrDefault() == columnCount && cellCount.HasValue)
             {
                 // Only the text of the time cell is set, because its brush stays the normal one.
                 historyTrades[0].Value = GetTradeTimeByKLinePeriod(kLineInfo.DateTime);
@@ -210,16 +210,16 @@ namespace QUABERIX.Component.Quote
                 historyTrades[2].Update(QuoteUtil.ToString(kLineInfo.HighPrice, PricePrecision), GetBrush(kLineInfo.HighPrice, kLineInfo.PreClosePrice));
                 historyTrades[3].Update(QuoteUtil.ToString(kLineInfo.LowPrice, PricePrecision), GetBrush(kLineInfo.LowPrice, kLineInfo.PreClosePrice));
                 historyTrades[4].Update(QuoteUtil.ToString(kLineInfo.ClosePrice, PricePrecision), GetBrush(kLineInfo.ClosePrice, kLineInfo.PreClosePrice));
-                decimal num2 = kLineInfo.ClosePrice - kLineInfo.PreClosePrice;
-                historyTrades[5].Update(QuoteUtil.ToString(num2, PricePrecision), GetBrush(num2, 0m));
+                decimal change = kLineInfo.ClosePrice - kLineInfo.PreClosePrice;
+                historyTrades[5].Update(QuoteUtil.ToString(change, PricePrecision), GetBrush(change, 0m));
                 // Same zero previous close guard as when the row is built, to avoid dividing by
                 // zero.
                 if (kLineInfo.PreClosePrice != 0m)
                 {
-                    decimal num3 = num2 * 100m / kLineInfo.PreClosePrice;
-                    historyTrades[6].Update(num3.ToString(StringTable.Get(6006)), GetBrush(num2, 0m));
-                    decimal num4 = (kLineInfo.HighPrice - kLineInfo.LowPrice) * 100m / kLineInfo.PreClosePrice;
-                    historyTrades[7].Update(num4.ToString(StringTable.Get(6006)), ValueNormalBrush);
+                    decimal changePct = change * 100m / kLineInfo.PreClosePrice;
+                    historyTrades[6].Update(changePct.ToString(StringTable.Get(6006)), GetBrush(change, 0m));
+                    decimal rangePct = (kLineInfo.HighPrice - kLineInfo.LowPrice) * 100m / kLineInfo.PreClosePrice;
+                    historyTrades[7].Update(rangePct.ToString(StringTable.Get(6006)), ValueNormalBrush);
                 }
                 else
                 {

@@ -66,23 +66,17 @@ namespace QUABERIX.Component.Quote
 
         internal string ExchangeNumber => MarketCode;
 
-        internal string N23PbcgI6YF => ProductCode;
-
         /// <summary>The product shown (null before one is set).</summary>
         internal QuoteCode StockCodeKey => string.IsNullOrEmpty(ProductCode) ? null : new QuoteCode(ProductCode, MarketCode);
 
-        internal string WMxPb9xol2E => MarketCode;
-
         /// <summary>Extra text recorded with the chart's operations (the layout's quote command).</summary>
-        internal string uVePbnXnosX { get; set; }
+        internal string OperationExtendValue { get; set; }
 
         /// <summary>市场类别 of the product (index, stock, futures, ...).</summary>
         public MarketCategoryEnum CategoryEnum { get; set; }
 
         /// <summary>The product as a variety of the chart (its overlays are kept under it).</summary>
         internal VarietyInfo GetVarietyInfo() => new VarietyInfo(ProdName, ProductCode, MarketCode);
-
-        internal VarietyInfo KoDPEq2PJit() => GetVarietyInfo();
 
         private VarietyInfo GetSuperpositionAction() => GetVarietyInfo();
 
@@ -275,10 +269,6 @@ namespace QUABERIX.Component.Quote
         /// <summary>从分组删除 (the groups holding the product are its sub items)</summary>
         internal MenuItem RemoveMenuItem { get; set; }
 
-        private MenuItem riOPE01XRt7 => AddMenuItem;
-
-        private MenuItem GFfPE8VKmCZ => RemoveMenuItem;
-
         /// <summary>Whether the product is in the watchlist.</summary>
         public bool HasIndividual
         {
@@ -316,16 +306,16 @@ namespace QUABERIX.Component.Quote
 
         #region 品种叠加
 
-        internal VarietyObject Y1fPEu51SBV { get; } = new VarietyObject();
+        internal VarietyObject SuperposedVarieties { get; } = new VarietyObject();
 
-        private VarietyObject _varietyObject => Y1fPEu51SBV;
+        private VarietyObject _varietyObject => SuperposedVarieties;
 
         /// <summary>The overlay window closed or confirmed a new list: the overlays follow it.</summary>
         public void VarietySuperpositionChanged(object sender, VarietySuperpositionChangedEventArgs e)
         {
             var code = new QuoteCode(ProductCode, MarketCode);
-            Y1fPEu51SBV.InitVarietyInfo(code, false);
-            Y1fPEu51SBV.SuperpositionVariety(code, e.VarietySuperpositionList, false);
+            SuperposedVarieties.InitVarietyInfo(code, false);
+            SuperposedVarieties.SuperpositionVariety(code, e.VarietySuperpositionList, false);
             ReloadChart(false);
         }
 
@@ -333,8 +323,8 @@ namespace QUABERIX.Component.Quote
         internal void ClearVarietySuperposition()
         {
             var code = new QuoteCode(ProductCode, MarketCode);
-            Y1fPEu51SBV.InitVarietyInfo(code, false);
-            Y1fPEu51SBV.SuperpositionVariety(code, new List<VarietyInfo>(), false);
+            SuperposedVarieties.InitVarietyInfo(code, false);
+            SuperposedVarieties.SuperpositionVariety(code, new List<VarietyInfo>(), false);
             ReloadChart(false);
         }
 
@@ -342,7 +332,7 @@ namespace QUABERIX.Component.Quote
 
         #region 快捷键
 
-        private RegisterKeyCommand rXxPEyP0WMR;
+        private RegisterKeyCommand hotKeyCommand;
 
         /// <summary>
         /// Chart hot keys: Alt+digit switches the hosting stock chart to a K-line period, Ctrl+R

@@ -151,8 +151,8 @@ namespace QUABERIX.Component.Quote
         private ChartPanel _extraPanel;
         private ModulusFE.Standard _priceSeries;
         private Series OcallSeries;
-        private Series V7gPb17y3v0;
-        private Series vDRPbPtVhJx;
+        private Series volumeSeries;
+        private Series positionSeries;
         private LineStudy _residualLineStudy;
         private QuaberixQuoteIndicatorList _indicatorSelector = new QuaberixQuoteIndicatorList();
         private YGridStepType _yGridStepType;
@@ -195,7 +195,7 @@ namespace QUABERIX.Component.Quote
         private TrendInfo AllProductInfoRecentOne = new TrendInfo();
 
         /// <summary>Points added by the pushed snapshots since the trend was drawn.</summary>
-        private readonly List<TrendInfo> lXcPbYlnYT1 = new List<TrendInfo>();
+        private readonly List<TrendInfo> snapshotTrendPoints = new List<TrendInfo>();
 
         /// <summary>Running totals: volume and balance before the current minute, the last total.</summary>
         private decimal totalVolume;
@@ -204,38 +204,27 @@ namespace QUABERIX.Component.Quote
         private decimal totalBalanceWithAfterMarket;
 
         /// <summary>Volume and balance of the current minute, the after-market volume drawn.</summary>
-        private decimal rmVPbDD7W0I;
-        private decimal gtgPbo2eemw;
-        private decimal lcLPb5ewTCg;
+        private decimal minuteVolume;
+        private decimal minuteBalance;
+        private decimal drawnAfterMarketVolume;
 
         /// <summary>The after-market (盘后) period taken off the chart, whether it is drawn.</summary>
-        private TradePeriod WwUPbXw8tS3;
-        private bool iEKPbJg8DoA;
-        private bool P6lPbRNrF7F;
+        private TradePeriod afterMarketPeriod;
+        private bool isAfterMarketPeriodShown;
+        private bool requireEndDataDelete;
 
         /// <summary>The Hong Kong market is in its closing auction.</summary>
-        private bool zGcPbCmkOHC;
+        private bool isHKClosingAuction;
 
         /// <summary>The average line is not drawn from the snapshots.</summary>
-        private bool z46PEAAAOhT;
+        private bool skipSnapshotAverageLine;
 
         /// <summary>The trade status shown with the trend.</summary>
-        private readonly TrendTradeStatus M94PbUsdQpF = new TrendTradeStatus();
+        private readonly TrendTradeStatus trendTradeStatus = new TrendTradeStatus();
 
-        private TrendInfo kQVPbLWJHml { get => AllProductInfoRecentOne; set => AllProductInfoRecentOne = value; }
-        private decimal EAUPbxNdvKR { get => totalVolume; set => totalVolume = value; }
-        private decimal kimPb4sMXey { get => totalBalance; set => totalBalance = value; }
-        private decimal cavPEad6eQf { get => totalVolumeWithAfterMarket; set => totalVolumeWithAfterMarket = value; }
-        private decimal FBOPEOenKHE { get => _preClosePrice; set => _preClosePrice = value; }
         private decimal SetYesterdayClosePrice { get => _preClosePrice; set => _preClosePrice = value; }
-        private double zX8PbrmaEL1 => TimeGap;
-        private VolIndicator fnQPbl8UDnk => VolRibbonValues;
-        private bool RvgPE7XwC9N => isFutureData;
-        private bool TkIPEz2e3Db => _hasPositionPanel;
-        private bool Ch6PbWXMlAc => _hasSecondPositionPanel;
-        private bool fejPEBI3ec6 => _hasCustomerPositionPanel;
-        private bool Og2PbiClMqt => StockChartProperties.GetIsRefreshAfterMarketQuoteSnapshot(this);
-        private VarietyObject VarieetyInfo => Y1fPEu51SBV;
+        private bool IsRefreshAfterMarketQuoteSnapshot => StockChartProperties.GetIsRefreshAfterMarketQuoteSnapshot(this);
+        private VarietyObject VarieetyInfo => SuperposedVarieties;
         private int ProductDecimalDigits => pricesion;
         private StockChartType defaultTradePeriods => _chartType;
         private string LastPriceColSeriesName => StringProtector.Get(92098);
@@ -280,7 +269,7 @@ namespace QUABERIX.Component.Quote
             Chart.ClearAll();
             mainPanel = null;
             _extraPanel = ExtraPanel = ExtraPanel2 = null;
-            V7gPb17y3v0 = vDRPbPtVhJx = null;
+            volumeSeries = positionSeries = null;
             ColSeries = null;
             Chart.Symbol = string.Empty;
             StockChartHelper.SetStyle(Chart, this);
@@ -297,13 +286,13 @@ namespace QUABERIX.Component.Quote
         /// <summary>Forgets the running totals (a new trend is drawn).</summary>
         private void ResetRange()
         {
-            lXcPbYlnYT1.Clear();
+            snapshotTrendPoints.Clear();
             AllProductInfoRecentOne = new TrendInfo();
             totalVolume = totalBalance = totalVolumeWithAfterMarket = totalBalanceWithAfterMarket = 0;
-            rmVPbDD7W0I = gtgPbo2eemw = lcLPb5ewTCg = 0;
-            WwUPbXw8tS3 = null;
-            iEKPbJg8DoA = false;
-            zGcPbCmkOHC = false;
+            minuteVolume = minuteBalance = drawnAfterMarketVolume = 0;
+            afterMarketPeriod = null;
+            isAfterMarketPeriodShown = false;
+            isHKClosingAuction = false;
         }
 
         private QuoteSnapshot GetSnapshot(string prodCode, string marketCode) => QuaberixContext.QuoteAdapter.GetSnapshot(prodCode, marketCode);
@@ -457,7 +446,7 @@ namespace QUABERIX.Component.Quote
             _extraPanel = ExtraPanel;
             StockChartHelper.SetStyle(ExtraPanel, this);
             StockChartHelper.SetBackground(ExtraPanel, Background);
-            V7gPb17y3v0 = Chart.AddVolumeSeries(Chart.Symbol, ExtraPanel.Index);
+            volumeSeries = Chart.AddVolumeSeries(Chart.Symbol, ExtraPanel.Index);
             if (isFutureData)
             {
                 if (ExtraPanel2 == null || !Chart.PanelsCollection.Contains(ExtraPanel2))
@@ -466,19 +455,19 @@ namespace QUABERIX.Component.Quote
                 }
                 StockChartHelper.SetStyle(ExtraPanel2, this);
                 StockChartHelper.SetBackground(ExtraPanel2, Background);
-                vDRPbPtVhJx = Chart.AddSeries(Chart.Symbol, ExtraPanel2.Index, false);
+                positionSeries = Chart.AddSeries(Chart.Symbol, ExtraPanel2.Index, false);
                 _hasPositionPanel = true;
             }
             else
             {
                 ExtraPanel2 = null;
-                vDRPbPtVhJx = null;
+                positionSeries = null;
                 _hasPositionPanel = false;
             }
             foreach (var item in AllProductInfo ?? new List<TrendInfo>())
             {
                 Chart.AppendVolumeValue(Chart.Symbol, item.DateTime, (VolRibbonValues == VolIndicator.Balance ? item.Balance : item.Amount).ToDouble());
-                if (vDRPbPtVhJx != null)
+                if (positionSeries != null)
                 {
                     Chart.AppendValue(Chart.Symbol, item.DateTime, (double)item.Position);
                 }
@@ -520,7 +509,7 @@ namespace QUABERIX.Component.Quote
         /// <summary>The open interest of the last point follows the snapshot.</summary>
         private void UpdateHoldVolByQuoteSnapshot(QuoteSnapshot snapshot)
         {
-            if (snapshot == null || vDRPbPtVhJx == null || Chart == null || Chart.RecordCount == 0)
+            if (snapshot == null || positionSeries == null || Chart == null || Chart.RecordCount == 0)
             {
                 return;
             }
@@ -577,8 +566,8 @@ namespace QUABERIX.Component.Quote
         {
             var code = new QuoteCode(ProductCode, MarketCode);
             var list = varieties.ToList();
-            Y1fPEu51SBV.InitVarietyInfo(code, false);
-            Y1fPEu51SBV.SuperpositionVariety(code, list, false);
+            SuperposedVarieties.InitVarietyInfo(code, false);
+            SuperposedVarieties.SuperpositionVariety(code, list, false);
             if (mainPanel == null)
             {
                 return;
@@ -590,7 +579,7 @@ namespace QUABERIX.Component.Quote
                 {
                     continue;
                 }
-                string key = Y1fPEu51SBV.GetVarietyInfoKey(v.ProdCode, v.Name, v.MarketCode?.Split('.')[0]);
+                string key = SuperposedVarieties.GetVarietyInfoKey(v.ProdCode, v.Name, v.MarketCode?.Split('.')[0]);
                 if (Chart.GetSeriesByName(key) == null)
                 {
                     var series = Chart.AddSeries(key, mainPanel.Index, false);

@@ -44,46 +44,46 @@ namespace QUABERIX.Component.Quote
             Loaded += QuaberixQuoteTrendChart_Loaded;
             IsVisibleChanged += QuaberixQuoteTrendChart_IsVisibleChanged;
             //快捷键
-            rXxPEyP0WMR = new RegisterKeyCommand(commandCallback);
+            hotKeyCommand = new RegisterKeyCommand(commandCallback);
             // All hotkeys share one command instance, so commandCallback tells them apart by the
             // registered key name.
-            HotKeyManager.RegisterHotKey("Ctrl+Key_Up", "上根k线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_Up", "上根k线", this, hotKeyCommand,
                 new KeyGesture(Key.Up));
 
-            HotKeyManager.RegisterHotKey("Ctrl+Key_Down", "下根k线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_Down", "下根k线", this, hotKeyCommand,
                 new KeyGesture(Key.Down));
 
-            HotKeyManager.RegisterHotKey("Ctrl+Key_1", "切换成1分钟k线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_1", "切换成1分钟k线", this, hotKeyCommand,
                 new KeyGesture(Key.D1, ModifierKeys.Alt));
 
-            HotKeyManager.RegisterHotKey("Ctrl+Key_2", "切换成3分钟k线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_2", "切换成3分钟k线", this, hotKeyCommand,
                 new KeyGesture(Key.D2, ModifierKeys.Alt));
 
-            HotKeyManager.RegisterHotKey("Ctrl+Key_3", "切换成5分钟k线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_3", "切换成5分钟k线", this, hotKeyCommand,
                 new KeyGesture(Key.D3, ModifierKeys.Alt));
 
-            HotKeyManager.RegisterHotKey("Ctrl+Key_4", "切换成60分钟k线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_4", "切换成60分钟k线", this, hotKeyCommand,
                 new KeyGesture(Key.D4, ModifierKeys.Alt));
 
-            HotKeyManager.RegisterHotKey("Ctrl+Key_5", "切换成1440分钟k线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_5", "切换成1440分钟k线", this, hotKeyCommand,
                 new KeyGesture(Key.D5, ModifierKeys.Alt));
 
-            HotKeyManager.RegisterHotKey("Ctrl+Key_6", "切换成秒线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_6", "切换成秒线", this, hotKeyCommand,
                 new KeyGesture(Key.D6, ModifierKeys.Alt));
 
-            HotKeyManager.RegisterHotKey("Ctrl+Key_7", "切换成分钟线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_7", "切换成分钟线", this, hotKeyCommand,
                 new KeyGesture(Key.D7, ModifierKeys.Alt));
 
-            HotKeyManager.RegisterHotKey("Ctrl+Key_8", "切换成日线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_8", "切换成日线", this, hotKeyCommand,
                 new KeyGesture(Key.D8, ModifierKeys.Alt));
 
-            HotKeyManager.RegisterHotKey("Ctrl+Key_9", "切换成周线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_9", "切换成周线", this, hotKeyCommand,
                 new KeyGesture(Key.D9, ModifierKeys.Alt));
 
-            HotKeyManager.RegisterHotKey("Ctrl+Key_0", "切换成月线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("Ctrl+Key_0", "切换成月线", this, hotKeyCommand,
                 new KeyGesture(Key.D0, ModifierKeys.Alt));
 
-            HotKeyManager.RegisterHotKey("trend_refresh", "刷新（重新渲染）曲线", this, rXxPEyP0WMR,
+            HotKeyManager.RegisterHotKey("trend_refresh", "刷新（重新渲染）曲线", this, hotKeyCommand,
                 new KeyGesture(Key.R, ModifierKeys.Control));
 
             UserContext.IndividualManager.OnMoveIndividualStock += IndividualManager_OnMoveIndividualStock;
@@ -111,29 +111,29 @@ namespace QUABERIX.Component.Quote
             // Membership is queried fresh from the manager rather than trusting the event
             // arguments, so the menus reflect the stored state even when quoteCodes names other
             // securities.
-            bool checkInd = UserContext.IndividualManager.ExistIndividualStock(N23PbcgI6YF, WMxPb9xol2E, name);
-            if (riOPE01XRt7 != null)
+            bool checkInd = UserContext.IndividualManager.ExistIndividualStock(ProductCode, MarketCode, name);
+            if (AddMenuItem != null)
             {
                 // Menu items are matched by header text, so group names act as keys; two groups
                 // with the same name would resolve to the first item only.
-                MenuItem mi = riOPE01XRt7.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
+                MenuItem mi = AddMenuItem.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
                 if (mi != null)
                 {
                     mi.IsChecked = checkInd;
                 }
             }
 
-            if (GFfPE8VKmCZ != null)
+            if (RemoveMenuItem != null)
             {
-                MenuItem mi = GFfPE8VKmCZ.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
+                MenuItem mi = RemoveMenuItem.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
                 // The removal menu lists only groups that hold the current security; once it no
                 // longer does, its entry is dropped here.
                 if (mi != null && !checkInd)
                 {
-                    GFfPE8VKmCZ.Items.Remove(mi);
+                    RemoveMenuItem.Items.Remove(mi);
                     // IsIndividualGroup tracks whether the removal menu has any entries, so it is
                     // recomputed after every add or remove on that menu.
-                    IsIndividualGroup = GFfPE8VKmCZ.Items.Count > 0;
+                    IsIndividualGroup = RemoveMenuItem.Items.Count > 0;
                 }
                 if (mi == null && checkInd)//是自己管理那么走这里展示
                 {
@@ -150,8 +150,8 @@ namespace QUABERIX.Component.Quote
                             // into this control.
                             UserContext.IndividualManager.RemoveIndividualGroup(subRemoveItem.Header.ToString());
                         };
-                        GFfPE8VKmCZ.Items.Add(subRemoveItem);
-                        IsIndividualGroup = GFfPE8VKmCZ.Items.Count > 0;
+                        RemoveMenuItem.Items.Add(subRemoveItem);
+                        IsIndividualGroup = RemoveMenuItem.Items.Count > 0;
                     }
                 }
             }
@@ -159,9 +159,9 @@ namespace QUABERIX.Component.Quote
 
         private void IndividualManager_OnRenameIndividualGroup(string oldName, string newName)
         {
-            if (riOPE01XRt7 != null)
+            if (AddMenuItem != null)
             {
-                MenuItem mi = riOPE01XRt7.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == oldName);
+                MenuItem mi = AddMenuItem.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == oldName);
                 if (mi != null)
                 {
                     // Renames only swap the header; click handlers read the header when clicked,
@@ -170,9 +170,9 @@ namespace QUABERIX.Component.Quote
                 }
             }
 
-            if (GFfPE8VKmCZ != null)
+            if (RemoveMenuItem != null)
             {
-                MenuItem mi = GFfPE8VKmCZ.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == oldName);
+                MenuItem mi = RemoveMenuItem.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == oldName);
                 if (mi != null)
                 {
                     mi.Header = newName;
@@ -182,34 +182,34 @@ namespace QUABERIX.Component.Quote
 
         private void IndividualManager_OnRemoveIndividualGroup(string name)
         {
-            if (riOPE01XRt7 != null)
+            if (AddMenuItem != null)
             {
-                MenuItem mi = riOPE01XRt7.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
+                MenuItem mi = AddMenuItem.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
                 if (mi != null)
                 {
                     // Removing a group must clear it from both menus; the check menu needs no
                     // count update because no flag depends on it.
-                    riOPE01XRt7.Items.Remove(mi);
+                    AddMenuItem.Items.Remove(mi);
                 }
             }
 
-            if (GFfPE8VKmCZ != null)
+            if (RemoveMenuItem != null)
             {
-                MenuItem mi = GFfPE8VKmCZ.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
+                MenuItem mi = RemoveMenuItem.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
                 if (mi != null)
                 {
-                    GFfPE8VKmCZ.Items.Remove(mi);
-                    IsIndividualGroup = GFfPE8VKmCZ.Items.Count > 0;
+                    RemoveMenuItem.Items.Remove(mi);
+                    IsIndividualGroup = RemoveMenuItem.Items.Count > 0;
                 }
             }
         }
 
         private void IndividualManager_OnAddIndividualGroup(string name)
         {
-            bool checkInd = UserContext.IndividualManager.ExistIndividualStock(N23PbcgI6YF, WMxPb9xol2E, name);
-            if (riOPE01XRt7 != null)
+            bool checkInd = UserContext.IndividualManager.ExistIndividualStock(ProductCode, MarketCode, name);
+            if (AddMenuItem != null)
             {
-                MenuItem addItem = riOPE01XRt7.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
+                MenuItem addItem = AddMenuItem.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
                 // Items are created only when missing, so a repeated add event does not produce
                 // duplicate entries and only refreshes the check state.
                 if (addItem == null)
@@ -224,7 +224,7 @@ namespace QUABERIX.Component.Quote
                         OnAddOrCheckedIndividualStockGroup(sender, addItem.Header.ToString());
                     };
                     addItem.IsChecked = checkInd;
-                    riOPE01XRt7.Items.Add(addItem);
+                    AddMenuItem.Items.Add(addItem);
                 }
                 else
                 {
@@ -232,9 +232,9 @@ namespace QUABERIX.Component.Quote
                 }
             }
 
-            if (GFfPE8VKmCZ != null)
+            if (RemoveMenuItem != null)
             {
-                MenuItem mi = GFfPE8VKmCZ.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
+                MenuItem mi = RemoveMenuItem.Items.Cast<MenuItem>().FirstOrDefault(item => item.Header.ToString() == name);
                 // A new group appears in the removal menu only if the current security is already
                 // in it; otherwise it is listed just in the check menu.
                 if (mi == null && checkInd)
@@ -245,8 +245,8 @@ namespace QUABERIX.Component.Quote
                     {
                         UserContext.IndividualManager.RemoveIndividualGroup(subRemoveItem.Header.ToString());
                     };
-                    GFfPE8VKmCZ.Items.Add(subRemoveItem);
-                    IsIndividualGroup = GFfPE8VKmCZ.Items.Count > 0;
+                    RemoveMenuItem.Items.Add(subRemoveItem);
+                    IsIndividualGroup = RemoveMenuItem.Items.Count > 0;
                 }
             }
 

@@ -8,16 +8,16 @@ namespace QUABERIX.Component.Quote
     public static partial class StockChartHelper
     {
         /// <summary>通用指标列表文件 (see SetCommonIndicatorPath)</summary>
-        private static string dtm4F7N1He = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Quote", "CommonIndicator.xml");
+        private static string commonIndicatorPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Quote", "CommonIndicator.xml");
 
         /// <summary>用户选中的指标文件</summary>
-        private static string M7Y4e6nA7Q = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Quote", "SelectedIndicator.xml");
+        private static string selectedIndicatorPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Quote", "SelectedIndicator.xml");
 
         /// <summary>默认选中的指标文件</summary>
-        private static string btB41MeJSm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Quote", "DefaultSelectedIndicator.xml");
+        private static string defaultSelectedIndicatorPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Quote", "DefaultSelectedIndicator.xml");
 
         /// <summary>K线窗口数量文件</summary>
-        private static string olp4LWsuLt = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Quote", "SelectedWindowNum.xml");
+        private static string selectedWindowNumPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Quote", "SelectedWindowNum.xml");
 
         /// <summary>A context menu item whose Tag is the chart (or control) it acts on.</summary>
         private static MenuItem CreateMenuItem(string header, object tag) => GetMenu(header, tag);

@@ -62,14 +62,14 @@ namespace QUABERIX.Component.Quote
                 win_.Close();
             };
             win_.ShowInTaskbar =  false;
-            chart.Y1fPEu51SBV.VarietySuperpositionWindow = win_;
-            win_.InitVarietySuperpositionList(chart.Y1fPEu51SBV.GetVarietyInfo(new QuoteCode(chart.N23PbcgI6YF, chart.WMxPb9xol2E)), chart.KoDPEq2PJit());
+            chart.SuperposedVarieties.VarietySuperpositionWindow = win_;
+            win_.InitVarietySuperpositionList(chart.SuperposedVarieties.GetVarietyInfo(new QuoteCode(chart.ProductCode, chart.MarketCode)), chart.GetVarietyInfo());
             win_.VarietySuperpositionChanged +=new EventHandler<VarietySuperpositionChangedEventArgs>(chart.VarietySuperpositionChanged);
             // Clears the chart's reference once the dialog is gone, so a closed window is not
             // reused through it.
             win_.Closed += (s, e) =>
             {
-                chart.Y1fPEu51SBV.VarietySuperpositionWindow = null;
+                chart.SuperposedVarieties.VarietySuperpositionWindow = null;
             };
             // ShowDialog blocks until the window is closed. The handlers above must be attached
             // before this call.
@@ -221,7 +221,7 @@ namespace QUABERIX.Component.Quote
             QuaberixQuoteTrendChart chart_ = sender as QuaberixQuoteTrendChart;
             if (chart_ != null)
             {
-                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(chart_, BehaviorOperationEnum.QuoteChart, new KeyValuePair<string, object>("operationName", "绘制新版面"), new KeyValuePair<string, object>("operationExtend", "趋势图"), new KeyValuePair<string, object>("operationItem", chart_.N23PbcgI6YF + "@" + chart_.WMxPb9xol2E), new KeyValuePair<string, object>("extendValue", chart_.uVePbnXnosX ?? ""));
+                QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObjectOnMoudleName(chart_, BehaviorOperationEnum.QuoteChart, new KeyValuePair<string, object>("operationName", "绘制新版面"), new KeyValuePair<string, object>("operationExtend", "趋势图"), new KeyValuePair<string, object>("operationItem", chart_.ProductCode + "@" + chart_.MarketCode), new KeyValuePair<string, object>("extendValue", chart_.OperationExtendValue ?? ""));
             }
             else
             {
@@ -493,7 +493,7 @@ namespace QUABERIX.Component.Quote
         {
             // The save only replaces an existing file and never creates one. A missing file is the
             // one failure that reaches the caller.
-            if (!File.Exists(dtm4F7N1He))
+            if (!File.Exists(commonIndicatorPath))
             {
                 throw new Exception("文件指标文件不存在");
             }
@@ -544,7 +544,7 @@ namespace QUABERIX.Component.Quote
 
                 rootElement.Add(elementList);
 
-                rootElement.Save(dtm4F7N1He);
+                rootElement.Save(commonIndicatorPath);
             }
             catch (Exception)
             {

@@ -74,7 +74,7 @@ namespace QUABERIX.Component.Quote
 
                 // Any failure, including a null list or an unset path, is swallowed, and the file
                 // is left as it was.
-                root.Save(M7Y4e6nA7Q);
+                root.Save(selectedIndicatorPath);
             }
             catch (Exception)
             {
@@ -88,14 +88,14 @@ namespace QUABERIX.Component.Quote
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] 
         public static void SetCommonIndicatorPath(string filePath)
         {
-            dtm4F7N1He = filePath;
+            commonIndicatorPath = filePath;
 
             // The personal and default files are placed beside the common file, so this resets any
             // path set earlier by SetSelectedIndicatorPath or SetDefaultSelectedIndicatorPath;
             // call those afterwards to override.
-            M7Y4e6nA7Q = Path.Combine(Path.GetDirectoryName(filePath), "SelectedIndicator.xml");
+            selectedIndicatorPath = Path.Combine(Path.GetDirectoryName(filePath), "SelectedIndicator.xml");
 
-            btB41MeJSm = Path.Combine(Path.GetDirectoryName(filePath), "DefaultSelectedIndicator.xml");
+            defaultSelectedIndicatorPath = Path.Combine(Path.GetDirectoryName(filePath), "DefaultSelectedIndicator.xml");
         }
         /// <summary>
         /// 设置用户自选股指标存储路径
@@ -104,7 +104,7 @@ namespace QUABERIX.Component.Quote
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] 
         public static void SetSelectedIndicatorPath(string filePath)
         {
-            M7Y4e6nA7Q = filePath;
+            selectedIndicatorPath = filePath;
         }
         /// <summary>
         /// 设置用户默认选中指标存储路径
@@ -113,7 +113,7 @@ namespace QUABERIX.Component.Quote
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] 
         public static void SetDefaultSelectedIndicatorPath(string filePath)
         {
-            btB41MeJSm = filePath;
+            defaultSelectedIndicatorPath = filePath;
         }
         /// <summary>
         /// 设置用户窗口数量存储路径
@@ -122,7 +122,7 @@ namespace QUABERIX.Component.Quote
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] 
         public static void SetSelectedWindowNumPath(string filePath)
         {
-            olp4LWsuLt = filePath;
+            selectedWindowNumPath = filePath;
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace QUABERIX.Component.Quote
             List<IndicatorModel> indicatorList = new List<IndicatorModel>();
 
             //为了确保文件丢失情况下能出现界面
-            if (!File.Exists(dtm4F7N1He))
+            if (!File.Exists(commonIndicatorPath))
             {
                 //存储默认的指标名字
                 ObservableCollection<string> defIndicatorList = new ObservableCollection<string>()
@@ -159,7 +159,7 @@ namespace QUABERIX.Component.Quote
             // bad one are returned. Description is optional and may be null.
             try
             {
-                XElement rootXml = XElement.Load(dtm4F7N1He);
+                XElement rootXml = XElement.Load(commonIndicatorPath);
 
                 IndicatorModel indicator = null;
                 if (rootXml.Element("List")!=null)
@@ -192,12 +192,12 @@ namespace QUABERIX.Component.Quote
             List<IndicatorModel> indicatorList = new List<IndicatorModel>();
 
             //自选的指标数量保存文件路径，若不存在，使用用户默认的指标数量保存文件
-            string indicatorFilePath = M7Y4e6nA7Q;
+            string indicatorFilePath = selectedIndicatorPath;
             // Fallback order is the personal file, then the default file; when neither exists the
             // list comes back empty, unlike GetIndicatorList, which supplies a built-in set.
             if (!File.Exists(indicatorFilePath))
             {
-                indicatorFilePath = btB41MeJSm;
+                indicatorFilePath = defaultSelectedIndicatorPath;
 
                 if(!File.Exists(indicatorFilePath))
                 {

@@ -80,7 +80,7 @@ namespace QUABERIX.Component.Quote
                 }
 
                 // 获取市场信息
-                var mic = this.WMxPb9xol2E?.Split('.')[0];
+                var mic = this.MarketCode?.Split('.')[0];
                 // The cached market info is tried first, and the service is called only on a cache
                 // miss.
                 var marketInfos = QuaberixContext.QuoteAdapter.CachedData.GetMarketInfo(mic);
@@ -126,8 +126,8 @@ namespace QUABERIX.Component.Quote
             }
 
             // The product code must match, and so must either the market code or the MIC.
-            if (quoteSnapshot.ProdCode != N23PbcgI6YF ||
-                (quoteSnapshot.MarketCode != WMxPb9xol2E && quoteSnapshot.Mic != WMxPb9xol2E))
+            if (quoteSnapshot.ProdCode != ProductCode ||
+                (quoteSnapshot.MarketCode != MarketCode && quoteSnapshot.Mic != MarketCode))
             {
                 return;
             }
@@ -212,9 +212,9 @@ namespace QUABERIX.Component.Quote
                 var preClose = products?.FirstOrDefault()?.PreClosePrice ?? 0;
                 // The previous close is stored only while the held value is still 0, so the first
                 // non-zero close that arrives is kept.
-                if (this.FBOPEOenKHE == 0 && this.FBOPEOenKHE != preClose)
+                if (this._preClosePrice == 0 && this._preClosePrice != preClose)
                 {
-                    this.FBOPEOenKHE = preClose;
+                    this._preClosePrice = preClose;
                 }
 
                 this.Dispatcher.BeginInvoke(new Action(() => { this.InitChart(prodCode, products, type, -1d, null); }));
@@ -290,7 +290,7 @@ namespace QUABERIX.Component.Quote
             // A variety that is already in the list is not overlaid again.
             if (!this._nVParjNAg.Exists(a => a.Equals(v)))
             {
-                this.Y1fPEu51SBV.SuperpositionVariety(code, v, false);
+                this.SuperposedVarieties.SuperpositionVariety(code, v, false);
             }
         }
     }

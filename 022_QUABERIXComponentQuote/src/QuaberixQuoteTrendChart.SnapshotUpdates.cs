@@ -37,7 +37,7 @@ namespace QUABERIX.Component.Quote
         /// <param name="isShowBs"></param>
         private void UpdateChartTradePeriods(bool isShowBs)
         {
-            WwUPbXw8tS3 = null;
+            afterMarketPeriod = null;
             if (GetChartPeriods() != null)
             {
                 var t = GetChartPeriods().LastOrDefault();
@@ -48,31 +48,31 @@ namespace QUABERIX.Component.Quote
                 {
                     if (isShowBs)
                     {
-                        if (!Og2PbiClMqt)
+                        if (!IsRefreshAfterMarketQuoteSnapshot)
                         {
                             // When that period is not shown, remove it from the chart. It is kept
-                            // in WwUPbXw8tS3 so it can be appended again later.
+                            // in afterMarketPeriod so it can be appended again later.
                             GetChartPeriods().Remove(t);
-                            iEKPbJg8DoA = false;
+                            isAfterMarketPeriodShown = false;
                         }
                         else
                         {
-                            iEKPbJg8DoA = true;
+                            isAfterMarketPeriodShown = true;
                         }
                     }
                     else
                     {
                         GetChartPeriods().Remove(t);
-                        iEKPbJg8DoA = false;
+                        isAfterMarketPeriodShown = false;
                     }
-                    WwUPbXw8tS3 = t;
+                    afterMarketPeriod = t;
                 }
             }
         }
 
         private void UpdateChartEndData(bool requireDelete, decimal totalAmount = 0, decimal businessAmountAfterMarket = 0)
         {
-            if (!Og2PbiClMqt)
+            if (!IsRefreshAfterMarketQuoteSnapshot)
             {
 
                 return;
@@ -81,57 +81,57 @@ namespace QUABERIX.Component.Quote
             {
                 // Append the after-hours period only once, and only when it is not yet shown and
                 // some trend data exists.
-                if (!iEKPbJg8DoA && WwUPbXw8tS3 != null && lXcPbYlnYT1.Count > 0)
+                if (!isAfterMarketPeriodShown && afterMarketPeriod != null && snapshotTrendPoints.Count > 0)
                 {
-                    Chart.TradePeriods.Add(WwUPbXw8tS3);
+                    Chart.TradePeriods.Add(afterMarketPeriod);
 
                     var suffixKey = CreatePercentSeriesName();
 
 
-                    var indexTime = WwUPbXw8tS3.StartTime;
+                    var indexTime = afterMarketPeriod.StartTime;
                     // Axis labels cover the period start, each whole hour after it, and the end.
                     if (!Chart.UserXAxisLabels.Any())
-                        Chart.UserXAxisLabels.Add(WwUPbXw8tS3.StartTime);
-                    for (var t = WwUPbXw8tS3.StartTime.AddHours(1); t < WwUPbXw8tS3.EndTime; t = t.AddHours(1))
+                        Chart.UserXAxisLabels.Add(afterMarketPeriod.StartTime);
+                    for (var t = afterMarketPeriod.StartTime.AddHours(1); t < afterMarketPeriod.EndTime; t = t.AddHours(1))
                     {
                         Chart.UserXAxisLabels.Add(t);
                     }
-                    Chart.UserXAxisLabels.Add(WwUPbXw8tS3.EndTime);
+                    Chart.UserXAxisLabels.Add(afterMarketPeriod.EndTime);
                     // Pre-fill every step of the period with null points on all series, so the
                     // axis spans the whole period before any data arrives.
-                    while (indexTime <= WwUPbXw8tS3.EndTime)
+                    while (indexTime <= afterMarketPeriod.EndTime)
                     {
-                        if (this.V7gPb17y3v0 != null)
+                        if (this.volumeSeries != null)
                             Chart.AppendVolumeValue(Chart.Symbol, indexTime, null);
 
-                        if (this.vDRPbPtVhJx != null)
+                        if (this.positionSeries != null)
                             Chart.AppendValue(Chart.Symbol, indexTime, null);
-                        if (RvgPE7XwC9N)
+                        if (isFutureData)
                             Chart.AppendExtraValue(SeriesKeys.OpenInterestSeriesName, indexTime, null);
                         Chart.AppendValue(suffixKey, indexTime, null);
                         Chart.AppendValue(SeriesKeys.LastPriceColSeriesName, indexTime, null);
                         Chart.AppendExtraValue(SeriesKeys.ChangeDecerySeriesName, indexTime, null);
                         Chart.AppendExtraValue(SeriesKeys.ChangeRatioSeriesName, indexTime, null);
-                        indexTime = indexTime.AddSeconds(zX8PbrmaEL1);
+                        indexTime = indexTime.AddSeconds(TimeGap);
                     }
                     // Reset the volume bases for the new period so the first after-hours delta is
                     // measured from these totals.
-                    cavPEad6eQf = totalAmount;
-                    rmVPbDD7W0I = 0;
-                    lcLPb5ewTCg = businessAmountAfterMarket;
-                    EAUPbxNdvKR = cavPEad6eQf;
+                    totalVolumeWithAfterMarket = totalAmount;
+                    minuteVolume = 0;
+                    drawnAfterMarketVolume = businessAmountAfterMarket;
+                    totalVolume = totalVolumeWithAfterMarket;
                     Chart.Update();
-                    iEKPbJg8DoA = true;
+                    isAfterMarketPeriodShown = true;
                 }
             }
             else
             {
                 // Leaving after-hours mode rebuilds the chart without the extra period.
-                if (iEKPbJg8DoA && WwUPbXw8tS3 != null)
+                if (isAfterMarketPeriodShown && afterMarketPeriod != null)
                 {
                     ReloadChart();
-                    iEKPbJg8DoA = false;
-                    WwUPbXw8tS3 = null;
+                    isAfterMarketPeriodShown = false;
+                    afterMarketPeriod = null;
 
                 }
             }
@@ -139,15 +139,15 @@ namespace QUABERIX.Component.Quote
 
         private void UpdateVolume()
         {
-            if (V7gPb17y3v0 == null) return;
+            if (volumeSeries == null) return;
             // Unit thresholds: a maximum below 100,000 is shown raw, below 100,000,000 it is
             // divided by 10,000, and otherwise by 100,000,000.
-            if (V7gPb17y3v0.Max < 100000)
+            if (volumeSeries.Max < 100000)
             {
                 Chart.VolumePostfixLetter = "";
                 Chart.VolumeDivisor = 1;
             }
-            else if (V7gPb17y3v0.Max < 100000000)
+            else if (volumeSeries.Max < 100000000)
             {
                 Chart.VolumePostfixLetter = CSI18NKeys.QUOTE04_AMOUNT_UNIT_WAN;
                 Chart.VolumeDivisor = 10000;
@@ -210,7 +210,7 @@ namespace QUABERIX.Component.Quote
         }
         private void UpdateCurrentTrade(QuoteSnapshot snapshot)
         {
-            if (M94PbUsdQpF != null && snapshot.ProdCode == N23PbcgI6YF)
+            if (trendTradeStatus != null && snapshot.ProdCode == ProductCode)
             {
                 // These market code prefixes show no trade status. The 10RMB and ETF codes are
                 // excluded from the blank rule.
@@ -221,11 +221,11 @@ namespace QUABERIX.Component.Quote
                 (snapshot.MarketCode.StartsWith("SZ_SZSE_MF") && !snapshot.MarketCode.StartsWith("SZ_SZSE_ETF")) ||
                 (snapshot.MarketCode.StartsWith("SH_SSE_MF") && !snapshot.MarketCode.StartsWith("SH_SSE_ETF")))
                 {
-                    M94PbUsdQpF.TradeStatus = "";
+                    trendTradeStatus.TradeStatus = "";
                 }
                 else
                 {
-                    M94PbUsdQpF.TradeStatus = GetTradeStatus(snapshot.TradeStatus);
+                    trendTradeStatus.TradeStatus = GetTradeStatus(snapshot.TradeStatus);
                 }
             }
         }
@@ -263,14 +263,14 @@ namespace QUABERIX.Component.Quote
                 // the flag stops this from repeating.
                 if (FilterHk(product))
                 {
-                    if (product.ProdCode != N23PbcgI6YF) return;
-                    if (!zGcPbCmkOHC)
+                    if (product.ProdCode != ProductCode) return;
+                    if (!isHKClosingAuction)
                     {
                         if (DisplayDays == 1)
                         {
                             OnHKExchangeRest();
                         }
-                        zGcPbCmkOHC = true;
+                        isHKClosingAuction = true;
                     }
                     return;
                 }
@@ -278,10 +278,10 @@ namespace QUABERIX.Component.Quote
                 {
                     // The first non-filtered snapshot after a rest period rebuilds the whole
                     // chart, and that snapshot is not drawn.
-                    if (zGcPbCmkOHC)
+                    if (isHKClosingAuction)
                     {
-                        if (product.ProdCode != N23PbcgI6YF) return;
-                        zGcPbCmkOHC = false;
+                        if (product.ProdCode != ProductCode) return;
+                        isHKClosingAuction = false;
                         ReloadChart();
                         return;
                     }
@@ -297,7 +297,7 @@ namespace QUABERIX.Component.Quote
                 }
                 else
                 {
-                    UpdateChartEndData(P6lPbRNrF7F);
+                    UpdateChartEndData(requireEndDataDelete);
                 }
                 #endregion
 
@@ -348,20 +348,20 @@ namespace QUABERIX.Component.Quote
                     }
                 }
 
-                if (!this.fejPEBI3ec6 && StockChartProperties.GetHasVolume(this) && decimal.Zero != product.TotalAmount)
+                if (!this._hasCustomerPositionPanel && StockChartProperties.GetHasVolume(this) && decimal.Zero != product.TotalAmount)
                 {
                     // Skip a snapshot whose cumulative volume has not changed since the last one
                     // drawn.
-                    if (this.cavPEad6eQf == product.TotalAmount + product.BusinessAmountAfterMarket)
+                    if (this.totalVolumeWithAfterMarket == product.TotalAmount + product.BusinessAmountAfterMarket)
                         return;
                 }
                 // During the closing auction, draw only when after-market volume has grown past
                 // the last drawn value.
-                if (product.TradeStatus == TradeStatus.CCALL && this.lcLPb5ewTCg >= product.BusinessAmountAfterMarket)
+                if (product.TradeStatus == TradeStatus.CCALL && this.drawnAfterMarketVolume >= product.BusinessAmountAfterMarket)
                 {
                     return;
                 }
-                cavPEad6eQf = product.TotalAmount + product.BusinessAmountAfterMarket;
+                totalVolumeWithAfterMarket = product.TotalAmount + product.BusinessAmountAfterMarket;
 
                 // These statuses return here after the cumulative total is stored, so nothing
                 // below is drawn for them.
@@ -419,7 +419,7 @@ namespace QUABERIX.Component.Quote
 
                 // Snapshots for other products are overlay comparison series. Only their price is
                 // drawn, and only inside a trade period.
-                if (product.ProdCode != N23PbcgI6YF)
+                if (product.ProdCode != ProductCode)
                 {
                     if (!Chart.TradePeriods.Any(x => x.StartTime <= dateTime && x.EndTime >= dateTime))
                     {
@@ -427,7 +427,7 @@ namespace QUABERIX.Component.Quote
                     }
                     // The series is looked up first by variety key, built from the market code
                     // before its first dot, then by bare product code.
-                    var series = Chart.GetSeriesByName(Y1fPEu51SBV.GetVarietyInfoKey(product.ProdCode, product.Name,
+                    var series = Chart.GetSeriesByName(SuperposedVarieties.GetVarietyInfoKey(product.ProdCode, product.Name,
                         product.MarketCode.Split('.')[0]));
                     if (series == null)
                     {
@@ -450,67 +450,67 @@ namespace QUABERIX.Component.Quote
                 }
                 // A later minute has started. Fold the previous minute's amount and balance into
                 // the running bases before the new minute's deltas are computed below.
-                if (kQVPbLWJHml.DateTime < dateTime)
+                if (AllProductInfoRecentOne.DateTime < dateTime)
                 {
                     if (decimal.Zero != bussinessAmount)
                     {
                         // A caller-supplied base takes precedence. Otherwise the running base
-                        // EAUPbxNdvKR absorbs the finished minute's amount.
+                        // totalVolume absorbs the finished minute's amount.
                         bussinessAmount += lastAmount;
                     }
                     else
                     {
-                        EAUPbxNdvKR += rmVPbDD7W0I;
+                        totalVolume += minuteVolume;
                     }
 
-                    kimPb4sMXey += gtgPbo2eemw;
-                    gtgPbo2eemw = decimal.Zero;
-                    rmVPbDD7W0I = decimal.Zero;
+                    totalBalance += minuteBalance;
+                    minuteBalance = decimal.Zero;
+                    minuteVolume = decimal.Zero;
                 }
 
                 // 保存当前记录的上一个值
-                var tempAvg = kQVPbLWJHml.AvgPrice;
-                var tempPrice = kQVPbLWJHml.Price;
-                kQVPbLWJHml = product.ToTrend();
-                kQVPbLWJHml.DateTime = dateTime;
+                var tempAvg = AllProductInfoRecentOne.AvgPrice;
+                var tempPrice = AllProductInfoRecentOne.Price;
+                AllProductInfoRecentOne = product.ToTrend();
+                AllProductInfoRecentOne.DateTime = dateTime;
 
                 if (decimal.Zero != bussinessAmount)
                 {
                     // Amount for the current minute is cumulative total (regular plus
                     // after-market) minus the cumulative total at the end of the previous minute.
                     // For example, 1,250,000 minus 1,200,000 gives 50,000 for this bar.
-                    rmVPbDD7W0I = product.TotalAmount + product.BusinessAmountAfterMarket - bussinessAmount;
+                    minuteVolume = product.TotalAmount + product.BusinessAmountAfterMarket - bussinessAmount;
                 }
                 else
                 {
-                    rmVPbDD7W0I = product.TotalAmount + product.BusinessAmountAfterMarket - EAUPbxNdvKR;
+                    minuteVolume = product.TotalAmount + product.BusinessAmountAfterMarket - totalVolume;
                 }
 
                 // Balance for the current minute works the same way: cumulative TotalBalance minus
                 // the balance accumulated up to the previous minute.
-                gtgPbo2eemw = product.TotalBalance - kimPb4sMXey;
+                minuteBalance = product.TotalBalance - totalBalance;
 
                 // 添加记录
-                if (lXcPbYlnYT1.ToList().Exists(x => x.DateTime == dateTime))
+                if (snapshotTrendPoints.ToList().Exists(x => x.DateTime == dateTime))
                 {
-                    var trendinfo = lXcPbYlnYT1.FirstOrDefault(x => x.DateTime == dateTime);
-                    trendinfo.Amount = rmVPbDD7W0I;
+                    var trendinfo = snapshotTrendPoints.FirstOrDefault(x => x.DateTime == dateTime);
+                    trendinfo.Amount = minuteVolume;
                     trendinfo.Price = product.LastPrice;
                     trendinfo.AvgPrice = product.WAvgPrice;
-                    trendinfo.Balance = gtgPbo2eemw;
+                    trendinfo.Balance = minuteBalance;
                 }
                 else
                 {
-                    lXcPbYlnYT1.Add(new TrendInfo
+                    snapshotTrendPoints.Add(new TrendInfo
                     {
-                        Amount = rmVPbDD7W0I,
+                        Amount = minuteVolume,
                         DateTime = dateTime,
                         Price = product.LastPrice,
                         AvgPrice = product.WAvgPrice,
                         IndexFallTrend = product.IndexFallTrend,
                         IndexRiseTrend = product.IndexRiseTrend,
                         Position = product.Position,
-                        Balance = gtgPbo2eemw
+                        Balance = minuteBalance
                     });
                 }
                 #region chart处理
@@ -521,37 +521,37 @@ namespace QUABERIX.Component.Quote
                     {
                         // After-hours bars show only the increase in after-market volume since the
                         // last drawn auction snapshot.
-                        var tStampDif = product.BusinessAmountAfterMarket - lcLPb5ewTCg;
-                        if (V7gPb17y3v0 != null)
+                        var tStampDif = product.BusinessAmountAfterMarket - drawnAfterMarketVolume;
+                        if (volumeSeries != null)
                         {
 
                             // Amount: 量数据
-                            switch (fnQPbl8UDnk)
+                            switch (VolRibbonValues)
                             {
                                 case VolIndicator.Amount:
                                     Chart.AppendVolumeValue(Chart.Symbol, dateTime, tStampDif.ToDouble());
                                     break;
                                 case VolIndicator.Balance:
-                                    Chart.AppendVolumeValue(Chart.Symbol, dateTime, gtgPbo2eemw.ToDouble());
+                                    Chart.AppendVolumeValue(Chart.Symbol, dateTime, minuteBalance.ToDouble());
                                     break;
                                 default: break;
                             }
                             // Store the new after-market total so the next auction snapshot draws
                             // only its own increase.
-                            lcLPb5ewTCg = product.BusinessAmountAfterMarket;
+                            drawnAfterMarketVolume = product.BusinessAmountAfterMarket;
                         }
                     }
                     else
                     {
-                        if (V7gPb17y3v0 != null)
+                        if (volumeSeries != null)
                         {
-                            switch (fnQPbl8UDnk)
+                            switch (VolRibbonValues)
                             {
                                 case VolIndicator.Amount:
-                                    Chart.AppendVolumeValue(Chart.Symbol, dateTime, rmVPbDD7W0I.ToDouble());
+                                    Chart.AppendVolumeValue(Chart.Symbol, dateTime, minuteVolume.ToDouble());
                                     break;
                                 case VolIndicator.Balance:
-                                    Chart.AppendVolumeValue(Chart.Symbol, dateTime, gtgPbo2eemw.ToDouble());
+                                    Chart.AppendVolumeValue(Chart.Symbol, dateTime, minuteBalance.ToDouble());
                                     break;
                             }
                         }
@@ -563,7 +563,7 @@ namespace QUABERIX.Component.Quote
                 }
                 var suffixKey = CreatePercentSeriesName();
 
-                if (!this.z46PEAAAOhT)
+                if (!this.skipSnapshotAverageLine)
                 {
                     if (product.TradeStatus != TradeStatus.CCALL)
                     {
@@ -599,16 +599,16 @@ namespace QUABERIX.Component.Quote
                         }
                     }
 
-                    if (RvgPE7XwC9N)
+                    if (isFutureData)
                     {
                         Chart.AppendExtraValue(SeriesKeys.OpenInterestSeriesName, dateTime, (double)product.Position);
                     }
 
-                    if (fnQPbl8UDnk != VolIndicator.Balance)
+                    if (VolRibbonValues != VolIndicator.Balance)
                     {
-                        if (!TkIPEz2e3Db && !Ch6PbWXMlAc && fejPEBI3ec6 == false)
+                        if (!_hasPositionPanel && !_hasSecondPositionPanel && _hasCustomerPositionPanel == false)
                         {
-                            Chart.AppendExtraValue(SeriesKeys.BalanceSeriesName, dateTime, gtgPbo2eemw.ToDouble());
+                            Chart.AppendExtraValue(SeriesKeys.BalanceSeriesName, dateTime, minuteBalance.ToDouble());
                         }
                     }
 
@@ -635,7 +635,7 @@ namespace QUABERIX.Component.Quote
                     {
                         Chart.AppendValue(SeriesKeys.LastPriceColSeriesName, dateTime, product.LastPrice.ToDouble());
                     }
-                    if (vDRPbPtVhJx != null)
+                    if (positionSeries != null)
                     {
                         Chart.AppendValue(Chart.Symbol, dateTime, (double)product.Position);
                     }
@@ -644,16 +644,16 @@ namespace QUABERIX.Component.Quote
                     {
                         if (this.HasRedGreenCol)
                         {
-                            // The rise/fall bar value is a base of FBOPEOenKHE plus rise count
+                            // The rise/fall bar value is a base of _preClosePrice plus rise count
                             // minus fall count. Once nonzero counts appear, later zero-count
                             // minutes are still drawn.
                             Chart.AppendValue(SeriesKeys.RedGreenColumnSeriesname, dateTime,
-                                FBOPEOenKHE.ToDouble() + product.IndexRiseTrend - product.IndexFallTrend);
+                                _preClosePrice.ToDouble() + product.IndexRiseTrend - product.IndexFallTrend);
                         }
                         else if (product.IndexRiseTrend > 0 || product.IndexFallTrend > 0)
                         {
                             Chart.AppendValue(SeriesKeys.RedGreenColumnSeriesname, dateTime,
-                                FBOPEOenKHE.ToDouble() + product.IndexRiseTrend - product.IndexFallTrend);
+                                _preClosePrice.ToDouble() + product.IndexRiseTrend - product.IndexFallTrend);
                             this.HasRedGreenCol = true;
                         }
                     }

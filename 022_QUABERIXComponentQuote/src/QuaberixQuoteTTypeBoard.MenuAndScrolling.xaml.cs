@@ -19,7 +19,7 @@ namespace QUABERIX.Component.Quote
     /// </summary>
     public partial class QuaberixQuoteTTypeBoard : ComponentBase, IDisposable, IHandle<ThemeChangedMessage>
     {
-        private Dictionary<string, string> newbiefayong()
+        private Dictionary<string, string> GetColumnAliasNames()
         {
             // Built lazily on first use, then cached and reused.
             if (_columnAliasNames == null)
