@@ -148,7 +148,7 @@ namespace alnonex.t2sdk
             switch ((char)type)
             {
                 case 'I': case 'L': return ToInt(v);
-                case 'C': return (sbyte)ToChar(v);
+                case 'C': return ToChar(v);
                 case 'F': case 'D': return ToDouble(v);
                 case 'R': return v is byte[] b ? b : Encoding.UTF8.GetBytes(ToStr(v));
                 default: return ToStr(v);

@@ -43,8 +43,7 @@ namespace alnonex.t2sdk
             byte[] payload = ReadExactly(s, BitConverter.ToInt32(head, 0));
             if (payload == null || payload.Length == 0) return null;
             kind = payload[0];
-            var r = new BinaryReader(new MemoryStream(payload, 1, payload.Length - 1), Encoding.UTF8);
-            return r;
+            return new BinaryReader(new MemoryStream(payload, 1, payload.Length - 1), Encoding.UTF8);
         }
 
         private static byte[] ReadExactly(Stream s, int n)

@@ -758,7 +758,7 @@ namespace Prironor.Business.Calc.Services
                     LowestPrice = hq.LowPx,
                     Volume = (int)hq.BusinessAmount,
                     Turnover = hq.BusinessBalance,
-                    OpenInterest = (int)hq.OpenInterest,
+                    OpenInterest = hq.OpenInterest,
                     UpperLimitPrice = hq.UpPx,
                     LowerLimitPrice = hq.DownPx,
                     VolumeMultiple = (int)hq.ContractUnit,
