@@ -35,17 +35,17 @@ namespace QUABERIX.Component.Quote
             else if (count > 1)
             {
                 IEnumerable sourceItems = dragInfo.SourceItems;
-                Type type = DragDropControl.Utilities.TypeUtilities.GetCommonBaseClass(sourceItems);
-                Type type2 = typeof(List<>).MakeGenericType(type);
-                MethodInfo method = type2.GetMethod(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36362));
-                object obj = type2.GetConstructor(Type.EmptyTypes).Invoke(null);
+                Type commonType = DragDropControl.Utilities.TypeUtilities.GetCommonBaseClass(sourceItems);
+                Type listType = typeof(List<>).MakeGenericType(commonType);
+                MethodInfo method = listType.GetMethod(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36362));
+                object itemList = listType.GetConstructor(Type.EmptyTypes).Invoke(null);
                 foreach (object item in sourceItems)
                 {
                     // Rows whose ProdCode and MarketCode are both empty are left out of the
                     // dragged data. Items of any other type are always kept.
                     if (!(item is QuoteBoardDetailVM quoteBoardDetailVM) || (!string.IsNullOrEmpty(quoteBoardDetailVM.ProdCode) || !string.IsNullOrEmpty(quoteBoardDetailVM.MarketCode)))
                     {
-                        method.Invoke(obj, new object[]
+                        method.Invoke(itemList, new object[]
                         {
                             item
                         });
@@ -55,12 +55,12 @@ namespace QUABERIX.Component.Quote
                 // of itself.
                 if (typeof(IComparable<>).MakeGenericType(new Type[]
                 {
-                    type
-                }).IsAssignableFrom(type))
+                    commonType
+                }).IsAssignableFrom(commonType))
                 {
-                    type2.GetMethod(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36372), Type.EmptyTypes).Invoke(obj, new object[0]);
+                    listType.GetMethod(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36372), Type.EmptyTypes).Invoke(itemList, new object[0]);
                 }
-                dragInfo.Data = (IEnumerable)obj;
+                dragInfo.Data = (IEnumerable)itemList;
             }
             // Both effects are offered and the drop target chooses between them. If no data was
             // produced, the drag is blocked.
@@ -115,13 +115,13 @@ namespace QUABERIX.Component.Quote
             }
             // Rows are renumbered from the view offset and empty rows are skipped. With Value 20
             // and rows [A, empty, B], A becomes 21 and B becomes 22.
-            int num = quoteBoard.ViewManager.Value + 1;
+            int rowNumber = quoteBoard.ViewManager.Value + 1;
             foreach (QuoteBoardDetailVM item in dragInfo.SourceCollection.Cast<QuoteBoardDetailVM>())
             {
                 if (!item.IsEmpty)
                 {
-                    item.Index = string.Format(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(31932), num);
-                    num++;
+                    item.Index = string.Format(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(31932), rowNumber);
+                    rowNumber++;
                 }
             }
             // Only Common menu lists are saved and logged. A null MarketMenuItemKey also returns
@@ -131,12 +131,12 @@ namespace QUABERIX.Component.Quote
                 return;
             }
             string marketName = quoteBoard.MarketMenuItemKey?.MenuItemName ?? quoteBoard.MarketName ?? UserContext.IndividualManager.IndividualStockName;
-            List<QuoteBoardDetailVM> source = dragInfo.SourceItems.Cast<QuoteBoardDetailVM>().ToList();
+            List<QuoteBoardDetailVM> draggedRows = dragInfo.SourceItems.Cast<QuoteBoardDetailVM>().ToList();
             // A watchlist entry matches a dragged row when ProdCode is equal and the row's
             // MarketCode starts with the entry's MarketCode. The result keeps watchlist order, not
             // drag order.
             List<QuoteCode> quoteCodes = (from p in UserContext.IndividualManager.GetIndividualStock(marketName)
-                                          where source.Exists((QuoteBoardDetailVM i) => i.MarketCode.StartsWith(p.MarketCode) && i.ProdCode == p.ProdCode)
+                                          where draggedRows.Exists((QuoteBoardDetailVM i) => i.MarketCode.StartsWith(p.MarketCode) && i.ProdCode == p.ProdCode)
                                           select p).ToList();
             // dropIndex is relative to the visible window, so the view offset is added. With
             // ViewManager.Value 20 and dropIndex 3, the codes move to watchlist position 23.
@@ -148,7 +148,7 @@ namespace QUABERIX.Component.Quote
                 QuoteCode quoteCode = quoteCodes.FirstOrDefault();
                 // The direction label depends on whether the source sat below or above the drop
                 // point.
-                string text = (dragInfo.SourceIndex > dropIndex) ? XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36400) : XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36384);
+                string direction = (dragInfo.SourceIndex > dropIndex) ? XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36400) : XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36384);
                 // Only the first matched code is recorded, even for a multi-row move.
                 if (behaviorInfo != null && quoteCode != null)
                 {
@@ -156,11 +156,11 @@ namespace QUABERIX.Component.Quote
                     // the other sends the module and the child module.
                     if (!behaviorInfo.HasMoudle)
                     {
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(quoteBoard, BehaviorOperationEnum.Drag, new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17668), text ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17700), quoteCode.ProdCode + XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(2572) + quoteCode.MarketCode), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(26564), behaviorInfo.MoudleName ?? ""));
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(quoteBoard, BehaviorOperationEnum.Drag, new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17668), direction ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17700), quoteCode.ProdCode + XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(2572) + quoteCode.MarketCode), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(26564), behaviorInfo.MoudleName ?? ""));
                     }
                     else
                     {
-                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(quoteBoard, BehaviorOperationEnum.Drag, new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17668), text ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17700), quoteCode.ProdCode + XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(2572) + quoteCode.MarketCode), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36416), behaviorInfo.MoudleName ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36448), behaviorInfo.ChildMoudleName ?? ""));
+                        QuaberixContext.BehaviorAnalysisManager.ReocrdBehaviorInfosByDependencyObject(quoteBoard, BehaviorOperationEnum.Drag, new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17668), direction ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(17700), quoteCode.ProdCode + XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(2572) + quoteCode.MarketCode), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36416), behaviorInfo.MoudleName ?? ""), new KeyValuePair<string, object>(XMYiKQpPfLrj4uQO1p.DTMKshvcCS6qdTf0Id.VxRPrzc9xUF(36448), behaviorInfo.ChildMoudleName ?? ""));
                     }
                 }
             }
@@ -203,8 +203,7 @@ namespace QUABERIX.Component.Quote
             // Only a reorder within one collection that exposes an IList is accepted.
             if (dropInfo.DragInfo.SourceCollection == dropInfo.TargetCollection)
             {
-                bool flag = DragDropControl.Utilities.TypeUtilities.TryGetList(dropInfo.TargetCollection) != null;
-                return flag;
+                return DragDropControl.Utilities.TypeUtilities.TryGetList(dropInfo.TargetCollection) != null;
             }
             return false;
         }
@@ -226,18 +225,18 @@ namespace QUABERIX.Component.Quote
                 // An expanded tree item with a header and children is itself the container for the
                 // dropped items. Otherwise the items control owning the target item is used,
                 // falling back to the visual target.
-                ItemsControl itemsControl2 = ((treeViewItem != null && treeViewItem.HasHeader && treeViewItem.HasItems && treeViewItem.IsExpanded) ? treeViewItem : ((dropInfo.VisualTargetItem != null) ? ItemsControl.ItemsControlFromItemContainer(dropInfo.VisualTargetItem) : itemsControl));
-                itemsControl2 = itemsControl2 ?? itemsControl;
-                itemsControl2.ClearSelectedItems();
+                ItemsControl parentItemsControl = ((treeViewItem != null && treeViewItem.HasHeader && treeViewItem.HasItems && treeViewItem.IsExpanded) ? treeViewItem : ((dropInfo.VisualTargetItem != null) ? ItemsControl.ItemsControlFromItemContainer(dropInfo.VisualTargetItem) : itemsControl));
+                parentItemsControl = parentItemsControl ?? itemsControl;
+                parentItemsControl.ClearSelectedItems();
                 foreach (object item in items)
                 {
                     // The container's template is applied before selection so a container that is
                     // not yet templated can still be selected.
                     if (alwaysSelectItemContainers)
                     {
-                        (itemsControl2.ItemContainerGenerator.ContainerFromItem(item) as FrameworkElement)?.ApplyTemplate();
+                        (parentItemsControl.ItemContainerGenerator.ContainerFromItem(item) as FrameworkElement)?.ApplyTemplate();
                     }
-                    itemsControl2.SetItemSelected(item, true);
+                    parentItemsControl.SetItemSelected(item, true);
                 }
                 if (focusVisualTarget)
                 {
@@ -257,9 +256,9 @@ namespace QUABERIX.Component.Quote
         {
             IEnumerable enumerable = data as IEnumerable;
             // A string is an IEnumerable of chars, so it is wrapped as a single item.
-            bool flag = enumerable != null && !(data is string);
+            bool isCollection = enumerable != null && !(data is string);
             IEnumerable result;
-            if (flag)
+            if (isCollection)
             {
                 result = enumerable;
             }
@@ -277,14 +276,12 @@ namespace QUABERIX.Component.Quote
 
         public void DragOver(DragDropControl.IDropInfo dropInfo)
         {
-            bool flag = QuoteBoardMethodProvider.CanAcceptData(dropInfo);
-            if (flag)
+            if (QuoteBoardMethodProvider.CanAcceptData(dropInfo))
             {
                 dropInfo.Effects = ((QuoteBoardMethodProvider.ShouldCopyData(dropInfo) ? DragDropEffects.Copy : DragDropEffects.Move));
                 // Dropping into a tree item's center is shown as a highlight, and everything else
                 // as an insert line. A rejected drop leaves Effects unchanged.
-                bool flag2 = dropInfo.InsertPosition.HasFlag(DragDropControl.RelativeInsertPosition.TargetItemCenter) && dropInfo.VisualTargetItem is System.Windows.Controls.TreeViewItem;
-                if (flag2)
+                if (dropInfo.InsertPosition.HasFlag(DragDropControl.RelativeInsertPosition.TargetItemCenter) && dropInfo.VisualTargetItem is System.Windows.Controls.TreeViewItem)
                 {
                     dropInfo.DropTargetAdorner = DragDropControl.DropTargetAdorners.Highlight;
                 }
@@ -301,7 +298,7 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
-            int num = dropInfo.UnfilteredInsertIndex;
+            int insertIndex = dropInfo.UnfilteredInsertIndex;
             ItemsControl itemsControl = dropInfo.VisualTarget as ItemsControl;
             if (itemsControl != null)
             {
@@ -311,72 +308,67 @@ namespace QUABERIX.Component.Quote
                     NewItemPlaceholderPosition newItemPlaceholderPosition = items.NewItemPlaceholderPosition;
                     // This keeps the insert point off the new-item placeholder row at either end
                     // of the list.
-                    if (newItemPlaceholderPosition == NewItemPlaceholderPosition.AtBeginning && num == 0)
+                    if (newItemPlaceholderPosition == NewItemPlaceholderPosition.AtBeginning && insertIndex == 0)
                     {
-                        num++;
+                        insertIndex++;
                     }
-                    else if (newItemPlaceholderPosition == NewItemPlaceholderPosition.AtEnd && num == itemsControl.Items.Count)
+                    else if (newItemPlaceholderPosition == NewItemPlaceholderPosition.AtEnd && insertIndex == itemsControl.Items.Count)
                     {
-                        num--;
+                        insertIndex--;
                     }
                 }
             }
-            IList list = DragDropControl.Utilities.TypeUtilities.TryGetList(dropInfo.TargetCollection);
-            List<object> list2 = QuoteBoardMethodProvider.ExtractData(dropInfo.Data).OfType<object>().ToList<object>();
-            bool flag = !QuoteBoardMethodProvider.ShouldCopyData(dropInfo);
-            if (flag)
+            IList targetList = DragDropControl.Utilities.TypeUtilities.TryGetList(dropInfo.TargetCollection);
+            List<object> droppedItems = QuoteBoardMethodProvider.ExtractData(dropInfo.Data).OfType<object>().ToList<object>();
+            if (!QuoteBoardMethodProvider.ShouldCopyData(dropInfo))
             {
-                IList list3 = DragDropControl.Utilities.TypeUtilities.TryGetList(dropInfo.DragInfo.SourceCollection);
-                if (list3 != null)
+                IList sourceList = DragDropControl.Utilities.TypeUtilities.TryGetList(dropInfo.DragInfo.SourceCollection);
+                if (sourceList != null)
                 {
                     // Items are removed before the insert. In the same list, each removal ahead of
                     // the insert point shifts it down by one. Moving an item from index 1 to
                     // insert index 4 inserts it at 3.
-                    foreach (object obj in list2)
+                    foreach (object droppedItem in droppedItems)
                     {
-                        int num2 = list3.IndexOf(obj);
-                        bool flag2 = num2 != -1;
-                        if (flag2)
+                        int sourceIndex = sourceList.IndexOf(droppedItem);
+                        if (sourceIndex != -1)
                         {
-                            list3.RemoveAt(num2);
-                            bool flag3 = list != null && object.Equals(list3, list) && num2 < num;
-                            if (flag3)
+                            sourceList.RemoveAt(sourceIndex);
+                            if (targetList != null && object.Equals(sourceList, targetList) && sourceIndex < insertIndex)
                             {
-                                num--;
+                                insertIndex--;
                             }
                         }
                     }
                 }
             }
-            bool flag4 = list != null;
-            if (flag4)
+            if (targetList != null)
             {
-                List<object> list4 = new List<object>();
+                List<object> insertedItems = new List<object>();
                 // For Copy or Link, ICloneable items are cloned. Other items are inserted as the
                 // same instance.
-                bool flag5 = dropInfo.Effects.HasFlag(DragDropEffects.Copy) || dropInfo.Effects.HasFlag(DragDropEffects.Link);
-                foreach (object obj2 in list2)
+                bool shouldClone = dropInfo.Effects.HasFlag(DragDropEffects.Copy) || dropInfo.Effects.HasFlag(DragDropEffects.Link);
+                foreach (object droppedItem in droppedItems)
                 {
-                    object obj3 = obj2;
-                    bool flag6 = flag5;
-                    if (flag6)
+                    object insertedItem = droppedItem;
+                    if (shouldClone)
                     {
-                        ICloneable cloneable = obj2 as ICloneable;
+                        ICloneable cloneable = droppedItem as ICloneable;
                         if (cloneable != null)
                         {
-                            obj3 = cloneable.Clone();
+                            insertedItem = cloneable.Clone();
                         }
                     }
-                    list4.Add(obj3);
+                    insertedItems.Add(insertedItem);
                     // The post-increment keeps the dropped items contiguous and in their dragged
                     // order.
-                    list.Insert(num++, obj3);
+                    targetList.Insert(insertIndex++, insertedItem);
                 }
                 // Dropped items are reselected for a TabControl or when SelectDroppedItems is set
                 // on the target.
                 if (itemsControl is TabControl || (itemsControl != null && DragDropControl.DragDrop.GetSelectDroppedItems(itemsControl)))
                 {
-                    QuoteBoardMethodProvider.SelectDroppedItems(dropInfo, list4, true, true);
+                    QuoteBoardMethodProvider.SelectDroppedItems(dropInfo, insertedItems, true, true);
                 }
             }
         }
@@ -399,14 +391,14 @@ namespace QUABERIX.Component.Quote
             TypeFilter filter = (Type t, object o) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(IEnumerable<>);
             // Collects the T of every IEnumerable<T> the target implements. Without one, only an
             // IList target is accepted.
-            IEnumerable<Type> source = from t in target.GetType().FindInterfaces(filter, null)
+            IEnumerable<Type> itemTypes = from t in target.GetType().FindInterfaces(filter, null)
                                        select t.GetGenericArguments().Single<Type>();
-            bool flag = source.Count<Type>() > 0;
+            bool hasItemTypes = itemTypes.Count<Type>() > 0;
             bool result;
-            if (flag)
+            if (hasItemTypes)
             {
                 Type commonBaseClass = DragDropControl.Utilities.TypeUtilities.GetCommonBaseClass(QuoteBoardMethodProvider.ExtractData(data));
-                result = source.Any((Type t) => t.IsAssignableFrom(commonBaseClass));
+                result = itemTypes.Any((Type t) => t.IsAssignableFrom(commonBaseClass));
             }
             else
             {

@@ -430,17 +430,17 @@ namespace QUABERIX.Component.Quote
             }));
         }
         /// <summary>
-        /// Returns the rise brush when num1 &gt; num2, the fall brush when num1 &lt; num2, and the
+        /// Returns the rise brush when value &gt; baseValue, the fall brush when value &lt; baseValue, and the
         /// normal brush when they are equal. For example, with a price of 100.2 against a previous
         /// close of 100.0, the rise brush is returned.
         /// </summary>
-        private SolidColorBrush GetColor(decimal num1, decimal num2)
+        private SolidColorBrush GetColor(decimal value, decimal baseValue)
         {
-            if (num1 > num2)
+            if (value > baseValue)
             {
                 return ValueUpBrush;
             }
-            else if (num1 < num2)
+            else if (value < baseValue)
             {
                 return ValueDownBrush;
             }

@@ -396,11 +396,11 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		{
 			return;
 		}
-		double num = (double)e.NewValue;
-		if (num < quaberixQuoteCorrelationMatrix.DataCellMinWidth)
+		double cellWidth = (double)e.NewValue;
+		if (cellWidth < quaberixQuoteCorrelationMatrix.DataCellMinWidth)
 		{
 			quaberixQuoteCorrelationMatrix.correlationMatrixDataGrid.HorizontalScrollBarVisibility = ScrollBarVisibility.Visible;
-			num = quaberixQuoteCorrelationMatrix.DataCellMinWidth;
+			cellWidth = quaberixQuoteCorrelationMatrix.DataCellMinWidth;
 		}
 		else
 		{
@@ -408,7 +408,7 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		}
 		foreach (DataGridColumn column in quaberixQuoteCorrelationMatrix.correlationMatrixDataGrid.Columns)
 		{
-			column.Width = num;
+			column.Width = cellWidth;
 		}
 	}
 
@@ -534,22 +534,22 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		}
 		// Must run before DataTableFromVarietyInit, because that method reads the cached table
 		// only when this returns true.
-		bool flag = SetDataSourceFromMatrixDataLoaded(CurrentTemplate?.Name);
-		DataTableFromVarietyInit(flag);
+		bool cacheHit = SetDataSourceFromMatrixDataLoaded(CurrentTemplate?.Name);
+		DataTableFromVarietyInit(cacheHit);
 		tokenSource = new CancellationTokenSource();
 		CancellationToken token = tokenSource.Token;
 		DateTime startDate = StartDate;
 		DateTime endDate = EndDate;
 		KLinePeriod period = Period;
 		double refreshInterval = AnalyzeHelper.RefreshInterval;
-		if (flag)
+		if (cacheHit)
 		{
-			double num = AnalyzeHelper.RefreshInterval;
+			double fullInterval = AnalyzeHelper.RefreshInterval;
 			DateTime now = DateTime.Now;
 			// On a cache hit the timer fires only for the time left in the cache window. For
 			// example, with a 60000 ms interval and an entry 45000 ms old, the next refresh comes
 			// in 15000 ms. A zero or negative remainder falls back to the full interval.
-			refreshInterval = num - now.Subtract(matrixDataloaded[CurrentTemplate.Name].Item1).TotalMilliseconds;
+			refreshInterval = fullInterval - now.Subtract(matrixDataloaded[CurrentTemplate.Name].Item1).TotalMilliseconds;
 		}
 		else
 		{
@@ -590,9 +590,9 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 			{
 				// Custom dates are kept in the template as strings. If a date cannot be parsed,
 				// the range falls back to the last three months ending today.
-				if (DateTime.TryParse(CurrentTemplate.StartDate, out var result))
+				if (DateTime.TryParse(CurrentTemplate.StartDate, out var parsedStart))
 				{
-					StartDate = result;
+					StartDate = parsedStart;
 				}
 				else
 				{
@@ -600,14 +600,14 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 					now = now.AddMonths(-3);
 					StartDate = now.Date;
 				}
-				if (DateTime.TryParse(CurrentTemplate.EndDate, out var result2))
+				if (DateTime.TryParse(CurrentTemplate.EndDate, out var parsedEnd))
 				{
-					EndDate = result2;
+					EndDate = parsedEnd;
 				}
 				else
 				{
-					DateTime now2 = DateTime.Now;
-					EndDate = now2.Date;
+					DateTime now = DateTime.Now;
+					EndDate = now.Date;
 				}
 			}
 			bDataSourceInitEnable = false;
@@ -629,21 +629,21 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 			DataSource = new DataTable();
 			_columnVarieties.ForEach(delegate(CorrelationVariety p)
 			{
-				string text = p.ProdName;
-				if (DataSource.Columns.Contains(text))
+				string columnName = p.ProdName;
+				if (DataSource.Columns.Contains(columnName))
 				{
-					text = text + "@" + p.ProdCode + "@";
+					columnName = columnName + "@" + p.ProdCode + "@";
 				}
-				DataSource.Columns.Add(text);
+				DataSource.Columns.Add(columnName);
 			});
 			for (int i = 0; i < _rowVarieties.Count; i++)
 			{
-				string text2 = _rowVarieties[i].ProdName;
-				if (RowHeaders.Contains(text2))
+				string rowHeader = _rowVarieties[i].ProdName;
+				if (RowHeaders.Contains(rowHeader))
 				{
-					text2 = text2 + "@" + _rowVarieties[i].ProdCode + "@";
+					rowHeader = rowHeader + "@" + _rowVarieties[i].ProdCode + "@";
 				}
-				RowHeaders.Add(text2);
+				RowHeaders.Add(rowHeader);
 				DataSource.Rows.Add(DataSource.NewRow());
 				for (int j = 0; j < _columnVarieties.Count; j++)
 				{
@@ -682,28 +682,28 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		{
 			// Height is the row count times the cell height plus 26 for the header. For example,
 			// 10 rows at 22 give 246.
-			double dataCellMinWidth = DataSource.Rows.Count * DataCellHeight + 26.0;
+			double contentHeight = DataSource.Rows.Count * DataCellHeight + 26.0;
 			if (_columnVarieties.Count > 0)
 			{
 				// Width is split evenly across the columns after reserving 83 px, or 96 px when a
 				// vertical scrollbar is needed. Example: an ActualWidth of 803 with 8 columns
 				// gives 90 per cell.
-				DataCellWidth = (base.ActualWidth - (double)((!(dataCellMinWidth > DataGridMaxHeight)) ? 83 : 96)) / (double)_columnVarieties.Count;
+				DataCellWidth = (base.ActualWidth - (double)((!(contentHeight > DataGridMaxHeight)) ? 83 : 96)) / (double)_columnVarieties.Count;
 			}
 			else
 			{
 				DataCellWidth = DataCellMaxWidth;
 			}
-			if (dataCellMinWidth < DataGridMaxHeight)
+			if (contentHeight < DataGridMaxHeight)
 			{
 				// Adds 13 px for the horizontal scrollbar. DataCellWidthPropertyChanged shows that
 				// scrollbar only when the width falls below DataCellMinWidth, yet the 13 px is
 				// added only when the width is at or above the minimum.
-				correlationMatrixDataGrid.Height = dataCellMinWidth + (double)((!(DataCellWidth < DataCellMinWidth)) ? 13 : 0);
+				correlationMatrixDataGrid.Height = contentHeight + (double)((!(DataCellWidth < DataCellMinWidth)) ? 13 : 0);
 			}
 			else
 			{
-				correlationMatrixDataGrid.Height = dataCellMinWidth;
+				correlationMatrixDataGrid.Height = contentHeight;
 			}
 		}
 	}
@@ -754,20 +754,20 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 			{
 				// Only the first matching index is updated. If the same instrument appears twice
 				// in one list, the later copies never receive bars and show as empty.
-				int num = _rowVarieties.FindIndex((CorrelationVariety a) => a.Equals(varieties[i]));
-				if (num >= 0)
+				int rowIndex = _rowVarieties.FindIndex((CorrelationVariety a) => a.Equals(varieties[i]));
+				if (rowIndex >= 0)
 				{
-					_rowVarieties[num].Products = kLineInfos;
+					_rowVarieties[rowIndex].Products = kLineInfos;
 					// A -1 index means the whole row (or whole column) is recomputed against
 					// whatever the other side has loaded so far. Cells whose partner has not
 					// loaded yet stay NaN until the partner's own pass fills them.
-					RealTimeUpdateMatrixData(num, -1);
+					RealTimeUpdateMatrixData(rowIndex, -1);
 				}
-				int num2 = _columnVarieties.FindIndex((CorrelationVariety a) => a.Equals(varieties[i]));
-				if (num2 >= 0)
+				int columnIndex = _columnVarieties.FindIndex((CorrelationVariety a) => a.Equals(varieties[i]));
+				if (columnIndex >= 0)
 				{
-					_columnVarieties[num2].Products = kLineInfos;
-					RealTimeUpdateMatrixData(-1, num2);
+					_columnVarieties[columnIndex].Products = kLineInfos;
+					RealTimeUpdateMatrixData(-1, columnIndex);
 				}
 			}
 		});
@@ -817,17 +817,17 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 				// The cache keeps deep copies of the varieties (their bar lists are copied) plus a
 				// copy of the table. Later refreshes that replace Products on the live lists do
 				// not change the cached entry.
-				List<CorrelationVariety> item = _rowVarieties.Select(CopyVariety).ToList();
-				List<CorrelationVariety> item2 = _columnVarieties.Select(CopyVariety).ToList();
-				DataTable item3 = DataSource.Copy();
-				Tuple<DateTime, List<CorrelationVariety>, List<CorrelationVariety>, DataTable> value = new Tuple<DateTime, List<CorrelationVariety>, List<CorrelationVariety>, DataTable>(DateTime.Now, item, item2, item3);
+				List<CorrelationVariety> rowCopies = _rowVarieties.Select(CopyVariety).ToList();
+				List<CorrelationVariety> columnCopies = _columnVarieties.Select(CopyVariety).ToList();
+				DataTable tableCopy = DataSource.Copy();
+				Tuple<DateTime, List<CorrelationVariety>, List<CorrelationVariety>, DataTable> cacheEntry = new Tuple<DateTime, List<CorrelationVariety>, List<CorrelationVariety>, DataTable>(DateTime.Now, rowCopies, columnCopies, tableCopy);
 				if (matrixDataloaded.ContainsKey(CurrentTemplate.Name))
 				{
-					matrixDataloaded[CurrentTemplate.Name] = value;
+					matrixDataloaded[CurrentTemplate.Name] = cacheEntry;
 				}
 				else
 				{
-					matrixDataloaded.Add(CurrentTemplate.Name, value);
+					matrixDataloaded.Add(CurrentTemplate.Name, cacheEntry);
 				}
 			}
 		}
@@ -939,9 +939,9 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 	/// </summary>
 	private double CorrelationValue(int rowIndex, int columnIndex)
 	{
-		CorrelationVariety correlationVariety = _rowVarieties[rowIndex];
-		CorrelationVariety correlationVariety2 = _columnVarieties[columnIndex];
-		if (correlationVariety.Products == null || correlationVariety.Products.Count == 0 || correlationVariety2.Products == null || correlationVariety2.Products.Count == 0)
+		CorrelationVariety rowVariety = _rowVarieties[rowIndex];
+		CorrelationVariety columnVariety = _columnVarieties[columnIndex];
+		if (rowVariety.Products == null || rowVariety.Products.Count == 0 || columnVariety.Products == null || columnVariety.Products.Count == 0)
 		{
 			return double.NaN;
 		}
@@ -952,14 +952,14 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		{
 			return double.NaN;
 		}
-		if (correlationVariety.Equals(correlationVariety2))
+		if (rowVariety.Equals(columnVariety))
 		{
 			return 1.0;
 		}
-		double num = CorrelationAnalyzeHelper.ComputeCorrelationValue(rowTemp.Select((KLineInfo a) => a.ClosePrice.ToDouble()).ToList(), columnTemp.Select((KLineInfo a) => a.ClosePrice.ToDouble()).ToList());
-		if (!double.IsNaN(num))
+		double correlation = CorrelationAnalyzeHelper.ComputeCorrelationValue(rowTemp.Select((KLineInfo a) => a.ClosePrice.ToDouble()).ToList(), columnTemp.Select((KLineInfo a) => a.ClosePrice.ToDouble()).ToList());
+		if (!double.IsNaN(correlation))
 		{
-			return num;
+			return correlation;
 		}
 		return 0.0;
 	}
@@ -971,20 +971,20 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		{
 		case AnalyzeDateType.ThreeMonth:
 		{
-			DateTime now3 = DateTime.Now;
-			now3 = now3.AddMonths(-3);
-			StartDate = now3.Date;
-			now3 = DateTime.Now;
-			EndDate = now3.Date;
+			DateTime now = DateTime.Now;
+			now = now.AddMonths(-3);
+			StartDate = now.Date;
+			now = DateTime.Now;
+			EndDate = now.Date;
 			break;
 		}
 		case AnalyzeDateType.SixMonth:
 		{
-			DateTime now2 = DateTime.Now;
-			now2 = now2.AddMonths(-6);
-			StartDate = now2.Date;
-			now2 = DateTime.Now;
-			EndDate = now2.Date;
+			DateTime now = DateTime.Now;
+			now = now.AddMonths(-6);
+			StartDate = now.Date;
+			now = DateTime.Now;
+			EndDate = now.Date;
 			break;
 		}
 		case AnalyzeDateType.OneYear:
@@ -998,19 +998,19 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		}
 		case AnalyzeDateType.ThreeYear:
 		{
-			DateTime now4 = DateTime.Now;
-			now4 = now4.AddYears(-3);
-			StartDate = now4.Date;
-			now4 = DateTime.Now;
-			EndDate = now4.Date;
+			DateTime now = DateTime.Now;
+			now = now.AddYears(-3);
+			StartDate = now.Date;
+			now = DateTime.Now;
+			EndDate = now.Date;
 			break;
 		}
 		case AnalyzeDateType.YearToDate:
 		{
-			DateTime now5 = DateTime.Now;
-			StartDate = new DateTime(now5.Year, 1, 1);
-			now5 = DateTime.Now;
-			EndDate = now5.Date;
+			DateTime now = DateTime.Now;
+			StartDate = new DateTime(now.Year, 1, 1);
+			now = DateTime.Now;
+			EndDate = now.Date;
 			break;
 		}
 		}
@@ -1092,13 +1092,13 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 			bool? dialogResult = varietySelectorWindow.ShowDialog();
 			if (dialogResult.HasValue && dialogResult == true)
 			{
-				List<CorrelationVariety> list = varietySelectorWindow.RowSelectedSource.Select((VarietySelectorItem a) => new CorrelationVariety
+				List<CorrelationVariety> rowVarieties = varietySelectorWindow.RowSelectedSource.Select((VarietySelectorItem a) => new CorrelationVariety
 				{
 					ProdCode = a.ProdCode,
 					MarketCode = a.MarketCode,
 					ProdName = a.Name
 				}).ToList();
-				List<CorrelationVariety> list2 = varietySelectorWindow.ColumnSelectedSource.Select((VarietySelectorItem a) => new CorrelationVariety
+				List<CorrelationVariety> columnVarieties = varietySelectorWindow.ColumnSelectedSource.Select((VarietySelectorItem a) => new CorrelationVariety
 				{
 					ProdCode = a.ProdCode,
 					MarketCode = a.MarketCode,
@@ -1106,7 +1106,7 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 				}).ToList();
 				// Compare is order-sensitive, so picking the same instruments in a new order still
 				// rebuilds the grid.
-				if (Compare(_rowVarieties, list) && Compare(_columnVarieties, list2))
+				if (Compare(_rowVarieties, rowVarieties) && Compare(_columnVarieties, columnVarieties))
 				{
 					return;
 				}
@@ -1116,7 +1116,7 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 				{
 					matrixDataloaded.Remove(CurrentTemplate.Name);
 				}
-				InitData(list, list2);
+				InitData(rowVarieties, columnVarieties);
 				UpdateTemplate();
 			}
 		}
@@ -1125,19 +1125,19 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 			CorrelationVarietyResult correlationVarietyResult = OnCorrelationVarietySelect(this, _rowVarieties.Select((CorrelationVariety a) => new QuoteCode(a.ProdCode, a.MarketCode)).ToList(), _columnVarieties.Select((CorrelationVariety a) => new QuoteCode(a.ProdCode, a.MarketCode)).ToList());
 			if (correlationVarietyResult != null && correlationVarietyResult.DialogResult == true)
 			{
-				List<CorrelationVariety> list3 = correlationVarietyResult.RowVarieties.Select((QuoteCode a) => new CorrelationVariety
+				List<CorrelationVariety> rowVarieties = correlationVarietyResult.RowVarieties.Select((QuoteCode a) => new CorrelationVariety
 				{
 					ProdCode = a.ProdCode,
 					MarketCode = a.MarketCode,
 					ProdName = a.Name
 				}).ToList();
-				List<CorrelationVariety> list4 = correlationVarietyResult.ColumnVarieties.Select((QuoteCode a) => new CorrelationVariety
+				List<CorrelationVariety> columnVarieties = correlationVarietyResult.ColumnVarieties.Select((QuoteCode a) => new CorrelationVariety
 				{
 					ProdCode = a.ProdCode,
 					MarketCode = a.MarketCode,
 					ProdName = a.Name
 				}).ToList();
-				if (Compare(_rowVarieties, list3) && Compare(_columnVarieties, list4))
+				if (Compare(_rowVarieties, rowVarieties) && Compare(_columnVarieties, columnVarieties))
 				{
 					return;
 				}
@@ -1145,17 +1145,17 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 				{
 					matrixDataloaded.Remove(CurrentTemplate.Name);
 				}
-				InitData(list3, list4);
+				InitData(rowVarieties, columnVarieties);
 				UpdateTemplate();
 			}
 		}
 		if (_rowVarieties != null && _columnVarieties != null && _rowVarieties.Count > _currentRowIndex && _columnVarieties.Count > _currentColumnIndex)
 		{
-			CorrelationVariety arg = _rowVarieties[_currentRowIndex];
-			CorrelationVariety arg2 = _columnVarieties[_currentColumnIndex];
-			if (arg != null && arg2 != null)
+			CorrelationVariety rowVariety = _rowVarieties[_currentRowIndex];
+			CorrelationVariety columnVariety = _columnVarieties[_currentColumnIndex];
+			if (rowVariety != null && columnVariety != null)
 			{
-				QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior("CorrelationMatrix_CustomProduct", new KeyValuePair<string, object>("CustomIndex", "Matrix"), new KeyValuePair<string, object>("Variety1", arg.ProdCode + "." + arg.MarketCode), new KeyValuePair<string, object>("Variety2", arg2.ProdCode + "." + arg2.MarketCode));
+				QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior("CorrelationMatrix_CustomProduct", new KeyValuePair<string, object>("CustomIndex", "Matrix"), new KeyValuePair<string, object>("Variety1", rowVariety.ProdCode + "." + rowVariety.MarketCode), new KeyValuePair<string, object>("Variety2", columnVariety.ProdCode + "." + columnVariety.MarketCode));
 			}
 		}
 	}
@@ -1191,35 +1191,35 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 			saveFileDialog.FileName = "相关性自定义数据";
 			if (saveFileDialog.ShowDialog().GetValueOrDefault())
 			{
-				string empty = string.Empty;
+				string title = string.Empty;
 				switch (Period)
 				{
 				case KLinePeriod.Day:
-					empty = "日";
+					title = "日";
 					break;
 				case KLinePeriod.Week:
-					empty = "周";
+					title = "周";
 					break;
 				case KLinePeriod.Month:
-					empty = "月";
+					title = "月";
 					break;
 				// An unknown period abandons the export silently after the file name has been
 				// chosen.
 				default:
 					return;
 				}
-				empty = empty + "级别数据   " + StartDate.ToString("yyyy-MM-dd") + "~" + EndDate.ToString("yyyy-MM-dd");
+				title = title + "级别数据   " + StartDate.ToString("yyyy-MM-dd") + "~" + EndDate.ToString("yyyy-MM-dd");
 				string fileName = saveFileDialog.FileName.ToString();
 				DataTable dataTable = new DataTable();
 				dataTable.Columns.Add("");
 				for (int i = 0; i < _columnVarieties.Count; i++)
 				{
-					string text = _columnVarieties[i].ProdName;
-					if (dataTable.Columns.Contains(text))
+					string columnName = _columnVarieties[i].ProdName;
+					if (dataTable.Columns.Contains(columnName))
 					{
-						text = text + "@" + _columnVarieties[i].ProdCode + "@";
+						columnName = columnName + "@" + _columnVarieties[i].ProdCode + "@";
 					}
-					dataTable.Columns.Add(text);
+					dataTable.Columns.Add(columnName);
 				}
 				for (int j = 0; j < _rowVarieties.Count; j++)
 				{
@@ -1235,11 +1235,11 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 				// and "all files" choices are written through NPOI.
 				if (saveFileDialog.FilterIndex > 2)
 				{
-					CSVHelper.ExportToCSV(dataTable, empty, fileName);
+					CSVHelper.ExportToCSV(dataTable, title, fileName);
 				}
 				else
 				{
-					NPOIHelper.ExportDTtoExcel(dataTable, empty, fileName);
+					NPOIHelper.ExportDTtoExcel(dataTable, title, fileName);
 				}
 			}
 			QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior("V_File_Export", new KeyValuePair<string, object>("Operation", "ExportCorrelationMatrix"), new KeyValuePair<string, object>("Variety1", RowVarieties() ?? ""), new KeyValuePair<string, object>("Variety2", ColumnVarieties() ?? ""));
@@ -1262,17 +1262,17 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 		{
 			return;
 		}
-		int num = correlationMatrixDataGrid.Items.IndexOf(correlationMatrixDataGrid.CurrentCell.Item);
+		int rowIndex = correlationMatrixDataGrid.Items.IndexOf(correlationMatrixDataGrid.CurrentCell.Item);
 		// DisplayIndex is used as the column's index in the variety list, which holds only while
 		// columns are not reordered.
-		int num2 = correlationMatrixDataGrid.CurrentCell.Column.DisplayIndex;
-		if (num >= 0 && num2 >= 0)
+		int columnIndex = correlationMatrixDataGrid.CurrentCell.Column.DisplayIndex;
+		if (rowIndex >= 0 && columnIndex >= 0)
 		{
-			GetCommonKLineInfos(_rowVarieties[num].Products, _columnVarieties[num2].Products, out var current, out var target);
-			QuaberixQuoteCorrelationEventArgs args = new QuaberixQuoteCorrelationEventArgs(new QuoteCode(_rowVarieties[num].ProdCode, _rowVarieties[num].MarketCode), current, new QuoteCode(_columnVarieties[num2].ProdCode, _columnVarieties[num2].MarketCode), target, MatrixCellSelectedEvent);
+			GetCommonKLineInfos(_rowVarieties[rowIndex].Products, _columnVarieties[columnIndex].Products, out var current, out var target);
+			QuaberixQuoteCorrelationEventArgs args = new QuaberixQuoteCorrelationEventArgs(new QuoteCode(_rowVarieties[rowIndex].ProdCode, _rowVarieties[rowIndex].MarketCode), current, new QuoteCode(_columnVarieties[columnIndex].ProdCode, _columnVarieties[columnIndex].MarketCode), target, MatrixCellSelectedEvent);
 			OnMatrixCellSelected(args);
-			_currentColumnIndex = num2;
-			_currentRowIndex = num;
+			_currentColumnIndex = columnIndex;
+			_currentRowIndex = rowIndex;
 			UpdateTemplate();
 			QuaberixContext.BehaviorAnalysisManager.ReocrdBehavior("CorrelationMatrix_CellClick", new KeyValuePair<string, object>("Variety1", args?.RowProduct?.ProdCode + "." + args?.RowProduct?.MarketCode), new KeyValuePair<string, object>("Variety2", args?.ColumnProduct?.ProdCode + "." + args?.ColumnProduct?.MarketCode), new KeyValuePair<string, object>("Operation", "V_Control_Click"));
 		}
@@ -1321,8 +1321,8 @@ public class QuaberixQuoteCorrelationMatrix : ComponentBase, IDisposable, IHandl
 	{
 		if (matrixDataloaded.ContainsKey(oldName))
 		{
-			Tuple<DateTime, List<CorrelationVariety>, List<CorrelationVariety>, DataTable> value = matrixDataloaded[oldName];
-			matrixDataloaded.Add(newName, value);
+			Tuple<DateTime, List<CorrelationVariety>, List<CorrelationVariety>, DataTable> cacheEntry = matrixDataloaded[oldName];
+			matrixDataloaded.Add(newName, cacheEntry);
 			matrixDataloaded.Remove(oldName);
 		}
 	}

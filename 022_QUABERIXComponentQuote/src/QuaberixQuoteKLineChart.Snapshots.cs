@@ -125,12 +125,12 @@ namespace QUABERIX.Component.Quote
                     {
                         return;
                     }
-                    double result = CalcRightRecoveryPrice(detail, detail.LastPrice).ToDouble();
+                    double superClose = CalcRightRecoveryPrice(detail, detail.LastPrice).ToDouble();
                     try
                     {
                         if (detail.TradeStatus == TradeStatus.PCALL)
                         {
-                            this.Chart.AppendSuperPositionOHLCValues(strKey, kLineInfo.DateTime, result, result, result, result);
+                            this.Chart.AppendSuperPositionOHLCValues(strKey, kLineInfo.DateTime, superClose, superClose, superClose, superClose);
                         }
                         else
                         {
@@ -145,20 +145,20 @@ namespace QUABERIX.Component.Quote
                             }
                             else if (timeIndex == -1)
                             {
-                                superOpen = result;
-                                superHigh = result;
-                                superLow = result;
+                                superOpen = superClose;
+                                superHigh = superClose;
+                                superLow = superClose;
                             }
                             else
                             {
                                 // Minute overlay bars keep their existing open, widen high and low
                                 // with the new price, and fall back to the new price when a slot
                                 // is empty.
-                                superOpen = (seriesKLines[0][timeIndex]?.Value).GetValueOrDefault(result);
-                                superHigh = Math.Max((seriesKLines[1][timeIndex]?.Value).GetValueOrDefault(result), result);
-                                superLow = Math.Min((seriesKLines[2][timeIndex]?.Value).GetValueOrDefault(result), result);
+                                superOpen = (seriesKLines[0][timeIndex]?.Value).GetValueOrDefault(superClose);
+                                superHigh = Math.Max((seriesKLines[1][timeIndex]?.Value).GetValueOrDefault(superClose), superClose);
+                                superLow = Math.Min((seriesKLines[2][timeIndex]?.Value).GetValueOrDefault(superClose), superClose);
                             }
-                            this.Chart.AppendSuperPositionOHLCValues(strKey, kLineInfo.DateTime, superOpen, superHigh, superLow, result);
+                            this.Chart.AppendSuperPositionOHLCValues(strKey, kLineInfo.DateTime, superOpen, superHigh, superLow, superClose);
                         }
                     }
                     catch (System.Exception superException)
@@ -178,8 +178,8 @@ namespace QUABERIX.Component.Quote
                 {
                     // Reads the close series at the last record. The padding loop assumes the
                     // chart already holds at least one record.
-                    var item4 = this.totalSeries[3][this.Chart.RecordCount - 1].Value;
-                    var val = item4.Value;
+                    var lastClose = this.totalSeries[3][this.Chart.RecordCount - 1].Value;
+                    var val = lastClose.Value;
                     this.Chart.AppendOHLCValues(this.Chart.Symbol, lastuistimestamp.Date.Add(sessions.Item1[i]), val, val, val, val);
                 }
 
@@ -255,8 +255,8 @@ namespace QUABERIX.Component.Quote
                 // current close. Slot 0 reads the second series at the same index.
                 if (timeIndex > 0)
                 {
-                    var item6 = this.totalSeries[3][timeIndex - 1].Value;//PutClosePrice
-                    preclose = item6.Value;
+                    var prevClose = this.totalSeries[3][timeIndex - 1].Value;//PutClosePrice
+                    preclose = prevClose.Value;
                 }
                 else if (-1 == timeIndex)
                 {
@@ -436,8 +436,8 @@ namespace QUABERIX.Component.Quote
                     if (timeIndex > 0)
                     {
                         timeIndex--;
-                        var item3 = totalSeries[3][timeIndex].Value;//PutClosePrice
-                        common = item3.Value;
+                        var prevClose = totalSeries[3][timeIndex].Value;//PutClosePrice
+                        common = prevClose.Value;
                     }
                     else
                     {

@@ -157,8 +157,8 @@ namespace QUABERIX.Component.Quote
                 do
                 {
                     assumed = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(assumed, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref _initComplete, value2, assumed);
+                    EventHandler combined = (EventHandler)Delegate.Combine(assumed, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref _initComplete, combined, assumed);
                 }
                 while (handler != assumed);
             }
@@ -166,15 +166,15 @@ namespace QUABERIX.Component.Quote
             {
                 // Same retry loop as the add accessor. Removing a handler that was never added
                 // leaves the list as it is, and the loop still ends after one pass.
-                EventHandler handler2 = _initComplete;
-                EventHandler assumed2;
+                EventHandler handler = _initComplete;
+                EventHandler assumed;
                 do
                 {
-                    assumed2 = handler2;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(assumed2, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref _initComplete, value2, assumed2);
+                    assumed = handler;
+                    EventHandler remaining = (EventHandler)Delegate.Remove(assumed, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref _initComplete, remaining, assumed);
                 }
-                while (handler2 != assumed2);
+                while (handler != assumed);
             }
         }
 
@@ -600,12 +600,12 @@ namespace QUABERIX.Component.Quote
         /// <param name="e"></param>
         private static void OnStockCodeKeyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaberixQuoteStockChart temp = d as QuaberixQuoteStockChart;
-            if (temp == null)
+            QuaberixQuoteStockChart stockChart = d as QuaberixQuoteStockChart;
+            if (stockChart == null)
                 return;
             // Every change of the security rebuilds the visible chart. Setting the same QuoteCode
             // instance again does not raise a change and does not reload.
-            temp.InitStockChart();
+            stockChart.InitStockChart();
         }
 
         /// <summary>
@@ -615,41 +615,41 @@ namespace QUABERIX.Component.Quote
         /// <param name="e"></param>
         private static void OnChartTypeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaberixQuoteStockChart temp = d as QuaberixQuoteStockChart;
-            if (temp == null)
+            QuaberixQuoteStockChart stockChart = d as QuaberixQuoteStockChart;
+            if (stockChart == null)
                 return;
             // MultiDay is ignored here. It sets no day count, does not reload and does not raise
             // ChartTypeChanged, and InitStockChart also leaves it unhandled.
-            if (temp.ChartType == StockChartType.MultiDay)
+            if (stockChart.ChartType == StockChartType.MultiDay)
                 return;
 
             // DisplayDays is set before InitStockChart so the trend chart loads with the right
             // span. Day5, for example, gives 5 days. Every non-trend type resets it to 1, so a
             // later switch back to SingleDay shows one day.
-            if (temp.TrendChart != null)
-            switch (temp.ChartType)
+            if (stockChart.TrendChart != null)
+            switch (stockChart.ChartType)
             {
                 // Before the template is applied TrendChart is null; OnComponentContentInitialized
                 // sets the day count then.
-                case StockChartType.Day2: temp.TrendChart.DisplayDays = 2; break;
-                case StockChartType.Day3: temp.TrendChart.DisplayDays = 3; break;
-                case StockChartType.Day4: temp.TrendChart.DisplayDays = 4; break;
-                case StockChartType.Day5: temp.TrendChart.DisplayDays = 5; break;
-                case StockChartType.Day6: temp.TrendChart.DisplayDays = 6; break;
-                case StockChartType.Day7: temp.TrendChart.DisplayDays = 7; break;
-                case StockChartType.Day8: temp.TrendChart.DisplayDays = 8; break;
-                case StockChartType.Day9: temp.TrendChart.DisplayDays = 9; break;
-                case StockChartType.Day10: temp.TrendChart.DisplayDays = 10; break;
-                default: temp.TrendChart.DisplayDays = 1; break;
+                case StockChartType.Day2: stockChart.TrendChart.DisplayDays = 2; break;
+                case StockChartType.Day3: stockChart.TrendChart.DisplayDays = 3; break;
+                case StockChartType.Day4: stockChart.TrendChart.DisplayDays = 4; break;
+                case StockChartType.Day5: stockChart.TrendChart.DisplayDays = 5; break;
+                case StockChartType.Day6: stockChart.TrendChart.DisplayDays = 6; break;
+                case StockChartType.Day7: stockChart.TrendChart.DisplayDays = 7; break;
+                case StockChartType.Day8: stockChart.TrendChart.DisplayDays = 8; break;
+                case StockChartType.Day9: stockChart.TrendChart.DisplayDays = 9; break;
+                case StockChartType.Day10: stockChart.TrendChart.DisplayDays = 10; break;
+                default: stockChart.TrendChart.DisplayDays = 1; break;
             }
 
-            temp.InitStockChart();
+            stockChart.InitStockChart();
             // The trend chart is always given focus here, even when the K-line or tick chart
             // became the visible one.
-            temp.TrendChart?.Focus();
+            stockChart.TrendChart?.Focus();
             // The routed event bubbles after the chart has been rebuilt, so handlers see the new
             // visible chart.
-            temp.RaiseEvent(new RoutedEventArgs(ChartTypeChangedEvent));
+            stockChart.RaiseEvent(new RoutedEventArgs(ChartTypeChangedEvent));
         }
 
         /// <summary>

@@ -720,20 +720,20 @@ namespace QUABERIX.Component.Quote
                 CopyItem(collection[collection.Count - 1], itemTocopy);
             }
         }
-        private void CopyItem(QuaberixQuoteTransactionVM item1, QuaberixQuoteTransactionVM item2)
+        private void CopyItem(QuaberixQuoteTransactionVM target, QuaberixQuoteTransactionVM source)
         {
-            item1.Amount = item2.Amount;
-            item1.AmountBrush = item2.AmountBrush;
-            item1.IconPath = item2.IconPath;
-            item1.IconSize = item2.IconSize;
-            item1.Price = item2.Price;
-            item1.PriceBrush = item2.PriceBrush;
-            item1.Time = item2.Time;
-            item1.TimeBrush = item2.TimeBrush;
-            item1.TimeStamp = item2.TimeStamp;
-            item1.TradeIndex = item2.TradeIndex;
-            item1.TransIdentifyAM = item2.TransIdentifyAM;
-            item1.Count = item2.Count;
+            target.Amount = source.Amount;
+            target.AmountBrush = source.AmountBrush;
+            target.IconPath = source.IconPath;
+            target.IconSize = source.IconSize;
+            target.Price = source.Price;
+            target.PriceBrush = source.PriceBrush;
+            target.Time = source.Time;
+            target.TimeBrush = source.TimeBrush;
+            target.TimeStamp = source.TimeStamp;
+            target.TradeIndex = source.TradeIndex;
+            target.TransIdentifyAM = source.TransIdentifyAM;
+            target.Count = source.Count;
         }
         /// <summary>
         /// 展示逐笔列表往下翻一页

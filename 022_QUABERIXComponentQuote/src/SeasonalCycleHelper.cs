@@ -142,13 +142,13 @@ namespace QUABERIX.Component.Quote
         }
 
         /// <summary>
-        /// Makes the long series (result1) and the short series (result2) cover the same set of
+        /// Makes the long series and the short series cover the same set of
         /// dates, so that callers can pair them by index. Both lists are replaced through ref and
         /// must be non-empty on entry.
         /// </summary>
-        private static void MakeupData(ref List<SeasonalCycleModel> result1, ref List<SeasonalCycleModel> result2, SeasonalCycleParamsModel param, KLinePeriod period)
+        private static void MakeupData(ref List<SeasonalCycleModel> longSeries, ref List<SeasonalCycleModel> shortSeries, SeasonalCycleParamsModel param, KLinePeriod period)
         {
-            DateTime firstLongDate = result1.FirstOrDefault().DateTime;
+            DateTime firstLongDate = longSeries.FirstOrDefault().DateTime;
             bool isFirstLongDay = false;
             KLineInfo longFirstKLine = GetKLineInfoByDate(param.LongStock.ProdCode, param.LongStock.MarketCode, period, firstLongDate);
             // If no bar exists before the long series starts, the long instrument has no earlier
@@ -156,30 +156,30 @@ namespace QUABERIX.Component.Quote
             if (longFirstKLine == null)
             {
                 isFirstLongDay = true;
-                result2 = result2.Where(r => r.DateTime >= firstLongDate).ToList();
+                shortSeries = shortSeries.Where(r => r.DateTime >= firstLongDate).ToList();
             }
 
             bool isFirstShortDay = false;
             // This is read after the trim above, so it can be the long series' first date.
-            DateTime firstShortDate = result2.FirstOrDefault().DateTime;
+            DateTime firstShortDate = shortSeries.FirstOrDefault().DateTime;
             KLineInfo shortFirstKLine = GetKLineInfoByDate(param.ShortStock.ProdCode, param.ShortStock.MarketCode, period, firstShortDate);
             // This mirrors the long-side check: with no earlier short history, the long series is
             // cut to begin at the short series' first date.
             if (shortFirstKLine == null)
             {
                 isFirstShortDay = true;
-                result1 = result1.Where(r => r.DateTime >= firstShortDate).ToList();
+                longSeries = longSeries.Where(r => r.DateTime >= firstShortDate).ToList();
             }
 
-            IEnumerable<DateTime> result1DateList = result1.Select(r => r.DateTime);
-            IEnumerable<DateTime> result2DateList = result2.Select(r => r.DateTime);
-            IEnumerable<DateTime> unionResult = result1DateList.Union(result2DateList);
-            // result2DayDif holds the dates that only the short series has, so these must be
-            // filled into result1. result1DayDif is the reverse.
-            IEnumerable<DateTime> result2DayDif = unionResult.Except(result1DateList);
-            IEnumerable<DateTime> result1DayDif = unionResult.Except(result2DateList);
+            IEnumerable<DateTime> longDates = longSeries.Select(r => r.DateTime);
+            IEnumerable<DateTime> shortDates = shortSeries.Select(r => r.DateTime);
+            IEnumerable<DateTime> unionResult = longDates.Union(shortDates);
+            // shortOnlyDates holds the dates that only the short series has, so these must be
+            // filled into longSeries. longOnlyDates is the reverse.
+            IEnumerable<DateTime> shortOnlyDates = unionResult.Except(longDates);
+            IEnumerable<DateTime> longOnlyDates = unionResult.Except(shortDates);
 
-            foreach (DateTime dayItem in result2DayDif)
+            foreach (DateTime dayItem in shortOnlyDates)
             {
                 SeasonalCycleModel addItem = null;
 
@@ -192,7 +192,7 @@ namespace QUABERIX.Component.Quote
                         KLineInfo simpleKline = GetKLineInfoByDate(param.LongStock.ProdCode, param.LongStock.MarketCode, period, dayItem);
                         if (simpleKline != null)
                         {
-                            result1.Add(new SeasonalCycleModel
+                            longSeries.Add(new SeasonalCycleModel
                             {
                                 ChangePct = 0,
                                 ClosePrice = simpleKline.ClosePrice,
@@ -215,11 +215,11 @@ namespace QUABERIX.Component.Quote
                 while (addItem == null)
                 {
                     DateTime lastTime = dayItem.AddDays(-month);
-                    if (lastTime < result1.FirstOrDefault()?.DateTime)
+                    if (lastTime < longSeries.FirstOrDefault()?.DateTime)
                     {
                         break;
                     }
-                    SeasonalCycleModel findResultItem = result1.FirstOrDefault(r => r.DateTime == lastTime);
+                    SeasonalCycleModel findResultItem = longSeries.FirstOrDefault(r => r.DateTime == lastTime);
                     if (findResultItem != null)
                     {
                         // A filled bar is flat. Every price is the last known close, and ChangePct
@@ -241,10 +241,10 @@ namespace QUABERIX.Component.Quote
                 }//end while
                 if (addItem != null)
                 {
-                    result1.Add(addItem);
+                    longSeries.Add(addItem);
                 }
             }
-            foreach (DateTime dayItem in result1DayDif)
+            foreach (DateTime dayItem in longOnlyDates)
             {
                 SeasonalCycleModel addItem = null;
 
@@ -255,7 +255,7 @@ namespace QUABERIX.Component.Quote
                         KLineInfo simpleKline = GetKLineInfoByDate(param.ShortStock.ProdCode, param.ShortStock.MarketCode, period, dayItem);
                         if (simpleKline != null)
                         {
-                            result2.Add(new SeasonalCycleModel
+                            shortSeries.Add(new SeasonalCycleModel
                             {
                                 ChangePct = 0,
                                 ClosePrice = simpleKline.ClosePrice,
@@ -276,11 +276,11 @@ namespace QUABERIX.Component.Quote
                 while (addItem == null)
                 {
                     DateTime lastTime = dayItem.AddDays(-month);
-                    if (lastTime < result2.FirstOrDefault()?.DateTime)
+                    if (lastTime < shortSeries.FirstOrDefault()?.DateTime)
                     {
                         break;
                     }
-                    SeasonalCycleModel findResultItem = result2.FirstOrDefault(r => r.DateTime == lastTime);
+                    SeasonalCycleModel findResultItem = shortSeries.FirstOrDefault(r => r.DateTime == lastTime);
                     if (findResultItem != null)
                     {
                         addItem = new SeasonalCycleModel
@@ -300,13 +300,13 @@ namespace QUABERIX.Component.Quote
                 }
                 if (addItem != null)
                 {
-                    result2.Add(addItem);
+                    shortSeries.Add(addItem);
                 }
             }
             // Filled bars were appended at the end, so both lists are sorted by date before the
             // callers pair them by index.
-            result1.Sort((x, y) => x.DateTime.CompareTo(y.DateTime));
-            result2.Sort((x, y) => x.DateTime.CompareTo(y.DateTime));
+            longSeries.Sort((x, y) => x.DateTime.CompareTo(y.DateTime));
+            shortSeries.Sort((x, y) => x.DateTime.CompareTo(y.DateTime));
 
         }
 
@@ -322,10 +322,10 @@ namespace QUABERIX.Component.Quote
         {
             List<SeasonalCycleModel> result = new List<SeasonalCycleModel>();
 
-            List<SeasonalCycleModel> list1 = GetSingalVarietyData(param.LongStock.ProdCode, param.LongStock.MarketCode, period, time, endTime, param).DistinctBy(x => x.DateTime).ToList();
-            List<SeasonalCycleModel> list2 = GetSingalVarietyData(param.ShortStock.ProdCode, param.ShortStock.MarketCode, period, time, endTime, param).DistinctBy(x => x.DateTime).ToList();
+            List<SeasonalCycleModel> longSeries = GetSingalVarietyData(param.LongStock.ProdCode, param.LongStock.MarketCode, period, time, endTime, param).DistinctBy(x => x.DateTime).ToList();
+            List<SeasonalCycleModel> shortSeries = GetSingalVarietyData(param.ShortStock.ProdCode, param.ShortStock.MarketCode, period, time, endTime, param).DistinctBy(x => x.DateTime).ToList();
 
-            if (list1 == null || list2 == null || list1.Count == 0 || list2.Count == 0)
+            if (longSeries == null || shortSeries == null || longSeries.Count == 0 || shortSeries.Count == 0)
             {
                 return result;
             }
@@ -333,12 +333,12 @@ namespace QUABERIX.Component.Quote
             var isReqUpData = false;
             // Monthly bars with equal counts only need alignment if some year-month is missing
             // from the short series. Every other case is always aligned.
-            if (period == KLinePeriod.Month && list1.Count == list2.Count)
+            if (period == KLinePeriod.Month && longSeries.Count == shortSeries.Count)
             {
-                foreach (var item in list1)
+                foreach (var item in longSeries)
                 {
                     ///有可能出现合约月份不一致的情况，故比较日期要到年月即可
-                    bool isFind = list2.Exists(r => r.DateTime.ToString("yyyy-MM").Equals(item.DateTime.ToString("yyyy-MM")));
+                    bool isFind = shortSeries.Exists(r => r.DateTime.ToString("yyyy-MM").Equals(item.DateTime.ToString("yyyy-MM")));
                     if (!isFind)
                     {
                         isReqUpData = true;
@@ -352,33 +352,33 @@ namespace QUABERIX.Component.Quote
 
             if (isReqUpData)
             {
-                MakeupData(ref list1, ref list2, param, period);
+                MakeupData(ref longSeries, ref shortSeries, param, period);
             }
 
-            int count = list1.Count();
+            int count = longSeries.Count();
             decimal premPrice = 0;
             decimal itemChangePrice = 0;
             // Bars are paired by position, which assumes both lists hold the same dates in the
             // same order. The loop stops at the shorter list.
             for (int i = 0; i < count; i++)
             {
-                if (i >= list2.Count)
+                if (i >= shortSeries.Count)
                 {
                     break;
                 }
 
-                if (list2[i] != null && list1[i] != null)
+                if (shortSeries[i] != null && longSeries[i] != null)
                 {
                     SeasonalCycleModel item = new SeasonalCycleModel();
 
-                    item.DateTime = list1[i].DateTime;
+                    item.DateTime = longSeries[i].DateTime;
                     // Every price of the spread is long minus short. For example, 3500 - 3200
                     // gives a spread close of 300.
-                    item.ClosePrice = list1[i].ClosePrice - list2[i].ClosePrice;
-                    item.HighPrice = list1[i].HighPrice - list2[i].HighPrice;
-                    item.LowPrice = list1[i].LowPrice - list2[i].LowPrice;
-                    item.OpenPrice = list1[i].OpenPrice - list2[i].OpenPrice;
-                    item.PreClosePrice = list1[i].PreClosePrice - list2[i].PreClosePrice;
+                    item.ClosePrice = longSeries[i].ClosePrice - shortSeries[i].ClosePrice;
+                    item.HighPrice = longSeries[i].HighPrice - shortSeries[i].HighPrice;
+                    item.LowPrice = longSeries[i].LowPrice - shortSeries[i].LowPrice;
+                    item.OpenPrice = longSeries[i].OpenPrice - shortSeries[i].OpenPrice;
+                    item.PreClosePrice = longSeries[i].PreClosePrice - shortSeries[i].PreClosePrice;
                     // A spread can be zero or negative. The zero guard keeps ChangePct and
                     // Amplitude at 0, and a negative base flips the sign of ChangePct.
                     premPrice = decimal.Zero == item.PreClosePrice ? item.OpenPrice : item.PreClosePrice;
@@ -404,21 +404,21 @@ namespace QUABERIX.Component.Quote
         {
             List<SeasonalCycleModel> result = new List<SeasonalCycleModel>();
 
-            List<SeasonalCycleModel> list1 = GetSingalVarietyData(param.LongStock.ProdCode, param.LongStock.MarketCode, period, time, endTime, param).DistinctBy(x => x.DateTime).ToList();
-            List<SeasonalCycleModel> list2 = GetSingalVarietyData(param.ShortStock.ProdCode, param.ShortStock.MarketCode, period, time, endTime, param).DistinctBy(x => x.DateTime).ToList();
+            List<SeasonalCycleModel> longSeries = GetSingalVarietyData(param.LongStock.ProdCode, param.LongStock.MarketCode, period, time, endTime, param).DistinctBy(x => x.DateTime).ToList();
+            List<SeasonalCycleModel> shortSeries = GetSingalVarietyData(param.ShortStock.ProdCode, param.ShortStock.MarketCode, period, time, endTime, param).DistinctBy(x => x.DateTime).ToList();
 
-            if (list1 == null || list2 == null || list1.Count == 0 || list2.Count == 0)
+            if (longSeries == null || shortSeries == null || longSeries.Count == 0 || shortSeries.Count == 0)
             {
                 return result;
             }
 
             var isReqUpData = false;
-            if (period == KLinePeriod.Month && list1.Count == list2.Count)
+            if (period == KLinePeriod.Month && longSeries.Count == shortSeries.Count)
             {
-                foreach (var item in list1)
+                foreach (var item in longSeries)
                 {
                     ///有可能出现合约月份不一致的情况，故比较日期要到年月即可
-                    bool isFind = list2.Exists(r => r.DateTime.ToString("yyyy-MM").Equals(item.DateTime.ToString("yyyy-MM")));
+                    bool isFind = shortSeries.Exists(r => r.DateTime.ToString("yyyy-MM").Equals(item.DateTime.ToString("yyyy-MM")));
                     if (!isFind)
                     {
                         isReqUpData = true;
@@ -431,36 +431,36 @@ namespace QUABERIX.Component.Quote
             }
             if (isReqUpData)
             {
-                MakeupData(ref list1, ref list2, param, period);
+                MakeupData(ref longSeries, ref shortSeries, param, period);
             }
 
-            int count = list1.Count();
+            int count = longSeries.Count();
             decimal premPrice = 0;
             decimal itemChangePrice = 0;
             for (int i = 0; i < count; i++)
             {
-                if (i >= list2.Count)
+                if (i >= shortSeries.Count)
                 {
                     break;
                 }
 
-                if (list2[i] != null && list1[i] != null)
+                if (shortSeries[i] != null && longSeries[i] != null)
                 {
                     SeasonalCycleModel item = new SeasonalCycleModel();
 
-                    item.DateTime = list1[i].DateTime;
+                    item.DateTime = longSeries[i].DateTime;
                     // Each ratio is long over short, and a zero short price gives 0 instead of
                     // dividing.
-                    item.ClosePrice = decimal.Zero == list2[i].ClosePrice ? decimal.Zero : list1[i].ClosePrice / list2[i].ClosePrice;
-                    item.HighPrice = decimal.Zero == list2[i].HighPrice ? decimal.Zero : list1[i].HighPrice / list2[i].HighPrice;
-                    item.LowPrice = decimal.Zero == list2[i].LowPrice ? decimal.Zero : list1[i].LowPrice / list2[i].LowPrice;
-                    item.OpenPrice = decimal.Zero == list2[i].OpenPrice ? decimal.Zero : list1[i].OpenPrice / list2[i].OpenPrice;
+                    item.ClosePrice = decimal.Zero == shortSeries[i].ClosePrice ? decimal.Zero : longSeries[i].ClosePrice / shortSeries[i].ClosePrice;
+                    item.HighPrice = decimal.Zero == shortSeries[i].HighPrice ? decimal.Zero : longSeries[i].HighPrice / shortSeries[i].HighPrice;
+                    item.LowPrice = decimal.Zero == shortSeries[i].LowPrice ? decimal.Zero : longSeries[i].LowPrice / shortSeries[i].LowPrice;
+                    item.OpenPrice = decimal.Zero == shortSeries[i].OpenPrice ? decimal.Zero : longSeries[i].OpenPrice / shortSeries[i].OpenPrice;
 
                     // The base for the previous close is the short PreClosePrice, or its OpenPrice
                     // when that is zero. For example, long pre-close 110 over 100 gives 1.1. With
                     // a close ratio of 120 / 100 = 1.2, ChangePct is about 9.09.
-                    premPrice = decimal.Zero == list2[i].PreClosePrice ? list2[i].OpenPrice : list2[i].PreClosePrice;
-                    item.PreClosePrice = decimal.Zero == premPrice ? decimal.Zero : list1[i].PreClosePrice / premPrice;
+                    premPrice = decimal.Zero == shortSeries[i].PreClosePrice ? shortSeries[i].OpenPrice : shortSeries[i].PreClosePrice;
+                    item.PreClosePrice = decimal.Zero == premPrice ? decimal.Zero : longSeries[i].PreClosePrice / premPrice;
                     itemChangePrice = item.ClosePrice - item.PreClosePrice;
                     item.ChangePct = decimal.Zero == item.PreClosePrice ? decimal.Zero : itemChangePrice * 100 / item.PreClosePrice;
                     item.Amplitude = decimal.Zero == item.PreClosePrice ? decimal.Zero : Math.Abs((item.HighPrice - item.LowPrice) / item.PreClosePrice);
@@ -563,18 +563,18 @@ namespace QUABERIX.Component.Quote
                 int tmpMonth = 1;
                 for (int i = 0; i < 12; i++)
                 {
-                    int item = now + i;
-                    if (item > 12)
+                    int month = now + i;
+                    if (month > 12)
                     {
-                        item = tmpMonth++;
+                        month = tmpMonth++;
                     }
-                    if (item < 10)
+                    if (month < 10)
                     {
-                        monthList.Add(string.Format("0{0}", item));
+                        monthList.Add(string.Format("0{0}", month));
                     }
                     else
                     {
-                        monthList.Add(string.Format("{0}", item));
+                        monthList.Add(string.Format("{0}", month));
                     }
                 }
             }
