@@ -412,7 +412,7 @@ namespace Prironor.Plugin.Trade.UCOptionView
                         }
                         else
                         {
-                            var result = HsMessageBox.Show(string.Format(ResourceUtility.LoadString("IDS_sCgsDj"), qryOrder.NewEntrustPrice), ResourceUtility.LoadString("IDS_TradeHint"), MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
+                            var result = HsMessageBox.Show(string.Format(ResourceUtility.LoadString("Message.OrderList.priceChangeTip"), qryOrder.NewEntrustPrice), ResourceUtility.LoadString("IDS_TradeHint"), MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
                             if (result == MessageBoxResult.OK)
                             {
                                 PriceChangeModel viewModel = PriceChangeModel.GetInstance();
@@ -465,7 +465,7 @@ namespace Prironor.Plugin.Trade.UCOptionView
                         }
                         else
                         {
-                            var result = HsMessageBox.Show(string.Format(ResourceUtility.LoadString("IDS_sCgzsDj"), qryOrder.NewEntrustAmount), ResourceUtility.LoadString("IDS_TradeHint"), MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
+                            var result = HsMessageBox.Show(string.Format(ResourceUtility.LoadString("Message.OrderList.confirmChangeTip"), qryOrder.NewEntrustAmount), ResourceUtility.LoadString("IDS_TradeHint"), MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
                             if (result == MessageBoxResult.OK)
                             {
                                 PriceChangeModel viewModel = PriceChangeModel.GetInstance();

@@ -876,12 +876,14 @@ namespace Prironor.Plugin.Trade.ViewModel
             //2.认沽期权，标的最新价低于行权价
             foreach (var item in recvRspEntrustCodes.Where(p => p.UnderlyingCode == value.Code))
             {
+                bool delist = false;
                 //认购期权
                 if (item.OptionsType == 'C')
                 {
                     if (value.LastPx > item.ExePrice)
                     {
                         NLogger.LogBusiWarn($"委托代码{item.Code},委托代码到行权日已触发下市原则,不再订阅自动清仓日{item.ExeEndDate}", "");
+                        delist = true;
                     }
                 }
                 //认沽期权
@@ -890,18 +892,17 @@ namespace Prironor.Plugin.Trade.ViewModel
                     if (value.LastPx < item.ExePrice)
                     {
                         NLogger.LogBusiWarn($"委托代码{item.Code},委托代码到行权日已触发下市原则,不再订阅自动清仓日{item.ExeEndDate}", "");
+                        delist = true;
                     }
                 }
-                var temp = item;
-                bool delist = (item.OptionsType == 'C' && value.LastPx > item.ExePrice) || (item.OptionsType == 'P' && value.LastPx < item.ExePrice);
                 if (delist)
                 {
-                    recvRspEntrustCodes = new ConcurrentBag<RspQryHQSnapshot>(recvRspEntrustCodes.Where(p => !ReferenceEquals(p, temp)));
-                    if (!string.IsNullOrWhiteSpace(temp.UnderlyingCode))
+                    recvRspEntrustCodes = new ConcurrentBag<RspQryHQSnapshot>(recvRspEntrustCodes.Where(p => !ReferenceEquals(p, item)));
+                    if (!string.IsNullOrWhiteSpace(item.UnderlyingCode))
                     {
-                        if (temp.ExchangeType == Exchange.上海 || temp.ExchangeType == Exchange.深圳)
+                        if (item.ExchangeType == Exchange.上海 || item.ExchangeType == Exchange.深圳)
                         {
-                            ClientService.GetInstance().ReqCancelSubHq(QuoteSubscriber, temp.UnderlyingCode, temp.ExchangeType.First().ToString());
+                            ClientService.GetInstance().ReqCancelSubHq(QuoteSubscriber, item.UnderlyingCode, item.ExchangeType.First().ToString());
                         }
                     }
                 }
