@@ -167,62 +167,7 @@ namespace Prironor.Business.Core.Services.Detail
                     }
                 }
             }
-            ClientTradeApi api = ClientTradeApiMgr.GetIntance().TradeApi(user);
-            if (api == null)
-            {
-                return false;
-            }
-
-            return api.ReqEntrust(req, (rsp, isEnd) =>
-            {
-                rsp.OperatorNo = req.OperatorNo;
-                rsp.FundAccount = req.FundAccount;
-                rsp.ExchangeType = req.ExchangeType;
-                // For arbitrage orders the reply carries the combined code, not the first leg.
-                rsp.EntrustCode = string.IsNullOrWhiteSpace(req.ArbitCode) ? req.EntrustCode : req.ArbitCode;
-                rsp.EntrustAmount = req.EntrustAmount;
-                rsp.EntrustPrice = req.EntrustPrice;
-                rsp.EntrustBs = req.EntrustBs;
-                rsp.EntrustKp = req.EntrustKp;
-                rsp.HedgeType = req.Hedge;
-                rsp.EntrustReference = req.EntrustReference;
-                rsp.StpOrderRef = req.StpOrderRef;
-                // The session number from the reply wins, and the request's session is used only
-                // when the reply has 0.
-                rsp.SessionNo = rsp.SessionNo == 0 ? req.SessionNo : rsp.SessionNo;
-                // Client data is updated before the risk log and the task queue, so any listener
-                // sees the order even if logging throws.
-                ClientService.GetInstance().OnEntrustInserted(rsp, user);
-
-                //交易终端触发风控下单标记
-                if(rsp.RiskEntrust != null)
-                {
-                    string kpName = EntrustConverter.GetKp(rsp.RiskEntrust.FuturesDirection) as string;
-                    string bsName = EntrustConverter.GetBs(rsp.RiskEntrust.EntrustBs) as string;
-                    string hedge = EntrustConverter.GetHedge(rsp.RiskEntrust.HedgeType) as string;
-                    string exTradeName = ExchangeConvert.GetExchangeTypeAbbrName(rsp.RiskEntrust.ExchangeType);
-                    NLogger.LogBusiWarn(string.Format("风控信息:指标编码:{0}, 规则编码:{1}, 触发值:{2}, 阈值编码:{3}, 委托序号:{4}, 交易所:{5}, 证券代码:{6}, 投机保值:{7}, 买卖:{8}, 开平:{9}, 操作员代码:{10}, 交易员代码:{11}, 交易账户:{12}, 委托客户账号:{13}, 接入平台类型:{14}",
-                        rsp.RiskEntrust.PtriskindexKind,        //指标编码
-                        rsp.RiskEntrust.PtriskindexId,          //规则编码
-                        rsp.RiskEntrust.PtRisktriggerValue,     //触发值
-                        rsp.RiskEntrust.ThresholdId,            //阈值编码
-                        rsp.RiskEntrust.EntrustNo,              //委托序号
-                        exTradeName,                            //交易所代码
-                        rsp.RiskEntrust.FutuCode,               //证券代码
-                        hedge,                                  //投机保值
-                        bsName,                                 //买卖
-                        kpName,                                 //开平
-                        rsp.RiskEntrust.OperatorNo,             //操作员代码
-                        rsp.RiskEntrust.TraderId,               //交易员代码
-                        rsp.RiskEntrust.TradeAccount,           //交易账户
-                        rsp.RiskEntrust.BrokerId,               //委托客户账号
-                        rsp.RiskEntrust.AccessPlatType          //接入平台类型
-                        ), "");
-                }
-
-                // Queued after every reply chunk, not only when isEnd is true.
-                CoreDataService.GetCoreDataInstance().QueueUserTasks(user);
-            }) == 0;
+            return SendEntrust(req, user);
         }
      
         /// <summary>
@@ -278,19 +223,27 @@ namespace Prironor.Business.Core.Services.Detail
                 }
             }
             
+            return SendEntrust(req, user);
+        }
+
+        /// <summary>
+        /// Sends the prepared order and fills in each reply from the request. Returns false when
+        /// the user has no trade connection.
+        /// </summary>
+        private bool SendEntrust(ReqEntrustField req, UserBase user)
+        {
             ClientTradeApi api = ClientTradeApiMgr.GetIntance().TradeApi(user);
             if (api == null)
             {
                 return false;
             }
-            
+
             return api.ReqEntrust(req, (rsp, isEnd) =>
             {
                 rsp.OperatorNo = req.OperatorNo;
                 rsp.FundAccount = req.FundAccount;
                 rsp.ExchangeType = req.ExchangeType;
-                // Like Entrust, this reports ArbitCode for arbitrage orders and copies
-                // StpOrderRef.
+                // For arbitrage orders the reply carries the combined code, not the first leg.
                 rsp.EntrustCode = string.IsNullOrWhiteSpace(req.ArbitCode) ? req.EntrustCode : req.ArbitCode;
                 rsp.EntrustAmount = req.EntrustAmount;
                 rsp.EntrustPrice = req.EntrustPrice;
@@ -299,11 +252,15 @@ namespace Prironor.Business.Core.Services.Detail
                 rsp.HedgeType = req.Hedge;
                 rsp.EntrustReference = req.EntrustReference;
                 rsp.StpOrderRef = req.StpOrderRef;
+                // The session number from the reply wins, and the request's session is used only
+                // when the reply has 0.
                 rsp.SessionNo = rsp.SessionNo == 0 ? req.SessionNo : rsp.SessionNo;
+                // Client data is updated before the risk log and the task queue, so any listener
+                // sees the order even if logging throws.
                 ClientService.GetInstance().OnEntrustInserted(rsp, user);
 
                 //交易终端触发风控下单标记
-                if (rsp.RiskEntrust != null)
+                if(rsp.RiskEntrust != null)
                 {
                     string kpName = EntrustConverter.GetKp(rsp.RiskEntrust.FuturesDirection) as string;
                     string bsName = EntrustConverter.GetBs(rsp.RiskEntrust.EntrustBs) as string;
@@ -328,6 +285,7 @@ namespace Prironor.Business.Core.Services.Detail
                         ), "");
                 }
 
+                // Queued after every reply chunk, not only when isEnd is true.
                 CoreDataService.GetCoreDataInstance().QueueUserTasks(user);
             }) == 0;
         }
