@@ -343,12 +343,6 @@ namespace Prironor.DataModel.BusinessFrame
                             // Stored before Init, so replies to sub-requests issued during Init find it.
                             MsgUnitDict.TryAdd(msgUnit.WorkID, msgUnit);
                             msgUnit.msgWork.Init(msgUnit);
-                            // A unit that finished during Init has already been published, so it
-                            // is not kept.
-                            if (msgUnit.IsOk)
-                            {
-                                DelMsgUnit(msgUnit.WorkID);
-                            }
                         }
                     }
                 }

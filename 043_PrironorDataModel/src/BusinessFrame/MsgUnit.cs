@@ -25,12 +25,7 @@ namespace Prironor.DataModel.BusinessFrame
         public string PreSubID;
 
         /// <summary>
-        /// 结果同步对象
-        /// </summary>
-        private Object rspLock;
-
-        /// <summary>
-        /// 请求同步对象
+        /// 请求与结果同步对象
         /// </summary>
         private Object reqLock;
 
@@ -62,7 +57,6 @@ namespace Prironor.DataModel.BusinessFrame
             Req = r;
             msgWork = work;
 
-            rspLock = reqLock;
             SubDict = new Dictionary<int, MsgUnitBase>();
         }
 
@@ -103,15 +97,13 @@ namespace Prironor.DataModel.BusinessFrame
         /// <param name="isEnd"></param>
         public void SetRsponse<B>(B rb, bool isEnd) where B : IRequest
         {
-            // Shares rspLock with AddSubRspBase, so results and sub-replies are never recorded at
-            // the same time.
-            lock (rspLock)
+            // Shares reqLock with AddSubReq and AddSubRspBase, so results, sub-requests and
+            // sub-replies are never recorded at the same time.
+            lock (reqLock)
             {
                 Rsps.Add(rb);
                 if (isEnd)
                 {
-                    // IsOk is set before publishing, so TaskLoop does not store a unit that
-                    // finished during Init.
                     IsOk = true;
 
                     // Rsps holds at least the response just added, so the single-response path
@@ -139,7 +131,6 @@ namespace Prironor.DataModel.BusinessFrame
         /// <param name="rbs"></param>
         public void SetRsponse<B>(List<B> rbs)
         {
-            // IsOk is set before publishing for the same reason as in the first overload.
             IsOk = true;
 
             Push<B>(rbs);
@@ -171,7 +162,7 @@ namespace Prironor.DataModel.BusinessFrame
         public void AddSubRspBase<T>(T rb, bool isEnd) where T : IRequest
         {
 
-            lock (rspLock)
+            lock (reqLock)
             {
                 // A reply whose ID is not in SubDict is not stored, but it still triggers the
                 // completion check below.
@@ -202,7 +193,7 @@ namespace Prironor.DataModel.BusinessFrame
         public void AddSubRspBase<T>(int reqid, T rb)
         {
 
-            lock (rspLock)
+            lock (reqLock)
             {
                 if (SubDict.Keys.Contains(reqid))
                 {
@@ -226,7 +217,7 @@ namespace Prironor.DataModel.BusinessFrame
         /// <param name="rbs"></param>
         public void AddSubRspBase<T>(List<T> rbs) where T : IRequest
         {
-            lock (rspLock)
+            lock (reqLock)
             {
                 // An empty list records nothing and skips the completion check.
                 if (rbs.Count > 0)
@@ -259,7 +250,7 @@ namespace Prironor.DataModel.BusinessFrame
         /// <param name="rbs"></param>
         public void AddSubRspBase<T>(int reqId, List<T> rbs) where T : IRequest
         {
-            lock (rspLock)
+            lock (reqLock)
             {
                 if (SubDict.Keys.Contains(reqId))
                 {
