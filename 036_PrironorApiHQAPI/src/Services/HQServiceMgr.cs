@@ -606,32 +606,19 @@ namespace Prironor.Api.HQAPI.Services
         private void cacheSubscriedCode(QuoteApi api, String exchangeId, String instrumentId)
         {
 
-            List<ReqHQData> itemlst = null;
-            cacheHQreqDataDic.TryGetValue(api, out itemlst);
+            // GetOrAdd hands every thread the one list stored for the connection, so no pair is
+            // lost when two threads add the first pair at once.
+            var itemlst = cacheHQreqDataDic.GetOrAdd(api, _ => new List<ReqHQData>());
 
-            if (itemlst != null)
+            lock (itemlst)
             {
-                lock (itemlst)
-                {
-                    var p = from t in itemlst
-                            where t.ExchangeID == exchangeId && t.InstrumentID == instrumentId
-                            select t;
+                var p = from t in itemlst
+                        where t.ExchangeID == exchangeId && t.InstrumentID == instrumentId
+                        select t;
 
-                    if (p.FirstOrDefault() == null)
-                    {
-                        itemlst.Add(new ReqHQData() { ExchangeID = exchangeId, InstrumentID = instrumentId });
-                    }
-                }
-            }
-            else
-            {
-                // A new list is made without a lock; if another thread stored a list for the same
-                // connection first, TryAdd fails and the pair is added to that list instead.
-                itemlst = new List<ReqHQData>();
-                itemlst.Add(new ReqHQData() { ExchangeID = exchangeId, InstrumentID = instrumentId });
-                if (!cacheHQreqDataDic.TryAdd(api, itemlst))
+                if (p.FirstOrDefault() == null)
                 {
-                    cacheSubscriedCode(api, exchangeId, instrumentId);
+                    itemlst.Add(new ReqHQData() { ExchangeID = exchangeId, InstrumentID = instrumentId });
                 }
             }
         }
