@@ -95,14 +95,9 @@ namespace Prironor.Business.Core.Services.Detail
                 return;
             tradeApi.QryStrategyInfo(req, (rsp, isEnd) =>
             {
-                if (rsp.ErrorNo != 0 || rsp.CombiNo == null)
-                {
-                    if (isEnd) callBack(_list);
-                    return;
-                }
-                // Skips a row when its name and number match a row already held, so a repeated
-                // server row does not add or re-query a strategy.
-                if (_list.Count(s => s.CombiName == rsp.CombiName && s.CombiNo == rsp.CombiNo) <= 0)
+                // Skips an error row, a row without CombiNo, and a row whose name and number match a
+                // row already held, so a repeated server row does not add or re-query a strategy.
+                if (rsp.ErrorNo == 0 && rsp.CombiNo != null && _list.Count(s => s.CombiName == rsp.CombiName && s.CombiNo == rsp.CombiNo) <= 0)
                 {
                     _list.Add(rsp);
                     if (refreshHold)
@@ -131,15 +126,12 @@ namespace Prironor.Business.Core.Services.Detail
             // Replaces the field with the login manager's list, so later Clear calls also act on
             // that shared list.
             _list = UserLoginMgr.GetInstance().GetStrategyList() ?? new List<RspStrategy>();
-            if (_list != null)
+            foreach (var rsp in _list)
             {
-                foreach (var rsp in _list)
+                if (rsp.CombiNo != null)
                 {
-                    if (rsp.CombiNo != null)
-                    {
-                        _dictEnd[rsp.CombiNo] = false;
-                        QueryStrategyHolds(new ReqQryField { CombiNo = rsp.CombiNo, TraderId = rsp.TraderId }, user);
-                    }
+                    _dictEnd[rsp.CombiNo] = false;
+                    QueryStrategyHolds(new ReqQryField { CombiNo = rsp.CombiNo, TraderId = rsp.TraderId }, user);
                 }
             }
         }
