@@ -62,7 +62,10 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
             oldTime = oldTime.AddSeconds(comValue - modTime);
             uint newTime = (uint)Util.TimeToInt(oldTime);
 
-            if (baseList.Count == 0)
+            // An empty list opens the first bar. Otherwise a bar belongs to the same period only
+            // when its end stamp matches exactly; an out-of-order tick with an older stamp still
+            // opens a new bar.
+            if (baseList.Count == 0 || baseList.Last().Time != newTime)//新K线图
             {
                 modInfo = new KLineInfo();
                 modInfo.KLineType = kType;
@@ -78,6 +81,8 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                 modInfo.BusinessAmount = obj.BusinessAmount;
                 modInfo.BusinessBalance = obj.BusinessBalance;
                 baseList.Add(modInfo);
+                // For live data kFrontInfo holds the previous snapshot's running volume and
+                // turnover, so that later snapshots at the same Time add only the difference.
                 if (IsCurrent)
                 {
                     kFrontInfo.BusinessAmount = obj.BusinessAmount;
@@ -88,71 +93,41 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
             else
             {
                 modInfo = baseList.Last();
-                // A bar belongs to the same period only when its end stamp matches exactly; an
-                // out-of-order tick with an older stamp still opens a new bar.
-                if (modInfo.Time != newTime)//新K线图
+                if (obj.HighPx > modInfo.HighPx)
                 {
-                    modInfo = new KLineInfo();
-                    modInfo.KLineType = kType;
-                    modInfo.ExchangeType = obj.ExchangeType;
-                    modInfo.Code = obj.Code;
-                    modInfo.TradingDate = obj.TradingDate;
-                    modInfo.Date = obj.Date;
-                    modInfo.Time = newTime;
-                    modInfo.OpenPx = obj.OpenPx;
                     modInfo.HighPx = obj.HighPx;
-                    modInfo.LowPx = obj.LowPx;
-                    modInfo.ClosePx = obj.ClosePx;
-                    modInfo.BusinessAmount = obj.BusinessAmount;
-                    modInfo.BusinessBalance = obj.BusinessBalance;
-                    baseList.Add(modInfo);
-                    // For live data kFrontInfo holds the previous snapshot's running volume and
-                    // turnover, so that later snapshots at the same Time add only the difference.
-                    if (IsCurrent)
-                    {
-                        kFrontInfo.BusinessAmount = obj.BusinessAmount;
-                        kFrontInfo.BusinessBalance = obj.BusinessBalance;
-                        kFrontInfo.Time = obj.Time;
-                    }
                 }
-                else
+                if (obj.LowPx < modInfo.LowPx)
                 {
-                    if (obj.HighPx > modInfo.HighPx)
+                    modInfo.LowPx = obj.LowPx;
+                }
+                modInfo.ClosePx = obj.ClosePx;
+                if (IsCurrent)
+                {
+                    // Same Time as the previous snapshot means obj carries a cumulative
+                    // figure. For example, with a bar at 500, an earlier snapshot at 300 and
+                    // this one at 340, the bar becomes 540. A new Time means obj's values are
+                    // added whole.
+                    if (kFrontInfo.Time == obj.Time)
                     {
-                        modInfo.HighPx = obj.HighPx;
-                    }
-                    if (obj.LowPx < modInfo.LowPx)
-                    {
-                        modInfo.LowPx = obj.LowPx;
-                    }
-                    modInfo.ClosePx = obj.ClosePx;
-                    if (IsCurrent)
-                    {
-                        // Same Time as the previous snapshot means obj carries a cumulative
-                        // figure. For example, with a bar at 500, an earlier snapshot at 300 and
-                        // this one at 340, the bar becomes 540. A new Time means obj's values are
-                        // added whole.
-                        if (kFrontInfo.Time == obj.Time)
-                        {
-                            modInfo.BusinessAmount = modInfo.BusinessAmount + obj.BusinessAmount - kFrontInfo.BusinessAmount;
-                            modInfo.BusinessBalance = modInfo.BusinessBalance + obj.BusinessBalance - kFrontInfo.BusinessBalance;
-                        }
-                        else
-                        {
-                            modInfo.BusinessAmount = modInfo.BusinessAmount + obj.BusinessAmount;
-                            modInfo.BusinessBalance = modInfo.BusinessBalance + obj.BusinessBalance;
-                        }
-                        // Recorded after the sum so the next snapshot's difference is taken
-                        // against this one.
-                        kFrontInfo.BusinessAmount = obj.BusinessAmount;
-                        kFrontInfo.BusinessBalance = obj.BusinessBalance;
-                        kFrontInfo.Time = obj.Time;
+                        modInfo.BusinessAmount = modInfo.BusinessAmount + obj.BusinessAmount - kFrontInfo.BusinessAmount;
+                        modInfo.BusinessBalance = modInfo.BusinessBalance + obj.BusinessBalance - kFrontInfo.BusinessBalance;
                     }
                     else
                     {
                         modInfo.BusinessAmount = modInfo.BusinessAmount + obj.BusinessAmount;
                         modInfo.BusinessBalance = modInfo.BusinessBalance + obj.BusinessBalance;
                     }
+                    // Recorded after the sum so the next snapshot's difference is taken
+                    // against this one.
+                    kFrontInfo.BusinessAmount = obj.BusinessAmount;
+                    kFrontInfo.BusinessBalance = obj.BusinessBalance;
+                    kFrontInfo.Time = obj.Time;
+                }
+                else
+                {
+                    modInfo.BusinessAmount = modInfo.BusinessAmount + obj.BusinessAmount;
+                    modInfo.BusinessBalance = modInfo.BusinessBalance + obj.BusinessBalance;
                 }
             }
             return modInfo;
@@ -168,35 +143,14 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
             // Date, except the daily rule, which compares Date.
             KLineInfo modInfo = null;
 
-            if (baseList.Count == 0)
-            {
-                modInfo = new KLineInfo();
-                modInfo.KLineType = KLineType;
-                modInfo.ExchangeType = kInfo.ExchangeType;
-                modInfo.Code = kInfo.Code;
-                modInfo.TradingDate = kInfo.TradingDate;
-                modInfo.Date = kInfo.Date;
-                modInfo.Time = kInfo.Time;
-                modInfo.OpenPx = kInfo.OpenPx;
-                modInfo.HighPx = kInfo.HighPx;
-                modInfo.LowPx = kInfo.LowPx;
-                modInfo.ClosePx = kInfo.ClosePx;
-                modInfo.BusinessAmount = kInfo.BusinessAmount;
-                modInfo.BusinessBalance = kInfo.BusinessBalance;
-                baseList.Add(modInfo);
-                if (kInfo.TradingDate == KLineCacheManager.GetInstance().GetCurrentTradeDate())             //当前交易日
-                {
-                    kFrontInfo.BusinessAmount = kInfo.BusinessAmount;
-                    kFrontInfo.BusinessBalance = kInfo.BusinessBalance;
-                }
-            }
-            else
+            // An empty list counts as a new period, so the first bar takes the new-bar path.
+            Boolean NewFlag = baseList.Count == 0;
+            if (!NewFlag)
             {
                 modInfo = baseList[baseList.Count - 1];
 
                 DateTime sTime = Util.IntToDate((Int32)modInfo.TradingDate);
                 DateTime eTime = Util.IntToDate((Int32)kInfo.TradingDate);
-                Boolean NewFlag = false;
                 if (KLineType == KLinesType.周线)
                 {
                     // Starts a new week when the weekday goes backwards, for example from
@@ -229,62 +183,62 @@ namespace Prironor.Business.Core.MDDataInfo.CalFunc
                         NewFlag = true;
                     }
                 }
-                if (NewFlag)
+            }
+            if (NewFlag)
+            {
+                modInfo = new KLineInfo();
+                modInfo.KLineType = KLineType;
+                modInfo.ExchangeType = kInfo.ExchangeType;
+                modInfo.Code = kInfo.Code;
+                modInfo.TradingDate = kInfo.TradingDate;
+                modInfo.Date = kInfo.Date;
+                modInfo.Time = kInfo.Time;
+                modInfo.OpenPx = kInfo.OpenPx;
+                modInfo.HighPx = kInfo.HighPx;
+                modInfo.LowPx = kInfo.LowPx;
+                modInfo.ClosePx = kInfo.ClosePx;
+                modInfo.BusinessAmount = kInfo.BusinessAmount;
+                modInfo.BusinessBalance = kInfo.BusinessBalance;
+                baseList.Add(modInfo);
+                // Only bars from the current trading day seed kFrontInfo, because only those
+                // arrive as running day totals.
+                if (kInfo.TradingDate == KLineCacheManager.GetInstance().GetCurrentTradeDate())             //当前交易日
                 {
-                    modInfo = new KLineInfo();
-                    modInfo.KLineType = KLineType;
-                    modInfo.ExchangeType = kInfo.ExchangeType;
-                    modInfo.Code = kInfo.Code;
-                    modInfo.TradingDate = kInfo.TradingDate;
-                    modInfo.Date = kInfo.Date;
-                    modInfo.Time = kInfo.Time;
-                    modInfo.OpenPx = kInfo.OpenPx;
+                    kFrontInfo.BusinessAmount = kInfo.BusinessAmount;
+                    kFrontInfo.BusinessBalance = kInfo.BusinessBalance;
+                }
+            }
+            else
+            {
+                // Date and time move forward on every merge, so the bar carries the latest day
+                // it covers.
+                modInfo.TradingDate = kInfo.TradingDate;
+                modInfo.Date = kInfo.Date;
+                modInfo.Time = kInfo.Time;
+                if (kInfo.HighPx > modInfo.HighPx)
+                {
                     modInfo.HighPx = kInfo.HighPx;
+                }
+                if (kInfo.LowPx < modInfo.LowPx)
+                {
                     modInfo.LowPx = kInfo.LowPx;
-                    modInfo.ClosePx = kInfo.ClosePx;
-                    modInfo.BusinessAmount = kInfo.BusinessAmount;
-                    modInfo.BusinessBalance = kInfo.BusinessBalance;
-                    baseList.Add(modInfo);
-                    // Only bars from the current trading day seed kFrontInfo, because only those
-                    // arrive as running day totals.
-                    if (kInfo.TradingDate == KLineCacheManager.GetInstance().GetCurrentTradeDate())             //当前交易日
-                    {
-                        kFrontInfo.BusinessAmount = kInfo.BusinessAmount;
-                        kFrontInfo.BusinessBalance = kInfo.BusinessBalance;
-                    }
+                }
+                modInfo.ClosePx = kInfo.ClosePx;
+                if (kInfo.TradingDate == KLineCacheManager.GetInstance().GetCurrentTradeDate())             //当前交易日
+                {
+                    // Current-day values are cumulative, so only the rise since the previous
+                    // update is added. Historical days are complete figures and are summed
+                    // whole.
+                    modInfo.BusinessAmount = modInfo.BusinessAmount + kInfo.BusinessAmount - kFrontInfo.BusinessAmount;
+                    modInfo.BusinessBalance = modInfo.BusinessBalance + kInfo.BusinessBalance - kFrontInfo.BusinessBalance;
+
+                    kFrontInfo.BusinessAmount = kInfo.BusinessAmount;
+                    kFrontInfo.BusinessBalance = kInfo.BusinessBalance;
                 }
                 else
                 {
-                    // Date and time move forward on every merge, so the bar carries the latest day
-                    // it covers.
-                    modInfo.TradingDate = kInfo.TradingDate;
-                    modInfo.Date = kInfo.Date;
-                    modInfo.Time = kInfo.Time;
-                    if (kInfo.HighPx > modInfo.HighPx)
-                    {
-                        modInfo.HighPx = kInfo.HighPx;
-                    }
-                    if (kInfo.LowPx < modInfo.LowPx)
-                    {
-                        modInfo.LowPx = kInfo.LowPx;
-                    }
-                    modInfo.ClosePx = kInfo.ClosePx;
-                    if (kInfo.TradingDate == KLineCacheManager.GetInstance().GetCurrentTradeDate())             //当前交易日
-                    {
-                        // Current-day values are cumulative, so only the rise since the previous
-                        // update is added. Historical days are complete figures and are summed
-                        // whole.
-                        modInfo.BusinessAmount = modInfo.BusinessAmount + kInfo.BusinessAmount - kFrontInfo.BusinessAmount;
-                        modInfo.BusinessBalance = modInfo.BusinessBalance + kInfo.BusinessBalance - kFrontInfo.BusinessBalance;
-
-                        kFrontInfo.BusinessAmount = kInfo.BusinessAmount;
-                        kFrontInfo.BusinessBalance = kInfo.BusinessBalance;
-                    }
-                    else
-                    {
-                        modInfo.BusinessAmount = modInfo.BusinessAmount + kInfo.BusinessAmount;
-                        modInfo.BusinessBalance = modInfo.BusinessBalance + kInfo.BusinessBalance;
-                    }
+                    modInfo.BusinessAmount = modInfo.BusinessAmount + kInfo.BusinessAmount;
+                    modInfo.BusinessBalance = modInfo.BusinessBalance + kInfo.BusinessBalance;
                 }
             }
             return modInfo;
