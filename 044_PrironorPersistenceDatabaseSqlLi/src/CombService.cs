@@ -28,12 +28,6 @@ namespace Prironor.Persistence.Database.SqlLite
         /// </summary>
         private DataModel.Interface.IProtfTradDataService _service;
 
-        /// <summary>
-        /// Ids of the combinations whose links are being followed on the current thread.
-        /// </summary>
-        [System.ThreadStatic]
-        private static HashSet<string> _loadingCombIds;
-
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static CombService GetLinqToSqlInstance()
         {
@@ -320,9 +314,10 @@ VALUES (@amount, @amountcal, @combid, @askprice1, @bidprice1, @codename, @entrus
         /// 根据组合ID来获取comb信息
         /// </summary>
         /// <param name="COMBID"></param>
+        /// <param name="loadingCombIds">Ids of the combinations whose links are being followed further up the chain.</param>
         /// <returns></returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private CombInfo getCombInfoByCombId(string COMBID, SQLiteConnection conn)
+        private CombInfo getCombInfoByCombId(string COMBID, SQLiteConnection conn, HashSet<string> loadingCombIds)
         {
             CombInfo comib = new CombInfo();
             SQLiteCommand command = new SQLiteCommand(conn);
@@ -456,30 +451,30 @@ VALUES (@amount, @amountcal, @combid, @askprice1, @bidprice1, @codename, @entrus
 
             // FLAG "0" links the short change combination and "1" the long one. Other flags are
             // ignored, and with several rows of one flag the last row wins.
-            if (_loadingCombIds == null)
-                _loadingCombIds = new HashSet<string>();
-            bool bFollowLinks = _loadingCombIds.Add(comib.CombId);
-            command.CommandText = @"SELECT RELATEDCOMBID,FLAG FROM COMBRELATRATION WHERE COMBID = @combid";
-            command.Parameters.AddWithValue("@combid", comib.CombId);
-            reader = command.ExecuteReader();
-            while (bFollowLinks && reader.Read())
+            // A combination already being loaded further up the chain is returned without
+            // following its links again.
+            if (loadingCombIds.Add(comib.CombId))
             {
-                // Linked combinations are loaded by calling this method again, so their own links
-                // are followed too. A combination already being loaded further up the chain is
-                // returned without following its links again.
-                CombInfo relatedComb = getCombInfoByCombId(reader["RELATEDCOMBID"].ToString(), conn);
-                if (((reader["FLAG"] != null ? reader["FLAG"].ToString() : "") == "0"))
+                command.CommandText = @"SELECT RELATEDCOMBID,FLAG FROM COMBRELATRATION WHERE COMBID = @combid";
+                command.Parameters.AddWithValue("@combid", comib.CombId);
+                reader = command.ExecuteReader();
+                while (reader.Read())
                 {
-                    comib.ShortChgComb = relatedComb;
+                    // Linked combinations are loaded by calling this method again, so their own
+                    // links are followed too.
+                    CombInfo relatedComb = getCombInfoByCombId(reader["RELATEDCOMBID"].ToString(), conn, loadingCombIds);
+                    if (((reader["FLAG"] != null ? reader["FLAG"].ToString() : "") == "0"))
+                    {
+                        comib.ShortChgComb = relatedComb;
+                    }
+                    else if (((reader["FLAG"] != null ? reader["FLAG"].ToString() : "") == "1"))
+                    {
+                        comib.LongChgComb = relatedComb;
+                    }
                 }
-                else if (((reader["FLAG"] != null ? reader["FLAG"].ToString() : "") == "1"))
-                {
-                    comib.LongChgComb = relatedComb;
-                }
+                reader.Close();
+                loadingCombIds.Remove(comib.CombId);
             }
-            reader.Close();
-            if (bFollowLinks)
-                _loadingCombIds.Remove(comib.CombId);
             command.Dispose();
 
             // The leg dictionaries are attached last and replace whatever the new CombInfo held.
@@ -653,7 +648,7 @@ VALUES (@amount, @amountcal, @combid, @askprice1, @bidprice1, @codename, @entrus
                 {
                     // A missing related id is passed on as an empty string, which yields a
                     // CombInfo with default fields.
-                    CombInfo relatedComb = getCombInfoByCombId(reader["RELATEDCOMBID"] != null ? reader["RELATEDCOMBID"].ToString() : "", conn);
+                    CombInfo relatedComb = getCombInfoByCombId(reader["RELATEDCOMBID"] != null ? reader["RELATEDCOMBID"].ToString() : "", conn, new HashSet<string>());
                     if (((reader["FLAG"] != null ? reader["FLAG"].ToString() : "") == "0"))
                     {
                         item.ShortChgComb = relatedComb;
