@@ -35,7 +35,7 @@ namespace Prironor.Business.Command
         /// <summary>
         /// 指令队列
         /// </summary>
-        private Queue<Instruction> insQueue;
+        private ConcurrentQueue<Instruction> insQueue;
 
         /// <summary>
         /// 指令执行类单例
@@ -63,10 +63,7 @@ namespace Prironor.Business.Command
                     NLogger.LogBusiError(ResourceUtility.LoadString("InstructionIdDuplicatedTips"), "");
                 }
             }
-            lock (insQueue)
-            {
-                insQueue.Enqueue(o);
-            }
+            insQueue.Enqueue(o);
             waitEvent.Set();
         }
 
@@ -93,7 +90,7 @@ namespace Prironor.Business.Command
             new StrategyMgr();
             dataInitFinish = new DataInitFinish();
 
-            insQueue = new Queue<Instruction>();
+            insQueue = new ConcurrentQueue<Instruction>();
 
             // Instance is set inside the constructor, so GetCommand can discard the new object it
             // creates and still return it. GetCommand holds no lock, so two first calls at once
@@ -225,19 +222,9 @@ namespace Prironor.Business.Command
                     // instruction, so several enqueues made while a batch runs are handled
                     // together.
                     waitEvent.WaitOne();
-                    while (true)
+                    // The queue is filled from callback threads and drained here.
+                    while (insQueue.TryDequeue(out var instruction))
                     {
-                        // The queue is a plain Queue filled from callback threads and drained here;
-                        // both sides take its lock.
-                        Instruction instruction;
-                        lock (insQueue)
-                        {
-                            if (insQueue.Count == 0)
-                            {
-                                break;
-                            }
-                            instruction = insQueue.Dequeue();
-                        }
                         PubData.AddIns(instruction);
                         List<ReqEntrustField> reqs = new List<ReqEntrustField>();
                         // Requests whose reference is already recorded (looked up with entrust
