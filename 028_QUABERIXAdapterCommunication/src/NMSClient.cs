@@ -65,7 +65,7 @@ namespace QUABERIX.Adapter.Communication
                 try
                 {
                     // A message that is not an ITextMessage fails the cast and is dropped before
-                    // it reaches the queue or any handler.
+                    // it reaches any handler.
                     ITextMessage tm = (ITextMessage)m;
                     message = tm.Text;
                 }
@@ -73,14 +73,10 @@ namespace QUABERIX.Adapter.Communication
                 {
                     return;
                 }
-                // The message is queued while the handlers run and taken out again afterwards.
-                Topic_Queue[topic].Enqueue(message);
                 foreach (TopicMessageHandler h in Topic_Handler[topic])
                 {
                     h?.Invoke(message);
                 }
-                string handled;
-                Topic_Queue[topic].TryDequeue(out handled);
             };
         }
 
