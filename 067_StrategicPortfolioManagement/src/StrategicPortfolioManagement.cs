@@ -207,8 +207,6 @@ namespace StrategicPortfolioManagement
             // The strategy's order quantity grows by the one-click total, so OneKeyTotalNumInfo
             // must be set before this call.
             updateStrategy.order_quantity = beforOrder + (int)OneKeyTotalNumInfo.OneKeyTotalNum;
-            updateStrategyBack = ClientStrategyCRUD.SelectStrategyByStrategyId(strategyNo);
-            updateStrategyBack.order_quantity = beforOrder;
             updateStrategyRecords = ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(strategyNo);
             // The backup maps are rebuilt on every call, so a rollback always restores the state
             // from just before the latest UpdateStrategies call.
@@ -263,7 +261,6 @@ namespace StrategicPortfolioManagement
         private Dictionary<string, int> updateStrategyRecordsBack = new Dictionary<string, int>();
         private Dictionary<string, string> updateStrategyRecordsTokenBack = new Dictionary<string, string>();
         private List<StrategyRecord> updateStrategyRecords = new List<StrategyRecord>();
-        private Strategy updateStrategyBack = new Strategy();
         private Strategy updateStrategy = new Strategy();
 
 
