@@ -161,7 +161,6 @@ namespace Prironor.Plugin.KLines.Mode
                 TradeCmd.Password = ClientService.GetInstance().CurUserBase.Password;
 
                 TradeCmd.Refex = Util.GenerateUniqueText();
-                TradeCmd.ExeCondition = this.DefaultCondition.Cond;
 
                 TradeCmd.State = CmdState.Wait;
                 TradeCmd.KCmd = TradeCmd.Refex;
