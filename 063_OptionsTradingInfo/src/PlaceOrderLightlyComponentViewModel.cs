@@ -612,7 +612,7 @@ namespace OptionsTradingInfo
                         }
                         // Any price that reads as zero is rejected here. That is what a null
                         // price, an unknown direction or a zero quote produces.
-                        if ("0".Equals(price) || HSWinnerUtils.StringToDouble(price) == 0)
+                        if (HSWinnerUtils.StringToDouble(price) == 0)
                         {
                             HsMessageBox.Show(CommonFields.currentTradeWindow(), "请输入有效的下单价格！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.OK);
                             return;
