@@ -105,9 +105,9 @@ namespace QUABERIX.Adapter.Communication
                     result.ErrorCode = 0;
                     var data = JObject.Parse(response.Content)[cUc1L0af6TJZvQ3LRS.SAeoVYLB3iaXcNu4uu.O0ciSPwMbB(458)][0];
                     result.Response = data.ToObject<ZALMERELLoginResponse>();
+                    BusinessCredential credential = GetCredential(username);
+                    Authentication.Instance.SetCredential(credential);
                 }
-                BusinessCredential credential = GetCredential(username);
-                Authentication.Instance.SetCredential(credential);
             }
             catch (Exception ex)
             {

@@ -32,6 +32,19 @@ namespace QUABERIX.Adapter.Communication.Tests
         }
 
         [Fact]
+        public void ALoginTheServerRejectsFetchesNoCredential()
+        {
+            using (var server = new LocalHttpServer((request, body) => Tuple.Create(200, "{\"error_code\":10001,\"error_info\":\"wrong password\"}")))
+            {
+                var service = new ZALMERELService();
+                service.Initialize(server.BaseAddress, server.BaseAddress + "/permission");
+
+                Assert.Equal(10001, service.AuthUserLogin("u2", "bad").ErrorCode);
+                Assert.Single(server.Requests);
+            }
+        }
+
+        [Fact]
         public void ARefusedLoginReturnsTheHttpStatusAndBody()
         {
             using (var server = new LocalHttpServer((request, body) => Tuple.Create(500, "down")))
