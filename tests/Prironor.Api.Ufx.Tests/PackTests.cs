@@ -144,6 +144,15 @@ namespace Prironor.Api.Ufx.Tests
         }
 
         [Fact]
+        public void OrderAndPasswordChangeSendTheirPasswordsEncoded()
+        {
+            var order = new Req338208 { Password = "pw1" };
+            Assert.Equal(order.Pwd, Packed(order).GetRaw("20"));
+            var change = Packed(new Req8020001 { Password = "pw1", NewPassword = "np2" });
+            Assert.Equal(new Req8020001 { Password = "np2" }.Pwd, change.GetRaw("new_password"));
+        }
+
+        [Fact]
         public void ShortQuotePushLeavesMissingDepthVolumesAtZero()
         {
             var push = new Push33100();

@@ -177,7 +177,7 @@ public class Req338208 : IApiReq
         packer.AddField("1", T2PackerFieldType.TYPE_INT, 16000000, 4);
         packer.AddField("36", T2PackerFieldType.TYPE_STRING, 16000000, 4);
         packer.AddField("4", T2PackerFieldType.TYPE_STRING, 16000000, 4);
-        packer.AddField("20", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+        packer.AddField("20", T2PackerFieldType.TYPE_RAW, 16000000, 4);
         packer.AddField("35", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
         packer.AddField("395", T2PackerFieldType.TYPE_STRING, 16000000, 4);
         packer.AddField("370", T2PackerFieldType.TYPE_STRING, 16000000, 4);
@@ -199,9 +199,9 @@ public class Req338208 : IApiReq
         packer.AddValue(BranchNo);
         packer.AddValue(ClientId);
         packer.AddValue(TradeUnit);
-        // The password is packed as the plain Password string under a string field, not as the Pwd
-        // bytes.
-        packer.AddValue(Password);
+        // The password is packed as the encoded Pwd bytes under a raw field, not as the plain
+        // Password string.
+        packer.AddValue(Pwd);
         packer.AddValue(PasswordType);
         packer.AddValue(UserToken);
         packer.AddValue(ExchangeType);

@@ -85,9 +85,8 @@ namespace Prironor.Api.Ufx.Request
             // RAW, matching the encrypted byte array supplied by Pwd.
             packer.AddField("password", T2PackerFieldType.TYPE_RAW, 16000000, 4);
             packer.AddField("user_token", T2PackerFieldType.TYPE_STRING, 16000000, 4);
-            // Declared as a string, and NewPassword is passed unencrypted, unlike the current
-            // password.
-            packer.AddField("new_password", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            // RAW as well: NewPassword is encrypted in the same way as the current password.
+            packer.AddField("new_password", T2PackerFieldType.TYPE_RAW, 16000000, 4);
 
             // Order must mirror the AddField list above, one value per field, nine in all.
             packer.AddValue(this.OpBranchNo);
@@ -98,7 +97,7 @@ namespace Prironor.Api.Ufx.Request
             packer.AddValue(this.PasswordType);
             packer.AddValue(this.Pwd);
             packer.AddValue(this.UserToken);
-            packer.AddValue(this.NewPassword);
+            packer.AddValue(Crypto.EncodeExCSharp(Tool.PwdString2Byte(this.NewPassword)));
 
         }
     }
