@@ -167,6 +167,20 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl.Tests
         }
 
         [Fact]
+        public void Session_close_is_told_when_the_reconnect_fails()
+        {
+            IH5SdkAdapter sdk = H5SDK.CreateH5SdkAdapter();
+            ISession session = sdk.CreateSession(sdk.CreateSessionOptions(), -1, -1, "test-app", "test-secret");
+            var closed = new ManualResetEventSlim();
+            session.OnCloseEvent += (s, reason) => closed.Set();
+
+            ((h5sdkCSharp.CH5ISdkCallbackInterface)session).OnClose(null, -1);
+
+            Assert.True(closed.Wait(10000), "the close was not told");
+            session.Dispose();
+        }
+
+        [Fact]
         public void GetKLineByRange_answers_the_day_bars_of_the_range()
         {
             var bars = adapter.GetKLineByRange("600010", "XSHG.ESA.M", 20240105, 20240108, KLinePeriod.Day);

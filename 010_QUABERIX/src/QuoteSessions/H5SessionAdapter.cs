@@ -716,14 +716,14 @@ namespace QuoteSessions
                 this.Connected = false;
                 this.Logon = false;
                 this.SetLoginPending(false);
-                // The reconnect is started before subscribers are told. Close, error and core
-                // handlers run asynchronously through BeginInvoke, so they never block the SDK
-                // thread.
-                this.Reconnect();
+                // Subscribers are told before the reconnect starts, so a failed reconnect cannot
+                // hide the close from them. Close, error and core handlers run asynchronously
+                // through BeginInvoke, so they never block the SDK thread.
                 if (OnCloseEvent != null)
                 {
                     OnCloseEvent.BeginInvoke(this, ToErrorCode(OsErrCode), null, null);
                 }
+                this.Reconnect();
             }
             catch (Exception ex)
             {
@@ -759,11 +759,11 @@ namespace QuoteSessions
                 this.Logon = false;
                 this.SetLoginPending(false);
                 CancelLogin();
-                this.Reconnect();
                 if (OnCoreEvent != null)
                 {
                     OnCoreEvent.BeginInvoke(this, null, null);
                 }
+                this.Reconnect();
             }
             catch (Exception ex)
             {

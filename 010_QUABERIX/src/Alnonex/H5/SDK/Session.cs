@@ -715,11 +715,11 @@ namespace Alnonex.H5.SDK
                 Logon = false;
                 IsBusy = false;
 
-                InnerAsyncConnect();
                 if (OnCloseEvent != null)
                 {
                     OnCloseEvent.BeginInvoke(this, Convert(reason), null, null);
                 }
+                InnerAsyncConnect();
             }
             catch (Exception e)
             {
@@ -753,12 +753,12 @@ namespace Alnonex.H5.SDK
 
                 CancelLoginTask();
 
-                InnerAsyncConnect();
                 //添加服务器中使用的OnCore事件
                 if (OnCoreEvent != null)
                 {
                     OnCoreEvent.BeginInvoke(this, null, null);
                 }
+                InnerAsyncConnect();
             }
             catch (Exception e)
             {
