@@ -18,7 +18,7 @@ namespace QUABERIX.Component.QuoteEx
             // The element is handed to the adapter from a background thread.
             Task.Factory.StartNew(() => 
             {
-                ((IQuoteBase)QuaberixContext.QuoteAdapter).Subscribe(stockCode, marketCode, element, SubscribeType.BidAskQPush);
+                ((IQuoteBase)QuaberixContext.QuoteAdapter).Subscribe(stockCode, marketCode, element, SubscribeType.Remove);
             }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
         }
 
