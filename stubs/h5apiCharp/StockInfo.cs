@@ -160,8 +160,9 @@ namespace h5apiCharp
                 // The data file has no settlement price: the previous close stands for it.
                 PreSettle = s.PreClose,
                 Avg = s.Volume > 0 ? s.Turnover / s.Volume : s.Last,
-                Volume = s.Volume,
-                Amount = (long)Math.Round(s.Turnover),
+                // As the quote adapters read the native record: the turnover under Volume, the shares traded under Amount.
+                Volume = s.Turnover,
+                Amount = s.Volume,
                 CurrentAmount = s.Turnover,
                 Minutes = s.Time.Hour * 60 + s.Time.Minute,
                 Second = s.Time.Second,

@@ -75,6 +75,8 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl.Tests
             Assert.Equal(12.23m, snapshot.PreClose);
             Assert.Equal(12.34m, snapshot.BuyPrice);
             Assert.Equal(12.36m, snapshot.SellPrice);
+            Assert.Equal(4300m, snapshot.OriginalTotalAmount);
+            Assert.Equal(53105m, snapshot.TotalBalance);
         }
 
         [Fact]

@@ -106,7 +106,7 @@ namespace QuoteAdapters
 		}
 
 		/// <summary>
-		/// Amount goes through the 64-bit getter, so turnover totals above int range are not
+		/// Amount goes through the 64-bit getter, so share totals above int range are not
 		/// truncated.
 		/// </summary>
 		public long Amount

@@ -216,7 +216,7 @@ namespace QUABERIX.QuoteAdapter.H5ApiImpl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, RelateType relateType, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200, SearchDirection direction = SearchDirection.Backward, RightRecoveryMode mode = RightRecoveryMode.Forward, Action<string, string, IList<KLineInfo>> callback = null)
         {
-            return this.GetKLineByOffset(prodCode, marketCode, period, date, time, count, direction, RightRecoveryMode.Forward, callback);
+            return this.GetKLineByOffset(prodCode, marketCode, period, date, time, count, direction, mode, callback);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
