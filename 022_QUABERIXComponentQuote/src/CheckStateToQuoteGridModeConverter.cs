@@ -25,6 +25,11 @@ namespace QUABERIX.Component.Quote
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             int gridMode;
+            // Only a checked state selects a mode; unchecking the old option must not overwrite it.
+            if (!(value is bool isChecked) || !isChecked)
+            {
+                return Binding.DoNothing;
+            }
             if (int.TryParse(parameter.ToString(), out gridMode))
             {
                 if (gridMode == 4)
@@ -40,8 +45,7 @@ namespace QUABERIX.Component.Quote
                     return QuoteGridMode.Sixteen;
                 }
             }
-            // Any other count returns null, including an unchecked state, since the bool value is
-            // never read.
+            // Any other count returns null.
             return null;
         }
     }

@@ -103,25 +103,25 @@ namespace QUABERIX.Component.Quote
         {
             var columnNames = new Dictionary<string, string>();
 
-            foreach (var item in columns)
-            {
-                if (item.ItemChecked)
-                {
-                    if (string.IsNullOrEmpty(item.ColumnName))
-                    {
-                        // Duplicate property IDs among checked columns make Add throw, which the
-                        // catch below reports as an export error.
-                        columnNames.Add(item.PropertyName,
-                            string.Empty);
-                        continue;
-                    }
-
-                    columnNames.Add(item.PropertyName, item.ColumnName);
-                }
-            }
-
             try
             {
+                foreach (var item in columns)
+                {
+                    if (item.ItemChecked)
+                    {
+                        if (string.IsNullOrEmpty(item.ColumnName))
+                        {
+                            // Duplicate property IDs among checked columns make Add throw, which the
+                            // catch below reports as an export error.
+                            columnNames.Add(item.PropertyName,
+                                string.Empty);
+                            continue;
+                        }
+
+                        columnNames.Add(item.PropertyName, item.ColumnName);
+                    }
+                }
+
                 if (exportSnapshots)
                 {
                     // Products missing either a market code or a product code cannot be requested

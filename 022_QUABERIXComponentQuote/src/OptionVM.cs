@@ -517,7 +517,7 @@ namespace QUABERIX.Component.Quote
             Delta = product.Delta.ToString("F" + indicatorPrecision);
             TheoreticPrice = product.TheoPrice.ToString("F" + indicatorPrecision);
             TimePrice = product.TimeValue.ToString("F" + indicatorPrecision);
-            ImpliedVolatility = product.LastPrice.ToString("F" + indicatorPrecision);
+            ImpliedVolatility = product.TheoIV.ToString("F" + indicatorPrecision);
         }
 
         //清空

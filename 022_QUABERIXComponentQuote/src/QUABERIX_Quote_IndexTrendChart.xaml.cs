@@ -504,7 +504,8 @@ namespace QUABERIX.Component.Quote
 
         private void UpdateQuote(QuoteSnapshot snapshot)
         {
-            if (snapshot == null)
+            // The adapter publishes every subscribed code, so only this panel's code is shown.
+            if (snapshot == null || !snapshot.Equals(new QuoteCode(StockCode, MarketCode)))
             {
                 return;
             }

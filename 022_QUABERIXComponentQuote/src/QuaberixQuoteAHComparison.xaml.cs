@@ -282,9 +282,9 @@ namespace QUABERIX.Component.Quote
         private void UserControl_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
 
-            // The quote event is raised only when the double click hit a visual; the logged code
-            // is the pair chosen by UpdateCurrentQuote.
-            if (!UpdateCurrentQuote(e))
+            // The quote event is raised only when the double click hit a visual and a quote has
+            // been chosen; the logged code is the pair chosen by UpdateCurrentQuote.
+            if (!UpdateCurrentQuote(e) || selectedCode == null)
                 return;
             QuaberixQuoteComparisonArgs ev = new QuaberixQuoteComparisonArgs(selectedCode, selectedCodes, QuoteAHDoubleClickEvent);
             OnQuoteBoardSelected(ev);

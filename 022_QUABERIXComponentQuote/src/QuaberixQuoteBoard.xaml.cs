@@ -27,6 +27,8 @@ namespace QUABERIX.Component.Quote
 
         public virtual void StartDrag(DragDropControl.IDragInfo dragInfo)
         {
+            // Each drag starts with no drop recorded, so an earlier drag's index is never reused.
+            dropIndex = -1;
             int count = dragInfo.SourceItems.Cast<object>().Count();
             if (count == 1)
             {
@@ -90,8 +92,8 @@ namespace QUABERIX.Component.Quote
 
         public virtual void Dropped(DragDropControl.IDropInfo dropInfo)
         {
-            // This is the only place dropIndex is set. DragDropOperationFinished reads it later to
-            // place the moved codes.
+            // Besides the reset in StartDrag, this is the only place dropIndex is set.
+            // DragDropOperationFinished reads it later to place the moved codes.
             dropIndex = dropInfo.InsertIndex;
         }
 
@@ -127,6 +129,11 @@ namespace QUABERIX.Component.Quote
             // Only Common menu lists are saved and logged. A null MarketMenuItemKey also returns
             // here, so renumbering and reselection still happen but nothing is persisted.
             if (quoteBoard.MarketMenuItemKey?.Type != MenuType.Individual)
+            {
+                return;
+            }
+            // A drag that was cancelled or ended without a drop on the board moves nothing.
+            if (dropIndex < 0)
             {
                 return;
             }
