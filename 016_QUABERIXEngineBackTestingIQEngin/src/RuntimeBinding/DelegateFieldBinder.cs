@@ -20,8 +20,8 @@ namespace RuntimeBinding
             var type = BoundModule.ResolveType(0x02000000 + typemdt);
             foreach (var field in type.GetFields())
             {
-                // Each field is paired with the method whose MethodDef row equals the field's row
-                // number.
+                // A field token 0x04xxxxxx plus 0x06000000 gives 0x0Axxxxxx, the MemberRef token
+                // with the field's row number: each field is paired with that referenced method.
                 var method = (MethodInfo)BoundModule.ResolveMethod(field.MetadataToken + 0x06000000);
                 field.SetValue(null, Delegate.CreateDelegate(type, method));
             }
