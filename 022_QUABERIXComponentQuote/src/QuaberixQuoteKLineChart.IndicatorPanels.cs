@@ -450,12 +450,11 @@ namespace QUABERIX.Component.Quote
                 if (paras == null)
                     paras = StockChartHelper.InitDefaultIndicatorParams(newIndicatorName);
                 newIndicator.SetConfigParameters(paras);
-                oldIndicatorPanelInfo.Panel.IndicatorName = GetIndicatorName(index);
+                oldIndicatorPanelInfo.Panel.IndicatorName = GetIndicatorName(StockChartHelper.FormulaIndexRoot.Index.Items.FirstOrDefault(t => t.Name == newIndicatorName));
                 Chart.RemoveSeries(oldIndicatorPanelInfo.IndicatorInfo);
-                // This lookup runs after IndicatorName has been reset to the display name, so it
-                // matches by that name. The new model goes in at the same position, which keeps
-                // the button order.
-                int oldIndexModel = selectedIndicators.FindIndex(t => t.IndicatorsName == oldIndicatorPanelInfo.Panel.IndicatorName);
+                // The old model is found by the old indicator's name. The new model goes in at the
+                // same position, which keeps the button order.
+                int oldIndexModel = selectedIndicators.FindIndex(t => t.IndicatorsName == oldIndicatorName);
                 if (-1 != oldIndexModel)
                 {
                     selectedIndicators.RemoveAt(oldIndexModel);

@@ -91,6 +91,10 @@ namespace QUABERIX.Component.Quote
                     prodCode = GetMainProdCode(prodCode);
                 }
 
+                // The key is built from the codes in effect before this switch, since
+                // currentProdCode and currentMarketCode are overwritten on the following lines.
+                lastChartKey = string.Format("{0}|{1}|{2}", currentProdCode, currentMarketCode, stockChartType.ToString());
+
                 // These fields are set here so the resolution below sees the requested codes; they
                 // are assigned again after resolution, which may change both prodCode and marketCode.
                 currentProdCode = prodCode;
@@ -142,10 +146,6 @@ namespace QUABERIX.Component.Quote
                 }
 
                 QuoteUtil.SubscribeQuote(this, prodCode, marketCode);
-                // The key is built from the codes in effect before this switch, since
-                // currentProdCode and currentMarketCode are overwritten with the resolved codes on
-                // the following lines.
-                lastChartKey = string.Format("{0}|{1}|{2}", currentProdCode, currentMarketCode, stockChartType.ToString());
                 currentProdCode = prodCode;
                 currentProdName = quoteSnapshot?.Name ?? currentProdCode;
                 displayProdCode = quoteSnapshot?.DisplayProdCode ?? currentProdCode;

@@ -281,11 +281,11 @@ namespace QUABERIX.Component.Quote
 				HsMenuItem hsMenuItem = MenuControl.InMainMenuItemsSource.FirstOrDefault(IsSelectedMenu);
 				if (listBox != null && hsMenuItem != null)
 				{
-					listBox.SelectedItem = hsMenuItem;
 					// Recording the id before SelectionChanged reaches its handler makes that
 					// handler see an equal id and skip calling ActiveMenu again, which stops an
 					// activate/select loop.
 					currentMenuId = hsMenuItem.MenuID;
+					listBox.SelectedItem = hsMenuItem;
 				}
 			}
 		}
@@ -303,8 +303,8 @@ namespace QUABERIX.Component.Quote
 				{
 					// Setting SelectedItem here re-enters this handler with an added item whose id
 					// equals currentMenuId, so no activation follows.
-					listBox.SelectedItem = hsMenuItem;
 					currentMenuId = hsMenuItem.MenuID;
+					listBox.SelectedItem = hsMenuItem;
 				}
 			}
 			else

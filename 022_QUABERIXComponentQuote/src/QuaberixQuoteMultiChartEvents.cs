@@ -104,10 +104,8 @@ namespace QUABERIX.Component.Quote
             KlineChart.IsDefaultFocused = this.IsDefaultFocused;
             KlineChart.ChartInitComplete += (s, e) =>
             {
-                // Here the host is notified before the candlestick chart settings below are
-                // applied, the reverse of the trend chart order.
-                ChartInitComplete?.Invoke(this.KlineChart, e);
-
+                // As for the trend chart, the host is notified after the candlestick chart
+                // settings below are applied, so its own settings are kept.
                 if (KlineChart.Chart != null)
                 {
                     KlineChart.Chart.PanelMinHeight = 10.0;
@@ -134,6 +132,7 @@ namespace QUABERIX.Component.Quote
                         QuoteLogger.Logger.LogException(ex, "QUABERIX.Component.Quote.QuaberixQuoteMultiChart", HSLogLevel.DEBUG);
                     }
                 }
+                ChartInitComplete?.Invoke(this.KlineChart, e);
             };
             // A null check keeps an unsubscribed host from causing an exception when the chart
             // asks for older bars.

@@ -1334,9 +1334,9 @@ namespace QUABERIX.Component.Quote
         /// </summary>
         private async void StockChange(object sender, EventArgs e)
         {
-            // The early return is hit whenever a manager with a long leg is present; only
+            // The early return is hit whenever a manager with both legs is present; only
             // otherwise are both legs unsubscribed and the charts cleared.
-            if (SpreadsCalculateManager != null && SpreadsCalculateManager.LongStock != null && SpreadsCalculateManager.LongStock != null)
+            if (SpreadsCalculateManager != null && SpreadsCalculateManager.LongStock != null && SpreadsCalculateManager.ShortStock != null)
             {
                 return;
             }
