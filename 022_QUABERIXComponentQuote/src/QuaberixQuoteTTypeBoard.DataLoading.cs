@@ -22,12 +22,12 @@ namespace QUABERIX.Component.Quote
             ClearAllProductQuote();
             if (this.QuoteType == QuoteTBoardType.P_Quote)
             {
-                UserContext.CurrentQuoteListProvider.Register(qs.Select(d => new QuoteCode(d.COptionCode.ProdCode, d.COptionCode.MarketCode)).ToList());
+                UserContext.CurrentQuoteListProvider.Register(qs.Select(d => new QuoteCode(d.POptionCode.ProdCode, d.POptionCode.MarketCode)).ToList());
                 this.CurrentMarketName = this.UnderlyingStockName + Str_Quote_Put_QuoteBoard_Prefix;
             }
             else
             {
-                UserContext.CurrentQuoteListProvider.Register(qs.Select(d => new QuoteCode(d.POptionCode.ProdCode, d.POptionCode.MarketCode)).ToList());
+                UserContext.CurrentQuoteListProvider.Register(qs.Select(d => new QuoteCode(d.COptionCode.ProdCode, d.COptionCode.MarketCode)).ToList());
                 this.CurrentMarketName = this.UnderlyingStockName + Str_Quote_Call_QuoteBoard_Prefix;
             }
         }

@@ -287,14 +287,6 @@ namespace QUABERIX.Component.Quote
                 if (isAll && _quoteTBoardDataProvider.TotalRecordCount > ViewManager.ViewportSize)
                 {
                     data = await this._quoteTBoardDataProvider.GetData(0, this._quoteTBoardDataProvider.TotalRecordCount);
-
-                    // The display string is copied to a local first, so the background task reads
-                    // a plain value instead of touching this control.
-                    var fillString = NullDisplayString;
-                    await Task.Run(() =>
-                    {
-                        NPOIExcelHelper.CreateQuoteExcel<TQuotationModel>(data, saveFileWindow.FileName, fillString);
-                    });
                 }
                 else
                 {
@@ -309,9 +301,15 @@ namespace QUABERIX.Component.Quote
                 var titleText = UnderlyingStockName + " " + monthTitle + AppConstant.DialogDes.RecordText;
                 try
                 {
-                    // The heading is written to the file chosen in the dialog after the data step.
+                    // The rows and then the heading are written to the file chosen in the dialog.
                     // Any failure here is reported to the user through the message box instead of
-                    // being thrown.
+                    // being thrown. The display string is copied to a local first, so the
+                    // background task reads a plain value instead of touching this control.
+                    var fillString = NullDisplayString;
+                    await Task.Run(() =>
+                    {
+                        NPOIExcelHelper.CreateQuoteExcel<TQuotationModel>(data, saveFileWindow.FileName, fillString);
+                    });
                     await Task.Run(() =>
                     {
                         NPOIExcelHelper.WriteHead(saveFileWindow.FileName, "Sheet1", titleText);

@@ -261,8 +261,9 @@ namespace QUABERIX.Component.Quote
             {
                 return;
             }
-            // With no scrollable width on the call panel there is nothing to mirror onto.
-            if (_hierarchyScrollViewer.ScrollableWidth == 0)
+            // With no scrollable width on the call panel there is nothing to mirror onto, and
+            // with none on the put panel the ratio would divide by zero.
+            if (_hierarchyScrollViewer.ScrollableWidth == 0 || _xValueScrollViewer.ScrollableWidth == 0)
             {
                 return;
             }

@@ -1050,9 +1050,9 @@ namespace QUABERIX.Component.Quote
             var startTime = endTime.AddSeconds(-3);
 
             // When the stored trades begin after the window start, older history is fetched off
-            // the UI thread and merged first. This reads allDatas[0], so allDatas must not be
-            // empty here.
-            if (allDatas[0].BusinessTime > startTime)
+            // the UI thread and merged first. With no stored trades nothing is fetched, and the
+            // index lookup below finds no data.
+            if (allDatas.Count > 0 && allDatas[0].BusinessTime > startTime)
             {
                 List<TranscationInfo> list = await Task.Run(() => GetTransactionsOfTickByTime(startTime));
 

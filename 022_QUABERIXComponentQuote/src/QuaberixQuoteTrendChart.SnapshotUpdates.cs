@@ -364,9 +364,10 @@ namespace QUABERIX.Component.Quote
                 totalVolumeWithAfterMarket = product.TotalAmount + product.BusinessAmountAfterMarket;
 
                 // These statuses return here after the cumulative total is stored, so nothing
-                // below is drawn for them.
+                // below is drawn for them. Hong Kong trading quotes go on to their placement
+                // branch below.
                 if (product.TradeStatus == TradeStatus.CollectBid ||
-                    product.TradeStatus == TradeStatus.Trade ||
+                    (product.TradeStatus == TradeStatus.Trade && !MarketCodeConstant.IsHKData(product.Mic)) ||
                     product.TradeStatus == TradeStatus.Break)
                 {
                     return;

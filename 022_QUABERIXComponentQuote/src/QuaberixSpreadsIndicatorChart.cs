@@ -358,8 +358,7 @@ namespace QUABERIX.Component.Quote
             // 处理时间后设置趋势点
             info.DateTime = info.DateTime.AddSeconds(-info.DateTime.Second).AddMilliseconds(-info.DateTime.Millisecond).AddMinutes(1);
 
-            // 删除此时间点
-            chart.DeleteTimestamps(new DateTime[] { info.DateTime });
+            // Only this series' value at the minute is replaced; the other series keep theirs.
             _lastPoint = new TrendInfo
             {
                 DateTime = info.DateTime,

@@ -726,10 +726,10 @@ namespace QUABERIX.Component.Quote
         /// <returns></returns>
         public static string ConvertToChineseUnitNumber(this long data, int selfPrecision)
         {
-            // The unit is chosen by the length of the "f2" text, and that text includes ".00" and
-            // any "-". For example, 100 is "100.00", length 6, so it is shown as "0.01万" at
+            // The unit is chosen by the length of the whole-number text, and that text includes
+            // any "-". For example, 100000 is "100000", length 6, so it is shown as "10.00万" at
             // selfPrecision 2.
-            string strLong = data.ToString("f2");
+            string strLong = data.ToString();
             // Builds a custom pattern from zero, such as "0.00" for selfPrecision 2, so the
             // rounded value keeps exactly that many decimals.
             string strFormat = string.Format("{0:f" + selfPrecision + "}", 0);
@@ -749,7 +749,7 @@ namespace QUABERIX.Component.Quote
                 return Math.Round(data / (decimal)10000, selfPrecision, MidpointRounding.AwayFromZero).ToString(strFormat) + "万";
             }
 
-            return strLong;
+            return data.ToString("f2");
         }
 
         /// <summary>

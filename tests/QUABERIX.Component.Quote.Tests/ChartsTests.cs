@@ -68,5 +68,12 @@ namespace QUABERIX.Component.Quote.Tests
             Assert.Equal("0.500", QuoteUtil.KeepToValidNumbers(0.5m, 3, 4));
             Assert.Equal("0.0123", QuoteUtil.KeepToValidNumbers(0.0123m, 3, 6));
         }
+
+        [Fact]
+        public void ConvertToChineseUnitNumber_WithAPrecisionPicksTheUnitByTheWholeDigits()
+        {
+            Assert.Equal("10.00万", QuoteUtil.ConvertToChineseUnitNumber(100000L, 2));
+            Assert.Equal("10.00亿", QuoteUtil.ConvertToChineseUnitNumber(1000000000L, 2));
+        }
     }
 }
