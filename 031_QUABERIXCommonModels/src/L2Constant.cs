@@ -18,7 +18,7 @@ namespace QUABERIX.Common.Models
         /// <summary>
         /// 未选择
         /// </summary>
-        UnSelected = 2
+        UnSelected = 3
     }
 
     #region L2行情推送类型

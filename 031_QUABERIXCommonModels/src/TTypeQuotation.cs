@@ -99,7 +99,7 @@ namespace QUABERIX.Common.Models
         /// <summary>
         /// 可选行权价格类别(0：平值   -1：实值   1：虚值)
         /// </summary>
-        public uint? OptionIsExrights { get; set; }
+        public int? OptionIsExrights { get; set; }
 
         /// <summary>
         /// 可选认购/认沽

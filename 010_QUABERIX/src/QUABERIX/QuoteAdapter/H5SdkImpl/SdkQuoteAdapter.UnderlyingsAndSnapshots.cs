@@ -172,7 +172,7 @@ namespace QUABERIX.QuoteAdapter.H5SdkImpl
                 if (param.ExerciseDate.HasValue)
                     record.GetItem(20102).SetInt32(param.ExerciseDate.Value, 0);
                 if (param.OptionIsExrights.HasValue)
-                    record.GetItem(21006).SetInt32(param.OptionIsExrights.Value, 0);
+                    record.GetItem(21006).SetInt32(unchecked((uint)param.OptionIsExrights.Value), 0);
                 if (param.CallPut == OPTION_CALL_PUT_CALL || param.CallPut == OPTION_CALL_PUT_PUT)
                     record.GetItem(20107).SetString(param.CallPut, 0);
             }
