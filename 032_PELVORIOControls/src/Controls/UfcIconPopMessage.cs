@@ -50,14 +50,13 @@ namespace PELVORIO.Controls.Controls
             new PropertyMetadata(KeyTime.FromTimeSpan(new TimeSpan(0))));
 
         /// <summary>
-        /// TimeSpan(1000) counts ticks of 100 nanoseconds, so the default hide time is 0.1
-        /// milliseconds after the start, not one second.
+        /// By default the popup closes one second after the start.
         /// </summary>
         public static readonly DependencyProperty HideTimeProperty = DependencyProperty.Register(
     "HideTime",
     typeof(KeyTime),
     typeof(UfcIconPopMessage),
-    new PropertyMetadata(KeyTime.FromTimeSpan(new TimeSpan(1000))));
+    new PropertyMetadata(KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(1000))));
 
         static UfcIconPopMessage()
         {

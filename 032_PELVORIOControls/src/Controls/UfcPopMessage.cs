@@ -32,14 +32,13 @@ namespace PELVORIO.Controls.Controls
             new PropertyMetadata(KeyTime.FromTimeSpan(new TimeSpan(0))));
 
         /// <summary>
-        /// The default of 1000 ticks is 0.1 milliseconds, so without an explicit HideTime the popup
-        /// closes almost at once.
+        /// By default the popup closes one second after the start.
         /// </summary>
         public static readonly DependencyProperty HideTimeProperty = DependencyProperty.Register(
     "HideTime",
     typeof(KeyTime),
     typeof(UfcPopMessage),
-    new PropertyMetadata(KeyTime.FromTimeSpan(new TimeSpan(1000))));
+    new PropertyMetadata(KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(1000))));
 
         static UfcPopMessage()
         {
