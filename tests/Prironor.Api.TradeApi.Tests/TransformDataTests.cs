@@ -76,6 +76,19 @@ namespace Prironor.Api.TradeApi.Tests
         }
 
         [Fact]
+        public void HistoryDeliveryOfAnOptionKeepsTheOptionCode()
+        {
+            var container = new DelegateContainer();
+            var got = new List<RspHisDeliver>();
+            container.AddOnReceivedCallbackHandler("8", new DelegateInfo(new Action<RspHisDeliver, bool>((rsp, last) => got.Add(rsp)), 8));
+
+            Spi(container).OnRspQryHisDeliver(new TALBERIAInsRspQryHisDeliverField { InstrumentID = "m2505-C-3000", UnderlyingInstrID = "m2505" }, new TALBERIAInsRspInfoField(), 8, true);
+
+            Assert.Equal("m2505-C-3000", Assert.Single(got).StockCode);
+            Assert.Equal("m2505", got[0].UnderlyingCode);
+        }
+
+        [Fact]
         public void LastMarginRowIsMarkedLastOnlyAfterItsShortSide()
         {
             var container = new DelegateContainer();

@@ -45,7 +45,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     data.PositionType = (char)pRspQryHisDeliver.PositionType;//持仓类型
                     data.StockCode = pRspQryHisDeliver.InstrumentID;//合约编码
                     data.StockName = pRspQryHisDeliver.InstrumentName;//证券名称
-                    data.StockCode = pRspQryHisDeliver.UnderlyingInstrID;//标的合约编号
+                    data.UnderlyingCode = pRspQryHisDeliver.UnderlyingInstrID;//标的合约编号
                     data.EntrustBs = (char)pRspQryHisDeliver.Direction;//买卖类型
                     data.OpenClose = (char)pRspQryHisDeliver.OffsetFlag;//开平类型
                     data.CoveredFlag = (char)pRspQryHisDeliver.HedgeType;//投保标识

@@ -119,5 +119,7 @@ namespace Prironor.DataModel.Rsponse
         public string StockName { get; set; }
 
         public char UncomeFlag { get; set; }
+
+        public string UnderlyingCode { get; set; }
     }
 }
