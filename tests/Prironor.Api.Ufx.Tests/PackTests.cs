@@ -153,6 +153,27 @@ namespace Prironor.Api.Ufx.Tests
         }
 
         [Fact]
+        public void SessionRequestsSendTheirStation()
+        {
+            Assert.Equal("st", Packed(new Req331480 { FundAccount = "F001", Password = "pw1", OpStation = "st" }).GetStr("I11078"));
+            Assert.Equal("st", Packed(new Req331481 { FundAccount = "F001", OpStation = "st" }).GetStr("I11078"));
+        }
+
+        [Fact]
+        public void WithdrawPacksTheTokenUnderTheTokenField()
+        {
+            var unpacker = Packed(new Req338217 { UserToken = "tok", ExchangeType = "F4", Password = "pw1" });
+            Assert.Equal("tok", unpacker.GetStr("164"));
+            Assert.Equal("F4", unpacker.GetStr("161"));
+        }
+
+        [Fact]
+        public void ExchangeStatusQuerySendsItsPositionString()
+        {
+            Assert.Equal("p9", Packed(new Req338313 { PositionStr = "p9" }).GetStr("5758"));
+        }
+
+        [Fact]
         public void ShortQuotePushLeavesMissingDepthVolumesAtZero()
         {
             var push = new Push33100();

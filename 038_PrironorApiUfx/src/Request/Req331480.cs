@@ -69,14 +69,15 @@ namespace Prironor.Api.Ufx.Request
             packer.AddField("I928", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("I23838", T2PackerFieldType.TYPE_RAW, 16000000, 4);
             packer.AddField("I23808", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
+            packer.AddField("I11078", T2PackerFieldType.TYPE_STRING, 16000000, 4);
 
             packer.AddValue(FundAccount);
             // Pwd is recomputed from Password on each read: the plaintext is converted to bytes
             // and then passed through Crypto.EncodeExCSharp. Only this encoded form is packed,
             // never the plaintext.
             packer.AddValue(Pwd);
-            // OpStation is marked required but is not among the packed values.
             packer.AddValue(PasswordType);
+            packer.AddValue(OpStation);
         }
     }
 }

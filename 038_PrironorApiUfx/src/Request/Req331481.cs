@@ -65,7 +65,7 @@ namespace Prironor.Api.Ufx.Request
         /// </summary>
         public void InitParams(IT2Packer packer, IT2DataHandler t2 = null)
         {
-            // Four fields are packed in declaration order, and each AddValue below fills the field
+            // Five fields are packed in declaration order, and each AddValue below fills the field
             // at the same position.
             packer.AddField("I928", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("I24590", T2PackerFieldType.TYPE_STRING, 16000000, 4);
@@ -74,14 +74,14 @@ namespace Prironor.Api.Ufx.Request
             // I24606 carries EncryptedSessionId, whose comment also names the certificate's second
             // segment. Keep it distinct from SessionId when populating.
             packer.AddField("I24606", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("I11078", T2PackerFieldType.TYPE_STRING, 16000000, 4);
 
             // FundAccount identifies the account for public-network login.
             packer.AddValue(FundAccount);
             packer.AddValue(AppId);
             packer.AddValue(SessionId);
-            // OpStation is declared as required but is not written to the packer, so it is never
-            // sent by this request.
             packer.AddValue(EncryptedSessionId);
+            packer.AddValue(OpStation);
         }
     }
 }

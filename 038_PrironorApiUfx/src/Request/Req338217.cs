@@ -229,14 +229,14 @@ namespace Prironor.Api.Ufx.Request
 			
 			// Values follow the header order exactly. The first value matches the first header,
 			// and so on through all twelve.
-			packer.AddValue(this.UserToken);
+			packer.AddValue(this.ExchangeType);
             packer.AddValue(this.OpEntrustWay);
             packer.AddValue(this.OpStation);
             packer.AddValue(this.BranchNo);
             packer.AddValue(this.FundAccount);
             // Reading Pwd here runs the encryption at packing time.
             packer.AddValue(this.Pwd);
-            packer.AddValue(this.ExchangeType);
+            packer.AddValue(this.UserToken);
             packer.AddValue(this.EntrustNo);
             packer.AddValue(this.ConfirmId);
             packer.AddValue(this.SessionNo);

@@ -5,8 +5,8 @@ namespace Prironor.Api.Ufx.Request
     using T2Conn;
 
     /// <summary>
-    /// This is the request for function 338313. It sends only the operator fields and the exchange
-    /// type.
+    /// This is the request for function 338313. It sends the operator fields, the exchange type and
+    /// the position string.
     /// </summary>
     public class Req338313 : IApiReq
     {
@@ -75,7 +75,7 @@ namespace Prironor.Api.Ufx.Request
         }
 
         /// <summary>
-        /// This constant function number is the only thing that distinguishes this request from
+        /// This constant function number and the position string distinguish this request from
         /// 338314 in the shown code.
         /// </summary>
         public int FunctionID =>
@@ -88,8 +88,9 @@ namespace Prironor.Api.Ufx.Request
             T2PackerFieldType typed2;
             T2PackerFieldType typed3;
             T2PackerFieldType typed4;
-            // Four fields are declared and four values are added. The counts and the order (int,
-            // char, string, string) must stay aligned.
+            T2PackerFieldType typed5;
+            // Five fields are declared and five values are added. The counts and the order (int,
+            // char, string, string, string) must stay aligned.
             string key = A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(23780);
             typed = Comm.T2PackerFieldType.TYPE_INT;
             packer.AddField(key, typed, 16000000, 4);
@@ -102,12 +103,16 @@ namespace Prironor.Api.Ufx.Request
             string str4 = A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(5820);
             typed4 = Comm.T2PackerFieldType.TYPE_STRING;
             packer.AddField(str4, typed4, 16000000, 4);
-            // The values follow the declared field order, ending with FutuExchType in the last
+            string str5 = A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(5758);
+            typed5 = Comm.T2PackerFieldType.TYPE_STRING;
+            packer.AddField(str5, typed5, 16000000, 4);
+            // The values follow the declared field order, ending with PositionStr in the last
             // string field.
             packer.AddValue(this.OpBranchNo);
             packer.AddValue(this.OpEntrustWay);
             packer.AddValue(this.OpStation);
             packer.AddValue(this.FutuExchType);
+            packer.AddValue(this.PositionStr);
         }
     }
 }

@@ -5,8 +5,8 @@ namespace Prironor.Api.Ufx.Request
     using T2Conn;
 
     /// <summary>
-    /// This is the request for function 338314. Its packed layout is identical to 338313: the
-    /// operator branch, entrust way and station, plus the exchange type.
+    /// This is the request for function 338314. Its packed layout is that of 338313 without the
+    /// position string: the operator branch, entrust way and station, plus the exchange type.
     /// </summary>
     public class Req338314 : IApiReq
     {
