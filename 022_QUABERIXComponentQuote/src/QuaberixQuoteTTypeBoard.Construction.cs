@@ -60,9 +60,6 @@ namespace QUABERIX.Component.Quote
             // The subscribed code list starts empty so Dispose can always unsubscribe it even if
             // nothing was loaded.
             _subscribedQuoteCodes = new List<QuoteCode>();
-            // Each board gets its own rows; the metadata default would be one collection shared
-            // by every board.
-            ProductDetail = new ObservableCollection<TQuotationModel>();
             isDataGridSyncUpdate = true;
             // Initial viewport row count used by KeepProductDetailViewportSizeAsync until a resize
             // sets the real value.
