@@ -20,5 +20,13 @@ namespace Prironor.Business.Cmd.Tests
             Assert.Equal("cu2501", back.InsApiOrder[0].InstrumentID.ToStringUtf8());
             Assert.True(back.InsApiOrder[0].IsEnablePriceIndex);
         }
+
+        [Fact]
+        public void APositionSyncRecordFormatsItsFields()
+        {
+            var model = new UserPositionSyncModel { InstrumentID = "cu2501", NetPosition = 3, TargetPosition = 5 };
+
+            Assert.Equal("{ \"InstrumentID\": \"cu2501\", \"NetPosition\": 3, \"TargetPosition\": 5 }", model.ToString());
+        }
     }
 }

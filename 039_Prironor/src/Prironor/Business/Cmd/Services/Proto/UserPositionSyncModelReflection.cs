@@ -26,36 +26,18 @@ namespace Prironor.Business.Cmd.Services.Proto {
       // descriptor building fails at type initialization.
       byte[] descriptorData = global::System.Convert.FromBase64String(
           string.Concat(
-            "CjxNdC5CdXNpbmVzcy5DbWQvU2VydmljZXMvUHJvdG8vVXNlclBvc2l0aW9u",
-            "U3luY01vZGVsLnByb3RvIqsECgxVc2VyUG9zaXRpb24SEgoKTVRTeXN0ZW1J",
-            "RBgBIAEoCRISCgpNVEJyb2tlcklEGAIgASgJEhAKCEJyb2tlcklEGAMgASgJ",
-            "EhMKC0V4Y2hhbmdlVHlwZRgEIAEoCRISCgpGdW5kQWNjb3VudBgFIAEoCRIO",
-            "CgZDb250cmFjdBgGIAEoCRIUCgxwb3NpdGlvbl9udW0YByABKAMSGAoQdG90",
-            "YWxfcG9zaXRpb25fbnVtGAggASgDEhUKDWNsb3NhYmxlX251bRgJIAEoAxIS",
-            "CgpCdXlfcHJpY2UYCiABKAESFAoMU2VsbF9wcmljZRgLIAEoARIkChx3ZWln",
-            "aHRlZF9hdmdfb3Blbl9wb3NpdGlvbhgMIAEoARIYChBEaXJlY3Rpb25mbGFn",
-            "EhoKEmxhdGVzdF9tYXJrZXRfcHJpY2UYDiABKAESFwoPb3Blbl9jb3N0X3By",
-            "aWNlGA8gASgBEhUKC2ZpbmFsX3Byb2ZpdBgQIAEoARIYCgxmbG9hdF9wcm9m",
-            "aXQYESABKAFCAkgBYgZwcm90bzNKuAwKBhIEAAAuAQoICgEMEgMAABIKCAoC",
-            "BAASAgEABQoKCgoCBAASAgEBEgoKCgoCBAASAgEDCgoKCgIEABICAQQKCgoK",
-            "AgQAEgIBBQoKCgoCBAASAgEICgoKCgIEABICAQoKCgsKAgQAEgIBDAoKCgoC",
-            "BAASAgIACgoKCgIEARICAgUKCgoKAgQBEgICBRIKCgoCBAESAgIGCgoKCgIE",
-            "ARICAg8KCgoCBAESAgIQCgoKCgIEARICAhEKCgoCBAESAgISCgoKCgIEARIC",
-            "AhQKCgoCBAESAgIVCgoKCgIEARICAhYKCgoCBAESAgIXCgoKCgIEARICAhkK",
-            "CgoCBAESAgIaCgoKCgIEARICAhsKCgoCBAESAgIcCgoKCgIEARICAh4KCgoC",
-            "BAESAgIfCgoKCgIEARICAiAKCgoCBAESAgIhCgoKCgIEARICAiIKCgoCBAES",
-            "AgIjCgoLCgIEARICAiUKCgoKAgQBEgICKAoKCgIEARICAisKCgoKAgQBEgIC",
-            "LAoKCgIEARICAi0KCgoCBAESAgIuCgoKCgIEARICAi8KCgoCBAESAgIwCgoK",
-            "CgIEARICAjEKCggKAQgSAy8ABAoJCgIICxIDLwAECggKAQgSAzAABCoKCQoC",
-            "CAESAzAABCkKCAoBCBIDMQAiCgkKAggIEgMxACIKCAoBCBIDMgAsCgkKAggB",
-            "EgMyACxiBnByb3RvMw=="));
+            "CjpNdC5CdXNpbmVzcy5DbWQvU2VydmljZXMvUHJvdG8vVXNlclBvc2l0aW9u",
+            "U3luY01vZGVsLnByb3RvIoEBChVVc2VyUG9zaXRpb25TeW5jTW9kZWwSEgoK",
+            "RXhjaGFuZ2VJRBgBIAEoCRIUCgxJbnN0cnVtZW50SUQYAiABKAkSEQoJSGVk",
+            "Z2VGbGFnGAMgASgJEhMKC05ldFBvc2l0aW9uGAQgASgFEhYKDlRhcmdldFBv",
+            "c2l0aW9uGAUgASgFQgJIAWIGcHJvdG8z"));
       // The string array must list this message's property names in descriptor field order;
       // reflection and JSON formatting depend on that order. The empty array means the schema
       // imports no other files.
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { },
           new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
-            new pbr::GeneratedClrTypeInfo(typeof(global::Prironor.Business.Cmd.Services.Proto.UserPositionSyncModel), global::Prironor.Business.Cmd.Services.Proto.UserPositionSyncModel.Parser, new[]{ "MTSystemID", "MTBrokerID", "BrokerID", "ExchangeType", "FundAccount" }, null, null, null)
+            new pbr::GeneratedClrTypeInfo(typeof(global::Prironor.Business.Cmd.Services.Proto.UserPositionSyncModel), global::Prironor.Business.Cmd.Services.Proto.UserPositionSyncModel.Parser, new[]{ "ExchangeID", "InstrumentID", "HedgeFlag", "NetPosition", "TargetPosition" }, null, null, null)
           }));
     }
     #endregion
