@@ -24,6 +24,7 @@ namespace Prironor.Api.Ufx
         public const string HandFlag = "hand_flag";
         public const string HoldAmount = "hold_amount";
         public const string IncomeBalance = "income_balance";
+        public const string IncomeBalanceNofare = "income_balance_nofare";
         public const string KeepCostPrice = "keep_cost_price";
         public const string LastPrice = "last_price";
         public const string MarketValue = "market_value";

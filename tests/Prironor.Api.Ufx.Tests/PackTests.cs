@@ -30,6 +30,16 @@ namespace Prironor.Api.Ufx.Tests
             return new T2UnPacker(packer.PackerBuffer);
         }
 
+        private static T2UnPacker Row(params string[] namesAndValues)
+        {
+            var packer = new T2Packer();
+            packer.BeginPack();
+            for (int i = 0; i < namesAndValues.Length; i += 2) packer.AddField(namesAndValues[i]);
+            for (int i = 1; i < namesAndValues.Length; i += 2) packer.AddValue(namesAndValues[i]);
+            packer.EndPack();
+            return new T2UnPacker(packer.PackerBuffer);
+        }
+
         private static string Joined(int count, Func<int, string> value)
         {
             return string.Join("\u0001", Enumerable.Range(0, count).Select(value));
@@ -221,6 +231,116 @@ namespace Prironor.Api.Ufx.Tests
             rsp.Parser(new T2UnPacker(packer.PackerBuffer));
 
             Assert.Equal(1234.56, rsp.OccurBalance, 6);
+        }
+
+        [Fact]
+        public void OrderRequestsSendTheOperatorBranchUnderItsField()
+        {
+            Assert.Equal(8, Packed(new Req6111002 { OpBranchNo = 8, Password = "pw1" }).GetInt("op_branch_no"));
+            Assert.Equal(8, Packed(new Req6117001 { OpBranchNo = 8, Password = "pw1" }).GetInt("op_branch_no"));
+        }
+
+        [Fact]
+        public void PositionQuerySendsStationAndOperatorUnderTheirOwnFields()
+        {
+            var unpacker = Packed(new VELMENIA.Request.Req8106008 { OpStation = "st", OperatorNo = "op1", Password = "pw1" });
+            Assert.Equal("st", unpacker.GetStr("op_station"));
+            Assert.Equal("op1", unpacker.GetStr("operator_no"));
+        }
+
+        [Fact]
+        public void RepliesFillEveryFieldTheyHold()
+        {
+            var fund = new Rsp6111500();
+            fund.Parser(Row("11344", "12.5", "real_buy_balance", "3.25"));
+            Assert.Equal(12.5, fund.FetchBalance);
+            Assert.Equal(3.25, fund.RealBuyBalance);
+
+            var contract = new FuturesContractResponse();
+            contract.Parser(Row("dropunit", "1500"));
+            Assert.Equal(1500, contract.DropUnit);
+
+            var fares = new Rsp338304();
+            fares.Parser(Row("fund_account", "F001", "stop_flag", "1", "open_ratio", "0.1", "amount_per_hand", "10", "drop_fare", "2.5"));
+            Assert.Equal("F001", fares.FundAccount);
+            Assert.Equal('1', fares.StopFlag);
+            Assert.Equal(0.1, fares.OpenRatio);
+            Assert.Equal(10, fares.AmountPerHand);
+            Assert.Equal(2.5, fares.DropFare);
+
+            var position = new Rsp338307();
+            position.Parser(Row("20772", "88.5"));
+            Assert.Equal(88.5, position.DropBalance);
+
+            var history = new Rsp339854();
+            history.Parser(Row("18586", "100.25", "18610", "-7.5"));
+            Assert.Equal(100.25, history.SumIncome);
+            Assert.Equal(-7.5, history.SumIncomeFloat);
+
+            var holding = new Rsp6111503();
+            holding.Parser(Row("income_balance_nofare", "42.5"));
+            Assert.Equal(42.5, holding.IncomeBalanceNofare);
+
+            var market = new Rsp6411000();
+            market.Parser(Row("11312", "9000", "6094", "10.5", "6228", "7", "6026", "10.1", "2606", "1"));
+            Assert.Equal(9000, market.EnableBalance);
+            Assert.Equal(10.5, market.HighBuyPrice);
+            Assert.Equal(7, market.LowSellAmount);
+            Assert.Equal(10.1, market.FutuOpenPrice);
+            Assert.Equal('1', market.HedgeType);
+
+            var order = new Rsp6411002();
+            order.Parser(Row("10824", "7"));
+            Assert.Equal("7", order.EntrustOccasion);
+
+            var combination = new Rsp6411504();
+            combination.Parser(Row("amount_per_hand", "300", "cmb_num", "2"));
+            Assert.Equal(300, combination.AmountPerHand);
+
+            var margin = new Rsp6411505();
+            margin.Parser(Row("5852", "2", "3722", "F"));
+            Assert.Equal('2', margin.FutuProductType);
+            Assert.Equal("F", margin.FutucodeType);
+
+            var entrust = new Rsp8020008();
+            entrust.Parser(Row("hedge_type", "1", "fare_type", "3"));
+            Assert.Equal('1', entrust.HedgeType);
+        }
+
+        [Fact]
+        public void MultiLevelQueryReportsTheGatewaysError()
+        {
+            var rsp = new Rsp338341();
+            rsp.Parser(Row("832", "-61", "852", "no such contract"));
+            Assert.Equal(-61, rsp.ErrorNo);
+            Assert.Equal("no such contract", rsp.ErrorInfo);
+        }
+
+        [Fact]
+        public void OrderPushKeepsTheOrderedQuantityBesideTheOpenOne()
+        {
+            var packer = new T2Packer();
+            packer.BeginPack("POSITIONSTR");
+            packer.AddField("Result");
+            packer.AddValue("F001\u000193000\u0001p1");
+            packer.NewDataset("MX", 0);
+            packer.AddField("Result");
+            packer.AddFieldChar("EntrustReturnType");
+            packer.AddValue(Joined(34, i => i == 11 ? "10" : i == 14 ? "6" : "1"));
+            packer.AddValue('O');
+            foreach (var name in new[] { "TRMX", "QAR", "HSR" })
+            {
+                packer.NewDataset(name, 0);
+                packer.AddField("Result");
+            }
+            packer.EndPack();
+            var unpacker = new T2UnPacker(packer.PackerBuffer);
+
+            var push = new Push33115();
+            push.Parser(unpacker);
+
+            Assert.Equal(10, push.orlist[0].EntrustAmount);
+            Assert.Equal(6, push.orlist[0].CurrEntrustAmount);
         }
     }
 }

@@ -548,7 +548,7 @@ namespace Prironor.Api.Ufx.Request
 			// Each field is declared with its gateway name and a T2 type. The type must match the
 			// C# type of the value at the same position. For example, TYPE_INT is used for the int
 			// OpBranchNo and TYPE_CHAR for the char OpEntrustWay.
-			packer.AddField("opbranch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
+			packer.AddField("op_branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
 			packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
 			packer.AddField("op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
 			packer.AddField("ptinvest_account", T2PackerFieldType.TYPE_STRING, 16000000, 4);
@@ -582,7 +582,7 @@ namespace Prironor.Api.Ufx.Request
 			packer.AddField("prod_audit_op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
 			packer.AddField("combi_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
 			// Values start here, in the same order as the declarations above. The first value,
-			// OpBranchNo, fills opbranch_no, and the last, CombiNo, fills combi_no.
+			// OpBranchNo, fills op_branch_no, and the last, CombiNo, fills combi_no.
 			packer.AddValue(OpBranchNo);
 			packer.AddValue(OpEntrustWay);
 			packer.AddValue(OpStation);

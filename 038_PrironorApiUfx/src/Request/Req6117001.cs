@@ -64,7 +64,7 @@ namespace Prironor.Api.Ufx.Request
         {
             // Every field is declared with the same width of 16000000 and scale of 4, whatever its
             // type, so the double price and the char codes share these settings.
-            packer.AddField("opbranch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
+            packer.AddField("op_branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("entrust_bs", T2PackerFieldType.TYPE_CHAR, 16000000, 4);

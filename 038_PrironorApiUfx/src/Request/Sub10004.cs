@@ -65,9 +65,9 @@ namespace Prironor.Api.Ufx.Request
         /// <param name="param">请求参数体</param>
         public void InitFilter(IMC2SubscribeParameter param)
         {
-            // Only updates for the futures account in FutuCode pass the filter, so FutuCode must
+            // Only updates for the futures code in FutuCode pass the filter, so FutuCode must
             // be set before subscribing.
-            param.SetFilter("futu_account", FutuCode);
+            param.SetFilter("futu_code", FutuCode);
         }
 
     }

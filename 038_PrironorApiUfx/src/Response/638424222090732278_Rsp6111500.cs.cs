@@ -354,9 +354,11 @@ namespace Prironor.Api.Ufx.Response
 			// PositionStr is copied as received and not interpreted here. Pass it back unchanged
 			// when it is used to continue a query.
 			PositionStr = unPacker.GetStr(aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(5758), "");
-			// Only the properties assigned above are filled by parsing. Any other property keeps
+			// Only the properties assigned here are filled by parsing. Any other property keeps
 			// whatever was last set on it, which is its type default on a new instance.
 			EntrustBuyBalance = unPacker.GetDouble(aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(11470), 0.0);
+			FetchBalance = unPacker.GetDouble(aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(11344), 0.0);
+			RealBuyBalance = unPacker.GetDouble("real_buy_balance", 0.0);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -54,7 +54,7 @@ namespace Prironor.Api.Ufx.Response
         /// </summary>
         public double OpenUnit { get; set; }
         /// <summary>
-        /// This property is filled from the "downdrop" field rather than one matching its own name.
+        /// This property is filled from the "dropunit" field, as OpenUnit is from "openunit".
         /// </summary>
         public double DropUnit { get; set; }
         /// <summary>
@@ -126,7 +126,7 @@ namespace Prironor.Api.Ufx.Response
             // from a missing field.
             AmountPerHand = unPacker.GetInt("amountperhand", 0);
             OpenUnit = unPacker.GetDouble("openunit", 0);
-            DropUnit = unPacker.GetDouble("downdrop", 0);
+            DropUnit = unPacker.GetDouble("dropunit", 0);
             MaxMarketAmount = unPacker.GetInt("maxmarketamount", 0);
             MaxLimitedAmount = unPacker.GetInt("maxlimitedamount", 0);
             MinMarketAmount = unPacker.GetInt("minmarketamount", 0);

@@ -167,7 +167,7 @@ namespace Prironor.Api.Ufx.Response
                         double.TryParse(vStrs[13],out UFXR);
                         t.BusinessBalance = UFXR;         // 期货业务金额
                         int.TryParse(vStrs[14],out iValue);     // 当前有效委托量
-                        t.EntrustAmount = iValue;
+                        t.CurrEntrustAmount = iValue;
                         int.TryParse(vStrs[15],out iValue);     // 撤单数量
                         t.WithdrawAmount = iValue;
                         int.TryParse(vStrs[16],out iValue);     // 初始日期

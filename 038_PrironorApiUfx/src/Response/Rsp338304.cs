@@ -235,9 +235,15 @@ namespace Prironor.Api.Ufx.Response
             // '1', not as numbers. The space default means the flag was not sent.
             FutufareType = unPacker.GetChar(TagDictionary.Futufare_type, ' ');
             FutuProductType = unPacker.GetChar(TagDictionary.Futu_product_type, ' ');
-            // The parser only reads fields from the message. Several declared fields (FundAccount,
-            // MoneyType, FutuName, StopFlag, OpenRatio, AmountPerHand, DropRatio, OpenFare,
-            // DropFare) are never set here. They keep null, '\0' or 0 unless assigned elsewhere.
+            FundAccount = unPacker.GetStr("fund_account", "");
+            MoneyType = unPacker.GetStr("money_type", "");
+            FutuName = unPacker.GetStr("futu_name", "");
+            StopFlag = unPacker.GetChar("stop_flag", ' ');
+            OpenRatio = unPacker.GetDouble(TagDictionary.Open_ratio, 0d);
+            AmountPerHand = unPacker.GetInt("amount_per_hand", 0);
+            DropRatio = unPacker.GetDouble("drop_ratio", 0d);
+            OpenFare = unPacker.GetDouble("open_fare", 0d);
+            DropFare = unPacker.GetDouble("drop_fare", 0d);
             FutucodeType = unPacker.GetStr(TagDictionary.Futucode_type, "");
             FutuCode = unPacker.GetStr(TagDictionary.Futu_code, "");
             EntrustBs = unPacker.GetChar(TagDictionary.Entrust_bs, ' ');

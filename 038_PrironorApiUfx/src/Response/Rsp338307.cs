@@ -673,6 +673,7 @@ namespace Prironor.Api.Ufx.Response
 			BeginExchHoldMargin = unPacker.GetDouble("p=\0", 0.0);
 			ExchHoldMargin = unPacker.GetDouble("66\0", 0.0);
 			DropIncome = unPacker.GetDouble("j7\0", 0.0);
+			DropBalance = unPacker.GetDouble(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(20772), 0.0);
 			HoldIncome = unPacker.GetDouble("P7\0", 0.0);
 			HoldIncomeFloat = unPacker.GetDouble("\u00066\0", 0.0);
 			RealHoldIncome = unPacker.GetDouble("j=\0", 0.0);

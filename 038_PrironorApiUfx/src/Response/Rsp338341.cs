@@ -125,9 +125,8 @@ namespace Prironor.Api.Ufx.Response
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Parser(IT2UnPacker unPacker, IT2DataHandler t2 = null)
 		{	
-			// Parser here begins with the paging position and reads no error code or message from
-			// the row. ErrorNo and ErrorInfo hold only what was assigned to them elsewhere, or
-			// their default 0 and null.
+			ErrorNo = unPacker.GetInt(zgnUYztRHj2(832), 0);
+			ErrorInfo = unPacker.GetStr(zgnUYztRHj2(852), "");
 			PositionStr = unPacker.GetStr(zgnUYztRHj2(5758) , "");
 			// FutuProductType, EntradeFlag and ExchStatus are single characters. A space means the
 			// field was missing from the row.

@@ -24,11 +24,8 @@ namespace Prironor.Api.Ufx.Response
         string clientName;
         double beginBalance;
         double currentBalance;
-        /// <summary>
-        /// Whole-number type, unlike the other income fields beside it.
-        /// </summary>
-        int sumIncome;
-        int sumIncomeFloat;
+        double sumIncome;
+        double sumIncomeFloat;
         double holdIncome;
         double holdIncomeFloat;
         double dropIncome;
@@ -190,7 +187,7 @@ public double CurrentBalance
 ///<summary>
 ///当日内累计收益
 ///</summary>
-public int SumIncome
+public double SumIncome
 {
     [MethodImpl(MethodImplOptions.NoInlining)]
     get
@@ -207,7 +204,7 @@ public int SumIncome
 ///<summary>
 ///当日内累计浮动收益
 ///</summary>
-public int SumIncomeFloat
+public double SumIncomeFloat
 {
     [MethodImpl(MethodImplOptions.NoInlining)]
     get
@@ -557,10 +554,8 @@ public void Parser(IT2UnPacker unPacker, IT2DataHandler t2 = null)
     ClientName = unPacker.GetStr(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(8182), "");
     BeginBalance = unPacker.GetDouble(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(13744), 0.0);
     CurrentBalance = unPacker.GetDouble(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(11278), 0.0);
-    // SumIncome and SumIncomeFloat are read with GetInt while the other money fields use
-    // GetDouble, so any fractional part of these two sums does not reach this object.
-    SumIncome = unPacker.GetInt(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(18586), 0);
-    SumIncomeFloat = unPacker.GetInt(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(18610), 0);
+    SumIncome = unPacker.GetDouble(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(18586), 0.0);
+    SumIncomeFloat = unPacker.GetDouble(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(18610), 0.0);
     HoldIncome = unPacker.GetDouble(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(13884), 0.0);
     HoldIncomeFloat = unPacker.GetDouble(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(13910), 0.0);
     DropIncome = unPacker.GetDouble(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(14060), 0.0);

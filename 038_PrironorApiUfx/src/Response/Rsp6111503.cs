@@ -5,9 +5,8 @@ namespace Prironor.Api.Ufx.Response
     using System.Runtime.CompilerServices;
 
     /// <summary>
-    /// Holds one row of the holdings reply. Parser sets every property except RequestID and
-    /// IncomeBalanceNofare. Those two keep whatever the caller assigns, or their type defaults (0)
-    /// if nothing is assigned.
+    /// Holds one row of the holdings reply. Parser sets every property except RequestID, which
+    /// keeps whatever the caller assigns, or 0 if nothing is assigned.
     /// </summary>
     public class Rsp6111503 : IApiRsp
     {
@@ -48,6 +47,7 @@ namespace Prironor.Api.Ufx.Response
             this.CostPrice = unPacker.GetDouble( FuncParam.CostPrice, 0 );
             this.KeepCostPrice = unPacker.GetDouble( FuncParam.KeepCostPrice, 0 );
             this.IncomeBalance = unPacker.GetDouble( FuncParam.IncomeBalance, 0 );
+            this.IncomeBalanceNofare = unPacker.GetDouble( FuncParam.IncomeBalanceNofare, 0 );
             // Single-character flags default to a space when absent. Tests against a specific flag
             // value will treat a missing flag as "not set".
             this.HandFlag = unPacker.GetChar( FuncParam.HandFlag, ' ' );

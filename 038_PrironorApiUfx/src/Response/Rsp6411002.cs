@@ -688,6 +688,7 @@ namespace Prironor.Api.Ufx.Response
 			// EntrustRefenrence is read last, after the combination number. The spelling of the
 			// property name is used as it stands.
 			EntrustRefenrence = unPacker.GetStr(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(2208), "");
+			EntrustOccasion = unPacker.GetStr(A83qES85rpywKVsjn0.aa3ZUEpaWbDgcMjtef.zgnUYztRHj2(10824), "");
 		}
 	}
 }

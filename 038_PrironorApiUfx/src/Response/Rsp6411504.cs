@@ -259,10 +259,7 @@ namespace Prironor.Api.Ufx.Response
             // same transfer profit, is never set here and stays 0.
             DropBalance = unPacker.GetDouble("drop_income", 0d);
             BusinessId = unPacker.GetStr("futu_businessid", "");
-            // AmountPerHand is read from cmb_num, the combination count field, not from a per-lot
-            // multiplier field. Callers that multiply quantities by it get whatever value the
-            // gateway puts in cmb_num.
-            AmountPerHand = unPacker.GetInt("cmb_num", 0);
+            AmountPerHand = unPacker.GetInt("amount_per_hand", 0);
             MarginPerHand = unPacker.GetDouble("margin", 0d);
             ArbitholdId = unPacker.GetStr("arbit_holdid", "");
             // Only the fields through the combination string are read here. Every property

@@ -321,6 +321,8 @@ namespace Prironor.Api.Ufx.Response
 			// mean "not sent" rather than "no margin required".
 			OpenRatio = unPacker.GetDouble(StringTable.Strings.Get(7320), 0d);
 			OpenMargin = unPacker.GetDouble(StringTable.Strings.Get(7344), 0d);
+			FutuProductType = unPacker.GetChar(StringTable.Strings.Get(5852), ' ');
+			FutucodeType = unPacker.GetStr(StringTable.Strings.Get(3722), "");
 			// The new position quantity arrives as a string and is stored unparsed. Any numeric
 			// use must convert it and handle the empty-string default.
 			PositionStr = unPacker.GetStr(StringTable.Strings.Get(5758), "");

@@ -227,9 +227,7 @@ namespace Prironor.Api.Ufx.Response
             this.FuturesDirection = unPacker.GetChar("futures_direction", ' ');
             this.FutuEntrustPrice = unPacker.GetDouble("futu_entrust_price", 0);
             this.EntrustBs = unPacker.GetChar("entrust_bs", ' ');
-            // HedgeType is filled from "fare_type"; the field name and the property name differ,
-            // so keep this mapping when editing.
-            this.HedgeType = unPacker.GetChar("fare_type", ' ');
+            this.HedgeType = unPacker.GetChar("hedge_type", ' ');
             this.EntrustStatus = unPacker.GetChar("entrust_status", ' ');
             // EntrustTime and ReportTime are plain integers straight from the answer, not
             // converted to a time type.

@@ -161,6 +161,8 @@ namespace Prironor.Api.Ufx.Response
         public double EntrustPrice2 { get; set; }
         // EntrustAmount	int	
         public int EntrustAmount {get; set; }
+        // CurrEntrustAmount	int	当前有效委托量
+        public int CurrEntrustAmount { get; set; }
         // BusinessAmount	int	
         public int BusinessAmount { get; set; }
         // WithdrawAmount	int	

@@ -97,8 +97,8 @@ namespace Prironor.Api.Ufx.VELMENIA.Request
             // value to a field purely by position.
             packer.AddField(@"operation_orgi", T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField(@"operator_type", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
-            packer.AddField(@"operator_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField(@"op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField(@"operator_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField(@"password", T2PackerFieldType.TYPE_RAW, 16000000, 4);
             packer.AddField(@"password_type", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField(@"user_token", T2PackerFieldType.TYPE_STRING, 16000000, 4);
