@@ -241,7 +241,7 @@ namespace Prironor.Api.Ufx.Tests
         }
 
         [Fact]
-        public void PositionQuerySendsStationAndOperatorUnderTheirOwnFields()
+        public void QuoteQuerySendsStationAndOperatorUnderTheirOwnFields()
         {
             var unpacker = Packed(new VELMENIA.Request.Req8106008 { OpStation = "st", OperatorNo = "op1", Password = "pw1" });
             Assert.Equal("st", unpacker.GetStr("op_station"));
