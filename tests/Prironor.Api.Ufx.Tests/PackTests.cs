@@ -20,16 +20,6 @@ namespace Prironor.Api.Ufx.Tests
             return new T2UnPacker(packer.PackerBuffer);
         }
 
-        private static T2UnPacker OneString(string field, string value)
-        {
-            var packer = new T2Packer();
-            packer.BeginPack();
-            packer.AddField(field);
-            packer.AddValue(value);
-            packer.EndPack();
-            return new T2UnPacker(packer.PackerBuffer);
-        }
-
         private static T2UnPacker Row(params string[] namesAndValues)
         {
             var packer = new T2Packer();
@@ -114,7 +104,7 @@ namespace Prironor.Api.Ufx.Tests
                 + "10.4,10.3,10.2,10.1,10.0,10.6,10.7,10.8,10.9,11.0,"
                 + "100,200,300,400,500,110,210,310,410,510";
             var push = new Push11();
-            push.Parser(OneString("876", "0" + list.Length.ToString().PadLeft(5) + list));
+            push.Parser(Row("876", "0" + list.Length.ToString().PadLeft(5) + list));
 
             Assert.Equal("600000", push.Code);
             Assert.Equal(10.8, push.HighPrice);
@@ -125,16 +115,8 @@ namespace Prironor.Api.Ufx.Tests
         [Fact]
         public void CommandPushCarriesItsUser()
         {
-            var packer = new T2Packer();
-            packer.BeginPack();
-            packer.AddField("cmd_id");
-            packer.AddField("user_id");
-            packer.AddValue("C7");
-            packer.AddValue("u1");
-            packer.EndPack();
-
             var push = new Push33333();
-            push.Parser(new T2UnPacker(packer.PackerBuffer));
+            push.Parser(Row("cmd_id", "C7", "user_id", "u1"));
 
             Assert.Equal("C7", push.CmdID);
             Assert.Equal("u1", push.UserID);
@@ -187,7 +169,7 @@ namespace Prironor.Api.Ufx.Tests
         public void ShortQuotePushLeavesMissingDepthVolumesAtZero()
         {
             var push = new Push33100();
-            push.Parser(OneString("out_list", Joined(30, i => "100")));
+            push.Parser(Row("out_list", Joined(30, i => "100")));
 
             Assert.Equal(100u, push.Quota.BidGrd[0].EntrustCount);
             Assert.Equal(0u, push.Quota.BidGrd[1].EntrustCount);
@@ -200,7 +182,7 @@ namespace Prironor.Api.Ufx.Tests
         {
             // Entry 5 is the previous close, 9 the last price and 21 the day's close, not known yet.
             var push = new Push10008();
-            push.Parser(OneString("à", Joined(46, i => i == 5 ? "10" : i == 9 ? "11" : i == 21 ? "0" : "1")));
+            push.Parser(Row("à", Joined(46, i => i == 5 ? "10" : i == 9 ? "11" : i == 21 ? "0" : "1")));
 
             Assert.Equal(1, push.Quota.PxChange, 6);
             Assert.Equal(0.1, push.Quota.PxChangeRate, 6);
@@ -210,7 +192,7 @@ namespace Prironor.Api.Ufx.Tests
         public void OrderPushWithAnEmptyDirectionIsStillParsed()
         {
             var push = new Push33101();
-            push.Parser(OneString("out_list", "12\u0001F001\u0001F4\u0001IF2409\u00011\u0001\u0001\u0001U1"));
+            push.Parser(Row("out_list", "12\u0001F001\u0001F4\u0001IF2409\u00011\u0001\u0001\u0001U1"));
 
             Assert.Equal(12, push.OrdRtn.EntrustNo);
             Assert.Equal("IF2409", push.OrdRtn.FutuCode);
