@@ -88,8 +88,9 @@ namespace QUABERIX.Component.BackTesting
             _panelUnUse = GetTemplateChild("PART_panelUnUse") as StackPanel;
             // Wheel scrolling is handled on the items control and forwarded to the scroll viewer.
             _ItemsControl.PreviewMouseWheel += new MouseWheelEventHandler(_ItemsControl_PreviewMouseWheel);
-            // Templates bind to this control's own properties through DataContext.
-            this.DataContext = this;
+            // Templates bind to this control's own properties through the template root's DataContext;
+            // the control keeps the DataContext it inherits from its consumer.
+            ((FrameworkElement)GetVisualChild(0)).DataContext = this;
             //没有数据就显示unuse
             if (0 == TotalTime)
             {

@@ -173,13 +173,14 @@ namespace OptionsTradingInfo
             {
                 CurrentAccounts = new ObservableCollection<string>();
             }
-            // Clearing first keeps this list at one entry, so the selected index passed in refers
-            // to an entry that may not exist when it is 1.
+            // Clearing first keeps this list at two entries, the option account (index 0) and the
+            // stock account (index 1), so the selected index passed in refers to one of them.
             CurrentAccounts.Clear();
-            // With no trade login operator the entry is the plain label; otherwise the operator
+            // With no trade login operator an entry is the plain label; otherwise the operator
             // number follows " +#".
             string currentAccount = CommonFields.currentTradeLoginOperator() == null ? "股票期权交易" : "股票期权交易" + " +#"  +CommonFields.currentTradeLoginOperator().OperatorNo;
             CurrentAccounts.Add(currentAccount);
+            CurrentAccounts.Add(CommonFields.currentSecTradeLoginOperator() == null ? "股票交易" : "股票交易" + " +#" + CommonFields.currentSecTradeLoginOperator().OperatorNo);
             CurrentAccountsSelectedIndex = index_;
             // The current asset snapshot is shown at once rather than waiting for the next change
             // event.
