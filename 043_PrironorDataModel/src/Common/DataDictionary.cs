@@ -128,7 +128,7 @@ namespace Prironor.DataModel.Common
                 { (char)EntrustStatus.InSubmit + "" , ResourceHelper.LoadString("STR_DICT_INSUBMIT") },
                 { (char)EntrustStatus.InSubmitCancel + "" , ResourceHelper.LoadString("STR_DICT_INSUBMIT_CANCEL") },
                 { (char)EntrustStatus.InSubmitModify + "" , ResourceHelper.LoadString("STR_DICT_INSUBMIT_MODIFY") },
-                { (char)EntrustStatus.Cancel_failed + "" , ResourceHelper.LoadString("STR_DICT_INCANCEL") },
+                { (char)EntrustStatus.Cancel_failed + "" , ResourceHelper.LoadString("STR_DICT_CANCEL_FAILED") },
                 { (char)EntrustStatus.Modify_failed + "" , ResourceHelper.LoadString("STR_DICT_MODIFY") },
                 { (char)EntrustStatus.Invalid + "" , ResourceHelper.LoadString("STR_DICT_INVALID") },
             };

@@ -1206,15 +1206,15 @@ namespace Prironor.Plugin.HQ.Model
                 this.ContractUnit = code.ContractUnit;
                 this.ExeEndDate = code.ExeEndDate;
                 this.ExeDate = code.ExeDate;
-                // Equal begin and end exercise dates label the row with the HQ_AmericanExercise
-                // resource. Any other pair of dates picks HQ_EuropeanExercise.
+                // Equal begin and end exercise dates (a single exercise day) label the row with the
+                // HQ_EuropeanExercise resource. Any other pair of dates picks HQ_AmericanExercise.
                 if (code.ExeBeginDate == code.ExeEndDate)
                 {
-                    this.ExeType = ResourceUtility.LoadString("HQ_AmericanExercise");
+                    this.ExeType = ResourceUtility.LoadString("HQ_EuropeanExercise");
                 }
                 else
                 {
-                    this.ExeType = ResourceUtility.LoadString("HQ_EuropeanExercise");
+                    this.ExeType = ResourceUtility.LoadString("HQ_AmericanExercise");
                 }
 
                 if (code.ProductType == '2')

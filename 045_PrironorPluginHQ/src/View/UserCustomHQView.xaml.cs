@@ -269,7 +269,7 @@ namespace Prironor.Plugin.HQ.View
                 UserCombPageModel page = _pageDictionary[curTI];
                 if (HsMessageBox.Show(ResourceUtility.LoadString("ST_Plugin_HQ:AreYouSure") 
                     + '\n' + page.PageName + '?',
-                        ResourceUtility.LoadString("ST_General_Prompt"), MessageBoxButton.OKCancel) == MessageBoxResult.None)
+                        ResourceUtility.LoadString("ST_General_Prompt"), MessageBoxButton.OKCancel) != MessageBoxResult.OK)
                 {
                     return;
                 }
