@@ -225,7 +225,7 @@ namespace Prironor.Api.H5Link
         /// </summary>
         ~CH5Link()
         {
-            // The finalizer only clears the heartbeat switch, just as Dispose does.
+            // The finalizer releases the same things that Dispose does.
             this.Dispose();
         }
 
@@ -2391,9 +2391,18 @@ namespace Prironor.Api.H5Link
         /// </summary>
         public void Dispose()
         {
-            // Only the heartbeat loop is stopped here. The session and adapter are left as they
-            // are.
+            // The heartbeat loop is stopped, the session's handlers are released and the session
+            // itself is closed, so the server connection ends and no callback reaches this object.
             this.heartSenderSwitch = false;
+            if (this.session != null)
+            {
+                this.session.OnCloseEvent -= handleClose;
+                this.session.OnStartEvent -= handleStart;
+                this.session.OnErrorEvent -= handleError;
+                this.session.OnCoreEvent -= handleCore;
+                this.session.OnReceivedEvent -= hanleReceive;
+                this.session.Dispose();
+            }
         }
     }
 }

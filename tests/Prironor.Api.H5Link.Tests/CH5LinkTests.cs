@@ -81,6 +81,23 @@ namespace Prironor.Api.H5Link.Tests
         }
 
         [Fact]
+        public void Dispose_ends_the_connection_so_no_later_push_arrives()
+        {
+            server.PushInterval = 300;
+            int pushes = 0;
+            var pushed = new ManualResetEventSlim();
+            var req = new Req4001 { sub_type = 1 };
+            req.prod_grp.Add(new Req4001_1 { prod_code = "000020", hq_type_code = "XSHE.ESA.M" });
+            link.Request4001(req, null, (rsp, end) => { Interlocked.Increment(ref pushes); pushed.Set(); });
+            Assert.True(pushed.Wait(10000), "nothing pushed");
+
+            link.Dispose();
+            Thread.Sleep(1000);
+
+            Assert.Equal(1, Volatile.Read(ref pushes));
+        }
+
+        [Fact]
         public void Request6003_answers_day_candles_of_the_range()
         {
             var req = new Req6003 { prod_code = "600010", hq_type_code = "XSHG.ESA.M", candle_period = 6, start_date = 20240105, end_date = 20240108 };

@@ -100,5 +100,21 @@ namespace Prironor.Api.TradeApi.Tests
 
             Assert.Equal(new[] { new KeyValuePair<char, bool>('1', false), new KeyValuePair<char, bool>('2', true) }, got);
         }
+
+        [Fact]
+        public void FailedSnapshotReplyReachesTheCallerWithItsErrorAndTheLastMark()
+        {
+            var container = new DelegateContainer();
+            var got = new List<KeyValuePair<RspQryHQSnapshot, bool>>();
+            container.AddOnReceivedCallbackHandler("10", new DelegateInfo(new Action<RspQryHQSnapshot, bool>((rsp, last) => got.Add(new KeyValuePair<RspQryHQSnapshot, bool>(rsp, last))), 10));
+
+            Spi(container).OnRspQryDepthMarketData(null, new TALBERIAInsRspInfoField { ErrorID = 31, ErrorMsg = "no such instrument" }, 10, true);
+
+            KeyValuePair<RspQryHQSnapshot, bool> reply = Assert.Single(got);
+            Assert.Equal(31, reply.Key.ErrorNo);
+            Assert.Equal("no such instrument", reply.Key.ErrorInfo);
+            Assert.Equal(10, reply.Key.RequestID);
+            Assert.True(reply.Value);
+        }
     }
 }

@@ -126,13 +126,13 @@ namespace Prironor.Api.TradeApi.FutuImpl
             var callback = delegateContainer?.GetOnReceivedCallbackHandler(nRequestID.ToString(), bIsLast);
             if (callback != null)
             {
-                // Unlike the other queries, a failed snapshot query is only logged and never
-                // reaches the callback. The caller gets no record, and if this was the last row,
-                // no last flag either.
+                // A failed snapshot query is logged and reaches the callback as a record that
+                // carries only the error number, message and request ID, with the last flag.
                 if (pRspInfo != null && pRspInfo.ErrorID != 0)
                 {
                     // The error number and message are joined with no separator in the log text.
                     NLogger.LogSysError(pRspInfo.ErrorID + pRspInfo.ErrorMsg, "请求飞马期货实时行情出错:");
+                    (callback.callback as Action<RspQryHQSnapshot, bool>)?.Invoke(new RspQryHQSnapshot { ErrorNo = pRspInfo.ErrorID, ErrorInfo = pRspInfo.ErrorMsg, RequestID = (Int32)callback.param }, bIsLast);
                     return;
                 }
 
