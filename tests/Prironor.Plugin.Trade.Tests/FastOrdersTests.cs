@@ -1,16 +1,24 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Google.Protobuf.Group;
+using NLog;
+using NLog.Targets;
 using Prironor.Business.Cmd.Services;
+using Prironor.Business.Core.Services;
 using Prironor.Common.Config;
+using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.TradeCmd;
 using Prironor.DataModel.UserComb;
+using Prironor.Log;
+using Prironor.Plugin.Trade.Model;
 using Prironor.Plugin.Trade.ViewModel;
 using Xunit;
 
@@ -201,6 +209,57 @@ namespace Prironor.Plugin.Trade.Tests
             holds.SelectedHoldInfo = new RspQryHold { FundAccount = account.AccountID, UserInfo = account, ExchangeType = "SHF", EntrustCode = "noquote2601", EntrustBs = '1', Hedge = '0', HoldAmount = 4, EnableAmount = 4 };
 
             Assert.Null(Record.Exception(() => holds.PercentCloseCommand.Execute("2")));
+        }
+
+        [Fact]
+        public void A_ten_percent_close_of_a_securities_hold_sells_a_tenth_of_it()
+        {
+            PublicDataService.GetInstance().SetMarket("1", new RspQryHQSnapshot { Code = "600911", ExchangeType = "1", ProductType = '1', BuyPx = 10 });
+            var holds = new SecuQryHoldVM();
+            holds.SelectedHoldInfo = new SecuPositionInfo { ExchangeType = "1", EntrustCode = "600911", EnableAmount = 1000 };
+
+            NLogger.LogSysDebug("percentage close test");
+            var log = new MemoryTarget("secuclose") { Layout = "${message}" };
+            LogManager.Configuration.AddRule(NLog.LogLevel.Info, NLog.LogLevel.Info, log, LogType.LOGBUSINESS.ToString());
+            LogManager.ReconfigExistingLoggers();
+            holds.PercentCloseCommand.Execute("10%");
+
+            Assert.Contains(log.Logs, l => l.Contains("600911") && l.Contains(ResourceUtility.LoadString("LS_STR_AMOUNT") + ":100,"));
+        }
+
+        [Fact]
+        public void A_quote_push_for_the_ladder_contract_is_kept_and_priced()
+        {
+            // The click-price ladder's view model is internal to the plugin.
+            Type type = typeof(SecuQryHoldVM).Assembly.GetType("Prironor.Plugin.Trade.ViewModel.QuickOrderVM");
+            object ladder = Activator.CreateInstance(type, true);
+            PropertyInfo curHq = type.GetProperty("CurHQ");
+            try
+            {
+                curHq.SetValue(ladder, new RspQryHQSnapshot { Code = "ladder2601", ExchangeType = "SHF", LastPx = 100, SalePx = 101, BuyPx = 99 });
+                var pushed = new RspQryHQSnapshot { Code = "ladder2601", ExchangeType = "SHF", LastPx = 105, SalePx = 106, BuyPx = 104 };
+                curHq.SetValue(ladder, pushed);
+
+                Assert.Same(pushed, curHq.GetValue(ladder));
+                Assert.Equal(106.0, type.GetProperty("AskPx").GetValue(ladder));
+            }
+            finally
+            {
+                type.GetMethod("Deactivate").Invoke(ladder, null);
+            }
+        }
+
+        [Fact]
+        public void A_ladder_first_built_without_a_step_announces_its_rows_once_a_depth_update_builds_them()
+        {
+            Type book = typeof(SecuQryHoldVM).Assembly.GetType("Prironor.Plugin.Trade.Widgets.OrderBookViewModel");
+            var model = (INotifyPropertyChanged)Activator.CreateInstance(book, new UserBase { AccountID = "8806" }, new RspQryHQSnapshot { Code = "book2601", ExchangeType = "SHF", LastPx = 100 });
+            var changed = new List<string>();
+            model.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+
+            book.GetMethod("UpdateDepth", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(model, new object[] { new RspQryHQSnapshot { Code = "book2601", ExchangeType = "SHF", LastPx = 100, PriceStep = 1 } });
+
+            Assert.Contains("PriceList", changed);
         }
     }
 }

@@ -57,9 +57,12 @@ namespace Prironor.Plugin.Trade.Model
         {
             // Returns early for an account that already holds a command; UpdateTracers clears the
             // map first so that every tracer gets created again.
-            if (this.mapCommand.ContainsKey(tracer.User.AccountID))
+            lock (this.mapCommand)
             {
-                return;
+                if (this.mapCommand.ContainsKey(tracer.User.AccountID))
+                {
+                    return;
+                }
             }
             // Create only sends the request. The map entry appears later, when
             // OnCreateTradeCmdNotify runs, so a Sync call made right after registering still
@@ -69,30 +72,33 @@ namespace Prironor.Plugin.Trade.Model
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool Sync(Tracer tracer, RspQryHQSnapshot contract, int netVol, int targetVol)
         {
-            TradeCmd cmd = null;
-            if (this.mapCommand.TryGetValue(tracer.User.AccountID, out cmd))
+            lock (this.mapCommand)
             {
-                // A run status of '0' is the only state in which the existing command is modified
-                // in place with the new contract and volumes.
-                if (cmd.RunStatus == '0')
+                TradeCmd cmd = null;
+                if (this.mapCommand.TryGetValue(tracer.User.AccountID, out cmd))
                 {
-                    NLogger.LogSysInfo("账号" + tracer.User.AccountID + "开始仓位同步", "");
-                    TradeCmdParam param = this.GetSyncParam(tracer, contract, netVol, targetVol);
-                    CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.Server, "", cmd.CmdId, param, 0);
-                    return true;
-                }
-                // Status '2' drops the map entry and returns false. Sync does not recreate the
-                // command; a later RegisterTracer or UpdateTracers call must do that.
-                if (cmd.RunStatus == '2')
-                {
-                    NLogger.LogSysInfo("账号" + tracer.User.AccountID + "开始仓位同步，之前的命令已经正常结束", "");
-                    this.mapCommand.Remove(tracer.User.AccountID);
+                    // A run status of '0' is the only state in which the existing command is modified
+                    // in place with the new contract and volumes.
+                    if (cmd.RunStatus == '0')
+                    {
+                        NLogger.LogSysInfo("账号" + tracer.User.AccountID + "开始仓位同步", "");
+                        TradeCmdParam param = this.GetSyncParam(tracer, contract, netVol, targetVol);
+                        CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.Server, "", cmd.CmdId, param, 0);
+                        return true;
+                    }
+                    // Status '2' drops the map entry and returns false. Sync does not recreate the
+                    // command; a later RegisterTracer or UpdateTracers call must do that.
+                    if (cmd.RunStatus == '2')
+                    {
+                        NLogger.LogSysInfo("账号" + tracer.User.AccountID + "开始仓位同步，之前的命令已经正常结束", "");
+                        this.mapCommand.Remove(tracer.User.AccountID);
+                        return false;
+                    }
+                    // Any other run status leaves the entry in place and returns false, so the caller
+                    // can retry once the status changes.
+                    NLogger.LogSysWarn("账号" + tracer.User.AccountID + "开始仓位同步", "");
                     return false;
                 }
-                // Any other run status leaves the entry in place and returns false, so the caller
-                // can retry once the status changes.
-                NLogger.LogSysWarn("账号" + tracer.User.AccountID + "开始仓位同步", "");
-                return false;
             }
             return false;
         }
@@ -256,16 +262,19 @@ namespace Prironor.Plugin.Trade.Model
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal void UpdateTracers(ObservableCollection<Tracer> tracers)
         {
-            foreach (TradeCmd cmd in this.mapCommand.Values)
+            lock (this.mapCommand)
             {
-                // The stop requests go out without waiting for results, so old and new commands
-                // for the same account can briefly exist together.
-                CMDService.GetInstance().Stop(TradeCmdFrameType.Server, "", cmd.CmdId, 0);
-            }
-            this.mapCommand.Clear();
-            foreach (var item in tracers)
-            {
-                this.RegisterTracer(item);
+                foreach (TradeCmd cmd in this.mapCommand.Values)
+                {
+                    // The stop requests go out without waiting for results, so old and new commands
+                    // for the same account can briefly exist together.
+                    CMDService.GetInstance().Stop(TradeCmdFrameType.Server, "", cmd.CmdId, 0);
+                }
+                this.mapCommand.Clear();
+                foreach (var item in tracers)
+                {
+                    this.RegisterTracer(item);
+                }
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -289,13 +298,16 @@ namespace Prironor.Plugin.Trade.Model
             // for the same UserID overwrites the earlier command.
             this.taskQueue.Call(s =>
             {
-                if (!this.mapCommand.ContainsKey(s.UserID))
+                lock (this.mapCommand)
                 {
-                    this.mapCommand.Add(s.UserID, cmdItem);
-                }
-                else
-                {
-                    this.mapCommand[s.UserID] = cmdItem;
+                    if (!this.mapCommand.ContainsKey(s.UserID))
+                    {
+                        this.mapCommand.Add(s.UserID, cmdItem);
+                    }
+                    else
+                    {
+                        this.mapCommand[s.UserID] = cmdItem;
+                    }
                 }
             }, cmdItem);
         }

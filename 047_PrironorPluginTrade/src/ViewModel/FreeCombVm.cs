@@ -408,7 +408,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         temp.SpOrArb = BuyHedge + "&" + SaleHedge;
 
                         //若组合码已经存在
-                        if (PublicDataService.GetInstance().Market.ContainsKey("NoMarket")&& PublicDataService.GetInstance().Market["NoMarket"].Where(o => o.Code == temp.Code && o.ExchangeType == temp.ExchangeType).Count() != 0)
+                        if (PublicDataService.GetInstance().Market.ContainsKey("NoMarket")&& PublicDataService.GetInstance().Market["NoMarket"].Where(o => o.Code == temp.Code && o.ExchangeType == temp.ExchangeType && o.CombCodeId != code).Count() != 0)
                         {
                             NLogger.LogBusiInfo(ResourceUtility.LoadString("STR_FREERCOMW_EXISTCOMB"), "");
                             HsMessageBox.Show(ResourceUtility.LoadString("STR_FREERCOMW_EXISTCOMB"));
@@ -472,6 +472,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                                 shot.SpOrArb = temp.SpOrArb;
                                 shot.ExchangeType = temp.ExchangeType;
                                 shot.OriginalExchangeType = temp.OriginalExchangeType;
+                                shot.CombTye = temp.CombTye;
+                                shot.AllowLoss = temp.AllowLoss;
                                 lstItem.ToList()[0] = temp;
                                 //统一修改为修改数据库
                                 IUserMgrBase userInfo = ClientService.GetInstance().CurUserMgrBase;

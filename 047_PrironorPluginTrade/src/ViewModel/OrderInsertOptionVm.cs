@@ -1335,17 +1335,21 @@ namespace Prironor.Plugin.Trade.ViewModel
             _recvHqPush = true;
             _recvCheckAmountByeCtrl = true;
 
-            // An empty code or exchange clears only _recvCheckAmountByeCtrl; _recvCheckAmount and
-            // _recvHqPush stay true. Amount queries stay off until a later path clears them.
+            // An empty code or exchange, or a code not in AllCode, leaves the contract as it was and
+            // clears all three flags again.
             if (string.IsNullOrWhiteSpace(value.Code) || string.IsNullOrWhiteSpace(value.ExchangeType))
             {
+                _recvCheckAmount = false;
+                _recvHqPush = false;
                 _recvCheckAmountByeCtrl = false;
                 return;
             }
             RspQryHQSnapshot findByCode = AllCode.FirstOrDefault(x => x.Code == value.Code && x.ExchangeType == value.ExchangeType);
-            // A code not in AllCode returns with all three flags still set.
             if (findByCode == null)
             {
+                _recvCheckAmount = false;
+                _recvHqPush = false;
+                _recvCheckAmountByeCtrl = false;
                 return;
             }
             // The setter alone neither subscribes to quotes nor sends a check; that happens when

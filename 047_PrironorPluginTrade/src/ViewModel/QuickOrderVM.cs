@@ -169,6 +169,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 }//切换到同一个标的
                 else
                 {
+                    _curHQ = value;
                     ReCalcPriceAndPl();
                     ShowHoldNet();
                 }

@@ -822,19 +822,19 @@ namespace Prironor.Plugin.Trade.ViewModel
             string param = obj.ToString();
 
             int closeCount = SelectedHoldInfo.EnableAmount;
-            // The button label and the factor passed differ: "10%" uses 0.3, "30%" uses 0.5, "50%"
-            // uses 0.7. Any other parameter keeps the full enable amount.
+            // "10%", "30%" and "50%" close that share of the enable amount. Any other parameter
+            // keeps the full enable amount.
             if (param == "10%")
             {
-                closeCount = GetTradingUnit(0.3, SelectedHoldInfo.EnableAmount);
+                closeCount = GetTradingUnit(0.1, SelectedHoldInfo.EnableAmount);
             }
             else if (param == "30%")
             {
-                closeCount = GetTradingUnit(0.5, SelectedHoldInfo.EnableAmount);
+                closeCount = GetTradingUnit(0.3, SelectedHoldInfo.EnableAmount);
             }
             else if (param == "50%")
             {
-                closeCount = GetTradingUnit(0.7, SelectedHoldInfo.EnableAmount);
+                closeCount = GetTradingUnit(0.5, SelectedHoldInfo.EnableAmount);
             }
 
             // Nothing left to close only when the enable amount itself is zero; a zero produced by

@@ -587,10 +587,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                     AutoKpTipsVisibility = Visibility.Hidden;
                     EntrustKpVisibility = Visibility.Visible;
 
-                    // When joAutoKpItems is empty, FirstOrDefault returns null and reading Item1
-                    // throws. This branch is reached with an empty list whenever every returned
-                    // position has zero volume and the amounts match.
-                    var tp = this.joAutoKpItems.FirstOrDefault().Item1;
+                    // When every returned position has zero volume, joAutoKpItems is empty and the
+                    // panel falls back to open ('1').
+                    var tp = this.joAutoKpItems.FirstOrDefault()?.Item1 ?? '1';
                     EntrustKp = tp;
                     return;
                 }

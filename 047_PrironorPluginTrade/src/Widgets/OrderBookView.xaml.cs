@@ -21,6 +21,7 @@ namespace Prironor.Plugin.Trade.Widgets
         UserBase _user;
         RspQryHQSnapshot _hq;
         ObservableCollection<PriceUnit> _priceList;
+        bool _subscribed;
 
         public OrderBookViewModel(UserBase user, RspQryHQSnapshot hq)
         {
@@ -69,7 +70,11 @@ namespace Prironor.Plugin.Trade.Widgets
         public ObservableCollection<PriceUnit> PriceList
         {
             get { return _priceList; }
-            set { _priceList = value; }
+            set
+            {
+                _priceList = value;
+                OnPropertyChanged("PriceList");
+            }
         }
 
         int _totalBuyVolume;
@@ -133,8 +138,8 @@ namespace Prironor.Plugin.Trade.Widgets
         /// <summary>
         /// With no limit prices, a last price of 10.0 and a step of 0.5 give rows from 60.0 down to
         /// -40.0, which is 201 rows. A zero step, or no last price and no limit prices, leaves the
-        /// list empty. An ObservableCollection is built first and assigned once, because PriceList
-        /// does not raise a change notification.
+        /// list empty. An ObservableCollection is built first and assigned once, so PriceList raises
+        /// one change notification.
         /// </summary>
         void BuildPriceList(RspQryHQSnapshot snapshot)       //生成价格列表,从涨停价到跌停价;无停板价时以最新价为基准上下各 100个档位
         {
@@ -219,6 +224,7 @@ namespace Prironor.Plugin.Trade.Widgets
         public void Subscribe()
         {
             ClientService.GetInstance().OrderNotify += OnOrderNotify;
+            _subscribed = true;
 
             try
             {
@@ -279,6 +285,7 @@ namespace Prironor.Plugin.Trade.Widgets
         public void Unsubscribe()
         {
             ClientService.GetInstance().OrderNotify -= OnOrderNotify;
+            _subscribed = false;
         }
 
         /// <summary>
@@ -302,12 +309,19 @@ namespace Prironor.Plugin.Trade.Widgets
 
         /// <summary>
         /// A list with one row or fewer is rebuilt from the snapshot first, so a ladder whose first
-        /// snapshot had no step can fill in later.
+        /// snapshot had no step can fill in later; a subscribed ladder then loads its orders again.
         /// </summary>
         internal void UpdateDepth(RspQryHQSnapshot snapshot)
         {
             if (PriceList.Count <= 1)
+            {
                 BuildPriceList(snapshot);
+                if (_subscribed && PriceList.Count > 1)
+                {
+                    Unsubscribe();
+                    Subscribe();
+                }
+            }
 
             for (var i = 0; i < PriceList.Count; i++)
             {
