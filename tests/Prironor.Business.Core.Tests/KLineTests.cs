@@ -1,10 +1,16 @@
+using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Threading;
 using Prironor.Business.Core.MDDataInfo.CalFunc;
 using Prironor.Business.Core.MDDataInfo.Service;
 using Prironor.Business.Core.Services;
+using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
+using Prironor.DataModel.KLines;
+using Prironor.DataModel.UserComb;
 using Xunit;
 
 namespace Prironor.Business.Core.Tests
@@ -109,6 +115,49 @@ namespace Prironor.Business.Core.Tests
             PublicDataService.GetInstance().SetHistickHQ("emptyfirst", ticks);
 
             Assert.Same(ticks, PublicDataService.GetInstance().GetHistickHQ("emptyfirst"));
+        }
+
+        [Fact]
+        public void ASpreadsHistoryArrivesWhenItsLegsAnswerAtOnceOnTheirOwnThreads()
+        {
+            WpfTypes.Install();
+            var model = new UserCombContractModel { CombCode = "legsatonce", ExchangeType = Constant.Comb };
+            for (int i = 0; i < 16; i++)
+            {
+                model.AddUserCombLeg(new UserCombLegModel { Contract = "leg" + i, ExchangeType = "SHF" });
+            }
+            PublicDataService.GetInstance().SetMarket(Constant.Comb, new UserCombContractMarketData(model));
+
+            // Every leg request is answered on a thread of its own, all released together.
+            var answers = new List<Action>();
+            var go = new ManualResetEventSlim();
+            Action<ReqKLineField, Action<List<KLineData>>> history = (req, answer) =>
+            {
+                var thread = new Thread(() => { go.Wait(); answer(new List<KLineData>()); });
+                thread.Start();
+                answers.Add(() => thread.Join());
+            };
+            Action<UserCombContractModel, ConcurrentDictionary<string, List<KLineData>>, Action<List<KLineData>>> merge = (m, legs, done) => done(new List<KLineData>());
+            ClientService.GetInstance().ReqHistoryKlinesFromH5 += history;
+            ClientService.GetInstance().CalcUserCombKLinesRequest += merge;
+            try
+            {
+                for (int round = 0; round < 200; round++)
+                {
+                    answers.Clear();
+                    go.Reset();
+                    var merged = 0;
+                    ClientService.GetInstance().ReQryHistoryKLines(new ReqKLineField { Code = "legsatonce", ExchangeType = Constant.Comb }, klines => Interlocked.Increment(ref merged));
+                    go.Set();
+                    answers.ForEach(join => join());
+                    Assert.Equal(1, merged);
+                }
+            }
+            finally
+            {
+                ClientService.GetInstance().ReqHistoryKlinesFromH5 -= history;
+                ClientService.GetInstance().CalcUserCombKLinesRequest -= merge;
+            }
         }
     }
 }

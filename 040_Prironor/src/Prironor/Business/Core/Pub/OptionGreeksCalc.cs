@@ -241,6 +241,7 @@ namespace Prironor.Business.Core.Pub
                     optRiskInfo.ExePrice = opt.Key.ExePrice;
                     optRiskInfo.ExeBeginDate = opt.Key.ExeBeginDate;
                     optRiskInfo.ExeEndDate = opt.Key.ExeEndDate;
+                    optRiskInfo.PdType = (ProductType)opt.First().ProductType;
                     foreach (var opt2 in opt)
                     {
                         if (opt2.GetOptionType() == OptionType.Call)
@@ -366,9 +367,10 @@ namespace Prironor.Business.Core.Pub
         {
             if (!IsInit) return;
 
-            // Only option quotes (IsOpt) and product type '6' get past this point. Type '6' is
-            // only used below when the code is not an indexed option.
+            // Only option quotes (IsOpt, IsOptAdj) and product type '6' get past this point. Type
+            // '6' is only used below when the code is not an indexed option.
             if (hq.ProductType != (char)ProductType.PtSopt &&
+                 hq.ProductType != (char)ProductType.PtSoptT &&
                  hq.ProductType != '6')
             {
                 return;

@@ -84,16 +84,15 @@ namespace Prironor.Business.Core.Services
                     };
                     var legStartTick = Environment.TickCount;
                     // The per-leg callback may run synchronously inside Invoke or later on another
-                    // thread; the counter increment is not atomic, so completion is detected only
-                    // if callbacks do not overlap.
+                    // thread; the counter is incremented atomically after the leg is stored, so
+                    // completion is detected even if callbacks overlap.
                     kLineReqDelegate?.Invoke(legreq, (klines) =>
                     {
-                        alreadyCount++;
                         klineDic[leg.Contract] = klines;
                         // Completion is counted by callbacks, not by distinct contracts: if two
                         // legs share a contract, the dictionary holds one entry but the merge
                         // still fires after every leg has answered.
-                        if (alreadyCount == userLegs.Count)
+                        if (System.Threading.Interlocked.Increment(ref alreadyCount) == userLegs.Count)
                         {
                             // The merge runs once, after the last leg answers. If no merge handler
                             // is subscribed, the caller's callback is never invoked.
@@ -184,9 +183,8 @@ namespace Prironor.Business.Core.Services
                     // subscribed.
                     trendH5Handlers?.Invoke(legreq, (trends) =>
                     {
-                        alreadyCount++;
                         trendDic[leg.Contract] = trends;
-                        if (alreadyCount == userLegs.Count)
+                        if (System.Threading.Interlocked.Increment(ref alreadyCount) == userLegs.Count)
                         {
                             calcUserCombTrendsHandlers?.Invoke(model, trendDic, (combineTrends) =>
                             {

@@ -534,7 +534,7 @@ namespace Prironor.Business.Core.Services
             ClientTradeApiMgr.GetIntance().TradeApi(user)?.QryBusiness(qryfield, (rsp, isEnd) =>
             {
                 UserLoginMgr.GetInstance().DispatchResponse("QryTrade", user,
-                new ResponseInfo() { ErrorNo = rsp.ErrorNo, ErrorInfo = rsp.ErrorInfo, isFinish = isEnd }, false);
+                new ResponseInfo() { ErrorNo = rsp?.ErrorNo ?? 0, ErrorInfo = rsp?.ErrorInfo, isFinish = isEnd }, false);
 
                 // Empty replies and the ID "0" carry no fill. The response dispatch above still
                 // runs for them.
@@ -716,7 +716,7 @@ namespace Prironor.Business.Core.Services
             tradeapi.QryOrder(qryfield, (rsp, isEnd) =>
             {
                 UserLoginMgr.GetInstance().DispatchResponse("QryOrder", user,
-                new ResponseInfo() { ErrorNo = rsp.ErrorNo, ErrorInfo = rsp.ErrorInfo, isFinish = isEnd }, false);
+                new ResponseInfo() { ErrorNo = rsp?.ErrorNo ?? 0, ErrorInfo = rsp?.ErrorInfo, isFinish = isEnd }, false);
 
                 // An empty reply ends the page. If a non-final order was seen, the next query
                 // resumes from the saved position, so those orders are fetched again.
@@ -777,7 +777,7 @@ namespace Prironor.Business.Core.Services
             // 交易帐号的查询委托
             ClientTradeApiMgr.GetIntance().TradeApi(user)?.QryOrder(qryfield, (rsp, isEnd) =>
             {
-                if (rsp.ErrorNo != 0)
+                if (rsp == null || rsp.ErrorNo != 0)
                 {
                     return;
                 }

@@ -120,7 +120,7 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                             if (KLineCacheManager.GetInstance().GetDataForDate(value.ExchangeType,
                                         value.Code, Util.DateToInt(begin), value.KLineType) != null)
                             {
-                                begin = begin.AddDays(1);
+                                break;
                             }
                             else
                             {
@@ -215,7 +215,7 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                             if (KLineCacheManager.GetInstance().GetDataForDate(value.ExchangeType,
                                         value.Code, Util.DateToInt(begin), value.KLineType) != null)
                             {
-                                begin = begin.AddDays(1);
+                                break;
                             }
                             else
                             {
