@@ -97,8 +97,25 @@ namespace TradeAdapterBridge
         public int LoginUser(TALBERIAReqUserLoginField loginField, int requestID)
         {
             ReqLoginField login = new ReqLoginField();
-            ClientService.GetInstance().Login(login);
-            // This always returns 0, whatever the outcome of Login.
+            login.RequestID = requestID;
+            login.AccountContent = loginField.OperatorID;
+            login.Password = loginField.Password;
+            // The field names no server, so the login goes to the server of the command frame's
+            // user.
+            UserBase cmdUser = ClientService.GetInstance().GetCmdUsers();
+            if (cmdUser != null)
+                login.ServerKey = cmdUser.ServerKey;
+            try
+            {
+                ClientService.GetInstance().Login(login);
+            }
+            catch (System.Exception)
+            {
+                // A login that cannot be started is reported as 1, like a request not sent.
+                return 1;
+            }
+            // 0 means the login was sent. Its answer comes later through the client service's
+            // login notice.
             return 0;
         }
 

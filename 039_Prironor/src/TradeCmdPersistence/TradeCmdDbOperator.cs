@@ -128,12 +128,11 @@ namespace TradeCmdPersistence
                     pTradeCmd.CancelAmount = item.CancelAmount;
                     unsafe
                     {
-                        // The pinned address is kept after the fixed block ends, so the garbage
-                        // collector may move the array and leave ExtraParam pointing at stale
-                        // memory; a null ExtraParam yields a null pointer.
+                        // The array is pinned only for this block, so the bytes are copied into
+                        // a buffer of the command's own; a null ExtraParam yields a null pointer.
                         fixed (byte* p = item.ExtraParam)
                         {
-                            pTradeCmd.ExtraParam = p;
+                            pTradeCmd.SetExtraParam(item.ExtraParamLen, p);
                         }
                     }
                     pTradeCmd.ExtraParamLen = item.ExtraParamLen;
